@@ -1,0 +1,235 @@
+using System;
+
+namespace DRAVELIN.GS2
+{
+	[Serializable]
+	public partial class CFviGS2Data : DRAVELIN.Data.CFviDataObject
+	{
+		public const int DataID = 1903;
+
+		//==============================================================================
+		// プライベート
+		//==============================================================================
+		internal void _Constructor() {
+		}
+		private void _Dispose() {
+		}
+		//==============================================================================
+		// コンストラクタ
+		//==============================================================================
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
+		public CFviGS2Data(System.IntPtr body) : base(body)
+		{
+		}
+		[System.Security.Permissions.SecurityPermissionAttribute(System.Security.Permissions.SecurityAction.Demand, SerializationFormatter = true)]
+		public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			
+			DRAVELIN.Data.CFviPoint v;
+			object value;
+			
+			v = Position;
+			info.AddValue("Position", v);
+			value = Score;
+			info.AddValue("Score", value);
+		}
+		//==============================================================================
+		// 仮想関数
+		//==============================================================================
+		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+		protected override void Dispose(bool A_0)
+		{
+			if (A_0)
+			{
+				try
+				{
+					_Dispose();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				base.Dispose(false);
+			}
+		}
+
+		public override int GetDataID()
+		{
+			return DataID;
+		}
+		public override object Clone()
+		{
+			CFviGS2Data tmp = new CFviGS2Data();
+			tmp.CopyFrom(this);
+			return tmp;
+		}
+		public override object CopyFrom(object @object)
+		{
+			if (object.ReferenceEquals(@object, this)) {
+				return this;
+			}
+			
+			CFviGS2Data fviGS2Data;
+			DRAVELIN.GSearch.CFviGSearchData gS20;
+			DRAVELIN.Data.CFviPoint fviPoint;
+			
+			if (typeof(braderio.F_GS_RESULT).IsInstanceOfType(@object))
+			{
+				braderio.F_GS_RESULT f_gs_RESULT = (braderio.F_GS_RESULT)@object;
+				DRAVELIN.Data.CFviPoint point;
+				
+				point = new DRAVELIN.Data.CFviPoint(f_gs_RESULT.x * 0.01, f_gs_RESULT.y * 0.01);
+				
+				Position = point;
+				Score = f_gs_RESULT.score;
+			}
+			else if (typeof(DRAVELIN.GSearch.CFviGSearchData).IsInstanceOfType(@object))
+			{
+				gS20 = (DRAVELIN.GSearch.CFviGSearchData)@object;
+				
+				fviPoint = gS20.Position;
+				Position = fviPoint;
+				Score = gS20.Score;
+			}
+			else
+			{
+				base.CopyFrom(@object);
+				
+				fviGS2Data = (CFviGS2Data)@object;
+				
+				fviPoint = fviGS2Data.Position;
+				Position = fviPoint;
+				Score = fviGS2Data.Score;
+			}
+			
+			return this;
+		}
+		//==============================================================================
+		// オペレータ
+		//==============================================================================
+		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+		public static bool operator ==(CFviGS2Data ope1, CFviGS2Data ope2)
+		{
+			if (object.ReferenceEquals(ope1, null))
+			{
+				return object.ReferenceEquals(ope2, null);
+			}
+			else
+			{
+				return ope1.Equals(ope2);
+			}
+		}
+		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+		public static bool operator !=(CFviGS2Data ope1, CFviGS2Data ope2)
+		{
+			return !(ope1 == ope2);
+		}
+		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+		public override bool Equals(object @object)
+		{
+			if (!GetType().IsInstanceOfType(@object))
+			{
+				return false;
+			}
+			
+			CFviGS2Data fviGS2Data;
+			
+			try
+			{
+				fviGS2Data = (CFviGS2Data)@object;
+				
+				DRAVELIN.Data.CFviPoint p;
+				
+				p = fviGS2Data.Position;
+				if (Position != p)
+				{
+					return false;
+				}
+				if (Score != fviGS2Data.Score)
+				{
+					return false;
+				}
+				
+				return base.Equals(@object);
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+		public override int GetHashCode()
+		{
+			return 0;
+		}
+		//==============================================================================
+		// メソッド
+		//==============================================================================
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
+		public override void SaveToBody()
+		{
+		}
+
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
+		public override void LoadFromBody()
+		{
+		}
+		public virtual braderio.F_GS_RESULT ToF_GS_RESULT()
+		{
+			braderio.F_GS_RESULT result = default(braderio.F_GS_RESULT);
+			
+			result.x = Math.Round(Position.X * 100.0);
+			result.y = Math.Round(Position.Y * 100.0);
+			result.score = Score;
+			
+			return result;
+		}
+		//==============================================================================
+		// プロパティ
+		//==============================================================================
+		[System.ComponentModel.Category("Parameter")]
+		[CFviDescription("P:DRAVELIN.GS2.CFviGS2Data.Position")]
+		public virtual DRAVELIN.Data.CFviPoint Position
+		{
+			get {
+				unsafe
+				{
+					FVCL.Data.CFvPoint* _point;
+					DRAVELIN.Data.CFviPoint rv;
+					
+					_point = Module1.jtg((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()));
+					rv = new DRAVELIN.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
+					return rv;
+				}
+			}
+		}
+		[System.ComponentModel.Category("Parameter")]
+		[CFviDescription("P:DRAVELIN.GS2.CFviGS2Data.Score")]
+		public virtual int Score
+		{
+			get {
+				unsafe
+				{
+					return Module1.jte((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()));
+				}
+			}
+			set {
+				unsafe
+				{
+					if (!Module1.jtd((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()), value))
+					{
+						throw (new CFviException(11, "DRAVELIN::GS2::CFviGS2Data::Score::set"));
+					}
+				}
+			}
+		}
+
+		internal unsafe FVCL.GS2.CFvGS2Data* _fvcl()
+		{
+			return (FVCL.GS2.CFvGS2Data*)(Body.ToPointer());
+		}
+	}
+}

@@ -1,0 +1,226 @@
+using System;
+
+namespace DRAVELIN.GSearch
+{
+	[Serializable]
+	public partial class CFviGSearchData : DRAVELIN.Data.CFviDataObject
+	{
+		public const int DataID = 0x4B0;
+
+		//==============================================================================
+		// プライベート
+		//==============================================================================
+		internal void _Constructor() {
+		}
+		private void _Dispose() {
+		}
+		//==============================================================================
+		// コンストラクタ
+		//==============================================================================
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
+		public CFviGSearchData(System.IntPtr body) : base(body)
+		{
+		}
+		[System.Security.Permissions.SecurityPermissionAttribute(System.Security.Permissions.SecurityAction.Demand, SerializationFormatter = true)]
+		public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			
+			DRAVELIN.Data.CFviPoint v;
+			object value;
+			
+			v = Position;
+			info.AddValue("Position", v);
+			value = Score;
+			info.AddValue("Score", value);
+		}
+		//==============================================================================
+		// 仮想関数
+		//==============================================================================
+		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+		protected override void Dispose(bool A_0)
+		{
+			if (A_0)
+			{
+				try
+				{
+					_Dispose();
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			else
+			{
+				base.Dispose(false);
+			}
+		}
+
+		public override int GetDataID()
+		{
+			return DataID;
+		}
+		public override object Clone()
+		{
+			CFviGSearchData vData = new CFviGSearchData();
+			vData.CopyFrom(this);
+			return vData;
+		}
+		public override object CopyFrom(object @object)
+		{
+			if (object.ReferenceEquals(@object, this)) {
+				return this;
+			}
+			
+			CFviGSearchData src;
+			DRAVELIN.GS2.CFviGS2Data fviGS2Data;
+			DRAVELIN.Data.CFviPoint pnt;
+			
+			if (typeof(braderio.F_GS_RESULT).IsInstanceOfType(@object))
+			{
+				braderio.F_GS_RESULT _scGsr = ((braderio.F_GS_RESULT)@object);
+				DRAVELIN.Data.CFviPoint _scgspoint;
+				
+				_scgspoint = new DRAVELIN.Data.CFviPoint(_scGsr.x * 0.01, _scGsr.y * 0.01);
+				
+				Position = _scgspoint;
+				Score = _scGsr.score;
+			}
+			else if (typeof(DRAVELIN.GS2.CFviGS2Data).IsInstanceOfType(@object))
+			{
+				fviGS2Data = (DRAVELIN.GS2.CFviGS2Data)@object;
+				
+				pnt = fviGS2Data.Position;
+				Position = pnt;
+				Score = fviGS2Data.Score;
+			}
+			else
+			{
+				base.CopyFrom(@object);
+				
+				src = (CFviGSearchData)@object;
+				
+				pnt = src.Position;
+				Position = pnt;
+				Score = src.Score;
+			}
+			
+			return this;
+		}
+		//==============================================================================
+		// オペレータ
+		//==============================================================================
+		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+		public static bool operator ==(CFviGSearchData ope1, CFviGSearchData ope2)
+		{
+			if (object.ReferenceEquals(ope1, null))
+			{
+				return object.ReferenceEquals(ope2, null);
+			}
+			else
+			{
+				return ope1.Equals(ope2);
+			}
+		}
+		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+		public static bool operator !=(CFviGSearchData ope1, CFviGSearchData ope2)
+		{
+			return !(ope1 == ope2);
+		}
+		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+		public override bool Equals(object @object)
+		{
+			if (!GetType().IsInstanceOfType(@object))
+			{
+				return false;
+			}
+			
+			CFviGSearchData src;
+			
+			try
+			{
+				src = (CFviGSearchData)@object;
+				
+				DRAVELIN.Data.CFviPoint p;
+				
+				p = src.Position;
+				if (Position != p)
+				{
+					return false;
+				}
+				if (Score != src.Score)
+				{
+					return false;
+				}
+				
+				return base.Equals(@object);
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+		public override int GetHashCode()
+		{
+			return 0;
+		}
+		//==============================================================================
+		// メソッド
+		//==============================================================================
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
+		public override void SaveToBody()
+		{
+		}
+
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
+		public override void LoadFromBody()
+		{
+		}
+		//==============================================================================
+		// プロパティ
+		//==============================================================================
+		[System.ComponentModel.Category("Parameter")]
+		[CFviDescription("P:DRAVELIN.GSearch.CFviGSearchData.Position")]
+		public virtual DRAVELIN.Data.CFviPoint Position
+		{
+			get {
+				unsafe
+				{
+					FVCL.Data.CFvPoint* _point;
+					DRAVELIN.Data.CFviPoint rv;
+					
+					_point = Module1.jme((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()));
+					rv = new DRAVELIN.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
+					return rv;
+				}
+			}
+		}
+
+		[System.ComponentModel.Category("Parameter")]
+		[CFviDescription("P:DRAVELIN.GSearch.CFviGSearchData.Score")]
+		public virtual int Score
+		{
+			get {
+				unsafe
+				{
+					return Module1.jmc((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()));
+				}
+			}
+			set {
+				unsafe
+				{
+					if (!Module1.jmb((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()), value))
+					{
+						throw (new CFviException(11, "DRAVELIN::GSearch::CFviGSearchData::Score::set"));
+					}
+				}
+			}
+		}
+
+		internal unsafe FVCL.GSearch.CFvGSearchData* _fvcl()
+		{
+			return (FVCL.GSearch.CFvGSearchData*)(Body.ToPointer());
+		}
+	}
+}

@@ -1,0 +1,348 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.ExceptionServices;
+using System.Security.Permissions;
+using System.Runtime.Serialization;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Windows.Forms.Design;
+using System.Xml.Serialization;
+
+namespace FVIL.Enhance {
+
+	/// <summary>
+	/// <see cref="FVCL.Enhance.CFvHistogramEqualization" />クラスをアプリケーション向けにラップした Enhance 処理用の基本クラスです。
+	/// </summary>
+	[Serializable]
+	public partial class CFviHistogramEqualization : CFviImageParser {
+
+		#region クラス定数
+
+		/// <summary>
+		/// 処理に入力が必要な画像数です。
+		/// </summary>
+		public const int SrcImageCount = 1;
+
+		/// <summary>
+		/// 処理から出力される画像数です。
+		/// </summary>
+		public const int DstImageCount = 1;
+
+		#endregion
+
+		#region ローカル変数
+		#endregion
+
+		#region プロパティ
+
+		#region IFviSerializable メンバ
+
+		/// <summary>
+		/// <see cref="FVIL.Base.CFviSerializable" /> クラスで使用されるデータメディアへの参照を取得します。
+		/// </summary>
+		internal unsafe new FVCL.Enhance.CFvHistogramEqualization* _fvcl() { return (FVCL.Enhance.CFvHistogramEqualization*)Body.ToPointer(); }
+
+		#endregion
+
+		#endregion
+
+		#region コンストラクタ
+
+		/// <summary>
+		/// 編集可能な該当するクラスの新しいインスタンスを初期化します。
+		/// </summary>
+		[EditorBrowsable( EditorBrowsableState.Advanced )]
+		public CFviHistogramEqualization( IntPtr body )
+			: base( body ) {
+			// Stays false until _Constructor returns, so the finally block can tell a failed
+			// construction from a good one.
+			bool succeeded = false;
+			try {
+				try {
+					_Constructor();
+				}
+				catch( Exception exp ) {
+					// The native body is freed here, before the exception leaves the constructor,
+					// because the caller never receives an instance it could dispose.
+					_free_body();
+					// Rethrowing with throw exp resets the stack trace to this line.
+					throw exp;
+				}
+
+				succeeded = true;
+			}
+			finally {
+				if( !succeeded ) {
+					// Runs only on failure, so the base releases its own resources for an object
+					// that will never be returned.
+					base.Dispose( true );
+				}
+			}
+		}
+
+		#endregion
+
+		#region メソッド
+
+		#region 共通初期化関数
+
+		/// <summary>
+		/// オブジェクト初期化時に共通して呼ばれる関数
+		/// </summary>
+		internal void _Constructor() {
+			// Sizes the image lists to one source and one destination, matching SrcImageCount and
+			// DstImageCount.
+			ResizeSrcImages( 1 );
+			ResizeDstImages( 1 );
+		}
+		#endregion
+
+		#region IDeserializationCallback メンバ
+
+		/// <summary>
+		/// 逆シリアル化が完了した時、逆シリアル化するオブジェクトへ通知します。
+		/// </summary>
+		/// <param name="info">逆シリアル化する特定のオブジェクトに関するすべての情報を保持しているオブジェクト。</param>
+		[EditorBrowsable( EditorBrowsableState.Advanced )]
+		protected override void _Deserialize( SerializationInfo info, StreamingContext context ) {
+			// There are no parameters of its own to restore, so only the base state is read back.
+			base._Deserialize( info, context );
+		}
+
+		#endregion
+
+		#region ISerializable メンバ
+
+		/// <summary>
+		/// シリアル化に必要なデータを設定します。
+		/// </summary>
+		/// <param name="info">シリアル化するオブジェクトに関するすべての情報を保持するオブジェクト。</param>
+		[SecurityPermissionAttribute( SecurityAction.Demand, SerializationFormatter = true )]
+		public override void GetObjectData( SerializationInfo info, StreamingContext context ) {
+			// No fields are added at this level; the serialized form is exactly the base's.
+			base.GetObjectData( info, context );
+
+		}
+
+		#endregion
+
+		#region implements IFviParser
+
+		/// <summary>
+		/// 必要なメモリを破棄して初期化します。
+		/// </summary>
+		private void _Reset() {
+		}
+
+		/// <summary>
+		/// 指定したオブジェクトのバイト単位のコピーを作成します。
+		/// </summary>
+		/// <returns>このオブジェクトのコピー。</returns>
+		/// <exception cref="System.OutOfMemoryException">new で新しいオブジェクトを作成するには、メモリが不十分です。</exception>
+		public override object Clone() {
+			// Uses the parameterless constructor, then copies through CopyFrom, so Clone and
+			// CopyFrom stay in step.
+			CFviHistogramEqualization newObj = new CFviHistogramEqualization();
+			newObj.CopyFrom( this );
+			return newObj;
+		}
+
+		/// <summary>
+		/// 指定されたオブジェクトの内容をバイト単位でコピーします。
+		/// </summary>
+		/// <param name="object">サービスの内容のソース。</param>
+		/// <returns>コピー先のオブジェクト。</returns>
+		/// <exception cref="System.InvalidCastException">型 請求型の値は、型 キャスト型の値にキャスト できません。イベントの説明を明確にします。</exception>
+		public override object CopyFrom( object @object) {
+			if( ReferenceEquals( @object, this ) ) { return this; }
+
+			// The cast comes before the base copy, so an object of the wrong type throws
+			// InvalidCastException before any state changes.
+			CFviHistogramEqualization src = (CFviHistogramEqualization)@object;
+			// The base copy is the whole copy, because this stage has no parameters of its own.
+			base.CopyFrom( src );
+			return this;
+		}
+
+		#endregion
+
+		#region implements Operators
+
+		/// <summary>
+		/// 指定したオブジェクトの値が等しいかどうかを比較します。
+		/// </summary>	
+		/// <returns>指定したオブジェクトが等しい場合は true。それ以外の場合は false。</returns>
+		public static bool operator ==( CFviHistogramEqualization ope1, CFviHistogramEqualization ope2 ) {
+			// Two null operands are equal; a null left side never calls Equals.
+			if( ReferenceEquals( ope1, null ) ) { return ReferenceEquals( ope2, null ); }
+			return ope1.Equals( ope2 );
+		}
+
+		/// <summary>
+		/// 指定したオブジェクトの値が異なるかどうかを比較します。
+		/// </summary>
+		/// <returns>指定したオブジェクトが異なる場合は true。それ以外の場合は false。</returns>
+		public static bool operator !=( CFviHistogramEqualization ope1, CFviHistogramEqualization ope2 ) { return !( ope1 == ope2 ); }
+
+		#endregion
+
+		#region Overrideメソッド
+
+		/// <summary>
+		/// 指定したオブジェクトとこのインスタンスが等しいかどうかを示す値を返します。
+		/// </summary>
+		/// <param name="object">このインスタンスと比較するオブジェクト。</param>
+		/// <returns>object パラメータが、このインスタンスと同じ型であり、同じ値を持っている場合は true。それ以外の場合は false。</returns>
+		public override bool Equals( object @object ) {
+			if( !GetType().IsInstanceOfType( @object ) ) { return false; }
+			try {
+				CFviHistogramEqualization obj = (CFviHistogramEqualization)@object;
+				// With no fields of its own, equality rests entirely on the base comparison.
+				return base.Equals( obj );
+			}
+			catch( Exception ) {
+			}
+			// Reached only when a comparison threw; that case counts as not equal.
+			return false;
+		}
+
+		/// <summary>
+		/// このインスタンスのハッシュコードを返します。
+		/// </summary>
+		/// <returns>現在の System.::.Object のハッシュ関数として機能する 32 ビットの符号付き整数ハッシュ コード。</returns>
+		public override int GetHashCode() {
+			// A constant hash code is consistent with Equals, but every instance shares one hash
+			// bucket.
+			return 0;
+		}
+
+		/// <summary>
+		/// メディアに処理データを保存します。
+		/// </summary>
+		[EditorBrowsable( EditorBrowsableState.Advanced )]
+		public override void SaveToBody() {
+			base.SaveToBody();
+		}
+
+		/// <summary>
+		/// メディアから処理データを取り出します。
+		/// </summary>
+		[EditorBrowsable( EditorBrowsableState.Advanced )]
+		public override void LoadFromBody() {
+			base.LoadFromBody();
+		}
+
+		/// <summary>
+		/// 処理を実行します。
+		/// </summary>
+		/// <exception cref="FVIL.CFviException">指定した色空間は未対応.</exception>
+		/// <exception cref="FVIL.CFviException">処理中にエラーが発生しました。</exception>
+		public override void Execute() {
+			try {
+				base.Execute();
+			}
+			catch( CFviException exp ) {
+				// Keeps the native error code, which can come from an unsupported color space, and
+				// sets this method's name as the location.
+				throw new CFviException( exp.ErrorCode, "FVIL::Enhance::CFviHistogramEqualization::Execute" );
+			}
+		}
+
+		/// <summary>
+		/// パラメータが有効かどうかを検査します
+		/// </summary>
+		/// <returns>有効な場合は true. そうでない場合は false.</returns>
+		public override bool IsValid() {
+			return base.IsValid();
+		}
+
+		/// <summary>
+		/// パラメータが有効かどうかを検査します
+		/// </summary>
+		/// <exception cref="FVIL.CFviException">パラメータが有効でない.</exception>
+		/// <exception cref="FVIL.CFviException">指定した色空間は未対応です.</exception>
+		/// <exception cref="FVIL.CFviException">入力画像のイメージコードは変更不可.</exception>
+		/// <exception cref="FVIL.CFviException">出力画像のイメージコードは対応で変更可.</exception>
+		/// <exception cref="FVIL.CFviException">画像のサイズが有効でない.</exception>
+		/// <exception cref="FVIL.CFviException">色空間が有効でない.</exception>
+		/// <exception cref="FVIL.CFviException">データ型が有効でない.</exception>
+		/// <exception cref="FVIL.CFviException">パラメータが有効でない.</exception>
+		public override void Validate( int option ) {
+			try {
+				base.Validate( option );
+			}
+			catch( CFviException ) {
+				// Every validation failure, including an unsupported color space or image code,
+				// becomes code 21.
+				throw new CFviException( 21, "FVIL::Enhance::CFviHistogramEqualization::Validate" );
+			}
+		}
+
+		/// <summary>
+		/// パラメータが有効かどうかを検査します
+		/// </summary>
+		/// <exception cref="FVIL.CFviException">パラメータが有効でない.</exception>
+		/// <exception cref="FVIL.CFviException">指定した色空間は未対応です.</exception>
+		/// <exception cref="FVIL.CFviException">入力画像のイメージコードは変更不可.</exception>
+		/// <exception cref="FVIL.CFviException">出力画像のイメージコードは対応で変更可.</exception>
+		/// <exception cref="FVIL.CFviException">画像のサイズが有効でない.</exception>
+		/// <exception cref="FVIL.CFviException">色空間が有効でない.</exception>
+		/// <exception cref="FVIL.CFviException">データ型が有効でない.</exception>
+		public override void Validate() {
+			try {
+				base.Validate();
+			}
+			catch( CFviException ) {
+				// Same remapping as the overload taking an option: any failure is reported as code
+				// 21.
+				throw new CFviException( 21, "FVIL::Enhance::CFviHistogramEqualization::Validate" );
+			}
+		}
+
+		#endregion
+
+		#region 静的メソッド
+
+		#region CheckValidity
+		/// <summary>
+		/// パラメータが有効かどうかを検査します<para/>
+		/// </summary>
+		/// <param name="src">処理の入力画像</param>
+		/// <exception cref="FVIL.CFviException">指定した色空間は未対応.</exception>
+		/// <exception cref="FVIL.CFviException">画像のサイズが有効でない.</exception>
+		/// <exception cref="FVIL.CFviException">色空間が有効でない.</exception>
+		/// <exception cref="FVIL.CFviException">データ型が有効でない.</exception>
+		/// <exception cref="FVIL.CFviException">処理中にエラーが発生しました。</exception>
+		public static unsafe int CheckValidity( FVIL.Data.CFviImage src ) {
+			// Passes the raw native image pointer, so src must be non-null and still hold a live
+			// body.
+			return FVCL.Enhance.CFvHistogramEqualization.CheckValidity( (FVCL.Data.CFvImage*)src.Body.ToPointer() );
+		}
+
+		#endregion
+
+		#endregion
+
+		#region implements IDisposable
+
+		/// <summary>
+		/// 割り当てられたリソースを解放して、オブジェクトを破棄します。
+		/// </summary>
+		/// <exception cref="System.ComponentModel.Win32Exception">このインスタンスを保持するために Win32 リソースを作成できません。</exception>
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose( [MarshalAs( UnmanagedType.U1 )] bool disposing ) {
+			if( disposing ) {
+				base.Dispose( true );
+			}
+			else {
+				base.Dispose( false );
+			}
+		}
+
+		#endregion
+
+		#endregion
+
+	}
+
+}

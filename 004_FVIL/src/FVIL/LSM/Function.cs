@@ -1,0 +1,9 @@
+namespace FVIL.LSM
+{
+    /// <summary>
+    /// This class is empty and has no members.
+    /// </summary>
+    public abstract class Function
+    {
+    }
+}

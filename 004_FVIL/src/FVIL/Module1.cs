@@ -1,0 +1,974 @@
+using HANDLE = System.IntPtr;
+using DWORD = System.UInt32;
+using BOOL = System.Int32;
+using LPSTR = System.IntPtr;
+using LPWSTR = System.IntPtr;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Xml;
+
+
+
+
+
+
+
+
+
+
+
+
+
+using DPNT_T_LIST = System.Collections.Generic.List<braderio.DPNT_T>;
+using DEDGE_T_LIST = System.Collections.Generic.List<braderio.DEDGE_T>;
+using TP_RESULT_BASE_LIST = System.Collections.Generic.List<braderio.TP_RESULT_BASE>;
+using F_GS_RESULT_LIST = System.Collections.Generic.List<braderio.F_GS_RESULT>;
+using DOUBLE = System.Double;
+
+namespace FVIL {
+  using FVIL.MACRO;
+  using FVIL.Data;
+  using braderio;
+
+partial class Module1{
+  /// <summary>
+  /// Copies each CFviPoint into dst in enumeration order, starting at index 0, converting through
+  /// frv. Returns false without touching dst when src is not a sequence of CFviPoint, so callers
+  /// can try several copiers in turn until one accepts the source. dst must already hold at least
+  /// as many slots as src yields, because nothing here grows or checks its length.
+  /// </summary>
+  internal static bool fut(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<CFviPoint>) {
+      System.Collections.Generic.IEnumerable<CFviPoint> srcv = (System.Collections.Generic.IEnumerable<CFviPoint>)src;
+      int dstp = 0;
+      {
+        // The enumerator is disposed in finally so it is released even when frv or the dst indexer
+        // throws partway through; items written before the failure stay in dst.
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            CFviPoint ope = it.Current;
+            {
+              // The index is taken before the counter is incremented, so the first item lands at 0
+              // and dstp ends equal to the number of items written.
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      // An empty source still returns true, having written nothing.
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Same contract as fut, for System.Drawing.Point sources: false on a type mismatch, otherwise
+  /// writes from index 0 and needs dst sized in advance.
+  /// </summary>
+  internal static bool fuu(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<System.Drawing.Point>) {
+      System.Collections.Generic.IEnumerable<System.Drawing.Point> srcv = (System.Collections.Generic.IEnumerable<System.Drawing.Point>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            System.Drawing.Point ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Same contract as fut, for PointF sources.
+  /// </summary>
+  internal static bool fuv(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<PointF>) {
+      System.Collections.Generic.IEnumerable<PointF> srcv = (System.Collections.Generic.IEnumerable<PointF>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            PointF ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Same contract as fut, for DPNT_T sources.
+  /// </summary>
+  internal static bool fuw(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<DPNT_T>) {
+      System.Collections.Generic.IEnumerable<DPNT_T> srcv = (System.Collections.Generic.IEnumerable<DPNT_T>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            DPNT_T ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Same contract as fut, for PNT_T sources.
+  /// </summary>
+  internal static bool fux(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<PNT_T>) {
+      System.Collections.Generic.IEnumerable<PNT_T> srcv = (System.Collections.Generic.IEnumerable<PNT_T>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            PNT_T ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Same contract as fut, for F_DEDGE sources.
+  /// </summary>
+  internal static bool fuy(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<F_DEDGE>) {
+      System.Collections.Generic.IEnumerable<F_DEDGE> srcv = (System.Collections.Generic.IEnumerable<F_DEDGE>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            F_DEDGE ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Same contract as fut, for F_EDGE sources.
+  /// </summary>
+  internal static bool fuz(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<F_EDGE>) {
+      System.Collections.Generic.IEnumerable<F_EDGE> srcv = (System.Collections.Generic.IEnumerable<F_EDGE>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            F_EDGE ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Reads one DOUBLE from the reader's current element. A new XmlSerializer is built on every
+  /// call, and malformed content surfaces as the serializer's exception.
+  /// </summary>
+  internal static DOUBLE emz(XmlReader reader) {
+    { System.Xml.Serialization.XmlSerializer u_literal = new System.Xml.Serialization.XmlSerializer(typeof(DOUBLE)); return (DOUBLE)u_literal.Deserialize(reader); }
+  }
+  /// <summary>
+  /// Copies DOUBLE values unchanged into dst from index 0. Returns false for any other element
+  /// type, so an IEnumerable of float must go through fvb, since the type test matches the exact
+  /// element type only.
+  /// </summary>
+  internal static bool fva(object src, DOUBLE_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<DOUBLE>) {
+      System.Collections.Generic.IEnumerable<DOUBLE> srcv = (System.Collections.Generic.IEnumerable<DOUBLE>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            DOUBLE val = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              dst[dst_idx] = val;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Float values widen to double exactly, so no precision is lost in the copy.
+  /// </summary>
+  internal static bool fvb(object src, DOUBLE_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<System.Single>) {
+      System.Collections.Generic.IEnumerable<System.Single> srcv = (System.Collections.Generic.IEnumerable<System.Single>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            System.Single y = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              dst[dst_idx] = y;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// UInt16, Int16, UInt32, Int32, Byte and SByte all fit exactly in a double, so these copiers
+  /// never round. Each returns false when the element type differs, and dst must be sized to the
+  /// source count beforehand.
+  /// </summary>
+  internal static bool fvc(object src, DOUBLE_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<System.UInt16>) {
+      System.Collections.Generic.IEnumerable<System.UInt16> srcv = (System.Collections.Generic.IEnumerable<System.UInt16>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            System.UInt16 y = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              dst[dst_idx] = y;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fvd(object src, DOUBLE_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<System.Int16>) {
+      System.Collections.Generic.IEnumerable<System.Int16> srcv = (System.Collections.Generic.IEnumerable<System.Int16>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            System.Int16 y = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              dst[dst_idx] = y;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fve(object src, DOUBLE_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<System.UInt32>) {
+      System.Collections.Generic.IEnumerable<System.UInt32> srcv = (System.Collections.Generic.IEnumerable<System.UInt32>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            System.UInt32 y = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              dst[dst_idx] = y;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fvf(object src, DOUBLE_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<System.Int32>) {
+      System.Collections.Generic.IEnumerable<System.Int32> srcv = (System.Collections.Generic.IEnumerable<System.Int32>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            System.Int32 y = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              dst[dst_idx] = y;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fvg(object src, DOUBLE_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<System.Byte>) {
+      System.Collections.Generic.IEnumerable<System.Byte> srcv = (System.Collections.Generic.IEnumerable<System.Byte>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            System.Byte y = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              dst[dst_idx] = y;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fvh(object src, DOUBLE_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<System.SByte>) {
+      System.Collections.Generic.IEnumerable<System.SByte> srcv = (System.Collections.Generic.IEnumerable<System.SByte>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            System.SByte y = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              dst[dst_idx] = y;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Each fvj overload reduces one result type to a plain DPNT_T point, so the array copiers below
+  /// can share one shape.
+  /// </summary>
+  internal static DPNT_T fvj(PNT_T src) {
+    return DPNT_T.init(src.x, src.y);
+  }
+  internal static DPNT_T fvj(DEDGE_T src) {
+    return DPNT_T.init(src.x, src.y);
+  }
+  internal static DPNT_T fvj(F_DEDGE src) {
+    return DPNT_T.init(src.x, src.y);
+  }
+  internal static DPNT_T fvj(F_EDGE src) {
+    return DPNT_T.init(src.x, src.y);
+  }
+  internal static DPNT_T fvj(F_SEARCH_RESULT src) {
+    return DPNT_T.init(src.x, src.y);
+  }
+  internal static DPNT_T fvj(F_GS_RESULT src) {
+    // F_GS_RESULT stores x and y scaled by 100, so multiplying by 0.01 gives pixel units; a stored
+    // x of 12345 becomes 123.45. Every other fvj overload copies coordinates unscaled.
+    return DPNT_T.init(src.x * 0.01, src.y * 0.01);
+  }
+  internal static DPNT_T fvj(System.Drawing.Point src) {
+    return DPNT_T.init(src.X, src.Y);
+  }
+  internal static DPNT_T fvj(PointF src) {
+    return DPNT_T.init(src.X, src.Y);
+  }
+  /// <summary>
+  /// The CFviPoint overload and the ones after it defer to ToDPNT_T on the point the result
+  /// exposes: StartPos for barcodes, Center for blobs, QR and DM codes, and Position for edge and
+  /// matching results.
+  /// </summary>
+  internal static DPNT_T fvj(CFviPoint src) {
+    return src.ToDPNT_T();
+  }
+  /// <summary>
+  /// A barcode is located by its start position, not its center.
+  /// </summary>
+  internal static DPNT_T fvj(FVIL.Barcode.CFviBarcodeData src) {
+    return src.StartPos.ToDPNT_T();
+  }
+  internal static DPNT_T fvj(FVIL.Blob.CFviBlobData src) {
+    return src.Center.ToDPNT_T();
+  }
+  internal static DPNT_T fvj(FVIL.QR.CFviQRData src) {
+    return src.Center.ToDPNT_T();
+  }
+  internal static DPNT_T fvj(FVIL.DM.CFviDMData src) {
+    return src.Center.ToDPNT_T();
+  }
+  internal static DPNT_T fvj(FVIL.Edge.CFviEdgeData src) {
+    return src.Position.ToDPNT_T();
+  }
+  internal static DPNT_T fvj(FVIL.FPM.CFviFPMData src) {
+    return src.Position.ToDPNT_T();
+  }
+  internal static DPNT_T fvj(FVIL.FPM2.CFviFPM2Data src) {
+    return src.Position.ToDPNT_T();
+  }
+  internal static DPNT_T fvj(FVIL.GSearch.CFviGSearchData src) {
+    return src.Position.ToDPNT_T();
+  }
+  internal static DPNT_T fvj(FVIL.GS2.CFviGS2Data src) {
+    return src.Position.ToDPNT_T();
+  }
+  /// <summary>
+  /// Comparison delegates for sorting points: frw orders by ascending X and frx by descending X,
+  /// done by swapping the operands rather than negating the result.
+  /// </summary>
+  internal static int frw(DPNT_T ope1, DPNT_T ope2) {
+    return (ope1.x).CompareTo((ope2.x));
+  }
+  internal static int frx(DPNT_T ope1, DPNT_T ope2) {
+    return (ope2.x).CompareTo((ope1.x));
+  }
+  /// <summary>
+  /// fry orders by ascending Y and frz by descending Y. Points with equal keys compare as 0, and
+  /// List.Sort is not stable, so their relative order is not kept.
+  /// </summary>
+  internal static int fry(DPNT_T ope1, DPNT_T ope2) {
+    return (ope1.y).CompareTo((ope2.y));
+  }
+  internal static int frz(DPNT_T ope1, DPNT_T ope2) {
+    return (ope2.y).CompareTo((ope1.y));
+  }
+  /// <summary>
+  /// Reads one DPNT_T from XML, building a new serializer per call like emz.
+  /// </summary>
+  internal static DPNT_T fvo(XmlReader reader) {
+    { System.Xml.Serialization.XmlSerializer u_literal = new System.Xml.Serialization.XmlSerializer(typeof(DPNT_T)); return (DPNT_T)u_literal.Deserialize(reader); }
+  }
+  /// <summary>
+  /// Copies DPNT_T items as they are into dst, with the same false-on-mismatch contract and
+  /// presized-dst requirement as the other copiers.
+  /// </summary>
+  internal static bool fvp(object src, DPNT_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<DPNT_T>) {
+      System.Collections.Generic.IEnumerable<DPNT_T> srcv = (System.Collections.Generic.IEnumerable<DPNT_T>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            DPNT_T ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DPNT_T conv = ope;
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// This and the copiers after it convert each item with the matching fvj overload, so a point
+  /// keeps the coordinates that overload picks, scaled or not.
+  /// </summary>
+  internal static bool fvq(object src, DPNT_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<PNT_T>) {
+      System.Collections.Generic.IEnumerable<PNT_T> srcv = (System.Collections.Generic.IEnumerable<PNT_T>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            PNT_T ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DPNT_T conv = fvj(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fvr(object src, DPNT_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<F_DEDGE>) {
+      System.Collections.Generic.IEnumerable<F_DEDGE> srcv = (System.Collections.Generic.IEnumerable<F_DEDGE>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            F_DEDGE ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DPNT_T conv = fvj(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fvs(object src, DPNT_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<F_EDGE>) {
+      System.Collections.Generic.IEnumerable<F_EDGE> srcv = (System.Collections.Generic.IEnumerable<F_EDGE>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            F_EDGE ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DPNT_T conv = fvj(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fvt(object src, DPNT_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<DEDGE_T>) {
+      System.Collections.Generic.IEnumerable<DEDGE_T> srcv = (System.Collections.Generic.IEnumerable<DEDGE_T>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            DEDGE_T ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DPNT_T conv = fvj(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fvu(object src, DPNT_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<F_SEARCH_RESULT>) {
+      System.Collections.Generic.IEnumerable<F_SEARCH_RESULT> srcv = (System.Collections.Generic.IEnumerable<F_SEARCH_RESULT>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            F_SEARCH_RESULT ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DPNT_T conv = fvj(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fvv(object src, DPNT_T_ARRAY dst) {
+    // Points come through fvj(F_GS_RESULT), so each coordinate is divided by 100 on the way into
+    // dst, unlike the other point copiers.
+    if (src is System.Collections.Generic.IEnumerable<F_GS_RESULT>) {
+      System.Collections.Generic.IEnumerable<F_GS_RESULT> srcv = (System.Collections.Generic.IEnumerable<F_GS_RESULT>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            F_GS_RESULT ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DPNT_T conv = fvj(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fvw(object src, DPNT_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<System.Drawing.Point>) {
+      System.Collections.Generic.IEnumerable<System.Drawing.Point> srcv = (System.Collections.Generic.IEnumerable<System.Drawing.Point>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            System.Drawing.Point ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DPNT_T conv = fvj(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fvx(object src, DPNT_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<PointF>) {
+      System.Collections.Generic.IEnumerable<PointF> srcv = (System.Collections.Generic.IEnumerable<PointF>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            PointF ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DPNT_T conv = fvj(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  internal static bool fvy(object src, DPNT_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<CFviPoint>) {
+      System.Collections.Generic.IEnumerable<CFviPoint> srcv = (System.Collections.Generic.IEnumerable<CFviPoint>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            CFviPoint ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DPNT_T conv = fvj(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Barcode results contribute their start position.
+  /// </summary>
+  internal static bool fvz(object src, DPNT_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<FVIL.Barcode.CFviBarcodeData>) {
+      System.Collections.Generic.IEnumerable<FVIL.Barcode.CFviBarcodeData> srcv = (System.Collections.Generic.IEnumerable<FVIL.Barcode.CFviBarcodeData>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            FVIL.Barcode.CFviBarcodeData y = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              dst[dst_idx] = fvj(y);
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Edge results contribute their Position.
+  /// </summary>
+  internal static bool fwa(object src, DPNT_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<FVIL.Edge.CFviEdgeData>) {
+      System.Collections.Generic.IEnumerable<FVIL.Edge.CFviEdgeData> srcv = (System.Collections.Generic.IEnumerable<FVIL.Edge.CFviEdgeData>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            FVIL.Edge.CFviEdgeData y = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              dst[dst_idx] = fvj(y);
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Blob results contribute their Center.
+  /// </summary>
+  internal static bool fwb(object src, DPNT_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<FVIL.Blob.CFviBlobData>) {
+      System.Collections.Generic.IEnumerable<FVIL.Blob.CFviBlobData> srcv = (System.Collections.Generic.IEnumerable<FVIL.Blob.CFviBlobData>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            FVIL.Blob.CFviBlobData y = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              dst[dst_idx] = fvj(y);
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+};
+
+}

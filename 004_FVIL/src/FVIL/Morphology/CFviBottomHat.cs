@@ -1,0 +1,248 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+
+namespace FVIL.Morphology
+{
+    [Serializable()]
+    public partial class CFviBottomHat : CFviMorphology
+    {
+        /// <summary>
+        /// One source and one destination image; both _Constructor and the handle constructor size
+        /// the image lists from these counts.
+        /// </summary>
+        public const int SrcImageCount = 1;
+        public const int DstImageCount = 1;
+
+        internal void _Constructor()
+        {
+            ResizeSrcImages(SrcImageCount);
+            ResizeDstImages(DstImageCount);
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        public CFviBottomHat(IntPtr body)
+            : base(body)
+        {
+            // Tracks whether both resizes finished, so the finally block disposes the base part
+            // when either one throws.
+            bool completed = false;
+            try
+            {
+                // Sizes the lists directly rather than through _Constructor, and the native body
+                // is not freed separately here on failure.
+                ResizeSrcImages(SrcImageCount);
+                ResizeDstImages(DstImageCount);
+                completed = true;
+            }
+            finally
+            {
+                if (!completed)
+                {
+                    base.Dispose(true);
+                }
+            }
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        protected override void _Deserialize(SerializationInfo info, StreamingContext context)
+        {
+            base._Deserialize(info, context);
+        }
+
+        #region ISerializable メンバ
+        [System.Security.Permissions.SecurityPermissionAttribute(System.Security.Permissions.SecurityAction.Demand, SerializationFormatter = true)]
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+
+        }
+
+        #endregion
+
+        #region ICloneable メンバ
+
+
+        public override object Clone()
+        {
+            // Clone builds a fresh instance and copies state through CopyFrom, so both follow the
+            // same base copy rules.
+            var value = new CFviBottomHat();
+            value.CopyFrom(this);
+            return value;
+        }
+
+        public override object CopyFrom(object obj)
+        {
+            // Copying onto itself returns at once, without touching the base state.
+            if (ReferenceEquals(obj, this))
+            {
+                return this;
+            }
+            // The base copy runs before the cast, so base state is already copied when an argument
+            // of another type then throws.
+            base.CopyFrom(obj);
+            var object0 = (CFviBottomHat)obj;
+            return this;
+        }
+
+        #endregion
+
+        #region Object メンバ
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override bool Equals(object obj)
+        {
+            // Rejects null and objects that are neither this runtime type nor a subtype of it.
+            if (!GetType().IsInstanceOfType(obj))
+            {
+                return false;
+            }
+
+            try
+            {
+                CFviBottomHat value = (CFviBottomHat)obj;
+                return (base.Equals(value));
+            }
+            catch (Exception)
+            {
+                // Any exception during comparison is reported as inequality rather than thrown.
+                return false;
+            }
+        }
+
+        public override int GetHashCode()
+        {
+            // Every instance gets the same hash, so equal objects always hash equal, whatever
+            // state Equals compares.
+            return 0;
+        }
+
+        #endregion
+
+        #region オペレータ
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static bool operator ==(CFviBottomHat ope1, CFviBottomHat ope2)
+        {
+
+            // Two null references compare equal; a null left operand never reaches Equals.
+            return (ReferenceEquals(ope1, null) ?
+                        ReferenceEquals(ope2, null) :
+                        ope1.Equals(ope2));
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public static bool operator !=(CFviBottomHat ope1, CFviBottomHat ope2)
+        {
+            return !(ope1 == ope2);
+        }
+        #endregion
+        #region Body 領域操作
+
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        public override void SaveToBody()
+        {
+            base.SaveToBody();
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        public override void LoadFromBody()
+        {
+            base.LoadFromBody();
+        }
+        #endregion
+        #region Execute
+        public override void Execute()
+        {
+            try
+            {
+                base.Execute();
+            }
+            catch (CFviException e2)
+            {
+                // Keeps the native error code but replaces the message with this class and method
+                // name.
+                throw new CFviException(e2.ErrorCode, "FVIL::Morphology::CFviBottomHat::Execute");
+            }
+
+        }
+        #endregion
+        #region Validate
+        [return: MarshalAs(UnmanagedType.U1)]
+        public override bool IsValid()
+        {
+            return base.IsValid();
+        }
+
+        public override void Validate(int option)
+        {
+            try
+            {
+                base.Validate(option);
+            }
+            catch (CFviException e2)
+            {
+                // Unlike the 3x3 filters, validation keeps the base error code and only replaces
+                // the message.
+                throw new CFviException(e2.ErrorCode, "FVIL::Morphology::CFviBottomHat::Validate");
+            }
+
+        }
+
+        public override void Validate()
+        {
+            try
+            {
+                base.Validate();
+            }
+            catch (CFviException e2)
+            {
+                throw new CFviException(e2.ErrorCode, "FVIL::Morphology::CFviBottomHat::Validate");
+            }
+
+        }
+        #endregion
+        unsafe static public int CheckValidity(FVIL.Data.CFviImage src)
+        {
+            // Static check of a source image alone, needing no filter instance; returns the native
+            // status code.
+            return Module1.iwa(src._fvcl());
+
+        }
+
+        unsafe internal FVCL.Morphology.CFvBottomHat* _fvcl()
+        {
+            // Reinterprets the native body handle as the bottom-hat object; this holds only while
+            // Body is alive and points at that native type.
+            return ((FVCL.Morphology.CFvBottomHat*)(this.Body.ToPointer()));
+        }
+
+        #region IDisposable メンバ
+        [HandleProcessCorruptedStateExceptions]
+        protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            if (A_0)
+            {
+                // The empty try with the work in finally keeps base disposal from being cut short
+                // by a thread abort.
+                try
+                {
+                }
+                finally
+                {
+                    base.Dispose(true);
+                }
+
+            }
+            else
+            {
+                base.Dispose(false);
+            }
+        }
+        #endregion
+    }
+}

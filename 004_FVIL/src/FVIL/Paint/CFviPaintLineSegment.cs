@@ -1,0 +1,158 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.Serialization;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Security.Permissions;
+
+namespace FVIL.Paint
+{
+	[Serializable()]
+	public partial class CFviPaintLineSegment
+	  : CFviPaintFigure
+	{
+		/// <summary>
+		/// Wraps an existing native body pointer instead of allocating a new one.
+		/// </summary>
+		[ EditorBrowsable(EditorBrowsableState.Advanced) ]
+		public CFviPaintLineSegment( IntPtr body )
+		  : base(body) {}
+		
+		[SecurityPermission(SecurityAction.Demand, SerializationFormatter=true)]
+		public override void GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+		  // Base state is written first and the shape goes under the key "Figure", which
+		  // deserialization must read back.
+		  base.GetObjectData( info, context );
+		  info.AddValue( "Figure", Figure );
+		}
+
+		public override object Clone()
+		{
+		  // A fresh instance gets its own body before CopyFrom fills it, so the clone never shares
+		  // native memory with the source.
+		  CFviPaintLineSegment ret = new CFviPaintLineSegment();
+		  ret.CopyFrom(this);
+		  return ret;
+		}
+
+		public override object CopyFrom(object @object)
+		{
+		  // Copying onto itself returns early so the body is not read and written at once.
+		  if (object.ReferenceEquals(@object, this))
+			return this;
+
+		  base.CopyFrom(@object);
+		  // The cast throws InvalidCastException when the source is not a line segment overlay.
+		  Figure = ((CFviPaintLineSegment)@object).Figure;
+		  return this;
+		}
+
+		[ return : MarshalAs(UnmanagedType.U1) ]
+		public override bool Equals(object @object)
+		{
+		  // Null and unrelated types fail here; a subclass instance passes.
+		  if (!this.GetType().IsInstanceOfType(@object))
+			return false;
+
+		  try
+		  {
+			// Shapes are compared before base state, and any exception is reported as unequal.
+			return Figure != ((CFviPaintLineSegment)@object).Figure ? false : base.Equals(@object);
+		  }
+		  catch(Exception)
+		  {
+			return false;
+		  }
+
+		}
+
+		/// <summary>
+		/// A constant hash keeps equal objects hashing alike despite mutable shape.
+		/// </summary>
+		public override int GetHashCode()
+		{ return 0; }
+
+		[ return : MarshalAs(UnmanagedType.U1) ]
+		public static bool operator==(CFviPaintLineSegment ope1, CFviPaintLineSegment ope2)
+		{
+		  // Two nulls are equal; null against an instance is not.
+		  if (object.ReferenceEquals(ope1, null))
+			return object.ReferenceEquals(ope2, null);
+		 
+		  return ope1.Equals(ope2);
+		}
+
+		[ return : MarshalAs(UnmanagedType.U1) ]
+		public static bool operator!=(CFviPaintLineSegment ope1, CFviPaintLineSegment ope2)
+		{
+		  return !(ope1 == ope2);
+		}
+
+		[ EditorBrowsable(EditorBrowsableState.Advanced) ]
+		public override void SaveToBody()
+		{
+		  base.SaveToBody();		 
+		}
+
+		[ EditorBrowsable(EditorBrowsableState.Advanced) ]
+		public override void LoadFromBody()
+		{
+		  base.LoadFromBody ();		 
+		}
+
+		public unsafe override void Draw(FVIL.Data.CFviImage image)
+		{
+		  try
+		  {
+			base.Draw (image);
+		  }
+		  catch(CFviException e)
+		  {
+			// The error code is kept, but the location names this class.
+			throw new CFviException( e.ErrorCode, "FVIL::Paint::CFviPaintLineSegment::Draw" );
+		  }
+		}
+
+		public unsafe static int CheckValidity(FVIL.Data.CFviImage image)
+		{
+		  return FVCL.Paint.CFvPaintLineSegment.CheckValidity (image._fvcl ());
+		}
+
+		[ Category("Parameter"), CFviDescription("P:FVIL.Paint.CFviPaintLineSegment.Figure") ]
+		public virtual unsafe FVIL.Data.CFviLineSegment Figure
+		{
+		  get
+		  {
+			// The segment sits 32 bytes into the native body and is converted into a new managed
+			// value on each read.
+			FVCL.Data.CFvLineSegment* _str = (FVCL.Data.CFvLineSegment*)((long)Body.ToPointer () + 32);
+			return FviConvert.ToLineSegment( _str );
+		  }
+		}
+
+		internal unsafe FVCL.Paint.CFvPaintLineSegment* _fvcl()
+		{
+		  return (FVCL.Paint.CFvPaintLineSegment*)Body.ToPointer();
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)]bool A_0)
+		{
+		  if ( A_0 )
+			{
+			  try
+				{
+				}
+			  finally
+				{
+				  // In finally, so base disposal runs even if the try block throws.
+				  base.Dispose( true );
+				}
+			}
+		  else
+			base.Dispose( false );
+		}
+
+	}
+}

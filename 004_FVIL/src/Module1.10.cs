@@ -1,0 +1,1718 @@
+using FVCL;
+using FVIL;
+using FVIL.Data;
+using FVIL.Edge;
+using FVIL.FPM;
+using FVIL.FPM2;
+using FVIL.GS2;
+using FVIL.GSearch;
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+internal partial class Module1
+{
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void* AllocateBlock(uint count, uint size);
+
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe void FreeBlock(void* block);
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：short型の配列→dst：FLOAT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyInt16ToFloatArray(object src, FVIL.FLOAT_ARRAY dst)
+    {
+        // Returns false without touching dst when src is not a sequence of short, and that
+        // includes a null src. Otherwise each element goes into dst in enumeration order, starting
+        // at index 0.
+        if ((typeof(System.Collections.Generic.IEnumerable<System.Int16>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<short> val;
+            val = (System.Collections.Generic.IEnumerable<short>)(src);
+            System.Collections.Generic.IEnumerator<short> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            // The finally block disposes the enumerator even if a dst index write throws partway.
+            // In that case the elements already written stay in dst.
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    short item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // A short widens to float exactly, so every value in its range keeps its
+                    // value.
+                    dst[index] = item;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            // Returns true for an empty sequence as well. In that case dst is left unchanged.
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：uint型の配列→dst：FLOAT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyUInt32ToFloatArray(object src, FVIL.FLOAT_ARRAY dst)
+    {
+        // Only a sequence of uint qualifies. A sequence of int is not accepted by this check and
+        // makes the method return false.
+        if ((typeof(System.Collections.Generic.IEnumerable<System.UInt32>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<uint> val;
+            val = (System.Collections.Generic.IEnumerable<uint>)(src);
+            System.Collections.Generic.IEnumerator<uint> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    uint item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // Above 2^24 a float cannot hold every integer, so large values round. For
+                    // example, 16777217 is stored as 16777216.
+                    dst[index] = ((float)(item));
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：int型の配列→dst：FLOAT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyInt32ToFloatArray(object src, FVIL.FLOAT_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of int. Elements are written to dst from index
+        // 0 in enumeration order.
+        if ((typeof(System.Collections.Generic.IEnumerable<System.Int32>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<int> val;
+            val = (System.Collections.Generic.IEnumerable<int>)(src);
+            System.Collections.Generic.IEnumerator<int> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    int item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // Above 2^24 in magnitude an int rounds to the nearest float. For example,
+                    // 16777217 becomes 16777216.
+                    dst[index] = item;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：byte型の配列→dst：FLOAT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyByteToFloatArray(object src, FVIL.FLOAT_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of byte. A byte[] qualifies because arrays
+        // implement IEnumerable<T>.
+        if ((typeof(System.Collections.Generic.IEnumerable<byte>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<byte> val;
+            val = ((System.Collections.Generic.IEnumerable<byte>)(src));
+            System.Collections.Generic.IEnumerator<byte> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    byte item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // A byte widens to float exactly, covering 0 to 255.
+                    dst[index] = item;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：sbyte型の配列→dst：FLOAT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopySByteToFloatArray(object src, FVIL.FLOAT_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of sbyte. A byte sequence is a different type
+        // and does not match here.
+        if ((typeof(System.Collections.Generic.IEnumerable<sbyte>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<sbyte> val;
+            val = ((System.Collections.Generic.IEnumerable<sbyte>)(src));
+            System.Collections.Generic.IEnumerator<sbyte> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    sbyte item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // An sbyte widens to float exactly and keeps its sign, covering -128 to 127.
+                    dst[index] = item;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// HCD_CIRCLE_T構造体の昇順比較メソッド
+    /// ・xc
+    /// </summary>
+    /// <param name="ope1">比較する値1</param>
+    /// <param name="ope2">比較する値2</param>
+    /// <returns>
+    /// ope1の値よりope2の値の方が小さい    →0より大きい
+    /// ope1の値とope2の値が同じ            →0
+    /// ope1の値よりope2の値の方が大きい    →0より小さい
+    /// </returns>
+    internal static int CompareCircleXcAscending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
+    {
+        // Ascending order on xc. Under double.CompareTo a NaN sorts before every number and equals
+        // another NaN, so the sort order stays consistent.
+        double val = ope1.xc;
+        return val.CompareTo(ope2.xc);
+    }
+
+    /// <summary>
+    /// HCD_CIRCLE_T構造体の降順比較メソッド
+    /// ・xc
+    /// </summary>
+    /// <param name="ope1">比較する値1</param>
+    /// <param name="ope2">比較する値2</param>
+    /// <returns>
+    /// ope1の値よりope2の値の方が大きい    →0より大きい
+    /// ope1の値とope2の値が同じ            →0
+    /// ope1の値よりope2の値の方が小さい    →0より小さい
+    /// </returns>
+    internal static int CompareCircleXcDescending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
+    {
+        // Descending order comes from swapping the operands, not from negating an ascending
+        // result. Swapping gives a positive value when ope2.xc is larger.
+        double val = ope2.xc;
+        return val.CompareTo(ope1.xc);
+    }
+
+    /// <summary>
+    /// HCD_CIRCLE_T構造体の昇順比較メソッド
+    /// ・yc
+    /// </summary>
+    /// <param name="ope1">比較する値1</param>
+    /// <param name="ope2">比較する値2</param>
+    /// <returns>
+    /// ope1の値よりope2の値の方が小さい    →0より大きい
+    /// ope1の値とope2の値が同じ            →0
+    /// ope1の値よりope2の値の方が大きい    →0より小さい
+    /// </returns>
+    internal static int CompareCircleYcAscending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
+    {
+        // Ascending order on yc. Ties return 0, so List.Sort may reorder circles with equal yc.
+        double val = ope1.yc;
+        return val.CompareTo(ope2.yc);
+    }
+
+    /// <summary>
+    /// HCD_CIRCLE_T構造体の降順比較メソッド
+    /// ・yc
+    /// </summary>
+    /// <param name="ope1">比較する値1</param>
+    /// <param name="ope2">比較する値2</param>
+    /// <returns>
+    /// ope1の値よりope2の値の方が大きい    →0より大きい
+    /// ope1の値とope2の値が同じ            →0
+    /// ope1の値よりope2の値の方が小さい    →0より小さい
+    /// </returns>
+    internal static int CompareCircleYcDescending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
+    {
+        // Descending order on yc, made by comparing ope2 with ope1.
+        double val = ope2.yc;
+        return val.CompareTo(ope1.yc);
+    }
+
+    /// <summary>
+    /// HCD_CIRCLE_T構造体の昇順比較メソッド
+    /// ・r
+    /// </summary>
+    /// <param name="ope1">比較する値1</param>
+    /// <param name="ope2">比較する値2</param>
+    /// <returns>
+    /// ope1の値よりope2の値の方が小さい    →0より大きい
+    /// ope1の値とope2の値が同じ            →0
+    /// ope1の値よりope2の値の方が大きい    →0より小さい
+    /// </returns>
+    internal static int CompareCircleRadiusAscending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
+    {
+        // Ascending order on r, using the same double comparison as for xc.
+        double val = ope1.r;
+        return val.CompareTo(ope2.r);
+    }
+
+    /// <summary>
+    /// HCD_CIRCLE_T構造体の降順比較メソッド
+    /// ・r
+    /// </summary>
+    /// <param name="ope1">比較する値1</param>
+    /// <param name="ope2">比較する値2</param>
+    /// <returns>
+    /// ope1の値よりope2の値の方が大きい    →0より大きい
+    /// ope1の値とope2の値が同じ            →0
+    /// ope1の値よりope2の値の方が小さい    →0より小さい
+    /// </returns>
+    internal static int CompareCircleRadiusDescending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
+    {
+        // Descending order on r, made by swapping the operands.
+        double val = ope2.r;
+        return val.CompareTo(ope1.r);
+    }
+
+    /// <summary>
+    /// HCD_CIRCLE_T構造体の昇順比較メソッド
+    /// ・score
+    /// </summary>
+    /// <param name="ope1">比較する値1</param>
+    /// <param name="ope2">比較する値2</param>
+    /// <returns>
+    /// ope1の値よりope2の値の方が小さい    →0より大きい
+    /// ope1の値とope2の値が同じ            →0
+    /// ope1の値よりope2の値の方が大きい    →0より小さい
+    /// </returns>
+    internal static int CompareCircleScoreAscending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
+    {
+        // score is compared as an int through CompareTo, so no subtraction can overflow.
+        int val = ope1.score;
+        return val.CompareTo(ope2.score);
+    }
+
+    /// <summary>
+    /// HCD_CIRCLE_T構造体の降順比較メソッド
+    /// ・score
+    /// </summary>
+    /// <param name="ope1">比較する値1</param>
+    /// <param name="ope2">比較する値2</param>
+    /// <returns>
+    /// ope1の値よりope2の値の方が大きい    →0より大きい
+    /// ope1の値とope2の値が同じ            →0
+    /// ope1の値よりope2の値の方が小さい    →0より小さい
+    /// </returns>
+    internal static int CompareCircleScoreDescending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
+    {
+        // Descending order on score. For example, scores 80 and 90 return a positive value, so 90
+        // sorts first.
+        int val = ope2.score;
+        return val.CompareTo(ope1.score);
+    }
+
+    /// <summary>
+    /// オブジェクト識別子取得
+    /// </summary>
+    unsafe internal static int GetTypeId(FVCL.md* a)
+    {
+        // The identifier is the fixed value 30 and does not depend on a. TryGetObject accepts only
+        // this same value.
+        return 30;
+    }
+
+    /// <summary>
+    /// この構造体のオブジェクトの参照を取得
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <param name="id">オブジェクト識別子</param>
+    /// <param name="val">オブジェクトのアドレスが格納される変数アドレス</param>
+    /// <returns>取得の成否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    unsafe internal static bool TryGetObject(FVCL.md* a, int id, void** val)
+    {
+        // Any identifier other than 30 is rejected, and in that case val is not written.
+        if ((30 != id))
+        {
+            return false;
+        }
+        (*((int*)(val))) = ((int)(a));
+        // The object's own address is written into val as a 32-bit value.
+        return true;
+    }
+
+    /// <summary>
+    /// ディープコピー
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <param name="ope">コピー対象構造体アドレス</param>
+    /// <returns>自構造体アドレス</returns>
+    unsafe internal static FVCL.md* Assign(FVCL.md* a, FVCL.md* ope)
+    {
+        // The copy itself is done by gjc, with both addresses reinterpreted as FVCL.pk*. Assign
+        // returns a so that calls can be chained.
+        gjc(((FVCL.pk*)(a)), ((FVCL.pk*)(ope)));
+        return a;
+    }
+
+    /// <summary>
+    /// データ配列取得
+    /// </summary>
+    unsafe internal static FVCL.pm* GetArray(FVCL.pk* a)
+    {
+        // The data-array pointer is stored as a 32-bit value at byte offset 12 of the structure.
+        return ((FVCL.pm*)(*((int*)(((byte*)(a)) + 12))));
+    }
+
+    /// <summary>
+    /// データ配列取得
+    /// </summary>
+    unsafe internal static FVCL.pm* GetArrayConst(FVCL.pk* a)
+    {
+        // Reads the same offset as GetArray. The separate name only marks read-only access.
+        return ((FVCL.pm*)(*((int*)(((byte*)(a)) + 12))));
+    }
+
+    /// <summary>
+    /// データ配列とその要素数をセット
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <param name="adrs">データ配列アドレス</param>
+    /// <param name="count">配列要素数</param>
+    /// <param name="is_attach">指定したデータ配列を解放対象外とするかの指定</param>
+    /// <returns>指定の成否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    unsafe internal static bool SetBuffer(FVCL.pn* a, HCD_CIRCLE_T* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+    {
+        // A null address is accepted only together with a count of 0, which makes the array empty.
+        // A null address with any nonzero count is refused, and the current buffer is kept as it
+        // is.
+        if (((adrs == null)
+                    && (count != 0)))
+        {
+            return false;
+        }
+        // Release runs before the new address is stored. This frees a buffer the structure owned,
+        // one not marked as attached, instead of losing its address. Release also clears count,
+        // size and the flag, and the next three writes then set them again.
+        Release(a);
+        (*((int*)(((byte*)(a)) + 28))) = ((int)(adrs));
+        (*((int*)(((byte*)(a)) + 12))) = ((int)(count));
+        (*((bool*)(((byte*)(a)) + 32))) = is_attach;
+        // The count is stored at offset 12 and the size at offset 16 is left at 0 by Release. When
+        // is_attach is true, a later Release will not free adrs, so the caller keeps ownership of
+        // it.
+        return true;
+    }
+
+    /// <summary>
+    /// データ配列を解放対象外とするかの指定
+    /// </summary>
+    unsafe internal static void SetAttach(FVCL.pn* a, [MarshalAs(UnmanagedType.U1)] bool value)
+    {
+        (*((bool*)(((byte*)(a)) + 32))) = value;
+    }
+
+    /// <summary>
+    /// データ配列を解放対象外とするかの取得
+    /// </summary>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    unsafe internal static bool IsAttach(FVCL.pn* a)
+    {
+        // Any nonzero byte at offset 32 reads as attached, not only the value 1.
+        return ((*(((byte*)(a)) + 32)) != 0);
+    }
+
+    /// <summary>
+    /// 領域の再割り当て
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <returns>結果</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    unsafe internal static bool Reallocate(FVCL.pn* a)
+    {
+        // An existing buffer is released first. This also clears the attached flag, so the new
+        // block allocated below is owned and will be freed by Release.
+        if (((*((int*)(((byte*)(a)) + 28)))
+                    != 0))
+        {
+            Release(a);
+        }
+        void* p;
+        // The capacity to allocate is read from offset 20. A value of 0 skips allocation and
+        // leaves the buffer pointer at 0.
+        uint uiMaxCount = ((uint)(*((int*)(((byte*)(a)) + 20))));
+        if ((uiMaxCount != 0))
+        {
+            // Requests uiMaxCount elements of 32 bytes each. For example, a capacity of 10 asks
+            // for 320 bytes.
+            p = AllocateBlock(uiMaxCount, 32);
+            (*((int*)(((byte*)(a)) + 28))) = ((int)(p));
+            // The pointer is stored before this null check, so a failed allocation leaves the
+            // stored pointer at 0. The size at offset 16 then keeps the 0 set by Release.
+            if ((p == null))
+            {
+                return false;
+            }
+        }
+        (*((int*)(((byte*)(a)) + 16))) = (*((int*)(((byte*)(a)) + 20)));
+        // On success the array size at offset 16 equals the capacity at offset 20. The count at
+        // offset 12 remains 0 from Release.
+        return true;
+    }
+
+    /// <summary>
+    /// 保有データ配列解放
+    /// </summary>
+    unsafe internal static void Release(FVCL.pn* a)
+    {
+        // The flag at offset 32 is read here, before it is cleared at the end. Reversing that
+        // order would make an owned buffer be skipped, or an attached one be freed.
+        uint buffer = ((uint)(*((int*)(((byte*)(a)) + 28))));
+        if (((buffer != 0)
+                    && ((*(((byte*)(a)) + 32)) == 0)))
+        {
+            // Only a nonzero buffer that is not attached is freed. An attached buffer belongs to
+            // whoever supplied it.
+            FreeBlock(((void*)(buffer)));
+        }
+        (*((int*)(((byte*)(a)) + 28))) = 0;
+        (*((int*)(((byte*)(a)) + 12))) = 0;
+        (*((int*)(((byte*)(a)) + 16))) = 0;
+        (*(((byte*)(a)) + 32)) = 0;
+    }
+
+    /// <summary>
+    /// 有効データの個数を1つ減らす
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <returns>成功:true</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    unsafe internal static bool DecrementCount(FVCL.pn* a)
+    {
+        // With no buffer there is nothing to shrink, so the call returns false and changes
+        // nothing.
+        if (((*((int*)(((byte*)(a)) + 28)))
+                    == 0))
+        {
+            return false;
+        }
+        // A count of 0 returns false instead of wrapping the uint around to 4294967295.
+        uint uiValidCount = ((uint)(*((int*)(((byte*)(a)) + 12))));
+        if ((uiValidCount == 0))
+        {
+            return false;
+        }
+        (*((int*)(((byte*)(a)) + 12))) = ((int)(uiValidCount - 1));
+        // For example, a count of 3 becomes 2. Neither the buffer nor its size is touched.
+        return true;
+    }
+
+    /// <summary>
+    /// 指定されている有効データの個数取得
+    /// </summary>
+    unsafe internal static uint GetSpecifiedCount(FVCL.pm* a)
+    {
+        // Returns the raw value at offset 12 with no adjustment. Compare this with GetValidCount.
+        return ((uint)(*((int*)(((byte*)(a)) + 12))));
+    }
+
+    /// <summary>
+    /// 現在の有効データの個数取得
+    /// </summary>
+    unsafe internal static uint GetValidCount(FVCL.pm* a)
+    {
+        // The valid count is one less than the stored value. It is clamped at 0 so that a stored 0
+        // does not wrap around.
+        uint count = ((uint)(*((int*)(((byte*)(a)) + 12))));
+        uint validCount;
+        if ((count == 0))
+        {
+            validCount = 0;
+        }
+        else
+        {
+            // For example, a stored 5 gives 4 and a stored 1 gives 0.
+            validCount = (count - 1);
+        }
+        return ((uint)(validCount));
+    }
+
+    /// <summary>
+    /// 配列要素数取得
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <returns>配列要素数</returns>
+    unsafe internal static uint GetArraySize(FVCL.pm* a)
+    {
+        // The array size lives at offset 16. Reallocate sets it to the capacity and Release sets
+        // it to 0.
+        return ((uint)(*((int*)(((byte*)(a)) + 16))));
+    }
+
+    /// <summary>
+    /// 保有バッファの増加個数設定
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <param name="uiIncrease">増加個数</param>
+    /// <returns>設定された個数</returns>
+    unsafe internal static uint SetIncrease(FVCL.pm* a, uint uiIncrease)
+    {
+        (*((int*)(((byte*)(a)) + 24))) = ((int)(uiIncrease));
+        // Returns the argument as given, not the value read back from offset 24.
+        return ((uint)(uiIncrease));
+    }
+
+    /// <summary>
+    /// 保有バッファの増加個数取得
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <returns>増加個数</returns>
+    unsafe internal static uint GetIncrease(FVCL.pm* a)
+    {
+        // Reads back the growth increment stored at offset 24 by SetIncrease.
+        return ((uint)(*((int*)(((byte*)(a)) + 24))));
+    }
+
+    /// <summary>
+    /// データ配列取得
+    /// </summary>
+    unsafe internal static FVCL.pm* GetArray(FVCL.pl* a)
+    {
+        // Reads the same offset 12 as the other GetArray overload, but for an FVCL.pl structure.
+        return ((FVCL.pm*)(*((int*)(((byte*)(a)) + 12))));
+    }
+
+    /// <summary>
+    /// 配列要素数取得
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <returns>配列要素数</returns>
+    unsafe internal static uint GetArraySize(FVCL.pl* a)
+    {
+        // The array size is at offset 16, laid out the same way as in FVCL.pm.
+        return ((uint)(*((int*)(((byte*)(a)) + 16))));
+    }
+
+    /// <summary>
+    /// 本クラスのオペレータ代入
+    /// </summary>
+    unsafe internal static FVCL.pl* Assign(FVCL.pl* a, FVCL.pl* ope)
+    {
+        (*((int*)(((byte*)(a)) + 12))) = (*((int*)(((byte*)(ope)) + 12)));
+        (*((int*)(((byte*)(a)) + 16))) = (*((int*)(((byte*)(ope)) + 16)));
+        // Only the 32-bit values at offsets 12 and 16 are copied, so a and ope end up sharing the
+        // same array address. Nothing else is duplicated.
+        return a;
+    }
+
+    /// <summary>
+    /// XmlReaderを使用して、XMLデータを読み込む
+    /// </summary>
+    /// <param name="reader">XmlReaderオブジェクト</param>
+    /// <returns>復元されたオブジェクト</returns>
+    internal static braderio.HCD_CIRCLE_T ReadCircleXml(System.Xml.XmlReader reader)
+    {
+        // A new XmlSerializer is built on each call. The reader must be positioned on the element
+        // for HCD_CIRCLE_T, or Deserialize throws InvalidOperationException.
+        System.Xml.Serialization.XmlSerializer s = new System.Xml.Serialization.XmlSerializer(typeof(braderio.HCD_CIRCLE_T));
+        return ((braderio.HCD_CIRCLE_T)(s.Deserialize(reader)));
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：HCD_CIRCLE_T型の配列→dst：HCD_CIRCLE_T_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyToCircleArray(object src, FVIL.HCD_CIRCLE_T_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of HCD_CIRCLE_T. Each struct is copied into dst
+        // by index as it is.
+        if ((typeof(System.Collections.Generic.IEnumerable<braderio.HCD_CIRCLE_T>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<braderio.HCD_CIRCLE_T> val;
+            val = ((System.Collections.Generic.IEnumerable<braderio.HCD_CIRCLE_T>)(src));
+            System.Collections.Generic.IEnumerator<braderio.HCD_CIRCLE_T> enumerator;
+            braderio.HCD_CIRCLE_T item;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    item = enumerator.Current;
+                    int index;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // Index numbering is dense from 0 in enumeration order, so dst receives the
+                    // elements in the same order as src.
+                    dst[index] = item;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：double型の配列→dst：INT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyDoubleToIntArray(object src, FVIL.INT_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of double.
+        if ((typeof(System.Collections.Generic.IEnumerable<System.Double>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<double> val;
+            val = ((System.Collections.Generic.IEnumerable<double>)(src));
+            System.Collections.Generic.IEnumerator<double> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    double item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // The cast truncates toward zero, so 2.9 becomes 2 and -2.9 becomes -2. NaN
+                    // and values outside the int range give a result that is not specified in an
+                    // unchecked context.
+                    dst[index] = ((int)(item));
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：float型の配列→dst：INT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopySingleToIntArray(object src, FVIL.INT_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of float.
+        if ((typeof(System.Collections.Generic.IEnumerable<System.Single>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<float> val;
+            val = ((System.Collections.Generic.IEnumerable<float>)(src));
+            System.Collections.Generic.IEnumerator<float> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    float item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // The fractional part is dropped toward zero, for example 7.6f becomes 7.
+                    // Values outside the int range or NaN give an unspecified result.
+                    dst[index] = ((int)(item));
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：ushort型の配列→dst：INT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyUInt16ToIntArray(object src, FVIL.INT_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of ushort.
+        if ((typeof(System.Collections.Generic.IEnumerable<System.UInt16>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<ushort> val;
+            val = ((System.Collections.Generic.IEnumerable<ushort>)(src));
+            System.Collections.Generic.IEnumerator<ushort> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    ushort item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // A ushort widens to int exactly, covering 0 to 65535.
+                    dst[index] = item;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：short型の配列→dst：INT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyInt16ToIntArray(object src, FVIL.INT_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of short.
+        if ((typeof(System.Collections.Generic.IEnumerable<System.Int16>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<short> val;
+            val = ((System.Collections.Generic.IEnumerable<short>)(src));
+            System.Collections.Generic.IEnumerator<short> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    short item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // A short widens to int exactly and keeps its sign.
+                    dst[index] = item;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：uint型の配列→dst：INT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyUInt32ToIntArray(object src, FVIL.INT_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of uint.
+        if ((typeof(System.Collections.Generic.IEnumerable<System.UInt32>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<uint> val;
+            val = ((System.Collections.Generic.IEnumerable<uint>)(src));
+            System.Collections.Generic.IEnumerator<uint> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    uint item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // Values above int.MaxValue wrap to negative numbers in an unchecked context.
+                    // For example, 3000000000 becomes -1294967296.
+                    dst[index] = ((int)(item));
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：int型の配列→dst：INT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyInt32ToIntArray(object src, FVIL.INT_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of int. Values are copied unchanged.
+        if ((typeof(System.Collections.Generic.IEnumerable<System.Int32>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<int> val;
+            val = ((System.Collections.Generic.IEnumerable<int>)(src));
+            System.Collections.Generic.IEnumerator<int> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    int item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    dst[index] = item;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：byte型の配列→dst：INT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyByteToIntArray(object src, FVIL.INT_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of byte.
+        if ((typeof(System.Collections.Generic.IEnumerable<byte>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<byte> val;
+            val = ((System.Collections.Generic.IEnumerable<byte>)(src));
+            System.Collections.Generic.IEnumerator<byte> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    byte item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // A byte widens to int as 0 to 255, so it is never negative.
+                    dst[index] = item;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：sbyte型の配列→dst：INT_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopySByteToIntArray(object src, FVIL.INT_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of sbyte.
+        if ((typeof(System.Collections.Generic.IEnumerable<sbyte>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<sbyte> val;
+            val = ((System.Collections.Generic.IEnumerable<sbyte>)(src));
+            System.Collections.Generic.IEnumerator<sbyte> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    int index;
+                    sbyte item = enumerator.Current;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    // An sbyte keeps its sign, so for example -5 stays -5.
+                    dst[index] = item;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 有効データの個数を1つ減らす
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <returns>成功:true</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    unsafe internal static bool DecrementCount(FVCL.gg* a)
+    {
+        // Same rule as for FVCL.pn: with no buffer the call returns false and nothing changes.
+        if (((*((int*)(((byte*)(a)) + 28)))
+                    == 0))
+        {
+            return false;
+        }
+        // A count of 0 returns false rather than wrapping around.
+        uint uiValidCount = ((uint)(*((int*)(((byte*)(a)) + 12))));
+        if ((uiValidCount == 0))
+        {
+            return false;
+        }
+        (*((int*)(((byte*)(a)) + 12))) = ((int)(uiValidCount - 1));
+        return true;
+    }
+
+    /// <summary>
+    /// 領域の再割り当て
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <returns>結果</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    unsafe internal static bool Reallocate(FVCL.gg* a)
+    {
+        // Releasing first clears the attached flag, so the block allocated next is owned by this
+        // structure.
+        if (((*((int*)(((byte*)(a)) + 28)))
+                    != 0))
+        {
+            Release(a);
+        }
+        void* p;
+        uint uiMaxCount = ((uint)(*((int*)(((byte*)(a)) + 20))));
+        if ((uiMaxCount != 0))
+        {
+            // Elements are 4 bytes each here, against 32 in the FVCL.pn overload. For example, a
+            // capacity of 10 requests 40 bytes.
+            p = AllocateBlock(uiMaxCount, 4);
+            (*((int*)(((byte*)(a)) + 28))) = ((int)(p));
+            // The pointer is stored before this check, so a failed allocation leaves 0 at offset
+            // 28 and the size stays 0.
+            if ((p == null))
+            {
+                return false;
+            }
+        }
+        (*((int*)(((byte*)(a)) + 16))) = (*((int*)(((byte*)(a)) + 20)));
+        // On success the size at offset 16 equals the capacity read from offset 20.
+        return true;
+    }
+
+    /// <summary>
+    /// オブジェクト識別子取得
+    /// </summary>
+    unsafe internal static int GetTypeId(FVCL.ea* a)
+    {
+        // Fixed identifier 30, which matches the check in TryGetObject for FVCL.ea.
+        return 30;
+    }
+
+    /// <summary>
+    /// この構造体のオブジェクトの参照を取得
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <param name="id">オブジェクト識別子</param>
+    /// <param name="val">オブジェクトのアドレスが格納される変数アドレス</param>
+    /// <returns>取得の成否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    unsafe internal static bool TryGetObject(FVCL.ea* a, int id, void** val)
+    {
+        // Rejects any identifier except 30 and leaves val unwritten in that case.
+        if ((30 != id))
+        {
+            return false;
+        }
+        (*((int*)(val))) = ((int)(a));
+        return true;
+    }
+
+    /// <summary>
+    /// データ配列を解放対象外とするかの取得
+    /// </summary>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    unsafe internal static bool IsAttach(FVCL.gg* a)
+    {
+        // Any nonzero byte at offset 32 counts as attached.
+        return ((*(((byte*)(a)) + 32)) != 0);
+    }
+
+    /// <summary>
+    /// 保有データ配列解放
+    /// </summary>
+    unsafe internal static void Release(FVCL.gg* a)
+    {
+        // The flag is read before it is cleared below, so an attached buffer is never freed here.
+        uint buffer = ((uint)(*((int*)(((byte*)(a)) + 28))));
+        if (((buffer != 0)
+                    && ((*(((byte*)(a)) + 32)) == 0)))
+        {
+            // Only an owned buffer, meaning nonzero and not attached, is passed to FreeBlock.
+            FreeBlock(((void*)(buffer)));
+        }
+        (*((int*)(((byte*)(a)) + 28))) = 0;
+        (*((int*)(((byte*)(a)) + 12))) = 0;
+        (*((int*)(((byte*)(a)) + 16))) = 0;
+        (*(((byte*)(a)) + 32)) = 0;
+    }
+
+    /// <summary>
+    /// データ配列とその要素数をセット
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <param name="adrs">データ配列アドレス</param>
+    /// <param name="count">配列要素数</param>
+    /// <param name="is_attach">指定したデータ配列を解放対象外とするかの指定</param>
+    /// <returns>指定の成否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    unsafe internal static bool SetBuffer(FVCL.gg* a, int* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+    {
+        // A null address is allowed only with a count of 0. Otherwise the call is refused and the
+        // current buffer is kept.
+        if (((adrs == null)
+                    && (count != 0)))
+        {
+            return false;
+        }
+        // Frees any owned previous buffer before its address is overwritten. Release also zeroes
+        // the size, and that size stays 0 afterwards.
+        Release(a);
+        (*((int*)(((byte*)(a)) + 28))) = ((int)(adrs));
+        (*((int*)(((byte*)(a)) + 12))) = ((int)(count));
+        (*((bool*)(((byte*)(a)) + 32))) = is_attach;
+        // When is_attach is true the caller keeps ownership, and a later Release only forgets the
+        // address without freeing it.
+        return true;
+    }
+
+    /// <summary>
+    /// データ配列を解放対象外とするかの指定
+    /// </summary>
+    unsafe internal static void SetAttach(FVCL.gg* a, [MarshalAs(UnmanagedType.U1)] bool value)
+    {
+        (*((bool*)(((byte*)(a)) + 32))) = value;
+    }
+
+    /// <summary>
+    /// ディープコピー
+    /// </summary>
+    /// <param name="a">自構造体アドレス</param>
+    /// <param name="ope">コピー対象構造体アドレス</param>
+    /// <returns>自構造体アドレス</returns>
+    unsafe internal static FVCL.ea* Assign(FVCL.ea* a, FVCL.ea* ope)
+    {
+        // The copy is done by fmb, with both addresses reinterpreted as FVCL.dr*. Assign returns a
+        // so that calls can be chained.
+        fmb(((FVCL.dr*)(a)), ((FVCL.dr*)(ope)));
+        return a;
+    }
+
+    /// <summary>
+    /// This and the overloads below convert through CFviPoint.CopyFrom, so the conversion from the
+    /// source type to a point is decided by CopyFrom. The source is boxed to object for that call.
+    /// </summary>
+    internal static braderio.PNT_T ToPntT(braderio.DPNT_T src)
+    {
+        FVIL.Data.CFviPoint val1;
+        FVIL.Data.CFviPoint val2;
+        // The result of CopyFrom is used, not val2, so the conversion depends on CopyFrom's return
+        // value.
+        val2 = default(FVIL.Data.CFviPoint);
+        val1 = val2.CopyFrom((object)src);
+
+        return val1.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(braderio.DEDGE_T src)
+    {
+        FVIL.Data.CFviPoint val1;
+        FVIL.Data.CFviPoint val2;
+        val2 = default(FVIL.Data.CFviPoint);
+        val1 = val2.CopyFrom((object)src);
+
+        return val1.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(braderio.F_DEDGE src)
+    {
+        FVIL.Data.CFviPoint val1;
+        FVIL.Data.CFviPoint val2;
+        val2 = default(FVIL.Data.CFviPoint);
+        val1 = val2.CopyFrom((object)src);
+
+        return val1.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(braderio.F_EDGE src)
+    {
+        FVIL.Data.CFviPoint val1;
+        FVIL.Data.CFviPoint val2;
+        val2 = default(FVIL.Data.CFviPoint);
+        val1 = val2.CopyFrom((object)src);
+
+        return val1.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(braderio.F_SEARCH_RESULT src)
+    {
+        FVIL.Data.CFviPoint val1;
+        FVIL.Data.CFviPoint val2;
+        val2 = default(FVIL.Data.CFviPoint);
+        val1 = val2.CopyFrom((object)src);
+
+        return val1.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(braderio.F_GS_RESULT src)
+    {
+        FVIL.Data.CFviPoint val1;
+        FVIL.Data.CFviPoint val2;
+        val2 = default(FVIL.Data.CFviPoint);
+        val1 = val2.CopyFrom((object)src);
+
+        return val1.ToPNT_T();
+    }
+
+    /// <summary>
+    /// A Point already holds integer coordinates, so it is built directly without going through
+    /// CFviPoint.
+    /// </summary>
+    internal static braderio.PNT_T ToPntT(System.Drawing.Point src)
+    {
+        return braderio.PNT_T.init(((int)(src.X)), ((int)(src.Y)));
+    }
+
+    /// <summary>
+    /// Fractional coordinates are converted by CopyFrom followed by ToPNT_T, not by a cast in this
+    /// method.
+    /// </summary>
+    internal static braderio.PNT_T ToPntT(System.Drawing.PointF src)
+    {
+        FVIL.Data.CFviPoint val1;
+        FVIL.Data.CFviPoint val2;
+        val2 = default(FVIL.Data.CFviPoint);
+        val1 = val2.CopyFrom((object)src);
+
+        return val1.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(FVIL.Data.CFviPoint src)
+    {
+        return src.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(FVIL.Barcode.CFviBarcodeData src)
+    {
+        // A barcode is reduced to its StartPos.
+        FVIL.Data.CFviPoint val = src.StartPos;
+
+        return val.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(FVIL.Blob.CFviBlobData src)
+    {
+        // Blob, QR and DM results are each reduced to their Center.
+        FVIL.Data.CFviPoint val = src.Center;
+
+        return val.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(FVIL.QR.CFviQRData src)
+    {
+        FVIL.Data.CFviPoint val = src.Center;
+
+        return val.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(FVIL.DM.CFviDMData src)
+    {
+        FVIL.Data.CFviPoint val = src.Center;
+
+        return val.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(FVIL.Edge.CFviEdgeData src)
+    {
+        // Edge, FPM, FPM2, GSearch and GS2 results are each reduced to their Position.
+        FVIL.Data.CFviPoint val = src.Position;
+
+        return val.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(FVIL.FPM.CFviFPMData src)
+    {
+        FVIL.Data.CFviPoint val = src.Position;
+
+        return val.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(FVIL.FPM2.CFviFPM2Data src)
+    {
+        FVIL.Data.CFviPoint val = src.Position;
+
+        return val.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(FVIL.GSearch.CFviGSearchData src)
+    {
+        FVIL.Data.CFviPoint val = src.Position;
+
+        return val.ToPNT_T();
+    }
+
+    internal static braderio.PNT_T ToPntT(FVIL.GS2.CFviGS2Data src)
+    {
+        FVIL.Data.CFviPoint val = src.Position;
+
+        return val.ToPNT_T();
+    }
+
+    /// <summary>
+    /// PNT_T構造体の昇順比較メソッド
+    /// ・x
+    /// </summary>
+    /// <param name="ope1">比較する値1</param>
+    /// <param name="ope2">比較する値2</param>
+    /// <returns>
+    /// ope1の値よりope2の値の方が小さい    →0より大きい
+    /// ope1の値とope2の値が同じ            →0
+    /// ope1の値よりope2の値の方が大きい    →0より小さい
+    /// </returns>
+    internal static int ComparePointXAscending(braderio.PNT_T ope1, braderio.PNT_T ope2)
+    {
+        // Ascending order on x. Using CompareTo means no subtraction takes place that could
+        // overflow at the int extremes.
+        int val = ope1.x;
+        return val.CompareTo(ope2.x);
+    }
+
+    /// <summary>
+    /// PNT_T構造体の降順比較メソッド
+    /// ・x
+    /// </summary>
+    /// <param name="ope1">比較する値1</param>
+    /// <param name="ope2">比較する値2</param>
+    /// <returns>
+    /// ope1の値よりope2の値の方が大きい    →0より大きい
+    /// ope1の値とope2の値が同じ            →0
+    /// ope1の値よりope2の値の方が小さい    →0より小さい
+    /// </returns>
+    internal static int ComparePointXDescending(braderio.PNT_T ope1, braderio.PNT_T ope2)
+    {
+        // Descending order on x, made by swapping the operands.
+        int val = ope2.x;
+        return val.CompareTo(ope1.x);
+    }
+
+    /// <summary>
+    /// PNT_T構造体の昇順比較メソッド
+    /// ・y
+    /// </summary>
+    /// <param name="ope1">比較する値1</param>
+    /// <param name="ope2">比較する値2</param>
+    /// <returns>
+    /// ope1の値よりope2の値の方が小さい    →0より大きい
+    /// ope1の値とope2の値が同じ            →0
+    /// ope1の値よりope2の値の方が大きい    →0より小さい
+    /// </returns>
+    internal static int ComparePointYAscending(braderio.PNT_T ope1, braderio.PNT_T ope2)
+    {
+        // Ascending order on y. Equal values return 0, so points with the same y may change order
+        // in an unstable sort.
+        int val = ope1.y;
+        return val.CompareTo(ope2.y);
+    }
+
+    /// <summary>
+    /// PNT_T構造体の降順比較メソッド
+    /// ・y
+    /// </summary>
+    /// <param name="ope1">比較する値1</param>
+    /// <param name="ope2">比較する値2</param>
+    /// <returns>
+    /// ope1の値よりope2の値の方が大きい    →0より大きい
+    /// ope1の値とope2の値が同じ            →0
+    /// ope1の値よりope2の値の方が小さい    →0より小さい
+    /// </returns>
+    internal static int ComparePointYDescending(braderio.PNT_T ope1, braderio.PNT_T ope2)
+    {
+        // Descending order on y, made by swapping the operands.
+        int val = ope2.y;
+        return val.CompareTo(ope1.y);
+    }
+
+    /// <summary>
+    /// XmlReaderを使用して、XMLデータを読み込む
+    /// </summary>
+    /// <param name="reader">XmlReaderオブジェクト</param>
+    /// <returns>復元されたオブジェクト</returns>
+    internal static braderio.PNT_T ReadPointXml(System.Xml.XmlReader reader)
+    {
+        // A serializer is built on each call. The reader must be on the PNT_T element, or
+        // Deserialize throws.
+        System.Xml.Serialization.XmlSerializer s = new System.Xml.Serialization.XmlSerializer(typeof(braderio.PNT_T));
+        return ((braderio.PNT_T)(s.Deserialize(reader)));
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：PNT_T型の配列→dst：PNT_T_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyPntToPointArray(object src, FVIL.PNT_T_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of PNT_T. Elements are copied unchanged from
+        // index 0.
+        if ((typeof(System.Collections.Generic.IEnumerable<braderio.PNT_T>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<braderio.PNT_T> val;
+            val = ((System.Collections.Generic.IEnumerable<braderio.PNT_T>)(src));
+            System.Collections.Generic.IEnumerator<braderio.PNT_T> enumerator;
+            braderio.PNT_T item;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    item = enumerator.Current;
+                    int index;
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    dst[index] = item;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：DPNT_T型の配列→dst：PNT_T_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyDPntToPointArray(object src, FVIL.PNT_T_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of DPNT_T. Each element is converted to PNT_T
+        // before it is stored.
+        if ((typeof(System.Collections.Generic.IEnumerable<braderio.DPNT_T>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<braderio.DPNT_T> val;
+            val = ((System.Collections.Generic.IEnumerable<braderio.DPNT_T>)(src));
+            System.Collections.Generic.IEnumerator<braderio.DPNT_T> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    braderio.DPNT_T item = enumerator.Current;
+                    int index;
+                    braderio.PNT_T point;
+                    // The conversion goes through ToPntT and so through CFviPoint, which keeps it
+                    // the same as single-point conversions.
+                    point = Module1.ToPntT(item);
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    dst[index] = point;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：F_DEDGE型の配列→dst：PNT_T_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyFDEdgeToPointArray(object src, FVIL.PNT_T_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of F_DEDGE. Elements are converted to PNT_T one
+        // at a time.
+        if ((typeof(System.Collections.Generic.IEnumerable<braderio.F_DEDGE>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<braderio.F_DEDGE> val;
+            val = ((System.Collections.Generic.IEnumerable<braderio.F_DEDGE>)(src));
+            System.Collections.Generic.IEnumerator<braderio.F_DEDGE> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    braderio.F_DEDGE item = enumerator.Current;
+                    int index;
+                    braderio.PNT_T point;
+                    point = Module1.ToPntT(item);
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    dst[index] = point;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：F_EDGE型の配列→dst：PNT_T_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyFEdgeToPointArray(object src, FVIL.PNT_T_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of F_EDGE. Elements are converted to PNT_T one
+        // at a time.
+        if ((typeof(System.Collections.Generic.IEnumerable<braderio.F_EDGE>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<braderio.F_EDGE> val;
+            val = ((System.Collections.Generic.IEnumerable<braderio.F_EDGE>)(src));
+            System.Collections.Generic.IEnumerator<braderio.F_EDGE> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    braderio.F_EDGE item = enumerator.Current;
+                    int index;
+                    braderio.PNT_T point;
+                    point = Module1.ToPntT(item);
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    dst[index] = point;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 配列→構造体配列の暗黙的型変換
+    /// (src：DEDGE_T型の配列→dst：PNT_T_ARRAY型の構造体配列)
+    /// </summary>
+    /// <param name="src">変換元</param>
+    /// <param name="dst">変換先</param>
+    /// <returns>成功の可否</returns>
+    [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool CopyDEdgeToPointArray(object src, FVIL.PNT_T_ARRAY dst)
+    {
+        // Returns false when src is not a sequence of DEDGE_T. Elements are converted to PNT_T in
+        // enumeration order.
+        if ((typeof(System.Collections.Generic.IEnumerable<braderio.DEDGE_T>).IsInstanceOfType(src)))
+        {
+            System.Collections.Generic.IEnumerable<braderio.DEDGE_T> val;
+            val = ((System.Collections.Generic.IEnumerable<braderio.DEDGE_T>)(src));
+            System.Collections.Generic.IEnumerator<braderio.DEDGE_T> enumerator;
+            int nextIndex = 0;
+            enumerator = val.GetEnumerator();
+            try
+            {
+                for (; (enumerator.MoveNext()); )
+                {
+                    braderio.DEDGE_T item = enumerator.Current;
+                    int index;
+                    braderio.PNT_T point;
+                    point = Module1.ToPntT(item);
+                    index = nextIndex;
+                    nextIndex = (nextIndex + 1);
+                    dst[index] = point;
+                }
+            }
+            finally
+            {
+                if ((enumerator != null))
+                {
+                    enumerator.Dispose();
+                }
+            }
+            return true;
+        }
+        return false;
+    }
+}

@@ -1,0 +1,1257 @@
+using System;
+using System.Runtime.InteropServices;
+internal unsafe partial class Module1
+{
+	/// <summary>
+	/// Byte offsets into the native records. Count and capacity share offsets 12 and 16 with the
+	/// collection pointer and index because they apply to different record kinds: iterators hold a
+	/// collection and an index, while collections hold a count and a capacity.
+	/// </summary>
+	private const int NativeCollectionOffset = 12;
+	private const int NativeIndexOffset = 16;
+	private const int NativeCountOffset = 12;
+	private const int NativeCapacityOffset = 16;
+	private const int NativeReservedOffset = 20;
+	private const int NativeIncreaseOffset = 24;
+	private const int NativeBufferOffset = 28;
+	private const int NativeAttachedOffset = 32;
+
+	/// <summary>
+	/// Reads the native image-size record field by field at fixed 4-byte steps from offset 4. These
+	/// offsets must match the native layout.
+	/// </summary>
+	internal static FVIL.ImageSize eeu(FVCL.ImageSize* src)
+	{
+		FVIL.ImageSize RETURN;
+		byte* p = (byte*)src;
+		RETURN = new FVIL.ImageSize(*(int*)(p + 4), *(int*)(p + 8), (FVIL.ImageType)(*(int*)(p + 12)), *(int*)(p + 16), *(int*)(p + 20), (FVIL.ImageInfo)(*(int*)(p + 24)));
+		return RETURN;
+	}
+	/// <summary>
+	/// Type id for this record kind. It must match the id accepted by efa.
+	/// </summary>
+	internal static int eez(FVCL.kg* self)
+	{
+		int RETURN;
+		RETURN = 30;
+		return RETURN;
+	}
+	/// <summary>
+	/// Answers a type query for id 30 only. On a match, val receives this same pointer; otherwise
+	/// val is left unchanged.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool efa(FVCL.kg* self, int id, void** val)
+	{
+		bool RETURN = default;
+		if (30 != id)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		*val = self;
+		RETURN = true;
+		return RETURN;
+	}
+	/// <summary>
+	/// Assignment delegates to the base record copy and returns self, so calls can be chained.
+	/// </summary>
+	internal static FVCL.kg* efb(FVCL.kg* self, FVCL.kg* ope)
+	{
+		FVCL.kg* RETURN = default;
+		eko((FVCL.eh*)(self), (FVCL.eh*)(ope));
+		RETURN = self;
+		return RETURN;
+	}
+	internal static int efm(FVCL.kh* self)
+	{
+		int RETURN;
+		RETURN = 10;
+		return RETURN;
+	}
+	/// <summary>
+	/// Same query pattern with id 10, matching efm.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool efn(FVCL.kh* self, int id, void** val)
+	{
+		bool RETURN = default;
+		if (10 != id)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		*val = self;
+		RETURN = true;
+		return RETURN;
+	}
+	internal static FVCL.kh* efo(FVCL.kh* self, FVCL.kh* ope)
+	{
+		FVCL.kh* RETURN = default;
+		egj((FVCL.ki*)(self), (FVCL.ki*)(ope));
+		RETURN = self;
+		return RETURN;
+	}
+	internal static FVCL.kk* efz(FVCL.ki* self)
+	{
+		FVCL.kk* RETURN = default;
+		RETURN = (FVCL.kk*)*(int*)((byte*)self + NativeCollectionOffset);
+		return RETURN;
+	}
+	internal static FVCL.kk* koc(FVCL.ki* self)
+	{
+		FVCL.kk* RETURN = default;
+		RETURN = (FVCL.kk*)*(int*)((byte*)self + NativeCollectionOffset);
+		return RETURN;
+	}
+	/// <summary>
+	/// Points the record at a caller buffer of count elements. A null buffer is accepted only with
+	/// count zero.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool egv(FVCL.kl* self, byte* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+	{
+		bool RETURN = default;
+		byte* p = (byte*)self;
+		if (adrs == null && 0u != count)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		// Releases the previous buffer before its pointer is overwritten; otherwise an owned
+		// buffer would be lost.
+		egz(self);
+		*(int*)(p + NativeBufferOffset) = (int)adrs;
+		*(int*)(p + NativeCountOffset) = (int)(count);
+		*(bool*)(p + NativeAttachedOffset) = is_attach;
+		RETURN = true;
+		return RETURN;
+	}
+	internal static void egx(FVCL.kl* self, [MarshalAs(UnmanagedType.U1)] bool value)
+	{
+		*(bool*)((byte*)self + NativeAttachedOffset) = value;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool egx(FVCL.kl* self)
+	{
+		bool RETURN = default;
+		RETURN = 0 != *((byte*)self + NativeAttachedOffset);
+		return RETURN;
+	}
+	/// <summary>
+	/// Reallocates the buffer at the reserved element count with 1-byte elements. Any existing
+	/// buffer is released first, so its contents are not kept.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool egy(FVCL.kl* self)
+	{
+		bool RETURN = default;
+		byte* p = (byte*)self;
+		void* adrs;
+		uint adrs_;
+		if (0 != *(int*)(p + NativeBufferOffset))
+		{
+			egz(self);
+		}
+		adrs_ = (uint)*(int*)(p + NativeReservedOffset);
+		if (0u != adrs_)
+		{
+			// A null result is written to the buffer field before the check. A failed call
+			// therefore leaves the record with no buffer and a capacity of zero.
+			adrs = hcz(adrs_, 1u);
+			*(int*)(p + NativeBufferOffset) = (int)adrs;
+			if (null == adrs)
+			{
+				RETURN = false;
+				return RETURN;
+			}
+		}
+		*(int*)(p + NativeCapacityOffset) = *(int*)(p + NativeReservedOffset);
+		RETURN = true;
+		return RETURN;
+	}
+	/// <summary>
+	/// Frees the buffer only when the record owns it. An attached buffer belongs to the caller and
+	/// is simply dropped. The fields are then reset, so the record ends up empty and owning.
+	/// </summary>
+	internal static void egz(FVCL.kl* self)
+	{
+		byte* p = (byte*)self;
+		uint adrs = (uint)*(int*)(p + NativeBufferOffset);
+		if (0u != adrs && 0 == *(p + NativeAttachedOffset))
+		{
+			hed(adrs);
+		}
+		*(int*)(p + NativeBufferOffset) = 0;
+		*(int*)(p + NativeCountOffset) = 0;
+		*(int*)(p + NativeCapacityOffset) = 0;
+		*(p + NativeAttachedOffset) = 0;
+	}
+	/// <summary>
+	/// Removes the last element by decrementing the count only; the memory is left as is. Returns
+	/// false when there is no buffer or the record is empty.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ehe(FVCL.kl* self)
+	{
+		bool RETURN = default;
+		byte* p = (byte*)self;
+		uint vli;
+		if (0 == *(int*)(p + NativeBufferOffset))
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		vli = (uint)*(int*)(p + NativeCountOffset);
+		if (0u == vli)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		*(int*)(p + NativeCountOffset) = (int)vli - 1;
+		RETURN = true;
+		return RETURN;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eho(FVCL.km* self)
+	{
+		bool RETURN = default;
+		byte* p = (byte*)self;
+		void* adrs;
+		uint size;
+		uint adrs_;
+		if (0 != *(int*)(p + NativeBufferOffset))
+		{
+			ehp(self);
+		}
+		adrs_ = (uint)*(int*)(p + NativeReservedOffset);
+		if (0u != adrs_)
+		{
+			// Elements are 4 bytes wide. Beyond 0x3FFFFFFF elements the byte size would wrap; for
+			// example, 0x40000000 << 2 becomes 0. Clamping to uint.MaxValue passes an oversized
+			// request instead of a small wrapped one.
+			if (adrs_ <= 0x3FFFFFFFu)
+			{
+				size = adrs_ << 2;
+			}
+			else
+			{
+				size = uint.MaxValue;
+			}
+			// On failure the buffer field is stored as null, and the method returns before
+			// capacity is updated.
+			adrs = hbs(size);
+			*(int*)(p + NativeBufferOffset) = (int)adrs;
+			if (null == adrs)
+			{
+				RETURN = false;
+				return RETURN;
+			}
+		}
+		*(int*)(p + NativeCapacityOffset) = *(int*)(p + NativeReservedOffset);
+		RETURN = true;
+		return RETURN;
+	}
+	/// <summary>
+	/// Here the buffer is freed whenever present. This record kind has no attached flag, unlike
+	/// egz.
+	/// </summary>
+	internal static void ehp(FVCL.km* self)
+	{
+		byte* p = (byte*)self;
+		uint adrs;
+		adrs = (uint)*(int*)(p + NativeBufferOffset);
+		if (0u != adrs)
+		{
+			hbq(adrs);
+			*(int*)(p + NativeBufferOffset) = 0;
+		}
+		*(int*)(p + NativeCountOffset) = 0;
+		*(int*)(p + NativeCapacityOffset) = 0;
+	}
+	/// <summary>
+	/// Same removal rule as ehe: fails on no buffer or zero count.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eht(FVCL.km* self)
+	{
+		bool RETURN = default;
+		byte* p = (byte*)self;
+		uint vli;
+		if (0 == *(int*)(p + NativeBufferOffset))
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		vli = (uint)*(int*)(p + NativeCountOffset);
+		if (0u == vli)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		*(int*)(p + NativeCountOffset) = (int)vli - 1;
+		RETURN = true;
+		return RETURN;
+	}
+	internal static uint ehz(FVCL.kk* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeCountOffset);
+		return RETURN;
+	}
+	/// <summary>
+	/// Returns the last valid index. An empty collection also yields 0, so callers must check the
+	/// count to tell empty from a single element.
+	/// </summary>
+	internal static uint eia(FVCL.kk* self)
+	{
+		uint RETURN = default;
+		uint ret;
+		ret = (uint)*(int*)((byte*)self + NativeCountOffset);
+		RETURN = (0u == ret) ? 0u : ret - 1u;
+		return RETURN;
+	}
+	internal static uint eib(FVCL.kk* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeCapacityOffset);
+		return RETURN;
+	}
+	/// <summary>
+	/// Stores the growth step and returns the value that was set.
+	/// </summary>
+	internal static uint eic(FVCL.kk* self, uint uiIncrease)
+	{
+		uint RETURN = default;
+		*(int*)((byte*)self + NativeIncreaseOffset) = (int)uiIncrease;
+		RETURN = uiIncrease;
+		return RETURN;
+	}
+	internal static uint eid(FVCL.kk* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeIncreaseOffset);
+		return RETURN;
+	}
+	internal static FVCL.kk* eih(FVCL.kj* self)
+	{
+		FVCL.kk* RETURN = default;
+		RETURN = (FVCL.kk*)*(int*)((byte*)self + NativeCollectionOffset);
+		return RETURN;
+	}
+	internal static uint eii(FVCL.kj* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeIndexOffset);
+		return RETURN;
+	}
+	/// <summary>
+	/// Copies both the collection pointer and the index, so the two iterators then refer to the
+	/// same position.
+	/// </summary>
+	internal static FVCL.kj* eiq(FVCL.kj* self, FVCL.kj* ope)
+	{
+		FVCL.kj* RETURN = default;
+		*(int*)((byte*)self + NativeCollectionOffset) = *(int*)((byte*)ope + NativeCollectionOffset);
+		*(int*)((byte*)self + NativeIndexOffset) = *(int*)((byte*)ope + NativeIndexOffset);
+		RETURN = self;
+		return RETURN;
+	}
+	/// <summary>
+	/// Reads a value by name from the serialized data. GetValue throws when the name is missing.
+	/// </summary>
+	internal static FVIL.ImageInfo eir(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.ImageInfo src)
+	{
+		FVIL.ImageInfo RETURN = default;
+		RETURN = (FVIL.ImageInfo)(info.GetValue(name, typeof(FVIL.ImageInfo)));
+		return RETURN;
+	}
+	internal static System.Drawing.Rectangle eis(System.Runtime.Serialization.SerializationInfo info, System.String name, System.Drawing.Rectangle src)
+	{
+		System.Drawing.Rectangle RETURN = default;
+		RETURN = (System.Drawing.Rectangle)(info.GetValue(name, typeof(System.Drawing.Rectangle)));
+		return RETURN;
+	}
+	internal static System.Byte[] eit(System.Runtime.Serialization.SerializationInfo info, System.String name)
+	{
+		System.Byte[] RETURN = default;
+		RETURN = (System.Byte[])(info.GetValue(name, typeof(System.Byte[])));
+		return RETURN;
+	}
+	/// <summary>
+	/// Copies bits src_st..src_ed (both ends inclusive) into dst starting at dst_st. Bit 0 of each
+	/// 32-bit word is its most significant bit. For example, src_st = 35 starts in word 1 with mask
+	/// 1u &lt;&lt; 28.
+	/// </summary>
+	internal static void eiu(uint* src, uint src_st, uint src_ed, uint* dst, uint dst_st, uint dst_ed)
+	{
+		uint word;
+		uint uiDstMp, uiSrcMp, src_len;
+		// Null buffers or reversed ranges make this return without writing anything. The caller
+		// gets no error signal.
+		if (null == src || null == dst || src_st > src_ed || dst_st > dst_ed)
+		{
+			return;
+		}
+		src_len = src_ed - src_st + 1u;
+		// A destination range shorter than the source range also leaves dst untouched. Only the
+		// first src_len bits of a longer destination range are written.
+		if (src_len > dst_ed - dst_st + 1u)
+		{
+			return;
+		}
+		// Moves each pointer to the word that holds its starting bit. For example, bit 70 is in
+		// word 2 (70 >> 5).
+		src = src + (src_st >> 5);
+		dst = dst + (dst_st >> 5);
+		uiDstMp = 1u << (31 - ((int)dst_st & 31));
+		uiSrcMp = 1u << (31 - ((int)src_st & 31));
+		// If the range spans all 2^32 bits, src_len wraps to 0 and this guard skips the copy.
+		if (0u < src_len)
+			for (word = src_len; ; )
+			{
+				// Each destination bit is set or cleared explicitly, so its old value never leaks
+				// into the result.
+				if (0u != (*src & uiSrcMp))
+				{
+					*dst |= uiDstMp;
+				}
+				else
+				{
+					*dst &= ~uiDstMp;
+				}
+				uiSrcMp >>= 1;
+				// Once the mask shifts out past the lowest bit, the copy moves to the next word's
+				// top bit. Source and destination advance independently, so unaligned ranges work.
+				if (0u == uiSrcMp)
+				{
+					src = src + 1;
+					uiSrcMp = 1u << 31;
+				}
+				uiDstMp >>= 1;
+				if (0u == uiDstMp)
+				{
+					dst = dst + 1;
+					uiDstMp = 1u << 31;
+				}
+				word--;
+				if (!(word > 0u)) break;
+			}
+	}
+	/// <summary>
+	/// Reads a named XML value through dqm and casts it to the image type enum.
+	/// </summary>
+	internal static FVIL.ImageType eiv(System.Xml.XmlReader reader, System.String name)
+	{
+		FVIL.ImageType RETURN = default;
+		RETURN = (FVIL.ImageType)(dqm(reader, name, typeof(FVIL.ImageType)));
+		return RETURN;
+	}
+	internal static FVIL.ImageInfo eiw(System.Xml.XmlReader reader, System.String name)
+	{
+		FVIL.ImageInfo RETURN = default;
+		RETURN = (FVIL.ImageInfo)(dqm(reader, name, typeof(FVIL.ImageInfo)));
+		return RETURN;
+	}
+	internal static System.Drawing.Rectangle eix(System.Xml.XmlReader reader, System.String name)
+	{
+		System.Drawing.Rectangle RETURN = default;
+		RETURN = (System.Drawing.Rectangle)(dqm(reader, name, typeof(System.Drawing.Rectangle)));
+		return RETURN;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eje(FVCL.gl* self)
+	{
+		bool RETURN = default;
+		byte* p = (byte*)self;
+		uint vli;
+		if (0 == *(int*)(p + NativeBufferOffset))
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		vli = (uint)*(int*)(p + NativeCountOffset);
+		if (0u == vli)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		*(int*)(p + NativeCountOffset) = (int)vli - 1;
+		RETURN = true;
+		return RETURN;
+	}
+	/// <summary>
+	/// Reallocates with 8-byte elements, using the same release-then-allocate and failure rules as
+	/// egy.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ejg(FVCL.gl* self)
+	{
+		bool RETURN = default;
+		byte* p = (byte*)self;
+		void* adrs;
+		uint adrs_;
+		if (0 != *(int*)(p + NativeBufferOffset))
+		{
+			ekz(self);
+		}
+		adrs_ = (uint)*(int*)(p + NativeReservedOffset);
+		if (0u != adrs_)
+		{
+			adrs = hcz(adrs_, 8u);
+			*(int*)(p + NativeBufferOffset) = (int)adrs;
+			if (null == adrs)
+			{
+				RETURN = false;
+				return RETURN;
+			}
+		}
+		*(int*)(p + NativeCapacityOffset) = *(int*)(p + NativeReservedOffset);
+		RETURN = true;
+		return RETURN;
+	}
+	internal static uint ejm(FVCL.ej* self, uint uiIncrease)
+	{
+		uint RETURN = default;
+		*(int*)((byte*)self + NativeIncreaseOffset) = (int)uiIncrease;
+		RETURN = uiIncrease;
+		return RETURN;
+	}
+	internal static uint ejn(FVCL.ej* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeIncreaseOffset);
+		return RETURN;
+	}
+	internal static uint ejt(FVCL.ej* self)
+	{
+		uint RETURN = default;
+		uint ret;
+		ret = (uint)*(int*)((byte*)self + NativeCountOffset);
+		RETURN = (0u == ret) ? 0u : ret - 1u;
+		return RETURN;
+	}
+	internal static FVCL.ej* eka(FVCL.eh* self)
+	{
+		FVCL.ej* RETURN = default;
+		RETURN = (FVCL.ej*)*(int*)((byte*)self + NativeCollectionOffset);
+		return RETURN;
+	}
+	internal static FVCL.ej* koj(FVCL.eh* self)
+	{
+		FVCL.ej* RETURN = default;
+		RETURN = (FVCL.ej*)*(int*)((byte*)self + NativeCollectionOffset);
+		return RETURN;
+	}
+	internal static FVCL.ej* eki(FVCL.ei* self)
+	{
+		FVCL.ej* RETURN = default;
+		RETURN = (FVCL.ej*)*(int*)((byte*)self + NativeCollectionOffset);
+		return RETURN;
+	}
+	internal static uint ekj(FVCL.ei* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeIndexOffset);
+		return RETURN;
+	}
+	internal static uint ekm(FVCL.ej* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeCapacityOffset);
+		return RETURN;
+	}
+	internal static uint ekn(FVCL.ej* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeCountOffset);
+		return RETURN;
+	}
+	/// <summary>
+	/// Type id 30, matched by eks.
+	/// </summary>
+	internal static int ekr(FVCL.fv* self)
+	{
+		int RETURN;
+		RETURN = 30;
+		return RETURN;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eks(FVCL.fv* self, int id, void** val)
+	{
+		bool RETURN = default;
+		if (30 != id)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		*val = self;
+		RETURN = true;
+		return RETURN;
+	}
+	internal static FVCL.fv* ekt(FVCL.fv* self, FVCL.fv* ope)
+	{
+		FVCL.fv* RETURN = default;
+		emd((FVCL.fw*)(self), (FVCL.fw*)(ope));
+		RETURN = self;
+		return RETURN;
+	}
+	/// <summary>
+	/// Same ownership rule as egz: attached buffers are never freed here.
+	/// </summary>
+	internal static void ekz(FVCL.gl* self)
+	{
+		byte* p = (byte*)self;
+		uint adrs = (uint)*(int*)(p + NativeBufferOffset);
+		if (0u != adrs && 0 == *(p + NativeAttachedOffset))
+		{
+			hed(adrs);
+		}
+		*(int*)(p + NativeBufferOffset) = 0;
+		*(int*)(p + NativeCountOffset) = 0;
+		*(int*)(p + NativeCapacityOffset) = 0;
+		*(p + NativeAttachedOffset) = 0;
+	}
+	/// <summary>
+	/// Attaches caller points. A null pointer is allowed only with count zero, and the old buffer
+	/// is released first.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ela(FVCL.gl* self, PNT_T* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+	{
+		bool RETURN = default;
+		byte* p = (byte*)self;
+		if (adrs == null && 0u != count)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		ekz(self);
+		*(int*)(p + NativeBufferOffset) = (int)adrs;
+		*(int*)(p + NativeCountOffset) = (int)(count);
+		*(bool*)(p + NativeAttachedOffset) = is_attach;
+		RETURN = true;
+		return RETURN;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eld(FVCL.gl* self)
+	{
+		bool RETURN = default;
+		RETURN = 0 != *((byte*)self + NativeAttachedOffset);
+		return RETURN;
+	}
+	internal static void eld(FVCL.gl* self, [MarshalAs(UnmanagedType.U1)] bool value)
+	{
+		*(bool*)((byte*)self + NativeAttachedOffset) = value;
+	}
+	internal static FVCL.fy* elr(FVCL.fw* self)
+	{
+		FVCL.fy* RETURN = default;
+		RETURN = (FVCL.fy*)*(int*)((byte*)self + NativeCollectionOffset);
+		return RETURN;
+	}
+	internal static FVCL.fy* koq(FVCL.fw* self)
+	{
+		FVCL.fy* RETURN = default;
+		RETURN = (FVCL.fy*)*(int*)((byte*)self + NativeCollectionOffset);
+		return RETURN;
+	}
+	internal static FVCL.fy* elz(FVCL.fx* self)
+	{
+		FVCL.fy* RETURN = default;
+		RETURN = (FVCL.fy*)*(int*)((byte*)self + NativeCollectionOffset);
+		return RETURN;
+	}
+	internal static uint ema(FVCL.fx* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeIndexOffset);
+		return RETURN;
+	}
+	internal static uint emg(FVCL.fy* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeCountOffset);
+		return RETURN;
+	}
+	internal static uint emh(FVCL.fy* self)
+	{
+		uint RETURN = default;
+		uint ret;
+		ret = (uint)*(int*)((byte*)self + NativeCountOffset);
+		RETURN = (0u == ret) ? 0u : ret - 1u;
+		return RETURN;
+	}
+	internal static uint emi(FVCL.fy* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeCapacityOffset);
+		return RETURN;
+	}
+	internal static uint emj(FVCL.fy* self, uint uiIncrease)
+	{
+		uint RETURN = default;
+		*(int*)((byte*)self + NativeIncreaseOffset) = (int)uiIncrease;
+		RETURN = uiIncrease;
+		return RETURN;
+	}
+	internal static uint emk(FVCL.fy* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeIncreaseOffset);
+		return RETURN;
+	}
+	/// <summary>
+	/// The point coordinates are two doubles at offsets 16 and 24 of the native record.
+	/// </summary>
+	internal static FVIL.Data.CFviPoint emn(FVCL.Data.CFvPoint* src)
+	{
+		FVIL.Data.CFviPoint RETURN = default;
+		byte* p = (byte*)src;
+		RETURN = new FVIL.Data.CFviPoint(*(double*)(p + 16), *(double*)(p + 24));
+		return RETURN;
+	}
+	/// <summary>
+	/// Start point at 32, end point at 64, angle at 80, centre at 120. Bytes between these fields
+	/// are not read.
+	/// </summary>
+	internal static FVIL.Data.CFviRectangle emn(FVCL.Data.CFvRectangle* src)
+	{
+		FVIL.Data.CFviRectangle RETURN = default;
+		FVIL.Data.CFviPoint Center;
+		FVIL.Data.CFviAngle Angle;
+		FVIL.Data.CFviPoint Ed, St;
+		byte* p = (byte*)src;
+		RETURN = new FVIL.Data.CFviRectangle();
+		St = new FVIL.Data.CFviPoint(*(double*)(p + 32), *(double*)(p + 40));
+		RETURN.St = St;
+		Ed = new FVIL.Data.CFviPoint(*(double*)(p + 64), *(double*)(p + 72));
+		RETURN.Ed = Ed;
+		Angle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*)(p + 80)));
+		RETURN.Angle = Angle;
+		Center = new FVIL.Data.CFviPoint(*(double*)(p + 120), *(double*)(p + 128));
+		RETURN.Center = Center;
+		return RETURN;
+	}
+	internal static FVIL.Data.CFviRectangle emq(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.Data.CFviRectangle src)
+	{
+		FVIL.Data.CFviRectangle RETURN = default;
+		RETURN = (FVIL.Data.CFviRectangle)(info.GetValue(name, typeof(FVIL.Data.CFviRectangle)));
+		return RETURN;
+	}
+	internal static FVIL.Data.CFviPoint emr(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.Data.CFviPoint src)
+	{
+		FVIL.Data.CFviPoint RETURN = default;
+		RETURN = (FVIL.Data.CFviPoint)(info.GetValue(name, typeof(FVIL.Data.CFviPoint)));
+		return RETURN;
+	}
+	internal static FVIL.Data.CFviRectangle ems(System.Xml.XmlReader reader, System.String name)
+	{
+		FVIL.Data.CFviRectangle RETURN = default;
+		RETURN = (FVIL.Data.CFviRectangle)(dqm(reader, name, typeof(FVIL.Data.CFviRectangle)));
+		return RETURN;
+	}
+	internal static FVIL.Data.CFviPoint eem(System.Xml.XmlReader reader, System.String name)
+	{
+		FVIL.Data.CFviPoint RETURN = default;
+		RETURN = (FVIL.Data.CFviPoint)(dqm(reader, name, typeof(FVIL.Data.CFviPoint)));
+		return RETURN;
+	}
+	/// <summary>
+	/// Reads one bit, most significant bit first within each byte. For example, pos = 10 reads byte
+	/// 1 with mask 0x20. pos must be non-negative.
+	/// </summary>
+	internal static byte emt(byte* adrs, int pos)
+	{
+		byte RETURN = default;
+		RETURN = (byte)((0 == ((1 << (7 - (pos & 7))) & *(adrs + ((uint)pos >> 3)))) ? 0 : 1);
+		return RETURN;
+	}
+	/// <summary>
+	/// Reads one bit from 32-bit words, most significant bit first. For example, pos = 33 reads
+	/// word 1 with mask 1u &lt;&lt; 30.
+	/// </summary>
+	internal static uint emu(uint* adrs, int pos)
+	{
+		uint RETURN = default;
+		RETURN = (0u == ((1u << (31 - (pos & 31))) & *(adrs + ((uint)pos >> 5)))) ? 0u : 1u;
+		return RETURN;
+	}
+	/// <summary>
+	/// Writes one bit in the same MSB-first byte layout that emt reads. Only the addressed bit
+	/// changes.
+	/// </summary>
+	internal static void emv(byte* adrs, int pos, byte value)
+	{
+		byte mp;
+		mp = (byte)(1u << (7 - (pos & 7)));
+		adrs = adrs + ((uint)pos >> 3);
+		if (0 != value)
+		{
+			*adrs |= mp;
+		}
+		else
+		{
+			*adrs &= (byte)(~mp);
+		}
+	}
+	/// <summary>
+	/// 32-bit word counterpart of emv, matching the layout emu reads.
+	/// </summary>
+	internal static void emw(uint* adrs, int pos, uint value)
+	{
+		uint mp;
+		mp = 1u << (31 - (pos & 31));
+		adrs = adrs + ((uint)pos >> 5);
+		if (0u != value)
+		{
+			*adrs |= mp;
+		}
+		else
+		{
+			*adrs &= ~mp;
+		}
+	}
+	internal static System.Double[] emy(System.Runtime.Serialization.SerializationInfo info, System.String name)
+	{
+		System.Double[] RETURN = default;
+		RETURN = (System.Double[])(info.GetValue(name, typeof(System.Double[])));
+		return RETURN;
+	}
+	internal static System.Double emz(System.Xml.XmlReader reader, System.String name)
+	{
+		System.Double RETURN = default;
+		RETURN = (System.Double)(dqm(reader, name, typeof(System.Double)));
+		return RETURN;
+	}
+	/// <summary>
+	/// Fills dst from index 0 when src is a sequence of double. Returns false without touching dst
+	/// for any other type.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool enb(System.Object src, FVIL.Data.CFviVector dst)
+	{
+		bool RETURN = default;
+		int dat_num = 0;
+		// The type match is on the exact generic interface, so a sequence of float is handled by
+		// enc, not here.
+		if (typeof(System.Collections.Generic.IEnumerable<double>).IsInstanceOfType(src))
+		{
+			System.Collections.Generic.IEnumerable<double> ienumdouble = ((System.Collections.Generic.IEnumerable<double>)(src));
+			foreach (var dat in ienumdouble)
+			{
+				dst[dat_num++] = dat;
+			}
+			RETURN = true;
+			return RETURN;
+		}
+		RETURN = false;
+		return RETURN;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool enc(System.Object src, FVIL.Data.CFviVector dst)
+	{
+		bool RETURN = default;
+		int dat_num = 0;
+		if (typeof(System.Collections.Generic.IEnumerable<float>).IsInstanceOfType(src))
+		{
+			System.Collections.Generic.IEnumerable<float> ienumfloat = ((System.Collections.Generic.IEnumerable<float>)(src));
+			foreach (var dat in ienumfloat)
+			{
+				dst[dat_num++] = dat;
+			}
+			RETURN = true;
+			return RETURN;
+		}
+		RETURN = false;
+		return RETURN;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool end(System.Object src, FVIL.Data.CFviVector dst)
+	{
+		bool RETURN = default;
+		int dat_num = 0;
+		if (typeof(System.Collections.Generic.IEnumerable<int>).IsInstanceOfType(src))
+		{
+			System.Collections.Generic.IEnumerable<int> ienumint = ((System.Collections.Generic.IEnumerable<int>)(src));
+			foreach (var dat in ienumint)
+			{
+				dst[dat_num++] = dat;
+			}
+			RETURN = true;
+			return RETURN;
+		}
+		RETURN = false;
+		return RETURN;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ene(System.Object src, FVIL.Data.CFviVector dst)
+	{
+		bool RETURN = default;
+		int dat_num = 0;
+		if (typeof(System.Collections.Generic.IEnumerable<uint>).IsInstanceOfType(src))
+		{
+			System.Collections.Generic.IEnumerable<uint> ienumuint = ((System.Collections.Generic.IEnumerable<uint>)(src));
+			foreach (var dat in ienumuint)
+			{
+				dst[dat_num++] = dat;
+			}
+			RETURN = true;
+			return RETURN;
+		}
+		RETURN = false;
+		return RETURN;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool enf(System.Object src, FVIL.Data.CFviVector dst)
+	{
+		bool RETURN = default;
+		int dat_num = 0;
+		if (typeof(System.Collections.Generic.IEnumerable<short>).IsInstanceOfType(src))
+		{
+			System.Collections.Generic.IEnumerable<short> ienumshort = ((System.Collections.Generic.IEnumerable<short>)(src));
+			foreach (var dat in ienumshort)
+			{
+				dst[dat_num++] = dat;
+			}
+			RETURN = true;
+			return RETURN;
+		}
+		RETURN = false;
+		return RETURN;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eng(System.Object src, FVIL.Data.CFviVector dst)
+	{
+		bool RETURN = default;
+		int dat_num = 0;
+		if (typeof(System.Collections.Generic.IEnumerable<ushort>).IsInstanceOfType(src))
+		{
+			System.Collections.Generic.IEnumerable<ushort> ienumushort = ((System.Collections.Generic.IEnumerable<ushort>)(src));
+			foreach (var dat in ienumushort)
+			{
+				// Each ushort is widened to uint before it is stored.
+				dst[dat_num++] = (uint)dat;
+			}
+			RETURN = true;
+			return RETURN;
+		}
+		RETURN = false;
+		return RETURN;
+	}
+	internal static FVIL.Data.CFviPoint enh(FVCL.Data.CFvPoint* src)
+	{
+		FVIL.Data.CFviPoint RETURN = default;
+		byte* p = (byte*)src;
+		RETURN = new FVIL.Data.CFviPoint(*(double*)(p + 16), *(double*)(p + 24));
+		return RETURN;
+	}
+	/// <summary>
+	/// Centre at 32 and 40, radius at 48.
+	/// </summary>
+	internal static FVIL.Data.CFviCircle enh(FVCL.Data.CFvCircle* src)
+	{
+		FVIL.Data.CFviCircle RETURN = default;
+		byte* p = (byte*)src;
+		RETURN = new FVIL.Data.CFviCircle();
+		RETURN.X = *(double*)(p + 32);
+		RETURN.Y = *(double*)(p + 40);
+		RETURN.Radius = *(double*)(p + 48);
+		return RETURN;
+	}
+	/// <summary>
+	/// Centre, then both axes, then the angle at 64.
+	/// </summary>
+	internal static FVIL.Data.CFviEllipse enh(FVCL.Data.CFvEllipse* src)
+	{
+		FVIL.Data.CFviEllipse RETURN = default;
+		FVIL.Data.CFviAngle Angle;
+		byte* p = (byte*)src;
+		RETURN = new FVIL.Data.CFviEllipse();
+		RETURN.X = *(double*)(p + 32);
+		RETURN.Y = *(double*)(p + 40);
+		RETURN.AxisX = *(double*)(p + 48);
+		RETURN.AxisY = *(double*)(p + 56);
+		Angle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*)(p + 64)));
+		RETURN.Angle = Angle;
+		return RETURN;
+	}
+	internal static FVIL.Data.CFviRectangle enh(FVCL.Data.CFvRectangle* src)
+	{
+		FVIL.Data.CFviRectangle RETURN = default;
+		FVIL.Data.CFviPoint Center;
+		FVIL.Data.CFviAngle Angle;
+		FVIL.Data.CFviPoint Ed, St;
+		byte* p = (byte*)src;
+		RETURN = new FVIL.Data.CFviRectangle();
+		St = new FVIL.Data.CFviPoint(*(double*)(p + 32), *(double*)(p + 40));
+		RETURN.St = St;
+		Ed = new FVIL.Data.CFviPoint(*(double*)(p + 64), *(double*)(p + 72));
+		RETURN.Ed = Ed;
+		Angle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*)(p + 80)));
+		RETURN.Angle = Angle;
+		Center = new FVIL.Data.CFviPoint(*(double*)(p + 120), *(double*)(p + 128));
+		RETURN.Center = Center;
+		return RETURN;
+	}
+	/// <summary>
+	/// Three ints from offset 12, passed in record order to the run-length constructor.
+	/// </summary>
+	internal static FVIL.Data.CFviRunLength enh(FVCL.Data.CFvRunLength* src)
+	{
+		FVIL.Data.CFviRunLength RETURN = default;
+		byte* p = (byte*)src;
+		RETURN = new FVIL.Data.CFviRunLength(*(int*)(p + 12), *(int*)(p + 16), *(int*)(p + 20));
+		return RETURN;
+	}
+	internal static FVCL.jr* enx(FVCL.jp* self)
+	{
+		FVCL.jr* RETURN = default;
+		RETURN = (FVCL.jr*)*(int*)((byte*)self + NativeCollectionOffset);
+		return RETURN;
+	}
+	internal static FVCL.jr* kox(FVCL.jp* self)
+	{
+		FVCL.jr* RETURN = default;
+		RETURN = (FVCL.jr*)*(int*)((byte*)self + NativeCollectionOffset);
+		return RETURN;
+	}
+	/// <summary>
+	/// Type id 10, matched by eol.
+	/// </summary>
+	internal static int eok(FVCL.lw* self)
+	{
+		int RETURN;
+		RETURN = 10;
+		return RETURN;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eol(FVCL.lw* self, int id, void** val)
+	{
+		bool RETURN = default;
+		if (10 != id)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		*val = self;
+		RETURN = true;
+		return RETURN;
+	}
+	internal static FVCL.lw* eom(FVCL.lw* self, FVCL.lw* ope)
+	{
+		FVCL.lw* RETURN = default;
+		eoh((FVCL.jp*)(self), (FVCL.jp*)(ope));
+		RETURN = self;
+		return RETURN;
+	}
+	internal static uint eot(FVCL.jr* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeCountOffset);
+		return RETURN;
+	}
+	internal static uint eou(FVCL.jr* self)
+	{
+		uint RETURN = default;
+		uint ret;
+		ret = (uint)*(int*)((byte*)self + NativeCountOffset);
+		RETURN = (0u == ret) ? 0u : ret - 1u;
+		return RETURN;
+	}
+	internal static uint eov(FVCL.jr* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeCapacityOffset);
+		return RETURN;
+	}
+	internal static uint eow(FVCL.jr* self, uint uiIncrease)
+	{
+		uint RETURN = default;
+		*(int*)((byte*)self + NativeIncreaseOffset) = (int)uiIncrease;
+		RETURN = uiIncrease;
+		return RETURN;
+	}
+	internal static uint eox(FVCL.jr* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeIncreaseOffset);
+		return RETURN;
+	}
+	internal static FVCL.jr* eoy(FVCL.jq* self)
+	{
+		FVCL.jr* RETURN = default;
+		RETURN = (FVCL.jr*)*(int*)((byte*)self + NativeCollectionOffset);
+		return RETURN;
+	}
+	internal static uint eoz(FVCL.jq* self)
+	{
+		uint RETURN = default;
+		RETURN = (uint)*(int*)((byte*)self + NativeIndexOffset);
+		return RETURN;
+	}
+	/// <summary>
+	/// Removal by count decrement, failing on no buffer or empty.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool epk(FVCL.lx* self)
+	{
+		bool RETURN = default;
+		byte* p = (byte*)self;
+		uint vli;
+		if (0 == *(int*)(p + NativeBufferOffset))
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		vli = (uint)*(int*)(p + NativeCountOffset);
+		if (0u == vli)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		*(int*)(p + NativeCountOffset) = (int)vli - 1;
+		RETURN = true;
+		return RETURN;
+	}
+	/// <summary>
+	/// Deserializes a run length at the reader's current position. A new serializer is built on
+	/// every call.
+	/// </summary>
+	internal static FVIL.Data.CFviRunLength epu(System.Xml.XmlReader reader)
+	{
+		System.Xml.Serialization.XmlSerializer ser = default;
+		System.Object val = default;
+		FVIL.Data.CFviRunLength RETURN = default;
+		ser = new System.Xml.Serialization.XmlSerializer(typeof(FVIL.Data.CFviRunLength));
+		val = ser.Deserialize(reader);
+		RETURN = (FVIL.Data.CFviRunLength)(val);
+		return RETURN;
+	}
+	/// <summary>
+	/// Same removal rule for this record kind.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eqb(FVCL.gk* self)
+	{
+		bool RETURN = default;
+		byte* p = (byte*)self;
+		uint vli;
+		if (0 == *(int*)(p + NativeBufferOffset))
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		vli = (uint)*(int*)(p + NativeCountOffset);
+		if (0u == vli)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		*(int*)(p + NativeCountOffset) = (int)vli - 1;
+		RETURN = true;
+		return RETURN;
+	}
+	/// <summary>
+	/// 8-byte element reallocation with the same rules as egy.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eqd(FVCL.gk* self)
+	{
+		bool RETURN = default;
+		byte* p = (byte*)self;
+		void* adrs;
+		uint adrs_;
+		if (0 != *(int*)(p + NativeBufferOffset))
+		{
+			eqr(self);
+		}
+		adrs_ = (uint)*(int*)(p + NativeReservedOffset);
+		if (0u != adrs_)
+		{
+			adrs = hcz(adrs_, 8u);
+			*(int*)(p + NativeBufferOffset) = (int)adrs;
+			if (null == adrs)
+			{
+				RETURN = false;
+				return RETURN;
+			}
+		}
+		*(int*)(p + NativeCapacityOffset) = *(int*)(p + NativeReservedOffset);
+		RETURN = true;
+		return RETURN;
+	}
+	/// <summary>
+	/// Type id 30, matched by eqk.
+	/// </summary>
+	internal static int eqj(FVCL.fu* self)
+	{
+		int RETURN;
+		RETURN = 30;
+		return RETURN;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eqk(FVCL.fu* self, int id, void** val)
+	{
+		bool RETURN = default;
+		if (30 != id)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		*val = self;
+		RETURN = true;
+		return RETURN;
+	}
+	internal static FVCL.fu* eql(FVCL.fu* self, FVCL.fu* ope)
+	{
+		FVCL.fu* RETURN = default;
+		erv((FVCL.cp*)(self), (FVCL.cp*)(ope));
+		RETURN = self;
+		return RETURN;
+	}
+	internal static void eqr(FVCL.gk* self)
+	{
+		byte* p = (byte*)self;
+		uint adrs = (uint)*(int*)(p + NativeBufferOffset);
+		if (0u != adrs && 0 == *(p + NativeAttachedOffset))
+		{
+			hed(adrs);
+		}
+		*(int*)(p + NativeBufferOffset) = 0;
+		*(int*)(p + NativeCountOffset) = 0;
+		*(int*)(p + NativeCapacityOffset) = 0;
+		*(p + NativeAttachedOffset) = 0;
+	}
+	/// <summary>
+	/// Attaches a double buffer under the same rules as egv.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eqs(FVCL.gk* self, double* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+	{
+		bool RETURN = default;
+		byte* p = (byte*)self;
+		if (adrs == null && 0u != count)
+		{
+			RETURN = false;
+			return RETURN;
+		}
+		eqr(self);
+		*(int*)(p + NativeBufferOffset) = (int)adrs;
+		*(int*)(p + NativeCountOffset) = (int)(count);
+		*(bool*)(p + NativeAttachedOffset) = is_attach;
+		RETURN = true;
+		return RETURN;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool eqv(FVCL.gk* self)
+	{
+		bool RETURN = default;
+		RETURN = 0 != *((byte*)self + NativeAttachedOffset);
+		return RETURN;
+	}
+	internal static void eqv(FVCL.gk* self, [MarshalAs(UnmanagedType.U1)] bool value)
+	{
+		*(bool*)((byte*)self + NativeAttachedOffset) = value;
+	}
+}

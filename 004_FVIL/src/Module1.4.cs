@@ -1,0 +1,702 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Security;
+using braderio;
+using FVCL;
+using FVCL.Data;
+using FVIL;
+using FVIL.Barcode;
+using FVIL.Blob;
+using FVIL.Conversion;
+using FVIL.Data;
+using FVIL.Data.Pattern;
+using FVIL.DM;
+using FVIL.Edge;
+using FVIL.FPM;
+using FVIL.FPM2;
+using FVIL.GDI;
+using FVIL.GS2;
+using FVIL.GSearch;
+using FVIL.QR;
+
+internal partial class Module1
+{
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true, EntryPoint = "")]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	internal unsafe static extern void* hcz(uint count, uint elementSize);
+
+	[SuppressUnmanagedCodeSecurity]
+	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true, EntryPoint = "")]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	internal unsafe static extern double hgk(CFvAngle* angle);
+
+	/// <summary>
+	/// Each copier returns false without touching dst when src is not a sequence of its item type.
+	/// Items are written by index from zero, so dst has to take index count minus one. Entries past
+	/// the source count keep their old values.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exd(object src, CFviGdiPoints dst)
+	{
+		if (src is IEnumerable<PointF> enumerable)
+		{
+			int num = 0;
+			foreach (PointF item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom((object)item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exe(object src, CFviGdiPoints dst)
+	{
+		if (src is IEnumerable<CFviBarcodeData> enumerable)
+		{
+			int num = 0;
+			foreach (CFviBarcodeData item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom(item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exf(object src, CFviGdiPoints dst)
+	{
+		if (src is IEnumerable<CFviEdgeData> enumerable)
+		{
+			int num = 0;
+			foreach (CFviEdgeData item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom(item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exg(object src, CFviGdiPoints dst)
+	{
+		if (src is IEnumerable<CFviBlobData> enumerable)
+		{
+			int num = 0;
+			foreach (CFviBlobData item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom(item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exh(object src, CFviGdiPoints dst)
+	{
+		if (src is IEnumerable<CFviQRData> enumerable)
+		{
+			int num = 0;
+			foreach (CFviQRData item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom(item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exi(object src, CFviGdiPoints dst)
+	{
+		if (src is IEnumerable<CFviDMData> enumerable)
+		{
+			int num = 0;
+			foreach (CFviDMData item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom(item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exj(object src, CFviGdiPoints dst)
+	{
+		if (src is IEnumerable<CFviFPMData> enumerable)
+		{
+			int num = 0;
+			foreach (CFviFPMData item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom(item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exk(object src, CFviGdiPoints dst)
+	{
+		if (src is IEnumerable<CFviFPM2Data> enumerable)
+		{
+			int num = 0;
+			foreach (CFviFPM2Data item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom(item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exl(object src, CFviGdiPoints dst)
+	{
+		if (src is IEnumerable<CFviGSearchData> enumerable)
+		{
+			int num = 0;
+			foreach (CFviGSearchData item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom(item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exm(object src, CFviGdiPoints dst)
+	{
+		if (src is IEnumerable<CFviGS2Data> enumerable)
+		{
+			int num = 0;
+			foreach (CFviGS2Data item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom(item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Builds a point from the two doubles at offsets 16 and 24 of the native point, taken as x and
+	/// y. exy and eyy hold the same layout and must change with it.
+	/// </summary>
+	internal unsafe static CFviPoint exn(CFvPoint* src)
+	{
+		CFviPoint result = default(CFviPoint);
+		ref CFviPoint reference = ref result;
+		double x = *(double*)((byte*)src + 16);
+		double y = *(double*)((byte*)src + 24);
+		reference = new CFviPoint(x, y);
+		return result;
+	}
+
+	/// <summary>
+	/// Points are stored as given, with no conversion.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exq(object src, CFviGdiPolyline dst)
+	{
+		if (src is IEnumerable<CFviPoint> enumerable)
+		{
+			int num = 0;
+			foreach (CFviPoint item in enumerable)
+			{
+				dst[num] = item;
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exr(object src, CFviGdiPolyline dst)
+	{
+		if (src is IEnumerable<DPNT_T> enumerable)
+		{
+			int num = 0;
+			foreach (DPNT_T item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom((object)item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exs(object src, CFviGdiPolyline dst)
+	{
+		if (src is IEnumerable<PNT_T> enumerable)
+		{
+			int num = 0;
+			foreach (PNT_T item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom((object)item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exu(object src, CFviGdiPolyline dst)
+	{
+		if (src is IEnumerable<Point> enumerable)
+		{
+			int num = 0;
+			foreach (Point item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom((object)item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exv(object src, CFviGdiPolyline dst)
+	{
+		if (src is IEnumerable<PointF> enumerable)
+		{
+			int num = 0;
+			foreach (PointF item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom((object)item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool exw(object src, CFviGdiPolyline dst)
+	{
+		if (src is IEnumerable<CFviEdgeData> enumerable)
+		{
+			int num = 0;
+			foreach (CFviEdgeData item in enumerable)
+			{
+				dst[num] = new CFviPoint().CopyFrom(item);
+				num++;
+			}
+			return true;
+		}
+		return false;
+	}
+
+	internal unsafe static CFviPoint exy(CFvPoint* src)
+	{
+		CFviPoint result = default(CFviPoint);
+		ref CFviPoint reference = ref result;
+		double x = *(double*)((byte*)src + 16);
+		double y = *(double*)((byte*)src + 24);
+		reference = new CFviPoint(x, y);
+		return result;
+	}
+
+	/// <summary>
+	/// Each reader returns the value saved under name and ignores src. A missing name makes
+	/// GetValue throw, and a stored value of another type fails the cast.
+	/// </summary>
+	internal static TextAlign exz(SerializationInfo info, string name, TextAlign src)
+	{
+		return (TextAlign)info.GetValue(name, typeof(TextAlign));
+	}
+
+	internal static CFviGdiFont eya(SerializationInfo info, string name, CFviGdiFont src)
+	{
+		return (CFviGdiFont)info.GetValue(name, typeof(CFviGdiFont));
+	}
+
+	internal static BrushStyle eyb(SerializationInfo info, string name, BrushStyle src)
+	{
+		return (BrushStyle)info.GetValue(name, typeof(BrushStyle));
+	}
+
+	internal static HatchStyle eyc(SerializationInfo info, string name, HatchStyle src)
+	{
+		return (HatchStyle)info.GetValue(name, typeof(HatchStyle));
+	}
+
+	internal static int eyd(SerializationInfo info, string name, int src)
+	{
+		return (int)info.GetValue(name, typeof(int));
+	}
+
+	internal static FontWeight eyf(SerializationInfo info, string name, FontWeight src)
+	{
+		return (FontWeight)info.GetValue(name, typeof(FontWeight));
+	}
+
+	internal static Charset eyg(SerializationInfo info, string name, Charset src)
+	{
+		return (Charset)info.GetValue(name, typeof(Charset));
+	}
+
+	internal static OutPrecision eyh(SerializationInfo info, string name, OutPrecision src)
+	{
+		return (OutPrecision)info.GetValue(name, typeof(OutPrecision));
+	}
+
+	internal static ClipPrecision eyi(SerializationInfo info, string name, ClipPrecision src)
+	{
+		return (ClipPrecision)info.GetValue(name, typeof(ClipPrecision));
+	}
+
+	internal static FontQuality eyj(SerializationInfo info, string name, FontQuality src)
+	{
+		return (FontQuality)info.GetValue(name, typeof(FontQuality));
+	}
+
+	internal static FontPitch eyk(SerializationInfo info, string name, FontPitch src)
+	{
+		return (FontPitch)info.GetValue(name, typeof(FontPitch));
+	}
+
+	internal static PenStyle eyl(SerializationInfo info, string name, PenStyle src)
+	{
+		return (PenStyle)info.GetValue(name, typeof(PenStyle));
+	}
+
+	internal static uint eym(SerializationInfo info, string name, uint src)
+	{
+		return (uint)info.GetValue(name, typeof(uint));
+	}
+
+	internal static CFviGdiLineSegment eyn(SerializationInfo info, string name, CFviGdiLineSegment src)
+	{
+		return (CFviGdiLineSegment)info.GetValue(name, typeof(CFviGdiLineSegment));
+	}
+
+	internal static List<CFviGdiLineSegment> eyo(SerializationInfo info, string name, List<CFviGdiLineSegment> src)
+	{
+		return (List<CFviGdiLineSegment>)info.GetValue(name, typeof(List<CFviGdiLineSegment>));
+	}
+
+	internal static List<CFviGdiPolyline> eyp(SerializationInfo info, string name, List<CFviGdiPolyline> src)
+	{
+		return (List<CFviGdiPolyline>)info.GetValue(name, typeof(List<CFviGdiPolyline>));
+	}
+
+	internal static CFviGdiString eyq(SerializationInfo info, string name, CFviGdiString src)
+	{
+		return (CFviGdiString)info.GetValue(name, typeof(CFviGdiString));
+	}
+
+	/// <summary>
+	/// A positive shift moves bits right and a negative shift moves them left, e.g. src 16 with
+	/// shift 2 gives 4 and with shift -2 gives 64.
+	/// </summary>
+	internal unsafe static void eyr(long* dst, long src, int shift)
+	{
+		if (shift > 0)
+		{
+			*dst = src >> shift;
+		}
+		else if (shift < 0)
+		{
+			*dst = src << -shift;
+		}
+		else
+		{
+			*dst = src;
+		}
+	}
+
+	internal static MaskBit eys(SerializationInfo info, string name, MaskBit src)
+	{
+		return (MaskBit)info.GetValue(name, typeof(MaskBit));
+	}
+
+	internal static MaskCursorMode eyt(SerializationInfo info, string name, MaskCursorMode src)
+	{
+		return (MaskCursorMode)info.GetValue(name, typeof(MaskCursorMode));
+	}
+
+	internal static CFviGdiRectangle eyu(SerializationInfo info, string name, CFviGdiRectangle src)
+	{
+		return (CFviGdiRectangle)info.GetValue(name, typeof(CFviGdiRectangle));
+	}
+
+	internal static CFviGdiPoint eyv(SerializationInfo info, string name, CFviGdiPoint src)
+	{
+		return (CFviGdiPoint)info.GetValue(name, typeof(CFviGdiPoint));
+	}
+
+	internal static CenterMarkPosition eyw(SerializationInfo info, string name, CenterMarkPosition src)
+	{
+		return (CenterMarkPosition)info.GetValue(name, typeof(CenterMarkPosition));
+	}
+
+	internal static CFviGdiImage eyx(SerializationInfo info, string name, CFviGdiImage src)
+	{
+		return (CFviGdiImage)info.GetValue(name, typeof(CFviGdiImage));
+	}
+
+	/// <summary>
+	/// The angle value comes from the native call hgk, not from a direct memory read.
+	/// </summary>
+	internal unsafe static CFviAngle eyy(CFvAngle* src)
+	{
+		CFviAngle result = default(CFviAngle);
+		ref CFviAngle reference = ref result;
+		double angle = hgk(src);
+		reference = new CFviAngle(angle);
+		return result;
+	}
+
+	internal unsafe static CFviPoint eyy(CFvPoint* src)
+	{
+		CFviPoint result = default(CFviPoint);
+		ref CFviPoint reference = ref result;
+		double x = *(double*)((byte*)src + 16);
+		double y = *(double*)((byte*)src + 24);
+		reference = new CFviPoint(x, y);
+		return result;
+	}
+
+	/// <summary>
+	/// The three doubles at offsets 16, 24 and 32 are passed to the line constructor in that order.
+	/// </summary>
+	internal unsafe static CFviLine eyy(CFvLine* src)
+	{
+		CFviLine result = default(CFviLine);
+		ref CFviLine reference = ref result;
+		double first = *(double*)((byte*)src + 16);
+		double second = *(double*)((byte*)src + 24);
+		double third = *(double*)((byte*)src + 32);
+		reference = new CFviLine(first, second, third);
+		return result;
+	}
+
+	internal static CFviMatrix eze(SerializationInfo info, string name, CFviMatrix src)
+	{
+		return (CFviMatrix)info.GetValue(name, typeof(CFviMatrix));
+	}
+
+	/// <summary>
+	/// Resizes the list in place to exactly size items: a shorter size trims from the end, a longer
+	/// one appends copies of value, and an equal size leaves it unchanged. A count of 5 resized to
+	/// 8 with value 0 gains three zeros.
+	/// </summary>
+	internal static void ezf(List<int> target, int size, int value)
+	{
+		// A negative size throws CFviException code 11 before the list is touched.
+		if (size < 0)
+		{
+			throw new CFviException(11, "FVIL::_list_tool<int>::resize");
+		}
+		int count = target.Count;
+		if (size < count)
+		{
+			target.RemoveRange(size, count - size);
+			return;
+		}
+		if (size > count)
+		{
+			// checked makes an overflow throw rather than wrap; since size exceeds count here, num
+			// is at least 1.
+			int num = checked(size - count);
+			if (0 < num)
+			{
+				int num2 = num;
+				do
+				{
+					target.Add(value);
+					num2 += -1;
+				}
+				while (num2 > 0);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Lists of equal length with equal items at each index compare true; two empty sequences
+	/// compare true.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ezg(IEnumerable<int> _ope1, IEnumerable<int> _ope2)
+	{
+		// Copying both sequences first lets any enumerable be compared by index and enumerates
+		// each one only once.
+		List<int> list = new List<int>(_ope1);
+		List<int> list2 = new List<int>(_ope2);
+		if (list.Count != list2.Count)
+		{
+			return false;
+		}
+		int num = 0;
+		while (num < list.Count)
+		{
+			// The int items are boxed for each call, so the reference and null tests never succeed
+			// and the value test decides the result.
+			if (!object.ReferenceEquals(list[num], list2[num]))
+			{
+				if (object.ReferenceEquals(list[num], null))
+				{
+					return false;
+				}
+				if (object.ReferenceEquals(list2[num], null))
+				{
+					return false;
+				}
+				if (list[num] != list2[num])
+				{
+					return false;
+				}
+			}
+			num++;
+		}
+		return true;
+	}
+
+	internal static BorderMode ezh(SerializationInfo info, string name, BorderMode src)
+	{
+		return (BorderMode)info.GetValue(name, typeof(BorderMode));
+	}
+
+	internal static ushort ezi(SerializationInfo info, string name, ushort src)
+	{
+		return (ushort)info.GetValue(name, typeof(ushort));
+	}
+
+	/// <summary>
+	/// The arrays are passed on as sequences; a null array throws when the list is built from it.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ezj(double[] _ope1, double[] _ope2)
+	{
+		return ezj((IEnumerable<double>)_ope1, (IEnumerable<double>)_ope2);
+	}
+
+	/// <summary>
+	/// Same rules as the int overload. Items are compared with !=, so a NaN never equals itself and
+	/// makes the result false.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool ezj(IEnumerable<double> _ope1, IEnumerable<double> _ope2)
+	{
+		List<double> list = new List<double>(_ope1);
+		List<double> list2 = new List<double>(_ope2);
+		if (list.Count != list2.Count)
+		{
+			return false;
+		}
+		int num = 0;
+		while (num < list.Count)
+		{
+			if (!object.ReferenceEquals(list[num], list2[num]))
+			{
+				if (object.ReferenceEquals(list[num], null))
+				{
+					return false;
+				}
+				if (object.ReferenceEquals(list2[num], null))
+				{
+					return false;
+				}
+				if (list[num] != list2[num])
+				{
+					return false;
+				}
+			}
+			num++;
+		}
+		return true;
+	}
+
+	internal static double[] emy(SerializationInfo info, string name, double[] src)
+	{
+		return (double[])info.GetValue(name, typeof(double[]));
+	}
+
+	internal static CFviGConvParam ezk(SerializationInfo info, string name, CFviGConvParam src)
+	{
+		return (CFviGConvParam)info.GetValue(name, typeof(CFviGConvParam));
+	}
+
+	/// <summary>
+	/// Returns false when the word at offset 28 is zero or the count at offset 12 is already zero,
+	/// so the count never wraps below zero; otherwise it takes one off that count and returns true.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool ezv(gf* state)
+	{
+		if (*(int*)((byte*)state + 28) == 0)
+		{
+			return false;
+		}
+		// Read as unsigned so the zero test matches the unsigned count; the decrement writes the
+		// value back as int.
+		uint num = (uint)(*(int*)((byte*)state + 12));
+		if (num == 0)
+		{
+			return false;
+		}
+		*(int*)((byte*)state + 12) = (int)num - 1;
+		return true;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool ezx(gf* state)
+	{
+		if (*(int*)((byte*)state + 28) != 0)
+		{
+			fal(state);
+		}
+		// A count of zero at offset 20 skips the request, leaves offset 28 as fal left it, and
+		// still reports success.
+		uint num = (uint)(*(int*)((byte*)state + 20));
+		if (num != 0)
+		{
+			// Asks for num elements of 4 bytes each, e.g. a count of 10 requests room for 40
+			// bytes.
+			void* buffer = hcz(num, 4u);
+			*(int*)((byte*)state + 28) = (int)buffer;
+			// On a failed request the null pointer is already stored and offset 16 keeps its old
+			// value.
+			if (buffer == null)
+			{
+				return false;
+			}
+		}
+		*(int*)((byte*)state + 16) = *(int*)((byte*)state + 20);
+		return true;
+	}
+
+	internal unsafe static int fad(du* data)
+	{
+		return 30;
+	}
+}

@@ -1,0 +1,697 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Security;
+using System.Xml;
+using System.Xml.Serialization;
+
+using FVCL;
+using FVCL.Data;
+using FVIL;
+using FVIL.Data;
+using FVIL.Conversion;
+using FVIL.Edge;
+using braderio;
+
+
+
+internal partial class Module1
+{
+    [DllImport("@LOCAL_Import_7", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal extern static unsafe void hed(void* p0);
+    [DllImport("@LOCAL_Import_7", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+    internal extern static unsafe double hgk(CFvAngle* p0);
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fae(du* a, int id, void** val)
+    {
+        // Only property id 30 is answered; every other id returns false and leaves val untouched.
+        if (30 != id)
+        {
+            return false;
+        }
+        *(int*)val = (int)a;
+        return true;
+    }
+    internal static unsafe du* faf(du* a, du* ope)
+    {
+        fbp((dv*)a, (dv*)ope);
+        return a;
+    }
+    internal static unsafe void fal(gf* a)
+    {
+        // Offset 28 holds the palette pointer, 12 the entry count and 16 a second count; the byte
+        // at 32 marks the buffer as attached, meaning it is not owned here.
+        uint num = (uint)(*(int*)((long)a + 28L));
+        // The buffer is freed only when it is owned (attach flag clear) and non-null; an attached
+        // buffer belongs to the caller and must not be released here.
+        if (num != 0U && *(byte*)((long)a + 32L) == 0)
+        {
+            hed((void*)num);
+        }
+        *(int*)((long)a + 28L) = 0;
+        *(int*)((long)a + 12L) = 0;
+        *(int*)((long)a + 16L) = 0;
+        *(sbyte*)((long)a + 32L) = 0;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fam(gf* a, tagRGBQUAD* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+    {
+        // A null address is accepted only with a zero count, which leaves the palette empty; a
+        // null address with entries is refused before anything is released.
+        if (adrs == null && count != 0U)
+        {
+            return false;
+        }
+        // The old buffer must be released before its pointer is overwritten, or an owned buffer
+        // would leak.
+        fal(a);
+        *(int*)((long)a + 28L) = (int)adrs;
+        *(int*)((long)a + 12L) = unchecked((int)count);
+        *(bool*)((long)a + 32L) = is_attach;
+        return true;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool fap(gf* a)
+    {
+        return *(byte*)((long)a + 32L) != 0;
+    }
+    internal static unsafe void fap(gf* a, [MarshalAs(UnmanagedType.U1)] bool value)
+    {
+        *(bool*)((long)a + 32L) = value;
+    }
+    internal static unsafe dz* fbd(dv* a)
+    {
+        return *(dz**)((long)a + 12L);
+    }
+    internal static unsafe dz* kps(dv* a)
+    {
+        return *(dz**)((long)a + 12L);
+    }
+    internal static unsafe dz* fbl(dw* a)
+    {
+        return *(dz**)((long)a + 12L);
+    }
+    internal static unsafe uint fbm(dw* a)
+    {
+        return (uint)(*(int*)((long)a + 16L));
+    }
+    internal static unsafe uint fbs(dz* a)
+    {
+        return (uint)(*(int*)((long)a + 12L));
+    }
+    internal static unsafe uint fbt(dz* a)
+    {
+        // Returns the count minus one, clamped at zero, so an empty count of 0 gives 0 rather than
+        // wrapping to uint.MaxValue.
+        uint num = (uint)(*(int*)((long)a + 12L));
+        int result;
+        if (num == 0U)
+        {
+            result = 0;
+        }
+        else
+        {
+            result = unchecked((int)(num - 1U));
+        }
+        return (uint)result;
+    }
+    internal static unsafe uint fbu(dz* a)
+    {
+        return (uint)(*(int*)((long)a + 16L));
+    }
+    internal static unsafe uint fbv(dz* a, uint uiIncrease)
+    {
+        *(int*)((long)a + 24L) = unchecked((int)uiIncrease);
+        return uiIncrease;
+    }
+    internal static unsafe uint fbw(dz* a)
+    {
+        return (uint)(*(int*)((long)a + 24L));
+    }
+    internal static GConvShape fbz(XmlReader reader, string name)
+    {
+        return (GConvShape)dqm(reader, name, typeof(GConvShape));
+    }
+    internal static byte esy(XmlReader reader)
+    {
+        return (byte)new XmlSerializer(typeof(byte)).Deserialize(reader);
+    }
+    internal static unsafe CFviPoint fca(CFvPoint* src)
+    {
+        // The point's X and Y are read as doubles at offsets 16 and 24 of the native point.
+        CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
+        return result;
+    }
+    internal static unsafe CFviAngle fca(CFvAngle* src)
+    {
+        // The native angle value is taken through the exported accessor rather than read from a
+        // fixed offset.
+        CFviAngle result = new CFviAngle(hgk(src));
+        return result;
+    }
+    /// <summary>
+    /// The src argument is ignored; the value always comes from the stored entry with that name.
+    /// </summary>
+    internal static DetectMode fcc(SerializationInfo info, string name, DetectMode src)
+    {
+        return (DetectMode)info.GetValue(name, typeof(DetectMode));
+    }
+    /// <summary>
+    /// Copies start and end points, angle and centre from fixed offsets in the native rectangle;
+    /// the size fields are not copied.
+    /// </summary>
+    internal static unsafe CFviRectangle fcd(CFvRectangle* src)
+    {
+        CFviRectangle result = default(CFviRectangle);
+        CFviAngle tmp;
+        CFviPoint tmp2;
+        CFviPoint tmp3;
+        CFviPoint tmp4;
+        tmp4 = new CFviPoint(*(double*)((long)src + 32), *(double*)((long)src + 40));
+        result.St = tmp4;
+        tmp2 = new CFviPoint(*(double*)((long)src + 64), *(double*)((long)src + 72));
+        result.Ed = tmp2;
+        // The angle lives inside the rectangle at offset 80 and is read through the same accessor
+        // as a standalone angle.
+        tmp = new CFviAngle(hgk((CFvAngle*)((long)src + 80)));
+        result.Angle = tmp;
+        tmp3 = new CFviPoint(*(double*)((long)src + 120), *(double*)((long)src + 128));
+        result.Center = tmp3;
+        return result;
+    }
+    internal static FVIL.ScanDirection fcf(SerializationInfo info, string name, FVIL.ScanDirection src)
+    {
+        return (FVIL.ScanDirection)info.GetValue(name, typeof(FVIL.ScanDirection));
+    }
+    internal static Direction fcg(SerializationInfo info, string name, Direction src)
+    {
+        return (Direction)info.GetValue(name, typeof(Direction));
+    }
+    /// <summary>
+    /// Copies only the start and end points; other native fields of the segment are not carried
+    /// over.
+    /// </summary>
+    internal static unsafe CFviLineSegment fch(CFvLineSegment* src)
+    {
+        CFviPoint tmp;
+        CFviPoint tmp2;
+        CFviLineSegment result = default(CFviLineSegment);
+        tmp2 = new CFviPoint(*(double*)((long)src + 32), *(double*)((long)src + 40));
+        result.St = tmp2;
+        tmp = new CFviPoint(*(double*)((long)src + 64), *(double*)((long)src + 72));
+        result.Ed = tmp;
+        return result;
+    }
+    internal static CFviLineSegment fcj(SerializationInfo info, string name, CFviLineSegment src)
+    {
+        return (CFviLineSegment)info.GetValue(name, typeof(CFviLineSegment));
+    }
+    internal static CFviEdgeFilter fck(SerializationInfo info, string name, CFviEdgeFilter src)
+    {
+        return (CFviEdgeFilter)info.GetValue(name, typeof(CFviEdgeFilter));
+    }
+    internal static unsafe CFviPoint fcl(CFvPoint* src)
+    {
+        CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
+        return result;
+    }
+    internal static unsafe CFviAngle fcl(CFvAngle* src)
+    {
+        CFviAngle result = new CFviAngle(hgk(src));
+        return result;
+    }
+    internal static ObjectColor fcn(SerializationInfo info, string name, ObjectColor src)
+    {
+        return (ObjectColor)info.GetValue(name, typeof(ObjectColor));
+    }
+    /// <summary>
+    /// Centre X, Y and radius are read from consecutive doubles starting at offset 32.
+    /// </summary>
+    internal static unsafe CFviCircle fco(CFvCircle* src)
+    {
+        CFviCircle result = default(CFviCircle);
+        result.X = *(double*)((long)src + 32);
+        result.Y = *(double*)((long)src + 40);
+        result.Radius = *(double*)((long)src + 48);
+        return result;
+    }
+    internal static CFviCircle fcq(SerializationInfo info, string name, CFviCircle src)
+    {
+        return (CFviCircle)info.GetValue(name, typeof(CFviCircle));
+    }
+    internal static FVIL.Edge.ScanDirection fcr(SerializationInfo info, string name, FVIL.Edge.ScanDirection src)
+    {
+        return (FVIL.Edge.ScanDirection)info.GetValue(name, typeof(FVIL.Edge.ScanDirection));
+    }
+    internal static SaveMode fcs(SerializationInfo info, string name, SaveMode src)
+    {
+        return (SaveMode)info.GetValue(name, typeof(SaveMode));
+    }
+    internal static MagMode fct(SerializationInfo info, string name, MagMode src)
+    {
+        return (MagMode)info.GetValue(name, typeof(MagMode));
+    }
+    internal static CFviDataObject fcu(SerializationInfo info, string name, CFviDataObject src)
+    {
+        return (CFviDataObject)info.GetValue(name, typeof(CFviDataObject));
+    }
+    /// <summary>
+    /// Reinterprets the managed wrapper's Body handle as the native image; the pointer is valid
+    /// only while src holds that body.
+    /// </summary>
+    internal static unsafe CFvImage* fcv(CFviObject src)
+    {
+        IntPtr body = src.Body;
+        return (CFvImage*)((void*)body);
+    }
+    internal static unsafe CFvDataObject* fcw(CFviObject src)
+    {
+        IntPtr body = src.Body;
+        return (CFvDataObject*)((void*)body);
+    }
+    internal static CFviEdge2DCorrelationParam fcx(SerializationInfo info, string name, CFviEdge2DCorrelationParam src)
+    {
+        return (CFviEdge2DCorrelationParam)info.GetValue(name, typeof(CFviEdge2DCorrelationParam));
+    }
+    internal static CFviEdge2DSobelParam fcy(SerializationInfo info, string name, CFviEdge2DSobelParam src)
+    {
+        return (CFviEdge2DSobelParam)info.GetValue(name, typeof(CFviEdge2DSobelParam));
+    }
+    internal static CFviEdgeResult fcz(CFviEdgeResult src, CFviEdgeResult dst)
+    {
+        // A null source gives null even when dst is supplied, so dst is then left as it was.
+        if (src == null)
+        {
+            return null;
+        }
+        if (dst == null)
+        {
+            // With no destination a new copy is cloned; otherwise dst is overwritten in place and
+            // its CopyFrom result is returned.
+            return (CFviEdgeResult)((ICloneable)src).Clone();
+        }
+        return (CFviEdgeResult)((IFviCopyable)dst).CopyFrom(src);
+    }
+    internal static unsafe CFviAngle fda(CFvAngle* src)
+    {
+        CFviAngle result = new CFviAngle(hgk(src));
+        return result;
+    }
+    internal static unsafe CFviPoint fda(CFvPoint* src)
+    {
+        CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
+        return result;
+    }
+    internal static CFviEdgeData[] fdc(SerializationInfo info, string name)
+    {
+        return (CFviEdgeData[])info.GetValue(name, typeof(CFviEdgeData[]));
+    }
+    internal static CFviEdgeData fdd(XmlReader reader)
+    {
+        return (CFviEdgeData)new XmlSerializer(typeof(CFviEdgeData)).Deserialize(reader);
+    }
+    internal static F_DEDGE fdh(F_EDGE src)
+    {
+        // F_EDGE keeps magnitude as fixed point scaled by 16384; 0.00006103515625 is exactly
+        // 1/16384, so a raw mag of 8192 becomes 0.5.
+        return F_DEDGE.init(src.x, src.y, src.q, src.mag * 0.00006103515625);
+    }
+    internal static F_DEDGE fdh(DEDGE_T src)
+    {
+        // Inputs without a magnitude get 0.0, and plain points also get angle 0.0, so sorting
+        // mixed sources by q or mag treats them as the weakest or lowest.
+        return F_DEDGE.init(src.x, src.y, src.q, 0.0);
+    }
+    internal static F_DEDGE fdh(DPNT_T src)
+    {
+        return F_DEDGE.init(src.x, src.y, 0.0, 0.0);
+    }
+    internal static F_DEDGE fdh(PNT_T src)
+    {
+        return F_DEDGE.init(src.x, src.y, 0.0, 0.0);
+    }
+    internal static F_DEDGE fdh(Point src)
+    {
+        return F_DEDGE.init((double)src.X, (double)src.Y, 0.0, 0.0);
+    }
+    internal static F_DEDGE fdh(PointF src)
+    {
+        return F_DEDGE.init((double)src.X, (double)src.Y, 0.0, 0.0);
+    }
+    internal static F_DEDGE fdh(CFviPoint src)
+    {
+        return F_DEDGE.init(src.X, src.Y, 0.0, 0.0);
+    }
+    internal static F_DEDGE fdh(CFviEdgeData src)
+    {
+        return src.ToF_DEDGE();
+    }
+    /// <summary>
+    /// Comparison pairs for sorting: the first of each pair sorts ascending and the second, which
+    /// swaps its operands, sorts descending; they cover x, y, q (angle) and mag in that order.
+    /// </summary>
+    internal static int fdi(F_DEDGE ope1, F_DEDGE ope2)
+    {
+        double num = ope1.x;
+        // double.CompareTo orders NaN before every number, so edges with a NaN coordinate collect
+        // at the start of an ascending sort.
+        return num.CompareTo(ope2.x);
+    }
+    internal static int fdj(F_DEDGE ope1, F_DEDGE ope2)
+    {
+        double num = ope2.x;
+        return num.CompareTo(ope1.x);
+    }
+    internal static int fdk(F_DEDGE ope1, F_DEDGE ope2)
+    {
+        double num = ope1.y;
+        return num.CompareTo(ope2.y);
+    }
+    internal static int fdl(F_DEDGE ope1, F_DEDGE ope2)
+    {
+        double num = ope2.y;
+        return num.CompareTo(ope1.y);
+    }
+    internal static int fdm(F_DEDGE ope1, F_DEDGE ope2)
+    {
+        double num = ope1.q;
+        return num.CompareTo(ope2.q);
+    }
+    internal static int fdn(F_DEDGE ope1, F_DEDGE ope2)
+    {
+        double num = ope2.q;
+        return num.CompareTo(ope1.q);
+    }
+    internal static int fdo(F_DEDGE ope1, F_DEDGE ope2)
+    {
+        double mag = ope1.mag;
+        return mag.CompareTo(ope2.mag);
+    }
+    internal static int fdp(F_DEDGE ope1, F_DEDGE ope2)
+    {
+        double mag = ope2.mag;
+        return mag.CompareTo(ope1.mag);
+    }
+    internal static unsafe nq* fdt(nq* a, nq* ope)
+    {
+        *(int*)((long)a + 12L) = *(int*)((long)ope + 12L);
+        *(int*)((long)a + 16L) = *(int*)((long)ope + 16L);
+        return a;
+    }
+    internal static F_DEDGE fdu(XmlReader reader)
+    {
+        return (F_DEDGE)new XmlSerializer(typeof(F_DEDGE)).Deserialize(reader);
+    }
+    internal static unsafe CFvObject* fdv(CFviObject src)
+    {
+        IntPtr body = src.Body;
+        return (CFvObject*)((void*)body);
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fdw(object src, CFviEdgeResultD64 dst)
+    {
+        // Each filler tries one element type and returns false on a mismatch so the caller can try
+        // the next; dst is then left unchanged.
+        if (src is IEnumerable<F_DEDGE>)
+        {
+            int num = 0;
+            // Items are written from index 0 upward in enumeration order; entries past the source
+            // length in dst are not cleared.
+            foreach (F_DEDGE f_DEDGE in (IEnumerable<F_DEDGE>)src)
+            {
+                int num2 = num;
+                num = num2 + 1;
+                // Records already match the target type, so they are stored without conversion.
+                dst[num2] = f_DEDGE;
+            }
+            return true;
+        }
+        return false;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fdx(object src, CFviEdgeResultD64 dst)
+    {
+        if (src is IEnumerable<F_EDGE>)
+        {
+            int num = 0;
+            foreach (F_EDGE f_EDGE in (IEnumerable<F_EDGE>)src)
+            {
+                F_DEDGE f_DEDGE = Module1.fdh(f_EDGE);
+                int num2 = num;
+                num = num2 + 1;
+                dst[num2] = f_DEDGE;
+            }
+            return true;
+        }
+        return false;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fdy(object src, CFviEdgeResultD64 dst)
+    {
+        if (src is IEnumerable<DEDGE_T>)
+        {
+            int num = 0;
+            foreach (DEDGE_T dedge_T in (IEnumerable<DEDGE_T>)src)
+            {
+                F_DEDGE f_DEDGE = Module1.fdh(dedge_T);
+                int num2 = num;
+                num = num2 + 1;
+                dst[num2] = f_DEDGE;
+            }
+            return true;
+        }
+        return false;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fdz(object src, CFviEdgeResultD64 dst)
+    {
+        if (src is IEnumerable<DPNT_T>)
+        {
+            int num = 0;
+            foreach (DPNT_T dpnt_T in (IEnumerable<DPNT_T>)src)
+            {
+                F_DEDGE f_DEDGE = Module1.fdh(dpnt_T);
+                int num2 = num;
+                num = num2 + 1;
+                dst[num2] = f_DEDGE;
+            }
+            return true;
+        }
+        return false;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fea(object src, CFviEdgeResultD64 dst)
+    {
+        if (src is IEnumerable<PNT_T>)
+        {
+            int num = 0;
+            foreach (PNT_T pnt_T in (IEnumerable<PNT_T>)src)
+            {
+                F_DEDGE f_DEDGE = Module1.fdh(pnt_T);
+                int num2 = num;
+                num = num2 + 1;
+                dst[num2] = f_DEDGE;
+            }
+            return true;
+        }
+        return false;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool feb(object src, CFviEdgeResultD64 dst)
+    {
+        if (src is IEnumerable<Point>)
+        {
+            int num = 0;
+            foreach (Point value in (IEnumerable<Point>)src)
+            {
+                F_DEDGE f_DEDGE = Module1.fdh(value);
+                int num2 = num;
+                num = num2 + 1;
+                dst[num2] = f_DEDGE;
+            }
+            return true;
+        }
+        return false;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fec(object src, CFviEdgeResultD64 dst)
+    {
+        if (src is IEnumerable<PointF>)
+        {
+            int num = 0;
+            foreach (PointF value in (IEnumerable<PointF>)src)
+            {
+                F_DEDGE f_DEDGE = Module1.fdh(value);
+                int num2 = num;
+                num = num2 + 1;
+                dst[num2] = f_DEDGE;
+            }
+            return true;
+        }
+        return false;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fed(object src, CFviEdgeResultD64 dst)
+    {
+        if (src is IEnumerable<CFviPoint>)
+        {
+            int num = 0;
+            foreach (CFviPoint cfviPoint in (IEnumerable<CFviPoint>)src)
+            {
+                F_DEDGE f_DEDGE = Module1.fdh(cfviPoint);
+                int num2 = num;
+                num = num2 + 1;
+                dst[num2] = f_DEDGE;
+            }
+            return true;
+        }
+        return false;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fee(object src, CFviEdgeResultD64 dst)
+    {
+        if (src is IEnumerable<CFviEdgeData>)
+        {
+            int num = 0;
+            foreach (CFviEdgeData src2 in (IEnumerable<CFviEdgeData>)src)
+            {
+                F_DEDGE f_DEDGE = Module1.fdh(src2);
+                int num2 = num;
+                num = num2 + 1;
+                dst[num2] = f_DEDGE;
+            }
+            return true;
+        }
+        return false;
+    }
+    internal static F_EDGE fei(F_DEDGE src)
+    {
+        // Reverse of the F_EDGE to F_DEDGE conversion: the angle goes from radians to degrees and
+        // magnitude is scaled by 16384 and rounded, e.g. q = π/2 gives 90 and mag 0.5 gives 8192.
+        return F_EDGE.init(FVIL.Math.Round(src.x), FVIL.Math.Round(src.y), FVIL.Math.Round(FVIL.Math.RadToDeg(src.q)), FVIL.Math.Round(src.mag * 16384.0));
+    }
+    internal static F_EDGE fei(DEDGE_T src)
+    {
+        // Unlike F_DEDGE, this converts the angle from radians to whole degrees; rounding loses
+        // the fractional part.
+        return F_EDGE.init(FVIL.Math.Round(src.x), FVIL.Math.Round(src.y), FVIL.Math.Round(FVIL.Math.RadToDeg(src.q)), 0);
+    }
+    internal static F_EDGE fei(DPNT_T src)
+    {
+        return F_EDGE.init(FVIL.Math.Round(src.x), FVIL.Math.Round(src.y), 0, 0);
+    }
+    internal static F_EDGE fei(PNT_T src)
+    {
+        // Integer sources are copied as is; only floating-point sources are rounded.
+        return F_EDGE.init(src.x, src.y, 0, 0);
+    }
+    internal static F_EDGE fei(Point src)
+    {
+        return F_EDGE.init(src.X, src.Y, 0, 0);
+    }
+    internal static F_EDGE fei(PointF src)
+    {
+        return F_EDGE.init(FVIL.Math.Round(src.X), FVIL.Math.Round(src.Y), 0, 0);
+    }
+    internal static F_EDGE fei(CFviPoint src)
+    {
+        return F_EDGE.init(FVIL.Math.Round(src.X), FVIL.Math.Round(src.Y), 0, 0);
+    }
+    internal static F_EDGE fei(CFviEdgeData src)
+    {
+        return src.ToF_EDGE();
+    }
+    /// <summary>
+    /// Integer twins of the F_DEDGE comparers, with the same ascending/descending pairing by x, y,
+    /// q and mag.
+    /// </summary>
+    internal static int fdi(F_EDGE ope1, F_EDGE ope2)
+    {
+        int num = ope1.x;
+        return num.CompareTo(ope2.x);
+    }
+    internal static int fdj(F_EDGE ope1, F_EDGE ope2)
+    {
+        int num = ope2.x;
+        return num.CompareTo(ope1.x);
+    }
+    internal static int fdk(F_EDGE ope1, F_EDGE ope2)
+    {
+        int num = ope1.y;
+        return num.CompareTo(ope2.y);
+    }
+    internal static int fdl(F_EDGE ope1, F_EDGE ope2)
+    {
+        int num = ope2.y;
+        return num.CompareTo(ope1.y);
+    }
+    internal static int fdm(F_EDGE ope1, F_EDGE ope2)
+    {
+        int num = ope1.q;
+        return num.CompareTo(ope2.q);
+    }
+    internal static int fdn(F_EDGE ope1, F_EDGE ope2)
+    {
+        int num = ope2.q;
+        return num.CompareTo(ope1.q);
+    }
+    internal static int fdo(F_EDGE ope1, F_EDGE ope2)
+    {
+        int mag = ope1.mag;
+        return mag.CompareTo(ope2.mag);
+    }
+    internal static int fdp(F_EDGE ope1, F_EDGE ope2)
+    {
+        int mag = ope2.mag;
+        return mag.CompareTo(ope1.mag);
+    }
+    internal static F_EDGE fej(XmlReader reader)
+    {
+        return (F_EDGE)new XmlSerializer(typeof(F_EDGE)).Deserialize(reader);
+    }
+    internal static unsafe CFvObject* fek(CFviObject src)
+    {
+        IntPtr body = src.Body;
+        return (CFvObject*)((void*)body);
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fel(object src, CFviEdgeResultI32 dst)
+    {
+        if (src is IEnumerable<F_EDGE>)
+        {
+            int num = 0;
+            foreach (F_EDGE f_EDGE in (IEnumerable<F_EDGE>)src)
+            {
+                int num2 = num;
+                num = num2 + 1;
+                dst[num2] = f_EDGE;
+            }
+            return true;
+        }
+        return false;
+    }
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fem(object src, CFviEdgeResultI32 dst)
+    {
+        if (src is IEnumerable<F_DEDGE>)
+        {
+            int num = 0;
+            foreach (F_DEDGE src2 in (IEnumerable<F_DEDGE>)src)
+            {
+                // Each F_DEDGE is rounded and rescaled through fei, so fractional coordinates and
+                // angles are lost in the I32 result.
+                F_EDGE f_EDGE = Module1.fei(src2);
+                int num2 = num;
+                num = num2 + 1;
+                dst[num2] = f_EDGE;
+            }
+            return true;
+        }
+        return false;
+    }
+}

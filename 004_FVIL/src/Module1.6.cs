@@ -1,0 +1,563 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Security;
+using System.Xml;
+using System.Xml.Serialization;
+using braderio;
+using FVIL;
+using FVIL.Data;
+using FVIL.Edge;
+
+internal unsafe partial class Module1
+{
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void hbq(void* ptr);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void* hbs(uint size);
+
+    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern double hgk(FVCL.Data.CFvAngle* angle);
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fen(object src,
+                             CFviEdgeResultI32      dst)
+    {
+        // Only a sequence of exactly this element type is accepted; for anything else, null
+        // included, nothing is written and false is returned so the caller can try another
+        // overload.
+        if (src is IEnumerable<DEDGE_T>)
+        {
+            int i = 0;
+            // Elements go to dst in enumeration order starting at index 0; dst must already have
+            // room for every element, since nothing here sizes it.
+            foreach (DEDGE_T e in (IEnumerable<DEDGE_T>)src)
+                dst[i++] = fei(e);
+            return true;
+        }
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool feo(object src,
+                             CFviEdgeResultI32      dst)
+    {
+        if (src is IEnumerable<DPNT_T>)
+        {
+            int i = 0;
+            foreach (DPNT_T e in (IEnumerable<DPNT_T>)src)
+                dst[i++] = fei(e);
+            return true;
+        }
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fep(object src,
+                             CFviEdgeResultI32      dst)
+    {
+        if (src is IEnumerable<PNT_T>)
+        {
+            int i = 0;
+            foreach (PNT_T e in (IEnumerable<PNT_T>)src)
+                dst[i++] = fei(e);
+            return true;
+        }
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool feq(object src,
+                             CFviEdgeResultI32      dst)
+    {
+        if (src is IEnumerable<Point>)
+        {
+            int i = 0;
+            foreach (Point e in (IEnumerable<Point>)src)
+                dst[i++] = fei(e);
+            return true;
+        }
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fer(object src,
+                             CFviEdgeResultI32      dst)
+    {
+        if (src is IEnumerable<PointF>)
+        {
+            int i = 0;
+            foreach (PointF e in (IEnumerable<PointF>)src)
+                dst[i++] = fei(e);
+            return true;
+        }
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fes(object src,
+                             CFviEdgeResultI32      dst)
+    {
+        if (src is IEnumerable<CFviPoint>)
+        {
+            int i = 0;
+            foreach (CFviPoint e in (IEnumerable<CFviPoint>)src)
+                dst[i++] = fei(e);
+            return true;
+        }
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fet(object src,
+                             CFviEdgeResultI32      dst)
+    {
+        if (src is IEnumerable<CFviEdgeData>)
+        {
+            int i = 0;
+            foreach (CFviEdgeData e in (IEnumerable<CFviEdgeData>)src)
+                dst[i++] = fei(e);
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Reads the named value from serialized data and casts it; src is ignored, and a missing name
+    /// makes GetValue throw.
+    /// </summary>
+    internal static FVIL.Filter.CFviFilterKernel feu(SerializationInfo info, string name, FVIL.Filter.CFviFilterKernel src)
+    { return (FVIL.Filter.CFviFilterKernel)info.GetValue(name, typeof(FVIL.Filter.CFviFilterKernel)); }
+
+    internal static FVIL.Filter.BFilterColor fev(SerializationInfo info, string name, FVIL.Filter.BFilterColor src)
+    { return (FVIL.Filter.BFilterColor)info.GetValue(name, typeof(FVIL.Filter.BFilterColor)); }
+
+    internal static FVIL.Filter.BFilterDirect few(SerializationInfo info, string name, FVIL.Filter.BFilterDirect src)
+    { return (FVIL.Filter.BFilterDirect)info.GetValue(name, typeof(FVIL.Filter.BFilterDirect)); }
+
+    internal static FVIL.Filter.CannyEdgeThresholdMode fex(SerializationInfo info, string name, FVIL.Filter.CannyEdgeThresholdMode src)
+    { return (FVIL.Filter.CannyEdgeThresholdMode)info.GetValue(name, typeof(FVIL.Filter.CannyEdgeThresholdMode)); }
+
+    internal static FVIL.Filter.DistanceTransformMode fey(SerializationInfo info, string name, FVIL.Filter.DistanceTransformMode src)
+    { return (FVIL.Filter.DistanceTransformMode)info.GetValue(name, typeof(FVIL.Filter.DistanceTransformMode)); }
+
+    internal static FVIL.Filter.ProcMode fez(SerializationInfo info, string name, FVIL.Filter.ProcMode src)
+    { return (FVIL.Filter.ProcMode)info.GetValue(name, typeof(FVIL.Filter.ProcMode)); }
+
+    internal static FVIL.Filter.DerivativeDirection ffa(SerializationInfo info, string name, FVIL.Filter.DerivativeDirection src)
+    { return (FVIL.Filter.DerivativeDirection)info.GetValue(name, typeof(FVIL.Filter.DerivativeDirection)); }
+
+    internal static FVIL.Filter.KirschCalcMode ffb(SerializationInfo info, string name, FVIL.Filter.KirschCalcMode src)
+    { return (FVIL.Filter.KirschCalcMode)info.GetValue(name, typeof(FVIL.Filter.KirschCalcMode)); }
+
+    internal static FVIL.Filter.MatrixType ffc(SerializationInfo info, string name, FVIL.Filter.MatrixType src)
+    { return (FVIL.Filter.MatrixType)info.GetValue(name, typeof(FVIL.Filter.MatrixType)); }
+
+    internal static FVIL.Filter.MedianMxNBorderMode ffd(SerializationInfo info, string name, FVIL.Filter.MedianMxNBorderMode src)
+    { return (FVIL.Filter.MedianMxNBorderMode)info.GetValue(name, typeof(FVIL.Filter.MedianMxNBorderMode)); }
+
+    internal static FVIL.Filter.PrewittCalcMode ffe(SerializationInfo info, string name, FVIL.Filter.PrewittCalcMode src)
+    { return (FVIL.Filter.PrewittCalcMode)info.GetValue(name, typeof(FVIL.Filter.PrewittCalcMode)); }
+
+    internal static FVIL.Filter.RobinsonCalcMode fff(SerializationInfo info, string name, FVIL.Filter.RobinsonCalcMode src)
+    { return (FVIL.Filter.RobinsonCalcMode)info.GetValue(name, typeof(FVIL.Filter.RobinsonCalcMode)); }
+
+    internal static FVIL.Filter.SobelCalcMode ffg(SerializationInfo info, string name, FVIL.Filter.SobelCalcMode src)
+    { return (FVIL.Filter.SobelCalcMode)info.GetValue(name, typeof(FVIL.Filter.SobelCalcMode)); }
+
+    internal static FVIL.Filter.ObjectColor ffh(SerializationInfo info, string name, FVIL.Filter.ObjectColor src)
+    { return (FVIL.Filter.ObjectColor)info.GetValue(name, typeof(FVIL.Filter.ObjectColor)); }
+
+    internal static FVIL.Filter.LineMode ffi(SerializationInfo info, string name, FVIL.Filter.LineMode src)
+    { return (FVIL.Filter.LineMode)info.GetValue(name, typeof(FVIL.Filter.LineMode)); }
+
+    internal static FVIL.Filter.ThinningMode ffj(SerializationInfo info, string name, FVIL.Filter.ThinningMode src)
+    { return (FVIL.Filter.ThinningMode)info.GetValue(name, typeof(FVIL.Filter.ThinningMode)); }
+
+    /// <summary>
+    /// Reads the named Point through dqm and casts the result.
+    /// </summary>
+    internal static Point ffk(XmlReader reader, string name)
+    { return (Point)dqm(reader, name, typeof(Point)); }
+
+    internal static FVIL.GeoTrans.SamplingMode ffl(SerializationInfo info, string name, FVIL.GeoTrans.SamplingMode src)
+    { return (FVIL.GeoTrans.SamplingMode)info.GetValue(name, typeof(FVIL.GeoTrans.SamplingMode)); }
+
+    internal static FVIL.GeoTrans.MirrorDirection ffm(SerializationInfo info, string name, FVIL.GeoTrans.MirrorDirection src)
+    { return (FVIL.GeoTrans.MirrorDirection)info.GetValue(name, typeof(FVIL.GeoTrans.MirrorDirection)); }
+
+    internal static CFviPoint ffn(FVCL.Data.CFvPoint* src)
+    {
+        // The two coordinates are read as doubles at byte offsets 16 and 24 of the native point,
+        // so this depends on that exact native layout.
+        CFviPoint ret = new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
+        return ret;
+    }
+
+    internal static CFviAngle ffn(FVCL.Data.CFvAngle* src)
+    {
+        CFviAngle ret = new CFviAngle(hgk(src));
+        return ret;
+    }
+
+    internal static CFviPoint ffq(FVCL.Data.CFvPoint* src)
+    {
+        CFviPoint ret = new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
+        return ret;
+    }
+
+    internal static CFviLine ffq(FVCL.Data.CFvLine* src)
+    {
+        // The three line values are read as doubles at offsets 16, 24 and 32, in the order the
+        // constructor takes them.
+        CFviLine ret = new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
+        return ret;
+    }
+
+    internal static CFviLineSegment ffq(FVCL.Data.CFvLineSegment* src)
+    {
+        CFviLineSegment ret = default(CFviLineSegment);
+        // Start and end points lie at offsets 32/40 and 64/72 of the native segment; the bytes
+        // between them are not read.
+        ret.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
+        ret.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
+        return ret;
+    }
+
+    internal static FVCL.Data.CFvMatrix* fft(CFviObject src)
+    {
+        // Returns the native object behind Body as a typed pointer; it is only valid while src
+        // keeps that object alive.
+        IntPtr   _src = src.Body;
+        return (FVCL.Data.CFvMatrix*)_src.ToPointer();
+    }
+
+    internal static FVCL.Hough.CFvLineHoughParam* ffu(CFviObject src)
+    {
+        IntPtr   _src = src.Body;
+        return (FVCL.Hough.CFvLineHoughParam*)_src.ToPointer();
+    }
+
+    internal static FVCL.Hough.CFvCircleHoughParam* ffv(CFviObject src)
+    {
+        IntPtr   _src = src.Body;
+        return (FVCL.Hough.CFvCircleHoughParam*)_src.ToPointer();
+    }
+
+    internal static FVIL.Hough.CFviLineHoughParam ffw(SerializationInfo info, string name, FVIL.Hough.CFviLineHoughParam src)
+    { return (FVIL.Hough.CFviLineHoughParam)info.GetValue(name, typeof(FVIL.Hough.CFviLineHoughParam)); }
+
+    internal static FVIL.Hough.RefineFlag ffx(SerializationInfo info, string name, FVIL.Hough.RefineFlag src)
+    { return (FVIL.Hough.RefineFlag)info.GetValue(name, typeof(FVIL.Hough.RefineFlag)); }
+
+    internal static FVIL.Hough.CFviLineHoughResult ffy(FVIL.Hough.CFviLineHoughResult src, FVIL.Hough.CFviLineHoughResult dst)
+    {
+        // A null source gives null whatever dst is; a null dst gets a clone, otherwise dst is
+        // filled in place and the CopyFrom result is returned.
+        if (src == (FVIL.Hough.CFviLineHoughResult)null)
+            return null;
+        if (dst == (FVIL.Hough.CFviLineHoughResult)null)
+            return (FVIL.Hough.CFviLineHoughResult)((ICloneable)src).Clone();
+        return (FVIL.Hough.CFviLineHoughResult)((IFviCopyable)dst).CopyFrom(src);
+    }
+
+    internal static FVIL.Hough.ContinueOption ffz(SerializationInfo info, string name, FVIL.Hough.ContinueOption src)
+    { return (FVIL.Hough.ContinueOption)info.GetValue(name, typeof(FVIL.Hough.ContinueOption)); }
+
+    internal static CFviAngle fga(FVCL.Data.CFvAngle* src)
+    {
+        CFviAngle ret = new CFviAngle(hgk(src));
+        return ret;
+    }
+
+    internal static CFviRectangle fga(FVCL.Data.CFvRectangle* src)
+    {
+        CFviRectangle ret = default(CFviRectangle);
+        ret.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
+        ret.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
+        // The angle is an embedded native angle object at offset 80, so it is read through hgk
+        // instead of as a raw double.
+        ret.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        // The center is read from offsets 120 and 128, after the embedded angle.
+        ret.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
+        return ret;
+    }
+
+    internal static FVIL.Hough.CFviLineHoughData[] fgc(SerializationInfo info, string name)
+    { return (FVIL.Hough.CFviLineHoughData[])info.GetValue(name, typeof(FVIL.Hough.CFviLineHoughData[])); }
+
+    /// <summary>
+    /// A new XmlSerializer is built on each call, and the read starts at the reader's current
+    /// position.
+    /// </summary>
+    internal static FVIL.Hough.CFviLineHoughData fgd(XmlReader reader)
+    { return (FVIL.Hough.CFviLineHoughData)new XmlSerializer(typeof(FVIL.Hough.CFviLineHoughData)).Deserialize(reader);}
+
+    internal static FVIL.Hough.CFviCircleHoughParam fge(SerializationInfo info, string name, FVIL.Hough.CFviCircleHoughParam src)
+    { return (FVIL.Hough.CFviCircleHoughParam)info.GetValue(name, typeof(FVIL.Hough.CFviCircleHoughParam)); }
+
+    internal static FVIL.Hough.CFviCircleHoughResult fgf(FVIL.Hough.CFviCircleHoughResult src, FVIL.Hough.CFviCircleHoughResult dst)
+    {
+        if (src == (FVIL.Hough.CFviCircleHoughResult)null)
+            return null;
+        if (dst == (FVIL.Hough.CFviCircleHoughResult)null)
+            return (FVIL.Hough.CFviCircleHoughResult)((ICloneable)src).Clone();
+        return (FVIL.Hough.CFviCircleHoughResult)((IFviCopyable)dst).CopyFrom(src);
+    }
+
+    internal static FVIL.Hough.ObjectColor fgg(SerializationInfo info, string name, FVIL.Hough.ObjectColor src)
+    { return (FVIL.Hough.ObjectColor)info.GetValue(name, typeof(FVIL.Hough.ObjectColor)); }
+
+    internal static FVIL.Hough.CFviCircleHoughData[] fgh(SerializationInfo info, string name)
+    { return (FVIL.Hough.CFviCircleHoughData[])info.GetValue(name, typeof(FVIL.Hough.CFviCircleHoughData[])); }
+
+    internal static FVIL.Hough.CFviCircleHoughData fgi(XmlReader reader)
+    { return (FVIL.Hough.CFviCircleHoughData)new XmlSerializer(typeof(FVIL.Hough.CFviCircleHoughData)).Deserialize(reader);}
+
+    internal static CFviLine fgk(FVCL.Data.CFvLine* src)
+    {
+        CFviLine ret = new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
+        return ret;
+    }
+
+    internal static CFviCircle fgk(FVCL.Data.CFvCircle* src)
+    {
+        CFviCircle ret = default(CFviCircle);
+        // Center and radius are doubles at offsets 32, 40 and 48 of the native circle.
+        ret.X = *(double*)((byte*)src + 32);
+        ret.Y = *(double*)((byte*)src + 40);
+        ret.Radius = *(double*)((byte*)src + 48);
+        return ret;
+    }
+
+    internal static CFviEllipse fgk(FVCL.Data.CFvEllipse* src)
+    {
+        CFviEllipse ret = default(CFviEllipse);
+        ret.X = *(double*)((byte*)src + 32);
+        ret.Y = *(double*)((byte*)src + 40);
+        ret.AxisX = *(double*)((byte*)src + 48);
+        ret.AxisY = *(double*)((byte*)src + 56);
+        // The ellipse angle is an embedded native angle at offset 64, after the two axis lengths.
+        ret.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 64)));
+        return ret;
+    }
+
+    internal static void fgl(List<FVIL.Morphology.CFviStructureElement> target, int size, FVIL.Morphology.CFviStructureElement value)
+    {
+        // A negative size is rejected; a smaller size drops the tail, a larger size appends value
+        // repeatedly, so every new slot holds the same reference.
+        if (size  < 0) throw new CFviException(FviResult.INVALIDARGUMENT, "FVIL::_list_tool<class FVIL::Morphology::CFviStructureElement ^>::resize");
+        int diff  = target.Count;
+        if (size  < diff) target.RemoveRange(size, diff - size);
+        else if (size  > diff)
+        {
+            for (int rest = size - diff; 0 < rest; --rest)
+                target.Add(value);
+        }
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fgm(IEnumerable<FVIL.Morphology.CFviStructureElement> _ope1, IEnumerable<FVIL.Morphology.CFviStructureElement> _ope2)
+    {
+        // Both sequences are copied into lists once, so each is enumerated only a single time.
+        List<FVIL.Morphology.CFviStructureElement> _mine = new List<FVIL.Morphology.CFviStructureElement>(_ope1);
+        List<FVIL.Morphology.CFviStructureElement> _mele = new List<FVIL.Morphology.CFviStructureElement>(_ope2);
+        if (_mine.Count != _mele.Count) return false;
+        for (int i = 0; i < _mine.Count; ++i)
+        {
+            // The same reference, two nulls included, counts as equal; exactly one null makes the
+            // lists differ; otherwise the element != operator decides.
+            if (object.ReferenceEquals(_mine[i], _mele[i])) continue;
+            if (object.ReferenceEquals(_mine[i], null) || object.ReferenceEquals(_mele[i], null)) return false;
+            if (_mine[i] != _mele[i]) return false;
+        }
+        return true;
+    }
+
+    internal static List<FVIL.Morphology.CFviStructureElement> fgn(SerializationInfo info, string name, List<FVIL.Morphology.CFviStructureElement> src)
+    { return (List<FVIL.Morphology.CFviStructureElement>)info.GetValue(name, typeof(List<FVIL.Morphology.CFviStructureElement>)); }
+
+    internal static FVIL.Morphology.Mode fgo(SerializationInfo info, string name, FVIL.Morphology.Mode src)
+    { return (FVIL.Morphology.Mode)info.GetValue(name, typeof(FVIL.Morphology.Mode)); }
+
+    internal static FVCL.Data.CFvImage* fgp(CFviImage src)
+    {
+        IntPtr _src = src.Body;
+        return (FVCL.Data.CFvImage*)_src.ToPointer();
+    }
+
+    internal static FVCL.Morphology.CFvStructureElement* fgp(FVIL.Morphology.CFviStructureElement src)
+    {
+        IntPtr _src = src.Body;
+        return (FVCL.Morphology.CFvStructureElement*)_src.ToPointer();
+    }
+
+    internal static FVIL.Morphology.PairedSE fgq(SerializationInfo info, string name, FVIL.Morphology.PairedSE src)
+    { return (FVIL.Morphology.PairedSE)info.GetValue(name, typeof(FVIL.Morphology.PairedSE)); }
+
+    internal static CFviPoint fgs(FVCL.Data.CFvPoint* src)
+    {
+        CFviPoint ret = new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
+        return ret;
+    }
+
+    internal static CFviLine fgs(FVCL.Data.CFvLine* src)
+    {
+        CFviLine ret = new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
+        return ret;
+    }
+
+    internal static CFviCircle fgs(FVCL.Data.CFvCircle* src)
+    {
+        CFviCircle ret = default(CFviCircle);
+        ret.X = *(double*)((byte*)src + 32);
+        ret.Y = *(double*)((byte*)src + 40);
+        ret.Radius = *(double*)((byte*)src + 48);
+        return ret;
+    }
+
+    internal static CFviEllipse fgs(FVCL.Data.CFvEllipse* src)
+    {
+        CFviEllipse ret = default(CFviEllipse);
+        ret.X = *(double*)((byte*)src + 32);
+        ret.Y = *(double*)((byte*)src + 40);
+        ret.AxisX = *(double*)((byte*)src + 48);
+        ret.AxisY = *(double*)((byte*)src + 56);
+        ret.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 64)));
+        return ret;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fha(FVCL.nz* buffer)
+    {
+        // A nonzero word at offset 28 means a block is already held; it is released first so
+        // reallocating never leaks the old block.
+        if (*(int*)((byte*)buffer + 28) != 0)
+            fhb(buffer);
+        // The word at offset 20 is the requested count; when it is zero no block is allocated and
+        // offset 28 stays zero from the release above.
+        uint count = (uint)*(int*)((byte*)buffer + 20);
+        if (count != 0u)
+        {
+            // Byte size for count eight-byte slots: a count up to 536870911 is shifted left by 3
+            // (e.g. 1000 becomes 8000), and any larger count would overflow 32 bits, so it
+            // saturates to uint.MaxValue and lets the allocator fail rather than get a
+            // wrapped-around small size.
+            uint bytes = (count <= 536870911u) ? count << 3 : uint.MaxValue;
+            void* data = hbs(bytes);
+            *(int*)((byte*)buffer + 28) = (int)data;
+            if (data == null)
+                return false;
+        }
+        *(int*)((byte*)buffer + 16) = *(int*)((byte*)buffer + 20);
+        // Only after a successful allocation, or a zero count, is offset 16 set equal to the count
+        // at offset 20.
+        return true;
+    }
+
+    internal static void fhb(FVCL.nz* buffer)
+    {
+        // The pointer at offset 28 is freed only when nonzero, so calling this on a buffer that
+        // holds nothing just clears the two counters.
+        uint data = (uint)*(int*)((byte*)buffer + 28);
+        if (data != 0u)
+        {
+            hbq((void*)data);
+            *(int*)((byte*)buffer + 28) = 0;
+        }
+        *(int*)((byte*)buffer + 12) = 0;
+        *(int*)((byte*)buffer + 16) = 0;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fhf(FVCL.nz* buffer)
+    {
+        // Fails when no block is held at offset 28, and also when the count at offset 12 is
+        // already zero, so that counter never goes below zero.
+        if (*(int*)((byte*)buffer + 28) == 0)
+            return false;
+        // On success the count at offset 12 drops by exactly one.
+        uint used = (uint)*(int*)((byte*)buffer + 12);
+        if (used == 0u)
+            return false;
+        *(int*)((byte*)buffer + 12) = (int)used - 1;
+        return true;
+    }
+
+    internal static int fhm(FVCL.co* obj)
+    {
+        // Always reports id 10, the only id fhn accepts.
+        return 10;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool fhn(FVCL.co* obj, int id, void** val)
+    {
+        // Only id 10, the value that fhm reports, is accepted; any other id leaves val unwritten
+        // and returns false.
+        if (10 != id)
+            return false;
+        *val = obj;
+        return true;
+    }
+
+    internal static FVCL.co* fho(FVCL.co* obj, FVCL.co* ope)
+    {
+        // The copy runs on the same two pointers viewed as another type, and obj is returned so
+        // calls can be chained like an assignment operator.
+        erv((FVCL.cp*)obj, (FVCL.cp*)ope);
+        return obj;
+    }
+
+    internal static FVIL.Measure.CFviHistogramResult fhq(SerializationInfo info, string name, FVIL.Measure.CFviHistogramResult src)
+    { return (FVIL.Measure.CFviHistogramResult)info.GetValue(name, typeof(FVIL.Measure.CFviHistogramResult)); }
+
+    internal static FVIL.Measure.CFviHistogramResult fhr(FVIL.Measure.CFviHistogramResult src, FVIL.Measure.CFviHistogramResult dst)
+    {
+        if (src == (FVIL.Measure.CFviHistogramResult)null)
+            return null;
+        if (dst == (FVIL.Measure.CFviHistogramResult)null)
+            return (FVIL.Measure.CFviHistogramResult)((ICloneable)src).Clone();
+        return (FVIL.Measure.CFviHistogramResult)((IFviCopyable)dst).CopyFrom(src);
+    }
+
+    internal static uint[] fhs(SerializationInfo info, string name)
+    { return (uint[])info.GetValue(name, typeof(uint[])); }
+
+    internal static uint fht(XmlReader reader)
+    { return (uint)new XmlSerializer(typeof(uint)).Deserialize(reader);}
+
+    internal static FVIL.Measure.Direction fhu(SerializationInfo info, string name, FVIL.Measure.Direction src)
+    { return (FVIL.Measure.Direction)info.GetValue(name, typeof(FVIL.Measure.Direction)); }
+
+    internal static FVIL.Measure.CFviProjectionResult fhv(SerializationInfo info, string name, FVIL.Measure.CFviProjectionResult src)
+    { return (FVIL.Measure.CFviProjectionResult)info.GetValue(name, typeof(FVIL.Measure.CFviProjectionResult)); }
+
+    internal static FVIL.Measure.CFviProjectionResult fhw(FVIL.Measure.CFviProjectionResult src, FVIL.Measure.CFviProjectionResult dst)
+    {
+        if (src == (FVIL.Measure.CFviProjectionResult)null)
+            return null;
+        if (dst == (FVIL.Measure.CFviProjectionResult)null)
+            return (FVIL.Measure.CFviProjectionResult)((ICloneable)src).Clone();
+        return (FVIL.Measure.CFviProjectionResult)((IFviCopyable)dst).CopyFrom(src);
+    }
+
+    internal static CFviRectangle fhx(FVCL.Data.CFvRectangle* src)
+    {
+        CFviRectangle ret = default(CFviRectangle);
+        ret.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
+        ret.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
+        ret.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        ret.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
+        return ret;
+    }
+}

@@ -1,0 +1,920 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+using System.Xml;
+
+internal partial class Module1
+{
+	/// <summary>
+	/// Frees blocks from hbs. Both are called with the Cdecl convention.
+	/// </summary>
+	[DllImport("", EntryPoint = "FviFree", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static unsafe extern void hbq(void* p0);
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static unsafe extern void* hbs(uint p0);
+	/// <summary>
+	/// ThisCall: the angle pointer is passed as the object, so it must point at a real native
+	/// angle.
+	/// </summary>
+	[DllImport("", EntryPoint = "FviGetRadianAngle", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static unsafe extern double hgk(FVCL.Data.CFvAngle* p0);
+	
+	/// <summary>
+	/// Copies only the two ints at offsets 12 and 16. Every other byte of self stays as it was, and
+	/// self is returned so assignments can chain.
+	/// </summary>
+	internal static unsafe FVCL.od* fii(FVCL.od* self, FVCL.od* ope)
+	{
+		*(int*)((void*)((byte*)self + 12)) = *(int*)((void*)((byte*)ope + 12));
+		*(int*)((void*)((byte*)self + 16)) = *(int*)((void*)((byte*)ope + 16));
+		return self;
+		
+	}
+	
+	/// <summary>
+	/// Same two-field copy as fii, for og.
+	/// </summary>
+	internal static unsafe FVCL.og* fij(FVCL.og* self, FVCL.og* ope)
+	{
+		*(int*)((void*)((byte*)self + 12)) = *(int*)((void*)((byte*)ope + 12));
+		*(int*)((void*)((byte*)self + 16)) = *(int*)((void*)((byte*)ope + 16));
+		return self;
+		
+	}
+	
+	/// <summary>
+	/// Same two-field copy as fii, for oj.
+	/// </summary>
+	internal static unsafe FVCL.oj* fik(FVCL.oj* self, FVCL.oj* ope)
+	{
+		*(int*)((void*)((byte*)self + 12)) = *(int*)((void*)((byte*)ope + 12));
+		*(int*)((void*)((byte*)self + 16)) = *(int*)((void*)((byte*)ope + 16));
+		return self;
+		
+	}
+	
+	/// <summary>
+	/// GetValue throws when the name is missing or the stored value cannot be converted to the
+	/// requested type.
+	/// </summary>
+	internal static FVIL.Data.CFviRectangle emq(System.Runtime.Serialization.SerializationInfo info, string name)
+	{
+		return (FVIL.Data.CFviRectangle)info.GetValue(name, typeof(FVIL.Data.CFviRectangle));
+	}
+
+	internal static FVIL.Measure.Direction fhu(System.Runtime.Serialization.SerializationInfo info, string name)
+	{
+		return (FVIL.Measure.Direction)info.GetValue(name, typeof(FVIL.Measure.Direction));
+	}
+
+	internal static FVIL.Statistics[] fil(System.Runtime.Serialization.SerializationInfo info, string name)
+	{
+		return (FVIL.Statistics[])info.GetValue(name, typeof(FVIL.Statistics[]));
+	}
+
+	/// <summary>
+	/// A new serializer is built on every call. The reader must be positioned on the element for
+	/// this type.
+	/// </summary>
+	internal static FVIL.Data.CFviRectangle ems(XmlReader reader)
+	{
+		XmlSerializer xmlSerializer = new XmlSerializer(typeof(FVIL.Data.CFviRectangle));
+		object obj = xmlSerializer.Deserialize(reader);
+		return (FVIL.Data.CFviRectangle)obj;
+	}
+
+	internal static FVIL.Measure.Direction fim(XmlReader reader)
+	{
+		XmlSerializer xmlSerializer = new XmlSerializer(typeof(FVIL.Measure.Direction));
+		return (FVIL.Measure.Direction)xmlSerializer.Deserialize(reader);
+	}
+
+	/// <summary>
+	/// Reads one statistics element. Arrays are read element by element through calls like this.
+	/// </summary>
+	internal static FVIL.Statistics fin(XmlReader reader)
+	{
+		XmlSerializer xmlSerializer = new XmlSerializer(typeof(FVIL.Statistics));
+		return (FVIL.Statistics)xmlSerializer.Deserialize(reader);
+	}
+
+	/// <summary>
+	/// src is not used. The stored value replaces it.
+	/// </summary>
+	internal static FVIL.Statistics fio(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Statistics src)
+	{
+		return (FVIL.Statistics)info.GetValue(name, typeof(FVIL.Statistics));
+	}
+	
+	/// <summary>
+	/// A null source yields null whatever dst is. A null dst gets a fresh clone. Otherwise dst is
+	/// overwritten in place and the CopyFrom result is returned, so existing references to dst see
+	/// the new values.
+	/// </summary>
+	internal static FVIL.Statistics fip(FVIL.Statistics src, FVIL.Statistics dst)
+	{
+		if (src == null)
+		{
+			return null;
+		}
+		if (dst == null)
+		{
+			return (FVIL.Statistics)((System.ICloneable)src).Clone();
+		}
+		return (FVIL.Statistics)((FVIL.IFviCopyable)dst).CopyFrom(src);
+	}
+
+	/// <summary>
+	/// Reads the centre at byte offsets 32 and 40 and the radius at 48. These offsets must match
+	/// the native circle layout exactly, because nothing checks them.
+	/// </summary>
+	internal static unsafe FVIL.Data.CFviCircle fiq(FVCL.Data.CFvCircle* src)
+	{
+		FVIL.Data.CFviCircle result;
+		result = default(FVIL.Data.CFviCircle);
+		result.X = *(double*)((void*)((byte*)src + 32L/(sizeof(byte))));
+		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
+		result.Radius = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
+		return result;
+		
+	}
+	
+	/// <summary>
+	/// Reads the centre at 32 and 40 and the two axes at 48 and 56. The angle at offset 64 is
+	/// turned into radians by the native call, not read as a raw double.
+	/// </summary>
+	internal static unsafe FVIL.Data.CFviEllipse fis(FVCL.Data.CFvEllipse* src)
+	{
+		FVIL.Data.CFviAngle cFviAngle;
+		FVIL.Data.CFviEllipse result;
+		result = default(FVIL.Data.CFviEllipse);
+		result.X = *(double*)((void*)((byte*)src + 32L/(sizeof(byte))));
+		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
+		result.AxisX = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
+		result.AxisY = *(double*)((void*)((byte*)src + 56L/(sizeof(byte))));
+		cFviAngle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*) ((byte*)src + 64L/(sizeof(byte)))));
+		result.Angle = cFviAngle;
+		return result;
+		
+	}
+
+	/// <summary>
+	/// src is not used, and the stored value is returned as is. The same holds for every src
+	/// parameter in the readers below.
+	/// </summary>
+	internal static FVIL.Data.CFviEllipse fiu(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Data.CFviEllipse src)
+	{
+		return (FVIL.Data.CFviEllipse)info.GetValue(name, typeof(FVIL.Data.CFviEllipse));
+	}
+
+	/// <summary>
+	/// The three doubles at offsets 16, 24 and 32 go to the constructor in that order.
+	/// </summary>
+	internal static unsafe FVIL.Data.CFviLine fiv(FVCL.Data.CFvLine* src)
+	{
+		FVIL.Data.CFviLine result = new FVIL.Data.CFviLine(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))), *(double*)((byte*)src + 32L/(sizeof(byte))));
+		return result;
+	}
+
+	internal static FVIL.Data.CFviLine fix(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Data.CFviLine src)
+	{
+		return (FVIL.Data.CFviLine)info.GetValue(name, typeof(FVIL.Data.CFviLine));
+	}
+
+	/// <summary>
+	/// The start point is read from offsets 32 and 40 and the end point from 64 and 72. The bytes
+	/// between them are skipped.
+	/// </summary>
+	internal static unsafe FVIL.Data.CFviLineSegment fiy(FVCL.Data.CFvLineSegment* src)
+	{
+		FVIL.Data.CFviPoint cFviPoint;
+		FVIL.Data.CFviPoint cFviPoint2;
+		FVIL.Data.CFviLineSegment result;
+		result = default(FVIL.Data.CFviLineSegment);
+		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L/(sizeof(byte))), *(double*)((byte*)src + 40L/(sizeof(byte))));
+		result.St = cFviPoint2;
+		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L/(sizeof(byte))), *(double*)((byte*)src + 72L/(sizeof(byte))));
+		result.Ed = cFviPoint;
+		return result;
+		
+	}
+
+	/// <summary>
+	/// The point's X and Y are read as doubles at offsets 16 and 24. Several helpers below repeat
+	/// this same read.
+	/// </summary>
+	internal static unsafe FVIL.Data.CFviPoint fja(FVCL.Data.CFvPoint* src)
+	{
+		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return result;
+	}
+
+	internal static unsafe FVIL.Data.CFviPoint fjc(FVCL.Data.CFvPoint* src)
+	{
+		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return result;
+	}
+
+	internal static FVIL.Data.CFviPolyline fjd(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Data.CFviPolyline src)
+	{
+		return (FVIL.Data.CFviPolyline)info.GetValue(name, typeof(FVIL.Data.CFviPolyline));
+	}
+
+	internal static FVIL.Paint.CurveMode fje(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Paint.CurveMode src)
+	{
+		return (FVIL.Paint.CurveMode)info.GetValue(name, typeof(FVIL.Paint.CurveMode));
+	}
+
+	/// <summary>
+	/// The start point is at 32 and 40, the end point at 64 and 72, the angle at 80 (converted to
+	/// radians natively) and the centre at 120 and 128.
+	/// </summary>
+	internal static unsafe FVIL.Data.CFviRectangle fjf(FVCL.Data.CFvRectangle* src)
+	{
+		FVIL.Data.CFviPoint cFviPoint;
+		FVIL.Data.CFviAngle cFviAngle;
+		FVIL.Data.CFviPoint cFviPoint2;
+		FVIL.Data.CFviPoint cFviPoint3;
+		FVIL.Data.CFviRectangle result;
+		result = default(FVIL.Data.CFviRectangle);
+		cFviPoint3 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L/(sizeof(byte))), *(double*)((byte*)src + 40L/(sizeof(byte))));
+		result.St = cFviPoint3;
+		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L/(sizeof(byte))), *(double*)((byte*)src + 72L/(sizeof(byte))));
+		result.Ed = cFviPoint2;
+		cFviAngle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*) ((byte*)src + 80L/(sizeof(byte)))));
+		result.Angle = cFviAngle;
+		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L/(sizeof(byte))), *(double*)((byte*)src + 128L/(sizeof(byte))));
+		result.Center = cFviPoint;
+		return result;
+		
+	}
+
+	internal static FVIL.Paint.FillMode fjh(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Paint.FillMode src)
+	{
+		return (FVIL.Paint.FillMode)info.GetValue(name, typeof(FVIL.Paint.FillMode));
+	}
+
+	internal static unsafe FVIL.Data.CFviPoint fji(FVCL.Data.CFvPoint* src)
+	{
+		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return result;
+	}
+
+	/// <summary>
+	/// Reinterprets the wrapper's native body. The cast checks nothing, so passing a wrapper whose
+	/// body is another native type gives a wrongly typed pointer.
+	/// </summary>
+	internal static unsafe FVCL.Edge.CFvEdgeData* fjj(FVIL.Edge.CFviEdgeData src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Edge.CFvEdgeData*)body.ToPointer();
+	}
+
+	/// <summary>
+	/// Same unchecked cast of the body pointer as fjj. The caller must know which native type the
+	/// object wraps.
+	/// </summary>
+	internal static unsafe FVCL.Edge.CFvEdgeData* fjm(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Edge.CFvEdgeData*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Data.CFvImage* fjn(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Data.CFvImage*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Edge.CFvEdgeResult* fjo(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Edge.CFvEdgeResult*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Edge.CFvEdgeResultD64* fjp(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Edge.CFvEdgeResultD64*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Edge.CFvEdgeResultI32* fjq(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Edge.CFvEdgeResultI32*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.FPM2.CFvFPM2Feature* fjr(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.FPM2.CFvFPM2Feature*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.FPM2.CFvFPM2Template* fjs(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.FPM2.CFvFPM2Template*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Hough.CFvLineHoughCorrelationEdge* fjt(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Hough.CFvLineHoughCorrelationEdge*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Hough.CFvLineHoughSobelEdge* fju(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Hough.CFvLineHoughSobelEdge*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Hough.CFvCircleHoughCorrelationEdge* fjv(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Hough.CFvCircleHoughCorrelationEdge*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Hough.CFvCircleHoughSobelEdge* fjw(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Hough.CFvCircleHoughSobelEdge*)body.ToPointer();
+	}
+
+	internal static FVIL.PolarTrans.CFviPolarTransParam fjx(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.PolarTrans.CFviPolarTransParam src)
+	{
+		return (FVIL.PolarTrans.CFviPolarTransParam)info.GetValue(name, typeof(FVIL.PolarTrans.CFviPolarTransParam));
+	}
+
+	internal static FVIL.PolarTrans.SamplingMode fjy(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.PolarTrans.SamplingMode src)
+	{
+		return (FVIL.PolarTrans.SamplingMode)info.GetValue(name, typeof(FVIL.PolarTrans.SamplingMode));
+	}
+
+	internal static unsafe FVIL.Data.CFviPoint fkb(FVCL.Data.CFvPoint* src)
+	{
+		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return result;
+	}
+
+	/// <summary>
+	/// The angle is taken from the native radian getter rather than read from memory, so the stored
+	/// unit of the native field does not matter here.
+	/// </summary>
+	internal static unsafe FVIL.Data.CFviAngle fkb(FVCL.Data.CFvAngle* src)
+	{
+		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(hgk(src));
+		return result;
+	}
+
+	internal static FVIL.PolarTrans.CoordinateMode fkd(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.PolarTrans.CoordinateMode src)
+	{
+		return (FVIL.PolarTrans.CoordinateMode)info.GetValue(name, typeof(FVIL.PolarTrans.CoordinateMode));
+	}
+
+	internal static FVIL.Barcode.BarcodeType fke(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Barcode.BarcodeType src)
+	{
+		return (FVIL.Barcode.BarcodeType)info.GetValue(name, typeof(FVIL.Barcode.BarcodeType));
+	}
+
+	/// <summary>
+	/// Same null, clone or copy-into rules as fip, for barcode results.
+	/// </summary>
+	internal static FVIL.Barcode.CFviBarcodeResult fkf(FVIL.Barcode.CFviBarcodeResult src, FVIL.Barcode.CFviBarcodeResult dst)
+	{
+		if (src == null)
+		{
+			return null;
+		}
+		if (dst == null)
+		{
+			return (FVIL.Barcode.CFviBarcodeResult)((System.ICloneable)src).Clone();
+		}
+		return (FVIL.Barcode.CFviBarcodeResult)((FVIL.IFviCopyable)dst).CopyFrom(src);
+	}
+
+	internal static unsafe FVIL.Data.CFviPoint fkg(FVCL.Data.CFvPoint* src)
+	{
+		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return result;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool fkp(FVCL.om* self)
+	{
+		// A buffer left from an earlier call is released first, so a resize never leaks the old
+		// block.
+		if (*(int*)((byte*)self + 28L/(sizeof(byte))) != 0)
+		{
+			fkq(self);
+		}
+		void* ptr;
+		// The element count is read from offset 20 and each element takes 4 bytes, so the byte
+		// size is count * 4, e.g. 5 elements ask for 20 bytes.
+		System.UInt32 num = (uint)(*(int*)((byte*)self + 20L/(sizeof(byte))));
+		// With a zero count nothing is allocated and the slot at 28 stays zero, yet the call still
+		// reports success.
+		if (num != 0u)
+		{
+			System.UInt32 num2 = num;
+			uint num3;
+			// 1073741823 is the largest count whose times-4 still fits in 32 bits. Above it the
+			// shift would wrap (1073741824 << 2 gives 0), so the size is clamped to 4294967295 and
+			// the request fails instead of returning a tiny block.
+			if (num2 <= 1073741823u)
+			{
+				num3 = num2 << 2;
+			}
+			else
+			{
+				num3 = 4294967295u;
+			}
+			ptr = hbs(num3);
+			*(int*)((byte*)self + 28L/(sizeof(byte))) = (int)ptr;
+			// On a failed allocation the slot at 28 already holds null and the count at 16 is left
+			// at the zero set by the release step.
+			if (ptr == null)
+			{
+				return false;
+			}
+		}
+		*(int*)((byte*)self + 16L/(sizeof(byte))) = *(int*)((byte*)self + 20L/(sizeof(byte)));
+		return true;
+	}
+
+	/// <summary>
+	/// Releases the work buffer and resets both counters. It can be called on an already empty
+	/// object because a zero pointer skips the free.
+	/// </summary>
+	internal static unsafe void fkq(FVCL.om* self)
+	{
+		System.UInt32 num = (uint)(*(int*)((byte*)self + 28L/(sizeof(byte))));
+		if (num != 0u)
+		{
+			hbq((void*)num);
+			*(int*)((byte*)self + 28L/(sizeof(byte))) = 0;
+		}
+		*(int*)((byte*)self + 12L/(sizeof(byte))) = 0;
+		*(int*)((byte*)self + 16L/(sizeof(byte))) = 0;
+	}
+	
+	/// <summary>
+	/// Steps the counter at offset 12 down by one. It returns false without changing anything when
+	/// there is no buffer or the counter is already zero, so the counter never wraps below zero.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool fku(FVCL.om* self)
+	{
+		if (*(int*)((byte*)self + 28L/(sizeof(byte))) == 0)
+		{
+			return false;
+		}
+		System.UInt32 num = (uint)(*(int*)((byte*)self + 12L/(sizeof(byte))));
+		if (num == 0u)
+		{
+			return false;
+		}
+		*(int*)((byte*)self + 12L/(sizeof(byte))) = (int)(num - 1U);
+		return true;
+	}
+
+	/// <summary>
+	/// A missing name throws instead of returning null or an empty array.
+	/// </summary>
+	internal static int[] flb(System.Runtime.Serialization.SerializationInfo info, string name, int[] src)
+	{
+		return (int[])info.GetValue(name, typeof(int[]));
+	}
+
+	internal static unsafe int fld(FVCL.dq* self)
+	{
+		return 10;
+	}
+
+	/// <summary>
+	/// Only id 10 is answered, the same value fld reports. Any other id returns false and leaves
+	/// val untouched.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool fle(FVCL.dq* self, int id, void** val)
+	{
+		if (10 != id)
+		{
+			return false;
+		}
+		*(int*)val = (int)self;
+		return true;
+	}
+
+	/// <summary>
+	/// Assignment goes through the dr copy with both pointers reinterpreted as dr, so dq must share
+	/// dr's layout at the copied fields.
+	/// </summary>
+	internal static unsafe FVCL.dq* flf(FVCL.dq* self, FVCL.dq* ope)
+	{
+		fmb((FVCL.dr*)self, (FVCL.dr*)ope);
+		return self;
+	}
+
+	/// <summary>
+	/// The int at offset 12 is read back as a pointer, so it only holds pointers that fit in 32
+	/// bits.
+	/// </summary>
+	internal static unsafe FVCL.dt* flq(FVCL.dr* self)
+	{
+		return (FVCL.dt*)(*(int*)((byte*)self + 12L/(sizeof(byte))));
+	}
+
+	internal static unsafe FVCL.dt* kpz(FVCL.dr* self)
+	{
+		return (FVCL.dt*)(*(int*)((byte*)self + 12L/(sizeof(byte))));
+	}
+
+	internal static unsafe FVCL.dt* flx(FVCL.ds* self)
+	{
+		return (FVCL.dt*)(*(int*)((byte*)self + 12L/(sizeof(byte))));
+	}
+
+	internal static unsafe uint fly(FVCL.ds* self)
+	{
+		return (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
+	}
+	
+	/// <summary>
+	/// Returns the counter at offset 12 minus one, with zero kept at zero instead of wrapping: 3
+	/// gives 2, 1 gives 0, 0 gives 0.
+	/// </summary>
+	internal static unsafe uint fme(FVCL.dt* self)
+	{
+		uint num = (uint)(*(int*)((byte*)self + 12L/(sizeof(byte))));
+		int result;
+		if (num == 0u)
+		{
+			result = 0;
+		}
+		else
+		{
+			result = (int)(num - 1U);
+		}
+		return (uint)result;
+	}
+	internal static unsafe uint fmf(FVCL.dt* self)
+	{
+		return (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
+	}
+	/// <summary>
+	/// Stores the value at offset 24 and hands it back unchanged, so the caller can chain it.
+	/// </summary>
+	internal static unsafe uint fmg(FVCL.dt* self, uint uiIncrease)
+	{
+		*(int*)((byte*)self + 24L/(sizeof(byte))) = (int)uiIncrease;
+		return uiIncrease;
+	}
+	internal static unsafe uint fmh(FVCL.dt* self)
+	{
+		return (uint)(*(int*)((byte*)self + 24L/(sizeof(byte))));
+	}
+	internal static unsafe uint fmk(FVCL.dt* self)
+	{
+		return (uint)(*(int*)((byte*)self + 12L/(sizeof(byte))));
+	}
+
+	internal static FVIL.Barcode.CFviBarcodeData[] fmm(System.Runtime.Serialization.SerializationInfo info, string name)
+	{
+		return (FVIL.Barcode.CFviBarcodeData[])info.GetValue(name, typeof(FVIL.Barcode.CFviBarcodeData[]));
+	}
+
+	internal static FVIL.Barcode.CFviBarcodeData fmn(XmlReader reader)
+	{
+		XmlSerializer xmlSerializer = new XmlSerializer(typeof(FVIL.Barcode.CFviBarcodeData));
+		return (FVIL.Barcode.CFviBarcodeData)xmlSerializer.Deserialize(reader);
+	}
+
+	internal static FVIL.Blob.CFviBlobParam fmo(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Blob.CFviBlobParam src)
+	{
+		return (FVIL.Blob.CFviBlobParam)info.GetValue(name, typeof(FVIL.Blob.CFviBlobParam));
+	}
+
+	internal static FVIL.OriginMode fmp(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.OriginMode src)
+	{
+		return (FVIL.OriginMode)info.GetValue(name, typeof(FVIL.OriginMode));
+	}
+
+	internal static FVIL.Blob.ContinueOption fmq(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Blob.ContinueOption src)
+	{
+		return (FVIL.Blob.ContinueOption)info.GetValue(name, typeof(FVIL.Blob.ContinueOption));
+	}
+
+	/// <summary>
+	/// Same null, clone or copy-into rules as fip, for blob results.
+	/// </summary>
+	internal static FVIL.Blob.CFviBlobResult fmr(FVIL.Blob.CFviBlobResult src, FVIL.Blob.CFviBlobResult dst)
+	{
+		if (src == null)
+		{
+			return null;
+		}
+		if (dst == null)
+		{
+			return (FVIL.Blob.CFviBlobResult)((System.ICloneable)src).Clone();
+		}
+		return (FVIL.Blob.CFviBlobResult)((FVIL.IFviCopyable)dst).CopyFrom(src);
+	}
+
+	internal static unsafe FVIL.Data.CFviPoint fms(FVCL.Data.CFvPoint* src)
+	{
+		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return result;
+	}
+
+	/// <summary>
+	/// Same layout as fis.
+	/// </summary>
+	internal static unsafe FVIL.Data.CFviEllipse fms(FVCL.Data.CFvEllipse* src)
+	{
+		FVIL.Data.CFviAngle cFviAngle;
+		FVIL.Data.CFviEllipse result;
+		result = default(FVIL.Data.CFviEllipse);
+		result.X = *(double*)((void*)((byte*)src + 32L/(sizeof(byte))));
+		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
+		result.AxisX = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
+		result.AxisY = *(double*)((void*)((byte*)src + 56L/(sizeof(byte))));
+		cFviAngle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*) ((byte*)src + 64L/(sizeof(byte)))));
+		result.Angle = cFviAngle;
+		return result;
+		
+	}
+
+	/// <summary>
+	/// Same layout as fiq.
+	/// </summary>
+	internal static unsafe FVIL.Data.CFviCircle fms(FVCL.Data.CFvCircle* src)
+	{
+		FVIL.Data.CFviCircle result;
+		result = default(FVIL.Data.CFviCircle);
+		result.X = *(double*)((void*)((byte*)src + 32L/(sizeof(byte))));
+		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
+		result.Radius = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
+		return result;
+		
+	}
+
+	/// <summary>
+	/// Same layout as fjf: the start point is at 32 and 40, the end point at 64 and 72, the angle
+	/// at 80 and the centre at 120 and 128.
+	/// </summary>
+	internal static unsafe FVIL.Data.CFviRectangle fms(FVCL.Data.CFvRectangle* src)
+	{
+		FVIL.Data.CFviPoint cFviPoint;
+		FVIL.Data.CFviAngle cFviAngle;
+		FVIL.Data.CFviPoint cFviPoint2;
+		FVIL.Data.CFviPoint cFviPoint3;
+		FVIL.Data.CFviRectangle result;
+		result = default(FVIL.Data.CFviRectangle);
+		cFviPoint3 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L/(sizeof(byte))), *(double*)((byte*)src + 40L/(sizeof(byte))));
+		result.St = cFviPoint3;
+		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L/(sizeof(byte))), *(double*)((byte*)src + 72L/(sizeof(byte))));
+		result.Ed = cFviPoint2;
+		cFviAngle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*) ((byte*)src + 80L/(sizeof(byte)))));
+		result.Angle = cFviAngle;
+		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L/(sizeof(byte))), *(double*)((byte*)src + 128L/(sizeof(byte))));
+		result.Center = cFviPoint;
+		return result;
+		
+	}
+
+	/// <summary>
+	/// Same unchecked cast of the body pointer, for blob data.
+	/// </summary>
+	internal static unsafe FVCL.Blob.CFvBlobData* fmt(FVIL.Blob.CFviBlobData src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Blob.CFvBlobData*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Blob.CFvBlobData* fmu(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Blob.CFvBlobData*)body.ToPointer();
+	}
+
+	internal static FVIL.Blob.FeatureType fmv(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Blob.FeatureType src)
+	{
+		return (FVIL.Blob.FeatureType)info.GetValue(name, typeof(FVIL.Blob.FeatureType));
+	}
+
+	/// <summary>
+	/// Same unchecked cast of the body pointer, for blob filter ranges.
+	/// </summary>
+	internal static unsafe FVCL.Blob.CFvBlobFilterRange* fmw(FVIL.Blob.CFviBlobFilterRange src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Blob.CFvBlobFilterRange*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Blob.CFvBlobFilterRange* fmy(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Blob.CFvBlobFilterRange*)body.ToPointer();
+	}
+
+	internal static FVIL.Blob.ObjectColor fmz(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Blob.ObjectColor src)
+	{
+		return (FVIL.Blob.ObjectColor)info.GetValue(name, typeof(FVIL.Blob.ObjectColor));
+	}
+	
+	internal static FVIL.Blob.Neighborhood fna(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Blob.Neighborhood src)
+	{
+		return (FVIL.Blob.Neighborhood)info.GetValue(name, typeof(FVIL.Blob.Neighborhood));
+	}
+	
+	internal static FVIL.Blob.FeatureFlag fnb(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Blob.FeatureFlag src)
+	{
+		return (FVIL.Blob.FeatureFlag)info.GetValue(name, typeof(FVIL.Blob.FeatureFlag));
+	}
+	
+	internal static unsafe FVCL.Blob.CFvBlobData* fnc(FVIL.Blob.CFviBlobData src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Blob.CFvBlobData*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Blob.CFvBlobFilterRange* fnc(FVIL.Blob.CFviBlobFilterRange src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Blob.CFvBlobFilterRange*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Blob.CFvBlobData* fnf(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Blob.CFvBlobData*)body.ToPointer();
+	}
+
+	internal static unsafe FVCL.Blob.CFvBlobFilterRange* fng(FVIL.CFviObject src)
+	{
+		System.IntPtr body = src.Body;
+		return (FVCL.Blob.CFvBlobFilterRange*)body.ToPointer();
+	}
+
+	internal static unsafe FVIL.Data.CFviPoint fnh(FVCL.Data.CFvPoint* src)
+	{
+		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return result;
+	}
+
+	internal static FVIL.FPM.CFviFPMParam fni(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.FPM.CFviFPMParam src)
+	{
+		return (FVIL.FPM.CFviFPMParam)info.GetValue(name, typeof(FVIL.FPM.CFviFPMParam));
+	}
+
+	internal static FVIL.FPM.CFviFPMParamRefine fnj(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.FPM.CFviFPMParamRefine src)
+	{
+		return (FVIL.FPM.CFviFPMParamRefine)info.GetValue(name, typeof(FVIL.FPM.CFviFPMParamRefine));
+	}
+
+	internal static FVIL.FPM.CFviFPMParamAreaScore fnk(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.FPM.CFviFPMParamAreaScore src)
+	{
+		return (FVIL.FPM.CFviFPMParamAreaScore)info.GetValue(name, typeof(FVIL.FPM.CFviFPMParamAreaScore));
+	}
+
+	internal static FVIL.FPM.ExecuteFlag fnl(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.FPM.ExecuteFlag src)
+	{
+		return (FVIL.FPM.ExecuteFlag)info.GetValue(name, typeof(FVIL.FPM.ExecuteFlag));
+	}
+
+	internal static FVIL.FPM.ExecuteAreaScoreFlag fnm(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.FPM.ExecuteAreaScoreFlag src)
+	{
+		return (FVIL.FPM.ExecuteAreaScoreFlag)info.GetValue(name, typeof(FVIL.FPM.ExecuteAreaScoreFlag));
+	}
+
+	internal static FVIL.FPM.MatchMode fnn(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.FPM.MatchMode src)
+	{
+		return (FVIL.FPM.MatchMode)info.GetValue(name, typeof(FVIL.FPM.MatchMode));
+	}
+
+	internal static FVIL.FPM.CenterMarkAutoFlag fno(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.FPM.CenterMarkAutoFlag src)
+	{
+		return (FVIL.FPM.CenterMarkAutoFlag)info.GetValue(name, typeof(FVIL.FPM.CenterMarkAutoFlag));
+	}
+
+	/// <summary>
+	/// Same null, clone or copy-into rules as fip, for pattern search results.
+	/// </summary>
+	internal static FVIL.FPM.CFviFPMResult fnp(FVIL.FPM.CFviFPMResult src, FVIL.FPM.CFviFPMResult dst)
+	{
+		if (src == null)
+		{
+			return null;
+		}
+		if (dst == null)
+		{
+			return (FVIL.FPM.CFviFPMResult)((System.ICloneable)src).Clone();
+		}
+		return (FVIL.FPM.CFviFPMResult)((FVIL.IFviCopyable)dst).CopyFrom(src);
+	}
+
+	internal static FVIL.FPM.CFviFPMParamCorrelationEdge fnq(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.FPM.CFviFPMParamCorrelationEdge src)
+	{
+		return (FVIL.FPM.CFviFPMParamCorrelationEdge)info.GetValue(name, typeof(FVIL.FPM.CFviFPMParamCorrelationEdge));
+	}
+
+	internal static FVIL.FPM.CFviFPMParamSobel fnr(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.FPM.CFviFPMParamSobel src)
+	{
+		return (FVIL.FPM.CFviFPMParamSobel)info.GetValue(name, typeof(FVIL.FPM.CFviFPMParamSobel));
+	}
+
+	internal static unsafe FVIL.Data.CFviAngle fns(FVCL.Data.CFvAngle* src)
+	{
+		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(hgk(src));
+		return result;
+	}
+
+	internal static unsafe FVIL.Data.CFviPoint fnu(FVCL.Data.CFvPoint* src)
+	{
+		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return result;
+	}
+
+	internal static unsafe FVIL.Data.CFviAngle fnu(FVCL.Data.CFvAngle* src)
+	{
+		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(hgk(src));
+		return result;
+	}
+
+	internal static FVIL.FPM.CFviFPMData[] fnw(System.Runtime.Serialization.SerializationInfo info, string name)
+	{
+		return (FVIL.FPM.CFviFPMData[])info.GetValue(name, typeof(FVIL.FPM.CFviFPMData[]));
+	}
+
+	internal static FVIL.FPM.CFviFPMData fnx(XmlReader reader)
+	{
+		XmlSerializer xmlSerializer = new XmlSerializer(typeof(FVIL.FPM.CFviFPMData));
+		return (FVIL.FPM.CFviFPMData)xmlSerializer.Deserialize(reader);
+	}
+
+	internal static FVIL.GSearch.CFviGSearchParam fny(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.GSearch.CFviGSearchParam src)
+	{
+		return (FVIL.GSearch.CFviGSearchParam)info.GetValue(name, typeof(FVIL.GSearch.CFviGSearchParam));
+	}
+
+	internal static FVIL.GSearch.ContinueOption fnz(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.GSearch.ContinueOption src)
+	{
+		return (FVIL.GSearch.ContinueOption)info.GetValue(name, typeof(FVIL.GSearch.ContinueOption));
+	}
+
+	/// <summary>
+	/// Same null, clone or copy-into rules as fip, for search results.
+	/// </summary>
+	internal static FVIL.GSearch.CFviGSearchResult foa(FVIL.GSearch.CFviGSearchResult src, FVIL.GSearch.CFviGSearchResult dst)
+	{
+		if (src == null)
+		{
+			return null;
+		}
+		if (dst == null)
+		{
+			return (FVIL.GSearch.CFviGSearchResult)((System.ICloneable)src).Clone();
+		}
+		return (FVIL.GSearch.CFviGSearchResult)((FVIL.IFviCopyable)dst).CopyFrom(src);
+	}
+
+	internal static unsafe FVIL.Data.CFviPoint fob(FVCL.Data.CFvPoint* src)
+	{
+		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return result;
+	}
+
+	internal static unsafe FVIL.Data.CFviAngle fod(FVCL.Data.CFvAngle* src)
+	{
+		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(hgk(src));
+		return result;
+	}
+
+	internal static FVIL.GSearch.Precision fof(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.GSearch.Precision src)
+	{
+		return (FVIL.GSearch.Precision)info.GetValue(name, typeof(FVIL.GSearch.Precision));
+	}
+
+	internal static FVIL.GSearch.Filter fog(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.GSearch.Filter src)
+	{
+		return (FVIL.GSearch.Filter)info.GetValue(name, typeof(FVIL.GSearch.Filter));
+	}
+
+	internal static FVIL.GSearch.CFviGSearchData[] foh(System.Runtime.Serialization.SerializationInfo info, string name)
+	{
+		return (FVIL.GSearch.CFviGSearchData[])info.GetValue(name, typeof(FVIL.GSearch.CFviGSearchData[]));
+	}
+
+	internal static FVIL.GSearch.CFviGSearchData foi(XmlReader reader)
+	{
+		XmlSerializer xmlSerializer = new XmlSerializer(typeof(FVIL.GSearch.CFviGSearchData));
+		return (FVIL.GSearch.CFviGSearchData)xmlSerializer.Deserialize(reader);
+	}
+
+}

@@ -1,0 +1,769 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Security;
+
+internal partial class Module1
+{
+    #region private: Module
+
+    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [SuppressUnmanagedCodeSecurity()]
+    unsafe internal static extern void* hcz(UInt32 p0, UInt32 p1);
+
+    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
+    [SuppressUnmanagedCodeSecurity()]
+    unsafe internal static extern void hed(void* p0);
+
+    #endregion
+
+    #region DPNT
+
+    // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviQRDataのコレクション)
+    internal static bool fwc(Object src, FVIL.DPNT_T_ARRAY dst) {
+        // Only collections of this exact item type are copied; anything else returns false with
+        // dst left as it was. dst must already hold at least as many items as the source, because
+        // the index is never checked against its size.
+        if (typeof(IEnumerable<FVIL.QR.CFviQRData>).IsInstanceOfType(src)) {
+            var it = (IEnumerable<FVIL.QR.CFviQRData>)src;
+            int idx = 0;
+            // Each item is converted by fvj before it is stored, in the order the source
+            // enumerates them.
+            foreach (var item in it) dst[idx++] = fvj(item);
+            return true;
+        }
+        return false;
+    }
+
+    // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviDMDataのコレクション)
+    internal static bool fwd(Object src, FVIL.DPNT_T_ARRAY dst) {
+        if (typeof(IEnumerable<FVIL.DM.CFviDMData>).IsInstanceOfType(src)) {
+            var it = (IEnumerable<FVIL.DM.CFviDMData>)src;
+            int idx = 0;
+            foreach (var item in it) dst[idx++] = fvj(item);
+            return true;
+        }
+        return false;
+    }
+
+    // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviFPMDataのコレクション)
+    internal static bool fwe(Object src, FVIL.DPNT_T_ARRAY dst) {
+        if (typeof(IEnumerable<FVIL.FPM.CFviFPMData>).IsInstanceOfType(src)) {
+            var it = (IEnumerable<FVIL.FPM.CFviFPMData>)src;
+            int idx = 0;
+            foreach (var item in it) dst[idx++] = fvj(item);
+            return true;
+        }
+        return false;
+    }
+
+    // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviFPM2Dataのコレクション)
+    internal static bool fwf(Object src, FVIL.DPNT_T_ARRAY dst) {
+        if (typeof(IEnumerable<FVIL.FPM2.CFviFPM2Data>).IsInstanceOfType(src)) {
+            var it = (IEnumerable<FVIL.FPM2.CFviFPM2Data>)src;
+            int idx = 0;
+            foreach (var item in it) dst[idx++] = fvj(item);
+            return true;
+        }
+        return false;
+    }
+
+    // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviGSearchDataのコレクション)
+    internal static bool fwg(Object src, FVIL.DPNT_T_ARRAY dst) {
+        if (typeof(IEnumerable<FVIL.GSearch.CFviGSearchData>).IsInstanceOfType(src)) {
+            var it = (IEnumerable<FVIL.GSearch.CFviGSearchData>)src;
+            int idx = 0;
+            foreach (var item in it) dst[idx++] = fvj(item);
+            return true;
+        }
+        return false;
+    }
+
+    // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviGS2Dataのコレクション)
+    internal static bool fwh(Object src, FVIL.DPNT_T_ARRAY dst) {
+        if (typeof(IEnumerable<FVIL.GS2.CFviGS2Data>).IsInstanceOfType(src)) {
+            var it = (IEnumerable<FVIL.GS2.CFviGS2Data>)src;
+            int idx = 0;
+            foreach (var item in it) dst[idx++] = fvj(item);
+            return true;
+        }
+        return false;
+    }
+
+    // DPNT_T_ARRAYオブジェクトにMoveNextメソッド
+    unsafe internal static bool fwo(FVCL.gj* a) {
+        // An empty buffer, or one already stepped to zero, ends the iteration without touching
+        // count.
+        if (((*a).adrs == 0)) return false;
+        UInt32 count = (UInt32)((*a).count);
+        if ((count == 0)) return false;
+        (*a).count = (int)((count - 1));
+        return true;
+    }
+
+    // DPNT_T_ARRAYオブジェクトのResetメソッド
+    unsafe internal static bool fwq(FVCL.gj* a) {
+        // Any existing buffer is released first, so calling Reset twice does not leak the earlier
+        // allocation.
+        if ((*a).adrs != 0) fyi(a);
+        UInt32 alloc_count = (UInt32)((*a).alloc_count);
+        if ((alloc_count != 0)) {
+            // hcz receives the item count and the item size, 16 bytes per element here; for
+            // example, 10 items request 160 bytes.
+            void* adrs = hcz(alloc_count, 16);
+            (*a).adrs = (int)(adrs);
+            // The address field is already overwritten with null on failure, so the array is left
+            // empty rather than pointing at freed memory.
+            if (adrs == null) return false;
+        }
+        (*a).actual_count = (*a).alloc_count;
+        return true;
+    }
+
+    // 増分値をセット
+    unsafe internal static UInt32 fww(FVCL.ft* a, UInt32 uiIncrease) {
+        (*a).uiIncrease = (int)(uiIncrease);
+        return uiIncrease;
+    }
+
+    // 増分値を取得
+    unsafe internal static UInt32 fwx(FVCL.ft* a) {
+        return (UInt32)((*a).uiIncrease);
+    }
+
+    // GetClassIDメソッド
+    unsafe internal static int fxb(FVCL.fq* a) {
+        // Every array type in this file reports the same class id, 30, which matches the only id
+        // its GetInterface accepts.
+        return 30;
+    }
+
+    // GetInterfaceメソッド
+    unsafe internal static bool fxc(FVCL.fq* a, int id, void** val) {
+        // Only interface id 30 is answered, and the object returns itself as that interface; any
+        // other id leaves val untouched.
+        if ((30 != id)) return false;
+        (*val) = a;
+        return true;
+    }
+
+    // GetCount メソッド
+    unsafe internal static UInt32 fxh(FVCL.ft* a) {
+        UInt32 count = (UInt32)((*a).count);
+        // The count is one past the last readable index while stepping, so one is taken off, with
+        // zero clamped so the unsigned result cannot wrap to the maximum value.
+        return ((count == 0) ? (UInt32)(0) : (UInt32)((count - 1)));
+    }
+
+    // &演算子
+    unsafe internal static FVCL.ft* fxn(FVCL.fr* a) {
+        return (FVCL.ft*)((*a).v);
+    }
+
+    // &演算子
+    unsafe internal static FVCL.ft* kqn(FVCL.fr* a) {
+        return (FVCL.ft*)((*a).v);
+    }
+
+    // &演算子
+    unsafe internal static FVCL.ft* fxu(FVCL.fs* a) {
+        return (FVCL.ft*)((*a).v);
+    }
+
+    // GetActualCount メソッド
+    unsafe internal static UInt32 fxv(FVCL.fs* a) {
+        return (UInt32)((*a).actual_count);
+    }
+
+    // IsAttachメソッド
+    unsafe internal static bool fyf(FVCL.gj* a) {
+        return ((*a).attach != 0);
+    }
+
+    // DPNT_T_ARRAYのメモリ解放
+    unsafe internal static void fyi(FVCL.gj* a) {
+        // Memory is released only when it was allocated here; an attached buffer belongs to its
+        // caller and is never passed to hed, yet every field is still reset so the array ends
+        // empty and detached.
+        UInt32 adrs = (UInt32)((*a).adrs);
+        if (adrs != 0 && (*a).attach == 0) hed((void*)adrs);
+        (*a).adrs = 0;
+        (*a).count = 0;
+        (*a).actual_count = 0;
+        (*a).attach = 0;
+    }
+
+    // パブリックメモリを付け替える
+    unsafe internal static bool fxz(FVCL.gj* a, DPNT_T* adrs, UInt32 count, bool is_attach) {
+        // A null address is accepted only with a zero count, so an attached array never claims
+        // items it cannot reach.
+        if (adrs == null && (count != 0)) return false;
+        // The previous buffer is released before the new address is stored; without this step
+        // owned memory would be lost when it is replaced.
+        fyi(a);
+        (*a).adrs = (int)(adrs);
+        (*a).count = (int)(count);
+        (*a).attach = (sbyte)((is_attach ? 1 : 0));
+        return true;
+    }
+
+    // AttachAdrs内部変数
+    unsafe internal static void fyf(FVCL.gj* a, bool value) {
+        (*a).attach = (sbyte)((value ? 1 : 0));
+    }
+
+    // GetActualCount メソッド
+    unsafe internal static UInt32 fyo(FVCL.ft* a) {
+        return (UInt32)((*a).actual_count);
+    }
+
+    // GetCount メソッド
+    unsafe internal static UInt32 fyp(FVCL.ft* a) {
+        return (UInt32)((*a).count);
+    }
+
+    // operator=
+    unsafe internal static FVCL.fq* fyr(FVCL.fq* a, FVCL.fq* ope) {
+        // Assignment is passed on to the helper for the view type, so both sides are reinterpreted
+        // at the same layout.
+        fyq(&(*((FVCL.fr*)a)), &(*((FVCL.fr*)ope)));
+        return a;
+    }
+
+    // 比較ルーチン Xで昇順
+    internal static int fys(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        // Comparison delegates for sorting lines; each descending routine swaps the operands
+        // instead of negating the result, which keeps it correct for every value CompareTo
+        // returns.
+        return ope1.a.CompareTo(ope2.a);
+    }
+
+    // 比較ルーチン Xで降順
+    internal static int fyt(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope2.a.CompareTo(ope1.a);
+    }
+
+    // 比較ルーチン Yで昇順
+    internal static int fyu(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope1.b.CompareTo(ope2.b);
+    }
+
+    // 比較ルーチン Yで降順
+    internal static int fyv(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope2.b.CompareTo(ope1.b);
+    }
+
+    // 比較ルーチン Zで昇順
+    internal static int fyw(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope1.c.CompareTo(ope2.c);
+    }
+
+    // 比較ルーチン Zで降順
+    internal static int fyx(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope2.c.CompareTo(ope1.c);
+    }
+
+    // 比較ルーチン q昇順
+    internal static int fsa(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope1.q.CompareTo(ope2.q);
+    }
+
+    // 比較ルーチン q降順
+    internal static int fsb(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope2.q.CompareTo(ope1.q);
+    }
+
+    // 比較ルーチン score昇順
+    internal static int fyy(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope1.score.CompareTo(ope2.score);
+    }
+
+    // 比較ルーチン score降順
+    internal static int fyz(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope2.score.CompareTo(ope1.score);
+    }
+
+    #endregion
+
+    #region F_LH_LINE
+
+    // GetClassIDメソッド
+    unsafe internal static int fzc(FVCL.mc* a) {
+        return 30;
+    }
+
+    // GetInterfaceメソッド
+    unsafe internal static bool fzd(FVCL.mc* a, int id, void** val) {
+        if ((30 != id)) return false;
+        (*val) = a;
+        return true;
+    }
+
+    // operator=
+    unsafe internal static FVCL.mc* fze(FVCL.mc* a, FVCL.mc* ope) {
+        gah(&(*((FVCL.oy*)a)), &(*((FVCL.oy*)ope)));
+        return a;
+    }
+
+    // &演算子
+    unsafe internal static FVCL.pa* fzx(FVCL.oy* a) {
+        return (FVCL.pa*)((*a).v);
+    }
+
+    // &演算子
+    unsafe internal static FVCL.pa* kqu(FVCL.oy* a) {
+        return (FVCL.pa*)((*a).v);
+    }
+
+    // F_LH_LINE_ARRAYパブリックメモリを付け替える
+    unsafe internal static bool gap(FVCL.pb* a, F_LH_LINE* adrs, UInt32 count, bool is_attach) {
+        // The same rule as the other attach routines: null is allowed only for an empty array, and
+        // the old buffer is released first.
+        if (adrs == null && (count != 0)) return false;
+        gat(a);
+        (*a).adrs = (int)(adrs);
+        (*a).count = (int)(count);
+        (*a).attach = (sbyte)((is_attach ? 1 : 0));
+        return true;
+    }
+
+    // AttachAdrs内部変数
+    unsafe internal static void gar(FVCL.pb* a, bool value) {
+        (*a).attach = (sbyte)((value ? 1 : 0));
+    }
+
+    // IsAttachメソッド
+    unsafe internal static bool gar(FVCL.pb* a) {
+        return ((*a).attach != 0);
+    }
+
+    // F_LH_LINE_ARRAYのメモリを用意する
+    unsafe internal static bool gas(FVCL.pb* a) {
+        if ((*a).adrs != 0) gat(a);
+        UInt32 alloc_count = (UInt32)((*a).alloc_count);
+        if ((alloc_count != 0)) {
+            // Line elements take 40 bytes each, so 5 lines request 200 bytes.
+            void* adrs = hcz(alloc_count, 40);
+            (*a).adrs = (int)(adrs);
+            if (adrs == null) return false;
+        }
+        (*a).actual_count = (*a).alloc_count;
+        return true;
+    }
+
+    // F_LH_LINE_ARRAYのメモリ解放
+    unsafe internal static void gat(FVCL.pb* a) {
+        UInt32 adrs = (UInt32)((*a).adrs);
+        // An attached line buffer is never freed here; only memory allocated by gas is passed to
+        // hed.
+        if (adrs != 0 && (*a).attach == 0) hed((void*)adrs);
+        (*a).adrs = 0;
+        (*a).count = 0;
+        (*a).actual_count = 0;
+        (*a).attach = 0;
+    }
+
+    // MoveNextメソッド
+    unsafe internal static bool gay(FVCL.pb* a) {
+        // Stepping stops at a null buffer or when count reaches zero, so count never goes below
+        // zero.
+        if (((*a).adrs == 0)) return false;
+        UInt32 count = (UInt32)((*a).count);
+        if ((count == 0)) return false;
+        (*a).count = (int)((count - 1));
+        return true;
+    }
+
+    // GetCount メソッド
+    unsafe internal static UInt32 gbe(FVCL.pa* a) {
+        return (UInt32)((*a).count);
+    }
+
+    // GetCount メソッド
+    unsafe internal static UInt32 gbf(FVCL.pa* a) {
+        UInt32 count = (UInt32)((*a).count);
+        return ((count == 0) ? (UInt32)(0) : (UInt32)((count - 1)));
+    }
+
+    // GetActualCount メソッド
+    unsafe internal static UInt32 gbg(FVCL.pa* a) {
+        return (UInt32)((*a).actual_count);
+    }
+
+    // 増分値をセット
+    unsafe internal static UInt32 gbh(FVCL.pa* a, UInt32 uiIncrease) {
+        (*a).uiIncrease = (int)(uiIncrease);
+        return uiIncrease;
+    }
+
+    // 増分値を取得
+    unsafe internal static UInt32 gbi(FVCL.pa* a) {
+        return (UInt32)((*a).uiIncrease);
+    }
+
+    // &演算子
+    unsafe internal static FVCL.pa* gbl(FVCL.oz* a) {
+        return (FVCL.pa*)((*a).v);
+    }
+
+    // GetActualCount メソッド
+    unsafe internal static UInt32 gbm(FVCL.oz* a) {
+        return (UInt32)((*a).actual_count);
+    }
+
+    // F_LH_LINE_ARRAY::operator=
+    unsafe internal static FVCL.oz* gbr(FVCL.oz* a, FVCL.oz* ope) {
+        (*a).v = (*ope).v;
+        (*a).actual_count = (*ope).actual_count;
+        return a;
+    }
+
+    // XMLからクラスを読み込む
+    internal static braderio.F_LH_LINE gbs(System.Xml.XmlReader reader) {
+        // A new serializer is built for each call; the reader must be positioned on the element
+        // for one line.
+        var xs = new System.Xml.Serialization.XmlSerializer(typeof(braderio.F_LH_LINE));
+        return (braderio.F_LH_LINE)xs.Deserialize(reader);
+    }
+
+    // F_LH_LINE_ARRAY配列にコレクションの内容を渡す
+    internal static bool gbt(Object src, FVIL.F_LH_LINE_ARRAY dst) {
+        if (typeof(IEnumerable<braderio.F_LH_LINE>).IsInstanceOfType(src)) {
+            var it = (IEnumerable<braderio.F_LH_LINE>)src;
+            int idx = 0;
+            // The index is not checked, so dst must be sized for the whole source beforehand.
+            foreach (var item in it) dst[idx++] = item;
+            return true;
+        }
+        return false;
+    }
+
+    #endregion
+
+    #region FCOMPLEX
+
+    // 比較ルーチン realで昇順
+    internal static int gbu(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
+        // Sorting complex values by the real or imaginary part; descending order comes from
+        // swapping the operands.
+        return ope1.real.CompareTo(ope2.real);
+    }
+
+    // 比較ルーチン realで降順
+    internal static int gbv(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
+        return ope2.real.CompareTo(ope1.real);
+    }
+
+    // 比較ルーチン imageで昇順
+    internal static int gbw(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
+        return ope1.image.CompareTo(ope2.image);
+    }
+
+    // 比較ルーチン imageで降順
+    internal static int gbx(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
+        return ope2.image.CompareTo(ope1.image);
+    }
+
+    #endregion
+
+    #region FCOMPLEX_ARRAY
+
+    // GetClassIDメソッド
+    unsafe internal static int gca(FVCL.kc* a) {
+        return 30;
+    }
+
+    // GetInterfaceメソッド
+    unsafe internal static bool gcb(FVCL.kc* a, int id, void** val) {
+        if ((30 != id)) return false;
+        (*val) = a;
+        return true;
+    }
+
+    // operator=
+    unsafe internal static FVCL.kc* gcc(FVCL.kc* a, FVCL.kc* ope) {
+        gdf(&(*((FVCL.pc*)a)), &(*((FVCL.pc*)ope)));
+        return a;
+    }
+
+    // &演算子
+    unsafe internal static FVCL.pe* gcv(FVCL.pc* a) {
+        return (FVCL.pe*)((*a).v);
+    }
+
+    // &演算子
+    unsafe internal static FVCL.pe* krb(FVCL.pc* a) {
+        return (FVCL.pe*)((*a).v);
+    }
+
+    // FCOMPLEX_ARRAYパブリックメモリを付け替える
+    unsafe internal static bool gdn(FVCL.pf* a, fvcomplex* adrs, UInt32 count, bool is_attach) {
+        if (adrs == null && (count != 0)) return false;
+        gdr(a);
+        (*a).adrs = (int)(adrs);
+        (*a).count = (int)(count);
+        (*a).attach = (sbyte)((is_attach ? 1 : 0));
+        return true;
+    }
+
+    // AttachAdrs内部変数
+    unsafe internal static void gdp(FVCL.pf* a, bool value) {
+        (*a).attach = (sbyte)((value ? 1 : 0));
+    }
+
+    // IsAttachメソッド
+    unsafe internal static bool gdp(FVCL.pf* a) {
+        return ((*a).attach != 0);
+    }
+
+    // FCOMPLEX_ARRAYのメモリを用意する
+    unsafe internal static bool gdq(FVCL.pf* a) {
+        if ((*a).adrs != 0) gdr(a);
+        UInt32 alloc_count = (UInt32)((*a).alloc_count);
+        if ((alloc_count != 0)) {
+            // Complex elements take 16 bytes each, so 8 values request 128 bytes.
+            void* adrs = hcz(alloc_count, 16);
+            (*a).adrs = (int)(adrs);
+            if (adrs == null) return false;
+        }
+        (*a).actual_count = (*a).alloc_count;
+        return true;
+    }
+
+    // FCOMPLEX_ARRAYのメモリ解放
+    unsafe internal static void gdr(FVCL.pf* a) {
+        UInt32 adrs = (UInt32)((*a).adrs);
+        // Only owned memory is freed; an attached complex buffer stays with whoever supplied it.
+        if (adrs != 0 && (*a).attach == 0) hed((void*)adrs);
+        (*a).adrs = 0;
+        (*a).count = 0;
+        (*a).actual_count = 0;
+        (*a).attach = 0;
+    }
+
+    // MoveNextメソッド
+    unsafe internal static bool gdw(FVCL.pf* a) {
+        if (((*a).adrs == 0)) return false;
+        UInt32 count = (UInt32)((*a).count);
+        if ((count == 0)) return false;
+        (*a).count = (int)((count - 1));
+        return true;
+    }
+
+    // GetCount メソッド
+    unsafe internal static UInt32 gec(FVCL.pe* a) {
+        return (UInt32)((*a).count);
+    }
+
+    // GetCount メソッド
+    unsafe internal static UInt32 ged(FVCL.pe* a) {
+        UInt32 count = (UInt32)((*a).count);
+        return ((count == 0) ? (UInt32)(0) : (UInt32)((count - 1)));
+    }
+
+    // GetActualCount メソッド
+    unsafe internal static UInt32 gee(FVCL.pe* a) {
+        return (UInt32)((*a).actual_count);
+    }
+
+    // 増分値をセット
+    unsafe internal static UInt32 gef(FVCL.pe* a, UInt32 uiIncrease) {
+        (*a).uiIncrease = (int)(uiIncrease);
+        return uiIncrease;
+    }
+
+    // 増分値を取得
+    unsafe internal static UInt32 geg(FVCL.pe* a) {
+        return (UInt32)((*a).uiIncrease);
+    }
+
+    // &演算子
+    unsafe internal static FVCL.pe* gej(FVCL.pd* a) {
+        return (FVCL.pe*)((*a).v);
+    }
+
+    // GetActualCount メソッド
+    unsafe internal static UInt32 gek(FVCL.pd* a) {
+        return (UInt32)((*a).actual_count);
+    }
+
+    // FCOMPLEX_ARRAY::operator=
+    unsafe internal static FVCL.pd* gep(FVCL.pd* a, FVCL.pd* ope) {
+        (*a).v = (*ope).v;
+        (*a).actual_count = (*ope).actual_count;
+        return a;
+    }
+
+    // XMLからクラスを読み込む
+    internal static braderio.FCOMPLEX geq(System.Xml.XmlReader reader) {
+        var xs = new System.Xml.Serialization.XmlSerializer(typeof(braderio.FCOMPLEX));
+        return (braderio.FCOMPLEX)xs.Deserialize(reader);
+    }
+
+    // FCOMPLEX_ARRAY配列にコレクションの内容を渡す
+    internal static bool ger(Object src, FVIL.FCOMPLEX_ARRAY dst) {
+        if (typeof(IEnumerable<braderio.FCOMPLEX>).IsInstanceOfType(src)) {
+            var it = (IEnumerable<braderio.FCOMPLEX>)src;
+            int idx = 0;
+            foreach (var item in it) dst[idx++] = item;
+            return true;
+        }
+        return false;
+    }
+
+    #endregion
+
+    #region FLOAT_ARRAY
+
+    // GetClassIDメソッド
+    unsafe internal static int gev(FVCL.pi* a) {
+        return 30;
+    }
+
+    // GetInterfaceメソッド
+    unsafe internal static bool gew(FVCL.pi* a, int id, void** val) {
+        if ((30 != id)) return false;
+        (*val) = a;
+        return true;
+    }
+
+    // operator=
+    unsafe internal static FVCL.pi* gex(FVCL.pi* a, FVCL.pi* ope) {
+        gga(&(*((FVCL.oi*)a)), &(*((FVCL.oi*)ope)));
+        return a;
+    }
+
+    // &演算子
+    unsafe internal static FVCL.ok* gfq(FVCL.oi* a) {
+        return (FVCL.ok*)((*a).v);
+    }
+
+    // &演算子
+    unsafe internal static FVCL.ok* kri(FVCL.oi* a) {
+        return (FVCL.ok*)((*a).v);
+    }
+
+    // FLOAT_ARRAYパブリックメモリを付け替える
+    unsafe internal static bool ggi(FVCL.pj* a, float* adrs, UInt32 count, bool is_attach) {
+        if (adrs == null && (count != 0)) return false;
+        ggm(a);
+        (*a).adrs = (int)(adrs);
+        (*a).count = (int)(count);
+        (*a).attach = (sbyte)((is_attach ? 1 : 0));
+        return true;
+    }
+
+    // AttachAdrs内部変数
+    unsafe internal static void ggk(FVCL.pj* a, bool value) {
+        (*a).attach = (sbyte)((value ? 1 : 0));
+    }
+
+    // IsAttachメソッド
+    unsafe internal static bool ggk(FVCL.pj* a) {
+        return ((*a).attach != 0);
+    }
+
+    // FLOAT_ARRAYのメモリを用意する
+    unsafe internal static bool ggl(FVCL.pj* a) {
+        if ((*a).adrs != 0) ggm(a);
+        UInt32 alloc_count = (UInt32)((*a).alloc_count);
+        if ((alloc_count != 0)) {
+            // Float elements take 4 bytes each, so 100 values request 400 bytes.
+            void* adrs = hcz(alloc_count, 4);
+            (*a).adrs = (int)(adrs);
+            if (adrs == null) return false;
+        }
+        (*a).actual_count = (*a).alloc_count;
+        return true;
+    }
+
+    // FLOAT_ARRAYのメモリ解放
+    unsafe internal static void ggm(FVCL.pj* a) {
+        UInt32 adrs = (UInt32)((*a).adrs);
+        // Attached float memory is never freed here, but the fields are cleared in either case.
+        if (adrs != 0 && (*a).attach == 0) hed((void*)adrs);
+        (*a).adrs = 0;
+        (*a).count = 0;
+        (*a).actual_count = 0;
+        (*a).attach = 0;
+    }
+
+    // MoveNextメソッド
+    unsafe internal static bool ggr(FVCL.pj* a) {
+        if (((*a).adrs == 0)) return false;
+        UInt32 count = (UInt32)((*a).count);
+        if ((count == 0)) return false;
+        (*a).count = (int)((count - 1));
+        return true;
+    }
+
+    // GetCount メソッド
+    unsafe internal static UInt32 ggx(FVCL.ok* a) {
+        return (UInt32)((*a).count);
+    }
+
+    // GetCount メソッド
+    unsafe internal static UInt32 ggy(FVCL.ok* a) {
+        UInt32 count = (UInt32)((*a).count);
+        return ((count == 0) ? (UInt32)(0) : (UInt32)((count - 1)));
+    }
+
+    // GetActualCount メソッド
+    unsafe internal static UInt32 ggz(FVCL.ok* a) {
+        return (UInt32)((*a).actual_count);
+    }
+
+    // 増分値をセット
+    unsafe internal static UInt32 gha(FVCL.ok* a, UInt32 uiIncrease) {
+        (*a).uiIncrease = (int)(uiIncrease);
+        return uiIncrease;
+    }
+
+    // 増分値を取得
+    unsafe internal static UInt32 ghb(FVCL.ok* a) {
+        return (UInt32)((*a).uiIncrease);
+    }
+
+    // &演算子
+    unsafe internal static FVCL.ok* ghc(FVCL.oj* a) {
+        return (FVCL.ok*)((*a).v);
+    }
+
+    // GetActualCount メソッド
+    unsafe internal static UInt32 ghd(FVCL.oj* a) {
+        return (UInt32)((*a).actual_count);
+    }
+
+    // XMLから値を読み込む
+    internal static float ghh(System.Xml.XmlReader reader) {
+        // The reader must be positioned on a single float element.
+        var xs = new System.Xml.Serialization.XmlSerializer(typeof(float));
+        return (float)xs.Deserialize(reader);
+    }
+
+    // FLOAT_ARRAY配列にコレクションの内容を渡す (Float型)
+    internal static bool ghi(Object src, FVIL.FLOAT_ARRAY dst) {
+        if (typeof(IEnumerable<Single>).IsInstanceOfType(src)) {
+            var it = (IEnumerable<Single>)src;
+            int idx = 0;
+            foreach (var item in it) dst[idx++] = item;
+            return true;
+        }
+        return false;
+    }
+
+    // FLOAT_ARRAY配列にコレクションの内容を渡す (UInt16型)
+    internal static bool ghj(Object src, FVIL.FLOAT_ARRAY dst) {
+        if (typeof(IEnumerable<UInt16>).IsInstanceOfType(src)) {
+            var it = (IEnumerable<UInt16>)src;
+            int idx = 0;
+            // Each UInt16 widens to float without loss, since every value up to 65535 is exactly
+            // representable.
+            foreach (var item in it) dst[idx++] = item;
+            return true;
+        }
+        return false;
+    }
+
+    #endregion
+}

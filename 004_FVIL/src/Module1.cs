@@ -1,0 +1,1022 @@
+using System;
+using System.Runtime.InteropServices;
+using stdcall = System.Runtime.InteropServices.CallingConvention;
+using cdecl = System.Runtime.InteropServices.CallingConvention;
+using int8_t = System.SByte;
+using uint8_t = System.Byte;
+using int16_t = System.Int16;
+using uint16_t = System.UInt16;
+using int32_t = System.Int32;
+using uint32_t = System.UInt32;
+using int64_t = System.Int64;
+using uint64_t = System.UInt64;
+using size_t = System.UInt32;
+using System.Runtime.Serialization;
+using System.Xml;
+using System.Xml.Serialization;
+using System.Drawing;
+using FVIL.GDI;
+using FVIL.Data;
+using FVIL.Edge;
+using FVCL;
+using FVCL.Data;
+using braderio;
+using Object = System.Object;
+using System.Collections;
+using System.Collections.Generic;
+
+internal partial class Module1
+{
+internal static void dql(System.Runtime.Serialization.SerializationInfo info, string name, object src)
+{
+info.AddValue(name, src);
+}
+/// <summary>
+/// Reads one element named name and returns its content as type. Enums are parsed from their member
+/// name, primitives, strings and DateTime come from the element text, a Color is four nested int
+/// elements, and anything else goes through XmlSerializer. The reader must sit on the element; it
+/// is left past its end tag.
+/// </summary>
+internal static object dqm(System.Xml.XmlReader reader, string name, Type type)
+{
+	int a;
+	string b;
+	int c;
+	string d;
+	int e;
+	string i, k;
+	if (type.IsEnum)
+		{
+		reader.ReadStartElement(name);
+		string q = (string)reader.ReadContentAs(typeof(string), (IXmlNamespaceResolver)null);
+		// Enum.Parse throws on text that names no member of the enum, so unknown values are not
+		// silently mapped.
+		Object r = System.Enum.Parse(type, q);
+		reader.ReadEndElement();
+		return r;
+		}
+	else
+	{
+		if (type.IsPrimitive)
+			{
+			reader.ReadStartElement(name);
+			Object s = reader.ReadContentAs(type, (IXmlNamespaceResolver)null);
+			reader.ReadEndElement();
+			return s;
+			}
+		else
+		{
+			if (type == typeof(string))
+				{
+				// A self-closing element has no end tag, so ReadEndElement would throw; it is
+				// consumed as a start element and read as the empty string.
+				if (reader.IsEmptyElement)
+					{
+					reader.ReadStartElement(name);
+					return "";
+					}
+				reader.ReadStartElement(name);
+				Object t = reader.ReadContentAs(type, (IXmlNamespaceResolver)null);
+				reader.ReadEndElement();
+				return t;
+				}
+			else
+			{
+				if (type == typeof(DateTime))
+					{
+					reader.ReadStartElement(name);
+					Object u = reader.ReadContentAs(type, (IXmlNamespaceResolver)null);
+					reader.ReadEndElement();
+					return u;
+					}
+				else
+				{
+					if (type == typeof(Color))
+						{
+						// Channels must appear in the order A, R, G, B to match what the writer
+						// emits; each must be 0 to 255 or Color.FromArgb throws.
+						reader.ReadStartElement(name);
+						k = "A";
+						int v = (int)dqm(reader, k, typeof(int));
+						i = "R";
+						e = (int)dqm(reader, i, typeof(int));
+						d = "G";
+						c = (int)dqm(reader, d, typeof(int));
+						b = "B";
+						a = (int)dqm(reader, b, typeof(int));
+						Object x = Color.FromArgb(v, e, c, a);
+						reader.ReadEndElement();
+						return x;
+						}
+					else
+					{
+						reader.ReadStartElement(name);
+						Object y = new XmlSerializer(type).Deserialize(reader);
+						reader.ReadEndElement();
+						return y;
+					}
+				}
+			}
+		}
+	}
+}
+internal static void dqn(XmlWriter writer, Object src, XmlSerializer xs, XmlSerializerNamespaces ns)
+{
+if (ns == null)
+	{
+	// Without a namespace list, one entry mapping the empty prefix to the empty namespace is added
+	// so the serializer omits its default xsi and xsd declarations.
+	ns = new XmlSerializerNamespaces();
+	string a = "";
+	ns.Add(a, a);
+	}
+if (xs == null)
+	{
+	xs = new XmlSerializer(src.GetType());
+	}
+xs.Serialize(writer, src, ns);
+}
+/// <summary>
+/// Writes src as one element named name in the format the reader method expects; src must not be
+/// null, since its type is queried first.
+/// </summary>
+internal static void dqn(XmlWriter writer, string name, Object src)
+{
+if (src.GetType().IsEnum)
+	{
+	writer.WriteStartElement(name);
+	// Enums are written by member name, not number, so the reader can use Enum.Parse.
+	writer.WriteValue(string.Format("{0}", src));
+	writer.WriteEndElement();
+	}
+else
+{
+	if (src.GetType().IsPrimitive)
+		{
+		writer.WriteStartElement(name);
+		writer.WriteValue(src);
+		writer.WriteEndElement();
+		}
+	else
+	{
+		if (typeof(string).IsInstanceOfType(src))
+			{
+			writer.WriteStartElement(name);
+			writer.WriteValue(src);
+			writer.WriteEndElement();
+			}
+		else
+		{
+			if (typeof(DateTime).IsInstanceOfType(src))
+				{
+				writer.WriteStartElement(name);
+				writer.WriteValue(src);
+				writer.WriteEndElement();
+				}
+			else
+			{
+				if (typeof(Color).IsInstanceOfType(src))
+					{
+					Color o = (Color)src;
+					writer.WriteStartElement(name);
+					// Each channel is a byte and goes through the primitive branch, giving four
+					// child elements A, R, G, B.
+					Module1.dqn(writer, "A", o.A);
+					Module1.dqn(writer, "R", o.R);
+					Module1.dqn(writer, "G", o.G);
+					Module1.dqn(writer, "B", o.B);
+					writer.WriteEndElement();
+					}
+				else
+				{
+					writer.WriteStartElement(name);
+					// Other types are wrapped in an element named name and serialized inside it,
+					// matching the reader's start element, Deserialize and end element sequence.
+					Module1.dqn(writer, src, null, null);
+					writer.WriteEndElement();
+				}
+			}
+		}
+	}
+}
+}
+internal static int dqo(XmlReader reader, string name)
+{
+return (int)Module1.dqm(reader, name, typeof(int));
+}
+internal static CFviGdiPen dqp(SerializationInfo info, string name, CFviGdiPen src)
+{
+return (CFviGdiPen)info.GetValue(name, typeof(CFviGdiPen));
+}
+internal static string dqq(SerializationInfo info, string name, string src)
+{
+return (string)info.GetValue(name, typeof(string));
+}
+internal static int dqr(SerializationInfo info, string name, int src)
+{
+return (int)info.GetValue(name, typeof(int));
+}
+internal static Color dqs(SerializationInfo info, string name, Color src)
+{
+return (Color)info.GetValue(name, typeof(Color));
+}
+internal static BkMode dqt(SerializationInfo info, string name, BkMode src)
+{
+return (BkMode)info.GetValue(name, typeof(BkMode));
+}
+internal static CFviGdiPen dqu(XmlReader reader, string name)
+{
+return (CFviGdiPen)Module1.dqm(reader, name, typeof(CFviGdiPen));
+}
+internal static string dqv(XmlReader reader, string name)
+{
+return (string)Module1.dqm(reader, name, typeof(string));
+}
+internal static Color dqw(XmlReader reader, string name)
+{
+return (Color)dqm(reader, name, typeof(Color));
+}
+internal static BkMode dqx(XmlReader reader, string name)
+{
+return (BkMode)dqm(reader, name, typeof(BkMode));
+}
+internal static unsafe void dra(std._Iterator_base12* a, std._Container_base12* _Parent)
+{
+// With a null parent the iterator is left unchanged; otherwise its first word takes the parent's
+// first word.
+if (_Parent != null)
+	{
+	*(uint32_t*)a = *(uint32_t*)_Parent;
+	}
+}
+/// <summary>
+/// Copies just the two 32-bit words at offsets 12 and 16 (an element pointer and a count in the
+/// vector readers below); any other bytes of the target are left as they were, so this is a shallow
+/// copy and both objects then share the same element storage.
+/// </summary>
+internal static unsafe FviO_VectorType* duf(FviO_VectorType* a, FviO_VectorType* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe MainWndCustomerPanel3* dug(MainWndCustomerPanel3* a, MainWndCustomerPanel3* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe MainWndCustomerPanel5* duh(MainWndCustomerPanel5* a, MainWndCustomerPanel5* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe MainWndCustomerPanel* dui(MainWndCustomerPanel* a, MainWndCustomerPanel* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe MainWndCustomerPanel4* duj(MainWndCustomerPanel4* a, MainWndCustomerPanel4* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe DwgFvPlugins* duk(DwgFvPlugins* a, DwgFvPlugins* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe DwgFvPlugin* dul(DwgFvPlugin* a, DwgFvPlugin* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe DwgFvPage* dum(DwgFvPage* a, DwgFvPage* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe DwgFvComponent* dun(DwgFvComponent* a, DwgFvComponent* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe DwgFvComponents* duo(DwgFvComponents* a, DwgFvComponents* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe DwgFvCurveData* dup(DwgFvCurveData* a, DwgFvCurveData* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe DwgFvCalcGroups* duq(DwgFvCalcGroups* a, DwgFvCalcGroups* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe DwgFvCalcGroupItem* dur(DwgFvCalcGroupItem* a, DwgFvCalcGroupItem* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe DwgFvCalcParts* dus(DwgFvCalcParts* a, DwgFvCalcParts* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe DwgFvCalcPart* dut(DwgFvCalcPart* a, DwgFvCalcPart* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviOItem* duu(FviOItem* a, FviOItem* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviOs* duv(FviOs* a, FviOs* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviLineItem* duw(FviLineItem* a, FviLineItem* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviLinesItem* dux(FviLinesItem* a, FviLinesItem* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviPolyline* duy(FviPolyline* a, FviPolyline* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviPolylinesItem* duz(FviPolylinesItem* a, FviPolylinesItem* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviBline_VectorType* dva(FviBline_VectorType* a, FviBline_VectorType* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviO_ListType* dvb(FviO_ListType* a, FviO_ListType* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviEdgeBsplineData_DequeType* dvc(FviEdgeBsplineData_DequeType* a, FviEdgeBsplineData_DequeType* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviEdgeData_DequeType* dvd(FviEdgeData_DequeType* a, FviEdgeData_DequeType* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviPoly_ListType* dve(FviPoly_ListType* a, FviPoly_ListType* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviPoly_DequeType* dvf(FviPoly_DequeType* a, FviPoly_DequeType* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static unsafe bool dvs(FvRpmCalcAlgData* a)
+{
+// The flag at offset 28 must be non-zero before the count is touched; when it is zero nothing
+// changes and false is returned.
+if ((*(uint32_t*)((uint8_t*)a + 28)) == 0)
+	{
+	return false;
+	}
+uint32_t uiRefCount = *(uint32_t*)((uint8_t*)a + 12);
+// A count already at zero is left as is and reports false, so the unsigned decrement below can
+// never wrap to 0xFFFFFFFF.
+if (uiRefCount == 0)
+	{
+	return false;
+	}
+*(uint32_t*)((uint8_t*)a + 12) = unchecked(uiRefCount-1);
+return true;
+}
+internal static unsafe int32_t dwb(DwgFvCalcGroup* a)
+{
+// Always reports 10, the only id the matching query method accepts.
+return 10;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static unsafe bool dwc(DwgFvCalcGroup* a, int32_t id, void** val)
+{
+// Only interface id 10 is answered; any other id leaves val untouched and returns false, and on
+// success val receives this object's own address truncated to 32 bits.
+if (10!=id)
+	{
+	return false;
+	}
+*(uint32_t*)val = (uint32_t)a;
+return true;
+}
+internal static unsafe DwgFvCalcGroup* dwd(DwgFvCalcGroup* a, DwgFvCalcGroup* ope)
+{
+// Assignment for this type only forwards to the base-type copy, so it inherits the same shallow,
+// two-word behaviour.
+Module1.dwz((DwgFvCalcGroupBase*)a, (DwgFvCalcGroupBase*)ope);
+return a;
+}
+internal static unsafe FviO* dwo(DwgFvCalcGroupBase* a)
+{
+return (FviO*)*(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe FviO* kna(DwgFvCalcGroupBase* a)
+{
+return (FviO*)*(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe FviO* dwv(FviO_VectorType* a)
+{
+return (FviO*)*(uint32_t*)((uint8_t*)a + 12);
+}
+/// <summary>
+/// The element count lives at offset 16 and the element pointer at offset 12, the same two words
+/// the copy methods transfer.
+/// </summary>
+internal static unsafe size_t dww(FviO_VectorType* a)
+{
+return *(uint32_t*)((uint8_t*)a + 16);
+}
+internal static unsafe size_t dxc(FviO* a)
+{
+// The word at offset 12 is treated as a one-past-the-end position; the last valid index is one
+// less, and an empty container reports 0 rather than wrapping, so 0 is returned for both an empty
+// container and a single element.
+size_t uiEndpos = *(uint32_t*)((uint8_t*)a + 12);
+if (uiEndpos == 0)
+	{
+	return 0;
+	}
+else
+	{
+	return uiEndpos-1;
+	}
+}
+internal static unsafe size_t dxd(FviO* a)
+{
+return *(uint32_t*)((uint8_t*)a + 16);
+}
+/// <summary>
+/// Stores the growth step at offset 24 and echoes it back, so a caller can set and use the value in
+/// one expression.
+/// </summary>
+internal static unsafe size_t dxe(FviO* a, size_t uiIncrease)
+{
+*(uint32_t*)((uint8_t*)a + 24) = unchecked(uiIncrease);
+return uiIncrease;
+}
+internal static unsafe size_t dxf(FviO* a)
+{
+return *(uint32_t*)((uint8_t*)a + 24);
+}
+internal static unsafe uint32_t dxi(FviO* a)
+{
+return *(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe CFviLine dxl(CFvLine* src)
+{
+// Builds a line from the three doubles at offsets 16, 24 and 32 of the native object, passed in
+// that order.
+CFviLine value = new CFviLine(*(double*)((uint8_t*)src + 16), *(double*)((uint8_t*)src + 24), *(double*)((uint8_t*)src + 32));
+return value;
+}
+internal static unsafe FviLine* dxz(FviLines_VectorType* a)
+{
+return (FviLine*)*(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe FviLine* knh(FviLines_VectorType* a)
+{
+return (FviLine*)*(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe int32_t dym(FviLines* a)
+{
+return 10;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static unsafe bool dyn(FviLines* a, int32_t id, void** val)
+{
+if (10!=id)
+	{
+	return false;
+	}
+*(uint32_t*)val = (uint32_t)a;
+return true;
+}
+internal static unsafe FviLines* dyo(FviLines* a, FviLines* ope)
+{
+Module1.dyj((FviLines_VectorType*)a, (FviLines_VectorType*)ope);
+return a;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static unsafe bool dze(FviLinesHandle* a)
+{
+if ((*(uint32_t*)((uint8_t*)a + 28)) == 0)
+	{
+	return false;
+	}
+uint32_t uiRefCount = *(uint32_t*)((uint8_t*)a + 12);
+if (uiRefCount == 0)
+	{
+	return false;
+	}
+*(uint32_t*)((uint8_t*)a + 12) = unchecked(uiRefCount-1);
+return true;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static unsafe bool dzt(FviPolylinesHandle* a)
+{
+if ((*(uint32_t*)((uint8_t*)a + 28)) == 0)
+	{
+	return false;
+	}
+uint32_t uiRefCount = *(uint32_t*)((uint8_t*)a + 12);
+if (uiRefCount == 0)
+	{
+	return false;
+	}
+*(uint32_t*)((uint8_t*)a + 12) = unchecked(uiRefCount-1);
+return true;
+}
+internal static unsafe size_t eab(FviLine* a)
+{
+return *(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe size_t eac(FviLine* a)
+{
+size_t uiEndpos = *(uint32_t*)((uint8_t*)a + 12);
+if (uiEndpos == 0)
+	{
+	return 0;
+	}
+else
+	{
+	return uiEndpos-1;
+	}
+}
+internal static unsafe size_t ead(FviLine* a)
+{
+return *(uint32_t*)((uint8_t*)a + 16);
+}
+internal static unsafe size_t eae(FviLine* a, size_t uiIncrease)
+{
+*(uint32_t*)((uint8_t*)a + 24) = unchecked(uiIncrease);
+return uiIncrease;
+}
+internal static unsafe size_t eaf(FviLine* a)
+{
+return *(uint32_t*)((uint8_t*)a + 24);
+}
+internal static unsafe FviLine* eai(FviPolylines_VectorType* a)
+{
+return (FviLine*)*(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe size_t eaj(FviPolylines_VectorType* a)
+{
+return *(uint32_t*)((uint8_t*)a + 16);
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static unsafe bool eau(FviPolylines* a)
+{
+if ((*(uint32_t*)((uint8_t*)a + 28)) == 0)
+	{
+	return false;
+	}
+uint32_t uiRefCount = *(uint32_t*)((uint8_t*)a + 12);
+if (uiRefCount == 0)
+	{
+	return false;
+	}
+*(uint32_t*)((uint8_t*)a + 12) = unchecked(uiRefCount-1);
+return true;
+}
+internal static unsafe FvRpmNode65535* ebk(FvRpmNode65535* a, FvRpmNode65535* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe FviPolylines_VectorType* ebm(FviPolylines_VectorType* a, FviPolylines_VectorType* ope)
+{
+*(uint32_t*)((uint8_t*)a + 12) = *(uint32_t*)((uint8_t*)ope + 12);
+*(uint32_t*)((uint8_t*)a + 16) = *(uint32_t*)((uint8_t*)ope + 16);
+return a;
+}
+internal static unsafe int32_t ebo(FviBsplines* a)
+{
+return 10;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static unsafe bool ebp(FviBsplines* a, int32_t id, void** val)
+{
+if (10!=id)
+	{
+	return false;
+	}
+*(uint32_t*)val = (uint32_t)a;
+return true;
+}
+internal static unsafe FviBsplines* ebq(FviBsplines* a, FviBsplines* ope)
+{
+Module1.ecm((FviBsplines_VectorType*)a, (FviBsplines_VectorType*)ope);
+return a;
+}
+internal static unsafe FviBline* ecb(FviBsplines_VectorType* a)
+{
+return (FviBline*)*(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe FviBline* kno(FviBsplines_VectorType* a)
+{
+return (FviBline*)*(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe FviBline* eci(FviBline_VectorType* a)
+{
+return (FviBline*)*(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe size_t ecj(FviBline_VectorType* a)
+{
+return *(uint32_t*)((uint8_t*)a + 16);
+}
+internal static unsafe size_t ecp(FviBline* a)
+{
+size_t uiEndpos = *(uint32_t*)((uint8_t*)a + 12);
+if (uiEndpos == 0)
+	{
+	return 0;
+	}
+else
+	{
+	return uiEndpos-1;
+	}
+}
+internal static unsafe size_t ecq(FviBline* a)
+{
+return *(uint32_t*)((uint8_t*)a + 16);
+}
+internal static unsafe size_t ecr(FviBline* a, size_t uiIncrease)
+{
+*(uint32_t*)((uint8_t*)a + 24) = unchecked(uiIncrease);
+return uiIncrease;
+}
+internal static unsafe size_t ecs(FviBline* a)
+{
+return *(uint32_t*)((uint8_t*)a + 24);
+}
+internal static unsafe size_t ecv(FviBline* a)
+{
+return *(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe int32_t ecy(FvRpmNode65535Items* a)
+{
+return 10;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static unsafe bool ecz(FvRpmNode65535Items* a, int32_t id, void** val)
+{
+if (10!=id)
+	{
+	return false;
+	}
+*(uint32_t*)val = (uint32_t)a;
+return true;
+}
+internal static unsafe FvRpmNode65535Items* eda(FvRpmNode65535Items* a, FvRpmNode65535Items* ope)
+{
+Module1.edw((FviStrokeA14PointSet*)a, (FviStrokeA14PointSet*)ope);
+return a;
+}
+internal static unsafe FviStrokeA14PointSet_VectorType* edl(FviStrokeA14PointSet* a)
+{
+return (FviStrokeA14PointSet_VectorType*)*(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe FviStrokeA14PointSet_VectorType* knv(FviStrokeA14PointSet* a)
+{
+return (FviStrokeA14PointSet_VectorType*)*(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe FviStrokeA14PointSet_VectorType* eds(DwgFvComponent* a)
+{
+return (FviStrokeA14PointSet_VectorType*)*(uint32_t*)((uint8_t*)a + 12);
+}
+internal static unsafe size_t edt(DwgFvComponent* a)
+{
+return *(uint32_t*)((uint8_t*)a + 16);
+}
+internal static unsafe size_t edz(FviStrokeA14PointSet_VectorType* a)
+{
+size_t uiEndpos = *(uint32_t*)((uint8_t*)a + 12);
+if (uiEndpos == 0)
+	{
+	return 0;
+	}
+else
+	{
+	return uiEndpos-1;
+	}
+}
+internal static unsafe size_t eea(FviStrokeA14PointSet_VectorType* a)
+{
+return *(uint32_t*)((uint8_t*)a + 16);
+}
+internal static unsafe size_t eeb(FviStrokeA14PointSet_VectorType* a, size_t uiIncrease)
+{
+*(uint32_t*)((uint8_t*)a + 24) = unchecked(uiIncrease);
+return uiIncrease;
+}
+internal static unsafe size_t eec(FviStrokeA14PointSet_VectorType* a)
+{
+return *(uint32_t*)((uint8_t*)a + 24);
+}
+internal static unsafe size_t eef(FviStrokeA14PointSet_VectorType* a)
+{
+return *(uint32_t*)((uint8_t*)a + 12);
+}
+/// <summary>
+/// Counts items by walking the whole sequence, so a one-shot enumerable is used up; the enumerator
+/// is disposed even if iteration throws, and the count wraps past int.MaxValue instead of throwing.
+/// </summary>
+internal static unsafe int32_t eeh(IEnumerable src)
+{
+IEnumerator e;
+int32_t c = 0;
+e = src.GetEnumerator();
+try
+	{
+	while (e.MoveNext())
+		{
+		Object r = e.Current;
+		c = unchecked(c + 1);
+		}
+	}
+finally
+	{
+	IDisposable d = e as IDisposable;
+	if (d != null)
+		{
+		d.Dispose();
+		}
+	}
+return c;
+}
+/// <summary>
+/// Builds a point from the two doubles at offsets 16 and 24 of the native object, read as X then Y.
+/// </summary>
+internal static unsafe CFviPoint eei(CFvPoint* src)
+{
+CFviPoint value = new CFviPoint(*(double*)((uint8_t*)src + 16), *(double*)((uint8_t*)src + 24));
+return value;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static bool eek(SerializationInfo info, string name, [MarshalAs(UnmanagedType.U1)] bool src)
+{
+return (bool)info.GetValue(name, typeof(bool));
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static bool eel(XmlReader reader, string name)
+{
+return (bool)Module1.dqm(reader, name, typeof(bool));
+}
+/// <summary>
+/// Deserializes a bare CFviPoint at the reader's position, with no wrapping element named by the
+/// caller.
+/// </summary>
+internal static CFviPoint eem(XmlReader reader)
+{
+return (CFviPoint)new XmlSerializer(typeof(CFviPoint)).Deserialize(reader);
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static bool een(Object src, CFviPolyline dst)
+{
+if (typeof(IEnumerable<CFviPoint>).IsInstanceOfType(src))
+	{
+	IEnumerable<CFviPoint> srcv = (IEnumerable<CFviPoint>)src;
+	IEnumerator<CFviPoint> e;
+	int32_t p = 0;
+	e = srcv.GetEnumerator();
+	try
+		{
+		while (e.MoveNext())
+			{
+			CFviPoint q = e.Current;
+			int32_t d = p;
+			p = unchecked(p + 1);
+			dst[d] = q;
+			}
+		}
+	finally
+		{
+		if (e != null)
+			{
+			e.Dispose();
+			}
+		}
+	return true;
+	}
+return false;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static bool eeo(Object src, CFviPolyline dst)
+{
+if (typeof(IEnumerable<DPNT_T>).IsInstanceOfType(src))
+	{
+	IEnumerable<DPNT_T> srcv = (IEnumerable<DPNT_T>)src;
+	IEnumerator<DPNT_T> e;
+	int32_t p = 0;
+	e = srcv.GetEnumerator();
+	try
+		{
+		while (e.MoveNext())
+			{
+			DPNT_T q = e.Current;
+			int32_t d = p;
+			CFviPoint t, s = default(CFviPoint);
+			t = s.CopyFrom(q);
+			p = unchecked(p + 1);
+			dst[d] = t;
+			}
+		}
+	finally
+		{
+		if (e != null)
+			{
+			e.Dispose();
+			}
+		}
+	return true;
+	}
+return false;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static bool eep(Object src, CFviPolyline dst)
+{
+if (typeof(IEnumerable<PNT_T>).IsInstanceOfType(src))
+	{
+	IEnumerable<PNT_T> srcv = (IEnumerable<PNT_T>)src;
+	IEnumerator<PNT_T> e;
+	int32_t p = 0;
+	e = srcv.GetEnumerator();
+	try
+		{
+		while (e.MoveNext())
+			{
+			PNT_T q = e.Current;
+			int32_t d = p;
+			CFviPoint t, s = default(CFviPoint);
+			t = s.CopyFrom(q);
+			p = unchecked(p + 1);
+			dst[d] = t;
+			}
+		}
+	finally
+		{
+		if (e != null)
+			{
+			e.Dispose();
+			}
+		}
+	return true;
+	}
+return false;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static bool eeq(Object src, CFviPolyline dst)
+{
+if (typeof(IEnumerable<Point>).IsInstanceOfType(src))
+	{
+	IEnumerable<Point> srcv = (IEnumerable<Point>)src;
+	IEnumerator<Point> e;
+	int32_t p = 0;
+	e = srcv.GetEnumerator();
+	try
+		{
+		while (e.MoveNext())
+			{
+			Point q = e.Current;
+			int32_t d = p;
+			CFviPoint t, s = default(CFviPoint);
+			t = s.CopyFrom(q);
+			p = unchecked(p + 1);
+			dst[d] = t;
+			}
+		}
+	finally
+		{
+		if (e != null)
+			{
+			e.Dispose();
+			}
+		}
+	return true;
+	}
+return false;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static bool eer(Object src, CFviPolyline dst)
+{
+if (typeof(IEnumerable<PointF>).IsInstanceOfType(src))
+	{
+	IEnumerable<PointF> srcv = (IEnumerable<PointF>)src;
+	IEnumerator<PointF> e;
+	int32_t p = 0;
+	e = srcv.GetEnumerator();
+	try
+		{
+		while (e.MoveNext())
+			{
+			PointF q = e.Current;
+			int32_t d = p;
+			CFviPoint t, s = default(CFviPoint);
+			t = s.CopyFrom(q);
+			p = unchecked(p + 1);
+			dst[d] = t;
+			}
+		}
+	finally
+		{
+		if (e != null)
+			{
+			e.Dispose();
+			}
+		}
+	return true;
+	}
+return false;
+}
+[return: MarshalAs(UnmanagedType.U1)]
+internal static bool ees(Object src, CFviPolyline dst)
+{
+if (typeof(IEnumerable<CFviEdgeData>).IsInstanceOfType(src))
+	{
+	IEnumerable<CFviEdgeData> srcv = (IEnumerable<CFviEdgeData>)src;
+	IEnumerator<CFviEdgeData> e;
+	int32_t p = 0;
+	e = srcv.GetEnumerator();
+	try
+		{
+		while (e.MoveNext())
+			{
+			CFviEdgeData q = e.Current;
+			int32_t d = p;
+			CFviPoint t, s = default(CFviPoint);
+			t = s.CopyFrom(q);
+			p = unchecked(p + 1);
+			dst[d] = t;
+			}
+		}
+	finally
+		{
+		if (e != null)
+			{
+			e.Dispose();
+			}
+		}
+	return true;
+	}
+return false;
+}
+internal static unsafe CFviPoint eeu(CFvPoint* src)
+{
+CFviPoint value = new CFviPoint(*(double*)((uint8_t*)src + 16), *(double*)((uint8_t*)src + 24));
+return value;
+}
+}
