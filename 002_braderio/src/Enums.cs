@@ -170,7 +170,8 @@ namespace braderio
   public enum f_curvature_type
   {
     F_CURVATURE_GAUSSIAN = 1,
-    F_CURVATURE_MEAN = 2
+    F_CURVATURE_MEAN = 2,
+    CALC_SCHEIMPFLUG = 3
   }
 
   public enum f_diff_type

@@ -726,7 +726,7 @@ namespace braderio
                 // or 120 bytes. The product is computed in int before the cast, so very large
                 // sizes wrap before reaching the allocator.
                 kern->p = api.fnOAL_calloc(unchecked((SIZE_T)(rows * cols)), unchecked((SIZE_T)8));
-                if (result.pointer == IntPtr.Zero) throw new FvException(f_err.F_ERR_NOMEMORY);
+                if (kern->p == IntPtr.Zero) throw new FvException(f_err.F_ERR_NOMEMORY);
 
                 kern->size_x = cols;
                 kern->size_y = rows;

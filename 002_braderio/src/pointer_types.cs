@@ -1239,8 +1239,7 @@ namespace braderio
 		{
 			get
 			{
-				// This reports the size of the native record, P_COLOR_CHART. alloc sizes its
-				// blocks with F_COLOR_CHART, so the two sizes are taken from different types.
+				// This reports the size of the native record, P_COLOR_CHART.
 				return System.Runtime.InteropServices.Marshal.SizeOf(typeof (P_COLOR_CHART));
 			}
 		}
@@ -1631,10 +1630,8 @@ namespace braderio
 		/// <returns>メモリ</returns>
 		public static F_COLOR_CHART_PTR alloc(int _num)
 		{
-			// The element size comes from Marshal.SizeOf of the managed F_COLOR_CHART. Indexing
-			// and stepping use sizeof(P_COLOR_CHART), so the block covers _num elements only if
-			// the two sizes agree.
-			int size = System.Runtime.InteropServices.Marshal.SizeOf(typeof(F_COLOR_CHART));
+			// Sized by the native record that indexing and stepping use.
+			int size = sizeof(P_COLOR_CHART);
 			nint p = api.fnOAL_calloc((SIZE_T)_num, (SIZE_T)size);
 			return (F_COLOR_CHART_PTR)p;
 		}
