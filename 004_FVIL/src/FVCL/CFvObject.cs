@@ -108,8 +108,8 @@ namespace FVCL
 			{
 				if (id > 0 && id < s_execute.Count) execute = s_execute[id];
 			}
-			// No execute for this record kind: not implemented.
-			return execute == null ? 12 : execute(body);
+			// No execute for this record kind: not supported.
+			return execute == null ? FVIL.ErrorCode.NOT_SUPPORTED : execute(body);
 		}
 	}
 }

@@ -140,10 +140,10 @@ namespace FVIL
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean A_0)
         {
-            // ファイナライザ実行中
-            if (A_0 == false) { this.DisposeUnmanaged(); }
-                // ファイナライザ実行中ではない
-            else { this.DisposeManaged(); }
+            // ファイナライザ実行中ではない
+            if (A_0 == true) { this.DisposeManaged(); }
+            // Both paths free the body; _free_body frees it only once.
+            this.DisposeUnmanaged();
         }
 
         // ---------------------------------------------------------------------
@@ -153,11 +153,8 @@ namespace FVIL
         // ---------------------------------------------------------------------
         public void Dispose()
         {
-            // Dispose(true) runs only DisposeManaged, which re-registers this object for
-            // finalization.
+            // Dispose(true) frees the body; the finalizer is then switched off.
             this.Dispose(true);
-            // SuppressFinalize is called after that re-registration, so the finalizer, the only
-            // path that frees the body, stays switched off.
             GC.SuppressFinalize(this);
         }
 
@@ -181,6 +178,32 @@ namespace FVIL
         private void DisposeUnmanaged()
         {
             this._free_body();
+        }
+
+        // ---------------------------------------------------------------------
+        /// <summary>
+        /// Frees the native body through FVCL.Record.Free, unless DenyDisposeBody (the body then
+        /// belongs to another record). Runs once: the body is cleared first.
+        /// </summary>
+        // ---------------------------------------------------------------------
+        protected internal void _free_body()
+        {
+            IntPtr body = System.Threading.Interlocked.Exchange(ref this.m_Body, IntPtr.Zero);
+            if (body != IntPtr.Zero && this.m_DenyDisposeBody == false)
+            {
+                FVCL.Record.Free(body);
+            }
+        }
+
+        // ---------------------------------------------------------------------
+        /// <summary>
+        /// Reads back what GetObjectData stored.
+        /// </summary>
+        // ---------------------------------------------------------------------
+        [EditorBrowsable(EditorBrowsableState.Advanced)]
+        protected virtual void _Deserialize(SerializationInfo info, StreamingContext context)
+        {
+            this.AllocateOption = info.GetInt32("AllocateOption");
         }
 
         // ---------------------------------------------------------------------
