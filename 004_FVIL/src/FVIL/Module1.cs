@@ -27,10 +27,11 @@ using TP_RESULT_BASE_LIST = System.Collections.Generic.List<braderio.TP_RESULT_B
 using F_GS_RESULT_LIST = System.Collections.Generic.List<braderio.F_GS_RESULT>;
 using DOUBLE = System.Double;
 
-namespace FVIL {
-  using FVIL.MACRO;
-  using FVIL.Data;
-  using braderio;
+// Part of the global Module1 (not FVIL.Module1, which would hide it from FVIL.* code).
+using FVIL;
+using FVIL.MACRO;
+using FVIL.Data;
+using braderio;
 
 partial class Module1{
   /// <summary>
@@ -971,4 +972,3 @@ partial class Module1{
   }
 };
 
-}

@@ -72,7 +72,3 @@ namespace FVIL
         }
     }
 }
-
-namespace FVIL.MP
-{
-}

@@ -1,0 +1,2 @@
+// The project's InternalsVisibleTo item is not emitted while GenerateAssemblyInfo is false.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("FVIL.Tests")]

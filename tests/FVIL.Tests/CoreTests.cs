@@ -1,0 +1,151 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using System.Xml;
+using FVIL;
+using Xunit;
+
+namespace FVIL.Tests
+{
+    public class CoreTests
+    {
+        // A record and wrapper of this test only (no library class is constructible in the core).
+        struct TestRecord
+        {
+            public FVCL.CFvObject Header;
+            public int Value;
+        }
+
+        class TestObject : CFviObject
+        {
+            public TestObject() : base(FVCL.Record.New<TestRecord>()) { }
+        }
+
+        static int s_released;
+
+        static CoreTests()
+        {
+            FVCL.Record.Register<TestRecord>(release: p => s_released++);
+        }
+
+        [Fact]
+        public void ObjectWithoutBodyGetsOneAndFreesItOnce()
+        {
+            int before = s_released;
+            var obj = new TestObject();
+            Assert.True(FVCL.Record.Is<TestRecord>(obj.Body));
+            obj.Dispose();
+            obj.Dispose();
+            Assert.Equal(before + 1, s_released);
+            Assert.Equal(IntPtr.Zero, obj.Body);
+        }
+
+        [Fact]
+        public void DenyDisposeBodyLeavesTheBody()
+        {
+            int before = s_released;
+            var obj = new TestObject();
+            IntPtr body = obj.Body;
+            obj.DenyDisposeBody = true;
+            obj.Dispose();
+            Assert.Equal(before, s_released);
+            FVCL.Record.Free(body);
+            Assert.Equal(before + 1, s_released);
+        }
+
+        [Fact]
+        public void HeaderValuesRoundTripAndInvalidOptionIsError11()
+        {
+            using (var obj = new TestObject())
+            {
+                obj.ErrorCode = ErrorCode.NOT_FOUND;
+                obj.AllocateOption = 1;
+                Assert.Equal(ErrorCode.NOT_FOUND, obj.ErrorCode);
+                Assert.Equal(1, obj.AllocateOption);
+                var e = Assert.Throws<CFviException>(() => obj.AllocateOption = 2);
+                Assert.Equal(11, e.ErrorCode);
+                Assert.Equal(1, obj.AllocateOption);
+            }
+            Assert.Equal(11, Assert.Throws<CFviException>(() => CFviObject.DefaultAllocateOption = -1).ErrorCode);
+            CFviObject.DefaultAllocateOption = 1;
+            try
+            {
+                using (var obj = new TestObject()) Assert.Equal(1, obj.AllocateOption);
+            }
+            finally { CFviObject.DefaultAllocateOption = 0; }
+        }
+
+        [Fact]
+        public void RecordWithoutExecuteIsNotSupported()
+        {
+            using (var obj = new TestObject())
+                Assert.Equal(ErrorCode.NOT_SUPPORTED, FVCL.Record.Execute(obj.Body));
+        }
+
+        [Fact]
+        public void ParallelCountMustBeOneOrMore()
+        {
+            _SetUp.SetParallelNum(1);
+            _SetUp.SetParallelNum(3);
+            Assert.Equal(3, _SetUp.GetParallelNum());
+            Assert.Equal(11, Assert.Throws<CFviException>(() => _SetUp.SetParallelNum(0)).ErrorCode);
+            Assert.Equal(3, _SetUp.GetParallelNum());
+            Assert.Equal(Environment.ProcessorCount, _SetUp.GetProcessorNum());
+        }
+
+        [Fact]
+        public void InitReadsDescriptionsBesideTheDllAndExceptionsUseThem()
+        {
+            string file = Path.Combine(_SetUp.GetDllPath(), "FVIL.CoreTests.xml");
+            File.WriteAllText(file,
+                "<doc><members>" +
+                "<member name=\"F:FVIL.ErrorCode.INVALID_PARAMETER\"><summary>\r\n\tBad\targument </summary></member>" +
+                "<member name=\"F:FVIL.Video.ErrorCode.NOT_FOUND_CAMERA\"><summary>No camera</summary></member>" +
+                "</members></doc>");
+            try
+            {
+                _SetUp.Descriptions = null;
+                _SetUp.InitVisionLibrary();
+                Assert.True(_SetUp.IsSetuped());
+                Assert.Equal("11: Bad argument x=1", new CFviException(11, "f", "x=1").Message);
+                Assert.Equal("No camera", Errors.GetMessage(FVIL.Video.ErrorCode.NOT_FOUND_CAMERA));
+                Assert.Equal("", Errors.GetMessage(-5));
+                Assert.Equal(0, _SetUp.ExitVisionLibrary());
+                Assert.False(_SetUp.IsSetuped());
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void LicenceAndTrialChecksRefuse()
+        {
+            Assert.Equal(ErrorCode.LICENSE_ERROR, _SetUp.CheckVisionLibrary(0, 0));
+            Assert.Equal(ErrorCode.LICENSE_ERROR, _SetUp.CheckTrialPeriod());
+        }
+
+        [Fact]
+        public void XmlElementValuesRoundTrip()
+        {
+            var sb = new StringBuilder();
+            using (var w = XmlWriter.Create(sb, new XmlWriterSettings { OmitXmlDeclaration = true }))
+            {
+                w.WriteStartElement("R");
+                w.WriteElementValue("N", 7);
+                w.WriteElementValue("E", DayOfWeek.Friday);
+                w.WriteElementValue("C", Color.FromArgb(1, 2, 3, 4));
+                w.WriteElementValue("Rect", new Rectangle(1, 2, 3, 4));
+                w.WriteEndElement();
+            }
+            using (var r = XmlReader.Create(new StringReader(sb.ToString())))
+            {
+                r.MoveToContent();
+                r.ReadStartElement("R");
+                Assert.Equal(7, r.ReadElementValue("N", typeof(int)));
+                Assert.Equal(DayOfWeek.Friday, r.ReadElementValue("E", typeof(DayOfWeek)));
+                Assert.Equal(Color.FromArgb(1, 2, 3, 4), r.ReadElementValue("C", typeof(Color)));
+                Assert.Equal(new Rectangle(1, 2, 3, 4), r.ReadElementRectangle("Rect"));
+            }
+        }
+    }
+}
