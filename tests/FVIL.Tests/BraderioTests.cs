@@ -5,6 +5,8 @@ using Xunit;
 
 namespace FVIL.Tests
 {
+    using Math = System.Math;
+
     public unsafe class BraderioTests
     {
         const int UC8 = (int)f_imgtype.F_IMG_UC8;
@@ -69,7 +71,6 @@ namespace FVIL.Tests
             api.fnFIE_img_clear(h, 9);
             Assert.Equal(9, Marshal.ReadByte(buf, 15));
             Assert.Equal(0, api.fnFIE_free_object(h));
-            Marshal.WriteByte(buf, 0, 1);   // still the caller's
             Marshal.FreeHGlobal(buf);
         }
 
