@@ -119,7 +119,7 @@ namespace FVIL
                 // A file in a subfolder named after the current culture takes priority, e.g.
                 // "dir\ja-JP\FVIL.xml" instead of "dir\FVIL.xml".
                 string culturepath = Path.Combine(Path.Combine(dir, culture.Name), name);
-                if (File.Exists(culturepath))
+                if (System.IO.File.Exists(culturepath))
                 {
                     filename = culturepath;
                 }

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using System.Drawing;
 using braderio;
 
-namespace DRAVELIN.Data
+namespace FVIL.Data
 {
     public class CFviPixelScanner : ICloneable, IFviCopyable, System.IDisposable
     {
@@ -108,7 +108,7 @@ namespace DRAVELIN.Data
                     }
                     // Every scanner starts in DWORD bit order for binary data. Callers must set
                     // ByteOrder explicitly when the buffer packs eight pixels per byte.
-                    this.BinaryFormat = DRAVELIN.BinaryFormat.DwordOrder;
+                    this.BinaryFormat = BinaryFormat.DwordOrder;
                 }
                 else
                 {
@@ -192,7 +192,7 @@ namespace DRAVELIN.Data
 
                     //画像の情報を抜き取る
                     int dummy = 0;
-                    DRAVELIN.ImageType code;
+                    ImageType code;
                     // Maps the library's numeric type codes to ImageType. Codes not listed,
                     // including 10, throw.
                     switch (api.fnFIE_img_get_type(hRoot))
