@@ -348,19 +348,13 @@ namespace braderio
     {
         public T1 Value1;
         public T2 Value2;
-
-        public ValuePair(T1 value1, T2 value2)
-        {
-            Value1 = value1;
-            Value2 = value2;
-        }
     }
 
     /// <summary>
     /// Handle of an image object of the library (points to its object header).
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    public struct FHANDLE : IEquatable<FHANDLE>
+    public struct FHANDLE
     {
         private IntPtr handle;
 
@@ -369,7 +363,6 @@ namespace braderio
             handle = ptr;
         }
 
-        public bool Equals(FHANDLE other) => handle == other.handle;
         public override bool Equals(object obj) => obj is FHANDLE h && h.handle == handle;
         public override int GetHashCode() => handle.GetHashCode();
 

@@ -47,8 +47,10 @@ namespace braderio
 
         private static unsafe void Zero(IntPtr p, long bytes)
         {
-            byte* b = (byte*)p;
-            for (long i = 0; i < bytes; i++) b[i] = 0;
+            ulong* w = (ulong*)p;
+            long i = 0;
+            for (; i < bytes / 8; i++) w[i] = 0;
+            for (i *= 8; i < bytes; i++) ((byte*)p)[i] = 0;
         }
 
         public static int fnFIE_setup()
