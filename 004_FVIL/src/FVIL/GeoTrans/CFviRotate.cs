@@ -267,6 +267,11 @@ public virtual CFviAngle Angle
 	    return _result;
 	}
     } //get
+    set {
+	unsafe {
+	    if ( ! FvclNative.RotateSetAngle( _fvcl(), value.Degree ) ) throw new CFviException( 11, "FVIL::GeoTrans::CFviRotate::Angle::set" );
+	}
+    } //set
 } //Angle
 
 [CategoryAttribute("Parameter")]
@@ -289,6 +294,11 @@ public virtual CFviPoint Axis
 	    return _result;
 	}
     } //get
+    set {
+	unsafe {
+	    if ( ! FvclNative.RotateSetAxis( _fvcl(), value.X, value.Y ) ) throw new CFviException( 11, "FVIL::GeoTrans::CFviRotate::Axis::set" );
+	}
+    } //set
 } //Axis
 
 [CategoryAttribute("Parameter")]
@@ -309,6 +319,11 @@ public virtual CFviPoint Shift
 	    return _result;
 	}
     } //get
+    set {
+	unsafe {
+	    if ( ! FvclNative.RotateSetShift( _fvcl(), value.X, value.Y ) ) throw new CFviException( 11, "FVIL::GeoTrans::CFviRotate::Shift::set" );
+	}
+    } //set
 } //Shift
 
 #endregion

@@ -63,7 +63,7 @@ namespace FVIL.GeoTrans
 		protected CFviMatrix m_Matrix;
 
 		/// <summary>
-		/// The matrix is a view into the native body at byte offset 48, not a separate object, so
+		/// The matrix is a view into the native body (its Matrix field), not a separate object, so
 		/// DenyDisposeBody stops it freeing memory owned by this transform. Edits through Matrix
 		/// change the native transform directly.
 		/// </summary>
@@ -72,7 +72,7 @@ namespace FVIL.GeoTrans
 			ResizeSrcImages(1);
 			ResizeDstImages(2);
 			IntPtr body = this.Body;
-			CFviMatrix cFviMatrix = new CFviMatrix(new IntPtr((void*)((byte*)((void*)body) + 48L)));
+			CFviMatrix cFviMatrix = new CFviMatrix(new IntPtr(&((CFvAffine*)((void*)body))->Matrix));
 			this.m_Matrix = cFviMatrix;
 			cFviMatrix.DenyDisposeBody = true;
 		}

@@ -55,7 +55,7 @@ namespace FVIL.GeoTrans
 		protected CFviMatrix m_Matrix;
 
 		/// <summary>
-		/// The matrix views the native body at offset 48 and must not free it, hence
+		/// The matrix views the native body (its Matrix field) and must not free it, hence
 		/// DenyDisposeBody; its lifetime is bound to this object.
 		/// </summary>
 		internal unsafe void _Constructor()
@@ -63,7 +63,7 @@ namespace FVIL.GeoTrans
 			ResizeSrcImages(1);
 			ResizeDstImages(2);
 			IntPtr body = this.Body;
-			CFviMatrix cFviMatrix = new CFviMatrix(new IntPtr((void*)((byte*)((void*)body) + 48L)));
+			CFviMatrix cFviMatrix = new CFviMatrix(new IntPtr(&((CFvPerspective*)((void*)body))->Matrix));
 			this.m_Matrix = cFviMatrix;
 			cFviMatrix.DenyDisposeBody = true;
 		}

@@ -87,8 +87,6 @@ namespace FVIL.PolarTrans
       // is not this type, and a null argument reaches the base call before any field here changes.
       base.CopyFrom(@object);
       CFviPolarTransParam _object = (CFviPolarTransParam)@object;
-      // OriginIn, OriginOut, StartAngle and RangeAngle expose only getters, so these assignments
-      // rely on setters declared in another part of this partial class.
       this.OriginIn = _object.OriginIn;
       this.Width = _object.Width;
       this.Height = _object.Height;
@@ -181,7 +179,8 @@ namespace FVIL.PolarTrans
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.OriginIn")]
     public virtual CFviPoint OriginIn
-    { get { unsafe {FVCL.Data.CFvPoint* point = Module1.jdn(_fvcl()); return new CFviPoint(*(double*)((byte*)point + 16), *(double*)((byte*)point + 24));} } }
+    { get { unsafe {FVCL.Data.CFvPoint* point = Module1.jdn(_fvcl()); return new CFviPoint(*(double*)((byte*)point + 16), *(double*)((byte*)point + 24));} }
+      set { unsafe {if (!Module1.jdm(_fvcl(), value.X, value.Y)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::OriginIn::set");}} } }
   /// <summary>切り出し矩形の幅を格納するメンバです。</summary>
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.Width")]
@@ -208,7 +207,8 @@ namespace FVIL.PolarTrans
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.OriginOut")]
     public virtual CFviPoint OriginOut
-    { get { unsafe {FVCL.Data.CFvPoint* point = Module1.jdh(_fvcl()); return new CFviPoint(*(double*)((byte*)point + 16), *(double*)((byte*)point + 24));} } }
+    { get { unsafe {FVCL.Data.CFvPoint* point = Module1.jdh(_fvcl()); return new CFviPoint(*(double*)((byte*)point + 16), *(double*)((byte*)point + 24));} }
+      set { unsafe {if (!Module1.jdg(_fvcl(), value.X, value.Y)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::OriginOut::set");}} } }
   /// <summary>中心（OriginIn）から切り出し矩形までの距離を格納するメンバです。</summary>
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.Radius")]
@@ -222,12 +222,14 @@ namespace FVIL.PolarTrans
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.StartAngle")]
     public virtual CFviAngle StartAngle
-    { get { unsafe {FVCL.Data.CFvAngle* body = Module1.jdd(_fvcl()); return new CFviAngle(Module1.hgk(body));} } }
+    { get { unsafe {FVCL.Data.CFvAngle* body = Module1.jdd(_fvcl()); return new CFviAngle(Module1.hgk(body));} }
+      set { unsafe {if (!Module1.jdc(_fvcl(), value.Degree)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::StartAngle::set");}} } }
   /// <summary>切り出し矩形が中心に対してx軸の正の方向となす角度を格納するメンバです。</summary>
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.RangeAngle")]
     public virtual CFviAngle RangeAngle
-    { get { unsafe {FVCL.Data.CFvAngle* body = Module1.jdb(_fvcl()); return new CFviAngle(Module1.hgk(body));} } }
+    { get { unsafe {FVCL.Data.CFvAngle* body = Module1.jdb(_fvcl()); return new CFviAngle(Module1.hgk(body));} }
+      set { unsafe {if (!Module1.jda(_fvcl(), value.Degree)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::RangeAngle::set");}} } }
   /// <summary>変換先画像の座標系出力モード</summary>
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.CoordinateMode")]
