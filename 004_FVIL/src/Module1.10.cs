@@ -12,14 +12,6 @@ using System.Runtime.InteropServices;
 
 internal partial class Module1
 {
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* AllocateBlock(uint count, uint size);
-
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void FreeBlock(void* block);
-
     /// <summary>
     /// 配列→構造体配列の暗黙的型変換
     /// (src：short型の配列→dst：FLOAT_ARRAY型の構造体配列)
@@ -524,7 +516,7 @@ internal partial class Module1
         {
             // Requests uiMaxCount elements of 32 bytes each. For example, a capacity of 10 asks
             // for 320 bytes.
-            p = AllocateBlock(uiMaxCount, 32);
+            p = hcz(uiMaxCount, 32);
             (*((int*)(((byte*)(a)) + 28))) = ((int)(p));
             // The pointer is stored before this null check, so a failed allocation leaves the
             // stored pointer at 0. The size at offset 16 then keeps the 0 set by Release.
@@ -552,7 +544,7 @@ internal partial class Module1
         {
             // Only a nonzero buffer that is not attached is freed. An attached buffer belongs to
             // whoever supplied it.
-            FreeBlock(((void*)(buffer)));
+            hed(((void*)(buffer)));
         }
         (*((int*)(((byte*)(a)) + 28))) = 0;
         (*((int*)(((byte*)(a)) + 12))) = 0;
@@ -1126,7 +1118,7 @@ internal partial class Module1
         {
             // Elements are 4 bytes each here, against 32 in the FVCL.pn overload. For example, a
             // capacity of 10 requests 40 bytes.
-            p = AllocateBlock(uiMaxCount, 4);
+            p = hcz(uiMaxCount, 4);
             (*((int*)(((byte*)(a)) + 28))) = ((int)(p));
             // The pointer is stored before this check, so a failed allocation leaves 0 at offset
             // 28 and the size stays 0.
@@ -1188,8 +1180,8 @@ internal partial class Module1
         if (((buffer != 0)
                     && ((*(((byte*)(a)) + 32)) == 0)))
         {
-            // Only an owned buffer, meaning nonzero and not attached, is passed to FreeBlock.
-            FreeBlock(((void*)(buffer)));
+            // Only an owned buffer, meaning nonzero and not attached, is passed to hed.
+            hed(((void*)(buffer)));
         }
         (*((int*)(((byte*)(a)) + 28))) = 0;
         (*((int*)(((byte*)(a)) + 12))) = 0;

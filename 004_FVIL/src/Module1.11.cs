@@ -22,16 +22,6 @@ using FVIL.QR;
 
 internal partial class Module1
 {
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void* hcz(uint p0, uint p1);
-
-	[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void hed(void* p0);
-
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool gmm(object src, PNT_T_ARRAY dst)
 	{

@@ -7,14 +7,6 @@ using System.Xml.Serialization;
 
 internal partial class Module1
 {
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* AllocateZeroed(uint count, uint size);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void FreeMemory(void* buffer);
-
     /// <summary>
     /// Copies every element of src into dst starting at index 0. Returns false without writing
     /// anything when src is not a sequence of double. dst must have room for every element; no
@@ -181,7 +173,7 @@ internal partial class Module1
             // Allocates size elements of 4 bytes each, zero-filled. The pointer is stored before
             // the null check, so on failure offset 28 holds 0 and capacity is left at 0 by the
             // earlier Release.
-            void* buffer = AllocateZeroed(size, 4u);
+            void* buffer = hcz(size, 4u);
             *(int*)((byte*)array + 28) = (int)buffer;
             if (buffer == null)
             {
@@ -267,7 +259,7 @@ internal partial class Module1
         uint buffer = (uint)*(int*)((byte*)array + 28);
         if (buffer != 0u && *((byte*)array + 32) == 0)
         {
-            FreeMemory((void*)buffer);
+            hed((void*)buffer);
         }
         *(int*)((byte*)array + 28) = 0;
         *(int*)((byte*)array + 12) = 0;
@@ -382,7 +374,7 @@ internal partial class Module1
         if (size != 0u)
         {
             // Element size is 2 bytes for this type.
-            void* buffer = AllocateZeroed(size, 2u);
+            void* buffer = hcz(size, 2u);
             *(int*)((byte*)array + 28) = (int)buffer;
             if (buffer == null)
             {
@@ -398,7 +390,7 @@ internal partial class Module1
         uint buffer = (uint)*(int*)((byte*)array + 28);
         if (buffer != 0u && *((byte*)array + 32) == 0)
         {
-            FreeMemory((void*)buffer);
+            hed((void*)buffer);
         }
         *(int*)((byte*)array + 28) = 0;
         *(int*)((byte*)array + 12) = 0;
@@ -656,7 +648,7 @@ internal partial class Module1
         if (size != 0u)
         {
             // Element size is 2 bytes, which matches the size of a C# char.
-            void* buffer = AllocateZeroed(size, 2u);
+            void* buffer = hcz(size, 2u);
             *(int*)((byte*)array + 28) = (int)buffer;
             if (buffer == null)
             {
@@ -672,7 +664,7 @@ internal partial class Module1
         uint buffer = (uint)*(int*)((byte*)array + 28);
         if (buffer != 0u && *((byte*)array + 32) == 0)
         {
-            FreeMemory((void*)buffer);
+            hed((void*)buffer);
         }
         *(int*)((byte*)array + 28) = 0;
         *(int*)((byte*)array + 12) = 0;

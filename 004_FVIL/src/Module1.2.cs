@@ -263,7 +263,7 @@ internal unsafe partial class Module1
 		adrs = (uint)*(int*)(p + NativeBufferOffset);
 		if (0u != adrs)
 		{
-			hbq(adrs);
+			hed(adrs);
 			*(int*)(p + NativeBufferOffset) = 0;
 		}
 		*(int*)(p + NativeCountOffset) = 0;

@@ -10,15 +10,6 @@ using braderio;
 
 internal partial class Module1
 {
-    #region ネイティブ呼び出し
-    /// <summary>
-    /// 角度（ラジアン）の取得
-    /// </summary>
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe double GetAngleRadian(FVCL.Data.CFvAngle* angle);
-    #endregion
-
     #region 配列
     internal static unsafe FVCL.cr* GetArrayBody(FVCL.cp* owner)
     {
@@ -312,9 +303,9 @@ internal partial class Module1
         CFviRectangle rect = default(CFviRectangle);
         rect.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
         rect.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
-        // The pointer handed to GetAngleRadian must address the embedded angle itself, which is
+        // The pointer handed to hgk must address the embedded angle itself, which is
         // why the offset is added before the cast.
-        rect.Angle = new CFviAngle(GetAngleRadian((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        rect.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
         rect.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
         return rect;
     }
@@ -329,7 +320,7 @@ internal partial class Module1
         CFviRectangle rect = default(CFviRectangle);
         rect.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
         rect.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
-        rect.Angle = new CFviAngle(GetAngleRadian((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        rect.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
         rect.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
         return rect;
     }
@@ -339,7 +330,7 @@ internal partial class Module1
         CFviRectangle rect = default(CFviRectangle);
         rect.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
         rect.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
-        rect.Angle = new CFviAngle(GetAngleRadian((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        rect.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
         rect.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
         return rect;
     }
@@ -355,7 +346,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CFviAngle FromNativeE(FVCL.Data.CFvAngle* src)
     {
-        return new CFviAngle(GetAngleRadian(src));
+        return new CFviAngle(hgk(src));
     }
 
     internal static unsafe CFviPoint FromNativeE(FVCL.Data.CFvPoint* src)
@@ -365,7 +356,7 @@ internal partial class Module1
 
     internal static unsafe CFviAngle FromNativeF(FVCL.Data.CFvAngle* src)
     {
-        return new CFviAngle(GetAngleRadian(src));
+        return new CFviAngle(hgk(src));
     }
 
     internal static unsafe CFviPoint FromNativeF(FVCL.Data.CFvPoint* src)
@@ -380,7 +371,7 @@ internal partial class Module1
 
     internal static unsafe CFviAngle FromNativeH(FVCL.Data.CFvAngle* src)
     {
-        return new CFviAngle(GetAngleRadian(src));
+        return new CFviAngle(hgk(src));
     }
 
     internal static unsafe CFviPoint FromNativeH(FVCL.Data.CFvPoint* src)

@@ -27,16 +27,6 @@ using FVIL.QR;
 
 internal partial class Module1
 {
-	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true, EntryPoint = "")]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal unsafe static extern void* hcz(uint count, uint elementSize);
-
-	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, SetLastError = true, EntryPoint = "")]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	internal unsafe static extern double hgk(CFvAngle* angle);
-
 	/// <summary>
 	/// Each copier returns false without touching dst when src is not a sequence of its item type.
 	/// Items are written by index from zero, so dst has to take index count minus one. Entries past

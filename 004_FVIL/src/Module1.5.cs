@@ -20,12 +20,6 @@ using braderio;
 
 internal partial class Module1
 {
-    [DllImport("@LOCAL_Import_7", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal extern static unsafe void hed(void* p0);
-    [DllImport("@LOCAL_Import_7", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-    internal extern static unsafe double hgk(CFvAngle* p0);
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool fae(du* a, int id, void** val)
     {

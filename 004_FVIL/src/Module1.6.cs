@@ -14,20 +14,6 @@ using FVIL.Edge;
 
 internal unsafe partial class Module1
 {
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void hbq(void* ptr);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void* hbs(uint size);
-
-    [DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern double hgk(FVCL.Data.CFvAngle* angle);
-
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool fen(object src,
                              CFviEdgeResultI32      dst)
@@ -471,7 +457,7 @@ internal unsafe partial class Module1
         uint data = (uint)*(int*)((byte*)buffer + 28);
         if (data != 0u)
         {
-            hbq((void*)data);
+            hed((void*)data);
             *(int*)((byte*)buffer + 28) = 0;
         }
         *(int*)((byte*)buffer + 12) = 0;

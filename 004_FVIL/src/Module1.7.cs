@@ -6,24 +6,6 @@ using System.Xml;
 
 internal partial class Module1
 {
-	/// <summary>
-	/// Frees blocks from hbs. Both are called with the Cdecl convention.
-	/// </summary>
-	[DllImport("", EntryPoint = "FviFree", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe extern void hbq(void* p0);
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe extern void* hbs(uint p0);
-	/// <summary>
-	/// ThisCall: the angle pointer is passed as the object, so it must point at a real native
-	/// angle.
-	/// </summary>
-	[DllImport("", EntryPoint = "FviGetRadianAngle", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-	[System.Security.SuppressUnmanagedCodeSecurity]
-	internal static unsafe extern double hgk(FVCL.Data.CFvAngle* p0);
 	
 	/// <summary>
 	/// Copies only the two ints at offsets 12 and 16. Every other byte of self stays as it was, and
@@ -456,7 +438,7 @@ internal partial class Module1
 		System.UInt32 num = (uint)(*(int*)((byte*)self + 28L/(sizeof(byte))));
 		if (num != 0u)
 		{
-			hbq((void*)num);
+			hed((void*)num);
 			*(int*)((byte*)self + 28L/(sizeof(byte))) = 0;
 		}
 		*(int*)((byte*)self + 12L/(sizeof(byte))) = 0;

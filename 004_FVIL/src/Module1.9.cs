@@ -5,18 +5,6 @@ using System.Security;
 
 internal partial class Module1
 {
-    #region private: Module
-
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-    [SuppressUnmanagedCodeSecurity()]
-    unsafe internal static extern void* hcz(UInt32 p0, UInt32 p1);
-
-    [DllImport("", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-    [SuppressUnmanagedCodeSecurity()]
-    unsafe internal static extern void hed(void* p0);
-
-    #endregion
-
     #region DPNT
 
     // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviQRDataのコレクション)

@@ -1,4 +1,8 @@
-// CFvObject header thunks (CFviObject.ErrorCode, AllocateOption, DefaultAllocateOption).
+// CFvObject header thunks (CFviObject.ErrorCode, AllocateOption, DefaultAllocateOption) and the
+// C heap calls (calloc, malloc, free) that the record code uses.
+using System;
+using System.Runtime.InteropServices;
+
 internal unsafe partial class Module1
 {
 	internal static int hfg(FVCL.CFvObject* a)
@@ -29,5 +33,36 @@ internal unsafe partial class Module1
 		if (value != 0 && value != 1) return false;
 		FVCL.Record.DefaultAllocateOption = value;
 		return true;
+	}
+
+	/// <summary>calloc: count * size zeroed bytes; null when that size cannot be had.</summary>
+	internal static void* hcz(uint count, uint size)
+	{
+		ulong bytes = (ulong)count * size;
+		if (bytes > uint.MaxValue) return null;
+		void* p = hbs((uint)bytes);
+		if (p != null)
+		{
+			byte* b = (byte*)p;
+			for (ulong i = 0; i < bytes; i++) b[i] = 0;
+		}
+		return p;
+	}
+	/// <summary>malloc: size bytes; null when they cannot be had.</summary>
+	internal static void* hbs(uint size)
+	{
+		try
+		{
+			return (void*)Marshal.AllocHGlobal(new IntPtr((long)size));
+		}
+		catch (OutOfMemoryException)
+		{
+			return null;
+		}
+	}
+	/// <summary>free: a block from hcz or hbs (null is ignored).</summary>
+	internal static void hed(void* block)
+	{
+		if (block != null) Marshal.FreeHGlobal((IntPtr)block);
 	}
 }
