@@ -340,6 +340,25 @@ namespace FVIL.Data
 			return CFviPoint.DataID;
 		}
 
+		/// <summary>Takes the coordinates of a point, edge, size or another CFviPoint; returns the result.</summary>
+		public CFviPoint CopyFrom(object src)
+		{
+			switch (src)
+			{
+				case CFviPoint p: this = p; break;
+				case braderio.DPNT_T p: this = new CFviPoint(p); break;
+				case braderio.PNT_T p: this = new CFviPoint(p); break;
+				case braderio.DEDGE_T p: this = new CFviPoint(p); break;
+				case braderio.F_DEDGE p: this = new CFviPoint(p); break;
+				case braderio.F_EDGE p: this = new CFviPoint(p); break;
+				case PointF p: this = new CFviPoint(p); break;
+				case System.Drawing.Point p: this = new CFviPoint(p); break;
+				case Size p: this = new CFviPoint(p); break;
+				default: throw new CFviException(ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviPoint::CopyFrom");
+			}
+			return this;
+		}
+
 		public override int GetHashCode()
 		{
 			return 0;
@@ -1247,7 +1266,7 @@ namespace FVIL
 	/// Here Math is only a holder for static helpers. Code in the FVIL namespaces that writes Math
 	/// gets this class, not System.Math, so System members need the full name, as Pi does.
 	/// </summary>
-	public abstract class Math
+	public abstract partial class Math
 	{
 		public static readonly double Pi = System.Math.PI;
 		/// <summary>
