@@ -604,6 +604,10 @@ namespace FVIL.Data
 		[CFviDescription("P:FVIL.Data.CFviImage.Window")]
 		public virtual unsafe Rectangle Window
 		{
+			get
+			{
+				return NativeMethods.GetWindow(_fvcl());
+			}
 			set
 			{
 				int x = value.X;
