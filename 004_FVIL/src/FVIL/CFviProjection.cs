@@ -16,8 +16,7 @@ namespace FVIL
 	public partial class CFviProjection : CFviImageParser
 	{
 		/// <summary>
-		/// Stored as a 32-bit int at byte offset 48 of the native body; the offset must match the
-		/// native layout exactly.
+		/// Stored as a 32-bit int field of the native body.
 		/// </summary>
 		[CFviDescription("P:FVIL.Measure.CFviProjection.Channel")]
 		[Category("Parameter")]
@@ -25,16 +24,16 @@ namespace FVIL
 		{
 			get
 			{
-				return *(int*)((byte*)Body.ToPointer() + 48);
+				return _fvcl()->Channel;
 			}
 			set
 			{
-				*(int*)((byte*)Body.ToPointer() + 48) = value;
+				_fvcl()->Channel = value;
 			}
 		}
 
 		/// <summary>
-		/// The enum is stored as a 32-bit int at offset 52, so any value cast to Direction is
+		/// The enum is stored as a 32-bit int field, so any value cast to Direction is
 		/// written without a range check.
 		/// </summary>
 		[CFviDescription("P:FVIL.Measure.CFviProjection.Direction")]
@@ -43,11 +42,11 @@ namespace FVIL
 		{
 			get
 			{
-				return (Direction)(*(int*)((byte*)Body.ToPointer() + 52));
+				return (Direction)_fvcl()->Direction;
 			}
 			set
 			{
-				*(int*)((byte*)Body.ToPointer() + 52) = (int)value;
+				_fvcl()->Direction = (int)value;
 			}
 		}
 
@@ -63,18 +62,18 @@ namespace FVIL
 			{
 				return m_Result;
 			}
-			// Setting Result also writes the native pointer at offset 56, so the native object
+			// Setting Result also writes the native result pointer, so the native object
 			// always points at the current managed result, or at null when the value is null.
 			set
 			{
 				m_Result = value;
 				if (value is null)
 				{
-					*(void**)((byte*)Body.ToPointer() + 56) = null;
+					_fvcl()->Result = null;
 				}
 				else
 				{
-					*(void**)((byte*)Body.ToPointer() + 56) = m_Result._fvcl();
+					_fvcl()->Result = m_Result._fvcl();
 				}
 			}
 		}
@@ -165,7 +164,7 @@ namespace FVIL
 			Channel = From.Channel;
 			this.Direction = From.Direction;
 			// FviInterop.Copy's return value is assigned back through the Result setter, so the
-			// native pointer at offset 56 follows whichever object it returns.
+			// native result pointer follows whichever object it returns.
 			Result = FviInterop.Copy(From.Result, Result);
 			return this;
 		}

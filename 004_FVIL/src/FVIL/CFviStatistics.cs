@@ -16,8 +16,7 @@ namespace FVIL
 	public partial class CFviStatistics : CFviImageParser
 	{
 		/// <summary>
-		/// The statistics are doubles at offsets 48, 56, 64, 72 and 80, eight bytes apart, and they
-		/// must match the native layout.
+		/// The statistics are fields of the native record.
 		/// </summary>
 		[CFviDescription("P:FVIL.Measure.CFviStatistics.Average")]
 		[Category("OUT")]
@@ -26,11 +25,11 @@ namespace FVIL
 		{
 			get
 			{
-				return *(double*)((byte*)Body.ToPointer() + 48);
+				return _fvcl()->Average;
 			}
 			set
 			{
-				*(double*)((byte*)Body.ToPointer() + 48) = value;
+				_fvcl()->Average = value;
 			}
 		}
 
@@ -41,11 +40,11 @@ namespace FVIL
 		{
 			get
 			{
-				return *(double*)((byte*)Body.ToPointer() + 56);
+				return _fvcl()->Sigma2;
 			}
 			set
 			{
-				*(double*)((byte*)Body.ToPointer() + 56) = value;
+				_fvcl()->Sigma2 = value;
 			}
 		}
 
@@ -56,11 +55,11 @@ namespace FVIL
 		{
 			get
 			{
-				return *(double*)((byte*)Body.ToPointer() + 64);
+				return _fvcl()->StdDev;
 			}
 			set
 			{
-				*(double*)((byte*)Body.ToPointer() + 64) = value;
+				_fvcl()->StdDev = value;
 			}
 		}
 
@@ -71,11 +70,11 @@ namespace FVIL
 		{
 			get
 			{
-				return *(double*)((byte*)Body.ToPointer() + 72);
+				return _fvcl()->Skewness;
 			}
 			set
 			{
-				*(double*)((byte*)Body.ToPointer() + 72) = value;
+				_fvcl()->Skewness = value;
 			}
 		}
 
@@ -86,11 +85,11 @@ namespace FVIL
 		{
 			get
 			{
-				return *(double*)((byte*)Body.ToPointer() + 80);
+				return _fvcl()->Kurtosis;
 			}
 			set
 			{
-				*(double*)((byte*)Body.ToPointer() + 80) = value;
+				_fvcl()->Kurtosis = value;
 			}
 		}
 		/// <summary>

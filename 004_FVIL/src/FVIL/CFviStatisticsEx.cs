@@ -16,7 +16,7 @@ namespace FVIL
 	public partial class CFviStatisticsEx : CFviImageParser
 	{
 		/// <summary>
-		/// The channel is a 32-bit int at offset 48 of the native body.
+		/// The channel is a 32-bit int field of the native body.
 		/// </summary>
 		[CFviDescription("P:FVIL.Measure.CFviStatisticsEx.Channel")]
 		[Category("Parameter")]
@@ -24,11 +24,11 @@ namespace FVIL
 		{
 			get
 			{
-				return *(int*)((byte*)Body.ToPointer() + 48);
+				return _fvcl()->Channel;
 			}
 			set
 			{
-				*(int*)((byte*)Body.ToPointer() + 48) = value;
+				_fvcl()->Channel = value;
 			}
 		}
 
@@ -216,7 +216,7 @@ namespace FVIL
 		}
 
 		/// <summary>
-		/// After the base load, the native Statistics struct at offset 56 is copied into the
+		/// After the base load, the native Statistics struct of the record is copied into the
 		/// managed Result. Result is managed-only, so this copy is what refreshes it.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -225,7 +225,7 @@ namespace FVIL
 			base.LoadFromBody();
 			{
 				var ptr = (FVCL.Measure.CFvStatisticsEx*)Body.ToPointer();
-				Statistics.copy_from_fvcl(Result, (FVCL.Statistics*)((byte*)ptr + 56));
+				Statistics.copy_from_fvcl(Result, &ptr->Result);
 			}
 		}
 		public override void Execute()

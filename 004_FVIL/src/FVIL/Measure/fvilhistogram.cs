@@ -831,8 +831,8 @@ namespace FVIL.Measure
       get
       {
         byte* _this = (byte*)Body;
-        // Window is read from a fixed offset of 32 in the native object and has no setter here.
-        return Module1.fhx((FVCL.Data.CFvRectangle*)(_this + 32));
+        // Window is read from the native object and has no setter here.
+        return Module1.fhx(&((FVCL.Measure.CFvProjectionResult*)_this)->Window);
       }
     }
 
@@ -843,14 +843,14 @@ namespace FVIL.Measure
       get
       {
         byte* position = (byte*)Body;
-        // Direction is a raw 32-bit integer at offset 168; the setter writes any value without a
+        // Direction is a raw 32-bit integer field; the setter writes any value without a
         // range check.
-        return (FVIL.Measure.Direction)(*(Int32*)(position + 168));
+        return (FVIL.Measure.Direction)((FVCL.Measure.CFvProjectionResult*)position)->Direction;
       }
       set
       {
         byte* position = (byte*)Body;
-        *(Int32*)(position + 168) = (int)value;
+        ((FVCL.Measure.CFvProjectionResult*)position)->Direction = (int)value;
       }
     }
 
