@@ -7,6 +7,9 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
+using FVIL;
+using FVIL.Data;
+using FVIL.Filter;
 
 
 
@@ -242,7 +245,7 @@ namespace DRAVELIN
             /// Returns the native check result for a source image as an int, without throwing;
             /// callers must interpret the code themselves.
             /// </summary>
-            public static unsafe int CheckValidity(DRAVELIN.Data.CFviImage src)
+            public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
             {
                 return Module1.inu(src._fvcl());
             }

@@ -7,6 +7,9 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
+using FVIL;
+using FVIL.Data;
+using FVIL.Filter;
 
 
 
@@ -226,7 +229,7 @@ namespace DRAVELIN
             /// Returns the native validity code for a source image; the method itself does not
             /// throw on a bad image.
             /// </summary>
-            public static unsafe int CheckValidity(DRAVELIN.Data.CFviImage src)
+            public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
             {
                 return Module1.ioa(src._fvcl());
             }

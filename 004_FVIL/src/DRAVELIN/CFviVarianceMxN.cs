@@ -7,6 +7,9 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
+using FVIL;
+using FVIL.Data;
+using FVIL.Filter;
 
 
 
@@ -236,7 +239,7 @@ namespace DRAVELIN
             /// Reads the native image pointer directly from Body and returns the check code without
             /// throwing.
             /// </summary>
-            public static unsafe int CheckValidity(DRAVELIN.Data.CFviImage src)
+            public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
             {
                 return Module1.ioc((FVCL.Data.CFvImage*)((IntPtr)src.Body).ToPointer());
             }

@@ -8,6 +8,9 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
+using FVIL;
+using FVIL.Data;
+using FVIL.Filter;
 
 
 
@@ -230,7 +233,7 @@ namespace DRAVELIN
             /// <summary>
             /// Returns the native check code for the source image.
             /// </summary>
-            public static unsafe int CheckValidity(DRAVELIN.Data.CFviImage src)
+            public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
             {
                 return Module1.iof((FVCL.Data.CFvImage*)((IntPtr)src.Body).ToPointer());
             }
@@ -239,7 +242,7 @@ namespace DRAVELIN
             /// Checks a destination image separately from the source, because the requirements for
             /// each can differ.
             /// </summary>
-            public static unsafe int CheckValidityDst(DRAVELIN.Data.CFviImage dst)
+            public static unsafe int CheckValidityDst(FVIL.Data.CFviImage dst)
             {
                 return Module1.ioe((FVCL.Data.CFvImage*)((IntPtr)dst.Body).ToPointer());
             }

@@ -8,6 +8,9 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
+using FVIL;
+using FVIL.Data;
+using FVIL.Filter;
 
 
 
@@ -237,7 +240,7 @@ namespace DRAVELIN
             /// <summary>
             /// Returns the native check code for the source image without throwing.
             /// </summary>
-            public static unsafe int CheckValidity(DRAVELIN.Data.CFviImage src)
+            public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
             {
                 return Module1.ioi((FVCL.Data.CFvImage*)((IntPtr)src.Body).ToPointer());
             }
@@ -245,7 +248,7 @@ namespace DRAVELIN
             /// <summary>
             /// The destination image has its own check, separate from the source check.
             /// </summary>
-            public static unsafe int CheckValidityDst(DRAVELIN.Data.CFviImage dst)
+            public static unsafe int CheckValidityDst(FVIL.Data.CFviImage dst)
             {
                 return Module1.ioh((FVCL.Data.CFvImage*)((IntPtr)dst.Body).ToPointer());
             }

@@ -236,31 +236,31 @@ namespace FVIL {
 			unsafe {
 				// The native body fixes how many slots exist; extra managed entries past srcNum or
 				// dstNum are never passed down.
-				srcNum = FVCL.CFvImageParser_GetSrcImageNum(Body.ToPointer());
-				dstNum = FVCL.CFvImageParser_GetDstImageNum(Body.ToPointer());
+				srcNum = Module1.CFvImageParser_GetSrcImageNum(Body.ToPointer());
+				dstNum = Module1.CFvImageParser_GetDstImageNum(Body.ToPointer());
 				for(srcIndex = 0; srcIndex < srcNum; srcIndex = srcIndex + 1) {
 					// Native slots that have no managed entry, or whose entry is null, are set to
 					// null so that no stale pointer from an earlier call stays behind.
 					if(srcIndex >= SrcImages.Count) {
-						FVCL.CFvImageParser_SetSrcImage(Body.ToPointer(), srcIndex, (FVCL.CFvImage*)null);
+						Module1.CFvImageParser_SetSrcImage(Body.ToPointer(), srcIndex, (FVCL.Data.CFvImage*)null);
 						continue;
 					}
 					if(ReferenceEquals(SrcImages[srcIndex], null)) {
-						FVCL.CFvImageParser_SetSrcImage(Body.ToPointer(), srcIndex, (FVCL.CFvImage*)null);
+						Module1.CFvImageParser_SetSrcImage(Body.ToPointer(), srcIndex, (FVCL.Data.CFvImage*)null);
 						continue;
 					}
-					FVCL.CFvImageParser_SetSrcImage(Body.ToPointer(), srcIndex, SrcImages[srcIndex]._fvcl());
+					Module1.CFvImageParser_SetSrcImage(Body.ToPointer(), srcIndex, SrcImages[srcIndex]._fvcl());
 				}
 				for(dstIndex = 0; dstIndex < dstNum; dstIndex = dstIndex + 1) {
 					if(dstIndex >= DstImages.Count) {
-						FVCL.CFvImageParser_SetDstImage(Body.ToPointer(), dstIndex, (FVCL.CFvImage*)null);
+						Module1.CFvImageParser_SetDstImage(Body.ToPointer(), dstIndex, (FVCL.Data.CFvImage*)null);
 						continue;
 					}
 					if(ReferenceEquals(DstImages[dstIndex], null)) {
-						FVCL.CFvImageParser_SetDstImage(Body.ToPointer(), dstIndex, (FVCL.CFvImage*)null);
+						Module1.CFvImageParser_SetDstImage(Body.ToPointer(), dstIndex, (FVCL.Data.CFvImage*)null);
 						continue;
 					}
-					FVCL.CFvImageParser_SetDstImage(Body.ToPointer(), dstIndex, DstImages[dstIndex]._fvcl());
+					Module1.CFvImageParser_SetDstImage(Body.ToPointer(), dstIndex, DstImages[dstIndex]._fvcl());
 				}
 			} // unsafe
 		}
@@ -343,6 +343,82 @@ namespace FVIL {
 					} while(index < parser.DstImages.Count);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Runs the processing: saves the parameters and images to the body, runs the record's
+		/// execute and loads the results back. A non-zero status throws CFviException.
+		/// </summary>
+		public virtual void Execute()
+		{
+			SaveToBody();
+			int status = FVCL.Record.Execute(Body);
+			if(status != 0) {
+				throw new CFviException(status, "FVIL::CFviImageParser::Execute");
+			}
+			LoadFromBody();
+		}
+
+		/// <summary>
+		/// True when every source and destination image is set and each destination has the
+		/// valid size.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public virtual bool IsValid()
+		{
+			if(SrcImages.Count == 0) return false;
+			foreach(CFviImage image in SrcImages) {
+				if(ReferenceEquals(image, null)) return false;
+			}
+			for(int index = 0; index < DstImages.Count; index++) {
+				CFviImage dstImage = DstImages[index];
+				if(ReferenceEquals(dstImage, null)) return false;
+				ImageSize size;
+				try {
+					size = GetValidSize(index, 0);
+				} catch(CFviException) {
+					return false;
+				}
+				if(dstImage.Window.Width != size.HorzSize || dstImage.Window.Height != size.VertSize || dstImage.ImageType != size.ImageType || dstImage.Channel != size.Channel) {
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Makes every destination image valid for the sources (size, type, channels and window).
+		/// </summary>
+		public virtual void Validate()
+		{
+			Validate(0);
+		}
+
+		/// <summary>
+		/// Makes every destination image valid for the sources with an option.
+		/// </summary>
+		/// <param name="option">Option passed to GetValidSize.</param>
+		public virtual void Validate(int option)
+		{
+			Validate(this, OriginMode.NotNeeded, option);
+		}
+
+		/// <summary>
+		/// Returns the valid destination image size: the window size, type and channels of the
+		/// first source image.
+		/// </summary>
+		/// <param name="index">Target index.</param>
+		/// <param name="option">Option.</param>
+		/// <returns>Valid image size.</returns>
+		public virtual ImageSize GetValidSize(int index, int option)
+		{
+			if(SrcImages.Count == 0 || ReferenceEquals(SrcImages[0], null)) {
+				throw new CFviException((int)FVIL.ErrorCode.HAVE_NOT_IMAGE, "FVIL::CFviImageParser::GetValidSize");
+			}
+			CFviImage srcImage = SrcImages[0];
+			ImageSize size = new ImageSize(srcImage.Window.Width, srcImage.Window.Height, srcImage.ImageType, srcImage.Channel);
+			size.ImageInfo = srcImage.ImageInfo;
+			return size;
 		}
 
 		/// <summary>

@@ -8,7 +8,7 @@ using System.Security.Permissions;
 namespace FVIL.Filter
 {
     [Serializable()]
-    public partial class CFviAddNoiseUniform : FVIL.Filter.CFviImageParser
+    public partial class CFviAddNoiseUniform : FVIL.CFviImageParser
     {
         public const int SrcImageCount = 1;
         public const int DstImageCount = 1;
@@ -285,7 +285,7 @@ namespace FVIL.Filter
     /// serialization, copying and equality.
     /// </summary>
     [Serializable()]
-    public abstract class CFviFilter : FVIL.Filter.CFviImageParser
+    public abstract class CFviFilter : FVIL.CFviImageParser
     {
         [SecurityPermissionAttribute(SecurityAction.Demand, SerializationFormatter = true)]
         public override void GetObjectData(SerializationInfo info, StreamingContext context)

@@ -7,8 +7,6 @@ using System.Runtime.ExceptionServices;
 using FVCL;
 using FVCL.Data;
 using FVIL.Data;
-using FVIL.Model;
-using FVIL.Property;
 
 namespace FVIL.Filter
 {

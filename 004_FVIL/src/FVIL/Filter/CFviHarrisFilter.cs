@@ -6,8 +6,6 @@ using System.ComponentModel;
 using System.Runtime.ExceptionServices;
 using FVCL.Data;
 using FVIL.Data;
-using FVIL.Model;
-using FVIL.Property;
 
 namespace FVIL.Filter
 {

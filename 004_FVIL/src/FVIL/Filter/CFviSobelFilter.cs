@@ -8,9 +8,6 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 
-using FVIL.Basic;
-using FVIL.Header;
-using FVIL.Internal;
 
 namespace FVIL.Filter
 {

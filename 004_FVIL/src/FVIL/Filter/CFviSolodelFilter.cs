@@ -9,9 +9,6 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 
-using FVIL.Basic;
-using FVIL.Header;
-using FVIL.Internal;
 
 namespace FVIL.Filter
 {

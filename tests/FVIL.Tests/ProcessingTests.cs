@@ -1,0 +1,120 @@
+using System;
+using FVIL;
+using FVIL.Data;
+using FVIL.Filter;
+using Xunit;
+
+namespace FVIL.Tests
+{
+    public class ProcessingTests
+    {
+        static CFviImage Image(int w, int h, ImageType type, Func<int, int, double> value)
+        {
+            var image = new CFviImage(w, h, type, 1);
+            var scan = image.GetPixelScanner();
+            for (int y = 0; y < h; y++)
+                for (int x = 0; x < w; x++)
+                    scan.SetPixelD64(x, y, value(x, y));
+            return image;
+        }
+
+        static double At(CFviImage image, int x, int y) => image.GetPixelScanner().GetPixelD64(x, y);
+
+        static T Run<T>(T filter, CFviImage src, CFviImage dst) where T : CFviImageParser
+        {
+            filter.SrcImages[0] = src;
+            filter.DstImages[0] = dst;
+            filter.Execute();
+            return filter;
+        }
+
+        [Fact]
+        public void ExecuteWithoutDestinationThrowsHaveNotImage()
+        {
+            var sobel = new CFviSobelFilter();
+            sobel.SrcImages[0] = Image(4, 4, ImageType.UC8, (x, y) => 0);
+            var e = Assert.Throws<CFviException>(() => sobel.Execute());
+            Assert.Equal((int)ErrorCode.HAVE_NOT_IMAGE, e.ErrorCode);
+        }
+
+        [Fact]
+        public void ExecuteOnImageTypeTheFilterRefusesThrows()
+        {
+            var dt = new CFviDistanceTransform();
+            var e = Assert.Throws<CFviException>(() => Run(dt, new CFviImage(4, 4, ImageType.F32, 1), new CFviImage(4, 4, ImageType.F32, 1)));
+            Assert.Equal((int)ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
+        }
+
+        [Fact]
+        public void ParameterOutOfRangeThrowsInvalidParameter()
+        {
+            var e = Assert.Throws<CFviException>(() => new CFviGaussianFilter().Sigma = -1);
+            Assert.Equal(11, e.ErrorCode);
+        }
+
+        [Fact]
+        public void SobelXOnStepEdge()
+        {
+            var src = Image(8, 8, ImageType.UC8, (x, y) => x >= 4 ? 100 : 0);
+            var dst = new CFviImage(8, 8, ImageType.S16, 1);
+            var sobel = new CFviSobelFilter { CalcMode = SobelCalcMode.X };
+            Run(sobel, src, dst);
+            Assert.Equal(0, At(dst, 1, 4));
+            Assert.Equal(400, At(dst, 3, 4));
+            Assert.Equal(400, At(dst, 4, 4));
+            Assert.Equal(0, At(dst, 6, 4));
+        }
+
+        [Fact]
+        public void GaussianOnImpulseGivesTheKernel()
+        {
+            var src = Image(9, 9, ImageType.D64, (x, y) => x == 4 && y == 4 ? 1 : 0);
+            var dst = new CFviImage(9, 9, ImageType.D64, 1);
+            Run(new CFviGaussianFilter { Sigma = 1 }, src, dst);
+            double sum = 0;
+            for (int i = -3; i <= 3; i++) sum += System.Math.Exp(-i * i / 2.0);
+            double g0 = 1 / sum, g1 = System.Math.Exp(-0.5) / sum;
+            Assert.Equal(g0 * g0, At(dst, 4, 4), 12);
+            Assert.Equal(g0 * g1, At(dst, 5, 4), 12);
+            Assert.Equal(g1 * g1, At(dst, 3, 3), 12);
+        }
+
+        [Fact]
+        public void MedianRemovesSaltAndPepper()
+        {
+            var src = Image(5, 5, ImageType.UC8, (x, y) => x == 2 && y == 2 ? 255 : x == 1 && y == 3 ? 0 : 50);
+            var dst = new CFviImage(5, 5, ImageType.UC8, 1);
+            Run(new CFviMedianFilter(), src, dst);
+            for (int y = 0; y < 5; y++)
+                for (int x = 0; x < 5; x++)
+                    Assert.Equal(50, At(dst, x, y));
+        }
+
+        [Fact]
+        public void DistanceTransformOfASquare()
+        {
+            var src = Image(9, 9, ImageType.UC8, (x, y) => x >= 2 && x <= 6 && y >= 2 && y <= 6 ? 255 : 0);
+            var dst = new CFviImage(9, 9, ImageType.UC8, 1);
+            Run(new CFviDistanceTransform { Mode = DistanceTransformMode.CityBlock }, src, dst);
+            Assert.Equal(0, At(dst, 1, 1));
+            Assert.Equal(1, At(dst, 2, 2));
+            Assert.Equal(2, At(dst, 3, 4));
+            Assert.Equal(3, At(dst, 4, 4));
+        }
+
+        [Fact]
+        public void ThinningABarLeavesALine()
+        {
+            var src = Image(12, 7, ImageType.UC8, (x, y) => x >= 2 && x <= 9 && y >= 2 && y <= 4 ? 255 : 0);
+            var dst = new CFviImage(12, 7, ImageType.UC8, 1);
+            Run(new DRAVELIN.Filter.CFviThinningFilter(), src, dst);
+            for (int x = 4; x <= 7; x++)
+            {
+                int count = 0;
+                for (int y = 0; y < 7; y++) if (At(dst, x, y) != 0) count++;
+                Assert.Equal(1, count);
+                Assert.Equal(255, At(dst, x, 3));
+            }
+        }
+    }
+}
