@@ -1,4 +1,4 @@
-namespace DRAVELIN.GeoTrans
+namespace FVIL.GeoTrans
 {
     /// <summary>
     /// Derived class of Errors, for GeoTrans libraries.

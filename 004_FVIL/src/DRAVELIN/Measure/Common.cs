@@ -1,4 +1,4 @@
-namespace DRAVELIN.Measure
+namespace FVIL.Measure
 {
     /// <summary>
     /// 指定方向を示す

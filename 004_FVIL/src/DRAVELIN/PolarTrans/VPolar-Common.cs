@@ -1,4 +1,4 @@
-namespace DRAVELIN.PolarTrans
+namespace FVIL.PolarTrans
 {
     /// <summary>
     /// エラーコード用の抽象クラス．

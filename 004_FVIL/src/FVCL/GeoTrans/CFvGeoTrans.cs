@@ -58,7 +58,7 @@ namespace FVCL.GeoTrans
 		/// <summary>Forward matrix: rotate about the axis, then shift.</summary>
 		internal void ToMatrix(double* m)
 		{
-			double q = Angle.Value * Math.PI / 180.0, c = Math.Cos(q), s = Math.Sin(q);
+			double q = Angle.Degree * Math.PI / 180.0, c = Math.Cos(q), s = Math.Sin(q);
 			m[0] = c; m[1] = -s; m[2] = Axis.X - c * Axis.X + s * Axis.Y + Shift.X;
 			m[3] = s; m[4] = c; m[5] = Axis.Y - s * Axis.X - c * Axis.Y + Shift.Y;
 			m[6] = 0; m[7] = 0; m[8] = 1;
@@ -190,42 +190,6 @@ namespace FVCL.GeoTrans
 		}
 	}
 
-	/// <summary>Matrix helpers of FVIL.GeoTrans.Function.</summary>
-	public static unsafe class Function
-	{
-		public static int CalcMatrixShift(double dx, double dy, Data.CFvMatrix* m)
-		{
-			double[] a = { 1, 0, dx, 0, 1, dy, 0, 0, 1 };
-			return Geo.WriteMatrix(m, a) ? 0 : FVIL.ErrorCode.FAILED_TO_ALLOCATE;
-		}
-
-		public static int CalcMatrixScale(double sx, double sy, Data.CFvMatrix* m)
-		{
-			double[] a = { sx, 0, 0, 0, sy, 0, 0, 0, 1 };
-			return Geo.WriteMatrix(m, a) ? 0 : FVIL.ErrorCode.FAILED_TO_ALLOCATE;
-		}
-
-		public static int AffineNPOINTS(Data.CFvMatrix* m, Data.CFvDPNT_T_ARRAY* src, Data.CFvDPNT_T_ARRAY* dst)
-		{
-			return Geo.MapPoints(m, src, dst, false);
-		}
-
-		public static int PerspectiveNPOINTS(Data.CFvMatrix* m, Data.CFvDPNT_T_ARRAY* src, Data.CFvDPNT_T_ARRAY* dst)
-		{
-			return Geo.MapPoints(m, src, dst, true);
-		}
-
-		public static int EstimateMatrixAffine(Data.CFvMatrix* m, Data.CFvDPNT_T_ARRAY* from, Data.CFvDPNT_T_ARRAY* to)
-		{
-			return Geo.Estimate(m, from, to, false);
-		}
-
-		public static int EstimateMatrixPerspective(Data.CFvMatrix* m, Data.CFvDPNT_T_ARRAY* from, Data.CFvDPNT_T_ARRAY* to)
-		{
-			return Geo.Estimate(m, from, to, true);
-		}
-	}
-
 	/// <summary>Thunks of CFviRotate, CFviScale, CFviShift and CFviTranspose.</summary>
 	internal static unsafe class FvclNative
 	{
@@ -233,8 +197,8 @@ namespace FVCL.GeoTrans
 		internal static Data.CFvAngle* RotateGetAngle(CFvRotate* p) { return &p->Angle; }
 		internal static Data.CFvPoint* RotateGetAxis(CFvRotate* p) { return &p->Axis; }
 		internal static Data.CFvPoint* RotateGetShift(CFvRotate* p) { return &p->Shift; }
-		internal static double AngleToDouble(Data.CFvAngle* a) { return a->Value; }
-		internal static bool RotateSetAngle(CFvRotate* p, double degree) { p->Angle.Value = degree; return true; }
+		internal static double AngleToDouble(Data.CFvAngle* a) { return a->Degree; }
+		internal static bool RotateSetAngle(CFvRotate* p, double degree) { p->Angle.Degree = degree; return true; }
 		internal static bool RotateSetAxis(CFvRotate* p, double x, double y) { p->Axis.X = x; p->Axis.Y = y; return true; }
 		internal static bool RotateSetShift(CFvRotate* p, double x, double y) { p->Shift.X = x; p->Shift.Y = y; return true; }
 
@@ -273,7 +237,7 @@ namespace FVCL.GeoTrans
 	}
 
 	/// <summary>Shared checks and executes of the geometric transform records.</summary>
-	internal static unsafe class Geo
+	internal static unsafe partial class Geo
 	{
 		internal static IntPtr NewRecord<T>() where T : unmanaged
 		{
@@ -286,14 +250,14 @@ namespace FVCL.GeoTrans
 		{
 			IntPtr b = NewRecord<T>();
 			CFvAffine* p = (CFvAffine*)b;
-			Data.CFvMatrix.Init(&p->Matrix);
+			p->Matrix.Header.ClassId = Record.ClassId<Data.CFvMatrix>();
 			WriteMatrix(&p->Matrix, new double[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 });
 			p->SamplingMode = (int)f_sampling_mode.F_SAMPLING_NN;
 			p->ClearBackMode = 1;
 			return b;
 		}
 
-		internal static void ReleaseMatrix(Data.CFvMatrix* m) { Data.CFvMatrix.Release(m); }
+		internal static void ReleaseMatrix(Data.CFvMatrix* m) { F.Resize(m, 0, 0); }
 
 		internal static bool SamplingOk(int mode)
 		{
@@ -386,42 +350,22 @@ namespace FVCL.GeoTrans
 		/// </summary>
 		internal static bool ReadMatrix(Data.CFvMatrix* mat, double[] m, bool perspective)
 		{
-			int rows = Data.CFvMatrix.Rows(mat), cols = Data.CFvMatrix.Cols(mat);
+			int rows = mat->Rows, cols = mat->Cols;
 			if (cols != 3 || (rows != 2 && rows != 3)) return false;
 			for (int r = 0; r < 3; r++)
 				for (int c = 0; c < 3; c++)
-					m[r * 3 + c] = r < rows ? Data.CFvMatrix.Get(mat, r, c) : (c == 2 ? 1 : 0);
+					m[r * 3 + c] = r < rows ? *F.At(mat, r, c) : (c == 2 ? 1 : 0);
 			if (!perspective) { m[6] = 0; m[7] = 0; m[8] = 1; }
 			return true;
 		}
 
 		internal static bool WriteMatrix(Data.CFvMatrix* mat, double[] m)
 		{
-			if (!Data.CFvMatrix.Resize(mat, 3, 3)) return false;
+			if (!F.Resize(mat, 3, 3)) return false;
 			for (int r = 0; r < 3; r++)
 				for (int c = 0; c < 3; c++)
-					Data.CFvMatrix.Set(mat, r, c, m[r * 3 + c]);
+					*F.At(mat, r, c) = m[r * 3 + c];
 			return true;
-		}
-
-		internal static int MapPoints(Data.CFvMatrix* mat, Data.CFvDPNT_T_ARRAY* src, Data.CFvDPNT_T_ARRAY* dst, bool perspective)
-		{
-			double[] m = new double[9];
-			if (src == null || dst == null || !ReadMatrix(mat, m, perspective)) return FVIL.ErrorCode.INVALID_PARAMETER;
-			int n = Data.CFvDPNT_T_ARRAY.Count(src);
-			if (!Data.CFvDPNT_T_ARRAY.Resize(dst, n)) return FVIL.ErrorCode.FAILED_TO_ALLOCATE;
-			return Proc.Map(api.fnFIE_geotrans_points(m, Data.CFvDPNT_T_ARRAY.Items(src), Data.CFvDPNT_T_ARRAY.Items(dst), n, perspective ? 1 : 0));
-		}
-
-		internal static int Estimate(Data.CFvMatrix* mat, Data.CFvDPNT_T_ARRAY* from, Data.CFvDPNT_T_ARRAY* to, bool perspective)
-		{
-			if (mat == null || from == null || to == null) return FVIL.ErrorCode.INVALID_PARAMETER;
-			int n = Data.CFvDPNT_T_ARRAY.Count(from);
-			if (Data.CFvDPNT_T_ARRAY.Count(to) != n) return FVIL.ErrorCode.INVALID_PARAMETER;
-			double[] m = new double[9];
-			int st = api.fnFIE_geotrans_estimate_matrix(Data.CFvDPNT_T_ARRAY.Items(from), Data.CFvDPNT_T_ARRAY.Items(to), n, perspective ? 1 : 0, m);
-			if (st != 0) return Proc.Map(st);
-			return WriteMatrix(mat, m) ? 0 : FVIL.ErrorCode.FAILED_TO_ALLOCATE;
 		}
 	}
 }

@@ -38,6 +38,7 @@ namespace FVCL.Measure
 	public unsafe struct CFvStatistics
 	{
 		public CFvImageParser Parser;
+		public int Channel;
 		public double Average;
 		public double Sigma2;
 		public double StdDev;
@@ -167,9 +168,10 @@ namespace FVCL.Measure
 			CFvImageParser* p = (CFvImageParser*)body;
 			CFvStatistics* r = (CFvStatistics*)body;
 			int st = CheckScalar(Proc.Src(p, 0));
+			if (st == 0) st = CheckChannel(Proc.Src(p, 0), r->Channel);
 			if (st != 0) return Proc.Done(p, st);
 			double[] res = new double[9];
-			st = api.fnFIE_statistics(Proc.Fie(Proc.Src(p, 0)), -1, res);
+			st = api.fnFIE_statistics(Proc.Fie(Proc.Src(p, 0)), r->Channel, res);
 			if (st != 0) return Proc.Done(p, Proc.Map(st));
 			r->Average = res[2]; r->Sigma2 = res[5]; r->StdDev = res[6]; r->Skewness = res[7]; r->Kurtosis = res[8];
 			return Proc.Done(p, 0);

@@ -39,7 +39,7 @@ namespace FVCL.PolarTrans
 			Data.CFvAngle.Init(&p->RangeAngle);
 			p->Width = 360;
 			p->Height = 1;
-			p->RangeAngle.Value = 360;
+			p->RangeAngle.Degree = 360;
 			p->CoordinateMode = 1;
 		}
 
@@ -123,7 +123,7 @@ namespace FVCL.PolarTrans
 			}
 			double deg = Math.PI / 180.0;
 			return Proc.Map(api.fnFIE_polar_trans(s, Proc.Fie(dst), prm->OriginIn.X, prm->OriginIn.Y, prm->OriginOut.X, prm->OriginOut.Y,
-				prm->Radius, prm->StartAngle.Value * deg, prm->RangeAngle.Value * deg, prm->CoordinateMode, invert ? 1 : 0, sampling, clear ? 1 : 0));
+				prm->Radius, prm->StartAngle.Degree * deg, prm->RangeAngle.Degree * deg, prm->CoordinateMode, invert ? 1 : 0, sampling, clear ? 1 : 0));
 		}
 	}
 }
@@ -181,11 +181,11 @@ internal unsafe partial class Module1
 	internal static bool jda(FVCL.PolarTrans.CFvPolarTransParam* p, double degree)
 	{
 		if (degree == 0 || Math.Abs(degree) > 360) return false;
-		p->RangeAngle.Value = degree;
+		p->RangeAngle.Degree = degree;
 		return true;
 	}
 	internal static FVCL.Data.CFvAngle* jdd(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->StartAngle; }
-	internal static bool jdc(FVCL.PolarTrans.CFvPolarTransParam* p, double degree) { p->StartAngle.Value = degree; return true; }
+	internal static bool jdc(FVCL.PolarTrans.CFvPolarTransParam* p, double degree) { p->StartAngle.Degree = degree; return true; }
 	internal static FVCL.Data.CFvPoint* jdh(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->OriginOut; }
 	internal static bool jdg(FVCL.PolarTrans.CFvPolarTransParam* p, double x, double y) { p->OriginOut.X = x; p->OriginOut.Y = y; return true; }
 	internal static FVCL.Data.CFvPoint* jdn(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->OriginIn; }

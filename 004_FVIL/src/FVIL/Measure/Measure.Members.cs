@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using System.ComponentModel;
+
+namespace FVIL.Measure
+{
+	/// <summary>Error code the measurement classes give when Validate fails (they have no destination).</summary>
+	internal static class MESSAGE_STRING
+	{
+		public const int INVALID_IMAGE_PARSER = ErrorCode.NOT_SUPPORTED;
+	}
+
+	public partial class CFviStatistics
+	{
+		public CFviStatistics() : this(FVCL.Measure.CFvStatistics.New()) { }
+
+		[CFviDescription("P:FVIL.Measure.CFviStatistics.Channel")]
+		[Category("Parameter")]
+		public virtual unsafe int Channel
+		{
+			get { return _fvcl()->Channel; }
+			set { _fvcl()->Channel = value; }
+		}
+	}
+
+	public partial class CFviStatisticsEx
+	{
+		public CFviStatisticsEx() : this(FVCL.Measure.CFvStatisticsEx.New()) { }
+	}
+
+	public partial class CFviProjection
+	{
+		public CFviProjection() : this(FVCL.Measure.CFvProjection.New()) { }
+	}
+
+	public partial class CFviHistogram
+	{
+		public CFviHistogram() : this(FVCL.Measure.CFvHistogram.New()) { }
+	}
+
+	public partial class CFviHistogramResult
+	{
+		public CFviHistogramResult() : this(FVCL.Measure.CFvHistogramResult.New()) { }
+
+		/// <summary>Number of bins.</summary>
+		[XmlIgnore]
+		[ReadOnly(true)]
+		public virtual unsafe int Count { get { return _fvcl()->Count; } }
+
+		/// <summary>Pixel count of bin index.</summary>
+		public virtual unsafe uint this[int index]
+		{
+			get
+			{
+				if (index < 0 || index >= Count) throw new CFviException(ErrorCode.INVALID_PARAMETER, "FVIL::Measure::CFviHistogramResult::default::get");
+				return _fvcl()->Items[index];
+			}
+		}
+
+		public virtual unsafe void Clear() { FVCL.Measure.CFvHistogramResult.Resize(_fvcl(), 0); }
+
+		public virtual unsafe void CopyFrom(IList<uint> values)
+		{
+			FVCL.Measure.CFvHistogramResult.Resize(_fvcl(), values.Count);
+			for (int i = 0; i < values.Count; i++) _fvcl()->Items[i] = values[i];
+		}
+
+		public override object CopyFrom(object @object)
+		{
+			if (ReferenceEquals(@object, this)) return this;
+			base.CopyFrom(@object);
+			CopyFrom(((CFviHistogramResult)@object).ToArray());
+			return this;
+		}
+
+		public override bool Equals(object @object)
+		{
+			if (!GetType().IsInstanceOfType(@object)) return false;
+			CFviHistogramResult other = (CFviHistogramResult)@object;
+			if (other.Count != Count) return false;
+			for (int i = 0; i < Count; i++) if (other[i] != this[i]) return false;
+			return base.Equals(@object);
+		}
+	}
+
+	public partial class CFviProjectionResult
+	{
+		public CFviProjectionResult() : this(FVCL.Measure.CFvProjectionResult.New()) { }
+
+		/// <summary>Number of lines.</summary>
+		[XmlIgnore]
+		[ReadOnly(true)]
+		public virtual unsafe int Count { get { return _fvcl()->Count; } }
+
+		/// <summary>Statistics of line index.</summary>
+		public virtual unsafe Statistics this[int index]
+		{
+			get
+			{
+				if (index < 0 || index >= Count) throw new CFviException(ErrorCode.INVALID_PARAMETER, "FVIL::Measure::CFviProjectionResult::default::get");
+				return Statistics.fvil_cast(&_fvcl()->Items[index]);
+			}
+		}
+
+		public virtual unsafe void Clear() { FVCL.Measure.CFvProjectionResult.Resize(_fvcl(), 0); }
+
+		public virtual unsafe void CopyFrom(IList<Statistics> values)
+		{
+			FVCL.Measure.CFvProjectionResult.Resize(_fvcl(), values.Count);
+			for (int i = 0; i < values.Count; i++) Statistics.copy_to_fvcl(values[i], &_fvcl()->Items[i]);
+		}
+
+		public virtual Statistics[] ToArray()
+		{
+			Statistics[] ret = new Statistics[Count];
+			for (int i = 0; i < ret.Length; i++) ret[i] = this[i];
+			return ret;
+		}
+
+		public override object CopyFrom(object @object)
+		{
+			if (ReferenceEquals(@object, this)) return this;
+			base.CopyFrom(@object);
+			CFviProjectionResult src = (CFviProjectionResult)@object;
+			CopyFrom(src.ToArray());
+			Window = src.Window;
+			Direction = src.Direction;
+			return this;
+		}
+
+		public override bool Equals(object @object)
+		{
+			if (!GetType().IsInstanceOfType(@object)) return false;
+			CFviProjectionResult other = (CFviProjectionResult)@object;
+			if (other.Count != Count || other.Direction != Direction || other.Window != Window) return false;
+			for (int i = 0; i < Count; i++)
+			{
+				Statistics a = this[i], b = other[i];
+				if (a.Count != b.Count || a.Sum != b.Sum || a.Min != b.Min || a.Max != b.Max || a.Variance != b.Variance) return false;
+			}
+			return base.Equals(@object);
+		}
+	}
+
+	internal partial class CFviProjectionResultEnumerator
+	{
+		public virtual unsafe bool MoveNext()
+		{
+			Index++;
+			return Body != null && Index >= 0 && Index < Body->Count;
+		}
+
+		public virtual unsafe object Current { get { return Statistics.fvil_cast(&Body->Items[Index]); } }
+
+		unsafe Statistics IEnumerator<Statistics>.Current { get { return Statistics.fvil_cast(&Body->Items[Index]); } }
+	}
+}
+
+namespace FVIL
+{
+	/// <summary>Copies between result objects and hands back the target.</summary>
+	internal static partial class FviInterop
+	{
+		internal static Statistics Copy(Statistics src, Statistics dst)
+		{
+			if (src == null) return dst;
+			if (dst == null) dst = new Statistics();
+			dst.CopyFrom(src);
+			return dst;
+		}
+
+		internal static Measure.CFviProjectionResult Copy(Measure.CFviProjectionResult src, Measure.CFviProjectionResult dst)
+		{
+			if (src == null) return dst;
+			if (dst == null) dst = new Measure.CFviProjectionResult();
+			dst.CopyFrom(src);
+			return dst;
+		}
+	}
+
+	/// <summary>Statistics of value sequences (FVIL.Statistics constructors and Compute).</summary>
+	internal static partial class API
+	{
+		static unsafe void Compute(Statistics dst, IEnumerable<double> values)
+		{
+			FVCL.Statistics s = default(FVCL.Statistics);
+			double n = 0, sum = 0, sq = 0, min = double.MaxValue, max = double.MinValue;
+			foreach (double v in values)
+			{
+				n++; sum += v; sq += v * v;
+				if (v < min) min = v;
+				if (v > max) max = v;
+			}
+			s.Set(n, sum, sq, min, max);
+			Statistics.copy_from_fvcl(dst, &s);
+		}
+
+		static IEnumerable<double> Of<T>(IEnumerable<T> datas, Func<T, double> f)
+		{
+			if (datas == null) throw new CFviException(ErrorCode.INVALID_PARAMETER, "FVIL::Statistics::Compute");
+			foreach (T v in datas) yield return f(v);
+		}
+
+		static unsafe IEnumerable<double> Of(IntPtr p, int count, Func<IntPtr, int, double> f)
+		{
+			if (count < 0 || (count > 0 && p == IntPtr.Zero)) throw new CFviException(ErrorCode.INVALID_PARAMETER, "FVIL::Statistics::Compute");
+			for (int i = 0; i < count; i++) yield return f(p, i);
+		}
+
+		internal static void ComputeStatistics(Statistics dst, IEnumerable<byte> datas) { Compute(dst, Of(datas, v => v)); }
+		internal static void ComputeStatistics(Statistics dst, IEnumerable<ushort> datas) { Compute(dst, Of(datas, v => v)); }
+		internal static void ComputeStatistics(Statistics dst, IEnumerable<uint> datas) { Compute(dst, Of(datas, v => v)); }
+		internal static void ComputeStatistics(Statistics dst, IEnumerable<short> datas) { Compute(dst, Of(datas, v => v)); }
+		internal static void ComputeStatistics(Statistics dst, IEnumerable<int> datas) { Compute(dst, Of(datas, v => v)); }
+		internal static void ComputeStatistics(Statistics dst, IEnumerable<double> datas) { Compute(dst, Of(datas, v => v)); }
+		internal static unsafe void ComputeStatistics(Statistics dst, byte* datas, int count) { Compute(dst, Of((IntPtr)datas, count, (p, i) => ((byte*)p)[i])); }
+		internal static unsafe void ComputeStatistics(Statistics dst, ushort* datas, int count) { Compute(dst, Of((IntPtr)datas, count, (p, i) => ((ushort*)p)[i])); }
+		internal static unsafe void ComputeStatistics(Statistics dst, uint* datas, int count) { Compute(dst, Of((IntPtr)datas, count, (p, i) => ((uint*)p)[i])); }
+		internal static unsafe void ComputeStatistics(Statistics dst, short* datas, int count) { Compute(dst, Of((IntPtr)datas, count, (p, i) => ((short*)p)[i])); }
+		internal static unsafe void ComputeStatistics(Statistics dst, int* datas, int count) { Compute(dst, Of((IntPtr)datas, count, (p, i) => ((int*)p)[i])); }
+		internal static unsafe void ComputeStatistics(Statistics dst, double* datas, int count) { Compute(dst, Of((IntPtr)datas, count, (p, i) => ((double*)p)[i])); }
+	}
+}
