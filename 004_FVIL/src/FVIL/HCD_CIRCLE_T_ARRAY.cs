@@ -1,7 +1,7 @@
 using FVCL;
 using FVIL.Data;
-using FVVL;
-using FVVL.Data;
+using FVIL;
+using FVIL.Data;
 using braderio;
 using System;
 using System.Collections;

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace FVIL
+{
+	// Constructors and the record thunks of the array.
+	public unsafe partial class UCHAR_ARRAY
+	{
+		public UCHAR_ARRAY() : base(ArrayBody.New<FVCL.kg>())
+		{
+		}
+
+		/// <summary>An array of count zero items.</summary>
+		public UCHAR_ARRAY(int count) : this()
+		{
+			Resize(count);
+		}
+
+		/// <summary>An array holding the given items.</summary>
+		public UCHAR_ARRAY(IEnumerable<byte> items) : this()
+		{
+			CopyFrom(items);
+		}
+
+		/// <summary>A view of (attach) or a copy of count items at adrs.</summary>
+		public UCHAR_ARRAY(braderio.UCHAR_PTR adrs, int count, bool attach) : this()
+		{
+			ArrayBody.Attach(Body, (IntPtr)adrs.ToPointer(), count, sizeof(byte), attach);
+		}
+
+		protected UCHAR_ARRAY(SerializationInfo info, StreamingContext context) : this()
+		{
+			_Deserialize(info, context);
+		}
+
+		protected override void _Deserialize(SerializationInfo info, StreamingContext context)
+		{
+			base._Deserialize(info, context);
+			ArrayBody.CopyFrom(Body, (byte[])info.GetValue("Data", typeof(byte[])));
+		}
+
+		/// <summary>Number of items.</summary>
+		[XmlIgnore, Browsable(false)]
+		public virtual int Count
+		{
+			get { return ArrayBody.Count(Body); }
+		}
+
+		/// <summary>Address of the first item.</summary>
+		[XmlIgnore, Browsable(false)]
+		public virtual braderio.UCHAR_PTR Address
+		{
+			get { return new braderio.UCHAR_PTR(ArrayBody.Address(Body)); }
+		}
+
+		/// <summary>Sets the number of items; kept items stay, new ones are zero.</summary>
+		public virtual void Resize(int count)
+		{
+			if (!ArrayBody.Resize(Body, count, sizeof(byte)))
+			{
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UCHAR_ARRAY::Resize");
+			}
+		}
+
+		/// <summary>Removes every item.</summary>
+		public virtual void Clear()
+		{
+			ArrayBody.Clear(Body);
+		}
+
+		/// <summary>Takes the items of another UCHAR_ARRAY, an array or any sequence of items.</summary>
+		public virtual object CopyFrom(object @object)
+		{
+			if (object.ReferenceEquals(@object, this)) return this;
+			if (object.ReferenceEquals(@object, null))
+			{
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UCHAR_ARRAY::CopyFrom", "object is null");
+			}
+			IEnumerable<byte> items = @object as IEnumerable<byte>;
+			if (items == null)
+			{
+				throw new CFviException(FVIL.ErrorCode.INVALID_DATATYPE, "FVIL::UCHAR_ARRAY::CopyFrom");
+			}
+			ArrayBody.CopyFrom(Body, items);
+			if (@object is CFviObject) AllocateOption = ((CFviObject)@object).AllocateOption;
+			return this;
+		}
+
+		/// <summary>Equal when the items are equal one by one.</summary>
+		public override bool Equals(object @object)
+		{
+			if (!base.Equals(@object)) return false;
+			UCHAR_ARRAY other = (UCHAR_ARRAY)@object;
+			return System.Linq.Enumerable.SequenceEqual(this, other);
+		}
+	}
+}
