@@ -11,6 +11,7 @@ namespace FVIL
 	using System.Runtime.ExceptionServices;
 	using System.Xml.Serialization;
 	using System.ComponentModel;
+	using Statistics = FVIL.Statistics;
 
 	[Serializable()]
 	public partial class CFviStatisticsEx : CFviImageParser

@@ -150,6 +150,13 @@ namespace FVCL.Measure
 			return Record.New<T>();
 		}
 
+		internal static void SetWindow(CFvProjectionResult* r, FVIL.Data.CFviRectangle w)
+		{
+			Data.CFvRectangle* d = &r->Window;
+			d->St.X = w.St.X; d->St.Y = w.St.Y; d->Ed.X = w.Ed.X; d->Ed.Y = w.Ed.Y;
+			d->Angle.Degree = w.Angle.Degree; d->Center.X = w.Center.X; d->Center.Y = w.Center.Y;
+		}
+
 		/// <summary>Source check: an image with one value per pixel and channel.</summary>
 		internal static int CheckScalar(Data.CFvImage* src)
 		{

@@ -53,7 +53,7 @@ namespace FVIL.Measure
 		{
 			get
 			{
-				if (index < 0 || index >= Count) throw new CFviException(ErrorCode.INVALID_PARAMETER, "FVIL::Measure::CFviHistogramResult::default::get");
+				if (index < 0 || index >= Count) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Measure::CFviHistogramResult::default::get");
 				return _fvcl()->Items[index];
 			}
 		}
@@ -98,7 +98,7 @@ namespace FVIL.Measure
 		{
 			get
 			{
-				if (index < 0 || index >= Count) throw new CFviException(ErrorCode.INVALID_PARAMETER, "FVIL::Measure::CFviProjectionResult::default::get");
+				if (index < 0 || index >= Count) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Measure::CFviProjectionResult::default::get");
 				return Statistics.fvil_cast(&_fvcl()->Items[index]);
 			}
 		}
@@ -198,13 +198,13 @@ namespace FVIL
 
 		static IEnumerable<double> Of<T>(IEnumerable<T> datas, Func<T, double> f)
 		{
-			if (datas == null) throw new CFviException(ErrorCode.INVALID_PARAMETER, "FVIL::Statistics::Compute");
+			if (datas == null) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Statistics::Compute");
 			foreach (T v in datas) yield return f(v);
 		}
 
 		static unsafe IEnumerable<double> Of(IntPtr p, int count, Func<IntPtr, int, double> f)
 		{
-			if (count < 0 || (count > 0 && p == IntPtr.Zero)) throw new CFviException(ErrorCode.INVALID_PARAMETER, "FVIL::Statistics::Compute");
+			if (count < 0 || (count > 0 && p == IntPtr.Zero)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Statistics::Compute");
 			for (int i = 0; i < count; i++) yield return f(p, i);
 		}
 

@@ -130,12 +130,12 @@ namespace FVIL.Measure
 
     public virtual void WriteXml(XmlWriter writer)
     {
-      FVIL.Measure.Module1.dqn(writer, "AllocateOption", AllocateOption);
+      Module1.dqn(writer, "AllocateOption", AllocateOption);
 
       writer.WriteStartElement("Item");
       // Each count is written as its own child element, in index order.
       foreach (uint _element in this)
-        FVIL.Measure.Module1.dqn(writer, _element, null, null);
+        Module1.dqn(writer, _element, null, null);
       writer.WriteEndElement();
     }
 
@@ -741,14 +741,14 @@ namespace FVIL.Measure
     public virtual void WriteXml(XmlWriter writer)
     {
       // The elements are written in the same order the reader checks for them.
-      FVIL.Measure.Module1.dqn(writer, "AllocateOption", AllocateOption);
+      Module1.dqn(writer, "AllocateOption", AllocateOption);
       Data.CFviRectangle win = Window;
-      FVIL.Measure.Module1.dqn(writer, "Window", win);
-      FVIL.Measure.Module1.dqn(writer, "Direction", Direction);
+      Module1.dqn(writer, "Window", win);
+      Module1.dqn(writer, "Direction", Direction);
 
       writer.WriteStartElement("Item");
       foreach (Statistics _element in this)
-        FVIL.Measure.Module1.dqn(writer, _element, null, null);
+        Module1.dqn(writer, _element, null, null);
       writer.WriteEndElement();
     }
 
@@ -831,8 +831,11 @@ namespace FVIL.Measure
       get
       {
         byte* _this = (byte*)Body;
-        // Window is read from the native object and has no setter here.
         return Module1.fhx(&((FVCL.Measure.CFvProjectionResult*)_this)->Window);
+      }
+      set
+      {
+        FVCL.Measure.Meas.SetWindow(_fvcl(), value);
       }
     }
 

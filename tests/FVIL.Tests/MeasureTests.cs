@@ -1,0 +1,194 @@
+using System;
+using FVIL;
+using FVIL.Data;
+using FVIL.GeoTrans;
+using FVIL.Measure;
+using FVIL.PolarTrans;
+using Xunit;
+
+namespace FVIL.Tests
+{
+    public class MeasureTests
+    {
+        static CFviImage Image(int w, int h, ImageType type, Func<int, int, double> value)
+        {
+            var image = new CFviImage(w, h, type, 1);
+            var scan = image.GetPixelScanner();
+            for (int y = 0; y < h; y++)
+                for (int x = 0; x < w; x++)
+                    scan.SetPixelD64(x, y, value(x, y));
+            return image;
+        }
+
+        static double At(CFviImage image, int x, int y) => image.GetPixelScanner().GetPixelD64(x, y);
+
+        static T Run<T>(T parser, CFviImage src, CFviImage dst) where T : CFviImageParser
+        {
+            parser.SrcImages[0] = src;
+            if (dst != null) parser.DstImages[0] = dst;
+            parser.Execute();
+            return parser;
+        }
+
+        static CFviImage Marked(int mx, int my) => Image(10, 10, ImageType.UC8, (x, y) => x == mx && y == my ? 200 : 0);
+
+        // ---- geometric transforms ----
+
+        [Fact]
+        public void Rotate90MovesTheMarkedPixel()
+        {
+            var dst = new CFviImage(10, 10, ImageType.UC8, 1);
+            Run(new CFviRotate { Angle = new CFviAngle(90), Axis = new CFviPoint(4.5, 4.5) }, Marked(7, 2), dst);
+            Assert.Equal(200, At(dst, 7, 7));
+            Assert.Equal(0, At(dst, 7, 2));
+        }
+
+        [Fact]
+        public void MirrorInXMovesTheMarkedPixel()
+        {
+            var dst = new CFviImage(10, 10, ImageType.UC8, 1);
+            Run(new CFviMirror { Direction = MirrorDirection.XDirection }, Marked(7, 2), dst);
+            Assert.Equal(200, At(dst, 2, 2));
+        }
+
+        [Fact]
+        public void NearestAndBilinearDifferOnAHalfPixelShift()
+        {
+            var src = Image(6, 1, ImageType.D64, (x, y) => x * 10);
+            var nn = new CFviImage(6, 1, ImageType.D64, 1);
+            var bl = new CFviImage(6, 1, ImageType.D64, 1);
+            Run(new CFviShift { ShiftX = 0.5, SamplingMode = SamplingMode.NearestNeighbor }, src, nn);
+            Run(new CFviShift { ShiftX = 0.5, SamplingMode = SamplingMode.Bilinear }, src, bl);
+            Assert.Equal(20, At(nn, 2, 0));
+            Assert.Equal(15, At(bl, 2, 0));
+        }
+
+        [Fact]
+        public void AffineMatrixAppliedToTheImage()
+        {
+            var affine = new CFviAffine();
+            var m = new CFviMatrix(2, 3);
+            // x' = x + 2, y' = y + 1
+            m[0, 0] = 1; m[0, 2] = 2; m[1, 1] = 1; m[1, 2] = 1;
+            affine.Matrix = m;
+            var dst = new CFviImage(10, 10, ImageType.UC8, 1);
+            Run(affine, Marked(3, 3), dst);
+            Assert.Equal(200, At(dst, 5, 4));
+        }
+
+        [Fact]
+        public void PerspectiveWarpOfASquare()
+        {
+            var persp = new CFviPerspective();
+            var m = new CFviMatrix(3, 3);
+            // x' = x / (1 + 0.1 x), y' = y / (1 + 0.1 x)
+            m[0, 0] = 1; m[1, 1] = 1; m[2, 0] = 0.1; m[2, 2] = 1;
+            persp.Matrix = m;
+            var src = Image(12, 12, ImageType.UC8, (x, y) => x >= 2 && x <= 6 && y >= 2 && y <= 6 ? 100 : 0);
+            var dst = new CFviImage(12, 12, ImageType.UC8, 1);
+            Run(persp, src, dst);
+            // Corner (6,6) maps to (3.75,3.75); (2,2) to (1.67,1.67).
+            Assert.Equal(100, At(dst, 3, 3));
+            Assert.Equal(0, At(dst, 5, 5));
+            Assert.Equal(100, At(dst, 2, 2));
+        }
+
+        [Fact]
+        public void InvalidSamplingModeThrows()
+        {
+            var e = Assert.Throws<CFviException>(() => new CFviAffine().SamplingMode = (SamplingMode)3);
+            Assert.Equal(11, e.ErrorCode);
+        }
+
+        [Fact]
+        public void MirrorOfMismatchedImageTypesThrows()
+        {
+            var e = Assert.Throws<CFviException>(() => Run(new CFviMirror(), Marked(1, 1), new CFviImage(10, 10, ImageType.US16, 1)));
+            Assert.Equal((int)ErrorCode.NOMATCH_IMAGETYPE, e.ErrorCode);
+        }
+
+        // ---- polar transform ----
+
+        [Fact]
+        public void PolarUnwrapOfARingGivesAStraightBand()
+        {
+            // Ring of radius 10..12 around (20,20) drawn bright.
+            var src = Image(41, 41, ImageType.UC8, (x, y) =>
+            {
+                double r = System.Math.Sqrt((x - 20) * (x - 20) + (y - 20) * (y - 20));
+                return r >= 9.5 && r <= 12.5 ? 255 : 0;
+            });
+            var param = new CFviPolarTransParam { OriginIn = new CFviPoint(20, 20), Radius = 6, Width = 72, Height = 10, CoordinateMode = CoordinateMode.Upper };
+            var band = FVIL.PolarTrans.Function.Transform(src, param, false);
+            Assert.Equal(72, band.HorzSize);
+            Assert.Equal(10, band.VertSize);
+            for (int u = 0; u < 72; u += 9)
+            {
+                Assert.Equal(0, At(band, u, 1));    // radius 7
+                Assert.Equal(255, At(band, u, 5));  // radius 11
+                Assert.Equal(0, At(band, u, 9));    // radius 15
+            }
+        }
+
+        // ---- statistics, projection, histogram ----
+
+        [Fact]
+        public void StatisticsOfAKnownImage()
+        {
+            // values 0..3 each on a quarter of the pixels
+            var stat = Run(new CFviStatistics(), Image(4, 4, ImageType.UC8, (x, y) => x), null);
+            Assert.Equal(1.5, stat.Average, 12);
+            Assert.Equal(1.25, stat.Sigma2, 12);
+            Assert.Equal(System.Math.Sqrt(1.25), stat.StdDev, 12);
+            Assert.Equal(0, stat.Skewness, 12);
+            Assert.Equal(1.64 - 3, stat.Kurtosis, 12);
+        }
+
+        [Fact]
+        public void StatisticsOfAMissingChannelThrows()
+        {
+            var e = Assert.Throws<CFviException>(() => Run(new CFviStatisticsEx { Channel = 2 }, Image(4, 4, ImageType.UC8, (x, y) => x), null));
+            Assert.Equal((int)ErrorCode.INVALID_CHANNEL, e.ErrorCode);
+        }
+
+        [Fact]
+        public void ProjectionOfABar()
+        {
+            var proj = Run(new CFviProjection { Direction = Direction.X }, Image(6, 4, ImageType.UC8, (x, y) => x >= 2 && x <= 3 ? 50 : 0), null);
+            Assert.Equal(6, proj.Result.Count);
+            Assert.Equal(0, proj.Result[1].Sum);
+            Assert.Equal(200, proj.Result[2].Sum);
+            Assert.Equal(50, proj.Result[3].Mean);
+            Assert.Equal(4, proj.Result[3].Count);
+        }
+
+        [Fact]
+        public void HistogramOfATwoLevelImage()
+        {
+            var hist = Run(new CFviHistogram(), Image(5, 4, ImageType.UC8, (x, y) => y < 1 ? 10 : 200), null);
+            Assert.Equal(256, hist.Result.Count);
+            Assert.Equal(5u, hist.Result[10]);
+            Assert.Equal(15u, hist.Result[200]);
+            Assert.Equal(0u, hist.Result[0]);
+        }
+
+        [Fact]
+        public void HistogramOfAFloatImageThrows()
+        {
+            var e = Assert.Throws<CFviException>(() => Run(new CFviHistogram(), new CFviImage(4, 4, ImageType.F32, 1), null));
+            Assert.Equal((int)ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
+        }
+
+        [Fact]
+        public void ManagedStatisticsOfValues()
+        {
+            var s = new Statistics(new double[] { 1, 2, 3, 6 });
+            Assert.Equal(4, s.Count);
+            Assert.Equal(12, s.Sum);
+            Assert.Equal(3, s.Mean);
+            Assert.Equal(1, s.Min);
+            Assert.Equal(6, s.Max);
+            Assert.Equal(3.5, s.Variance, 12);
+        }
+    }
+}
