@@ -18,22 +18,22 @@ namespace FVCL.GeoTrans
 			return Geo.WriteMatrix(m, a) ? 0 : FVIL.ErrorCode.FAILED_TO_ALLOCATE;
 		}
 
-		public static int AffineNPOINTS(Data.CFvMatrix* m, Data.CFvDPNT_T_ARRAY* src, Data.CFvDPNT_T_ARRAY* dst)
+		public static int AffineNPOINTS(Data.CFvMatrix* m, CFvDPNT_T_ARRAY* src, CFvDPNT_T_ARRAY* dst)
 		{
 			return Geo.MapPoints(m, src, dst, false);
 		}
 
-		public static int PerspectiveNPOINTS(Data.CFvMatrix* m, Data.CFvDPNT_T_ARRAY* src, Data.CFvDPNT_T_ARRAY* dst)
+		public static int PerspectiveNPOINTS(Data.CFvMatrix* m, CFvDPNT_T_ARRAY* src, CFvDPNT_T_ARRAY* dst)
 		{
 			return Geo.MapPoints(m, src, dst, true);
 		}
 
-		public static int EstimateMatrixAffine(Data.CFvMatrix* m, Data.CFvDPNT_T_ARRAY* from, Data.CFvDPNT_T_ARRAY* to)
+		public static int EstimateMatrixAffine(Data.CFvMatrix* m, CFvDPNT_T_ARRAY* from, CFvDPNT_T_ARRAY* to)
 		{
 			return Geo.Estimate(m, from, to, false);
 		}
 
-		public static int EstimateMatrixPerspective(Data.CFvMatrix* m, Data.CFvDPNT_T_ARRAY* from, Data.CFvDPNT_T_ARRAY* to)
+		public static int EstimateMatrixPerspective(Data.CFvMatrix* m, CFvDPNT_T_ARRAY* from, CFvDPNT_T_ARRAY* to)
 		{
 			return Geo.Estimate(m, from, to, true);
 		}
@@ -41,22 +41,22 @@ namespace FVCL.GeoTrans
 
 	internal static unsafe partial class Geo
 	{
-		internal static int MapPoints(Data.CFvMatrix* mat, Data.CFvDPNT_T_ARRAY* src, Data.CFvDPNT_T_ARRAY* dst, bool perspective)
+		internal static int MapPoints(Data.CFvMatrix* mat, CFvDPNT_T_ARRAY* src, CFvDPNT_T_ARRAY* dst, bool perspective)
 		{
 			double[] m = new double[9];
 			if (src == null || dst == null || !ReadMatrix(mat, m, perspective)) return FVIL.ErrorCode.INVALID_PARAMETER;
-			int n = Data.CFvDPNT_T_ARRAY.Count(src);
-			if (!Data.CFvDPNT_T_ARRAY.Resize(dst, n)) return FVIL.ErrorCode.FAILED_TO_ALLOCATE;
-			return Proc.Map(api.fnFIE_geotrans_points(m, Data.CFvDPNT_T_ARRAY.Items(src), Data.CFvDPNT_T_ARRAY.Items(dst), n, perspective ? 1 : 0));
+			int n = ((CFvArray*)src)->Count;
+			if (!ArrayBody.Resize((IntPtr)dst, n, sizeof(DPNT_T))) return FVIL.ErrorCode.FAILED_TO_ALLOCATE;
+			return Proc.Map(api.fnFIE_geotrans_points(m, (DPNT_T*)((CFvArray*)src)->Adrs, (DPNT_T*)((CFvArray*)dst)->Adrs, n, perspective ? 1 : 0));
 		}
 
-		internal static int Estimate(Data.CFvMatrix* mat, Data.CFvDPNT_T_ARRAY* from, Data.CFvDPNT_T_ARRAY* to, bool perspective)
+		internal static int Estimate(Data.CFvMatrix* mat, CFvDPNT_T_ARRAY* from, CFvDPNT_T_ARRAY* to, bool perspective)
 		{
 			if (mat == null || from == null || to == null) return FVIL.ErrorCode.INVALID_PARAMETER;
-			int n = Data.CFvDPNT_T_ARRAY.Count(from);
-			if (Data.CFvDPNT_T_ARRAY.Count(to) != n) return FVIL.ErrorCode.INVALID_PARAMETER;
+			int n = ((CFvArray*)from)->Count;
+			if (((CFvArray*)to)->Count != n) return FVIL.ErrorCode.INVALID_PARAMETER;
 			double[] m = new double[9];
-			int st = api.fnFIE_geotrans_estimate_matrix(Data.CFvDPNT_T_ARRAY.Items(from), Data.CFvDPNT_T_ARRAY.Items(to), n, perspective ? 1 : 0, m);
+			int st = api.fnFIE_geotrans_estimate_matrix((DPNT_T*)((CFvArray*)from)->Adrs, (DPNT_T*)((CFvArray*)to)->Adrs, n, perspective ? 1 : 0, m);
 			if (st != 0) return Proc.Map(st);
 			return WriteMatrix(mat, m) ? 0 : FVIL.ErrorCode.FAILED_TO_ALLOCATE;
 		}
