@@ -21,7 +21,7 @@ namespace braderio
                 case f_imgtype.F_IMG_BIN:
                     {
                         int bit = img->bitoffset + x;
-                        return (((uint*)row)[bit / 32] >> (bit % 32)) & 1u;
+                        return (((uint*)row)[bit / 32] >> (31 - bit % 32)) & 1u;
                     }
                 case f_imgtype.F_IMG_UC8: return row[x];
                 case f_imgtype.F_IMG_S16: return ((short*)row)[x];
@@ -47,8 +47,8 @@ namespace braderio
                     {
                         int bit = img->bitoffset + x;
                         uint* w = (uint*)row + bit / 32;
-                        if (Sat(v, 0, 1) != 0) *w |= 1u << (bit % 32);
-                        else *w &= ~(1u << (bit % 32));
+                        if (Sat(v, 0, 1) != 0) *w |= 1u << (31 - bit % 32);
+                        else *w &= ~(1u << (31 - bit % 32));
                         return;
                     }
                 case f_imgtype.F_IMG_UC8: row[x] = (byte)Sat(v, 0, 255); return;

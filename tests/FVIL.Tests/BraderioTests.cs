@@ -58,7 +58,7 @@ namespace FVIL.Tests
             api.fnFIE_img_clear(child, 1);
             api.fnFIE_img_get_ch_binadrs(root, 0, ref adrs, ref bit);
             uint* row1 = (uint*)adrs + (int)api.fnFIE_img_get_step(root);
-            Assert.Equal(0x18u, row1[1]);   // pixels 35 and 36
+            Assert.Equal(0x18000000u, row1[1]);   // pixels 35 and 36 (most significant bit first)
             api.fnFIE_free_object(child);
             api.fnFIE_free_object(root);
         }

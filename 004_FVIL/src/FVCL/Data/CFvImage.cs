@@ -22,6 +22,8 @@ namespace FVCL.Data
 		public int ImageInfo;
 		public int WinX, WinY, WinW, WinH;
 		public int Attached;
+		/// <summary>Type and channels of an empty image (no root).</summary>
+		public int EmptyType, EmptyChannels;
 
 		static CFvImage()
 		{
@@ -136,6 +138,8 @@ internal static unsafe partial class NativeMethods
 		if (horz < 0 || vert < 0) return Fail(img, ERR_INVALID_IMAGESIZE);
 		if (ch < 1 || ch > 16) return Fail(img, ERR_INVALID_CHANNEL);
 		if (option != 0 && option != 1) return Fail(img, ERR_INVALID_PARAMETER);
+		img->EmptyType = (int)type;
+		img->EmptyChannels = ch;
 		if (horz == 0 || vert == 0)
 		{
 			ReleaseImage(img);
@@ -196,8 +200,8 @@ internal static unsafe partial class NativeMethods
 
 	internal static uint GetHorzSize(FVCL.Data.CFvImage* img) => img->Root == IntPtr.Zero ? 0u : (uint)api.fnFIE_img_get_width(new FHANDLE(img->Root));
 	internal static uint GetVertSize(FVCL.Data.CFvImage* img) => img->Root == IntPtr.Zero ? 0u : (uint)api.fnFIE_img_get_height(new FHANDLE(img->Root));
-	internal static uint GetChannel(FVCL.Data.CFvImage* img) => img->Root == IntPtr.Zero ? 1u : (uint)api.fnFIE_img_get_channels(new FHANDLE(img->Root));
-	internal static uint GetImageType(FVCL.Data.CFvImage* img) => img->Root == IntPtr.Zero ? (uint)ImageType.UC8 : (uint)api.fnFIE_img_get_type(new FHANDLE(img->Root));
+	internal static uint GetChannel(FVCL.Data.CFvImage* img) => img->Root != IntPtr.Zero ? (uint)api.fnFIE_img_get_channels(new FHANDLE(img->Root)) : img->EmptyChannels != 0 ? (uint)img->EmptyChannels : 1u;
+	internal static uint GetImageType(FVCL.Data.CFvImage* img) => img->Root != IntPtr.Zero ? (uint)api.fnFIE_img_get_type(new FHANDLE(img->Root)) : img->EmptyType != 0 ? (uint)img->EmptyType : (uint)ImageType.UC8;
 	internal static uint GetDepth(FVCL.Data.CFvImage* img) => img->Depth == 0 ? CalcDepth(GetImageType(img)) : (uint)img->Depth;
 	internal static uint GetImageInfo(FVCL.Data.CFvImage* img) => (uint)img->ImageInfo;
 
@@ -426,7 +430,8 @@ internal static unsafe partial class NativeMethods
 			|| GetImageType(a) != GetImageType(b) || GetDepth(a) != GetDepth(b) || a->ImageInfo != b->ImageInfo)
 			return true;
 		if (a->Root == IntPtr.Zero) return false;
-		int n = (int)((CalcBpp(GetImageType(a)) * GetHorzSize(a) + 7) / 8);
+		// Binary lines are packed in 32-bit words (most significant bit first).
+		int n = GetImageType(a) == (uint)ImageType.BIN ? (int)((GetHorzSize(a) + 31) / 32 * 4) : (int)((CalcBpp(GetImageType(a)) * GetHorzSize(a) + 7) / 8);
 		for (int c = 0; c < (int)GetChannel(a); c++)
 		{
 			CFviPixelScanner sa = GetPixelScanner(a, c, new Rectangle()), sb = GetPixelScanner(b, c, new Rectangle());

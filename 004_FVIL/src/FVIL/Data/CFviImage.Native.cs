@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Runtime.Serialization;
 using braderio;
 using FVCL.Data;
 
@@ -30,6 +31,45 @@ namespace FVIL.Data
 		public CFviImage(string filename) : this()
 		{
 			Load(filename);
+		}
+
+		protected CFviImage(SerializationInfo info, StreamingContext context) : this()
+		{
+			_Deserialize(info, context);
+		}
+
+		/// <summary>Stores the size, depth, info, window and the pixels of every channel.</summary>
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("ImageSize", ImageSize);
+			info.AddValue("Window", Window);
+			byte[][] data = new byte[Channel][];
+			for (int c = 0; c < data.Length && HorzSize > 0; c++)
+			{
+				CFviPixelScanner s = GetPixelScanner(c);
+				int n = (int)s.HorzByte;
+				data[c] = new byte[n * VertSize];
+				for (int y = 0; y < VertSize; y++)
+					System.Runtime.InteropServices.Marshal.Copy(s.GetImageAdrs(0, y), data[c], y * n, n);
+			}
+			info.AddValue("Data", data);
+		}
+
+		protected override void _Deserialize(SerializationInfo info, StreamingContext context)
+		{
+			base._Deserialize(info, context);
+			ImageSize size = (ImageSize)info.GetValue("ImageSize", typeof(ImageSize));
+			SetSize(size);
+			byte[][] data = (byte[][])info.GetValue("Data", typeof(byte[][]));
+			for (int c = 0; c < data.Length && HorzSize > 0; c++)
+			{
+				CFviPixelScanner s = GetPixelScanner(c);
+				int n = (int)s.HorzByte;
+				for (int y = 0; y < VertSize; y++)
+					System.Runtime.InteropServices.Marshal.Copy(data[c], y * n, s.GetImageAdrs(0, y), n);
+			}
+			if (HorzSize > 0) Window = (Rectangle)info.GetValue("Window", typeof(Rectangle));
 		}
 
 		/// <summary>(Re)allocates the image.</summary>
