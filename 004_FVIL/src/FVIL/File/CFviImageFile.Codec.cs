@@ -215,7 +215,10 @@ namespace FVIL.File
 			}
 			try
 			{
-				return new Bitmap(new MemoryStream(data));
+				Bitmap bmp = new Bitmap(new MemoryStream(data));
+				// A stream the codecs cannot read may still give a Bitmap whose size throws.
+				if (bmp.Width < 1 || bmp.Height < 1) throw new ArgumentException();
+				return bmp;
 			}
 			catch (Exception)
 			{
