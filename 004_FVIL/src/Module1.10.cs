@@ -234,152 +234,13 @@ internal partial class Module1
         return false;
     }
 
-    /// <summary>
-    /// HCD_CIRCLE_T構造体の昇順比較メソッド
-    /// ・xc
-    /// </summary>
-    /// <param name="ope1">比較する値1</param>
-    /// <param name="ope2">比較する値2</param>
-    /// <returns>
-    /// ope1の値よりope2の値の方が小さい    →0より大きい
-    /// ope1の値とope2の値が同じ            →0
-    /// ope1の値よりope2の値の方が大きい    →0より小さい
-    /// </returns>
-    internal static int CompareCircleXcAscending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
-    {
-        // Ascending order on xc. Under double.CompareTo a NaN sorts before every number and equals
-        // another NaN, so the sort order stays consistent.
-        double val = ope1.xc;
-        return val.CompareTo(ope2.xc);
-    }
 
-    /// <summary>
-    /// HCD_CIRCLE_T構造体の降順比較メソッド
-    /// ・xc
-    /// </summary>
-    /// <param name="ope1">比較する値1</param>
-    /// <param name="ope2">比較する値2</param>
-    /// <returns>
-    /// ope1の値よりope2の値の方が大きい    →0より大きい
-    /// ope1の値とope2の値が同じ            →0
-    /// ope1の値よりope2の値の方が小さい    →0より小さい
-    /// </returns>
-    internal static int CompareCircleXcDescending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
-    {
-        // Descending order comes from swapping the operands, not from negating an ascending
-        // result. Swapping gives a positive value when ope2.xc is larger.
-        double val = ope2.xc;
-        return val.CompareTo(ope1.xc);
-    }
 
-    /// <summary>
-    /// HCD_CIRCLE_T構造体の昇順比較メソッド
-    /// ・yc
-    /// </summary>
-    /// <param name="ope1">比較する値1</param>
-    /// <param name="ope2">比較する値2</param>
-    /// <returns>
-    /// ope1の値よりope2の値の方が小さい    →0より大きい
-    /// ope1の値とope2の値が同じ            →0
-    /// ope1の値よりope2の値の方が大きい    →0より小さい
-    /// </returns>
-    internal static int CompareCircleYcAscending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
-    {
-        // Ascending order on yc. Ties return 0, so List.Sort may reorder circles with equal yc.
-        double val = ope1.yc;
-        return val.CompareTo(ope2.yc);
-    }
 
-    /// <summary>
-    /// HCD_CIRCLE_T構造体の降順比較メソッド
-    /// ・yc
-    /// </summary>
-    /// <param name="ope1">比較する値1</param>
-    /// <param name="ope2">比較する値2</param>
-    /// <returns>
-    /// ope1の値よりope2の値の方が大きい    →0より大きい
-    /// ope1の値とope2の値が同じ            →0
-    /// ope1の値よりope2の値の方が小さい    →0より小さい
-    /// </returns>
-    internal static int CompareCircleYcDescending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
-    {
-        // Descending order on yc, made by comparing ope2 with ope1.
-        double val = ope2.yc;
-        return val.CompareTo(ope1.yc);
-    }
 
-    /// <summary>
-    /// HCD_CIRCLE_T構造体の昇順比較メソッド
-    /// ・r
-    /// </summary>
-    /// <param name="ope1">比較する値1</param>
-    /// <param name="ope2">比較する値2</param>
-    /// <returns>
-    /// ope1の値よりope2の値の方が小さい    →0より大きい
-    /// ope1の値とope2の値が同じ            →0
-    /// ope1の値よりope2の値の方が大きい    →0より小さい
-    /// </returns>
-    internal static int CompareCircleRadiusAscending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
-    {
-        // Ascending order on r, using the same double comparison as for xc.
-        double val = ope1.r;
-        return val.CompareTo(ope2.r);
-    }
 
-    /// <summary>
-    /// HCD_CIRCLE_T構造体の降順比較メソッド
-    /// ・r
-    /// </summary>
-    /// <param name="ope1">比較する値1</param>
-    /// <param name="ope2">比較する値2</param>
-    /// <returns>
-    /// ope1の値よりope2の値の方が大きい    →0より大きい
-    /// ope1の値とope2の値が同じ            →0
-    /// ope1の値よりope2の値の方が小さい    →0より小さい
-    /// </returns>
-    internal static int CompareCircleRadiusDescending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
-    {
-        // Descending order on r, made by swapping the operands.
-        double val = ope2.r;
-        return val.CompareTo(ope1.r);
-    }
 
-    /// <summary>
-    /// HCD_CIRCLE_T構造体の昇順比較メソッド
-    /// ・score
-    /// </summary>
-    /// <param name="ope1">比較する値1</param>
-    /// <param name="ope2">比較する値2</param>
-    /// <returns>
-    /// ope1の値よりope2の値の方が小さい    →0より大きい
-    /// ope1の値とope2の値が同じ            →0
-    /// ope1の値よりope2の値の方が大きい    →0より小さい
-    /// </returns>
-    internal static int CompareCircleScoreAscending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
-    {
-        // score is compared as an int through CompareTo, so no subtraction can overflow.
-        int val = ope1.score;
-        return val.CompareTo(ope2.score);
-    }
 
-    /// <summary>
-    /// HCD_CIRCLE_T構造体の降順比較メソッド
-    /// ・score
-    /// </summary>
-    /// <param name="ope1">比較する値1</param>
-    /// <param name="ope2">比較する値2</param>
-    /// <returns>
-    /// ope1の値よりope2の値の方が大きい    →0より大きい
-    /// ope1の値とope2の値が同じ            →0
-    /// ope1の値よりope2の値の方が小さい    →0より小さい
-    /// </returns>
-    internal static int CompareCircleScoreDescending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
-    {
-        // Descending order on score. For example, scores 80 and 90 return a positive value, so 90
-        // sorts first.
-        int val = ope2.score;
-        return val.CompareTo(ope1.score);
-    }
 
     /// <summary>
     /// オブジェクト識別子取得
@@ -1400,79 +1261,9 @@ internal partial class Module1
         return val.ToPNT_T();
     }
 
-    /// <summary>
-    /// PNT_T構造体の昇順比較メソッド
-    /// ・x
-    /// </summary>
-    /// <param name="ope1">比較する値1</param>
-    /// <param name="ope2">比較する値2</param>
-    /// <returns>
-    /// ope1の値よりope2の値の方が小さい    →0より大きい
-    /// ope1の値とope2の値が同じ            →0
-    /// ope1の値よりope2の値の方が大きい    →0より小さい
-    /// </returns>
-    internal static int ComparePointXAscending(braderio.PNT_T ope1, braderio.PNT_T ope2)
-    {
-        // Ascending order on x. Using CompareTo means no subtraction takes place that could
-        // overflow at the int extremes.
-        int val = ope1.x;
-        return val.CompareTo(ope2.x);
-    }
 
-    /// <summary>
-    /// PNT_T構造体の降順比較メソッド
-    /// ・x
-    /// </summary>
-    /// <param name="ope1">比較する値1</param>
-    /// <param name="ope2">比較する値2</param>
-    /// <returns>
-    /// ope1の値よりope2の値の方が大きい    →0より大きい
-    /// ope1の値とope2の値が同じ            →0
-    /// ope1の値よりope2の値の方が小さい    →0より小さい
-    /// </returns>
-    internal static int ComparePointXDescending(braderio.PNT_T ope1, braderio.PNT_T ope2)
-    {
-        // Descending order on x, made by swapping the operands.
-        int val = ope2.x;
-        return val.CompareTo(ope1.x);
-    }
 
-    /// <summary>
-    /// PNT_T構造体の昇順比較メソッド
-    /// ・y
-    /// </summary>
-    /// <param name="ope1">比較する値1</param>
-    /// <param name="ope2">比較する値2</param>
-    /// <returns>
-    /// ope1の値よりope2の値の方が小さい    →0より大きい
-    /// ope1の値とope2の値が同じ            →0
-    /// ope1の値よりope2の値の方が大きい    →0より小さい
-    /// </returns>
-    internal static int ComparePointYAscending(braderio.PNT_T ope1, braderio.PNT_T ope2)
-    {
-        // Ascending order on y. Equal values return 0, so points with the same y may change order
-        // in an unstable sort.
-        int val = ope1.y;
-        return val.CompareTo(ope2.y);
-    }
 
-    /// <summary>
-    /// PNT_T構造体の降順比較メソッド
-    /// ・y
-    /// </summary>
-    /// <param name="ope1">比較する値1</param>
-    /// <param name="ope2">比較する値2</param>
-    /// <returns>
-    /// ope1の値よりope2の値の方が大きい    →0より大きい
-    /// ope1の値とope2の値が同じ            →0
-    /// ope1の値よりope2の値の方が小さい    →0より小さい
-    /// </returns>
-    internal static int ComparePointYDescending(braderio.PNT_T ope1, braderio.PNT_T ope2)
-    {
-        // Descending order on y, made by swapping the operands.
-        int val = ope2.y;
-        return val.CompareTo(ope1.y);
-    }
 
     /// <summary>
     /// XmlReaderを使用して、XMLデータを読み込む

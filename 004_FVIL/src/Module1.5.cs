@@ -345,52 +345,6 @@ internal partial class Module1
     {
         return src.ToF_DEDGE();
     }
-    /// <summary>
-    /// Comparison pairs for sorting: the first of each pair sorts ascending and the second, which
-    /// swaps its operands, sorts descending; they cover x, y, q (angle) and mag in that order.
-    /// </summary>
-    internal static int fdi(F_DEDGE ope1, F_DEDGE ope2)
-    {
-        double num = ope1.x;
-        // double.CompareTo orders NaN before every number, so edges with a NaN coordinate collect
-        // at the start of an ascending sort.
-        return num.CompareTo(ope2.x);
-    }
-    internal static int fdj(F_DEDGE ope1, F_DEDGE ope2)
-    {
-        double num = ope2.x;
-        return num.CompareTo(ope1.x);
-    }
-    internal static int fdk(F_DEDGE ope1, F_DEDGE ope2)
-    {
-        double num = ope1.y;
-        return num.CompareTo(ope2.y);
-    }
-    internal static int fdl(F_DEDGE ope1, F_DEDGE ope2)
-    {
-        double num = ope2.y;
-        return num.CompareTo(ope1.y);
-    }
-    internal static int fdm(F_DEDGE ope1, F_DEDGE ope2)
-    {
-        double num = ope1.q;
-        return num.CompareTo(ope2.q);
-    }
-    internal static int fdn(F_DEDGE ope1, F_DEDGE ope2)
-    {
-        double num = ope2.q;
-        return num.CompareTo(ope1.q);
-    }
-    internal static int fdo(F_DEDGE ope1, F_DEDGE ope2)
-    {
-        double mag = ope1.mag;
-        return mag.CompareTo(ope2.mag);
-    }
-    internal static int fdp(F_DEDGE ope1, F_DEDGE ope2)
-    {
-        double mag = ope2.mag;
-        return mag.CompareTo(ope1.mag);
-    }
     internal static unsafe nq* fdt(nq* a, nq* ope)
     {
         *(int*)((long)a + 12L) = *(int*)((long)ope + 12L);
@@ -599,50 +553,6 @@ internal partial class Module1
     internal static F_EDGE fei(CFviEdgeData src)
     {
         return src.ToF_EDGE();
-    }
-    /// <summary>
-    /// Integer twins of the F_DEDGE comparers, with the same ascending/descending pairing by x, y,
-    /// q and mag.
-    /// </summary>
-    internal static int fdi(F_EDGE ope1, F_EDGE ope2)
-    {
-        int num = ope1.x;
-        return num.CompareTo(ope2.x);
-    }
-    internal static int fdj(F_EDGE ope1, F_EDGE ope2)
-    {
-        int num = ope2.x;
-        return num.CompareTo(ope1.x);
-    }
-    internal static int fdk(F_EDGE ope1, F_EDGE ope2)
-    {
-        int num = ope1.y;
-        return num.CompareTo(ope2.y);
-    }
-    internal static int fdl(F_EDGE ope1, F_EDGE ope2)
-    {
-        int num = ope2.y;
-        return num.CompareTo(ope1.y);
-    }
-    internal static int fdm(F_EDGE ope1, F_EDGE ope2)
-    {
-        int num = ope1.q;
-        return num.CompareTo(ope2.q);
-    }
-    internal static int fdn(F_EDGE ope1, F_EDGE ope2)
-    {
-        int num = ope2.q;
-        return num.CompareTo(ope1.q);
-    }
-    internal static int fdo(F_EDGE ope1, F_EDGE ope2)
-    {
-        int mag = ope1.mag;
-        return mag.CompareTo(ope2.mag);
-    }
-    internal static int fdp(F_EDGE ope1, F_EDGE ope2)
-    {
-        int mag = ope2.mag;
-        return mag.CompareTo(ope1.mag);
     }
     internal static F_EDGE fej(XmlReader reader)
     {

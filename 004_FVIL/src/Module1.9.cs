@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Security;
+using braderio;
 
 internal partial class Module1
 {
@@ -82,7 +83,7 @@ internal partial class Module1
     unsafe internal static bool fwo(FVCL.gj* a) {
         // An empty buffer, or one already stepped to zero, ends the iteration without touching
         // count.
-        if (((*a).adrs == 0)) return false;
+        if (((*a).adrs == null)) return false;
         UInt32 count = (UInt32)((*a).count);
         if ((count == 0)) return false;
         (*a).count = (int)((count - 1));
@@ -93,13 +94,13 @@ internal partial class Module1
     unsafe internal static bool fwq(FVCL.gj* a) {
         // Any existing buffer is released first, so calling Reset twice does not leak the earlier
         // allocation.
-        if ((*a).adrs != 0) fyi(a);
+        if ((*a).adrs != null) fyi(a);
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
             // hcz receives the item count and the item size, 16 bytes per element here; for
             // example, 10 items request 160 bytes.
             void* adrs = hcz(alloc_count, 16);
-            (*a).adrs = (int)(adrs);
+            (*a).adrs = adrs;
             // The address field is already overwritten with null on failure, so the array is left
             // empty rather than pointing at freed memory.
             if (adrs == null) return false;
@@ -173,9 +174,9 @@ internal partial class Module1
         // Memory is released only when it was allocated here; an attached buffer belongs to its
         // caller and is never passed to hed, yet every field is still reset so the array ends
         // empty and detached.
-        UInt32 adrs = (UInt32)((*a).adrs);
-        if (adrs != 0 && (*a).attach == 0) hed((void*)adrs);
-        (*a).adrs = 0;
+        void* adrs = (*a).adrs;
+        if (adrs != null && (*a).attach == 0) hed(adrs);
+        (*a).adrs = null;
         (*a).count = 0;
         (*a).actual_count = 0;
         (*a).attach = 0;
@@ -189,7 +190,7 @@ internal partial class Module1
         // The previous buffer is released before the new address is stored; without this step
         // owned memory would be lost when it is replaced.
         fyi(a);
-        (*a).adrs = (int)(adrs);
+        (*a).adrs = adrs;
         (*a).count = (int)(count);
         (*a).attach = (sbyte)((is_attach ? 1 : 0));
         return true;
@@ -210,66 +211,16 @@ internal partial class Module1
         return (UInt32)((*a).count);
     }
 
-    // operator=
-    unsafe internal static FVCL.fq* fyr(FVCL.fq* a, FVCL.fq* ope) {
-        // Assignment is passed on to the helper for the view type, so both sides are reinterpreted
-        // at the same layout.
-        fyq(&(*((FVCL.fr*)a)), &(*((FVCL.fr*)ope)));
-        return a;
-    }
 
-    // 比較ルーチン Xで昇順
-    internal static int fys(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
-        // Comparison delegates for sorting lines; each descending routine swaps the operands
-        // instead of negating the result, which keeps it correct for every value CompareTo
-        // returns.
-        return ope1.a.CompareTo(ope2.a);
-    }
 
-    // 比較ルーチン Xで降順
-    internal static int fyt(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
-        return ope2.a.CompareTo(ope1.a);
-    }
 
-    // 比較ルーチン Yで昇順
-    internal static int fyu(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
-        return ope1.b.CompareTo(ope2.b);
-    }
 
-    // 比較ルーチン Yで降順
-    internal static int fyv(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
-        return ope2.b.CompareTo(ope1.b);
-    }
 
-    // 比較ルーチン Zで昇順
-    internal static int fyw(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
-        return ope1.c.CompareTo(ope2.c);
-    }
 
-    // 比較ルーチン Zで降順
-    internal static int fyx(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
-        return ope2.c.CompareTo(ope1.c);
-    }
 
-    // 比較ルーチン q昇順
-    internal static int fsa(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
-        return ope1.q.CompareTo(ope2.q);
-    }
 
-    // 比較ルーチン q降順
-    internal static int fsb(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
-        return ope2.q.CompareTo(ope1.q);
-    }
 
-    // 比較ルーチン score昇順
-    internal static int fyy(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
-        return ope1.score.CompareTo(ope2.score);
-    }
 
-    // 比較ルーチン score降順
-    internal static int fyz(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
-        return ope2.score.CompareTo(ope1.score);
-    }
 
     #endregion
 
@@ -287,11 +238,6 @@ internal partial class Module1
         return true;
     }
 
-    // operator=
-    unsafe internal static FVCL.mc* fze(FVCL.mc* a, FVCL.mc* ope) {
-        gah(&(*((FVCL.oy*)a)), &(*((FVCL.oy*)ope)));
-        return a;
-    }
 
     // &演算子
     unsafe internal static FVCL.pa* fzx(FVCL.oy* a) {
@@ -309,7 +255,7 @@ internal partial class Module1
         // the old buffer is released first.
         if (adrs == null && (count != 0)) return false;
         gat(a);
-        (*a).adrs = (int)(adrs);
+        (*a).adrs = adrs;
         (*a).count = (int)(count);
         (*a).attach = (sbyte)((is_attach ? 1 : 0));
         return true;
@@ -327,12 +273,12 @@ internal partial class Module1
 
     // F_LH_LINE_ARRAYのメモリを用意する
     unsafe internal static bool gas(FVCL.pb* a) {
-        if ((*a).adrs != 0) gat(a);
+        if ((*a).adrs != null) gat(a);
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
             // Line elements take 40 bytes each, so 5 lines request 200 bytes.
             void* adrs = hcz(alloc_count, 40);
-            (*a).adrs = (int)(adrs);
+            (*a).adrs = adrs;
             if (adrs == null) return false;
         }
         (*a).actual_count = (*a).alloc_count;
@@ -341,11 +287,11 @@ internal partial class Module1
 
     // F_LH_LINE_ARRAYのメモリ解放
     unsafe internal static void gat(FVCL.pb* a) {
-        UInt32 adrs = (UInt32)((*a).adrs);
+        void* adrs = (*a).adrs;
         // An attached line buffer is never freed here; only memory allocated by gas is passed to
         // hed.
-        if (adrs != 0 && (*a).attach == 0) hed((void*)adrs);
-        (*a).adrs = 0;
+        if (adrs != null && (*a).attach == 0) hed(adrs);
+        (*a).adrs = null;
         (*a).count = 0;
         (*a).actual_count = 0;
         (*a).attach = 0;
@@ -355,7 +301,7 @@ internal partial class Module1
     unsafe internal static bool gay(FVCL.pb* a) {
         // Stepping stops at a null buffer or when count reaches zero, so count never goes below
         // zero.
-        if (((*a).adrs == 0)) return false;
+        if (((*a).adrs == null)) return false;
         UInt32 count = (UInt32)((*a).count);
         if ((count == 0)) return false;
         (*a).count = (int)((count - 1));
@@ -430,27 +376,9 @@ internal partial class Module1
 
     #region FCOMPLEX
 
-    // 比較ルーチン realで昇順
-    internal static int gbu(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
-        // Sorting complex values by the real or imaginary part; descending order comes from
-        // swapping the operands.
-        return ope1.real.CompareTo(ope2.real);
-    }
 
-    // 比較ルーチン realで降順
-    internal static int gbv(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
-        return ope2.real.CompareTo(ope1.real);
-    }
 
-    // 比較ルーチン imageで昇順
-    internal static int gbw(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
-        return ope1.image.CompareTo(ope2.image);
-    }
 
-    // 比較ルーチン imageで降順
-    internal static int gbx(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
-        return ope2.image.CompareTo(ope1.image);
-    }
 
     #endregion
 
@@ -468,11 +396,6 @@ internal partial class Module1
         return true;
     }
 
-    // operator=
-    unsafe internal static FVCL.kc* gcc(FVCL.kc* a, FVCL.kc* ope) {
-        gdf(&(*((FVCL.pc*)a)), &(*((FVCL.pc*)ope)));
-        return a;
-    }
 
     // &演算子
     unsafe internal static FVCL.pe* gcv(FVCL.pc* a) {
@@ -485,10 +408,10 @@ internal partial class Module1
     }
 
     // FCOMPLEX_ARRAYパブリックメモリを付け替える
-    unsafe internal static bool gdn(FVCL.pf* a, fvcomplex* adrs, UInt32 count, bool is_attach) {
+    unsafe internal static bool gdn(FVCL.pf* a, FCOMPLEX* adrs, UInt32 count, bool is_attach) {
         if (adrs == null && (count != 0)) return false;
         gdr(a);
-        (*a).adrs = (int)(adrs);
+        (*a).adrs = adrs;
         (*a).count = (int)(count);
         (*a).attach = (sbyte)((is_attach ? 1 : 0));
         return true;
@@ -506,12 +429,12 @@ internal partial class Module1
 
     // FCOMPLEX_ARRAYのメモリを用意する
     unsafe internal static bool gdq(FVCL.pf* a) {
-        if ((*a).adrs != 0) gdr(a);
+        if ((*a).adrs != null) gdr(a);
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
             // Complex elements take 16 bytes each, so 8 values request 128 bytes.
             void* adrs = hcz(alloc_count, 16);
-            (*a).adrs = (int)(adrs);
+            (*a).adrs = adrs;
             if (adrs == null) return false;
         }
         (*a).actual_count = (*a).alloc_count;
@@ -520,10 +443,10 @@ internal partial class Module1
 
     // FCOMPLEX_ARRAYのメモリ解放
     unsafe internal static void gdr(FVCL.pf* a) {
-        UInt32 adrs = (UInt32)((*a).adrs);
+        void* adrs = (*a).adrs;
         // Only owned memory is freed; an attached complex buffer stays with whoever supplied it.
-        if (adrs != 0 && (*a).attach == 0) hed((void*)adrs);
-        (*a).adrs = 0;
+        if (adrs != null && (*a).attach == 0) hed(adrs);
+        (*a).adrs = null;
         (*a).count = 0;
         (*a).actual_count = 0;
         (*a).attach = 0;
@@ -531,7 +454,7 @@ internal partial class Module1
 
     // MoveNextメソッド
     unsafe internal static bool gdw(FVCL.pf* a) {
-        if (((*a).adrs == 0)) return false;
+        if (((*a).adrs == null)) return false;
         UInt32 count = (UInt32)((*a).count);
         if ((count == 0)) return false;
         (*a).count = (int)((count - 1));
@@ -615,11 +538,6 @@ internal partial class Module1
         return true;
     }
 
-    // operator=
-    unsafe internal static FVCL.pi* gex(FVCL.pi* a, FVCL.pi* ope) {
-        gga(&(*((FVCL.oi*)a)), &(*((FVCL.oi*)ope)));
-        return a;
-    }
 
     // &演算子
     unsafe internal static FVCL.ok* gfq(FVCL.oi* a) {
@@ -635,7 +553,7 @@ internal partial class Module1
     unsafe internal static bool ggi(FVCL.pj* a, float* adrs, UInt32 count, bool is_attach) {
         if (adrs == null && (count != 0)) return false;
         ggm(a);
-        (*a).adrs = (int)(adrs);
+        (*a).adrs = adrs;
         (*a).count = (int)(count);
         (*a).attach = (sbyte)((is_attach ? 1 : 0));
         return true;
@@ -653,12 +571,12 @@ internal partial class Module1
 
     // FLOAT_ARRAYのメモリを用意する
     unsafe internal static bool ggl(FVCL.pj* a) {
-        if ((*a).adrs != 0) ggm(a);
+        if ((*a).adrs != null) ggm(a);
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
             // Float elements take 4 bytes each, so 100 values request 400 bytes.
             void* adrs = hcz(alloc_count, 4);
-            (*a).adrs = (int)(adrs);
+            (*a).adrs = adrs;
             if (adrs == null) return false;
         }
         (*a).actual_count = (*a).alloc_count;
@@ -667,10 +585,10 @@ internal partial class Module1
 
     // FLOAT_ARRAYのメモリ解放
     unsafe internal static void ggm(FVCL.pj* a) {
-        UInt32 adrs = (UInt32)((*a).adrs);
+        void* adrs = (*a).adrs;
         // Attached float memory is never freed here, but the fields are cleared in either case.
-        if (adrs != 0 && (*a).attach == 0) hed((void*)adrs);
-        (*a).adrs = 0;
+        if (adrs != null && (*a).attach == 0) hed(adrs);
+        (*a).adrs = null;
         (*a).count = 0;
         (*a).actual_count = 0;
         (*a).attach = 0;
@@ -678,7 +596,7 @@ internal partial class Module1
 
     // MoveNextメソッド
     unsafe internal static bool ggr(FVCL.pj* a) {
-        if (((*a).adrs == 0)) return false;
+        if (((*a).adrs == null)) return false;
         UInt32 count = (UInt32)((*a).count);
         if ((count == 0)) return false;
         (*a).count = (int)((count - 1));
@@ -754,4 +672,48 @@ internal partial class Module1
     }
 
     #endregion
+	// (from Module1.9.cs)
+    // 比較ルーチン Xで昇順
+    internal static int fys(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        // Comparison delegates for sorting lines; each descending routine swaps the operands
+        // instead of negating the result, which keeps it correct for every value CompareTo
+        // returns.
+        return ope1.a.CompareTo(ope2.a);
+    }
+    // 比較ルーチン Xで降順
+    internal static int fyt(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope2.a.CompareTo(ope1.a);
+    }
+    // 比較ルーチン Yで昇順
+    internal static int fyu(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope1.b.CompareTo(ope2.b);
+    }
+    // 比較ルーチン Yで降順
+    internal static int fyv(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope2.b.CompareTo(ope1.b);
+    }
+    // 比較ルーチン Zで昇順
+    internal static int fyw(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope1.c.CompareTo(ope2.c);
+    }
+    // 比較ルーチン Zで降順
+    internal static int fyx(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope2.c.CompareTo(ope1.c);
+    }
+    // 比較ルーチン q昇順
+    internal static int fsa(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope1.q.CompareTo(ope2.q);
+    }
+    // 比較ルーチン q降順
+    internal static int fsb(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope2.q.CompareTo(ope1.q);
+    }
+    // 比較ルーチン score昇順
+    internal static int fyy(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope1.score.CompareTo(ope2.score);
+    }
+    // 比較ルーチン score降順
+    internal static int fyz(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+        return ope2.score.CompareTo(ope1.score);
+    }
 }

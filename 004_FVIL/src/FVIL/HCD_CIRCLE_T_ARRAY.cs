@@ -532,11 +532,11 @@ namespace FVIL
 				List<int> list;
 				if (ascending)
 				{
-					list = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.ghp));
+					list = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleXcAscending));
 				}
 				else
 				{
-					list = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.ghq));
+					list = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleXcDescending));
 				}
 				result = list;
 			}
@@ -545,11 +545,11 @@ namespace FVIL
 				List<int> list2;
 				if (ascending)
 				{
-					list2 = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.ghr));
+					list2 = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleYcAscending));
 				}
 				else
 				{
-					list2 = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.ghs));
+					list2 = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleYcDescending));
 				}
 				result = list2;
 			}
@@ -558,11 +558,11 @@ namespace FVIL
 				List<int> list3;
 				if (ascending)
 				{
-					list3 = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.ght));
+					list3 = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleRadiusAscending));
 				}
 				else
 				{
-					list3 = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.ghu));
+					list3 = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleRadiusDescending));
 				}
 				result = list3;
 			}
@@ -577,11 +577,11 @@ namespace FVIL
 				List<int> list4;
 				if (ascending)
 				{
-					list4 = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.fyy));
+					list4 = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleScoreAscending));
 				}
 				else
 				{
-					list4 = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.fyz));
+					list4 = this.Ordering(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleScoreDescending));
 				}
 				result = list4;
 			}
@@ -697,11 +697,11 @@ namespace FVIL
 				HCD_CIRCLE_T_ARRAY hCD_CIRCLE_T_ARRAY;
 				if (ascending)
 				{
-					hCD_CIRCLE_T_ARRAY = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.ghp));
+					hCD_CIRCLE_T_ARRAY = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleXcAscending));
 				}
 				else
 				{
-					hCD_CIRCLE_T_ARRAY = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.ghq));
+					hCD_CIRCLE_T_ARRAY = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleXcDescending));
 				}
 				result = hCD_CIRCLE_T_ARRAY;
 			}
@@ -710,11 +710,11 @@ namespace FVIL
 				HCD_CIRCLE_T_ARRAY hCD_CIRCLE_T_ARRAY2;
 				if (ascending)
 				{
-					hCD_CIRCLE_T_ARRAY2 = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.ghr));
+					hCD_CIRCLE_T_ARRAY2 = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleYcAscending));
 				}
 				else
 				{
-					hCD_CIRCLE_T_ARRAY2 = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.ghs));
+					hCD_CIRCLE_T_ARRAY2 = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleYcDescending));
 				}
 				result = hCD_CIRCLE_T_ARRAY2;
 			}
@@ -723,11 +723,11 @@ namespace FVIL
 				HCD_CIRCLE_T_ARRAY hCD_CIRCLE_T_ARRAY3;
 				if (ascending)
 				{
-					hCD_CIRCLE_T_ARRAY3 = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.ght));
+					hCD_CIRCLE_T_ARRAY3 = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleRadiusAscending));
 				}
 				else
 				{
-					hCD_CIRCLE_T_ARRAY3 = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.ghu));
+					hCD_CIRCLE_T_ARRAY3 = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleRadiusDescending));
 				}
 				result = hCD_CIRCLE_T_ARRAY3;
 			}
@@ -740,11 +740,11 @@ namespace FVIL
 				HCD_CIRCLE_T_ARRAY hCD_CIRCLE_T_ARRAY4;
 				if (ascending)
 				{
-					hCD_CIRCLE_T_ARRAY4 = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.fyy));
+					hCD_CIRCLE_T_ARRAY4 = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleScoreAscending));
 				}
 				else
 				{
-					hCD_CIRCLE_T_ARRAY4 = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.fyz));
+					hCD_CIRCLE_T_ARRAY4 = this.Sort(new Comparison<HCD_CIRCLE_T>(Module1.CompareCircleScoreDescending));
 				}
 				result = hCD_CIRCLE_T_ARRAY4;
 			}

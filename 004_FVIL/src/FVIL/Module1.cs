@@ -565,26 +565,6 @@ partial class Module1{
     return src.Position.ToDPNT_T();
   }
   /// <summary>
-  /// Comparison delegates for sorting points: frw orders by ascending X and frx by descending X,
-  /// done by swapping the operands rather than negating the result.
-  /// </summary>
-  internal static int frw(DPNT_T ope1, DPNT_T ope2) {
-    return (ope1.x).CompareTo((ope2.x));
-  }
-  internal static int frx(DPNT_T ope1, DPNT_T ope2) {
-    return (ope2.x).CompareTo((ope1.x));
-  }
-  /// <summary>
-  /// fry orders by ascending Y and frz by descending Y. Points with equal keys compare as 0, and
-  /// List.Sort is not stable, so their relative order is not kept.
-  /// </summary>
-  internal static int fry(DPNT_T ope1, DPNT_T ope2) {
-    return (ope1.y).CompareTo((ope2.y));
-  }
-  internal static int frz(DPNT_T ope1, DPNT_T ope2) {
-    return (ope2.y).CompareTo((ope1.y));
-  }
-  /// <summary>
   /// Reads one DPNT_T from XML, building a new serializer per call like emz.
   /// </summary>
   internal static DPNT_T fvo(XmlReader reader) {
