@@ -699,11 +699,6 @@ internal partial class Module1
 		return *(uint*)((byte*)a + 16);
 	}
 
-	internal static short gpo(XmlReader reader)
-	{
-		// Reads one element as a short through a serializer built for that type on every call.
-		return (short)new XmlSerializer(typeof(short)).Deserialize(reader);
-	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool gpp(object src, SHORT_ARRAY dst)

@@ -3,18 +3,19 @@ using System.Runtime.InteropServices;
 internal unsafe partial class Module1
 {
 	/// <summary>
-	/// Byte offsets into the native records. Count and capacity share offsets 12 and 16 with the
-	/// collection pointer and index because they apply to different record kinds: iterators hold a
-	/// collection and an index, while collections hold a count and a capacity.
+	/// Byte offsets into the native records (FVCL array records, after the 16-byte header). Count
+	/// and capacity share offsets 16 and 20 with the collection pointer and index because they
+	/// apply to different record kinds: iterators hold a collection and an index, while
+	/// collections hold a count and a capacity. The collection and buffer pointers take 8 bytes.
 	/// </summary>
-	private const int NativeCollectionOffset = 12;
-	private const int NativeIndexOffset = 16;
-	private const int NativeCountOffset = 12;
-	private const int NativeCapacityOffset = 16;
-	private const int NativeReservedOffset = 20;
-	private const int NativeIncreaseOffset = 24;
-	private const int NativeBufferOffset = 28;
-	private const int NativeAttachedOffset = 32;
+	private const int NativeCollectionOffset = 16;
+	private const int NativeIndexOffset = 24;
+	private const int NativeCountOffset = 16;
+	private const int NativeCapacityOffset = 20;
+	private const int NativeReservedOffset = 24;
+	private const int NativeIncreaseOffset = 28;
+	private const int NativeBufferOffset = 32;
+	private const int NativeAttachedOffset = 40;
 
 	/// <summary>
 	/// Reads the native image-size record field by field at fixed 4-byte steps from offset 4. These
@@ -95,13 +96,13 @@ internal unsafe partial class Module1
 	internal static FVCL.kk* efz(FVCL.ki* self)
 	{
 		FVCL.kk* RETURN = default;
-		RETURN = (FVCL.kk*)*(int*)((byte*)self + NativeCollectionOffset);
+		RETURN = (FVCL.kk*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	internal static FVCL.kk* koc(FVCL.ki* self)
 	{
 		FVCL.kk* RETURN = default;
-		RETURN = (FVCL.kk*)*(int*)((byte*)self + NativeCollectionOffset);
+		RETURN = (FVCL.kk*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	/// <summary>
@@ -121,7 +122,7 @@ internal unsafe partial class Module1
 		// Releases the previous buffer before its pointer is overwritten; otherwise an owned
 		// buffer would be lost.
 		egz(self);
-		*(int*)(p + NativeBufferOffset) = (int)adrs;
+		*(void**)(p + NativeBufferOffset) = adrs;
 		*(int*)(p + NativeCountOffset) = (int)(count);
 		*(bool*)(p + NativeAttachedOffset) = is_attach;
 		RETURN = true;
@@ -149,7 +150,7 @@ internal unsafe partial class Module1
 		byte* p = (byte*)self;
 		void* adrs;
 		uint adrs_;
-		if (0 != *(int*)(p + NativeBufferOffset))
+		if (null != *(void**)(p + NativeBufferOffset))
 		{
 			egz(self);
 		}
@@ -159,7 +160,7 @@ internal unsafe partial class Module1
 			// A null result is written to the buffer field before the check. A failed call
 			// therefore leaves the record with no buffer and a capacity of zero.
 			adrs = hcz(adrs_, 1u);
-			*(int*)(p + NativeBufferOffset) = (int)adrs;
+			*(void**)(p + NativeBufferOffset) = adrs;
 			if (null == adrs)
 			{
 				RETURN = false;
@@ -177,12 +178,12 @@ internal unsafe partial class Module1
 	internal static void egz(FVCL.kl* self)
 	{
 		byte* p = (byte*)self;
-		uint adrs = (uint)*(int*)(p + NativeBufferOffset);
-		if (0u != adrs && 0 == *(p + NativeAttachedOffset))
+		void* adrs = *(void**)(p + NativeBufferOffset);
+		if (null != adrs && 0 == *(p + NativeAttachedOffset))
 		{
 			hed(adrs);
 		}
-		*(int*)(p + NativeBufferOffset) = 0;
+		*(void**)(p + NativeBufferOffset) = null;
 		*(int*)(p + NativeCountOffset) = 0;
 		*(int*)(p + NativeCapacityOffset) = 0;
 		*(p + NativeAttachedOffset) = 0;
@@ -197,7 +198,7 @@ internal unsafe partial class Module1
 		bool RETURN = default;
 		byte* p = (byte*)self;
 		uint vli;
-		if (0 == *(int*)(p + NativeBufferOffset))
+		if (null == *(void**)(p + NativeBufferOffset))
 		{
 			RETURN = false;
 			return RETURN;
@@ -220,7 +221,7 @@ internal unsafe partial class Module1
 		void* adrs;
 		uint size;
 		uint adrs_;
-		if (0 != *(int*)(p + NativeBufferOffset))
+		if (null != *(void**)(p + NativeBufferOffset))
 		{
 			ehp(self);
 		}
@@ -241,7 +242,7 @@ internal unsafe partial class Module1
 			// On failure the buffer field is stored as null, and the method returns before
 			// capacity is updated.
 			adrs = hbs(size);
-			*(int*)(p + NativeBufferOffset) = (int)adrs;
+			*(void**)(p + NativeBufferOffset) = adrs;
 			if (null == adrs)
 			{
 				RETURN = false;
@@ -259,12 +260,12 @@ internal unsafe partial class Module1
 	internal static void ehp(FVCL.km* self)
 	{
 		byte* p = (byte*)self;
-		uint adrs;
-		adrs = (uint)*(int*)(p + NativeBufferOffset);
-		if (0u != adrs)
+		void* adrs;
+		adrs = *(void**)(p + NativeBufferOffset);
+		if (null != adrs)
 		{
 			hed(adrs);
-			*(int*)(p + NativeBufferOffset) = 0;
+			*(void**)(p + NativeBufferOffset) = null;
 		}
 		*(int*)(p + NativeCountOffset) = 0;
 		*(int*)(p + NativeCapacityOffset) = 0;
@@ -278,7 +279,7 @@ internal unsafe partial class Module1
 		bool RETURN = default;
 		byte* p = (byte*)self;
 		uint vli;
-		if (0 == *(int*)(p + NativeBufferOffset))
+		if (null == *(void**)(p + NativeBufferOffset))
 		{
 			RETURN = false;
 			return RETURN;
@@ -336,7 +337,7 @@ internal unsafe partial class Module1
 	internal static FVCL.kk* eih(FVCL.kj* self)
 	{
 		FVCL.kk* RETURN = default;
-		RETURN = (FVCL.kk*)*(int*)((byte*)self + NativeCollectionOffset);
+		RETURN = (FVCL.kk*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	internal static uint eii(FVCL.kj* self)
@@ -352,7 +353,7 @@ internal unsafe partial class Module1
 	internal static FVCL.kj* eiq(FVCL.kj* self, FVCL.kj* ope)
 	{
 		FVCL.kj* RETURN = default;
-		*(int*)((byte*)self + NativeCollectionOffset) = *(int*)((byte*)ope + NativeCollectionOffset);
+		*(void**)((byte*)self + NativeCollectionOffset) = *(void**)((byte*)ope + NativeCollectionOffset);
 		*(int*)((byte*)self + NativeIndexOffset) = *(int*)((byte*)ope + NativeIndexOffset);
 		RETURN = self;
 		return RETURN;
@@ -465,7 +466,7 @@ internal unsafe partial class Module1
 		bool RETURN = default;
 		byte* p = (byte*)self;
 		uint vli;
-		if (0 == *(int*)(p + NativeBufferOffset))
+		if (null == *(void**)(p + NativeBufferOffset))
 		{
 			RETURN = false;
 			return RETURN;
@@ -491,7 +492,7 @@ internal unsafe partial class Module1
 		byte* p = (byte*)self;
 		void* adrs;
 		uint adrs_;
-		if (0 != *(int*)(p + NativeBufferOffset))
+		if (null != *(void**)(p + NativeBufferOffset))
 		{
 			ekz(self);
 		}
@@ -499,7 +500,7 @@ internal unsafe partial class Module1
 		if (0u != adrs_)
 		{
 			adrs = hcz(adrs_, 8u);
-			*(int*)(p + NativeBufferOffset) = (int)adrs;
+			*(void**)(p + NativeBufferOffset) = adrs;
 			if (null == adrs)
 			{
 				RETURN = false;
@@ -534,19 +535,19 @@ internal unsafe partial class Module1
 	internal static FVCL.ej* eka(FVCL.eh* self)
 	{
 		FVCL.ej* RETURN = default;
-		RETURN = (FVCL.ej*)*(int*)((byte*)self + NativeCollectionOffset);
+		RETURN = (FVCL.ej*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	internal static FVCL.ej* koj(FVCL.eh* self)
 	{
 		FVCL.ej* RETURN = default;
-		RETURN = (FVCL.ej*)*(int*)((byte*)self + NativeCollectionOffset);
+		RETURN = (FVCL.ej*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	internal static FVCL.ej* eki(FVCL.ei* self)
 	{
 		FVCL.ej* RETURN = default;
-		RETURN = (FVCL.ej*)*(int*)((byte*)self + NativeCollectionOffset);
+		RETURN = (FVCL.ej*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	internal static uint ekj(FVCL.ei* self)
@@ -602,12 +603,12 @@ internal unsafe partial class Module1
 	internal static void ekz(FVCL.gl* self)
 	{
 		byte* p = (byte*)self;
-		uint adrs = (uint)*(int*)(p + NativeBufferOffset);
-		if (0u != adrs && 0 == *(p + NativeAttachedOffset))
+		void* adrs = *(void**)(p + NativeBufferOffset);
+		if (null != adrs && 0 == *(p + NativeAttachedOffset))
 		{
 			hed(adrs);
 		}
-		*(int*)(p + NativeBufferOffset) = 0;
+		*(void**)(p + NativeBufferOffset) = null;
 		*(int*)(p + NativeCountOffset) = 0;
 		*(int*)(p + NativeCapacityOffset) = 0;
 		*(p + NativeAttachedOffset) = 0;
@@ -627,7 +628,7 @@ internal unsafe partial class Module1
 			return RETURN;
 		}
 		ekz(self);
-		*(int*)(p + NativeBufferOffset) = (int)adrs;
+		*(void**)(p + NativeBufferOffset) = adrs;
 		*(int*)(p + NativeCountOffset) = (int)(count);
 		*(bool*)(p + NativeAttachedOffset) = is_attach;
 		RETURN = true;
@@ -647,19 +648,19 @@ internal unsafe partial class Module1
 	internal static FVCL.fy* elr(FVCL.fw* self)
 	{
 		FVCL.fy* RETURN = default;
-		RETURN = (FVCL.fy*)*(int*)((byte*)self + NativeCollectionOffset);
+		RETURN = (FVCL.fy*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	internal static FVCL.fy* koq(FVCL.fw* self)
 	{
 		FVCL.fy* RETURN = default;
-		RETURN = (FVCL.fy*)*(int*)((byte*)self + NativeCollectionOffset);
+		RETURN = (FVCL.fy*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	internal static FVCL.fy* elz(FVCL.fx* self)
 	{
 		FVCL.fy* RETURN = default;
-		RETURN = (FVCL.fy*)*(int*)((byte*)self + NativeCollectionOffset);
+		RETURN = (FVCL.fy*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	internal static uint ema(FVCL.fx* self)
@@ -758,16 +759,6 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	/// <summary>
-	/// Reads one bit, most significant bit first within each byte. For example, pos = 10 reads byte
-	/// 1 with mask 0x20. pos must be non-negative.
-	/// </summary>
-	internal static byte emt(byte* adrs, int pos)
-	{
-		byte RETURN = default;
-		RETURN = (byte)((0 == ((1 << (7 - (pos & 7))) & *(adrs + ((uint)pos >> 3)))) ? 0 : 1);
-		return RETURN;
-	}
-	/// <summary>
 	/// Reads one bit from 32-bit words, most significant bit first. For example, pos = 33 reads
 	/// word 1 with mask 1u &lt;&lt; 30.
 	/// </summary>
@@ -776,24 +767,6 @@ internal unsafe partial class Module1
 		uint RETURN = default;
 		RETURN = (0u == ((1u << (31 - (pos & 31))) & *(adrs + ((uint)pos >> 5)))) ? 0u : 1u;
 		return RETURN;
-	}
-	/// <summary>
-	/// Writes one bit in the same MSB-first byte layout that emt reads. Only the addressed bit
-	/// changes.
-	/// </summary>
-	internal static void emv(byte* adrs, int pos, byte value)
-	{
-		byte mp;
-		mp = (byte)(1u << (7 - (pos & 7)));
-		adrs = adrs + ((uint)pos >> 3);
-		if (0 != value)
-		{
-			*adrs |= mp;
-		}
-		else
-		{
-			*adrs &= (byte)(~mp);
-		}
 	}
 	/// <summary>
 	/// 32-bit word counterpart of emv, matching the layout emu reads.
@@ -816,12 +789,6 @@ internal unsafe partial class Module1
 	{
 		System.Double[] RETURN = default;
 		RETURN = (System.Double[])(info.GetValue(name, typeof(System.Double[])));
-		return RETURN;
-	}
-	internal static System.Double emz(System.Xml.XmlReader reader, System.String name)
-	{
-		System.Double RETURN = default;
-		RETURN = (System.Double)(dqm(reader, name, typeof(System.Double)));
 		return RETURN;
 	}
 	/// <summary>
@@ -1007,13 +974,13 @@ internal unsafe partial class Module1
 	internal static FVCL.jr* enx(FVCL.jp* self)
 	{
 		FVCL.jr* RETURN = default;
-		RETURN = (FVCL.jr*)*(int*)((byte*)self + NativeCollectionOffset);
+		RETURN = (FVCL.jr*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	internal static FVCL.jr* kox(FVCL.jp* self)
 	{
 		FVCL.jr* RETURN = default;
-		RETURN = (FVCL.jr*)*(int*)((byte*)self + NativeCollectionOffset);
+		RETURN = (FVCL.jr*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	/// <summary>
@@ -1081,7 +1048,7 @@ internal unsafe partial class Module1
 	internal static FVCL.jr* eoy(FVCL.jq* self)
 	{
 		FVCL.jr* RETURN = default;
-		RETURN = (FVCL.jr*)*(int*)((byte*)self + NativeCollectionOffset);
+		RETURN = (FVCL.jr*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	internal static uint eoz(FVCL.jq* self)
@@ -1099,7 +1066,7 @@ internal unsafe partial class Module1
 		bool RETURN = default;
 		byte* p = (byte*)self;
 		uint vli;
-		if (0 == *(int*)(p + NativeBufferOffset))
+		if (null == *(void**)(p + NativeBufferOffset))
 		{
 			RETURN = false;
 			return RETURN;
@@ -1137,7 +1104,7 @@ internal unsafe partial class Module1
 		bool RETURN = default;
 		byte* p = (byte*)self;
 		uint vli;
-		if (0 == *(int*)(p + NativeBufferOffset))
+		if (null == *(void**)(p + NativeBufferOffset))
 		{
 			RETURN = false;
 			return RETURN;
@@ -1162,7 +1129,7 @@ internal unsafe partial class Module1
 		byte* p = (byte*)self;
 		void* adrs;
 		uint adrs_;
-		if (0 != *(int*)(p + NativeBufferOffset))
+		if (null != *(void**)(p + NativeBufferOffset))
 		{
 			eqr(self);
 		}
@@ -1170,7 +1137,7 @@ internal unsafe partial class Module1
 		if (0u != adrs_)
 		{
 			adrs = hcz(adrs_, 8u);
-			*(int*)(p + NativeBufferOffset) = (int)adrs;
+			*(void**)(p + NativeBufferOffset) = adrs;
 			if (null == adrs)
 			{
 				RETURN = false;
@@ -1213,12 +1180,12 @@ internal unsafe partial class Module1
 	internal static void eqr(FVCL.gk* self)
 	{
 		byte* p = (byte*)self;
-		uint adrs = (uint)*(int*)(p + NativeBufferOffset);
-		if (0u != adrs && 0 == *(p + NativeAttachedOffset))
+		void* adrs = *(void**)(p + NativeBufferOffset);
+		if (null != adrs && 0 == *(p + NativeAttachedOffset))
 		{
 			hed(adrs);
 		}
-		*(int*)(p + NativeBufferOffset) = 0;
+		*(void**)(p + NativeBufferOffset) = null;
 		*(int*)(p + NativeCountOffset) = 0;
 		*(int*)(p + NativeCapacityOffset) = 0;
 		*(p + NativeAttachedOffset) = 0;
@@ -1237,7 +1204,7 @@ internal unsafe partial class Module1
 			return RETURN;
 		}
 		eqr(self);
-		*(int*)(p + NativeBufferOffset) = (int)adrs;
+		*(void**)(p + NativeBufferOffset) = adrs;
 		*(int*)(p + NativeCountOffset) = (int)(count);
 		*(bool*)(p + NativeAttachedOffset) = is_attach;
 		RETURN = true;

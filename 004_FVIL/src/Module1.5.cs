@@ -131,10 +131,6 @@ internal partial class Module1
     {
         return (GConvShape)dqm(reader, name, typeof(GConvShape));
     }
-    internal static byte esy(XmlReader reader)
-    {
-        return (byte)new XmlSerializer(typeof(byte)).Deserialize(reader);
-    }
     internal static unsafe CFviPoint fca(CFvPoint* src)
     {
         // The point's X and Y are read as doubles at offsets 16 and 24 of the native point.

@@ -519,8 +519,6 @@ internal unsafe partial class Module1
     internal static uint[] fhs(SerializationInfo info, string name)
     { return (uint[])info.GetValue(name, typeof(uint[])); }
 
-    internal static uint fht(XmlReader reader)
-    { return (uint)new XmlSerializer(typeof(uint)).Deserialize(reader);}
 
     internal static FVIL.Measure.Direction fhu(SerializationInfo info, string name, FVIL.Measure.Direction src)
     { return (FVIL.Measure.Direction)info.GetValue(name, typeof(FVIL.Measure.Direction)); }

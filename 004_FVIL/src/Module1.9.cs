@@ -505,11 +505,6 @@ internal partial class Module1
         return a;
     }
 
-    // XMLからクラスを読み込む
-    internal static braderio.FCOMPLEX geq(System.Xml.XmlReader reader) {
-        var xs = new System.Xml.Serialization.XmlSerializer(typeof(braderio.FCOMPLEX));
-        return (braderio.FCOMPLEX)xs.Deserialize(reader);
-    }
 
     // FCOMPLEX_ARRAY配列にコレクションの内容を渡す
     internal static bool ger(Object src, FVIL.FCOMPLEX_ARRAY dst) {

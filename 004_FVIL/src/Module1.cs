@@ -75,33 +75,6 @@ CFviLine value = new CFviLine(*(double*)((uint8_t*)src + 16), *(double*)((uint8_
 return value;
 }
 /// <summary>
-/// Counts items by walking the whole sequence, so a one-shot enumerable is used up; the enumerator
-/// is disposed even if iteration throws, and the count wraps past int.MaxValue instead of throwing.
-/// </summary>
-internal static unsafe int32_t eeh(IEnumerable src)
-{
-IEnumerator e;
-int32_t c = 0;
-e = src.GetEnumerator();
-try
-	{
-	while (e.MoveNext())
-		{
-		Object r = e.Current;
-		c = unchecked(c + 1);
-		}
-	}
-finally
-	{
-	IDisposable d = e as IDisposable;
-	if (d != null)
-		{
-		d.Dispose();
-		}
-	}
-return c;
-}
-/// <summary>
 /// Builds a point from the two doubles at offsets 16 and 24 of the native object, read as X then Y.
 /// </summary>
 internal static unsafe CFviPoint eei(CFvPoint* src)

@@ -98,7 +98,7 @@ namespace FVIL.Tests
         public void InitReadsDescriptionsBesideTheDllAndExceptionsUseThem()
         {
             string file = Path.Combine(_SetUp.GetDllPath(), "FVIL.CoreTests.xml");
-            File.WriteAllText(file,
+            System.IO.File.WriteAllText(file,
                 "<doc><members>" +
                 "<member name=\"F:FVIL.ErrorCode.INVALID_PARAMETER\"><summary>\r\n\tBad\targument </summary></member>" +
                 "<member name=\"F:FVIL.Video.ErrorCode.NOT_FOUND_CAMERA\"><summary>No camera</summary></member>" +
@@ -114,7 +114,7 @@ namespace FVIL.Tests
                 Assert.Equal(0, _SetUp.ExitVisionLibrary());
                 Assert.False(_SetUp.IsSetuped());
             }
-            finally { File.Delete(file); }
+            finally { System.IO.File.Delete(file); }
         }
 
         [Fact]

@@ -261,13 +261,6 @@ partial class Module1{
     return false;
   }
   /// <summary>
-  /// Reads one DOUBLE from the reader's current element. A new XmlSerializer is built on every
-  /// call, and malformed content surfaces as the serializer's exception.
-  /// </summary>
-  internal static DOUBLE emz(XmlReader reader) {
-    { System.Xml.Serialization.XmlSerializer u_literal = new System.Xml.Serialization.XmlSerializer(typeof(DOUBLE)); return (DOUBLE)u_literal.Deserialize(reader); }
-  }
-  /// <summary>
   /// Copies DOUBLE values unchanged into dst from index 0. Returns false for any other element
   /// type, so an IEnumerable of float must go through fvb, since the type test matches the exact
   /// element type only.

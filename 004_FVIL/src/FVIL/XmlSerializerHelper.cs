@@ -9,7 +9,7 @@ namespace FVIL
     /// XmlReader/XmlWriter extensions the library calls; all go through Module1.dqm/dqn, so every
     /// value is written and read back in the same element format.
     /// </summary>
-    internal static class XmlSerializerHelper
+    internal static partial class XmlSerializerHelper
     {
         public static object ReadElementValue(this XmlReader reader, string name, Type type)
         {

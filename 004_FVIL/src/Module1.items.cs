@@ -1,0 +1,107 @@
+// Module1 helpers the data classes call (item readers, counting, bit access) that need nothing
+// outside the core.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Xml;
+using System.Xml.Serialization;
+using braderio;
+using int32_t = System.Int32;
+using DOUBLE = System.Double;
+using Object = System.Object;
+
+internal unsafe partial class Module1
+{
+	// (from Module1.cs)
+/// <summary>
+/// Counts items by walking the whole sequence, so a one-shot enumerable is used up; the enumerator
+/// is disposed even if iteration throws, and the count wraps past int.MaxValue instead of throwing.
+/// </summary>
+internal static unsafe int32_t eeh(IEnumerable src)
+{
+IEnumerator e;
+int32_t c = 0;
+e = src.GetEnumerator();
+try
+	{
+	while (e.MoveNext())
+		{
+		Object r = e.Current;
+		c = unchecked(c + 1);
+		}
+	}
+finally
+	{
+	IDisposable d = e as IDisposable;
+	if (d != null)
+		{
+		d.Dispose();
+		}
+	}
+return c;
+}
+	// (from Module1.2.cs)
+	/// <summary>
+	/// Reads one bit, most significant bit first within each byte. For example, pos = 10 reads byte
+	/// 1 with mask 0x20. pos must be non-negative.
+	/// </summary>
+	internal static byte emt(byte* adrs, int pos)
+	{
+		byte RETURN = default;
+		RETURN = (byte)((0 == ((1 << (7 - (pos & 7))) & *(adrs + ((uint)pos >> 3)))) ? 0 : 1);
+		return RETURN;
+	}
+	/// <summary>
+	/// Writes one bit in the same MSB-first byte layout that emt reads. Only the addressed bit
+	/// changes.
+	/// </summary>
+	internal static void emv(byte* adrs, int pos, byte value)
+	{
+		byte mp;
+		mp = (byte)(1u << (7 - (pos & 7)));
+		adrs = adrs + ((uint)pos >> 3);
+		if (0 != value)
+		{
+			*adrs |= mp;
+		}
+		else
+		{
+			*adrs &= (byte)(~mp);
+		}
+	}
+	internal static System.Double emz(System.Xml.XmlReader reader, System.String name)
+	{
+		System.Double RETURN = default;
+		RETURN = (System.Double)(dqm(reader, name, typeof(System.Double)));
+		return RETURN;
+	}
+	// (from FVIL/Module1.cs)
+  /// <summary>
+  /// Reads one DOUBLE from the reader's current element. A new XmlSerializer is built on every
+  /// call, and malformed content surfaces as the serializer's exception.
+  /// </summary>
+  internal static DOUBLE emz(XmlReader reader) {
+    { System.Xml.Serialization.XmlSerializer u_literal = new System.Xml.Serialization.XmlSerializer(typeof(DOUBLE)); return (DOUBLE)u_literal.Deserialize(reader); }
+  }
+	// (from Module1.11.cs)
+	internal static short gpo(XmlReader reader)
+	{
+		// Reads one element as a short through a serializer built for that type on every call.
+		return (short)new XmlSerializer(typeof(short)).Deserialize(reader);
+	}
+	// (from Module1.5.cs)
+    internal static byte esy(XmlReader reader)
+    {
+        return (byte)new XmlSerializer(typeof(byte)).Deserialize(reader);
+    }
+	// (from Module1.9.cs)
+    // XMLからクラスを読み込む
+    internal static braderio.FCOMPLEX geq(System.Xml.XmlReader reader) {
+        var xs = new System.Xml.Serialization.XmlSerializer(typeof(braderio.FCOMPLEX));
+        return (braderio.FCOMPLEX)xs.Deserialize(reader);
+    }
+	// (from Module1.6.cs)
+    internal static uint fht(XmlReader reader)
+    { return (uint)new XmlSerializer(typeof(uint)).Deserialize(reader);}
+}
