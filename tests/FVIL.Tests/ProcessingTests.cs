@@ -116,5 +116,16 @@ namespace FVIL.Tests
                 Assert.Equal(255, At(dst, x, 3));
             }
         }
+
+        [Fact]
+        public void GammaConvertOfUC8()
+        {
+            var src = Image(3, 1, ImageType.UC8, (x, y) => new[] { 0, 64, 255 }[x]);
+            var dst = new CFviImage(3, 1, ImageType.UC8, 1);
+            Run(new FVIL.Enhance.CFviGammaConvert { Gamma = 2 }, src, dst);
+            Assert.Equal(0, At(dst, 0, 0));
+            Assert.Equal(128, At(dst, 1, 0));
+            Assert.Equal(255, At(dst, 2, 0));
+        }
     }
 }

@@ -12,10 +12,6 @@ using System.Xml.Schema;
 using System.Drawing;
 using FVIL;
 using FVIL.Data;
-using FVIL.Image;
-using FVIL.Imaging;
-using FVIL.Display;
-using FVIL.Imf;
 
 namespace FVIL.Enhance
 {

@@ -10,10 +10,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using FVIL;
 using FVIL.Data;
-using FVIL.Imaging;
-using FVIL.Image;
-using FVIL.Display;
-using FVIL.Imf;
 
 namespace FVIL.Enhance
 {
