@@ -127,5 +127,27 @@ namespace FVIL.Tests
             Assert.Equal(128, At(dst, 1, 0));
             Assert.Equal(255, At(dst, 2, 0));
         }
+
+        [Fact]
+        public void DiscriminationSplitsABimodalImage()
+        {
+            var src = Image(8, 8, ImageType.UC8, (x, y) => (x < 4 ? 20 : 200) + (x + y) % 3);
+            var dst = new CFviImage(8, 8, ImageType.UC8, 1);
+            var bin = Run(new FVIL.Conversion.CFviBinarizeDiscrimination(), src, dst);
+            Assert.InRange(bin.Thresholds[0], 23, 200);
+            Assert.Equal(0, At(dst, 3, 5));
+            Assert.Equal(255, At(dst, 4, 5));
+        }
+
+        [Fact]
+        public void PTilePutsTheThresholdAtItsRate()
+        {
+            var src = Image(10, 10, ImageType.UC8, (x, y) => y * 10 + x);
+            var dst = new CFviImage(10, 10, ImageType.UC8, 1);
+            var bin = Run(new DRAVELIN.Conversion.CFviBinarizePTile { Rate = 25 }, src, dst);
+            Assert.Equal(25, bin.Thresholds[0]);
+            Assert.Equal(0, At(dst, 4, 2));
+            Assert.Equal(255, At(dst, 5, 2));
+        }
     }
 }

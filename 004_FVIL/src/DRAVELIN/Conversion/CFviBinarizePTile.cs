@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Security.Permissions;
+using FVIL;
+using FVIL.Conversion;
+using FVIL.Filter;
 
 namespace DRAVELIN.Conversion
 {
@@ -276,7 +279,7 @@ namespace DRAVELIN.Conversion
         /// <param name="src">検査する入力画像</param>
         /// <returns>OK:入力画像はこのコンバージョンで使用できる</returns>
         /// <returns>NG（-1）:入力画像は、チャネル数または画素の深さが適切でない</returns>
-        public static unsafe int CheckValidity( Data.CFviImage src )
+        public static unsafe int CheckValidity( FVIL.Data.CFviImage src )
         {
             // Returns -1 when the image's channel count or pixel depth does not suit this
             // conversion.

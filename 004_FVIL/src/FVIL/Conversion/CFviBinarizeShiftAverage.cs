@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 using System.Security.Permissions;
 using FVIL.Data;
+using FVIL.Filter;
 
 /// <include file='CFviBinarizeShiftAverage_doc.xml' path='doc/type[@name="FVIL.Conversion.CFviBinarizeShiftAverage"]/*' />
 [Serializable()]
@@ -178,7 +179,7 @@ set {
 	// The native setter returns false for a value it does not accept; the stored value is then
 	// left as the native side keeps it.
 	if(	Module1.iaw( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,value	) == false  ) {
-		throw new CFviException(  FV_ErrorCode.FV_INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::AreaHorzSize::set"  );
+		throw new CFviException(  FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::AreaHorzSize::set"  );
 	}
 }
 }
@@ -193,7 +194,7 @@ get {
 set {
 	IntPtr body = Body;
 	if(	Module1.iau( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,value	) == false  ) {
-		throw new CFviException(  FV_ErrorCode.FV_INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::AreaVertSize::set"  );
+		throw new CFviException(  FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::AreaVertSize::set"  );
 	}
 }
 }
@@ -208,7 +209,7 @@ get {
 set {
 	IntPtr body = Body;
 	if(	Module1.ias( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,value	) == false  ) {
-		throw new CFviException(  FV_ErrorCode.FV_INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::Offset::set"  );
+		throw new CFviException(  FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::Offset::set"  );
 	}
 }
 }
@@ -225,7 +226,7 @@ set {
 	// The enum travels as its Int32 value, so only values the native side recognises pass the
 	// check.
 	if(	Module1.iaq( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,(Int32)(value)	) == false  ) {
-		throw new CFviException(  FV_ErrorCode.FV_INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::BorderMode::set"  );
+		throw new CFviException(  FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::BorderMode::set"  );
 	}
 }
 }
@@ -240,7 +241,7 @@ get {
 set {
 	IntPtr body = Body;
 	if(	Module1.iao( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,value	) == false  ) {
-		throw new CFviException(  FV_ErrorCode.FV_INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::BorderValue::set"  );
+		throw new CFviException(  FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::BorderValue::set"  );
 	}
 }
 }

@@ -126,14 +126,14 @@ public  override Boolean IsValid() {
 public  override void Validate(  int option ) {
 	try {
 		base.Validate( option );
-	}catch( CFviException  )  {throw new CFviException( FV_ErrorCode.FV_INVALID_OBJECT, "FVIL::Conversion::CFviHysteresisStackUS16::Validate" );}
+	}catch( CFviException  )  {throw new CFviException( FVIL.ErrorCode.INVALID_OBJECT, "FVIL::Conversion::CFviHysteresisStackUS16::Validate" );}
 
 }
 
 public  override void Validate() {
 	try {
 		base.Validate();
-	}catch( CFviException  )  {throw new CFviException( FV_ErrorCode.FV_INVALID_OBJECT, "FVIL::Conversion::CFviHysteresisStackUS16::Validate" );}
+	}catch( CFviException  )  {throw new CFviException( FVIL.ErrorCode.INVALID_OBJECT, "FVIL::Conversion::CFviHysteresisStackUS16::Validate" );}
 
 }
 

@@ -2,6 +2,7 @@ using System;
 
 using System.Runtime.InteropServices;
 using System.ComponentModel;
+using FVIL.Filter;
 
 namespace FVIL.Conversion
 {
