@@ -23,7 +23,7 @@ namespace braderio
 		internal sealed class mblobs
 		{
 			public List<mblob> blobs = new List<mblob>();
-			public int neighborhood, width, height;
+			public int neighborhood, width, height, refs = 1;
 		}
 
 		internal static mblobs measure_of(FHANDLE h)
@@ -33,11 +33,21 @@ namespace braderio
 			try { return GCHandle.FromIntPtr(p).Target as mblobs; } catch (InvalidOperationException) { return null; }
 		}
 
-		/// <summary>Frees a blob analysis result.</summary>
+		/// <summary>Releases one holder of a blob analysis result; the last one frees it.</summary>
 		public static int fnFIE_measure_free_result(FHANDLE h)
 		{
-			if (measure_of(h) == null) return (int)f_err.F_ERR_INVALID_OBJECT;
-			GCHandle.FromIntPtr(h).Free();
+			mblobs r = measure_of(h);
+			if (r == null) return (int)f_err.F_ERR_INVALID_OBJECT;
+			if (--r.refs == 0) GCHandle.FromIntPtr(h).Free();
+			return 0;
+		}
+
+		/// <summary>Adds a holder of a blob analysis result.</summary>
+		public static int fnFIE_measure_add_ref(FHANDLE h)
+		{
+			mblobs r = measure_of(h);
+			if (r == null) return (int)f_err.F_ERR_INVALID_OBJECT;
+			r.refs++;
 			return 0;
 		}
 

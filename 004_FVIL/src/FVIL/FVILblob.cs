@@ -467,6 +467,7 @@ public partial class CFviBlob : CFviImageParser
         // The base state is written to the native body before the blob settings.
         base.SaveToBody();
         Param.SaveToBody();
+        _fvcl()->Result = ReferenceEquals(m_Result, null) ? null : m_Result._fvcl();
     }
     [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
     public override unsafe void LoadFromBody()
@@ -556,7 +557,7 @@ public partial class CFviBlob : CFviImageParser
 /// <summary>
 /// CFviBlobData の実行時メソッドを格納するクラス。
 /// </summary>
-public abstract class Function
+public abstract partial class Function
 {
 	/// <summary>
 	/// [ Obsolete ] CFviBlobData.GetConvex2d
