@@ -6,6 +6,7 @@ namespace braderio
 {
     // Value types of the native library that the binding and its callers use.
 
+    [Serializable]
     [StructLayout(LayoutKind.Sequential)]
     public struct PNT_T
     {
@@ -21,6 +22,7 @@ namespace braderio
         }
     }
 
+    [Serializable]
     [StructLayout(LayoutKind.Sequential)]
     public struct DPNT_T
     {
@@ -47,6 +49,7 @@ namespace braderio
     /// <summary>
     /// Edge point; q is the direction in radians.
     /// </summary>
+    [Serializable]
     [StructLayout(LayoutKind.Sequential)]
     public struct DEDGE_T
     {
@@ -169,6 +172,7 @@ namespace braderio
         public double score;
     }
 
+    [Serializable]
     [StructLayout(LayoutKind.Sequential)]
     public struct HCD_CIRCLE_T
     {
@@ -186,14 +190,17 @@ namespace braderio
     }
 
     /// <summary>
-    /// Line aX + bY + c = 0.
+    /// Line aX + bY + c = 0 found by the line Hough, with its angle q and vote score.
     /// </summary>
+    [Serializable]
     [StructLayout(LayoutKind.Sequential)]
     public struct F_LH_LINE
     {
         public double a;
         public double b;
         public double c;
+        public double q;
+        public double score;
     }
 
     /// <summary>
@@ -246,6 +253,7 @@ namespace braderio
         }
     }
 
+    [Serializable]
     [StructLayout(LayoutKind.Sequential)]
     public struct FCOMPLEX
     {
@@ -363,6 +371,7 @@ namespace braderio
             handle = ptr;
         }
 
+        public unsafe void* ToPointer() => handle.ToPointer();
         public override bool Equals(object obj) => obj is FHANDLE h && h.handle == handle;
         public override int GetHashCode() => handle.GetHashCode();
 

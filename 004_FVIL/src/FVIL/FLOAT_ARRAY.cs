@@ -193,7 +193,7 @@ namespace FVIL
 			set
 			{
 				int count = Count;
-				if (0 <= index && index < count) Address[index] = value;
+				if (0 <= index && index < count) { braderio.FLOAT_PTR items = Address; items[index] = value; }
 				else throw new CFviException(11, "FVIL::FLOAT_ARRAY::default::set");
 			} // set
 		} // Item

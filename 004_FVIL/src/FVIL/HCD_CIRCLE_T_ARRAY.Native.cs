@@ -31,6 +31,12 @@ namespace FVIL
 			ArrayBody.Attach(Body, (IntPtr)adrs.ToPointer(), count, sizeof(braderio.HCD_CIRCLE_T), attach);
 		}
 
+		/// <summary>An array holding the items of a sequence of HCD_CIRCLE_T.</summary>
+		public HCD_CIRCLE_T_ARRAY(System.Collections.IEnumerable items) : this()
+		{
+			CopyFrom(items);
+		}
+
 		protected HCD_CIRCLE_T_ARRAY(SerializationInfo info, StreamingContext context) : this()
 		{
 			_Deserialize(info, context);

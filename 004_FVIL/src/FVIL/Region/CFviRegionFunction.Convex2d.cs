@@ -9,19 +9,19 @@ namespace FVIL.Region
 	public abstract class Function
 	{
 		[Obsolete("Please use CFviRegion.GetConvex2d")]
-		public static Data.PNT_T_ARRAY GetConvex2d(Data.CFviRegion region)
+		public static PNT_T_ARRAY GetConvex2d(Data.CFviRegion region)
 		{
 			return region.GetConvex2d();
 		}
 
 		[Obsolete("Please use CFviRegion.GetBoundary")]
-		public static Data.PNT_T_ARRAY GetBoundary(Data.CFviRegion region)
+		public static PNT_T_ARRAY GetBoundary(Data.CFviRegion region)
 		{
 			return region.GetBoundary();
 		}
 
 		[Obsolete("Please use CFviRegion.GetBoundaryEx")]
-		public static void GetBoundaryEx(Data.CFviRegion region, Data.PNT_T_ARRAY points_ext, Data.PNT_T_ARRAY points_int)
+		public static void GetBoundaryEx(Data.CFviRegion region, PNT_T_ARRAY points_ext, PNT_T_ARRAY points_int)
 		{
 			// Results come back only through the two arrays the caller passes in, because the
 			// method returns nothing.
