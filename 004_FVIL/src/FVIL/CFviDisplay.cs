@@ -763,8 +763,13 @@ namespace FVIL
             [Category("Parameter")]
             public unsafe Rectangle DisplayRect
             {
-                // The rectangle edges are written as doubles at fixed offsets into the native info
-                // block, stored as left and top then right and bottom. There is no getter.
+                // The rectangle edges are doubles at fixed offsets into the native info block,
+                // stored as left and top then right and bottom.
+                get
+                {
+                    double* info = (double*)NativeMethodsB.FvlDisplay_GetWritePtrInfo(Body.ToPointer());
+                    return Rectangle.FromLTRB((int)info[28], (int)info[29], (int)info[32], (int)info[33]);
+                }
                 set
                 {
                     *((double*)((long)NativeMethodsB.FvlDisplay_GetWritePtrInfo(Body.ToPointer()) + 224)) = value.Left;
@@ -782,8 +787,12 @@ namespace FVIL
             [Browsable(false)]
             public unsafe Data.CFviPoint ControlPoint
             {
-                // This writes X and Y as doubles at fixed offsets in the native control-status
-                // block. It is write-only.
+                // X and Y are doubles at fixed offsets in the native control-status block.
+                get
+                {
+                    double* cs = (double*)NativeMethodsB.FvlDisplay_GetWritePtrControlStatus(Body.ToPointer());
+                    return new Data.CFviPoint(cs[26], cs[27]);
+                }
                 set
                 {
                     *((double*)((long)NativeMethodsB.FvlDisplay_GetWritePtrControlStatus(Body.ToPointer()) + 208)) = value.X;
@@ -818,10 +827,14 @@ namespace FVIL
             [Category("Parameter")]
             public unsafe Size       ImageSize
             {
+                get
+                {
+                    return NativeMethodsB.FvlDisplay_GetImageSize(Body.ToPointer());
+                }
                 set
                 {
                     // The size is validated by the native side, and a rejection throws error code
-                    // 11. This property has no getter.
+                    // 11.
                     if ((!NativeMethodsB.FvlDisplay_SetImageSize(Body.ToPointer(), value.Width, value.Height)))
                         throw (new CFviException(11, "FVIL::GDI::CFviDisplay::ImageSize::set"));
                 }
@@ -935,10 +948,13 @@ namespace FVIL
             [Category("Parameter")]
             public unsafe Size       BackBufferSize
             {
+                get
+                {
+                    return NativeMethodsB.FvlDisplay_GetBackDrawSize(Body.ToPointer());
+                }
                 set
                 {
-                    // The size goes to the native back-draw buffer and throws if rejected. This
-                    // property has no getter.
+                    // The size goes to the native back-draw buffer and throws if rejected.
                     if ((!NativeMethodsB.FvlDisplay_SetBackDrawSize(Body.ToPointer(), value.Width, value.Height)))
                         throw (new CFviException(11, "FVIL::GDI::CFviDisplay::BackBufferSize::set"));
                 }

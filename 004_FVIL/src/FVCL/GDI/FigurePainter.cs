@@ -1,0 +1,258 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using FVIL.Data;
+using FVIL.GDI;
+
+namespace FVCL.GDI
+{
+	/// <summary>Draws, measures and hit-tests the figure kinds with System.Drawing.</summary>
+	internal static class FigurePainter
+	{
+		internal static Color ToColor(Color c, byte alpha) { return Color.FromArgb(alpha, c.R, c.G, c.B); }
+
+		/// <summary>A pen for a figure pen (null for PenStyle.None). Width 0 draws one pixel.</summary>
+		internal static Pen MakePen(CFviGdiPen src)
+		{
+			if (src.Style == PenStyle.None) return null;
+			Pen pen = new Pen(src.Color, System.Math.Max(1u, src.Width));
+			switch (src.Style)
+			{
+				case PenStyle.Dash: pen.DashStyle = DashStyle.Dash; break;
+				case PenStyle.Dot: pen.DashStyle = DashStyle.Dot; break;
+				case PenStyle.DashDot: pen.DashStyle = DashStyle.DashDot; break;
+				case PenStyle.DashDotDot: pen.DashStyle = DashStyle.DashDotDot; break;
+			}
+			return pen;
+		}
+
+		internal static unsafe Brush MakeBrush(CFviGdiFigure f)
+		{
+			CFvGdiFigure* rec = (CFvGdiFigure*)f.Body.ToPointer();
+			return NativeMethodsB.MakeBrush(rec->Brush, (int)f.BkMode, rec->BkColor);
+		}
+
+		static PointF P(CFviPoint p, double mag) { return new PointF((float)(p.X * mag), (float)(p.Y * mag)); }
+
+		static RectangleF R(CFviPoint a, CFviPoint b, double mag)
+		{
+			PointF p = P(a, mag), q = P(b, mag);
+			return RectangleF.FromLTRB(System.Math.Min(p.X, q.X), System.Math.Min(p.Y, q.Y), System.Math.Max(p.X, q.X), System.Math.Max(p.Y, q.Y));
+		}
+
+		static void Fill(Graphics g, Brush extra, Action<Brush> fill)
+		{
+			if (extra != null) { fill(extra); extra.Dispose(); }
+		}
+
+		internal static void Draw(CFviGdiFigure f, Graphics g, double mag)
+		{
+			using (Pen pen = MakePen(f.Pen))
+			{
+				if (f is CFviGdiLineSegment)
+				{
+					CFviGdiLineSegment s = (CFviGdiLineSegment)f;
+					if (pen != null) g.DrawLine(pen, P(s.St, mag), P(s.Ed, mag));
+				}
+				else if (f is CFviGdiRectangle)
+				{
+					CFviGdiRectangle s = (CFviGdiRectangle)f;
+					RectangleF r = R(s.St, s.Ed, mag);
+					Fill(g, MakeBrush(f), b => g.FillRectangle(b, r));
+					if (s.FillEnable)
+						using (Brush b = new SolidBrush(ToColor(s.FillColor, s.FillAlpha))) g.FillRectangle(b, r);
+					if (pen != null) g.DrawRectangle(pen, r.X, r.Y, r.Width, r.Height);
+				}
+				else if (f is CFviGdiPolyline)
+				{
+					CFviGdiPolyline s = (CFviGdiPolyline)f;
+					int n = s.Count;
+					if (n < 1) return;
+					PointF[] pts = new PointF[n];
+					for (int i = 0; i < n; i++) pts[i] = P(s[i], mag);
+					if (s.FillEnable && n > 2)
+						using (Brush b = new SolidBrush(ToColor(s.FillColor, s.FillAlpha))) g.FillPolygon(b, pts);
+					if (pen == null) return;
+					if (n == 1) g.DrawRectangle(pen, pts[0].X, pts[0].Y, 1, 1);
+					else if (s.Close && n > 2) g.DrawPolygon(pen, pts);
+					else g.DrawLines(pen, pts);
+				}
+				else if (f is CFviGdiString)
+				{
+					DrawString((CFviGdiString)f, g, mag);
+				}
+				else if (f is CFviGdiPoint)
+				{
+					CFviGdiPoint s = (CFviGdiPoint)f;
+					PointF c = P(new CFviPoint(s.X, s.Y), mag);
+					float w = System.Math.Max(1, s.Size.Width) / 2f, h = System.Math.Max(1, s.Size.Height) / 2f;
+					if (pen == null) return;
+					switch (s.Style)
+					{
+						case FigureStyle.Cross:
+							g.DrawLine(pen, c.X - w, c.Y, c.X + w, c.Y);
+							g.DrawLine(pen, c.X, c.Y - h, c.X, c.Y + h);
+							break;
+						case FigureStyle.XCross:
+							g.DrawLine(pen, c.X - w, c.Y - h, c.X + w, c.Y + h);
+							g.DrawLine(pen, c.X - w, c.Y + h, c.X + w, c.Y - h);
+							break;
+						case FigureStyle.Rectangle:
+							g.DrawRectangle(pen, c.X - w, c.Y - h, 2 * w, 2 * h);
+							break;
+						case FigureStyle.Ellipse:
+							g.DrawEllipse(pen, c.X - w, c.Y - h, 2 * w, 2 * h);
+							break;
+						default:
+							g.DrawRectangle(pen, c.X, c.Y, 1, 1);
+							break;
+					}
+				}
+				else if (f is CFviGdiCircle)
+				{
+					CFviGdiCircle s = (CFviGdiCircle)f;
+					PointF c = P(s.Center, mag);
+					float r = (float)(s.Radius * mag);
+					Fill(g, MakeBrush(f), b => g.FillEllipse(b, c.X - r, c.Y - r, 2 * r, 2 * r));
+					if (s.FillEnable)
+						using (Brush b = new SolidBrush(ToColor(s.FillColor, s.FillAlpha))) g.FillEllipse(b, c.X - r, c.Y - r, 2 * r, 2 * r);
+					if (pen != null) g.DrawEllipse(pen, c.X - r, c.Y - r, 2 * r, 2 * r);
+				}
+			}
+		}
+
+		static Font MakeFont(CFviGdiString s, double mag)
+		{
+			CFviGdiFont font = s.Font;
+			float px = System.Math.Abs(font.Height);
+			if (px == 0) px = 12;
+			if (s.Scaling) px = (float)(px * mag);
+			FontStyle style = FontStyle.Regular;
+			if ((int)font.Weight >= 600) style |= FontStyle.Bold;
+			if (font.Italic) style |= FontStyle.Italic;
+			if (font.Underline) style |= FontStyle.Underline;
+			if (font.StrikeOut) style |= FontStyle.Strikeout;
+			string face = font.FaceName;
+			try { return new Font(string.IsNullOrEmpty(face) ? FontFamily.GenericSansSerif.Name : face, System.Math.Max(1f, px), style, GraphicsUnit.Pixel); }
+			catch (ArgumentException) { return new Font(FontFamily.GenericSansSerif, System.Math.Max(1f, px), style, GraphicsUnit.Pixel); }
+		}
+
+		/// <summary>Text box of a string figure placed by its alignment, in device units at mag.</summary>
+		static RectangleF TextBox(CFviGdiString s, Graphics g, Font font, double mag)
+		{
+			SizeF size = g.MeasureString(s.Text ?? "", font, PointF.Empty, StringFormat.GenericTypographic);
+			PointF p = P(s.Position, s.Scaling ? mag : 1.0);
+			if (!s.Scaling) p = new PointF((float)(s.Position.X * mag), (float)(s.Position.Y * mag));
+			TextAlign a = s.Align;
+			float x = p.X, y = p.Y;
+			if ((a & TextAlign.Center) == TextAlign.Center) x -= size.Width / 2;
+			else if ((a & TextAlign.Right) == TextAlign.Right) x -= size.Width;
+			if ((a & TextAlign.Baseline) == TextAlign.Baseline) y -= font.GetHeight(g) * 0.8f;
+			else if ((a & TextAlign.Bottom) == TextAlign.Bottom) y -= size.Height;
+			return new RectangleF(x, y, size.Width, size.Height);
+		}
+
+		static void DrawString(CFviGdiString s, Graphics g, double mag)
+		{
+			using (Font font = MakeFont(s, mag))
+			{
+				RectangleF box = TextBox(s, g, font, mag);
+				if (s.BkMode == BkMode.Opaque)
+					using (Brush b = new SolidBrush(s.BkColor)) g.FillRectangle(b, box);
+				using (Brush b = new SolidBrush(s.Color))
+					g.DrawString(s.Text ?? "", font, b, box.Location, StringFormat.GenericTypographic);
+			}
+		}
+
+		static readonly Bitmap s_Measure = new Bitmap(1, 1);
+
+		internal static RectangleF Bounds(CFviGdiFigure f)
+		{
+			if (f is CFviGdiLineSegment) { var s = (CFviGdiLineSegment)f; return R(s.St, s.Ed, 1); }
+			if (f is CFviGdiRectangle) { var s = (CFviGdiRectangle)f; return R(s.St, s.Ed, 1); }
+			if (f is CFviGdiPolyline)
+			{
+				var s = (CFviGdiPolyline)f;
+				if (s.Count == 0) return RectangleF.Empty;
+				double l = double.MaxValue, t = double.MaxValue, r = double.MinValue, b = double.MinValue;
+				for (int i = 0; i < s.Count; i++)
+				{
+					CFviPoint p = s[i];
+					l = System.Math.Min(l, p.X); t = System.Math.Min(t, p.Y); r = System.Math.Max(r, p.X); b = System.Math.Max(b, p.Y);
+				}
+				return RectangleF.FromLTRB((float)l, (float)t, (float)r, (float)b);
+			}
+			if (f is CFviGdiString)
+			{
+				var s = (CFviGdiString)f;
+				lock (s_Measure)
+					using (Graphics g = Graphics.FromImage(s_Measure))
+					using (Font font = MakeFont(s, 1.0))
+						return TextBox(s, g, font, 1.0);
+			}
+			if (f is CFviGdiPoint)
+			{
+				var s = (CFviGdiPoint)f;
+				float w = s.Size.Width / 2f, h = s.Size.Height / 2f;
+				return new RectangleF((float)s.X - w, (float)s.Y - h, 2 * w, 2 * h);
+			}
+			if (f is CFviGdiCircle)
+			{
+				var s = (CFviGdiCircle)f;
+				return new RectangleF((float)(s.Center.X - s.Radius), (float)(s.Center.Y - s.Radius), (float)(2 * s.Radius), (float)(2 * s.Radius));
+			}
+			CFviPoint pos = f.Position;
+			return new RectangleF((float)pos.X, (float)pos.Y, 0, 0);
+		}
+
+		static double Dist(CFviPoint a, CFviPoint b) { return System.Math.Sqrt((a.X - b.X) * (a.X - b.X) + (a.Y - b.Y) * (a.Y - b.Y)); }
+
+		static double SegDist(CFviPoint p, CFviPoint a, CFviPoint b)
+		{
+			double dx = b.X - a.X, dy = b.Y - a.Y, l2 = dx * dx + dy * dy;
+			if (l2 == 0) return Dist(p, a);
+			double t = System.Math.Max(0, System.Math.Min(1, ((p.X - a.X) * dx + (p.Y - a.Y) * dy) / l2));
+			return Dist(p, new CFviPoint(a.X + t * dx, a.Y + t * dy));
+		}
+
+		/// <summary>Edge bits of a rectangle near p, ALL inside, 0 outside.</summary>
+		internal static int HitRect(RectangleF r, CFviPoint p, double m)
+		{
+			if (p.X < r.Left - m || p.X > r.Right + m || p.Y < r.Top - m || p.Y > r.Bottom + m) return 0;
+			RectPosition pos = RectPosition.None;
+			if (System.Math.Abs(p.X - r.Left) <= m) pos |= RectPosition.Left;
+			else if (System.Math.Abs(p.X - r.Right) <= m) pos |= RectPosition.Right;
+			if (System.Math.Abs(p.Y - r.Top) <= m) pos |= RectPosition.Top;
+			else if (System.Math.Abs(p.Y - r.Bottom) <= m) pos |= RectPosition.Bottom;
+			return pos == RectPosition.None ? (int)RectPosition.ALL : (int)pos;
+		}
+
+		internal static int HitTest(CFviGdiFigure f, CFviPoint p, double m)
+		{
+			if (f is CFviGdiLineSegment)
+			{
+				var s = (CFviGdiLineSegment)f;
+				if (Dist(p, s.St) <= m) return 1;
+				if (Dist(p, s.Ed) <= m) return 2;
+				return SegDist(p, s.St, s.Ed) <= m ? -1 : 0;
+			}
+			if (f is CFviGdiPolyline)
+			{
+				var s = (CFviGdiPolyline)f;
+				for (int i = 0; i < s.Count; i++)
+					if (Dist(p, s[i]) <= m) return i + 1;
+				for (int i = 1; i < s.Count; i++)
+					if (SegDist(p, s[i - 1], s[i]) <= m) return -1;
+				return 0;
+			}
+			if (f is CFviGdiCircle)
+			{
+				var s = (CFviGdiCircle)f;
+				double d = Dist(p, s.Center);
+				if (System.Math.Abs(d - s.Radius) <= m) return (int)RectPosition.Right;
+				return d < s.Radius ? (int)RectPosition.ALL : 0;
+			}
+			return HitRect(Bounds(f), p, m);
+		}
+	}
+}
