@@ -13,7 +13,7 @@ using braderio;
 using FVCL;
 using FVCL.Data;
 using FVCL.GDI;
-using Math = FVIL.Data.Math;
+using Math = FVIL.Math;
 using static System.ComponentModel.EditorBrowsableState;
 
 namespace FVIL

@@ -16,7 +16,7 @@ using FVIL.Data;
 using FVCL;
 using FVCL.Data;
 using FVCL.GDI;
-using Math = FVIL.Data.Math;
+using Math = FVIL.Math;
 using static System.ComponentModel.EditorBrowsableState;
 
 namespace FVIL
@@ -636,12 +636,12 @@ namespace FVIL
 			{
 				// The enumerator is given the count at creation time, so points added or removed
 				// while iterating are not tracked.
-				return new CFviPointEnumerator(this, Count);
+				return new CFviGdiPolylineEnumerator(this, Count);
 			}
 
 			public virtual IEnumerator<CFviPoint> GetEnumeratorExplicit()
 			{
-				return new CFviPointEnumerator(this, Count);
+				return new CFviGdiPolylineEnumerator(this, Count);
 			}
 
 			IEnumerator<CFviPoint> IEnumerable<CFviPoint>.GetEnumerator() => GetEnumeratorExplicit();

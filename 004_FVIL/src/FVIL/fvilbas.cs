@@ -476,6 +476,10 @@ namespace FVIL.GDI
 			{
 				return new string(Module1.hwn((CFvGdiStringW*)this.Body.ToPointer()));
 			}
+			set
+			{
+				Module1.GdiStringSetText((CFvGdiStringW*)this.Body.ToPointer(), value);
+			}
 		}
 
 		[Category("Visualization")]

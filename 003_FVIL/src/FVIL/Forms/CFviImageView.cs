@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using FVIL.Data;
 using FVIL.GDI;
-using FVIL.Math;
 
 namespace FVIL.Forms {
 	/// <summary>FILの画像を表示するコントロール</summary>
@@ -48,7 +47,7 @@ namespace FVIL.Forms {
 
 		/// <summary>キーボードの情報</summary>
 		[NonSerialized]
-		private _KeyboardInfo m_KeyboardInfo;
+		private KeyboardInfo m_KeyboardInfo;
 
 		// Constructors
 

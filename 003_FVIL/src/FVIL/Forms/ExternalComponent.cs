@@ -15,18 +15,4 @@ namespace FVIL.Forms
         public Point Location;
         public CFviPoint LocationOnImage;
     }
-
-    /// <summary>
-    /// A snapshot of the last key event, with the modifier states kept next to the raw key values.
-    /// </summary>
-    internal struct _KeyboardInfo
-    {
-        public bool IsDown;
-        public bool Alt;
-        public bool Control;
-        public bool Shift;
-        public Keys KeyCode;
-        public Keys KeyData;
-        public int KeyValue;
-    }
 }

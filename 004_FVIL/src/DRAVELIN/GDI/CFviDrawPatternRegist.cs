@@ -5,15 +5,15 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
-using DRAVELIN;
-using DRAVELIN.Data;
-using DRAVELIN.GDI;
+using FVIL;
+using FVIL.Data;
+using FVIL.GDI;
 
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 
-namespace DRAVELIN.GDI
+namespace FVIL.GDI
 {
   [Serializable]
   public sealed partial class CFviDrawPatternRegist : CFviOverlay 

@@ -6,7 +6,7 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using DRAVELIN.Data;
+using FVIL.Data;
 #pragma warning disable CS0168
 #pragma warning disable CS0169
 #pragma warning disable CS0649
@@ -18,7 +18,7 @@ using DRAVELIN.Data;
 #pragma warning disable IDE0060
 #pragma warning disable CS9113
 
-namespace DRAVELIN.GDI
+namespace FVIL.GDI
 {
 [Serializable()]
 public sealed class CFviDrawProcarea : CFviOverlay

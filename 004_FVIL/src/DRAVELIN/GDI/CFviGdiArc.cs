@@ -1,4 +1,4 @@
-namespace DRAVELIN.GDI {
+namespace FVIL.GDI {
     using System;
     using System.ComponentModel;
     using System.Runtime.ExceptionServices;
@@ -11,7 +11,7 @@ namespace DRAVELIN.GDI {
     using System.Windows.Forms;
     using System.Xml.Serialization;
 
-    using DRAVELIN.Data;
+    using FVIL.Data;
 
     [Serializable()]
     public partial class CFviGdiArc : CFviGdiFigure, IXmlSerializable {
@@ -20,7 +20,7 @@ namespace DRAVELIN.GDI {
         /// </summary>
         public const int DataID = 23;
 
-        internal override void _Constructor() {
+        internal new void _Constructor() {
         }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public CFviGdiArc(IntPtr body) : base(body) {
@@ -247,7 +247,7 @@ namespace DRAVELIN.GDI {
             center_pos = (mouse_info.Position + mouse_info.Axis);
             angle = (mouse_info.Angle * -1.0);
             CFviRectangle rect;
-            CFviPoint rotate_current = Math.Rotate(current, center_pos, angle);
+            CFviPoint rotate_current = FVIL.Math.Rotate(current, center_pos, angle);
             rect = this.GetClipRect();
             // Right takes precedence over Left and Bottom over Top, so only one horizontal edge
             // and one vertical edge move per drag.
@@ -362,8 +362,9 @@ namespace DRAVELIN.GDI {
         [CFviDescription("P:DRAVELIN.GDI.CFviGdiArc.ArcStAngle")]
         [Category("Parameters 2")]
         public virtual unsafe CFviAngle ArcStAngle {
-            // The start and end angles are read only through the native accessors. There is no
-            // setter, so copies assign them through a member not defined here.
+            set {
+                Module1.hrz(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())))->Radian = value.Radian;
+            }
             get {
                 CFviAngle retval;
                 FVCL.Data.CFvAngle* angle;
@@ -375,6 +376,9 @@ namespace DRAVELIN.GDI {
         [CFviDescription("P:DRAVELIN.GDI.CFviGdiArc.ArcEdAngle")]
         [Category("Parameters 2")]
         public virtual unsafe CFviAngle ArcEdAngle {
+            set {
+                Module1.hrw(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())))->Radian = value.Radian;
+            }
             get {
                 CFviAngle retval;
                 FVCL.Data.CFvAngle* angle;

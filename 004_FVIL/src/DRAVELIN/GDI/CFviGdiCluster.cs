@@ -1,4 +1,4 @@
-namespace DRAVELIN.GDI {
+namespace FVIL.GDI {
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -11,7 +11,7 @@ namespace DRAVELIN.GDI {
     using System.Windows.Forms;
     using System.Xml.Serialization;
 
-    using DRAVELIN.Data;
+    using FVIL.Data;
 
     [Serializable()]
     public partial class CFviGdiCluster : CFviGdiFigure, IXmlSerializable {
@@ -26,7 +26,7 @@ namespace DRAVELIN.GDI {
         /// </summary>
         protected List<CFviGdiFigure> m_Figures;
 
-        internal override void _Constructor() {
+        internal new void _Constructor() {
             this.m_Figures = new List<CFviGdiFigure>();
         }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -278,6 +278,11 @@ namespace DRAVELIN.GDI {
                 body = ((FVCL.Data.CFvPoint*)(((byte*)(Body.ToPointer())) + 208));
                 retval = new CFviPoint((((double*)(body))[2]), (((double*)(body))[3]));
                 return retval;
+            }
+            set {
+                FVCL.Data.CFvPoint* body = ((FVCL.Data.CFvPoint*)(((byte*)(Body.ToPointer())) + 208));
+                body->X = value.X;
+                body->Y = value.Y;
             }
         }
         [Category("Parameter")]

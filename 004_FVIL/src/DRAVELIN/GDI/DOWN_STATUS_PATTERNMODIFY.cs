@@ -1,8 +1,8 @@
 using System;
 
-using DRAVELIN.Data;
+using FVIL.Data;
 
-namespace DRAVELIN.GDI {
+namespace FVIL.GDI {
   
   /// <summary>
   /// Holds the drag state: whether a grip is active, and the mouse position recorded when it was

@@ -1,6 +1,6 @@
 using System;
 
-namespace DRAVELIN.GDI
+namespace FVIL.GDI
 {
     /// <summary>
     /// 文字配置を指定する列挙型です。Windows のオプションに従います。

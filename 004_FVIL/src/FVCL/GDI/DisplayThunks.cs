@@ -384,3 +384,36 @@ internal static unsafe partial class NativeMethodsB
 		return bmp;
 	}
 }
+
+internal static unsafe partial class NativeMethodsB
+{
+	/// <summary>Copies the clipboard bitmap into image as RGB24.</summary>
+	internal static bool FvlDisplay_CopyFromClip(void* p, FVCL.Data.CFvImage* image)
+	{
+		Image clip = null;
+		try { clip = System.Windows.Forms.Clipboard.GetImage(); }
+		catch (Exception) { }
+		if (clip == null)
+		{
+			D(p)->Header.ErrorCode = 13;
+			return false;
+		}
+		using (Bitmap bmp = new Bitmap(clip))
+		{
+			if (!NativeMethods.SetSize(image, bmp.Width, bmp.Height, (uint)FVIL.ImageType.RGB24, 1, 0))
+			{
+				D(p)->Header.ErrorCode = image->Header.ErrorCode;
+				return false;
+			}
+			braderio.FHANDLE h = Handle(image);
+			byte* dst = (byte*)braderio.api.fnFIE_img_get_ch_adrs(h, 0);
+			long step = (long)braderio.api.fnFIE_img_get_step(h);
+			BitmapData bd = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+			for (int y = 0; y < bmp.Height; y++)
+				Buffer.MemoryCopy((byte*)bd.Scan0 + (long)y * bd.Stride, dst + y * step, step, bmp.Width * 3L);
+			bmp.UnlockBits(bd);
+		}
+		clip.Dispose();
+		return true;
+	}
+}

@@ -141,8 +141,7 @@ namespace FVCL.GDI
 		static RectangleF TextBox(CFviGdiString s, Graphics g, Font font, double mag)
 		{
 			SizeF size = g.MeasureString(s.Text ?? "", font, PointF.Empty, StringFormat.GenericTypographic);
-			PointF p = P(s.Position, s.Scaling ? mag : 1.0);
-			if (!s.Scaling) p = new PointF((float)(s.Position.X * mag), (float)(s.Position.Y * mag));
+			PointF p = P(s.Position, mag);
 			TextAlign a = s.Align;
 			float x = p.X, y = p.Y;
 			if ((a & TextAlign.Center) == TextAlign.Center) x -= size.Width / 2;
@@ -203,6 +202,23 @@ namespace FVCL.GDI
 			}
 			CFviPoint pos = f.Position;
 			return new RectangleF((float)pos.X, (float)pos.Y, 0, 0);
+		}
+
+		/// <summary>Default position of a figure: its first point or top-left.</summary>
+		internal static CFviPoint GetPosition(CFviGdiFigure f)
+		{
+			if (f is CFviGdiPolyline) { var s = (CFviGdiPolyline)f; return s.Count > 0 ? s[0] : new CFviPoint(0, 0); }
+			RectangleF r = Bounds(f);
+			return new CFviPoint(r.Left, r.Top);
+		}
+
+		/// <summary>Moves every point of a figure by d.</summary>
+		internal static void Translate(CFviGdiFigure f, CFviPoint d)
+		{
+			if (f is CFviGdiLineSegment) { var s = (CFviGdiLineSegment)f; s.St = s.St + d; s.Ed = s.Ed + d; }
+			else if (f is CFviGdiRectangle) { var s = (CFviGdiRectangle)f; CFviPoint st = s.St, ed = s.Ed; s.St = st + d; s.Ed = ed + d; }
+			else if (f is CFviGdiPolyline) { var s = (CFviGdiPolyline)f; for (int i = 0; i < s.Count; i++) s[i] = s[i] + d; }
+			else if (f is CFviGdiCircle) { var s = (CFviGdiCircle)f; s.Center = s.Center + d; }
 		}
 
 		static double Dist(CFviPoint a, CFviPoint b) { return System.Math.Sqrt((a.X - b.X) * (a.X - b.X) + (a.Y - b.Y) * (a.Y - b.Y)); }

@@ -78,14 +78,6 @@ namespace FVCL.GDI
 		[FieldOffset(92)] public uint BkColor;
 		[FieldOffset(96)] public int AxisVisible;
 		[FieldOffset(100)] public int Initialized;
-		/// <summary>Kind of figure, for drawing (FigureKind).</summary>
-		[FieldOffset(104)] public int Kind;
-	}
-
-	/// <summary>Figure kinds the painter knows.</summary>
-	public enum FigureKind
-	{
-		Unknown = 0, LineSegment, Rectangle, Polyline, String, Point, Points, Line, Circle, Ellipse, Arc, Anchor, Image, Cluster,
 	}
 
 	/// <summary>Two points: line segment, rectangle and anchor.</summary>
@@ -116,6 +108,9 @@ namespace FVCL.GDI
 		public CFvGdiFigure Base;
 		public FVCL.Data.CFvPoint St;
 		public FVCL.Data.CFvPoint Ed;
+		public int Style;
+		public int Width;
+		public int Height;
 	}
 
 	[StructLayout(LayoutKind.Sequential)]
@@ -136,9 +131,14 @@ namespace FVCL.GDI
 	public unsafe struct CFvGdiPoints
 	{
 		public CFvGdiFigure Base;
+		public FVCL.Data.CFvPoint BasePosition;
 		public int Count;
 		public int Capacity;
+		/// <summary>X, Y pairs relative to BasePosition.</summary>
 		public double* Points;
+		public int Style;
+		public double SizeX;
+		public double SizeY;
 	}
 
 	[StructLayout(LayoutKind.Sequential)]
@@ -182,6 +182,11 @@ namespace FVCL.GDI
 		public CFvGdiFigure Base;
 		public FVCL.Data.CFvPoint Center;
 		public double Radius;
+		public int FillEnable;
+		public uint FillColor;
+		public byte FillAlpha;
+		public FVCL.Data.CFvAngle ArcSt;
+		public FVCL.Data.CFvAngle ArcEd;
 	}
 
 	[StructLayout(LayoutKind.Sequential)]

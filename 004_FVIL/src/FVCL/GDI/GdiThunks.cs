@@ -18,6 +18,20 @@ internal unsafe partial class Module1
 		lock (s_GdiLock)
 		{
 			if (s_DefaultPen != null) return;
+			Action<IntPtr> figure = GdiFigureRelease;
+			Record.Register<CFvGdiLineSegment>(figure);
+			Record.Register<CFvGdiRectangle>(figure);
+			Record.Register<CFvGdiAnchor>(figure);
+			Record.Register<CFvGdiPoint>(figure);
+			Record.Register<CFvGdiLine>(figure);
+			Record.Register<CFvGdiCircle>(figure);
+			Record.Register<CFvGdiEllipse>(figure);
+			Record.Register<CFvGdiArc>(figure);
+			Record.Register<CFvGdiClusterUnmanaged>(figure);
+			Record.Register<CFvGdiPolyline>(GdiPolylineRelease);
+			Record.Register<CFvGdiStringW>(GdiStringRelease);
+			Record.Register<CFvGdiPoints>(FVIL.GDI.CFviGdiPoints.Release);
+			Record.Register<CFvGdiImage>(CFvGdiImage.Release);
 			CFvGdiPen* pen = (CFvGdiPen*)Record.New<CFvGdiPen>();
 			pen->Style = 0; pen->Color = 0x0000FF00; pen->Width = 1;
 			CFvGdiBrush* brush = (CFvGdiBrush*)Record.New<CFvGdiBrush>();

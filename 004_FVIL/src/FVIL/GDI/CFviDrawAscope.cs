@@ -803,7 +803,7 @@ namespace FVIL.GDI
                             // A three-channel unsigned image in Merge mode draws one graph per
                             // channel at indexes 0, 1 and 2, which is red, green and blue. A
                             // single displayed channel uses index 1, which is green.
-                            if (PixelMode == ePixelMode.Merge && Image.Channel == 3)
+                            if (PixelMode == PixelMode.Merge && Image.Channel == 3)
                                 for (int i = 0; i < Image.Channel; i++)
                                     _ParseDensityForGray((uint)i, i);
 
@@ -897,7 +897,7 @@ namespace FVIL.GDI
                 case ImageType.GrayU16:
                 case ImageType.GrayU32:
                     {
-                        if (PixelMode == ePixelMode.Merge && Image.Channel == 3)
+                        if (PixelMode == PixelMode.Merge && Image.Channel == 3)
                         {
                             // Each channel value is cast to uint for display. This assumes the
                             // unsigned types are non-negative.
@@ -979,7 +979,7 @@ namespace FVIL.GDI
 
             // The two text lines are measured as one block: its width is the wider line and its
             // height is the sum. The block sits 16 px right of and below the cursor.
-            double textWidth = Math.Max(positionClip.Width, densityClip.Width);
+            double textWidth = System.Math.Max(positionClip.Width, densityClip.Width);
             double textHeight = densityClip.Height + positionClip.Height;
 
             textPosition.Position = new CFviPoint(point.X + 16, point.Y + 16);
@@ -1344,7 +1344,7 @@ namespace FVIL.GDI
 
             // Merge mode with a copyable image reads channel 0. Otherwise the display channel is
             // read, and nothing is drawn when it is out of range.
-            if (PixelMode != ePixelMode.Merge || !CFviGdiImage.CheckCopyable(Image))
+            if (PixelMode != PixelMode.Merge || !CFviGdiImage.CheckCopyable(Image))
             {
                 channel = DisplayChannel;
                 if (channel >= Image.Channel) return;

@@ -712,8 +712,11 @@ public override object Clone(){
 		[Category("Parameters 2")]
 		//--- //-------------------------------------------
 		public virtual CFviAngle		ArcStAngle{
-			// The arc angles can only be read here. CopyFrom assigns them, so a setter must be
-			// available elsewhere in the partial class.
+			set{
+				unsafe{
+					global.CFvGdiEllipse_GetArcStAngle( (CFvGdiEllipse *)( this.Body.ToPointer() ) )->Radian = value.Radian;
+				}
+			}
 			get{
 				unsafe{
 					CFviAngle					ret;
@@ -735,6 +738,11 @@ public override object Clone(){
 		[Category("Parameters 2")]
 		//--- //-------------------------------------------
 		public virtual CFviAngle		ArcEdAngle{
+			set{
+				unsafe{
+					global.CFvGdiEllipse_GetArcEdAngle( (CFvGdiEllipse *)( this.Body.ToPointer() ) )->Radian = value.Radian;
+				}
+			}
 			get{
 				unsafe{
 					CFviAngle					ret;

@@ -24,10 +24,10 @@ namespace FVIL.GDI
 
 		[Category("Base Parameters")]
 		[CFviDescription("P:FVIL.GDI.CFviGdiFigure.Position")]
-		public abstract CFviPoint Position
+		public virtual CFviPoint Position
 		{
-			get;
-			set;
+			get { return FVCL.GDI.FigurePainter.GetPosition(this); }
+			set { FVCL.GDI.FigurePainter.Translate(this, value - Position); }
 		}
 
 		/// <summary>
@@ -353,7 +353,7 @@ namespace FVIL.GDI
 			// figure's unrotated frame.
 			CFviPoint center = mouse_info.Position + mouse_info.Axis;
 			CFviAngle new_angle = mouse_info.Angle * -1.0;
-			Math.Rotate(current, center, new_angle);
+			current = Math.Rotate(current, center, new_angle);
 			CFviPoint offset = current - mouse_info.Origin;
 			CFviPoint position = mouse_info.Position + offset;
 			Position = position;
@@ -412,6 +412,12 @@ namespace FVIL.GDI
 				// The X and Y doubles are read at byte offsets 16 and 24 of the native point
 				// object.
 				return new CFviPoint(*(double*)((byte*)reference + 16), *(double*)((byte*)reference + 24));
+			}
+			set
+			{
+				FVCL.Data.CFvPoint* reference = Module1.hrh((FVCL.GDI.CFvGdiFigure*)((void*)Body));
+				reference->X = value.X;
+				reference->Y = value.Y;
 			}
 		}
 

@@ -818,7 +818,7 @@ namespace FVIL.GDI
                             // Both images must already have pixel memory; if either one lacks it
                             // the copy throws code 23 instead of allocating.
                             if (null != FVCL.GDI.CFvGdiImage.Function.Get_Address(_this, 0, 0)
-                                && null != FVCL.Data.CFvImage.Function.Get_Address(p_src, 0, 0, 0))
+                                && null != FVCL.GDI.CFvGdiImage.Function.Image_Address(p_src))
                             {
                                 // Incompatibility is checked first so it surfaces as code 21,
                                 // separate from a native copy failure, which is code 96.

@@ -397,11 +397,11 @@ namespace FVIL.GDI
 			switch( _grip ){
 					case 1:
 						line.St		= rpos;
-						this.CopyFrom( line.ToCFviLine() );
+						this.CopyFrom( _LineOf( line ) );
 						break;
 					case 2:
 						line.Ed		= rpos;
-						this.CopyFrom( line.ToCFviLine() );
+						this.CopyFrom( _LineOf( line ) );
 						break;
 			}
 
@@ -512,12 +512,16 @@ namespace FVIL.GDI
 		[Category("Parameter")]
 		//--- //-------------------------------------------
 		public virtual Size				Size{
+			get{
+				unsafe{
+					CFvGdiLine* p = (CFvGdiLine *)( this.Body.ToPointer() );
+					return new Size( p->Width, p->Height );
+				}
+			}
 			set{
 				unsafe{
 
-					// If the native side rejects the size, the setter throws error code 11. Size
-					// has no getter here, so GetObjectData, CopyFrom and Equals must rely on one
-					// defined elsewhere in the partial class.
+					// If the native side rejects the size, the setter throws error code 11.
 					if ( !global.CFvGdiLine_SetSize( (CFvGdiLine *)( this.Body.ToPointer() ), value.Width, value.Height ) )
                         throw new CFviException( 11, "FVIL::GDI::CFviGdiLine::Size::set" );
                         

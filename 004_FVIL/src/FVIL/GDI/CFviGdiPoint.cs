@@ -598,6 +598,11 @@ namespace FVIL.GDI
         [CFviDescription("P:FVIL.GDI.CFviGdiPoint.Size")]
         public virtual unsafe System.Drawing.Size Size
         {
+            get
+            {
+                FVCL.GDI.CFvGdiPoint* body = (FVCL.GDI.CFvGdiPoint*)this.Body.ToPointer();
+                return new System.Drawing.Size(body->Width, body->Height);
+            }
             set
             {
                 FVCL.GDI.CFvGdiPoint* body = (FVCL.GDI.CFvGdiPoint*)this.Body.ToPointer();

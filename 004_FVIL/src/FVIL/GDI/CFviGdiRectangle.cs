@@ -544,6 +544,11 @@ namespace FVIL.GDI
         [CFviDescription("P:FVIL.GDI.CFviGdiRectangle.RoundSize")]
         virtual public Size RoundSize
         {
+            get
+            {
+                fvcli.CFvGdiRectangle* p = (fvcli.CFvGdiRectangle*)Body.ToPointer();
+                return new Size(p->RoundW, p->RoundH);
+            }
             set
             {
                 // A size the native side rejects throws error code 11, and the stored corner size

@@ -82,15 +82,11 @@ namespace FVIL.GDI
 		NULL = None,
 		Left = 1,
 		LEFT = Left,
-		CenterLeft = Left,
 		Top = 2,
 		TOP = Top,
-		TopCenter = Top,
 		Right = 4,
-		CenterRight = Right,
 		Bottom = 8,
 		BOTTOM = Bottom,
-		BottomCenter = Bottom,
 		LeftTop = Left | Top,
 		TopLeft = LeftTop,
 		RightTop = Right | Top,
@@ -102,6 +98,10 @@ namespace FVIL.GDI
 		ALL = Left | Top | Right | Bottom,
 		Center = 16,
 		Handle = Center,
+		CenterLeft = Center | Left,
+		TopCenter = Center | Top,
+		CenterRight = Center | Right,
+		BottomCenter = Center | Bottom,
 		Rotate = 32,
 		Tan = 64,
 		LOCK = 128,
@@ -314,5 +314,14 @@ namespace FVIL.GDI
 		bool ModifyFigure(CFviPoint current, MouseInfo mouse_info, KeyboardInfo key_info);
 		bool MoveFigure(CFviPoint current, MouseInfo mouse_info, KeyboardInfo key_info);
 		bool RotateFigure(CFviPoint current, MouseInfo mouse_info, KeyboardInfo key_info);
+	}
+}
+
+namespace FVIL.GDI
+{
+	/// <summary>Error codes the GDI classes raise under this name.</summary>
+	internal static class CFviError
+	{
+		public const int FVIERROR_ERROR_OCCURED = FVIL.ErrorCode.INVALID_PARAMETER;
 	}
 }

@@ -515,6 +515,13 @@ namespace FVIL.GDI {
 					return(new string( ( ( CFvGdiFontW* )Body.ToPointer() )->FaceName ));
 				}
 			}
+			set
+			{
+				unsafe
+				{
+					Module1.SetFaceName( ( CFvGdiFontW* )Body.ToPointer(), value );
+				}
+			}
 		}
 
 		#region _fvcl method

@@ -1,0 +1,101 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Xml;
+using System.Xml.Serialization;
+using braderio;
+using FVIL;
+using FVIL.Data;
+using FVIL.GDI;
+
+/// <summary>
+/// Module1 helpers the GDI classes call (XML items, enumerable copies into a polyline, figure
+/// copies, angle records).
+/// </summary>
+internal partial class Module1
+{
+	/// <summary>Item count of a sequence.</summary>
+	internal static int eeh(IEnumerable src)
+	{
+		int c = 0;
+		IEnumerator e = src.GetEnumerator();
+		try { while (e.MoveNext()) c = unchecked(c + 1); }
+		finally { (e as IDisposable)?.Dispose(); }
+		return c;
+	}
+
+	/// <summary>A bare CFviPoint element at the reader's position.</summary>
+	internal static CFviPoint eem(XmlReader reader)
+	{
+		return (CFviPoint)new XmlSerializer(typeof(CFviPoint)).Deserialize(reader);
+	}
+
+	internal static CFviGdiPen dqu(XmlReader reader, string name)
+	{
+		return (CFviGdiPen)dqm(reader, name, typeof(CFviGdiPen));
+	}
+
+	internal static CFviGdiBrush esz(XmlReader reader, string name)
+	{
+		return (CFviGdiBrush)dqm(reader, name, typeof(CFviGdiBrush));
+	}
+
+	/// <summary>Copy of a figure; a cluster's member figures are copied too.</summary>
+	internal static CFviGdiFigure eto(CFviGdiFigure src)
+	{
+		if (src == null) return null;
+		CFviGdiFigure copy = (CFviGdiFigure)src.Clone();
+		if (copy.GetType() == typeof(CFviGdiCluster))
+		{
+			CFviGdiCluster s = (CFviGdiCluster)src, d = (CFviGdiCluster)copy;
+			for (int i = 0; i < s.Figures.Count; i++)
+				d.Figures[i] = eto(s.Figures[i]);
+		}
+		return copy;
+	}
+
+	/// <summary>Degrees of an angle record.</summary>
+	internal static unsafe double hgk(FVCL.Data.CFvAngle* angle)
+	{
+		return angle->Radian * 180.0 / System.Math.PI;
+	}
+
+	internal static unsafe FVCL.Data.CFvAngle* hrz(FVCL.GDI.CFvGdiArc* p) { return &p->St; }
+	internal static unsafe FVCL.Data.CFvAngle* hrw(FVCL.GDI.CFvGdiArc* p) { return &p->Ed; }
+
+	static bool CopyPoints<T>(object src, CFviGdiPolyline dst, Func<T, CFviPoint> point)
+	{
+		if (!(src is IEnumerable<T> items)) return false;
+		int n = 0;
+		foreach (T item in items) dst[n++] = point(item);
+		return true;
+	}
+
+	internal static bool exq(object src, CFviGdiPolyline dst) { return CopyPoints<CFviPoint>(src, dst, p => p); }
+	internal static bool exr(object src, CFviGdiPolyline dst) { return CopyPoints<DPNT_T>(src, dst, p => new CFviPoint(p)); }
+	internal static bool exs(object src, CFviGdiPolyline dst) { return CopyPoints<PNT_T>(src, dst, p => new CFviPoint(p)); }
+	internal static bool exu(object src, CFviGdiPolyline dst) { return CopyPoints<Point>(src, dst, p => new CFviPoint(p)); }
+	internal static bool exv(object src, CFviGdiPolyline dst) { return CopyPoints<PointF>(src, dst, p => new CFviPoint(p)); }
+	/// <summary>Edge points (the edge records CFviPoint takes).</summary>
+	internal static bool exw(object src, CFviGdiPolyline dst)
+	{
+		return CopyPoints<DEDGE_T>(src, dst, p => new CFviPoint(p)) || CopyPoints<F_DEDGE>(src, dst, p => new CFviPoint(p)) || CopyPoints<F_EDGE>(src, dst, p => new CFviPoint(p));
+	}
+}
+
+namespace FVIL
+{
+	/// <summary>XmlReader/XmlWriter extensions of the GDI classes.</summary>
+	internal static class GdiXmlExtensions
+	{
+		public static T ReadElement<T>(this XmlReader reader, string name) { return (T)Module1.dqm(reader, name, typeof(T)); }
+		public static void WriteElement<T>(this XmlWriter writer, string name, T value) { Module1.dqn(writer, name, value); }
+		public static CFviGdiBrush ReadGdiBrush(this XmlReader reader, string name) { return reader.ReadElement<CFviGdiBrush>(name); }
+		public static CFviDrawGrid ReadDrawGrid(this XmlReader reader, string name) { return reader.ReadElement<CFviDrawGrid>(name); }
+		public static CFviDrawProcarea ReadDrawProcarea(this XmlReader reader, string name) { return reader.ReadElement<CFviDrawProcarea>(name); }
+		public static CFviDrawAscope ReadDrawAscope(this XmlReader reader, string name) { return reader.ReadElement<CFviDrawAscope>(name); }
+		public static CFviDrawPatternRegist ReadDrawPatternRegist(this XmlReader reader, string name) { return reader.ReadElement<CFviDrawPatternRegist>(name); }
+		public static CFviDrawPatternModify ReadDrawPatternModify(this XmlReader reader, string name) { return reader.ReadElement<CFviDrawPatternModify>(name); }
+	}
+}
