@@ -53,7 +53,7 @@ namespace FVIL.GDI
 	/// <summary>Angle record value as the ellipse reads it (degrees).</summary>
 	internal static unsafe class CFvMath
 	{
-		internal static double CFvAngle_GetValue(CFvAngle* angle) { return global::Module1.hgk(angle); }
+		internal static double CFvAngle_GetValue(CFvAngle* angle) { return angle->Radian * 180.0 / System.Math.PI; }
 	}
 
 	public unsafe partial class CFviGdiCircle
@@ -68,7 +68,7 @@ namespace FVIL.GDI
 		static CFvAngle* CFvGdiCircle_GetArcEdAngle(CFvGdiCircle* p) { return &p->ArcEd; }
 		static void CFvGdiCircle_SetArcStAngle(CFvGdiCircle* p, double degree) { p->ArcSt.Radian = degree * System.Math.PI / 180.0; }
 		static void CFvGdiCircle_SetArcEdAngle(CFvGdiCircle* p, double degree) { p->ArcEd.Radian = degree * System.Math.PI / 180.0; }
-		static double CFvAngle_GetDegree(CFvAngle* angle) { return global::Module1.hgk(angle); }
+		static double CFvAngle_GetDegree(CFvAngle* angle) { return angle->Radian * 180.0 / System.Math.PI; }
 	}
 
 	public unsafe partial class CFviGdiAnchor

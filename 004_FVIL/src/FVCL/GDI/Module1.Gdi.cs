@@ -55,12 +55,6 @@ internal partial class Module1
 		return copy;
 	}
 
-	/// <summary>Degrees of an angle record.</summary>
-	internal static unsafe double hgk(FVCL.Data.CFvAngle* angle)
-	{
-		return angle->Radian * 180.0 / System.Math.PI;
-	}
-
 	internal static unsafe FVCL.Data.CFvAngle* hrz(FVCL.GDI.CFvGdiArc* p) { return &p->St; }
 	internal static unsafe FVCL.Data.CFvAngle* hrw(FVCL.GDI.CFvGdiArc* p) { return &p->Ed; }
 
