@@ -289,12 +289,12 @@ namespace FVIL
 			{
 				get
 				{
-					// Size is the int at byte offset 12 of the native body.
-					return *(int*)((byte*)this.Body.ToPointer() + 12);
+					// Size is the int at byte offset 88 of the native body.
+					return *(int*)((byte*)this.Body.ToPointer() + 88);
 				}
 				set
 				{
-					*(int*)((byte*)this.Body.ToPointer() + 12) = value;
+					*(int*)((byte*)this.Body.ToPointer() + 88) = value;
 				}
 			}
 
@@ -346,7 +346,7 @@ namespace FVIL
 				{
 					// BkMode is the int at offset 68; the getter casts without checking, so an
 					// undefined native value passes through.
-					return (FVIL.GDI.BkMode) (*(int*)((byte*)this.Body.ToPointer() + 68));
+					return (FVIL.GDI.BkMode) (*(int*)((byte*)this.Body.ToPointer() + 80));
 				}
 				set
 				{
@@ -354,7 +354,7 @@ namespace FVIL
 					{
 						throw new FVIL.CFviException(CFviError.FVIERROR_ERROR_OCCURED, "FVIL::GDI::CFviFocusMarkParam::BkMode::set", String.Format("value({0}) is not defined.", value));
 					}
-					*(int*)((byte*)this.Body.ToPointer() + 68) = (int)value;
+					*(int*)((byte*)this.Body.ToPointer() + 80) = (int)value;
 				}
 			}
 
@@ -370,14 +370,14 @@ namespace FVIL
 				{
 					// BkColor is the int at offset 72, packed as 0x00BBGGRR like the brush colour,
 					// with alpha fixed at 255 on read.
-					uint brush_param_0 = (uint) (*(int*)((byte*)this.Body.ToPointer() + 72));
+					uint brush_param_0 = (uint) (*(int*)((byte*)this.Body.ToPointer() + 84));
 					return Color.FromArgb((int)((byte)brush_param_0), (int)((byte)(brush_param_0 >> 8)), (int)((byte)(brush_param_0 >> 16)));
 				}
 				set
 				{
 					uint App_param_57 = (uint)value.B << 8;
 					uint App_param_56 = (value.G | App_param_57) << 8;
-					*(int*)((byte*)this.Body.ToPointer() + 72) = value.R | (int)App_param_56;
+					*(int*)((byte*)this.Body.ToPointer() + 84) = value.R | (int)App_param_56;
 				}
 			}
 
