@@ -235,7 +235,7 @@ namespace FVIL.GDI
 			}
 		}
 
-		protected override bool HandlingFigure (IFviFigureHandling figure, CFviPoint current, CFviDrawFigure.MouseInfo mouse_info, CFviDrawFigure.KeyboardInfo key_info)
+		protected override bool HandlingFigure (IFviFigureHandling figure, CFviPoint current, MouseInfo mouse_info, KeyboardInfo key_info)
 		{
 			bool ret = base.HandlingFigure (figure, current, mouse_info, key_info);
 

@@ -9,6 +9,14 @@ namespace FVIL.GDI
 	{
 		public CFviOverlay() : this(FVCL.Record.New<FVCL.GDI.CFvOverlay>()) { }
 
+		public CFviOverlay(bool active, bool enable, bool scaling, ScalingMode scaling_mode) : this()
+		{
+			Active = active;
+			Enable = enable;
+			Scaling = scaling;
+			ScalingMode = scaling_mode;
+		}
+
 		/// <summary>Device position of image point (0,0).</summary>
 		internal PointF _Origin()
 		{

@@ -272,6 +272,14 @@ namespace FVIL.GDI
 		FigureSized = 11,
 	}
 
+	/// <summary>What dragging a figure's grip does.</summary>
+	public enum FigureHandlingMode
+	{
+		Resize = 0,
+		Rotate = 1,
+		Transform = 2,
+	}
+
 	/// <summary>Handler of figure events.</summary>
 	public delegate void FigureEventHandler(object sender, FigureEventArgs e);
 
