@@ -15,16 +15,6 @@ using FVIL.GDI;
 /// </summary>
 internal partial class Module1
 {
-	/// <summary>Item count of a sequence.</summary>
-	internal static int eeh(IEnumerable src)
-	{
-		int c = 0;
-		IEnumerator e = src.GetEnumerator();
-		try { while (e.MoveNext()) c = unchecked(c + 1); }
-		finally { (e as IDisposable)?.Dispose(); }
-		return c;
-	}
-
 	/// <summary>A bare CFviPoint element at the reader's position.</summary>
 	internal static CFviPoint eem(XmlReader reader)
 	{
