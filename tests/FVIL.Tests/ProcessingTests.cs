@@ -149,5 +149,56 @@ namespace FVIL.Tests
             Assert.Equal(0, At(dst, 4, 2));
             Assert.Equal(255, At(dst, 5, 2));
         }
+
+        [Fact]
+        public void GrayScaleUsesTheCoefficients()
+        {
+            var src = new CFviImage(2, 1, ImageType.RGB24, 1);
+            src.GetPixelScanner().SetPixelRGB(0, 0, System.Drawing.Color.FromArgb(100, 50, 10));
+            src.GetPixelScanner().SetPixelRGB(1, 0, System.Drawing.Color.FromArgb(0, 200, 0));
+            var gray = new FVIL.Conversion.CFviGrayScale { CoefficientRed = 0.5, CoefficientGreen = 0.25, CoefficientBlue = 1 };
+            gray.SrcImages[0] = src;
+            gray.DstImages[0] = new CFviImage();
+            gray.Validate();
+            gray.Execute();
+            Assert.Equal(ImageType.UC8, gray.DstImages[0].ImageType);
+            Assert.Equal(72.5 + 0.5, At(gray.DstImages[0], 0, 0));
+            Assert.Equal(50, At(gray.DstImages[0], 1, 0));
+        }
+
+        [Fact]
+        public void SplitAndCombineRoundTrip()
+        {
+            var src = new CFviImage(3, 2, ImageType.US16, 3);
+            for (int c = 0; c < 3; c++)
+            {
+                var scan = src.GetPixelScanner(c);
+                for (int y = 0; y < 2; y++) for (int x = 0; x < 3; x++) scan.SetPixelD64(x, y, 1000 * c + 10 * y + x);
+            }
+            var split = new FVIL.Conversion.CFviSplit();
+            split.SrcImages[0] = src;
+            for (int c = 0; c < 3; c++) split.DstImages[c] = new CFviImage(3, 2, ImageType.US16, 1);
+            split.Execute();
+            Assert.Equal(2011, At(split.DstImages[2], 1, 1));
+            var combine = new FVIL.Conversion.CFviCombine();
+            for (int c = 0; c < 3; c++) combine.SrcImages[c] = split.DstImages[c];
+            combine.DstImages[0] = new CFviImage();
+            combine.Validate();
+            combine.Execute();
+            CFviImage dst = combine.DstImages[0];
+            Assert.Equal(3, dst.Channel);
+            Assert.Equal(1012, dst.GetPixelScanner(1).GetPixelD64(2, 1));
+        }
+
+        [Fact]
+        public void ChessboardHasTheAskedCellSize()
+        {
+            var board = new FVIL.Conversion.CFviGenerateChessboard { StepX = 3, StepY = 2, Image = new CFviImage(9, 4, ImageType.UC8, 1) };
+            board.Execute();
+            Assert.Equal(0, At(board.Image, 2, 1));
+            Assert.Equal(255, At(board.Image, 3, 1));
+            Assert.Equal(255, At(board.Image, 2, 2));
+            Assert.Equal(0, At(board.Image, 5, 3));
+        }
     }
 }

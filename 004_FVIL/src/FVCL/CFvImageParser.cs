@@ -11,7 +11,7 @@ namespace FVCL
 	[StructLayout(LayoutKind.Sequential)]
 	public unsafe struct CFvImageParser
 	{
-		public const int MaxImages = 8;
+		public const int MaxImages = 16;
 		public CFvObject Header;
 		public fixed long Src[MaxImages];
 		public fixed long Dst[MaxImages];
@@ -155,6 +155,32 @@ namespace FVCL
 				case f_err.F_ERR_UNSUPPORTED: return (int)FVIL.ErrorCode.NOT_SUPPORTED;
 			}
 			return (int)FVIL.ErrorCode.FAILED_TO_EXECUTE;
+		}
+
+		static readonly System.Collections.Generic.Dictionary<int, Func<FVIL.CFviImageParser, int, FVIL.ImageSize>> s_validSize
+			= new System.Collections.Generic.Dictionary<int, Func<FVIL.CFviImageParser, int, FVIL.ImageSize>>();
+
+		/// <summary>Registers the valid destination size of a record type whose differs from the first source's.</summary>
+		internal static void RegisterValidSize<T>(Func<FVIL.CFviImageParser, int, FVIL.ImageSize> size) where T : unmanaged
+		{
+			lock (s_validSize) s_validSize[Record.ClassId<T>()] = size;
+		}
+
+		/// <summary>The valid size function of the record at body, or null.</summary>
+		internal static Func<FVIL.CFviImageParser, int, FVIL.ImageSize> ValidSizeOf(IntPtr body)
+		{
+			lock (s_validSize) return s_validSize.TryGetValue(((CFvObject*)body)->ClassId, out var f) ? f : null;
+		}
+
+		/// <summary>Window size, type, channels and info of the first source image.</summary>
+		internal static FVIL.ImageSize SourceSize(FVIL.CFviImageParser parser)
+		{
+			if (parser.SrcImages.Count == 0 || ReferenceEquals(parser.SrcImages[0], null))
+				throw new FVIL.CFviException((int)FVIL.ErrorCode.HAVE_NOT_IMAGE, "FVIL::CFviImageParser::GetValidSize");
+			FVIL.Data.CFviImage src = parser.SrcImages[0];
+			var size = new FVIL.ImageSize(src.Window.Width, src.Window.Height, src.ImageType, src.Channel);
+			size.ImageInfo = src.ImageInfo;
+			return size;
 		}
 
 		/// <summary>Stores a status in the record header and returns it.</summary>

@@ -404,21 +404,17 @@ namespace FVIL {
 		}
 
 		/// <summary>
-		/// Returns the valid destination image size: the window size, type and channels of the
-		/// first source image.
+		/// Returns the valid destination image size: by default the window size, type and
+		/// channels of the first source image.
 		/// </summary>
 		/// <param name="index">Target index.</param>
 		/// <param name="option">Option.</param>
 		/// <returns>Valid image size.</returns>
 		public virtual ImageSize GetValidSize(int index, int option)
 		{
-			if(SrcImages.Count == 0 || ReferenceEquals(SrcImages[0], null)) {
-				throw new CFviException((int)FVIL.ErrorCode.HAVE_NOT_IMAGE, "FVIL::CFviImageParser::GetValidSize");
-			}
-			CFviImage srcImage = SrcImages[0];
-			ImageSize size = new ImageSize(srcImage.Window.Width, srcImage.Window.Height, srcImage.ImageType, srcImage.Channel);
-			size.ImageInfo = srcImage.ImageInfo;
-			return size;
+			// Records whose destination differs from the source (colour, layout, size) register it.
+			Func<CFviImageParser, int, ImageSize> size = FVCL.Proc.ValidSizeOf(Body);
+			return size != null ? size(this, index) : FVCL.Proc.SourceSize(this);
 		}
 
 		/// <summary>

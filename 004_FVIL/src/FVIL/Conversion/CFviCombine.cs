@@ -38,7 +38,7 @@ public CFviCombine( IntPtr body ):base( body )
 
 [EditorBrowsable( EditorBrowsableState.Advanced )] 
 protected CFviCombine( SerializationInfo info, StreamingContext context )
-	:base( info, context )
+	:this( FVCL.Conversion.Conversions.Create<FVCL.Conversion.CFvCombine>() )
 {
  var call_deactivate = false;
  try {

@@ -10,6 +10,7 @@ using System.Runtime.Serialization;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
+using FVIL.Filter;
 namespace FVIL.Conversion
 {
   /// <summary>
