@@ -114,7 +114,7 @@ namespace FVIL.Dio
 	/// <summary>
 	/// デジタル入出力ボードのコントロール基底クラス
 	/// </summary>
-	public abstract class CFviDio : CFviObject
+	public abstract partial class CFviDio : CFviObject
 	{
 		/// <summary>
 		/// オープン状態
@@ -254,7 +254,8 @@ namespace FVIL.Dio
 		/// </summary>
 		[XmlIgnore,CFviDescriptionAttribute("P:FVIL.Dio.CFviDio.DI")]
 		public virtual uint DI
-		{ set { throw new CFviException(21, "FVIL::Dio::CFviDio::DI::set"); }
+		{ get { _access( "FVIL::Dio::CFviDio::DI::get" ); return 0; }
+			set { throw new CFviException(21, "FVIL::Dio::CFviDio::DI::set"); }
 		}
 
 		/// <summary>

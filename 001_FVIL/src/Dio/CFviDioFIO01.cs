@@ -5,7 +5,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using FVILbasic;
 
 namespace FVIL.Dio
 {
@@ -13,7 +12,7 @@ namespace FVIL.Dio
   /// Managed wrapper over a native DIO board object; every operation delegates to the base class
   /// and rethrows failures with this class's name as context.
   /// </summary>
-  public class CFviDioFIO01 : CFviDio
+  public partial class CFviDioFIO01 : CFviDio
   {
     [EditorBrowsable(EditorBrowsableState.Advanced)]
     public CFviDioFIO01(IntPtr body)

@@ -5,7 +5,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using FVILbasic;
 
 namespace FVIL.Dio
 {

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using FVIL.Base;
 
 namespace FVIL.Video{
 	/// <summary>デリゲート型の変換オブジェクト</summary>

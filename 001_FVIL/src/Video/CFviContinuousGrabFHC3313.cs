@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using FVILbasic;
 using FVIL.Data;
 
 namespace FVIL.Video

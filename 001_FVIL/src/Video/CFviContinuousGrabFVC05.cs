@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using FVILbasic;
 using FVIL.Data;
 
 namespace FVIL.Video
@@ -14,7 +13,7 @@ namespace FVIL.Video
   /// Continuous grab wrapper with four image lists, two gray and two binary; locked state is
   /// tracked through a handle.
   /// </summary>
-  public class CFviContinuousGrabFVC05 : CFviContinuousGrab
+  public partial class CFviContinuousGrabFVC05 : CFviContinuousGrab
   {
     private List<CFviImage> m_Gray0Images;
     private List<CFviImage> m_Gray1Images;

@@ -21,7 +21,7 @@ namespace FVIL.Video
     /// 【概　　説】 FVC07で他スレッドにてCCDの連続取いこみを行うクラス
     /// 【ファイル】 Video/FVILVideo.h
     /// </summary>
-    public class CFviContinuousGrabFVC07 : CFviContinuousGrab
+    public partial class CFviContinuousGrabFVC07 : CFviContinuousGrab
     {
         /// 内部利用のフィールド
         private List<CFviImage> m_images;

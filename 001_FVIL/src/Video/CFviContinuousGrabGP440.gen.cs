@@ -21,7 +21,7 @@ namespace FVIL.Video
     /// 【概　　説】 GP440で他スレッドにてCCDの連続取いこみを行うクラス
     /// 【ファイル】 Video/FVILVideo.h
     /// </summary>
-    public class CFviContinuousGrabGP440 : CFviContinuousGrab
+    public partial class CFviContinuousGrabGP440 : CFviContinuousGrab
     {
         /// 内部利用のフィールド
         private List<CFviImage> m_images;

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using FVIL.IO;
-using FVIL.Timer;
 
 namespace FVIL.Video
 {

@@ -19,7 +19,7 @@ namespace FVIL.Video
     /// 【概　　説】 FVC06のシリアル通信を行うクラス
     /// 【ファイル】 Video/FVILVideo.h
     /// </summary>
-    public class CFviSioFVC06 : CFviObject
+    public partial class CFviSioFVC06 : CFviObject
     {
         /// <summary>システム内部で呼び出されます。
         /// 使用しない事をお勧めします。

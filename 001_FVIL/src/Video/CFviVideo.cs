@@ -11,7 +11,7 @@ namespace FVIL.Video
 	/// <summary>
 	/// ビデオボードのコントロール基底クラス
 	/// </summary>
-	public abstract class CFviVideo : CFviObject
+	public abstract partial class CFviVideo : CFviObject
 	{
 		/// <summary>
 		/// コンストラクタ

@@ -21,7 +21,7 @@ namespace FVIL.Video
     /// 【概　　説】 FHC3312のビデオデバイスクラス
     /// 【ファイル】 Video/FVILVideo.h
     /// </summary>
-    public class CFviVideoFHC3312 : CFviVideo
+    public partial class CFviVideoFHC3312 : CFviVideo
     {
         /// <summary>内部利用の型 </summary>
         [return: MarshalAs(UnmanagedType.U1)]

@@ -12,7 +12,7 @@ namespace FVIL.Video
     /// Wrapper for one FHC3313 board: each override forwards to the base class and rethrows any
     /// CFviException with this class's method name, keeping the original error code.
     /// </summary>
-    public class CFviVideoFHC3313 : CFviVideo
+    public partial class CFviVideoFHC3313 : CFviVideo
     {
         /// <summary>
         /// Exposed through ContinuousGrab; this class never assigns it, so the property returns

@@ -11,7 +11,7 @@ namespace FVIL.Video
     /// Wrapper for one FVC05 board: each override forwards to the base class and rethrows any
     /// CFviException with this class's method name, keeping the original error code.
     /// </summary>
-    public class CFviVideoFVC05 : CFviVideo
+    public partial class CFviVideoFVC05 : CFviVideo
     {
         /// <summary>
         /// Set once in the constructor and shares the device's native Body.

@@ -13,7 +13,7 @@ namespace FVIL.Video;
 /// CFviVideo and rethrows CFviException with this class's member name, keeping the native error
 /// code.
 /// </summary>
-public class CFviVideoFVC06 : CFviVideo
+public partial class CFviVideoFVC06 : CFviVideo
 {
 	protected CFviContinuousGrabFVC06 m_continuous_grab;
 

@@ -13,7 +13,7 @@ namespace FVIL.Video;
 /// Same wrapper pattern as the other board model, plus static setters for line, mask and event
 /// settings that act on a given instance.
 /// </summary>
-public class CFviVideoFVC07 : CFviVideo
+public partial class CFviVideoFVC07 : CFviVideo
 {
 	protected CFviContinuousGrabFVC07 m_continuous_grab;
 

@@ -12,7 +12,7 @@ namespace FVIL.Video
     /// Same forwarding wrapper as the other boards, plus a continuous-grab object built over the
     /// same native body.
     /// </summary>
-    public class CFviVideoGP440 : CFviVideo
+    public partial class CFviVideoGP440 : CFviVideo
     {
         /// <summary>
         /// Shares Body with this object and must not outlive it.

@@ -12,7 +12,7 @@ namespace FVIL.Video
     /// Wraps a native board object held in Body; every public member forwards to the base class and
     /// rethrows failures under this class's own operation name.
     /// </summary>
-    public class CFviVideoRICE001 : CFviVideo
+    public partial class CFviVideoRICE001 : CFviVideo
     {
         /// <summary>
         /// Takes ownership of an existing native body; the class does no allocation of its own

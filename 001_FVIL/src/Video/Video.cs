@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 
-using FVIL.Base;
 using FVIL.Data;
 
 namespace FVIL.Video
@@ -124,6 +123,10 @@ namespace FVIL.Video
         public const int PLL_RECONFIG_BUSY = _BASE + 0x0019B;
         /// <summary>ビデオ信号周波数を変更する際に、画像捕採中ならば、画像捕獲を中止してからPLL処理を呼び出すように通知した.</summary>
         public const int PLL_RECONFIG_GRAB_ERROR = _BASE + 0x0019C;
+        /// <summary>オープン済みのデバイスを再度オープンしようとした.</summary>
+        public const int ERRA_RECONNECT = _BASE + 0x001A0;
+        /// <summary>未対応の機能.</summary>
+        public const int ERRI_NOTSUPPORTED = _BASE + 0x001A1;
     }
 
 
@@ -725,7 +728,7 @@ namespace FVIL.Video
 
 	}
 	/// <summary>連続キャプチャの画像を操作するクラス</summary>
-	public abstract class CFviContinuousGrab : CFviObject
+	public abstract partial class CFviContinuousGrab : CFviObject
 	{
 		/// <summary>キャプチャ画像を保護する</summary>
 		/// <param name="num">フレーム数.1番目～n番目まで,(1&lt;=num&lt;=frame_length)</param>
@@ -988,7 +991,7 @@ namespace FVIL.Video
 	/// <summary>
 	/// FVC08用SIO通信
 	/// </summary>
-	public class CFviSioFVC08 : CFviObject
+	public partial class CFviSioFVC08 : CFviObject
 	{
 #pragma warning disable 1591
 		/// <summary>

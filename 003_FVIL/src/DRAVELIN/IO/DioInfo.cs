@@ -4,10 +4,8 @@ using System.Windows.Forms.Design;
 using System.Drawing.Design;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using DRAVELIN.Exceptions;
-using DRAVELIN.Design;
 
-namespace DRAVELIN.IO
+namespace FVIL.IO
 {
 	[Serializable]
 	[TypeConverter(typeof(DioInfoConverter))]
@@ -21,7 +19,7 @@ namespace DRAVELIN.IO
 		int m_DeviceID = -1;
 		string m_PluginAssembly = "";
 		string m_PluginClassName = "";
-		SimulatorOption m_SimulatorOption = DRAVELIN.IO.SimulatorOption.Auto;
+		SimulatorOption m_SimulatorOption = FVIL.IO.SimulatorOption.Auto;
 		string[] m_Commands = { "InterruptEdge=Rise" };
 		BitInfo[] m_BitAssignDI = new BitInfo[0];
 		BitInfo[] m_BitAssignDO = new BitInfo[0];

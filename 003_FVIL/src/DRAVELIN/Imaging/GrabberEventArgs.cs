@@ -1,7 +1,7 @@
 using System;
 using DRAVELIN.Data;
 
-namespace DRAVELIN.Imaging
+namespace FVIL.Imaging
 {
 	/// <summary>
 	/// Grabberイベントパラメータ

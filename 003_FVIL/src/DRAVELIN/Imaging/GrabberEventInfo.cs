@@ -1,4 +1,4 @@
-namespace DRAVELIN.Imaging
+namespace FVIL.Imaging
 {
 	/// <summary>
 	/// Grabberの処理情報

@@ -6,7 +6,7 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
-namespace DRAVELIN.Imaging
+namespace FVIL.Imaging
 {
 	/// <summary>
 	/// Grabberの設定情報

@@ -1,4 +1,4 @@
-namespace DRAVELIN.Imaging
+namespace FVIL.Imaging
 {
     partial class GrabberSelectForm
     {

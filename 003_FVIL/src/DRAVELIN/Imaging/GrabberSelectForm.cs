@@ -4,7 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
-namespace DRAVELIN.Imaging
+namespace FVIL.Imaging
 {
     /// <summary>
     /// グラバー選択フォーム

@@ -10,7 +10,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using braderio;
 
-namespace DRAVELIN.Imaging
+namespace FVIL.Imaging
 {
 	#region GrabberPropertyForm
 	/// <summary>

@@ -5,12 +5,9 @@ using System.Reflection;
 using System.Threading;
 
 using FVIL.Data;
-using FVIL.Device;
 using FVIL.Video;
-using FVIL.Stage;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using FVIL.Config;
 
 namespace FVIL.Imaging
 {

@@ -269,7 +269,7 @@ namespace FVIL.Video.Simulator
             }
         }
 
-        public override CFviSioFVC06 Sio
+        public override FVIL.Video.CFviSioFVC06 Sio
         {
             get
             {
@@ -729,7 +729,7 @@ namespace FVIL.Video.Simulator
             m_GrabStatus = 0;
         }
 
-        public override CFviContinuousGrabFVC06 ContinuousGrab
+        public override FVIL.Video.CFviContinuousGrabFVC06 ContinuousGrab
         {
             get
             {
@@ -740,7 +740,7 @@ namespace FVIL.Video.Simulator
         /// <summary>
         /// Returns a new helper each time. It is separate from the one exposed by ContinuousGrab.
         /// </summary>
-        public override CFviContinuousGrabFVC06 CreateContinuousGrab()
+        public override FVIL.Video.CFviContinuousGrabFVC06 CreateContinuousGrab()
         {
             return new CFviContinuousGrabFVC06(this);
         }

@@ -278,7 +278,7 @@ namespace FVIL.Video.Simulator
             }
         }
 
-        public override CFviSioFVC07 Sio
+        public override FVIL.Video.CFviSioFVC07 Sio
         {
             get
             {
@@ -748,7 +748,7 @@ namespace FVIL.Video.Simulator
             m_GrabStatus = 0;
         }
 
-        public override CFviContinuousGrabFVC07 ContinuousGrab
+        public override FVIL.Video.CFviContinuousGrabFVC07 ContinuousGrab
         {
             get
             {
@@ -759,7 +759,7 @@ namespace FVIL.Video.Simulator
         /// <summary>
         /// Returns a new helper each time. It is separate from the one exposed by ContinuousGrab.
         /// </summary>
-        public override CFviContinuousGrabFVC07 CreateContinuousGrab()
+        public override FVIL.Video.CFviContinuousGrabFVC07 CreateContinuousGrab()
         {
             return new CFviContinuousGrabFVC07(this);
         }

@@ -358,7 +358,7 @@ namespace FVIL.Video.Simulator
         public override void Open(int id, int configuration, int ch)
         {
             /*  オープン済みは例外  */
-            if (m_IsOpen) throw new CFviException(ErrorCode.ERRA_RECONNECT, System.Reflection.MethodInfo.GetCurrentMethod().Name);
+            if (m_IsOpen) throw new CFviException(FVIL.Video.ErrorCode.ERRA_RECONNECT, System.Reflection.MethodInfo.GetCurrentMethod().Name);
 
             this.m_DeviceID = id >= 0 ? id : 0;
             this.m_DeviceCH = ch >= 0 ? ch : 0;
@@ -468,7 +468,7 @@ namespace FVIL.Video.Simulator
         }
         public override void GrabImageSync(CFviImage image0, CFviImage image1)
         {
-            throw new CFviException(ErrorCode.ERRI_NOTSUPPORTED, this.GetType().FullName + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.Video.ErrorCode.ERRI_NOTSUPPORTED, this.GetType().FullName + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name);
         }
         public override void GrabImageASync(CFviImage image)
         {
@@ -478,7 +478,7 @@ namespace FVIL.Video.Simulator
         }
         public override void GrabImageASync(CFviImage image0, CFviImage image1)
         {
-            throw new CFviException(ErrorCode.ERRI_NOTSUPPORTED, this.GetType().FullName + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.Video.ErrorCode.ERRI_NOTSUPPORTED, this.GetType().FullName + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name);
         }
 
         /// <summary>

@@ -161,7 +161,7 @@ namespace FVIL.Video.Simulator
         {
             // Opening twice without Close throws, so the buffers are not loaded again over an open
             // device.
-            if (m_IsOpen) throw new FVIL.CFviException(FVIL.ErrorCode.DeviceOpenError, MethodBase.GetCurrentMethod().Name);
+            if (m_IsOpen) throw new FVIL.CFviException(FVIL.ErrorCode.ALREADY_OPENED, MethodBase.GetCurrentMethod().Name);
             m_DeviceID = (id < 0) ? 0 : id;
             // Setup runs before the open flag is set, so a failed load leaves the device closed.
             Simulator_Setup();

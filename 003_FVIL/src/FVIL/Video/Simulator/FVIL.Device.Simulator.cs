@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using FVIL.Data;
 using System.ComponentModel;
 
-using FVIL.Device;
 
 namespace FVIL.Video.Simulator
 {
@@ -99,14 +98,14 @@ namespace FVIL.Video.Simulator
         /// <summary>
         /// Returns a new wait object each time, so waiting on it does not reflect any capture.
         /// </summary>
-        public override FVIL.Execution.CFviWaitFrame NotifyCaptureNo()
+        public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
-        public override FVIL.Execution.CFviWaitFrame QueryCaptureNo()
+        public override FVIL.Video.CFviWaitFrame QueryCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
         public override void AbortCapture()
@@ -218,14 +217,14 @@ namespace FVIL.Video.Simulator
         {
         }
 
-        public override FVIL.Execution.CFviWaitFrame NotifyCaptureNo()
+        public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
-        public override FVIL.Execution.CFviWaitFrame QueryCaptureNo()
+        public override FVIL.Video.CFviWaitFrame QueryCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
         public override void AbortCapture()
@@ -337,14 +336,14 @@ namespace FVIL.Video.Simulator
         {
         }
 
-        public override FVIL.Execution.CFviWaitFrame NotifyCaptureNo()
+        public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
-        public override FVIL.Execution.CFviWaitFrame QueryCaptureNo()
+        public override FVIL.Video.CFviWaitFrame QueryCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
         public override void AbortCapture()
@@ -432,14 +431,14 @@ namespace FVIL.Video.Simulator
         {
         }
 
-        public override FVIL.Execution.CFviWaitFrame NotifyCaptureNo()
+        public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
-        public override FVIL.Execution.CFviWaitFrame QueryCaptureNo()
+        public override FVIL.Video.CFviWaitFrame QueryCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
         public override void AbortCapture()
@@ -528,14 +527,14 @@ namespace FVIL.Video.Simulator
         {
         }
 
-        public override FVIL.Execution.CFviWaitFrame NotifyCaptureNo()
+        public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
-        public override FVIL.Execution.CFviWaitFrame QueryCaptureNo()
+        public override FVIL.Video.CFviWaitFrame QueryCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
         public override void AbortCapture()
@@ -628,19 +627,19 @@ namespace FVIL.Video.Simulator
         {
         }
 
-        public override FVIL.Execution.CFviWaitFrame NotifyCaptureNo()
+        public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
-        public override FVIL.Execution.CFviWaitFrame NotifyCaptureNo(int timeout)
+        public override FVIL.Video.CFviWaitFrame NotifyCaptureNo(int timeout)
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
-        public override FVIL.Execution.CFviWaitFrame QueryCaptureNo()
+        public override FVIL.Video.CFviWaitFrame QueryCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
         public override void AbortCapture()
@@ -741,14 +740,14 @@ namespace FVIL.Video.Simulator
         {
         }
 
-        public override FVIL.Execution.CFviWaitFrame NotifyCaptureNo()
+        public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
-        public override FVIL.Execution.CFviWaitFrame QueryCaptureNo()
+        public override FVIL.Video.CFviWaitFrame QueryCaptureNo()
         {
-            return (new FVIL.Execution.CFviWaitFrame());
+            return (new FVIL.Video.CFviWaitFrame());
         }
 
         public override void AbortCapture()
