@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
 
-using FVIL.Base;
 using FVIL.Data;
 
 namespace FVIL.Video
