@@ -44,6 +44,8 @@ namespace FVIL
 			}
 		} // fviCFviTimeCounter
 
+		public CFviTimeCounter() : this(global::FVCL.Record.New<global::FVCL.CFvTimeCounter>()) { }
+
         #endregion
 
 		/// <summary>Deserializes the object data to the specified body.</summary>
@@ -154,6 +156,16 @@ namespace FVIL
 		}
 
 		/// <include file='doc_ex.xml' path='docs/IFviCountable[@name="gettime"]/*'/>
+		/// <summary>Milliseconds since the reference point; restart sets a new reference point.</summary>
+		public double GetTime(bool restart)
+		{
+			unsafe
+			{
+				double t = global::FVCL.CFvTimeCounter.Stop(_fvcl());
+				if (restart) global::FVCL.CFvTimeCounter.Start(_fvcl());
+				return t;
+			}
+		}
 		public double GetTime()
 		{
 			return GetTime(true);
