@@ -16,9 +16,9 @@ namespace FVIL
 		/// <summary>Reads the file; a missing file reads as empty.</summary>
 		public Profile(string path)
 		{
-			if (string.IsNullOrEmpty(path) || !File.Exists(path)) return;
+			if (string.IsNullOrEmpty(path) || !System.IO.File.Exists(path)) return;
 			Dictionary<string, string> section = null;
-			foreach (string raw in File.ReadAllLines(path)) {
+			foreach (string raw in System.IO.File.ReadAllLines(path)) {
 				string line = raw.Trim();
 				if (line.Length == 0 || line[0] == ';' || line[0] == '#') continue;
 				if (line[0] == '[' && line.EndsWith("]")) {
