@@ -32,7 +32,8 @@ namespace FVIL.IO {
 			
 			// Open
 			CFviDio ctrl = null;
-			if(info.SimulatorOption == SimulatorOption.Enable) {
+			// Disable means the board only, as for the grabbers; Enable and a failed Auto use the simulator.
+			if(info.SimulatorOption == SimulatorOption.Disable) {
 				switch(info.Kind) {
 					case DioKind.FIO01:					thread			= new DioThreadFIO01(info.DeviceID);			break;
 					case DioKind.II320:					thread			= new DioThreadII320(info.DeviceID);			break;
@@ -58,7 +59,7 @@ namespace FVIL.IO {
 					}
 				}
 				// ctrl is still null here when Auto failed, when Kind has no hardware case, or
-				// when the option is neither Enable nor Auto.
+				// when the option is Enable.
 				if(ctrl == null) {
 					// Use Simulator
 					ProcessLog.Logs.Add(LogLevel.Trace, "Using simulator. Kind={0} DeviceID={1}", info.Kind, info.DeviceID);
@@ -235,7 +236,7 @@ namespace FVIL.IO {
 				Assembly	asm 	= null;
 				// An existing file path is loaded by path; anything else is taken as an assembly
 				// name.
-				if(File.Exists(asm_name)) {
+				if(System.IO.File.Exists(asm_name)) {
 					// FileName
 					asm 			= Assembly.LoadFile(asm_name);
 				}
