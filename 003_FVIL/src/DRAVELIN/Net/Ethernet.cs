@@ -11,9 +11,8 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using DRAVELIN.Base;
 
-namespace DRAVELIN.Net {
+namespace FVIL.Net {
   public class TcpClientThread : IDisposable {
     public TcpClientThread() {
       this.Setup();
@@ -391,6 +390,7 @@ namespace DRAVELIN.Net {
 
   public class TcpServerThread : IDisposable {
     public TcpServerThread() {
+      this.IPAddress = IPAddress.Any;
       this.Setup();
     }
 

@@ -11,12 +11,11 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization.Json;
 using System.Threading;
 
-using DRAVELIN.Win;
 using System.Net.Sockets;
 
 #endregion
 
-namespace DRAVELIN.Net
+namespace FVIL.Net
 {
     //--------------------
     /// <summary>

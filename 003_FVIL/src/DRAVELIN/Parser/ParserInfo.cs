@@ -11,18 +11,18 @@ using srcConverter = System.ComponentModel.TypeConverterAttribute;
 using srcBrowsable = System.ComponentModel.BrowsableAttribute;
 using srcCategory = System.ComponentModel.CategoryAttribute;
 using srcDefaultValue = System.ComponentModel.DefaultValueAttribute;
-using fviDATA = DRAVELIN.Data;
-using fviMORPH = DRAVELIN.Morphology;
-using fviFLTR = DRAVELIN.Filter;
-using fviLOG = DRAVELIN.Log;
-using fviFILE = DRAVELIN.File;
-using fviDEVICE = DRAVELIN.Device;
-using fviIMG = DRAVELIN.Imaging;
-using fviNET = DRAVELIN.Net;
-using fviPORT = DRAVELIN.Ports;
-using fviIO = DRAVELIN.IO;
+using fviDATA = FVIL.Data;
+using fviMORPH = FVIL.Morphology;
+using fviFLTR = FVIL.Filter;
+using fviLOG = FVIL.Log;
+using fviFILE = FVIL.File;
+using fviDEVICE = FVIL.Device;
+using fviIMG = FVIL.Imaging;
+using fviNET = FVIL.Net;
+using fviPORT = FVIL.Ports;
+using fviIO = FVIL.IO;
 
-namespace DRAVELIN.Parser
+namespace FVIL.Parser
 {
 	/// <summary>
 	/// パーサー情報クラス。

@@ -16,19 +16,18 @@ using System.Xml.Serialization;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using DRAVELIN;
-using DRAVELIN.File;
-using DRAVELIN.GDI;
-using DRAVELIN.Forms;
-using DRAVELIN.Designer;
+using FVIL;
+using FVIL.File;
+using FVIL.GDI;
+using FVIL.Forms;
 
-namespace DRAVELIN.Parser
+namespace FVIL.Parser
 {
     /// <summary>
     /// ParserNode
     /// </summary>
     [Serializable]
-    [TypeConverter(typeof(DRAVELIN.Parser.ParserNodeConverter))]
+    [TypeConverter(typeof(FVIL.Parser.ParserNodeConverter))]
     public class ParserNode : IDisposable, ISerializable, ICloneable, IFviCopyable
     {
         /// <summary>
@@ -207,7 +206,7 @@ namespace DRAVELIN.Parser
                 throw new CFviException(21, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
             Object obj = GetProperty();
-            DRAVELIN.File.Function.SaveXml(filename, obj);
+            FVIL.File.Function.SaveXml(filename, obj);
         }
 
         /// <summary>
@@ -225,7 +224,7 @@ namespace DRAVELIN.Parser
             // The XML is read back as the runtime type of the current property, so a file saved
             // from a different node type will not match.
             Type type = GetProperty().GetType();
-            Object obj = DRAVELIN.File.Function.LoadXml(filename, type);
+            Object obj = FVIL.File.Function.LoadXml(filename, type);
             ((IFviCopyable)(GetProperty())).CopyFrom(obj);
         }
 
@@ -278,7 +277,7 @@ namespace DRAVELIN.Parser
     /// ParserNodeUnit
     /// </summary>
     [Serializable]
-    [TypeConverter(typeof(DRAVELIN.Parser.ParserNodeUnitConverter))]
+    [TypeConverter(typeof(FVIL.Parser.ParserNodeUnitConverter))]
     public class ParserNodeUnit : ParserNode, IParserNodeVisibleLevel
     {
         /// <summary>

@@ -13,13 +13,12 @@ using System.Xml.Serialization;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using DRAVELIN;
-using DRAVELIN.File;
-using DRAVELIN.GDI;
-using DRAVELIN.Forms;
-using DRAVELIN.Designer;
+using FVIL;
+using FVIL.File;
+using FVIL.GDI;
+using FVIL.Forms;
 
-namespace DRAVELIN.Parser
+namespace FVIL.Parser
 {
     /// <summary>
     /// ParserNodeFolder

@@ -3,7 +3,7 @@ using System.IO.Ports;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-namespace DRAVELIN.Ports
+namespace FVIL.Ports
 	{
 	/// <summary>
 	/// SerialPortクラスの各プロパティをまとめたものです．<br/>

@@ -18,7 +18,8 @@ namespace FVIL.Ports
 
 		/// <summary>
 		/// Polls ReadExisting until a chunk contains ack, or any CR or LF when ack is empty, or
-		/// timeout milliseconds pass. Only the latest chunk is searched. Returns everything read,
+		/// timeout milliseconds pass. The ack is searched in all text read so far (it may arrive
+		/// split across reads); line ends only in the latest chunk. Returns everything read,
 		/// which may be empty.
 		/// </summary>
 		public static String WaitForAsciiData(System.IO.Ports.SerialPort src, string ack, int timeout)
@@ -44,7 +45,7 @@ namespace FVIL.Ports
 				sb.Append(v);
 
 				if ( ack != "" ) {
-					if ( v.IndexOf(ack) < 0 ) {
+					if ( sb.ToString().IndexOf(ack) < 0 ) {
                     	if ( timeout <= tick.GetTime(false) ) {
                         	break;
                     	}
