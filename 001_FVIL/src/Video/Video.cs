@@ -607,7 +607,7 @@ namespace FVIL.Video
 
 	}
 	/// <summary>連続キャプチャの画像を操作するクラス</summary>
-	public abstract class CFviContinuousGrab : CFviObject
+	public abstract partial class CFviContinuousGrab : CFviObject
 	{
 		/// <summary>キャプチャ画像を保護する</summary>
 		/// <param name="num">フレーム数.1番目～n番目まで,(1&lt;=num&lt;=frame_length)</param>
@@ -870,7 +870,7 @@ namespace FVIL.Video
 	/// <summary>
 	/// FVC08用SIO通信
 	/// </summary>
-	public class CFviSioFVC08 : CFviObject
+	public partial class CFviSioFVC08 : CFviObject
 	{
 #pragma warning disable 1591
 		/// <summary>

@@ -1,5 +1,5 @@
 using System;
-using DRAVELIN.Data;
+using FVIL.Data;
 
 namespace FVIL.Imaging
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.ComponentModel;
-using DRAVELIN.Data;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;

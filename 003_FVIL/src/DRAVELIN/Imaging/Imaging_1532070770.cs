@@ -1,5 +1,5 @@
 using System;
-using DRAVELIN.Data;
+using FVIL.Data;
 using System.Threading;
 using System.Collections;
 using System.Collections.Generic;
