@@ -68,10 +68,10 @@ namespace FVIL.Imaging
 					GrabberThread			grab	= null;
 					
 					CFviVideo				dev		= null;
-					// None opens the real device and lets failures propagate; Auto tries the real
+					// Disable opens the real device and lets failures propagate; Auto tries the real
 					// device and falls back to the simulator on any exception; any other option
 					// goes straight to the simulator.
-					if (info.SimulatorOption == SimulatorOption.None)
+					if (info.SimulatorOption == SimulatorOption.Disable)
 					{
 						dev	= Function.CreateInstance(strParam);
 					}
@@ -162,7 +162,7 @@ namespace FVIL.Imaging
 				GrabberThread			grab	= null;
 				
 				CFviVideo				dev		= null;
-				if (info.SimulatorOption == SimulatorOption.None)
+				if (info.SimulatorOption == SimulatorOption.Disable)
 				{
 					dev	= Function.CreateInstance(strParam);
 				}
