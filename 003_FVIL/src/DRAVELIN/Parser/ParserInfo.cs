@@ -16,7 +16,6 @@ using fviMORPH = FVIL.Morphology;
 using fviFLTR = FVIL.Filter;
 using fviLOG = FVIL.Log;
 using fviFILE = FVIL.File;
-using fviDEVICE = FVIL.Device;
 using fviIMG = FVIL.Imaging;
 using fviNET = FVIL.Net;
 using fviPORT = FVIL.Ports;

@@ -5,8 +5,6 @@ using System.Reflection;
 using System.Security.Permissions;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters;
-using FVIL.Forms.Shapes;
-using FVIL.Forms.Controls;
 using System.CodeDom;
 using System.Xml.Serialization;
 

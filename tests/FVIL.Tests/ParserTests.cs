@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using FVIL.Net;
+using Xunit;
+
+namespace FVIL.Tests
+{
+    public class ParserTests
+    {
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        [Fact]
+        public void TcpClientAndServerExchangeOverLoopback()
+        {
+            var info = new IPInfo("127.0.0.1", FreePort());
+            var server = new TcpServerThread(info);
+            var client = new TcpClientThread(info);
+            try
+            {
+                server.Start();
+                client.Start();
+                var accepted = new System.Threading.ManualResetEvent(false);
+                TcpClientEventArgs received = null;
+                server.Notify += (s, e) => { received = e; accepted.Set(); };
+                for (int i = 0; i < 500 && !client.Client.Connected; i++) System.Threading.Thread.Sleep(10);
+                client.Send(Encoding.ASCII.GetBytes("ping"));
+                Assert.True(accepted.WaitOne(5000));
+                Assert.Equal("ping", Encoding.ASCII.GetString(received.Data.ToArray()));
+
+                // The server's client thread answers; the client's Wait returns the data.
+                server.Clients[0].Send(Encoding.ASCII.GetBytes("pong"));
+                var reply = client.Wait(5000);
+                Assert.Equal("pong", Encoding.ASCII.GetString(reply.Data.ToArray()));
+            }
+            finally
+            {
+                client.Dispose();
+                server.Dispose();
+            }
+        }
+
+        [Fact]
+        public void LoginEnablesOkOnlyOnThePassword()
+        {
+            using (var form = (Form)Activator.CreateInstance(typeof(FVIL.Forms.PropertyEditForm).Assembly.GetType("FVIL.Forms.LoginForm"), "secret"))
+            {
+                form.Show();
+                var ok = Field<Button>(form, "buttonOK");
+                var text = Field<TextBox>(form, "textPassword");
+                Assert.False(ok.Enabled);
+                text.Text = "secre";
+                Assert.False(ok.Enabled);
+                text.Text = "secret";
+                Assert.True(ok.Enabled);
+            }
+        }
+    }
+}
