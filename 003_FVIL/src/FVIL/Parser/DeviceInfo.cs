@@ -121,7 +121,13 @@ namespace FVIL.Parser
 		/// <param name="param">설정값입니다.</param>
 		public virtual void Camera_Send(TcpClientThread sender, CameraParam param)
 		{
-			return;
+			// As over a serial port: each command goes out with a line end, then ACK is awaited.
+			for (int i = 0; i < param.Commands.Length; i++)
+			{
+				int timeout = param.Timeout < 0 ? 0 : param.Timeout;
+				sender.Send(System.Text.Encoding.ASCII.GetBytes(param.Commands[i] + NewLineString.CR));
+				Camera_WaitAck(t => { var e = sender.Wait(t); return e == null ? null : e.Data; }, param.ACK, timeout);
+			}
 		}
 		/// <summary>
 		/// 카메라를 설정합니다.
@@ -130,7 +136,34 @@ namespace FVIL.Parser
 		/// <param name="param">설정값입니다.</param>
 		public virtual void Camera_Send(UdpClientThread sender, CameraParam param)
 		{
-			return;
+			for (int i = 0; i < param.Commands.Length; i++)
+			{
+				int timeout = param.Timeout < 0 ? 0 : param.Timeout;
+				sender.Send(System.Text.Encoding.ASCII.GetBytes(param.Commands[i] + NewLineString.CR));
+				Camera_WaitAck(t => { var e = sender.Wait(t); return e == null ? null : e.Data; }, param.ACK, timeout);
+			}
+		}
+
+		/// <summary>
+		/// Collects received text until it holds ack (or any line end when ack is empty) or
+		/// timeout milliseconds pass, like SerialPortTool.WaitForAsciiData.
+		/// </summary>
+		protected virtual string Camera_WaitAck(Func<int, MemoryStream> wait, string ack, int timeout)
+		{
+			var text = new System.Text.StringBuilder();
+			var tick = new CFviTimeCounter();
+			tick.Start();
+			while (true)
+			{
+				int rest = timeout - (int)tick.GetTime(false);
+				MemoryStream data = wait(rest < 0 ? 0 : rest);
+				if (data == null) break;
+				text.Append(System.Text.Encoding.ASCII.GetString(data.ToArray()));
+				string v = text.ToString();
+				if (ack != "" ? v.IndexOf(ack) >= 0 : v.IndexOfAny(new char[] { '\r', '\n' }) >= 0) break;
+				if (timeout <= tick.GetTime(false)) break;
+			}
+			return text.ToString();
 		}
 
 		/// <summary>

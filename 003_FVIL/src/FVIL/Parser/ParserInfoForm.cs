@@ -42,7 +42,8 @@ namespace FVIL.Parser
 			// プロパティグリッド更新
 			propertyParserInfo.SelectedObject = this.ParserInfo;
 			
-			// 全デバイス接続
+			// 全デバイス接続 (the nodes need the running devices, as after File->Open)
+			if (!this.ParserInfo.IsSetuped) this.ParserInfo.Setup();
 			Setup();
 
             // UI計測タイマ起動
