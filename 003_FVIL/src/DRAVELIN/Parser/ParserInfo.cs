@@ -714,7 +714,7 @@ namespace FVIL.Parser
 				if (this.DataInfos.Length != input.DataInfos.Length) return false;
 				for (int i = 0; i < this.DataInfos.Length; i++)
 				{
-					if (this.DataInfos[i] != input.DataInfos[i]) return false;
+					if (!object.Equals(this.DataInfos[i], input.DataInfos[i])) return false;
 				}
 				
 				if (m_DeviceInfo.Equals(input.m_DeviceInfo) == false) return false;

@@ -196,11 +196,11 @@ namespace FVIL.Parser
 			DeviceInfo dst = (DeviceInfo)src;
 
 			// Arrays of different length are unequal. Same-length arrays are compared slot by slot
-			// with the != operator of CameraParam.
+			// with CameraParam.Equals.
 			if (this.CameraParams.Length != dst.CameraParams.Length) return false;
 			for (int i = 0; i < this.CameraParams.Length; i++)
 			{
-				if (this.CameraParams[i] != dst.CameraParams[i]) return false;
+				if (!object.Equals(this.CameraParams[i], dst.CameraParams[i])) return false;
 			}
 
 			return true;
@@ -357,7 +357,7 @@ namespace FVIL.Parser
 			if (this.GrabberInfos.Length != dst.GrabberInfos.Length) return false;
 			for (int i = 0; i < this.GrabberInfos.Length; i++)
 			{
-				if (this.GrabberInfos[i] != dst.GrabberInfos[i]) return false;
+				if (!object.Equals(this.GrabberInfos[i], dst.GrabberInfos[i])) return false;
 			}
 
 			return true;
@@ -566,7 +566,7 @@ namespace FVIL.Parser
 			if (this.DioInfos.Length != dst.DioInfos.Length) return false;
 			for (int i = 0; i < this.DioInfos.Length; i++)
 			{
-				if (this.DioInfos[i] != dst.DioInfos[i]) return false;
+				if (!object.Equals(this.DioInfos[i], dst.DioInfos[i])) return false;
 			}
 
 			return true;
@@ -679,7 +679,7 @@ namespace FVIL.Parser
 			if (this.SerialPortInfos.Length != dst.SerialPortInfos.Length) return false;
 			for (int i = 0; i < this.SerialPortInfos.Length; i++)
 			{
-				if (this.SerialPortInfos[i] != dst.SerialPortInfos[i]) return false;
+				if (!object.Equals(this.SerialPortInfos[i], dst.SerialPortInfos[i])) return false;
 			}
 
 			return true;
@@ -799,7 +799,7 @@ namespace FVIL.Parser
 			if (this.TcpServerInfos.Length != dst.TcpServerInfos.Length) return false;
 			for (int i = 0; i < this.TcpServerInfos.Length; i++)
 			{
-				if (this.TcpServerInfos[i] != dst.TcpServerInfos[i]) return false;
+				if (!object.Equals(this.TcpServerInfos[i], dst.TcpServerInfos[i])) return false;
 			}
 
 			return true;
@@ -915,7 +915,7 @@ namespace FVIL.Parser
 			if (this.TcpClientInfos.Length != dst.TcpClientInfos.Length) return false;
 			for (int i = 0; i < this.TcpClientInfos.Length; i++)
 			{
-				if (this.TcpClientInfos[i] != dst.TcpClientInfos[i]) return false;
+				if (!object.Equals(this.TcpClientInfos[i], dst.TcpClientInfos[i])) return false;
 			}
 
 			return true;
@@ -1030,7 +1030,7 @@ namespace FVIL.Parser
 			if (this.UdpClientInfos.Length != dst.UdpClientInfos.Length) return false;
 			for (int i = 0; i < this.UdpClientInfos.Length; i++)
 			{
-				if (this.UdpClientInfos[i] != dst.UdpClientInfos[i]) return false;
+				if (!object.Equals(this.UdpClientInfos[i], dst.UdpClientInfos[i])) return false;
 			}
 
 			return true;
