@@ -439,7 +439,7 @@ namespace FVIL.Imaging
                 }
                 // An existing file is loaded by path. Anything else is treated as an assembly
                 // display name.
-                if (File.Exists(asmname))
+                if (System.IO.File.Exists(asmname))
                 {
                     asm = Assembly.LoadFile(asmname);
                 }

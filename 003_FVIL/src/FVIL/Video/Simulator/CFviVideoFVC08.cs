@@ -447,7 +447,7 @@ namespace FVIL.Video.Simulator
         {
             if (image.HorzSize != this.ImageHorz || image.VertSize != this.ImageVert)
                 image.SetSize((int)this.ImageHorz, (int)this.ImageVert,
-                    ImageType.Bit8, 1);
+                    ImageType.UC8, 1);
         }
 
         private int m_GrabStatus = 0;

@@ -207,7 +207,7 @@ namespace FVIL.Video.Simulator
             // The image is resized only when its size differs, and it is always set to one-plane
             // grayscale.
             if (image.HorzSize != ImageHorz || image.VertSize != ImageVert)
-                image.SetSize((int)ImageHorz, (int)ImageVert, ImageType.Grayscale, 1);
+                image.SetSize((int)ImageHorz, (int)ImageVert, ImageType.UC8, 1);
         }
 
         public override int GrabStatus

@@ -556,10 +556,10 @@ namespace FVIL.Video.Simulator
 		public override void ChangeImageSize(Data.CFviImage image)
 		{
 			// The size is changed only on a mismatch, so an image that already fits keeps its
-			// data. A resized image always becomes BYTEx1 with one page.
+			// data. A resized image always becomes UC8 with one page.
 			if ((image.HorzSize != ImageHorz) || (image.VertSize != ImageVert))
 			{
-				image.SetSize((int)ImageHorz, (int)ImageVert, ImageType.BYTEx1, 1);
+				image.SetSize((int)ImageHorz, (int)ImageVert, ImageType.UC8, 1);
 			}
 		}
 
@@ -1446,11 +1446,11 @@ namespace FVIL.Video.Simulator
 		/// </remarks>
 		public override void ChangeImageSize(Data.CFviImage image)
 		{
-			// The size is changed only on a mismatch. A resized image always becomes BYTEx1 with
+			// The size is changed only on a mismatch. A resized image always becomes UC8 with
 			// one page.
 			if ((image.HorzSize != ImageHorz) || (image.VertSize != ImageVert))
 			{
-				image.SetSize((int)ImageHorz, (int)ImageVert, ImageType.BYTEx1, 1);
+				image.SetSize((int)ImageHorz, (int)ImageVert, ImageType.UC8, 1);
 			}
 		}
 
@@ -2471,11 +2471,11 @@ namespace FVIL.Video.Simulator
 		/// </remarks>
 		public override void ChangeImageSize(Data.CFviImage image)
 		{
-			// The size is changed only on a mismatch. A resized image always becomes BYTEx1 with
+			// The size is changed only on a mismatch. A resized image always becomes UC8 with
 			// one page.
 			if ((image.HorzSize != ImageHorz) || (image.VertSize != ImageVert))
 			{
-				image.SetSize((int)ImageHorz, (int)ImageVert, ImageType.BYTEx1, 1);
+				image.SetSize((int)ImageHorz, (int)ImageVert, ImageType.UC8, 1);
 			}
 		}
 

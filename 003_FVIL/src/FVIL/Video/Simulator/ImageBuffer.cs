@@ -54,7 +54,7 @@ namespace FVIL.Video.Simulator
             // Clearing first means a missing list file leaves the buffer empty rather than holding
             // the previous set.
             Dispose();
-            if (!File.Exists(filelist)) { return; }
+            if (!System.IO.File.Exists(filelist)) { return; }
             // The current directory is process-wide; it is switched so relative entries resolve
             // against the list's folder, and restored in finally.
             String currentDirectory = Directory.GetCurrentDirectory();
@@ -77,7 +77,7 @@ namespace FVIL.Video.Simulator
                                 // always kept.
                                 ignore = !String.Equals(line, String.Format(":InputChannel={0}", channel), StringComparison.OrdinalIgnoreCase);
                             }
-                            if ((!ignore) && File.Exists(line))
+                            if ((!ignore) && System.IO.File.Exists(line))
                             {
                                 // Only these extensions are accepted, ignoring case. Entries
                                 // naming missing files were already dropped by File.Exists.
@@ -163,7 +163,7 @@ namespace FVIL.Video.Simulator
                 if (FrameNo < 0 || Files.Count <= FrameNo) { FrameNo = 0; }
                 // If a file disappeared after Load, image is left unchanged but FrameNo still
                 // advances, so that frame is skipped.
-                if (File.Exists(Files[FrameNo]))
+                if (System.IO.File.Exists(Files[FrameNo]))
                 {
                     using(var src = new CFviImage(Files[FrameNo]))
                     using(var dst = new CFviImage(image, true))
@@ -189,8 +189,8 @@ namespace FVIL.Video.Simulator
             // 512x512 target copies 512x480.
             Rectangle window = new Rectangle(
                                     0, 0, 
-                                    Math.Min(src.HorzSize, dst.HorzSize),
-                                    Math.Min(src.VertSize, dst.VertSize)
+                                    System.Math.Min(src.HorzSize, dst.HorzSize),
+                                    System.Math.Min(src.VertSize, dst.VertSize)
                                 );
             src.Window = window; dst.Window = window;
             // Equal channel counts use a plain type conversion. Otherwise only these pairs
@@ -206,14 +206,12 @@ namespace FVIL.Video.Simulator
                 switch(src.ImageType)
                 {
                     /*---- 16bit/8bit変換 ----*/
-                    case ImageType.tBIT16:
-                    case ImageType.tPACED16:
+                    case ImageType.US16:
                         if (src.Channel == 1) 
                         {
                             switch(dst.ImageType)
                             {
-                                case ImageType.tBIT8:
-                                case ImageType.tPACED8:
+                                case ImageType.UC8:
                                     if (dst.Channel == 3) 
                                     {
                                         new CFviTrueColor(src, dst).Execute();
@@ -222,14 +220,12 @@ namespace FVIL.Video.Simulator
                             }
                         }
                         break;
-                    case ImageType.tBIT8:
-                    case ImageType.tPACED8:
+                    case ImageType.UC8:
                         if (src.Channel == 1) 
                         {
                             switch(dst.ImageType)
                             {
-                                case ImageType.tBIT8:
-                                case ImageType.tPACED8:
+                                case ImageType.UC8:
                                     if (dst.Channel == 3) 
                                     {
                                         new CFviTrueColor(src, dst).Execute();
@@ -242,15 +238,13 @@ namespace FVIL.Video.Simulator
                         {
                             switch(dst.ImageType)
                             {
-                                case ImageType.tBIT16:
-                                case ImageType.tPACED16:
+                                case ImageType.US16:
                                     if (dst.Channel == 1)
                                     {
                                         new CFviTrueColor(src, dst).Execute();
                                     }
                                     break;
-                                case ImageType.tBIT8:
-                                case ImageType.tPACED8:
+                                case ImageType.UC8:
                                     if (dst.Channel == 1)
                                     {
                                         new CFviGrayScale(src, dst).Execute();
