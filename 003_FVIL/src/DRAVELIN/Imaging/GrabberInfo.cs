@@ -1,12 +1,11 @@
 using System;
 using System.IO;
 using System.ComponentModel;
-using DRAVELIN.Data;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
-namespace DRAVELIN.Imaging
+namespace FVIL.Imaging
 {
 	/// <summary>
 	/// Grabberの設定情報
