@@ -212,7 +212,7 @@ namespace FVIL.Barcode
     [CFviDescription("P:FVIL.Barcode.CFviBarcode.Result")]
     [ReadOnly(true)]
     [XmlIgnore]
-    public virtual CFviBarcodeResult Result { get { return m_Result; } }
+    public virtual CFviBarcodeResult Result { get { return m_Result; } private set { m_Result = value; unsafe { _fvcl()->Result = value == null ? null : value._fvcl(); } } }
   /// <summary>認識するバーコードの数。</summary>
     [Category("Parameter")]
     [CFviDescription("P:FVIL.Barcode.CFviBarcode.Count")]

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using braderio;
+using ZXing;
+using ZXing.Common;
+
+namespace FVCL.Barcode
+{
+	/// <summary>
+	/// Reads codes from an engine image through ZXing.Net: 1-D barcodes (the f_barcode_type set),
+	/// QR codes and DataMatrix codes. The image's channels are averaged to grey.
+	/// </summary>
+	internal static class CodeReader
+	{
+		/// <summary>ZXing formats of an f_barcode_type mask.</summary>
+		internal static List<BarcodeFormat> Formats(int types)
+		{
+			var list = new List<BarcodeFormat>();
+			if ((types & (int)f_barcode_type.F_BARCODE_EAN13) != 0) list.Add(BarcodeFormat.EAN_13);
+			if ((types & (int)f_barcode_type.F_BARCODE_CODE39) != 0) list.Add(BarcodeFormat.CODE_39);
+			if ((types & (int)f_barcode_type.F_BARCODE_CODE128) != 0) list.Add(BarcodeFormat.CODE_128);
+			if ((types & (int)f_barcode_type.F_BARCODE_ITF) != 0) list.Add(BarcodeFormat.ITF);
+			if ((types & (int)f_barcode_type.F_BARCODE_NW7) != 0) list.Add(BarcodeFormat.CODABAR);
+			if ((types & (int)f_barcode_type.F_BARCODE_EAN8) != 0) list.Add(BarcodeFormat.EAN_8);
+			return list;
+		}
+
+		/// <summary>f_barcode_type of a ZXing format (0 for others).</summary>
+		internal static int TypeOf(BarcodeFormat f)
+		{
+			switch (f)
+			{
+				case BarcodeFormat.EAN_13: return (int)f_barcode_type.F_BARCODE_EAN13;
+				case BarcodeFormat.CODE_39: return (int)f_barcode_type.F_BARCODE_CODE39;
+				case BarcodeFormat.CODE_128: return (int)f_barcode_type.F_BARCODE_CODE128;
+				case BarcodeFormat.ITF: return (int)f_barcode_type.F_BARCODE_ITF;
+				case BarcodeFormat.CODABAR: return (int)f_barcode_type.F_BARCODE_NW7;
+				case BarcodeFormat.EAN_8: return (int)f_barcode_type.F_BARCODE_EAN8;
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// Decodes up to maxCount codes of the given formats. checkDigit asks the check digit of
+		/// CODE39/ITF/NW7 to be verified; duplicate keeps codes of equal text at other places.
+		/// Returns an f_err code (F_ERR_TIMEOUT when timeoutMs > 0 ran out).
+		/// </summary>
+		internal static int Read(FHANDLE img, List<BarcodeFormat> formats, int maxCount, bool checkDigit, bool duplicate,
+			int timeoutMs, List<Result> results)
+		{
+			results.Clear();
+			float[] buf; int w, h;
+			int err = api.fnFIE_img_to_float(img, out buf, out w, out h);
+			if (err != 0) return err;
+			var lum = new byte[w * h];
+			for (int i = 0; i < lum.Length; i++) lum[i] = (byte)Math.Max(0, Math.Min(255, (int)(buf[i] + 0.5f)));
+			var hints = new Dictionary<DecodeHintType, object>
+			{
+				{ DecodeHintType.POSSIBLE_FORMATS, formats },
+				{ DecodeHintType.TRY_HARDER, true },
+			};
+			if (checkDigit) hints[DecodeHintType.ASSUME_CODE_39_CHECK_DIGIT] = true;
+			var start = DateTime.UtcNow;
+			var source = new RGBLuminanceSource(lum, w, h, RGBLuminanceSource.BitmapFormat.Gray8);
+			foreach (Binarizer bin in new Binarizer[] { new HybridBinarizer(source), new GlobalHistogramBinarizer(source) })
+			{
+				var reader = new ZXing.Multi.GenericMultipleBarcodeReader(new MultiFormatReader());
+				Result[] found = reader.decodeMultiple(new BinaryBitmap(bin), hints);
+				if (found != null)
+				{
+					foreach (var r in found)
+					{
+						if (results.Count >= maxCount) break;
+						if (!duplicate && results.Exists(k => k.Text == r.Text && k.BarcodeFormat == r.BarcodeFormat)) continue;
+						if (results.Exists(k => k.Text == r.Text && k.BarcodeFormat == r.BarcodeFormat && Near(k, r))) continue;
+						results.Add(r);
+					}
+				}
+				if (timeoutMs > 0 && (DateTime.UtcNow - start).TotalMilliseconds > timeoutMs)
+					return results.Count > 0 ? 0 : (int)f_err.F_ERR_TIMEOUT;
+				if (results.Count > 0) break;
+			}
+			// Best first: top to bottom, left to right.
+			results.Sort((a, b) => Center(a).y != Center(b).y ? Center(a).y.CompareTo(Center(b).y) : Center(a).x.CompareTo(Center(b).x));
+			return 0;
+		}
+
+		static bool Near(Result a, Result b)
+		{
+			var ca = Center(a); var cb = Center(b);
+			return Math.Abs(ca.x - cb.x) < 8 && Math.Abs(ca.y - cb.y) < 8;
+		}
+
+		internal static DPNT_T Center(Result r)
+		{
+			double x = 0, y = 0; int n = 0;
+			if (r.ResultPoints != null)
+				foreach (var p in r.ResultPoints) { if (p == null) continue; x += p.X; y += p.Y; n++; }
+			return DPNT_T.init(n == 0 ? 0 : x / n, n == 0 ? 0 : y / n);
+		}
+	}
+}
