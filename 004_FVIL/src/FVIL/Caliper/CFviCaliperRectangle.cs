@@ -25,6 +25,15 @@ namespace FVIL.Caliper
 			this.center = point;
 		}
 
+		/// <summary>Equal when both are caliper rectangles with the same lengths and center.</summary>
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool op_Equality(ValueType ope1, ValueType ope2)
+		{
+			if (!(ope1 is CFviCaliperRectangle) || !(ope2 is CFviCaliperRectangle)) return false;
+			CFviCaliperRectangle a = (CFviCaliperRectangle)ope1, b = (CFviCaliperRectangle)ope2;
+			return a.long1 == b.long1 && a.short1 == b.short1 && a.long2 == b.long2 && a.short2 == b.short2 && a.center == b.center;
+		}
+
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool op_Inequality(ValueType ope1, ValueType ope2)
 		{
