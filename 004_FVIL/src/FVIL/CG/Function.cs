@@ -1,9 +1,9 @@
 namespace FVIL.CG
 {
 	/// <summary>
-	/// This class has no members. Being abstract, it is never instantiated.
+	/// Functions of the CG family (vectorization, point-set fitting). Being abstract, it is never instantiated.
 	/// </summary>
-	public abstract class Function
+	public abstract partial class Function
 	{
 	}
 }
