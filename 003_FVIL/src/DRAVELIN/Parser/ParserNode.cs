@@ -391,12 +391,12 @@ namespace FVIL.Parser
             {
                 // Only the overlapping range is restored: if Setup made 2 inputs and the stream
                 // held 3, the third link is dropped, and extra ports get no link.
-                for (int ii = 0; ii < Math.Min(this.DataIn.Count, tmp_data_in.Count); ii++)
+                for (int ii = 0; ii < System.Math.Min(this.DataIn.Count, tmp_data_in.Count); ii++)
                 {
                     this.DataIn[ii].DependencyParserIndex = tmp_data_in[ii].DependencyParserIndex;
                     this.DataIn[ii].DependencyDataOutIndex = tmp_data_in[ii].DependencyDataOutIndex;
                 }
-                for (int ii = 0; ii < Math.Min(this.DataOut.Count, tmp_data_out.Count); ii++)
+                for (int ii = 0; ii < System.Math.Min(this.DataOut.Count, tmp_data_out.Count); ii++)
                 {
                     this.DataOut[ii].DependencyParserIndex = tmp_data_out[ii].DependencyParserIndex;
                     this.DataOut[ii].DependencyDataOutIndex = tmp_data_out[ii].DependencyDataOutIndex;

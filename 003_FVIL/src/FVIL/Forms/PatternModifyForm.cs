@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using FVIL.Data;
 using FVIL.GDI;
-using FVIL.Command;
 
 namespace FVIL.Forms
 {

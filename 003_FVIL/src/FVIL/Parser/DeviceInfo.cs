@@ -285,11 +285,11 @@ namespace FVIL.Parser
 					// becomes AppPath\cfg\a.cfg. The resolved path is kept only if that file
 					// exists; otherwise the original string is passed on unchanged.
 					if (!Path.IsPathRooted(configPath)) configPath = Path.Combine(_SetUp.AppPath, configPath);
-					if (File.Exists(configPath)) clone.ConfigFile = configPath;
+					if (System.IO.File.Exists(configPath)) clone.ConfigFile = configPath;
 
 					string pluginPath = clone.PluginAssembly;
 					if (!Path.IsPathRooted(pluginPath)) pluginPath = Path.Combine(_SetUp.AppPath, pluginPath);
-					if (File.Exists(pluginPath)) clone.PluginAssembly = pluginPath;
+					if (System.IO.File.Exists(pluginPath)) clone.PluginAssembly = pluginPath;
 
 					// Grabber threads are created here but not started. Unlike DIO and network
 					// threads, grabbing begins only when Grabber_Restore or other code calls
@@ -502,7 +502,7 @@ namespace FVIL.Parser
 					if (!Path.IsPathRooted(pluginPath)) pluginPath = Path.Combine(_SetUp.AppPath, pluginPath);
 					// The plugin path is resolved against AppPath the same way as in
 					// Grabber_Setup, and only if the file exists.
-					if (File.Exists(pluginPath)) clone.PluginAssembly = pluginPath;
+					if (System.IO.File.Exists(pluginPath)) clone.PluginAssembly = pluginPath;
 
 					DioThread th = DioThread.Create(clone);
 					// The thread is stored before Start, so if Start throws, Dio_Dispose can still

@@ -8,18 +8,19 @@ using System.Xml.Serialization;
 namespace FVIL
 {
 	/// <summary>
-	/// Array helpers used by the device configuration (copy with an element added or removed).
+	/// Array helpers used by the device configuration: copies with an element added or removed
+	/// (as lists; callers take ToArray()), and lookup by Equals.
 	/// </summary>
 	public static class ArrayTool
 	{
-		public static IEnumerable<T> Add<T>(T[] src, T item)
+		public static List<T> Add<T>(T[] src, T item)
 		{
 			List<T> list = new List<T>(src ?? new T[0]);
 			list.Add(item);
 			return list;
 		}
 
-		public static IEnumerable<T> RemoveAt<T>(T[] src, int index)
+		public static List<T> RemoveAt<T>(T[] src, int index)
 		{
 			List<T> list = new List<T>(src ?? new T[0]);
 			list.RemoveAt(index);
