@@ -261,13 +261,6 @@ partial class Module1{
     return false;
   }
   /// <summary>
-  /// Reads one DOUBLE from the reader's current element. A new XmlSerializer is built on every
-  /// call, and malformed content surfaces as the serializer's exception.
-  /// </summary>
-  internal static DOUBLE emz(XmlReader reader) {
-    { System.Xml.Serialization.XmlSerializer u_literal = new System.Xml.Serialization.XmlSerializer(typeof(DOUBLE)); return (DOUBLE)u_literal.Deserialize(reader); }
-  }
-  /// <summary>
   /// Copies DOUBLE values unchanged into dst from index 0. Returns false for any other element
   /// type, so an IEnumerable of float must go through fvb, since the type test matches the exact
   /// element type only.
@@ -563,26 +556,6 @@ partial class Module1{
   }
   internal static DPNT_T fvj(FVIL.GS2.CFviGS2Data src) {
     return src.Position.ToDPNT_T();
-  }
-  /// <summary>
-  /// Comparison delegates for sorting points: frw orders by ascending X and frx by descending X,
-  /// done by swapping the operands rather than negating the result.
-  /// </summary>
-  internal static int frw(DPNT_T ope1, DPNT_T ope2) {
-    return (ope1.x).CompareTo((ope2.x));
-  }
-  internal static int frx(DPNT_T ope1, DPNT_T ope2) {
-    return (ope2.x).CompareTo((ope1.x));
-  }
-  /// <summary>
-  /// fry orders by ascending Y and frz by descending Y. Points with equal keys compare as 0, and
-  /// List.Sort is not stable, so their relative order is not kept.
-  /// </summary>
-  internal static int fry(DPNT_T ope1, DPNT_T ope2) {
-    return (ope1.y).CompareTo((ope2.y));
-  }
-  internal static int frz(DPNT_T ope1, DPNT_T ope2) {
-    return (ope2.y).CompareTo((ope1.y));
   }
   /// <summary>
   /// Reads one DPNT_T from XML, building a new serializer per call like emz.
