@@ -16,19 +16,18 @@ using System.Xml.Serialization;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
-using DRAVELIN;
-using DRAVELIN.File;
-using DRAVELIN.GDI;
-using DRAVELIN.Forms;
-using DRAVELIN.Designer;
+using FVIL;
+using FVIL.File;
+using FVIL.GDI;
+using FVIL.Forms;
 
-namespace DRAVELIN.Parser
+namespace FVIL.Parser
 {
     /// <summary>
     /// ParserNode
     /// </summary>
     [Serializable]
-    [TypeConverter(typeof(DRAVELIN.Parser.ParserNodeConverter))]
+    [TypeConverter(typeof(FVIL.Parser.ParserNodeConverter))]
     public class ParserNode : IDisposable, ISerializable, ICloneable, IFviCopyable
     {
         /// <summary>
@@ -207,7 +206,7 @@ namespace DRAVELIN.Parser
                 throw new CFviException(21, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
             Object obj = GetProperty();
-            DRAVELIN.File.Function.SaveXml(filename, obj);
+            FVIL.File.Function.SaveXml(filename, obj);
         }
 
         /// <summary>
@@ -225,7 +224,7 @@ namespace DRAVELIN.Parser
             // The XML is read back as the runtime type of the current property, so a file saved
             // from a different node type will not match.
             Type type = GetProperty().GetType();
-            Object obj = DRAVELIN.File.Function.LoadXml(filename, type);
+            Object obj = FVIL.File.Function.LoadXml(filename, type);
             ((IFviCopyable)(GetProperty())).CopyFrom(obj);
         }
 
@@ -278,7 +277,7 @@ namespace DRAVELIN.Parser
     /// ParserNodeUnit
     /// </summary>
     [Serializable]
-    [TypeConverter(typeof(DRAVELIN.Parser.ParserNodeUnitConverter))]
+    [TypeConverter(typeof(FVIL.Parser.ParserNodeUnitConverter))]
     public class ParserNodeUnit : ParserNode, IParserNodeVisibleLevel
     {
         /// <summary>
@@ -392,12 +391,12 @@ namespace DRAVELIN.Parser
             {
                 // Only the overlapping range is restored: if Setup made 2 inputs and the stream
                 // held 3, the third link is dropped, and extra ports get no link.
-                for (int ii = 0; ii < Math.Min(this.DataIn.Count, tmp_data_in.Count); ii++)
+                for (int ii = 0; ii < System.Math.Min(this.DataIn.Count, tmp_data_in.Count); ii++)
                 {
                     this.DataIn[ii].DependencyParserIndex = tmp_data_in[ii].DependencyParserIndex;
                     this.DataIn[ii].DependencyDataOutIndex = tmp_data_in[ii].DependencyDataOutIndex;
                 }
-                for (int ii = 0; ii < Math.Min(this.DataOut.Count, tmp_data_out.Count); ii++)
+                for (int ii = 0; ii < System.Math.Min(this.DataOut.Count, tmp_data_out.Count); ii++)
                 {
                     this.DataOut[ii].DependencyParserIndex = tmp_data_out[ii].DependencyParserIndex;
                     this.DataOut[ii].DependencyDataOutIndex = tmp_data_out[ii].DependencyDataOutIndex;

@@ -121,7 +121,13 @@ namespace FVIL.Parser
 		/// <param name="param">설정값입니다.</param>
 		public virtual void Camera_Send(TcpClientThread sender, CameraParam param)
 		{
-			return;
+			// As over a serial port: each command goes out with a line end, then ACK is awaited.
+			for (int i = 0; i < param.Commands.Length; i++)
+			{
+				int timeout = param.Timeout < 0 ? 0 : param.Timeout;
+				sender.Send(System.Text.Encoding.ASCII.GetBytes(param.Commands[i] + NewLineString.CR));
+				Camera_WaitAck(t => { var e = sender.Wait(t); return e == null ? null : e.Data; }, param.ACK, timeout);
+			}
 		}
 		/// <summary>
 		/// 카메라를 설정합니다.
@@ -130,7 +136,34 @@ namespace FVIL.Parser
 		/// <param name="param">설정값입니다.</param>
 		public virtual void Camera_Send(UdpClientThread sender, CameraParam param)
 		{
-			return;
+			for (int i = 0; i < param.Commands.Length; i++)
+			{
+				int timeout = param.Timeout < 0 ? 0 : param.Timeout;
+				sender.Send(System.Text.Encoding.ASCII.GetBytes(param.Commands[i] + NewLineString.CR));
+				Camera_WaitAck(t => { var e = sender.Wait(t); return e == null ? null : e.Data; }, param.ACK, timeout);
+			}
+		}
+
+		/// <summary>
+		/// Collects received text until it holds ack (or any line end when ack is empty) or
+		/// timeout milliseconds pass, like SerialPortTool.WaitForAsciiData.
+		/// </summary>
+		protected virtual string Camera_WaitAck(Func<int, MemoryStream> wait, string ack, int timeout)
+		{
+			var text = new System.Text.StringBuilder();
+			var tick = new CFviTimeCounter();
+			tick.Start();
+			while (true)
+			{
+				int rest = timeout - (int)tick.GetTime(false);
+				MemoryStream data = wait(rest < 0 ? 0 : rest);
+				if (data == null) break;
+				text.Append(System.Text.Encoding.ASCII.GetString(data.ToArray()));
+				string v = text.ToString();
+				if (ack != "" ? v.IndexOf(ack) >= 0 : v.IndexOfAny(new char[] { '\r', '\n' }) >= 0) break;
+				if (timeout <= tick.GetTime(false)) break;
+			}
+			return text.ToString();
 		}
 
 		/// <summary>
@@ -163,11 +196,11 @@ namespace FVIL.Parser
 			DeviceInfo dst = (DeviceInfo)src;
 
 			// Arrays of different length are unequal. Same-length arrays are compared slot by slot
-			// with the != operator of CameraParam.
+			// with CameraParam.Equals.
 			if (this.CameraParams.Length != dst.CameraParams.Length) return false;
 			for (int i = 0; i < this.CameraParams.Length; i++)
 			{
-				if (this.CameraParams[i] != dst.CameraParams[i]) return false;
+				if (!object.Equals(this.CameraParams[i], dst.CameraParams[i])) return false;
 			}
 
 			return true;
@@ -252,11 +285,11 @@ namespace FVIL.Parser
 					// becomes AppPath\cfg\a.cfg. The resolved path is kept only if that file
 					// exists; otherwise the original string is passed on unchanged.
 					if (!Path.IsPathRooted(configPath)) configPath = Path.Combine(_SetUp.AppPath, configPath);
-					if (File.Exists(configPath)) clone.ConfigFile = configPath;
+					if (System.IO.File.Exists(configPath)) clone.ConfigFile = configPath;
 
 					string pluginPath = clone.PluginAssembly;
 					if (!Path.IsPathRooted(pluginPath)) pluginPath = Path.Combine(_SetUp.AppPath, pluginPath);
-					if (File.Exists(pluginPath)) clone.PluginAssembly = pluginPath;
+					if (System.IO.File.Exists(pluginPath)) clone.PluginAssembly = pluginPath;
 
 					// Grabber threads are created here but not started. Unlike DIO and network
 					// threads, grabbing begins only when Grabber_Restore or other code calls
@@ -324,7 +357,7 @@ namespace FVIL.Parser
 			if (this.GrabberInfos.Length != dst.GrabberInfos.Length) return false;
 			for (int i = 0; i < this.GrabberInfos.Length; i++)
 			{
-				if (this.GrabberInfos[i] != dst.GrabberInfos[i]) return false;
+				if (!object.Equals(this.GrabberInfos[i], dst.GrabberInfos[i])) return false;
 			}
 
 			return true;
@@ -469,7 +502,7 @@ namespace FVIL.Parser
 					if (!Path.IsPathRooted(pluginPath)) pluginPath = Path.Combine(_SetUp.AppPath, pluginPath);
 					// The plugin path is resolved against AppPath the same way as in
 					// Grabber_Setup, and only if the file exists.
-					if (File.Exists(pluginPath)) clone.PluginAssembly = pluginPath;
+					if (System.IO.File.Exists(pluginPath)) clone.PluginAssembly = pluginPath;
 
 					DioThread th = DioThread.Create(clone);
 					// The thread is stored before Start, so if Start throws, Dio_Dispose can still
@@ -533,7 +566,7 @@ namespace FVIL.Parser
 			if (this.DioInfos.Length != dst.DioInfos.Length) return false;
 			for (int i = 0; i < this.DioInfos.Length; i++)
 			{
-				if (this.DioInfos[i] != dst.DioInfos[i]) return false;
+				if (!object.Equals(this.DioInfos[i], dst.DioInfos[i])) return false;
 			}
 
 			return true;
@@ -646,7 +679,7 @@ namespace FVIL.Parser
 			if (this.SerialPortInfos.Length != dst.SerialPortInfos.Length) return false;
 			for (int i = 0; i < this.SerialPortInfos.Length; i++)
 			{
-				if (this.SerialPortInfos[i] != dst.SerialPortInfos[i]) return false;
+				if (!object.Equals(this.SerialPortInfos[i], dst.SerialPortInfos[i])) return false;
 			}
 
 			return true;
@@ -766,7 +799,7 @@ namespace FVIL.Parser
 			if (this.TcpServerInfos.Length != dst.TcpServerInfos.Length) return false;
 			for (int i = 0; i < this.TcpServerInfos.Length; i++)
 			{
-				if (this.TcpServerInfos[i] != dst.TcpServerInfos[i]) return false;
+				if (!object.Equals(this.TcpServerInfos[i], dst.TcpServerInfos[i])) return false;
 			}
 
 			return true;
@@ -882,7 +915,7 @@ namespace FVIL.Parser
 			if (this.TcpClientInfos.Length != dst.TcpClientInfos.Length) return false;
 			for (int i = 0; i < this.TcpClientInfos.Length; i++)
 			{
-				if (this.TcpClientInfos[i] != dst.TcpClientInfos[i]) return false;
+				if (!object.Equals(this.TcpClientInfos[i], dst.TcpClientInfos[i])) return false;
 			}
 
 			return true;
@@ -997,7 +1030,7 @@ namespace FVIL.Parser
 			if (this.UdpClientInfos.Length != dst.UdpClientInfos.Length) return false;
 			for (int i = 0; i < this.UdpClientInfos.Length; i++)
 			{
-				if (this.UdpClientInfos[i] != dst.UdpClientInfos[i]) return false;
+				if (!object.Equals(this.UdpClientInfos[i], dst.UdpClientInfos[i])) return false;
 			}
 
 			return true;
