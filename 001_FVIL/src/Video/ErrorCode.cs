@@ -116,5 +116,9 @@ namespace FVIL.Video
         public const int PLL_RECONFIG_BUSY = _BASE + 0x0019B;
         /// <summary>ビデオ信号周波数を変更する際に、画像捕採中ならば、画像捕獲を中止してからPLL処理を呼び出すように通知した.</summary>
         public const int PLL_RECONFIG_GRAB_ERROR = _BASE + 0x0019C;
+        /// <summary>オープン済みのデバイスを再度オープンしようとした.</summary>
+        public const int ERRA_RECONNECT = _BASE + 0x001A0;
+        /// <summary>未対応の機能.</summary>
+        public const int ERRI_NOTSUPPORTED = _BASE + 0x001A1;
     }
 }
