@@ -267,32 +267,19 @@ internal partial class Module1
         {
             return false;
         }
-        (*((int*)(val))) = ((int)(a));
-        // The object's own address is written into val as a 32-bit value.
+        (*val) = a;
+        // The object's own address is written into val as a pointer.
         return true;
     }
 
-    /// <summary>
-    /// ディープコピー
-    /// </summary>
-    /// <param name="a">自構造体アドレス</param>
-    /// <param name="ope">コピー対象構造体アドレス</param>
-    /// <returns>自構造体アドレス</returns>
-    unsafe internal static FVCL.md* Assign(FVCL.md* a, FVCL.md* ope)
-    {
-        // The copy itself is done by gjc, with both addresses reinterpreted as FVCL.pk*. Assign
-        // returns a so that calls can be chained.
-        gjc(((FVCL.pk*)(a)), ((FVCL.pk*)(ope)));
-        return a;
-    }
 
     /// <summary>
     /// データ配列取得
     /// </summary>
     unsafe internal static FVCL.pm* GetArray(FVCL.pk* a)
     {
-        // The data-array pointer is stored as a 32-bit value at byte offset 12 of the structure.
-        return ((FVCL.pm*)(*((int*)(((byte*)(a)) + 12))));
+        // The data-array pointer is stored as a pointer at byte offset 16 of the structure.
+        return ((FVCL.pm*)(*((void**)(((byte*)(a)) + 16))));
     }
 
     /// <summary>
@@ -301,7 +288,7 @@ internal partial class Module1
     unsafe internal static FVCL.pm* GetArrayConst(FVCL.pk* a)
     {
         // Reads the same offset as GetArray. The separate name only marks read-only access.
-        return ((FVCL.pm*)(*((int*)(((byte*)(a)) + 12))));
+        return ((FVCL.pm*)(*((void**)(((byte*)(a)) + 16))));
     }
 
     /// <summary>
@@ -330,7 +317,7 @@ internal partial class Module1
         (*((int*)(((byte*)(a)) + 28))) = ((int)(adrs));
         (*((int*)(((byte*)(a)) + 12))) = ((int)(count));
         (*((bool*)(((byte*)(a)) + 32))) = is_attach;
-        // The count is stored at offset 12 and the size at offset 16 is left at 0 by Release. When
+        // The count is stored at offset 16 and the size at offset 20 is left at 0 by Release. When
         // is_attach is true, a later Release will not free adrs, so the caller keeps ownership of
         // it.
         return true;
@@ -350,8 +337,8 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool IsAttach(FVCL.pn* a)
     {
-        // Any nonzero byte at offset 32 reads as attached, not only the value 1.
-        return ((*(((byte*)(a)) + 32)) != 0);
+        // Any nonzero byte at offset 40 reads as attached, not only the value 1.
+        return ((*(((byte*)(a)) + 40)) != 0);
     }
 
     /// <summary>
@@ -364,31 +351,31 @@ internal partial class Module1
     {
         // An existing buffer is released first. This also clears the attached flag, so the new
         // block allocated below is owned and will be freed by Release.
-        if (((*((int*)(((byte*)(a)) + 28)))
-                    != 0))
+        if (((*((void**)(((byte*)(a)) + 32)))
+                    != null))
         {
             Release(a);
         }
         void* p;
-        // The capacity to allocate is read from offset 20. A value of 0 skips allocation and
+        // The capacity to allocate is read from offset 24. A value of 0 skips allocation and
         // leaves the buffer pointer at 0.
-        uint uiMaxCount = ((uint)(*((int*)(((byte*)(a)) + 20))));
+        uint uiMaxCount = ((uint)(*((int*)(((byte*)(a)) + 24))));
         if ((uiMaxCount != 0))
         {
             // Requests uiMaxCount elements of 32 bytes each. For example, a capacity of 10 asks
             // for 320 bytes.
             p = hcz(uiMaxCount, 32);
-            (*((int*)(((byte*)(a)) + 28))) = ((int)(p));
+            (*((void**)(((byte*)(a)) + 32))) = p;
             // The pointer is stored before this null check, so a failed allocation leaves the
-            // stored pointer at 0. The size at offset 16 then keeps the 0 set by Release.
+            // stored pointer at null. The size at offset 20 then keeps the 0 set by Release.
             if ((p == null))
             {
                 return false;
             }
         }
-        (*((int*)(((byte*)(a)) + 16))) = (*((int*)(((byte*)(a)) + 20)));
-        // On success the array size at offset 16 equals the capacity at offset 20. The count at
-        // offset 12 remains 0 from Release.
+        (*((int*)(((byte*)(a)) + 20))) = (*((int*)(((byte*)(a)) + 24)));
+        // On success the array size at offset 20 equals the capacity at offset 24. The count at
+        // offset 16 remains 0 from Release.
         return true;
     }
 
@@ -397,20 +384,20 @@ internal partial class Module1
     /// </summary>
     unsafe internal static void Release(FVCL.pn* a)
     {
-        // The flag at offset 32 is read here, before it is cleared at the end. Reversing that
+        // The flag at offset 40 is read here, before it is cleared at the end. Reversing that
         // order would make an owned buffer be skipped, or an attached one be freed.
-        uint buffer = ((uint)(*((int*)(((byte*)(a)) + 28))));
-        if (((buffer != 0)
-                    && ((*(((byte*)(a)) + 32)) == 0)))
+        void* buffer = (*((void**)(((byte*)(a)) + 32)));
+        if (((buffer != null)
+                    && ((*(((byte*)(a)) + 40)) == 0)))
         {
             // Only a nonzero buffer that is not attached is freed. An attached buffer belongs to
             // whoever supplied it.
             hed(((void*)(buffer)));
         }
-        (*((int*)(((byte*)(a)) + 28))) = 0;
-        (*((int*)(((byte*)(a)) + 12))) = 0;
+        (*((void**)(((byte*)(a)) + 32))) = null;
         (*((int*)(((byte*)(a)) + 16))) = 0;
-        (*(((byte*)(a)) + 32)) = 0;
+        (*((int*)(((byte*)(a)) + 20))) = 0;
+        (*(((byte*)(a)) + 40)) = 0;
     }
 
     /// <summary>
@@ -423,18 +410,18 @@ internal partial class Module1
     {
         // With no buffer there is nothing to shrink, so the call returns false and changes
         // nothing.
-        if (((*((int*)(((byte*)(a)) + 28)))
-                    == 0))
+        if (((*((void**)(((byte*)(a)) + 32)))
+                    == null))
         {
             return false;
         }
         // A count of 0 returns false instead of wrapping the uint around to 4294967295.
-        uint uiValidCount = ((uint)(*((int*)(((byte*)(a)) + 12))));
+        uint uiValidCount = ((uint)(*((int*)(((byte*)(a)) + 16))));
         if ((uiValidCount == 0))
         {
             return false;
         }
-        (*((int*)(((byte*)(a)) + 12))) = ((int)(uiValidCount - 1));
+        (*((int*)(((byte*)(a)) + 16))) = ((int)(uiValidCount - 1));
         // For example, a count of 3 becomes 2. Neither the buffer nor its size is touched.
         return true;
     }
@@ -444,8 +431,8 @@ internal partial class Module1
     /// </summary>
     unsafe internal static uint GetSpecifiedCount(FVCL.pm* a)
     {
-        // Returns the raw value at offset 12 with no adjustment. Compare this with GetValidCount.
-        return ((uint)(*((int*)(((byte*)(a)) + 12))));
+        // Returns the raw value at offset 16 with no adjustment. Compare this with GetValidCount.
+        return ((uint)(*((int*)(((byte*)(a)) + 16))));
     }
 
     /// <summary>
@@ -455,7 +442,7 @@ internal partial class Module1
     {
         // The valid count is one less than the stored value. It is clamped at 0 so that a stored 0
         // does not wrap around.
-        uint count = ((uint)(*((int*)(((byte*)(a)) + 12))));
+        uint count = ((uint)(*((int*)(((byte*)(a)) + 16))));
         uint validCount;
         if ((count == 0))
         {
@@ -476,9 +463,9 @@ internal partial class Module1
     /// <returns>配列要素数</returns>
     unsafe internal static uint GetArraySize(FVCL.pm* a)
     {
-        // The array size lives at offset 16. Reallocate sets it to the capacity and Release sets
+        // The array size lives at offset 20. Reallocate sets it to the capacity and Release sets
         // it to 0.
-        return ((uint)(*((int*)(((byte*)(a)) + 16))));
+        return ((uint)(*((int*)(((byte*)(a)) + 20))));
     }
 
     /// <summary>
@@ -489,8 +476,8 @@ internal partial class Module1
     /// <returns>設定された個数</returns>
     unsafe internal static uint SetIncrease(FVCL.pm* a, uint uiIncrease)
     {
-        (*((int*)(((byte*)(a)) + 24))) = ((int)(uiIncrease));
-        // Returns the argument as given, not the value read back from offset 24.
+        (*((int*)(((byte*)(a)) + 28))) = ((int)(uiIncrease));
+        // Returns the argument as given, not the value read back from offset 28.
         return ((uint)(uiIncrease));
     }
 
@@ -501,8 +488,8 @@ internal partial class Module1
     /// <returns>増加個数</returns>
     unsafe internal static uint GetIncrease(FVCL.pm* a)
     {
-        // Reads back the growth increment stored at offset 24 by SetIncrease.
-        return ((uint)(*((int*)(((byte*)(a)) + 24))));
+        // Reads back the growth increment stored at offset 28 by SetIncrease.
+        return ((uint)(*((int*)(((byte*)(a)) + 28))));
     }
 
     /// <summary>
@@ -510,8 +497,8 @@ internal partial class Module1
     /// </summary>
     unsafe internal static FVCL.pm* GetArray(FVCL.pl* a)
     {
-        // Reads the same offset 12 as the other GetArray overload, but for an FVCL.pl structure.
-        return ((FVCL.pm*)(*((int*)(((byte*)(a)) + 12))));
+        // Reads the same offset 16 as the other GetArray overload, but for an FVCL.pl structure.
+        return ((FVCL.pm*)(*((void**)(((byte*)(a)) + 16))));
     }
 
     /// <summary>
@@ -521,21 +508,10 @@ internal partial class Module1
     /// <returns>配列要素数</returns>
     unsafe internal static uint GetArraySize(FVCL.pl* a)
     {
-        // The array size is at offset 16, laid out the same way as in FVCL.pm.
-        return ((uint)(*((int*)(((byte*)(a)) + 16))));
+        // The array size is at offset 20, laid out the same way as in FVCL.pm.
+        return ((uint)(*((int*)(((byte*)(a)) + 20))));
     }
 
-    /// <summary>
-    /// 本クラスのオペレータ代入
-    /// </summary>
-    unsafe internal static FVCL.pl* Assign(FVCL.pl* a, FVCL.pl* ope)
-    {
-        (*((int*)(((byte*)(a)) + 12))) = (*((int*)(((byte*)(ope)) + 12)));
-        (*((int*)(((byte*)(a)) + 16))) = (*((int*)(((byte*)(ope)) + 16)));
-        // Only the 32-bit values at offsets 12 and 16 are copied, so a and ope end up sharing the
-        // same array address. Nothing else is duplicated.
-        return a;
-    }
 
     /// <summary>
     /// XmlReaderを使用して、XMLデータを読み込む
@@ -943,18 +919,18 @@ internal partial class Module1
     unsafe internal static bool DecrementCount(FVCL.gg* a)
     {
         // Same rule as for FVCL.pn: with no buffer the call returns false and nothing changes.
-        if (((*((int*)(((byte*)(a)) + 28)))
-                    == 0))
+        if (((*((void**)(((byte*)(a)) + 32)))
+                    == null))
         {
             return false;
         }
         // A count of 0 returns false rather than wrapping around.
-        uint uiValidCount = ((uint)(*((int*)(((byte*)(a)) + 12))));
+        uint uiValidCount = ((uint)(*((int*)(((byte*)(a)) + 16))));
         if ((uiValidCount == 0))
         {
             return false;
         }
-        (*((int*)(((byte*)(a)) + 12))) = ((int)(uiValidCount - 1));
+        (*((int*)(((byte*)(a)) + 16))) = ((int)(uiValidCount - 1));
         return true;
     }
 
@@ -968,28 +944,28 @@ internal partial class Module1
     {
         // Releasing first clears the attached flag, so the block allocated next is owned by this
         // structure.
-        if (((*((int*)(((byte*)(a)) + 28)))
-                    != 0))
+        if (((*((void**)(((byte*)(a)) + 32)))
+                    != null))
         {
             Release(a);
         }
         void* p;
-        uint uiMaxCount = ((uint)(*((int*)(((byte*)(a)) + 20))));
+        uint uiMaxCount = ((uint)(*((int*)(((byte*)(a)) + 24))));
         if ((uiMaxCount != 0))
         {
             // Elements are 4 bytes each here, against 32 in the FVCL.pn overload. For example, a
             // capacity of 10 requests 40 bytes.
             p = hcz(uiMaxCount, 4);
-            (*((int*)(((byte*)(a)) + 28))) = ((int)(p));
-            // The pointer is stored before this check, so a failed allocation leaves 0 at offset
-            // 28 and the size stays 0.
+            (*((void**)(((byte*)(a)) + 32))) = p;
+            // The pointer is stored before this check, so a failed allocation leaves null at offset
+            // 32 and the size stays 0.
             if ((p == null))
             {
                 return false;
             }
         }
-        (*((int*)(((byte*)(a)) + 16))) = (*((int*)(((byte*)(a)) + 20)));
-        // On success the size at offset 16 equals the capacity read from offset 20.
+        (*((int*)(((byte*)(a)) + 20))) = (*((int*)(((byte*)(a)) + 24)));
+        // On success the size at offset 20 equals the capacity read from offset 24.
         return true;
     }
 
@@ -1017,7 +993,7 @@ internal partial class Module1
         {
             return false;
         }
-        (*((int*)(val))) = ((int)(a));
+        (*val) = a;
         return true;
     }
 
@@ -1027,8 +1003,8 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
     unsafe internal static bool IsAttach(FVCL.gg* a)
     {
-        // Any nonzero byte at offset 32 counts as attached.
-        return ((*(((byte*)(a)) + 32)) != 0);
+        // Any nonzero byte at offset 40 counts as attached.
+        return ((*(((byte*)(a)) + 40)) != 0);
     }
 
     /// <summary>
@@ -1037,17 +1013,17 @@ internal partial class Module1
     unsafe internal static void Release(FVCL.gg* a)
     {
         // The flag is read before it is cleared below, so an attached buffer is never freed here.
-        uint buffer = ((uint)(*((int*)(((byte*)(a)) + 28))));
-        if (((buffer != 0)
-                    && ((*(((byte*)(a)) + 32)) == 0)))
+        void* buffer = (*((void**)(((byte*)(a)) + 32)));
+        if (((buffer != null)
+                    && ((*(((byte*)(a)) + 40)) == 0)))
         {
             // Only an owned buffer, meaning nonzero and not attached, is passed to hed.
             hed(((void*)(buffer)));
         }
-        (*((int*)(((byte*)(a)) + 28))) = 0;
-        (*((int*)(((byte*)(a)) + 12))) = 0;
+        (*((void**)(((byte*)(a)) + 32))) = null;
         (*((int*)(((byte*)(a)) + 16))) = 0;
-        (*(((byte*)(a)) + 32)) = 0;
+        (*((int*)(((byte*)(a)) + 20))) = 0;
+        (*(((byte*)(a)) + 40)) = 0;
     }
 
     /// <summary>
@@ -1087,19 +1063,6 @@ internal partial class Module1
         (*((bool*)(((byte*)(a)) + 32))) = value;
     }
 
-    /// <summary>
-    /// ディープコピー
-    /// </summary>
-    /// <param name="a">自構造体アドレス</param>
-    /// <param name="ope">コピー対象構造体アドレス</param>
-    /// <returns>自構造体アドレス</returns>
-    unsafe internal static FVCL.ea* Assign(FVCL.ea* a, FVCL.ea* ope)
-    {
-        // The copy is done by fmb, with both addresses reinterpreted as FVCL.dr*. Assign returns a
-        // so that calls can be chained.
-        fmb(((FVCL.dr*)(a)), ((FVCL.dr*)(ope)));
-        return a;
-    }
 
     /// <summary>
     /// This and the overloads below convert through CFviPoint.CopyFrom, so the conversion from the
@@ -1497,5 +1460,16 @@ internal partial class Module1
             return true;
         }
         return false;
+    }
+    /// <summary>
+    /// 本クラスのオペレータ代入
+    /// </summary>
+    unsafe internal static FVCL.pl* Assign(FVCL.pl* a, FVCL.pl* ope)
+    {
+        (*((void**)(((byte*)(a)) + 16))) = (*((void**)(((byte*)(ope)) + 16)));
+        (*((int*)(((byte*)(a)) + 24))) = (*((int*)(((byte*)(ope)) + 24)));
+        // Only the array pointer and index at offsets 16 and 24 are copied, so a and ope end up sharing the
+        // same array address. Nothing else is duplicated.
+        return a;
     }
 }

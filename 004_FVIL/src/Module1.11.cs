@@ -540,13 +540,13 @@ internal partial class Module1
 
 	internal unsafe static oh* gnx(of* a)
 	{
-		// Reads the pointer stored at byte offset 12 of the of structure; krw reads the same slot.
-		return *(oh**)((byte*)a + 12);
+		// Reads the pointer stored at byte offset 16 of the of structure; krw reads the same slot.
+		return *(oh**)((byte*)a + 16);
 	}
 
 	internal unsafe static oh* krw(of* a)
 	{
-		return *(oh**)((byte*)a + 12);
+		return *(oh**)((byte*)a + 16);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -573,33 +573,33 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool gor(pp* a)
 	{
-		return *((byte*)a + 32) != 0;
+		return *((byte*)a + 40) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool gos(pp* a)
 	{
 		// Any existing buffer is released first; got frees it only if it was not attached.
-		if ((IntPtr)(*(short**)((byte*)a + 28)) != IntPtr.Zero)
+		if ((IntPtr)(*(short**)((byte*)a + 32)) != IntPtr.Zero)
 		{
 			got(a);
 		}
-		// The element count to allocate is read from offset 20. With zero, no allocation happens
+		// The element count to allocate is read from offset 24. With zero, no allocation happens
 		// and the pointer stays null.
-		uint num = *(uint*)((byte*)a + 20);
+		uint num = *(uint*)((byte*)a + 24);
 		if (num != 0)
 		{
 			// Each element is 2 bytes (a short), so 5 elements request 5 × 2 = 10 bytes.
 			void* ptr = hcz(num, 2);
-			*(short**)((byte*)a + 28) = (short*)ptr;
+			*(short**)((byte*)a + 32) = (short*)ptr;
 			if (ptr == null)
 			{
-				// On allocation failure the pointer is left null and the value at offset 16 is not
+				// On allocation failure the pointer is left null and the value at offset 20 is not
 				// updated, so it does not claim capacity that was never obtained.
 				return false;
 			}
 		}
-		*(uint*)((byte*)a + 16) = *(uint*)((byte*)a + 20);
+		*(uint*)((byte*)a + 20) = *(uint*)((byte*)a + 24);
 		return true;
 	}
 
@@ -607,31 +607,31 @@ internal partial class Module1
 	{
 		// Memory is freed through hed only when the pointer is set and the attach flag is clear;
 		// attached memory is just forgotten.
-		void* ptr = *(void**)((byte*)a + 28);
-		if ((IntPtr)ptr != IntPtr.Zero && *((byte*)a + 32) == 0)
+		void* ptr = *(void**)((byte*)a + 32);
+		if ((IntPtr)ptr != IntPtr.Zero && *((byte*)a + 40) == 0)
 		{
-			// After this call the buffer pointer is null, both counts at offsets 12 and 16 are
+			// After this call the buffer pointer is null, both counts at offsets 20 and 20 are
 			// zero, and the attach flag is cleared, whether or not anything was freed.
 			hed(ptr);
 		}
-		*(void**)((byte*)a + 28) = null;
-		*(uint*)((byte*)a + 12) = 0;
+		*(void**)((byte*)a + 32) = null;
 		*(uint*)((byte*)a + 16) = 0;
-		*(bool*)((byte*)a + 32) = false;
+		*(uint*)((byte*)a + 20) = 0;
+		*(bool*)((byte*)a + 40) = false;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool goy(pp* a)
 	{
 		var result = default(bool);
-		// Shrinks the count at offset 12 by one. It does nothing and returns false when there is
+		// Shrinks the count at offset 16 by one. It does nothing and returns false when there is
 		// no buffer or the count is already zero, so the count never wraps below zero.
-		if ((IntPtr)(*(short**)((byte*)a + 28)) != IntPtr.Zero)
+		if ((IntPtr)(*(short**)((byte*)a + 32)) != IntPtr.Zero)
 		{
-			uint num = *(uint*)((byte*)a + 12);
+			uint num = *(uint*)((byte*)a + 16);
 			if (num != 0)
 			{
-				*(uint*)((byte*)a + 12) = num - 1;
+				*(uint*)((byte*)a + 16) = num - 1;
 				result = true;
 			}
 			else
@@ -648,17 +648,17 @@ internal partial class Module1
 
 	internal unsafe static uint gpe(oh* a)
 	{
-		return *(uint*)((byte*)a + 12);
+		return *(uint*)((byte*)a + 16);
 	}
 
 	/// <summary>
-	/// Returns the count at offset 12 minus one, clamped at zero: a count of 5 gives 4, and a count
+	/// Returns the count at offset 16 minus one, clamped at zero: a count of 5 gives 4, and a count
 	/// of 0 gives 0 instead of wrapping to uint.MaxValue.
 	/// </summary>
 	internal unsafe static uint gpf(oh* a)
 	{
 		var result = default(uint);
-		uint num = *(uint*)((byte*)a + 12);
+		uint num = *(uint*)((byte*)a + 16);
 		if (num == 0)
 		{
 			result = 0;
@@ -672,31 +672,31 @@ internal partial class Module1
 
 	internal unsafe static uint gpg(oh* a)
 	{
-		return *(uint*)((byte*)a + 16);
+		return *(uint*)((byte*)a + 20);
 	}
 
 	/// <summary>
-	/// Stores the new increase value at offset 24 and returns the value it was given.
+	/// Stores the new increase value at offset 28 and returns the value it was given.
 	/// </summary>
 	internal unsafe static uint gph(oh* a, uint uiIncrease)
 	{
-		*(uint*)((byte*)a + 24) = uiIncrease;
+		*(uint*)((byte*)a + 28) = uiIncrease;
 		return uiIncrease;
 	}
 
 	internal unsafe static uint gpi(oh* a)
 	{
-		return *(uint*)((byte*)a + 24);
+		return *(uint*)((byte*)a + 28);
 	}
 
 	internal unsafe static oh* gpj(og* a)
 	{
-		return *(oh**)((byte*)a + 12);
+		return *(oh**)((byte*)a + 16);
 	}
 
 	internal unsafe static uint gpk(og* a)
 	{
-		return *(uint*)((byte*)a + 16);
+		return *(uint*)((byte*)a + 24);
 	}
 
 

@@ -144,55 +144,55 @@ internal partial class Module1
     /// </summary>
     internal static unsafe bool RemoveLast(FVCL.gm* array)
     {
-        if (*(int*)((byte*)array + 28) == 0)
+        if (*(void**)((byte*)array + 32) == null)
         {
             return false;
         }
-        uint count = (uint)*(int*)((byte*)array + 12);
+        uint count = (uint)*(int*)((byte*)array + 16);
         if (count == 0u)
         {
             return false;
         }
-        *(int*)((byte*)array + 12) = (int)count - 1;
+        *(int*)((byte*)array + 16) = (int)count - 1;
         return true;
     }
 
     /// <summary>
-    /// Sizes the buffer from the field at offset 20 and records that size as capacity at offset 16.
+    /// Sizes the buffer from the field at offset 24 and records that size as capacity at offset 20.
     /// Any buffer already held is released first, which also resets count and the attached flag.
     /// </summary>
     internal static unsafe bool Allocate(FVCL.gm* array)
     {
-        if (*(int*)((byte*)array + 28) != 0)
+        if (*(void**)((byte*)array + 32) != null)
         {
             Release(array);
         }
-        uint size = (uint)*(int*)((byte*)array + 20);
+        uint size = (uint)*(int*)((byte*)array + 24);
         if (size != 0u)
         {
             // Allocates size elements of 4 bytes each, zero-filled. The pointer is stored before
-            // the null check, so on failure offset 28 holds 0 and capacity is left at 0 by the
+            // the null check, so on failure offset 32 holds null and capacity is left at 0 by the
             // earlier Release.
             void* buffer = hcz(size, 4u);
-            *(int*)((byte*)array + 28) = (int)buffer;
+            *(void**)((byte*)array + 32) = buffer;
             if (buffer == null)
             {
                 return false;
             }
         }
-        *(int*)((byte*)array + 16) = *(int*)((byte*)array + 20);
+        *(int*)((byte*)array + 20) = *(int*)((byte*)array + 24);
         return true;
     }
 
     internal static unsafe uint SetIncrease(FVCL.gc* container, uint uiIncrease)
     {
-        *(int*)((byte*)container + 24) = (int)uiIncrease;
+        *(int*)((byte*)container + 28) = (int)uiIncrease;
         return uiIncrease;
     }
 
     internal static unsafe uint GetIncrease(FVCL.gc* container)
     {
-        return (uint)*(int*)((byte*)container + 24);
+        return (uint)*(int*)((byte*)container + 28);
     }
 
     internal static unsafe int GetTypeId(FVCL.fz* obj)
@@ -210,7 +210,7 @@ internal partial class Module1
         {
             return false;
         }
-        *(int*)val = (int)obj;
+        *val = obj;
         return true;
     }
 
@@ -220,51 +220,51 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GetLastIndex(FVCL.gc* container)
     {
-        uint count = (uint)*(int*)((byte*)container + 12);
+        uint count = (uint)*(int*)((byte*)container + 16);
         return count == 0u ? 0u : count - 1u;
     }
 
     internal static unsafe FVCL.gc* GetContainer(FVCL.ga* wrapper)
     {
-        return (FVCL.gc*)*(int*)((byte*)wrapper + 12);
+        return (FVCL.gc*)*(void**)((byte*)wrapper + 16);
     }
 
     internal static unsafe FVCL.gc* GetContainerRef(FVCL.ga* wrapper)
     {
-        return (FVCL.gc*)*(int*)((byte*)wrapper + 12);
+        return (FVCL.gc*)*(void**)((byte*)wrapper + 16);
     }
 
     internal static unsafe FVCL.gc* GetContainer(FVCL.gb* wrapper)
     {
-        return (FVCL.gc*)*(int*)((byte*)wrapper + 12);
+        return (FVCL.gc*)*(void**)((byte*)wrapper + 16);
     }
 
     internal static unsafe uint GetLength(FVCL.gb* wrapper)
     {
-        return (uint)*(int*)((byte*)wrapper + 16);
+        return (uint)*(int*)((byte*)wrapper + 24);
     }
 
     internal static unsafe bool IsAttached(FVCL.gm* array)
     {
-        return *((byte*)array + 32) != 0;
+        return *((byte*)array + 40) != 0;
     }
 
     /// <summary>
-    /// Frees the buffer only when the attached flag at offset 32 is clear, so memory given through
+    /// Frees the buffer only when the attached flag at offset 40 is clear, so memory given through
     /// Attach with is_attach true is left to its owner. Afterwards pointer, count, capacity and
     /// flag are always zero, so a second call does nothing.
     /// </summary>
     internal static unsafe void Release(FVCL.gm* array)
     {
-        uint buffer = (uint)*(int*)((byte*)array + 28);
-        if (buffer != 0u && *((byte*)array + 32) == 0)
+        void* buffer = *(void**)((byte*)array + 32);
+        if (buffer != null && *((byte*)array + 40) == 0)
         {
             hed((void*)buffer);
         }
-        *(int*)((byte*)array + 28) = 0;
-        *(int*)((byte*)array + 12) = 0;
+        *(void**)((byte*)array + 32) = null;
         *(int*)((byte*)array + 16) = 0;
-        *(sbyte*)((byte*)array + 32) = 0;
+        *(int*)((byte*)array + 20) = 0;
+        *(sbyte*)((byte*)array + 40) = 0;
     }
 
     /// <summary>
@@ -280,31 +280,25 @@ internal partial class Module1
         // The current buffer is released first, so it is freed unless it was attached; then the
         // caller's address takes its place.
         Release(array);
-        *(int*)((byte*)array + 28) = (int)adrs;
-        *(int*)((byte*)array + 12) = (int)count;
-        *(bool*)((byte*)array + 32) = is_attach;
+        *(void**)((byte*)array + 32) = adrs;
+        *(int*)((byte*)array + 16) = (int)count;
+        *(bool*)((byte*)array + 40) = is_attach;
         return true;
     }
 
     internal static unsafe void SetAttached(FVCL.gm* array, bool value)
     {
-        *(bool*)((byte*)array + 32) = value;
+        *(bool*)((byte*)array + 40) = value;
     }
 
     internal static unsafe uint GetCapacity(FVCL.gc* container)
     {
-        return (uint)*(int*)((byte*)container + 16);
+        return (uint)*(int*)((byte*)container + 20);
     }
 
     internal static unsafe uint GetCount(FVCL.gc* container)
     {
-        return (uint)*(int*)((byte*)container + 12);
-    }
-
-    internal static unsafe FVCL.fz* CopyFrom(FVCL.fz* obj, FVCL.fz* ope)
-    {
-        gsz((FVCL.ga*)obj, (FVCL.ga*)ope);
-        return obj;
+        return (uint)*(int*)((byte*)container + 16);
     }
 
     internal static unsafe int GetTypeId(FVCL.mb* obj)
@@ -318,28 +312,22 @@ internal partial class Module1
         {
             return false;
         }
-        *(int*)val = (int)obj;
+        *val = obj;
         return true;
-    }
-
-    internal static unsafe FVCL.mb* CopyFrom(FVCL.mb* obj, FVCL.mb* ope)
-    {
-        gui((FVCL.oc*)obj, (FVCL.oc*)ope);
-        return obj;
     }
 
     internal static unsafe FVCL.oe* GetContainer(FVCL.oc* wrapper)
     {
-        return (FVCL.oe*)*(int*)((byte*)wrapper + 12);
+        return (FVCL.oe*)*(void**)((byte*)wrapper + 16);
     }
 
     internal static unsafe FVCL.oe* GetContainerRef(FVCL.oc* wrapper)
     {
-        return (FVCL.oe*)*(int*)((byte*)wrapper + 12);
+        return (FVCL.oe*)*(void**)((byte*)wrapper + 16);
     }
 
     /// <summary>
-    /// ushort variant of Attach; the same ownership rule applies through the flag at offset 32.
+    /// ushort variant of Attach; the same ownership rule applies through the flag at offset 40.
     /// </summary>
     internal static unsafe bool Attach(FVCL.pq* array, ushort* adrs, uint count, bool is_attach)
     {
@@ -348,106 +336,106 @@ internal partial class Module1
             return false;
         }
         Release(array);
-        *(int*)((byte*)array + 28) = (int)adrs;
-        *(int*)((byte*)array + 12) = (int)count;
-        *(bool*)((byte*)array + 32) = is_attach;
+        *(void**)((byte*)array + 32) = adrs;
+        *(int*)((byte*)array + 16) = (int)count;
+        *(bool*)((byte*)array + 40) = is_attach;
         return true;
     }
 
     internal static unsafe void SetAttached(FVCL.pq* array, bool value)
     {
-        *(bool*)((byte*)array + 32) = value;
+        *(bool*)((byte*)array + 40) = value;
     }
 
     internal static unsafe bool IsAttached(FVCL.pq* array)
     {
-        return *((byte*)array + 32) != 0;
+        return *((byte*)array + 40) != 0;
     }
 
     internal static unsafe bool Allocate(FVCL.pq* array)
     {
-        if (*(int*)((byte*)array + 28) != 0)
+        if (*(void**)((byte*)array + 32) != null)
         {
             Release(array);
         }
-        uint size = (uint)*(int*)((byte*)array + 20);
+        uint size = (uint)*(int*)((byte*)array + 24);
         if (size != 0u)
         {
             // Element size is 2 bytes for this type.
             void* buffer = hcz(size, 2u);
-            *(int*)((byte*)array + 28) = (int)buffer;
+            *(void**)((byte*)array + 32) = buffer;
             if (buffer == null)
             {
                 return false;
             }
         }
-        *(int*)((byte*)array + 16) = *(int*)((byte*)array + 20);
+        *(int*)((byte*)array + 20) = *(int*)((byte*)array + 24);
         return true;
     }
 
     internal static unsafe void Release(FVCL.pq* array)
     {
-        uint buffer = (uint)*(int*)((byte*)array + 28);
-        if (buffer != 0u && *((byte*)array + 32) == 0)
+        void* buffer = *(void**)((byte*)array + 32);
+        if (buffer != null && *((byte*)array + 40) == 0)
         {
             hed((void*)buffer);
         }
-        *(int*)((byte*)array + 28) = 0;
-        *(int*)((byte*)array + 12) = 0;
+        *(void**)((byte*)array + 32) = null;
         *(int*)((byte*)array + 16) = 0;
-        *(sbyte*)((byte*)array + 32) = 0;
+        *(int*)((byte*)array + 20) = 0;
+        *(sbyte*)((byte*)array + 40) = 0;
     }
 
     internal static unsafe bool RemoveLast(FVCL.pq* array)
     {
-        if (*(int*)((byte*)array + 28) == 0)
+        if (*(void**)((byte*)array + 32) == null)
         {
             return false;
         }
-        uint count = (uint)*(int*)((byte*)array + 12);
+        uint count = (uint)*(int*)((byte*)array + 16);
         if (count == 0u)
         {
             return false;
         }
-        *(int*)((byte*)array + 12) = (int)count - 1;
+        *(int*)((byte*)array + 16) = (int)count - 1;
         return true;
     }
 
     internal static unsafe uint GetCount(FVCL.oe* container)
     {
-        return (uint)*(int*)((byte*)container + 12);
+        return (uint)*(int*)((byte*)container + 16);
     }
 
     internal static unsafe uint GetLastIndex(FVCL.oe* container)
     {
-        uint count = (uint)*(int*)((byte*)container + 12);
+        uint count = (uint)*(int*)((byte*)container + 16);
         return count == 0u ? 0u : count - 1u;
     }
 
     internal static unsafe uint GetCapacity(FVCL.oe* container)
     {
-        return (uint)*(int*)((byte*)container + 16);
+        return (uint)*(int*)((byte*)container + 20);
     }
 
     internal static unsafe uint SetIncrease(FVCL.oe* container, uint uiIncrease)
     {
-        *(int*)((byte*)container + 24) = (int)uiIncrease;
+        *(int*)((byte*)container + 28) = (int)uiIncrease;
         return uiIncrease;
     }
 
     internal static unsafe uint GetIncrease(FVCL.oe* container)
     {
-        return (uint)*(int*)((byte*)container + 24);
+        return (uint)*(int*)((byte*)container + 28);
     }
 
     internal static unsafe FVCL.oe* GetContainer(FVCL.od* wrapper)
     {
-        return (FVCL.oe*)*(int*)((byte*)wrapper + 12);
+        return (FVCL.oe*)*(void**)((byte*)wrapper + 16);
     }
 
     internal static unsafe uint GetLength(FVCL.od* wrapper)
     {
-        return (uint)*(int*)((byte*)wrapper + 16);
+        return (uint)*(int*)((byte*)wrapper + 24);
     }
 
     /// <summary>
@@ -592,24 +580,18 @@ internal partial class Module1
         {
             return false;
         }
-        *(int*)val = (int)obj;
+        *val = obj;
         return true;
-    }
-
-    internal static unsafe FVCL.pr* CopyFrom(FVCL.pr* obj, FVCL.pr* ope)
-    {
-        gxf((FVCL.ps*)obj, (FVCL.ps*)ope);
-        return obj;
     }
 
     internal static unsafe FVCL.bv* GetContainer(FVCL.ps* wrapper)
     {
-        return (FVCL.bv*)*(int*)((byte*)wrapper + 12);
+        return (FVCL.bv*)*(void**)((byte*)wrapper + 16);
     }
 
     internal static unsafe FVCL.bv* GetContainerRef(FVCL.ps* wrapper)
     {
-        return (FVCL.bv*)*(int*)((byte*)wrapper + 12);
+        return (FVCL.bv*)*(void**)((byte*)wrapper + 16);
     }
 
     /// <summary>
@@ -622,132 +604,116 @@ internal partial class Module1
             return false;
         }
         Release(array);
-        *(int*)((byte*)array + 28) = (int)adrs;
-        *(int*)((byte*)array + 12) = (int)count;
-        *(bool*)((byte*)array + 32) = is_attach;
+        *(void**)((byte*)array + 32) = adrs;
+        *(int*)((byte*)array + 16) = (int)count;
+        *(bool*)((byte*)array + 40) = is_attach;
         return true;
     }
 
     internal static unsafe void SetAttached(FVCL.pu* array, bool value)
     {
-        *(bool*)((byte*)array + 32) = value;
+        *(bool*)((byte*)array + 40) = value;
     }
 
     internal static unsafe bool IsAttached(FVCL.pu* array)
     {
-        return *((byte*)array + 32) != 0;
+        return *((byte*)array + 40) != 0;
     }
 
     internal static unsafe bool Allocate(FVCL.pu* array)
     {
-        if (*(int*)((byte*)array + 28) != 0)
+        if (*(void**)((byte*)array + 32) != null)
         {
             Release(array);
         }
-        uint size = (uint)*(int*)((byte*)array + 20);
+        uint size = (uint)*(int*)((byte*)array + 24);
         if (size != 0u)
         {
             // Element size is 2 bytes, which matches the size of a C# char.
             void* buffer = hcz(size, 2u);
-            *(int*)((byte*)array + 28) = (int)buffer;
+            *(void**)((byte*)array + 32) = buffer;
             if (buffer == null)
             {
                 return false;
             }
         }
-        *(int*)((byte*)array + 16) = *(int*)((byte*)array + 20);
+        *(int*)((byte*)array + 20) = *(int*)((byte*)array + 24);
         return true;
     }
 
     internal static unsafe void Release(FVCL.pu* array)
     {
-        uint buffer = (uint)*(int*)((byte*)array + 28);
-        if (buffer != 0u && *((byte*)array + 32) == 0)
+        void* buffer = *(void**)((byte*)array + 32);
+        if (buffer != null && *((byte*)array + 40) == 0)
         {
             hed((void*)buffer);
         }
-        *(int*)((byte*)array + 28) = 0;
-        *(int*)((byte*)array + 12) = 0;
+        *(void**)((byte*)array + 32) = null;
         *(int*)((byte*)array + 16) = 0;
-        *(sbyte*)((byte*)array + 32) = 0;
+        *(int*)((byte*)array + 20) = 0;
+        *(sbyte*)((byte*)array + 40) = 0;
     }
 
     internal static unsafe bool RemoveLast(FVCL.pu* array)
     {
-        if (*(int*)((byte*)array + 28) == 0)
+        if (*(void**)((byte*)array + 32) == null)
         {
             return false;
         }
-        uint count = (uint)*(int*)((byte*)array + 12);
+        uint count = (uint)*(int*)((byte*)array + 16);
         if (count == 0u)
         {
             return false;
         }
-        *(int*)((byte*)array + 12) = (int)count - 1;
+        *(int*)((byte*)array + 16) = (int)count - 1;
         return true;
     }
 
     internal static unsafe FVCL.bv* GetContainer(FVCL.pt* wrapper)
     {
-        return (FVCL.bv*)*(int*)((byte*)wrapper + 12);
+        return (FVCL.bv*)*(void**)((byte*)wrapper + 16);
     }
 
     internal static unsafe uint GetLength(FVCL.pt* wrapper)
     {
-        return (uint)*(int*)((byte*)wrapper + 16);
+        return (uint)*(int*)((byte*)wrapper + 24);
     }
 
     /// <summary>
-    /// Copies the fields at offsets 12 and 16 only; no container data is duplicated.
+    /// Copies the fields at offsets 16 and 24 only; no container data is duplicated.
     /// </summary>
     internal static unsafe FVCL.pt* CopyFrom(FVCL.pt* wrapper, FVCL.pt* ope)
     {
-        *(int*)((byte*)wrapper + 12) = *(int*)((byte*)ope + 12);
-        *(int*)((byte*)wrapper + 16) = *(int*)((byte*)ope + 16);
+        *(void**)((byte*)wrapper + 16) = *(void**)((byte*)ope + 16);
+        *(int*)((byte*)wrapper + 24) = *(int*)((byte*)ope + 24);
         return wrapper;
     }
 
     internal static unsafe uint GetCount(FVCL.bv* container)
     {
-        return (uint)*(int*)((byte*)container + 12);
+        return (uint)*(int*)((byte*)container + 16);
     }
 
     internal static unsafe uint GetLastIndex(FVCL.bv* container)
     {
-        uint count = (uint)*(int*)((byte*)container + 12);
+        uint count = (uint)*(int*)((byte*)container + 16);
         return count == 0u ? 0u : count - 1u;
     }
 
     internal static unsafe uint GetCapacity(FVCL.bv* container)
     {
-        return (uint)*(int*)((byte*)container + 16);
+        return (uint)*(int*)((byte*)container + 20);
     }
 
     internal static unsafe uint SetIncrease(FVCL.bv* container, uint uiIncrease)
     {
-        *(int*)((byte*)container + 24) = (int)uiIncrease;
+        *(int*)((byte*)container + 28) = (int)uiIncrease;
         return uiIncrease;
     }
 
     internal static unsafe uint GetIncrease(FVCL.bv* container)
     {
-        return (uint)*(int*)((byte*)container + 24);
-    }
-
-    /// <summary>
-    /// Reads six consecutive 32-bit fields starting at offset 4; the field at offset 0 is not used.
-    /// </summary>
-    internal static unsafe FVIL.ImageSize ToImageSize(FVCL.ImageSize* src)
-    {
-        byte* p = (byte*)src;
-        FVIL.ImageSize result = new FVIL.ImageSize(
-            *(int*)(p + 4),
-            *(int*)(p + 8),
-            (FVIL.ImageType)(*(int*)(p + 12)),
-            *(int*)(p + 16),
-            *(int*)(p + 20),
-            (FVIL.ImageInfo)(*(int*)(p + 24)));
-        return result;
+        return (uint)*(int*)((byte*)container + 28);
     }
 
     /// <summary>

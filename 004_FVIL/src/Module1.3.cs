@@ -15,7 +15,7 @@ internal partial class Module1
     {
         // Reads the native array body pointer stored 12 bytes into the owner; the offset must
         // match the native layout, or the pointer returned is garbage.
-        return *(FVCL.cr**)((byte*)owner + 12);
+        return *(FVCL.cr**)((byte*)owner + 16);
     }
 
     /// <summary>
@@ -24,26 +24,26 @@ internal partial class Module1
     /// </summary>
     internal static unsafe FVCL.cr* GetArrayBodyConst(FVCL.cp* owner)
     {
-        return *(FVCL.cr**)((byte*)owner + 12);
+        return *(FVCL.cr**)((byte*)owner + 16);
     }
 
     internal static unsafe FVCL.cr* GetIteratorBody(FVCL.cq* iterator)
     {
-        return *(FVCL.cr**)((byte*)iterator + 12);
+        return *(FVCL.cr**)((byte*)iterator + 16);
     }
 
     /// <summary>
-    /// The iterator keeps its body pointer at offset 12 and its current position at offset 16, so
+    /// The iterator keeps its body pointer at offset 16 and its current position at offset 20, so
     /// both readers depend on that layout.
     /// </summary>
     internal static unsafe uint GetIteratorPosition(FVCL.cq* iterator)
     {
-        return *(uint*)((byte*)iterator + 16);
+        return *(uint*)((byte*)iterator + 24);
     }
 
     internal static unsafe uint GetArrayCount(FVCL.cr* body)
     {
-        return *(uint*)((byte*)body + 12);
+        return *(uint*)((byte*)body + 16);
     }
 
     /// <summary>
@@ -52,18 +52,18 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint GetArrayLastIndex(FVCL.cr* body)
     {
-        uint count = *(uint*)((byte*)body + 12);
+        uint count = *(uint*)((byte*)body + 16);
         // Guards the unsigned subtraction: without it a count of 0 would wrap to 4294967295.
         return count == 0u ? 0u : count - 1u;
     }
 
     /// <summary>
-    /// Capacity sits at offset 16, after the count at 12; the increase value lives further on at
+    /// Capacity sits at offset 20, after the count at 16; the increase value lives further on at
     /// 24.
     /// </summary>
     internal static unsafe uint GetArrayCapacity(FVCL.cr* body)
     {
-        return *(uint*)((byte*)body + 16);
+        return *(uint*)((byte*)body + 20);
     }
 
     /// <summary>
@@ -72,13 +72,13 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint SetArrayIncrease(FVCL.cr* body, uint uiIncrease)
     {
-        *(uint*)((byte*)body + 24) = uiIncrease;
+        *(uint*)((byte*)body + 28) = uiIncrease;
         return uiIncrease;
     }
 
     internal static unsafe uint GetArrayIncrease(FVCL.cr* body)
     {
-        return *(uint*)((byte*)body + 24);
+        return *(uint*)((byte*)body + 28);
     }
     #endregion
 
@@ -285,7 +285,7 @@ internal partial class Module1
 
     #region ネイティブデータからの変換
     /// <summary>
-    /// Native points hold X and Y as doubles at offsets 16 and 24; every point converter below
+    /// Native points hold X and Y as doubles at offsets 24 and 28; every point converter below
     /// reads the same two slots.
     /// </summary>
     internal static unsafe CFviPoint FromNativeA(FVCL.Data.CFvPoint* src)
@@ -294,7 +294,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The native rectangle stores the start point at 32, the end point at 64, an embedded angle
+    /// The native rectangle stores the start point at 40, the end point at 64, an embedded angle
     /// object at 80 and the centre at 120; the angle is read through the native call because it is
     /// an object, not a plain double.
     /// </summary>
@@ -445,12 +445,12 @@ internal partial class Module1
     #region リスト
     internal static unsafe FVCL.my* GetListBody(FVCL.mw* owner)
     {
-        return *(FVCL.my**)((byte*)owner + 12);
+        return *(FVCL.my**)((byte*)owner + 16);
     }
 
     internal static unsafe FVCL.my* GetListBodyConst(FVCL.mw* owner)
     {
-        return *(FVCL.my**)((byte*)owner + 12);
+        return *(FVCL.my**)((byte*)owner + 16);
     }
 
     /// <summary>
@@ -485,68 +485,68 @@ internal partial class Module1
 
     internal static unsafe uint GetListCount(FVCL.my* body)
     {
-        return *(uint*)((byte*)body + 12);
+        return *(uint*)((byte*)body + 16);
     }
 
     internal static unsafe uint GetListLastIndex(FVCL.my* body)
     {
-        uint count = *(uint*)((byte*)body + 12);
+        uint count = *(uint*)((byte*)body + 16);
         return count == 0u ? 0u : count - 1u;
     }
 
     internal static unsafe uint GetListCapacity(FVCL.my* body)
     {
-        return *(uint*)((byte*)body + 16);
+        return *(uint*)((byte*)body + 20);
     }
 
     internal static unsafe uint SetListIncrease(FVCL.my* body, uint uiIncrease)
     {
-        *(uint*)((byte*)body + 24) = uiIncrease;
+        *(uint*)((byte*)body + 28) = uiIncrease;
         return uiIncrease;
     }
 
     internal static unsafe uint GetListIncrease(FVCL.my* body)
     {
-        return *(uint*)((byte*)body + 24);
+        return *(uint*)((byte*)body + 28);
     }
 
     internal static unsafe FVCL.my* GetListIteratorBody(FVCL.mx* iterator)
     {
-        return *(FVCL.my**)((byte*)iterator + 12);
+        return *(FVCL.my**)((byte*)iterator + 16);
     }
 
     internal static unsafe uint GetListIteratorPosition(FVCL.mx* iterator)
     {
-        return *(uint*)((byte*)iterator + 16);
+        return *(uint*)((byte*)iterator + 24);
     }
 
     /// <summary>
-    /// Fails without moving when the flag at offset 28 is zero, or when the position is already 0,
+    /// Fails without moving when the flag at offset 32 is zero, or when the position is already 0,
     /// so the unsigned position never wraps below zero.
     /// </summary>
     internal static unsafe bool MovePrevious(FVCL.na* cursor)
     {
-        if (*(int*)((byte*)cursor + 28) == 0)
+        if (*(void**)((byte*)cursor + 32) == null)
         {
             return false;
         }
-        uint position = *(uint*)((byte*)cursor + 12);
+        uint position = *(uint*)((byte*)cursor + 16);
         if (position == 0u)
         {
             return false;
         }
-        *(uint*)((byte*)cursor + 12) = position - 1u;
+        *(uint*)((byte*)cursor + 16) = position - 1u;
         return true;
     }
 
     /// <summary>
-    /// Copies only the body pointer and position fields, at offsets 12 and 16, so both iterators
+    /// Copies only the body pointer and position fields, at offsets 24 and 24, so both iterators
     /// then walk the same list body.
     /// </summary>
     internal static unsafe FVCL.mx* AssignListIterator(FVCL.mx* iterator, FVCL.mx* ope)
     {
-        *(int*)((byte*)iterator + 12) = *(int*)((byte*)ope + 12);
-        *(int*)((byte*)iterator + 16) = *(int*)((byte*)ope + 16);
+        *(void**)((byte*)iterator + 16) = *(void**)((byte*)ope + 16);
+        *(int*)((byte*)iterator + 24) = *(int*)((byte*)ope + 24);
         return iterator;
     }
     #endregion

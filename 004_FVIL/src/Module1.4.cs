@@ -193,7 +193,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Builds a point from the two doubles at offsets 16 and 24 of the native point, taken as x and
+	/// Builds a point from the two doubles at offsets 24 and 28 of the native point, taken as x and
 	/// y. exy and eyy hold the same layout and must change with it.
 	/// </summary>
 	internal unsafe static CFviPoint exn(CFvPoint* src)
@@ -477,7 +477,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The three doubles at offsets 16, 24 and 32 are passed to the line constructor in that order.
+	/// The three doubles at offsets 20, 28 and 40 are passed to the line constructor in that order.
 	/// </summary>
 	internal unsafe static CFviLine eyy(CFvLine* src)
 	{
@@ -637,51 +637,51 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Returns false when the word at offset 28 is zero or the count at offset 12 is already zero,
+	/// Returns false when the word at offset 32 is zero or the count at offset 16 is already zero,
 	/// so the count never wraps below zero; otherwise it takes one off that count and returns true.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ezv(gf* state)
 	{
-		if (*(int*)((byte*)state + 28) == 0)
+		if (*(void**)((byte*)state + 32) == null)
 		{
 			return false;
 		}
 		// Read as unsigned so the zero test matches the unsigned count; the decrement writes the
 		// value back as int.
-		uint num = (uint)(*(int*)((byte*)state + 12));
+		uint num = (uint)(*(int*)((byte*)state + 16));
 		if (num == 0)
 		{
 			return false;
 		}
-		*(int*)((byte*)state + 12) = (int)num - 1;
+		*(int*)((byte*)state + 16) = (int)num - 1;
 		return true;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool ezx(gf* state)
 	{
-		if (*(int*)((byte*)state + 28) != 0)
+		if (*(void**)((byte*)state + 32) != null)
 		{
 			fal(state);
 		}
-		// A count of zero at offset 20 skips the request, leaves offset 28 as fal left it, and
+		// A count of zero at offset 24 skips the request, leaves offset 32 as fal left it, and
 		// still reports success.
-		uint num = (uint)(*(int*)((byte*)state + 20));
+		uint num = (uint)(*(int*)((byte*)state + 24));
 		if (num != 0)
 		{
 			// Asks for num elements of 4 bytes each, e.g. a count of 10 requests room for 40
 			// bytes.
 			void* buffer = hcz(num, 4u);
-			*(int*)((byte*)state + 28) = (int)buffer;
-			// On a failed request the null pointer is already stored and offset 16 keeps its old
+			*(void**)((byte*)state + 32) = buffer;
+			// On a failed request the null pointer is already stored and offset 20 keeps its old
 			// value.
 			if (buffer == null)
 			{
 				return false;
 			}
 		}
-		*(int*)((byte*)state + 16) = *(int*)((byte*)state + 20);
+		*(int*)((byte*)state + 20) = *(int*)((byte*)state + 24);
 		return true;
 	}
 

@@ -28,7 +28,7 @@ internal partial class Module1
         {
             return false;
         }
-        *(int*)val = (int)a;
+        *val = a;
         return true;
     }
     internal static unsafe du* faf(du* a, du* ope)
@@ -39,18 +39,18 @@ internal partial class Module1
     internal static unsafe void fal(gf* a)
     {
         // Offset 28 holds the palette pointer, 12 the entry count and 16 a second count; the byte
-        // at 32 marks the buffer as attached, meaning it is not owned here.
-        uint num = (uint)(*(int*)((long)a + 28L));
+        // at 40 marks the buffer as attached, meaning it is not owned here.
+        void* num = *(void**)((long)a + 32L);
         // The buffer is freed only when it is owned (attach flag clear) and non-null; an attached
         // buffer belongs to the caller and must not be released here.
-        if (num != 0U && *(byte*)((long)a + 32L) == 0)
+        if (num != null && *(byte*)((long)a + 40L) == 0)
         {
             hed((void*)num);
         }
-        *(int*)((long)a + 28L) = 0;
-        *(int*)((long)a + 12L) = 0;
+        *(void**)((long)a + 32L) = null;
         *(int*)((long)a + 16L) = 0;
-        *(sbyte*)((long)a + 32L) = 0;
+        *(int*)((long)a + 20L) = 0;
+        *(sbyte*)((long)a + 40L) = 0;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool fam(gf* a, tagRGBQUAD* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
@@ -72,7 +72,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool fap(gf* a)
     {
-        return *(byte*)((long)a + 32L) != 0;
+        return *(byte*)((long)a + 40L) != 0;
     }
     internal static unsafe void fap(gf* a, [MarshalAs(UnmanagedType.U1)] bool value)
     {
@@ -80,29 +80,29 @@ internal partial class Module1
     }
     internal static unsafe dz* fbd(dv* a)
     {
-        return *(dz**)((long)a + 12L);
+        return *(dz**)((long)a + 16L);
     }
     internal static unsafe dz* kps(dv* a)
     {
-        return *(dz**)((long)a + 12L);
+        return *(dz**)((long)a + 16L);
     }
     internal static unsafe dz* fbl(dw* a)
     {
-        return *(dz**)((long)a + 12L);
+        return *(dz**)((long)a + 16L);
     }
     internal static unsafe uint fbm(dw* a)
     {
-        return (uint)(*(int*)((long)a + 16L));
+        return (uint)(*(int*)((long)a + 24L));
     }
     internal static unsafe uint fbs(dz* a)
     {
-        return (uint)(*(int*)((long)a + 12L));
+        return (uint)(*(int*)((long)a + 16L));
     }
     internal static unsafe uint fbt(dz* a)
     {
         // Returns the count minus one, clamped at zero, so an empty count of 0 gives 0 rather than
         // wrapping to uint.MaxValue.
-        uint num = (uint)(*(int*)((long)a + 12L));
+        uint num = (uint)(*(int*)((long)a + 16L));
         int result;
         if (num == 0U)
         {
@@ -116,16 +116,16 @@ internal partial class Module1
     }
     internal static unsafe uint fbu(dz* a)
     {
-        return (uint)(*(int*)((long)a + 16L));
+        return (uint)(*(int*)((long)a + 20L));
     }
     internal static unsafe uint fbv(dz* a, uint uiIncrease)
     {
-        *(int*)((long)a + 24L) = unchecked((int)uiIncrease);
+        *(int*)((long)a + 28L) = unchecked((int)uiIncrease);
         return uiIncrease;
     }
     internal static unsafe uint fbw(dz* a)
     {
-        return (uint)(*(int*)((long)a + 24L));
+        return (uint)(*(int*)((long)a + 28L));
     }
     internal static GConvShape fbz(XmlReader reader, string name)
     {
@@ -133,7 +133,7 @@ internal partial class Module1
     }
     internal static unsafe CFviPoint fca(CFvPoint* src)
     {
-        // The point's X and Y are read as doubles at offsets 16 and 24 of the native point.
+        // The point's X and Y are read as doubles at offsets 24 and 28 of the native point.
         CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
         return result;
     }
@@ -220,7 +220,7 @@ internal partial class Module1
         return (ObjectColor)info.GetValue(name, typeof(ObjectColor));
     }
     /// <summary>
-    /// Centre X, Y and radius are read from consecutive doubles starting at offset 32.
+    /// Centre X, Y and radius are read from consecutive doubles starting at offset 40.
     /// </summary>
     internal static unsafe CFviCircle fco(CFvCircle* src)
     {
@@ -343,8 +343,8 @@ internal partial class Module1
     }
     internal static unsafe nq* fdt(nq* a, nq* ope)
     {
-        *(int*)((long)a + 12L) = *(int*)((long)ope + 12L);
-        *(int*)((long)a + 16L) = *(int*)((long)ope + 16L);
+        *(void**)((long)a + 16L) = *(void**)((long)ope + 16L);
+        *(int*)((long)a + 24L) = *(int*)((long)ope + 24L);
         return a;
     }
     internal static F_DEDGE fdu(XmlReader reader)

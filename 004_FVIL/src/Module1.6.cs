@@ -183,7 +183,7 @@ internal unsafe partial class Module1
 
     internal static CFviPoint ffn(FVCL.Data.CFvPoint* src)
     {
-        // The two coordinates are read as doubles at byte offsets 16 and 24 of the native point,
+        // The two coordinates are read as doubles at byte offsets 24 and 28 of the native point,
         // so this depends on that exact native layout.
         CFviPoint ret = new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
         return ret;
@@ -203,7 +203,7 @@ internal unsafe partial class Module1
 
     internal static CFviLine ffq(FVCL.Data.CFvLine* src)
     {
-        // The three line values are read as doubles at offsets 16, 24 and 32, in the order the
+        // The three line values are read as doubles at offsets 20, 28 and 40, in the order the
         // constructor takes them.
         CFviLine ret = new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
         return ret;
@@ -212,7 +212,7 @@ internal unsafe partial class Module1
     internal static CFviLineSegment ffq(FVCL.Data.CFvLineSegment* src)
     {
         CFviLineSegment ret = default(CFviLineSegment);
-        // Start and end points lie at offsets 32/40 and 64/72 of the native segment; the bytes
+        // Start and end points lie at offsets 40/40 and 64/72 of the native segment; the bytes
         // between them are not read.
         ret.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
         ret.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
@@ -318,7 +318,7 @@ internal unsafe partial class Module1
     internal static CFviCircle fgk(FVCL.Data.CFvCircle* src)
     {
         CFviCircle ret = default(CFviCircle);
-        // Center and radius are doubles at offsets 32, 40 and 48 of the native circle.
+        // Center and radius are doubles at offsets 40, 40 and 48 of the native circle.
         ret.X = *(double*)((byte*)src + 32);
         ret.Y = *(double*)((byte*)src + 40);
         ret.Radius = *(double*)((byte*)src + 48);
@@ -425,13 +425,13 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool fha(FVCL.nz* buffer)
     {
-        // A nonzero word at offset 28 means a block is already held; it is released first so
+        // A nonzero word at offset 32 means a block is already held; it is released first so
         // reallocating never leaks the old block.
-        if (*(int*)((byte*)buffer + 28) != 0)
+        if (*(void**)((byte*)buffer + 32) != null)
             fhb(buffer);
-        // The word at offset 20 is the requested count; when it is zero no block is allocated and
-        // offset 28 stays zero from the release above.
-        uint count = (uint)*(int*)((byte*)buffer + 20);
+        // The word at offset 24 is the requested count; when it is zero no block is allocated and
+        // offset 32 stays zero from the release above.
+        uint count = (uint)*(int*)((byte*)buffer + 24);
         if (count != 0u)
         {
             // Byte size for count eight-byte slots: a count up to 536870911 is shifted left by 3
@@ -440,42 +440,42 @@ internal unsafe partial class Module1
             // wrapped-around small size.
             uint bytes = (count <= 536870911u) ? count << 3 : uint.MaxValue;
             void* data = hbs(bytes);
-            *(int*)((byte*)buffer + 28) = (int)data;
+            *(void**)((byte*)buffer + 32) = data;
             if (data == null)
                 return false;
         }
-        *(int*)((byte*)buffer + 16) = *(int*)((byte*)buffer + 20);
-        // Only after a successful allocation, or a zero count, is offset 16 set equal to the count
-        // at offset 20.
+        *(int*)((byte*)buffer + 20) = *(int*)((byte*)buffer + 24);
+        // Only after a successful allocation, or a zero count, is offset 20 set equal to the count
+        // at offset 24.
         return true;
     }
 
     internal static void fhb(FVCL.nz* buffer)
     {
-        // The pointer at offset 28 is freed only when nonzero, so calling this on a buffer that
+        // The pointer at offset 32 is freed only when nonzero, so calling this on a buffer that
         // holds nothing just clears the two counters.
-        uint data = (uint)*(int*)((byte*)buffer + 28);
-        if (data != 0u)
+        void* data = *(void**)((byte*)buffer + 32);
+        if (data != null)
         {
             hed((void*)data);
-            *(int*)((byte*)buffer + 28) = 0;
+            *(void**)((byte*)buffer + 32) = null;
         }
-        *(int*)((byte*)buffer + 12) = 0;
         *(int*)((byte*)buffer + 16) = 0;
+        *(int*)((byte*)buffer + 20) = 0;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool fhf(FVCL.nz* buffer)
     {
-        // Fails when no block is held at offset 28, and also when the count at offset 12 is
+        // Fails when no block is held at offset 32, and also when the count at offset 16 is
         // already zero, so that counter never goes below zero.
-        if (*(int*)((byte*)buffer + 28) == 0)
+        if (*(void**)((byte*)buffer + 32) == null)
             return false;
-        // On success the count at offset 12 drops by exactly one.
-        uint used = (uint)*(int*)((byte*)buffer + 12);
+        // On success the count at offset 16 drops by exactly one.
+        uint used = (uint)*(int*)((byte*)buffer + 16);
         if (used == 0u)
             return false;
-        *(int*)((byte*)buffer + 12) = (int)used - 1;
+        *(int*)((byte*)buffer + 16) = (int)used - 1;
         return true;
     }
 

@@ -8,13 +8,13 @@ internal partial class Module1
 {
 	
 	/// <summary>
-	/// Copies only the two ints at offsets 12 and 16. Every other byte of self stays as it was, and
+	/// Copies only the array pointer and the index at offsets 24 and 24. Every other byte of self stays as it was, and
 	/// self is returned so assignments can chain.
 	/// </summary>
 	internal static unsafe FVCL.od* fii(FVCL.od* self, FVCL.od* ope)
 	{
-		*(int*)((void*)((byte*)self + 12)) = *(int*)((void*)((byte*)ope + 12));
-		*(int*)((void*)((byte*)self + 16)) = *(int*)((void*)((byte*)ope + 16));
+		*(void**)((void*)((byte*)self + 16)) = *(void**)((void*)((byte*)ope + 16));
+		*(int*)((void*)((byte*)self + 24)) = *(int*)((void*)((byte*)ope + 24));
 		return self;
 		
 	}
@@ -24,8 +24,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVCL.og* fij(FVCL.og* self, FVCL.og* ope)
 	{
-		*(int*)((void*)((byte*)self + 12)) = *(int*)((void*)((byte*)ope + 12));
-		*(int*)((void*)((byte*)self + 16)) = *(int*)((void*)((byte*)ope + 16));
+		*(void**)((void*)((byte*)self + 16)) = *(void**)((void*)((byte*)ope + 16));
+		*(int*)((void*)((byte*)self + 24)) = *(int*)((void*)((byte*)ope + 24));
 		return self;
 		
 	}
@@ -35,8 +35,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVCL.oj* fik(FVCL.oj* self, FVCL.oj* ope)
 	{
-		*(int*)((void*)((byte*)self + 12)) = *(int*)((void*)((byte*)ope + 12));
-		*(int*)((void*)((byte*)self + 16)) = *(int*)((void*)((byte*)ope + 16));
+		*(void**)((void*)((byte*)self + 16)) = *(void**)((void*)((byte*)ope + 16));
+		*(int*)((void*)((byte*)self + 24)) = *(int*)((void*)((byte*)ope + 24));
 		return self;
 		
 	}
@@ -113,7 +113,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Reads the centre at byte offsets 32 and 40 and the radius at 48. These offsets must match
+	/// Reads the centre at byte offsets 40 and 40 and the radius at 48. These offsets must match
 	/// the native circle layout exactly, because nothing checks them.
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviCircle fiq(FVCL.Data.CFvCircle* src)
@@ -128,7 +128,7 @@ internal partial class Module1
 	}
 	
 	/// <summary>
-	/// Reads the centre at 32 and 40 and the two axes at 48 and 56. The angle at offset 64 is
+	/// Reads the centre at 40 and 40 and the two axes at 48 and 56. The angle at offset 64 is
 	/// turned into radians by the native call, not read as a raw double.
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviEllipse fis(FVCL.Data.CFvEllipse* src)
@@ -156,7 +156,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The three doubles at offsets 16, 24 and 32 go to the constructor in that order.
+	/// The three doubles at offsets 20, 28 and 40 go to the constructor in that order.
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviLine fiv(FVCL.Data.CFvLine* src)
 	{
@@ -170,7 +170,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The start point is read from offsets 32 and 40 and the end point from 64 and 72. The bytes
+	/// The start point is read from offsets 40 and 40 and the end point from 64 and 72. The bytes
 	/// between them are skipped.
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviLineSegment fiy(FVCL.Data.CFvLineSegment* src)
@@ -188,7 +188,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The point's X and Y are read as doubles at offsets 16 and 24. Several helpers below repeat
+	/// The point's X and Y are read as doubles at offsets 24 and 28. Several helpers below repeat
 	/// this same read.
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviPoint fja(FVCL.Data.CFvPoint* src)
@@ -214,7 +214,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The start point is at 32 and 40, the end point at 64 and 72, the angle at 80 (converted to
+	/// The start point is at 40 and 40, the end point at 64 and 72, the angle at 80 (converted to
 	/// radians natively) and the centre at 120 and 128.
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviRectangle fjf(FVCL.Data.CFvRectangle* src)
@@ -391,15 +391,15 @@ internal partial class Module1
 	{
 		// A buffer left from an earlier call is released first, so a resize never leaks the old
 		// block.
-		if (*(int*)((byte*)self + 28L/(sizeof(byte))) != 0)
+		if (*(void**)((byte*)self + 32L/(sizeof(byte))) != null)
 		{
 			fkq(self);
 		}
 		void* ptr;
-		// The element count is read from offset 20 and each element takes 4 bytes, so the byte
+		// The element count is read from offset 24 and each element takes 4 bytes, so the byte
 		// size is count * 4, e.g. 5 elements ask for 20 bytes.
-		System.UInt32 num = (uint)(*(int*)((byte*)self + 20L/(sizeof(byte))));
-		// With a zero count nothing is allocated and the slot at 28 stays zero, yet the call still
+		System.UInt32 num = (uint)(*(int*)((byte*)self + 24L/(sizeof(byte))));
+		// With a zero count nothing is allocated and the slot at 32 stays zero, yet the call still
 		// reports success.
 		if (num != 0u)
 		{
@@ -417,15 +417,15 @@ internal partial class Module1
 				num3 = 4294967295u;
 			}
 			ptr = hbs(num3);
-			*(int*)((byte*)self + 28L/(sizeof(byte))) = (int)ptr;
-			// On a failed allocation the slot at 28 already holds null and the count at 16 is left
+			*(void**)((byte*)self + 32L/(sizeof(byte))) = ptr;
+			// On a failed allocation the slot at 32 already holds null and the count at 20 is left
 			// at the zero set by the release step.
 			if (ptr == null)
 			{
 				return false;
 			}
 		}
-		*(int*)((byte*)self + 16L/(sizeof(byte))) = *(int*)((byte*)self + 20L/(sizeof(byte)));
+		*(int*)((byte*)self + 20L/(sizeof(byte))) = *(int*)((byte*)self + 24L/(sizeof(byte)));
 		return true;
 	}
 
@@ -435,33 +435,33 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void fkq(FVCL.om* self)
 	{
-		System.UInt32 num = (uint)(*(int*)((byte*)self + 28L/(sizeof(byte))));
-		if (num != 0u)
+		void* num = *(void**)((byte*)self + 32L/(sizeof(byte)));
+		if (num != null)
 		{
 			hed((void*)num);
-			*(int*)((byte*)self + 28L/(sizeof(byte))) = 0;
+			*(void**)((byte*)self + 32L/(sizeof(byte))) = null;
 		}
-		*(int*)((byte*)self + 12L/(sizeof(byte))) = 0;
 		*(int*)((byte*)self + 16L/(sizeof(byte))) = 0;
+		*(int*)((byte*)self + 20L/(sizeof(byte))) = 0;
 	}
 	
 	/// <summary>
-	/// Steps the counter at offset 12 down by one. It returns false without changing anything when
+	/// Steps the counter at offset 16 down by one. It returns false without changing anything when
 	/// there is no buffer or the counter is already zero, so the counter never wraps below zero.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool fku(FVCL.om* self)
 	{
-		if (*(int*)((byte*)self + 28L/(sizeof(byte))) == 0)
+		if (*(void**)((byte*)self + 32L/(sizeof(byte))) == null)
 		{
 			return false;
 		}
-		System.UInt32 num = (uint)(*(int*)((byte*)self + 12L/(sizeof(byte))));
+		System.UInt32 num = (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
 		if (num == 0u)
 		{
 			return false;
 		}
-		*(int*)((byte*)self + 12L/(sizeof(byte))) = (int)(num - 1U);
+		*(int*)((byte*)self + 16L/(sizeof(byte))) = (int)(num - 1U);
 		return true;
 	}
 
@@ -489,51 +489,42 @@ internal partial class Module1
 		{
 			return false;
 		}
-		*(int*)val = (int)self;
+		*val = self;
 		return true;
 	}
 
-	/// <summary>
-	/// Assignment goes through the dr copy with both pointers reinterpreted as dr, so dq must share
-	/// dr's layout at the copied fields.
-	/// </summary>
-	internal static unsafe FVCL.dq* flf(FVCL.dq* self, FVCL.dq* ope)
-	{
-		fmb((FVCL.dr*)self, (FVCL.dr*)ope);
-		return self;
-	}
 
 	/// <summary>
-	/// The int at offset 12 is read back as a pointer, so it only holds pointers that fit in 32
+	/// The int at offset 16 is read back as a pointer, so it only holds pointers that fit in 32
 	/// bits.
 	/// </summary>
 	internal static unsafe FVCL.dt* flq(FVCL.dr* self)
 	{
-		return (FVCL.dt*)(*(int*)((byte*)self + 12L/(sizeof(byte))));
+		return (FVCL.dt*)(*(void**)((byte*)self + 16L/(sizeof(byte))));
 	}
 
 	internal static unsafe FVCL.dt* kpz(FVCL.dr* self)
 	{
-		return (FVCL.dt*)(*(int*)((byte*)self + 12L/(sizeof(byte))));
+		return (FVCL.dt*)(*(void**)((byte*)self + 16L/(sizeof(byte))));
 	}
 
 	internal static unsafe FVCL.dt* flx(FVCL.ds* self)
 	{
-		return (FVCL.dt*)(*(int*)((byte*)self + 12L/(sizeof(byte))));
+		return (FVCL.dt*)(*(void**)((byte*)self + 16L/(sizeof(byte))));
 	}
 
 	internal static unsafe uint fly(FVCL.ds* self)
 	{
-		return (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
+		return (uint)(*(int*)((byte*)self + 24L/(sizeof(byte))));
 	}
 	
 	/// <summary>
-	/// Returns the counter at offset 12 minus one, with zero kept at zero instead of wrapping: 3
+	/// Returns the counter at offset 16 minus one, with zero kept at zero instead of wrapping: 3
 	/// gives 2, 1 gives 0, 0 gives 0.
 	/// </summary>
 	internal static unsafe uint fme(FVCL.dt* self)
 	{
-		uint num = (uint)(*(int*)((byte*)self + 12L/(sizeof(byte))));
+		uint num = (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
 		int result;
 		if (num == 0u)
 		{
@@ -547,23 +538,23 @@ internal partial class Module1
 	}
 	internal static unsafe uint fmf(FVCL.dt* self)
 	{
-		return (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
+		return (uint)(*(int*)((byte*)self + 20L/(sizeof(byte))));
 	}
 	/// <summary>
-	/// Stores the value at offset 24 and hands it back unchanged, so the caller can chain it.
+	/// Stores the value at offset 28 and hands it back unchanged, so the caller can chain it.
 	/// </summary>
 	internal static unsafe uint fmg(FVCL.dt* self, uint uiIncrease)
 	{
-		*(int*)((byte*)self + 24L/(sizeof(byte))) = (int)uiIncrease;
+		*(int*)((byte*)self + 28L/(sizeof(byte))) = (int)uiIncrease;
 		return uiIncrease;
 	}
 	internal static unsafe uint fmh(FVCL.dt* self)
 	{
-		return (uint)(*(int*)((byte*)self + 24L/(sizeof(byte))));
+		return (uint)(*(int*)((byte*)self + 28L/(sizeof(byte))));
 	}
 	internal static unsafe uint fmk(FVCL.dt* self)
 	{
-		return (uint)(*(int*)((byte*)self + 12L/(sizeof(byte))));
+		return (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
 	}
 
 	internal static FVIL.Barcode.CFviBarcodeData[] fmm(System.Runtime.Serialization.SerializationInfo info, string name)
@@ -647,7 +638,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same layout as fjf: the start point is at 32 and 40, the end point at 64 and 72, the angle
+	/// Same layout as fjf: the start point is at 40 and 40, the end point at 64 and 72, the angle
 	/// at 80 and the centre at 120 and 128.
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviRectangle fms(FVCL.Data.CFvRectangle* src)
