@@ -54,16 +54,6 @@ internal unsafe partial class Module1
 		RETURN = true;
 		return RETURN;
 	}
-	/// <summary>
-	/// Assignment delegates to the base record copy and returns self, so calls can be chained.
-	/// </summary>
-	internal static FVCL.kg* efb(FVCL.kg* self, FVCL.kg* ope)
-	{
-		FVCL.kg* RETURN = default;
-		eko((FVCL.eh*)(self), (FVCL.eh*)(ope));
-		RETURN = self;
-		return RETURN;
-	}
 	internal static int efm(FVCL.kh* self)
 	{
 		int RETURN;
@@ -84,13 +74,6 @@ internal unsafe partial class Module1
 		}
 		*val = self;
 		RETURN = true;
-		return RETURN;
-	}
-	internal static FVCL.kh* efo(FVCL.kh* self, FVCL.kh* ope)
-	{
-		FVCL.kh* RETURN = default;
-		egj((FVCL.ki*)(self), (FVCL.ki*)(ope));
-		RETURN = self;
 		return RETURN;
 	}
 	internal static FVCL.kk* efz(FVCL.ki* self)
@@ -590,13 +573,6 @@ internal unsafe partial class Module1
 		RETURN = true;
 		return RETURN;
 	}
-	internal static FVCL.fv* ekt(FVCL.fv* self, FVCL.fv* ope)
-	{
-		FVCL.fv* RETURN = default;
-		emd((FVCL.fw*)(self), (FVCL.fw*)(ope));
-		RETURN = self;
-		return RETURN;
-	}
 	/// <summary>
 	/// Same ownership rule as egz: attached buffers are never freed here.
 	/// </summary>
@@ -1005,13 +981,6 @@ internal unsafe partial class Module1
 		RETURN = true;
 		return RETURN;
 	}
-	internal static FVCL.lw* eom(FVCL.lw* self, FVCL.lw* ope)
-	{
-		FVCL.lw* RETURN = default;
-		eoh((FVCL.jp*)(self), (FVCL.jp*)(ope));
-		RETURN = self;
-		return RETURN;
-	}
 	internal static uint eot(FVCL.jr* self)
 	{
 		uint RETURN = default;
@@ -1168,13 +1137,6 @@ internal unsafe partial class Module1
 		}
 		*val = self;
 		RETURN = true;
-		return RETURN;
-	}
-	internal static FVCL.fu* eql(FVCL.fu* self, FVCL.fu* ope)
-	{
-		FVCL.fu* RETURN = default;
-		erv((FVCL.cp*)(self), (FVCL.cp*)(ope));
-		RETURN = self;
 		return RETURN;
 	}
 	internal static void eqr(FVCL.gk* self)

@@ -475,13 +475,6 @@ internal partial class Module1
         return true;
     }
 
-    internal static unsafe FVCL.mz* AssignList(FVCL.mz* list, FVCL.mz* ope)
-    {
-        // The list is reinterpreted as its owner type so the shared assignment routine can copy
-        // it; the destination pointer is returned to allow chaining.
-        evf((FVCL.mw*)list, (FVCL.mw*)ope);
-        return list;
-    }
 
     internal static unsafe uint GetListCount(FVCL.my* body)
     {

@@ -31,11 +31,6 @@ internal partial class Module1
         *val = a;
         return true;
     }
-    internal static unsafe du* faf(du* a, du* ope)
-    {
-        fbp((dv*)a, (dv*)ope);
-        return a;
-    }
     internal static unsafe void fal(gf* a)
     {
         // Offset 28 holds the palette pointer, 12 the entry count and 16 a second count; the byte

@@ -341,7 +341,7 @@ internal unsafe partial class Module1
     {
         // A negative size is rejected; a smaller size drops the tail, a larger size appends value
         // repeatedly, so every new slot holds the same reference.
-        if (size  < 0) throw new CFviException(FviResult.INVALIDARGUMENT, "FVIL::_list_tool<class FVIL::Morphology::CFviStructureElement ^>::resize");
+        if (size  < 0) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::_list_tool<class FVIL::Morphology::CFviStructureElement ^>::resize");
         int diff  = target.Count;
         if (size  < diff) target.RemoveRange(size, diff - size);
         else if (size  > diff)
@@ -496,13 +496,6 @@ internal unsafe partial class Module1
         return true;
     }
 
-    internal static FVCL.co* fho(FVCL.co* obj, FVCL.co* ope)
-    {
-        // The copy runs on the same two pointers viewed as another type, and obj is returned so
-        // calls can be chained like an assignment operator.
-        erv((FVCL.cp*)obj, (FVCL.cp*)ope);
-        return obj;
-    }
 
     internal static FVIL.Measure.CFviHistogramResult fhq(SerializationInfo info, string name, FVIL.Measure.CFviHistogramResult src)
     { return (FVIL.Measure.CFviHistogramResult)info.GetValue(name, typeof(FVIL.Measure.CFviHistogramResult)); }

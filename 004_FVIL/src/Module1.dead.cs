@@ -84,4 +84,772 @@ internal unsafe partial class Module1
         fmb(((FVCL.dr*)(a)), ((FVCL.dr*)(ope)));
         return a;
     }
+	// (from Module1.2.cs)
+	/// <summary>
+	/// Assignment delegates to the base record copy and returns self, so calls can be chained.
+	/// </summary>
+	internal static FVCL.kg* efb(FVCL.kg* self, FVCL.kg* ope)
+	{
+		FVCL.kg* RETURN = default;
+		eko((FVCL.eh*)(self), (FVCL.eh*)(ope));
+		RETURN = self;
+		return RETURN;
+	}
+	internal static FVCL.kh* efo(FVCL.kh* self, FVCL.kh* ope)
+	{
+		FVCL.kh* RETURN = default;
+		egj((FVCL.ki*)(self), (FVCL.ki*)(ope));
+		RETURN = self;
+		return RETURN;
+	}
+	internal static FVCL.fv* ekt(FVCL.fv* self, FVCL.fv* ope)
+	{
+		FVCL.fv* RETURN = default;
+		emd((FVCL.fw*)(self), (FVCL.fw*)(ope));
+		RETURN = self;
+		return RETURN;
+	}
+	internal static FVCL.lw* eom(FVCL.lw* self, FVCL.lw* ope)
+	{
+		FVCL.lw* RETURN = default;
+		eoh((FVCL.jp*)(self), (FVCL.jp*)(ope));
+		RETURN = self;
+		return RETURN;
+	}
+	internal static FVCL.fu* eql(FVCL.fu* self, FVCL.fu* ope)
+	{
+		FVCL.fu* RETURN = default;
+		erv((FVCL.cp*)(self), (FVCL.cp*)(ope));
+		RETURN = self;
+		return RETURN;
+	}
+	// (from Module1.6.cs)
+    internal static FVCL.co* fho(FVCL.co* obj, FVCL.co* ope)
+    {
+        // The copy runs on the same two pointers viewed as another type, and obj is returned so
+        // calls can be chained like an assignment operator.
+        erv((FVCL.cp*)obj, (FVCL.cp*)ope);
+        return obj;
+    }
+	// (from Module1.3.cs)
+    internal static unsafe FVCL.mz* AssignList(FVCL.mz* list, FVCL.mz* ope)
+    {
+        // The list is reinterpreted as its owner type so the shared assignment routine can copy
+        // it; the destination pointer is returned to allow chaining.
+        evf((FVCL.mw*)list, (FVCL.mw*)ope);
+        return list;
+    }
+	// (from Module1.5.cs)
+    internal static unsafe du* faf(du* a, du* ope)
+    {
+        fbp((dv*)a, (dv*)ope);
+        return a;
+    }
+	// (from Module1.11.cs)
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmm(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<F_SEARCH_RESULT>)
+		{
+			IEnumerable<F_SEARCH_RESULT> enumerable = (IEnumerable<F_SEARCH_RESULT>)src;
+			int num = 0;
+			IEnumerator<F_SEARCH_RESULT> enumerator = null;
+			try
+			{
+				// The enumerator is disposed in finally, so it is released even if gmf or the dst
+				// indexer throws partway through; elements written before the throw remain in dst.
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					F_SEARCH_RESULT current = enumerator.Current;
+					dst[num] = gmf(current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmn(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<F_GS_RESULT>)
+		{
+			IEnumerable<F_GS_RESULT> enumerable = (IEnumerable<F_GS_RESULT>)src;
+			int num = 0;
+			IEnumerator<F_GS_RESULT> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					F_GS_RESULT current = enumerator.Current;
+					dst[num] = gmf(current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmo(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<Point>)
+		{
+			IEnumerable<Point> enumerable = (IEnumerable<Point>)src;
+			int num = 0;
+			IEnumerator<Point> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					Point current = enumerator.Current;
+					dst[num] = gmf(current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmp(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<PointF>)
+		{
+			IEnumerable<PointF> enumerable = (IEnumerable<PointF>)src;
+			int num = 0;
+			IEnumerator<PointF> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					PointF current = enumerator.Current;
+					dst[num] = gmf(current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmq(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<CFviPoint>)
+		{
+			IEnumerable<CFviPoint> enumerable = (IEnumerable<CFviPoint>)src;
+			int num = 0;
+			IEnumerator<CFviPoint> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					CFviPoint current = enumerator.Current;
+					dst[num] = gmf(current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmr(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<CFviBarcodeData>)
+		{
+			IEnumerable<CFviBarcodeData> enumerable = (IEnumerable<CFviBarcodeData>)src;
+			int num = 0;
+			IEnumerator<CFviBarcodeData> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					dst[num] = gmf(enumerator.Current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gms(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<CFviEdgeData>)
+		{
+			IEnumerable<CFviEdgeData> enumerable = (IEnumerable<CFviEdgeData>)src;
+			int num = 0;
+			IEnumerator<CFviEdgeData> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					dst[num] = gmf(enumerator.Current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmt(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<CFviBlobData>)
+		{
+			IEnumerable<CFviBlobData> enumerable = (IEnumerable<CFviBlobData>)src;
+			int num = 0;
+			IEnumerator<CFviBlobData> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					dst[num] = gmf(enumerator.Current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmu(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<CFviQRData>)
+		{
+			IEnumerable<CFviQRData> enumerable = (IEnumerable<CFviQRData>)src;
+			int num = 0;
+			IEnumerator<CFviQRData> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					dst[num] = gmf(enumerator.Current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmv(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<CFviDMData>)
+		{
+			IEnumerable<CFviDMData> enumerable = (IEnumerable<CFviDMData>)src;
+			int num = 0;
+			IEnumerator<CFviDMData> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					dst[num] = gmf(enumerator.Current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmw(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<CFviFPMData>)
+		{
+			IEnumerable<CFviFPMData> enumerable = (IEnumerable<CFviFPMData>)src;
+			int num = 0;
+			IEnumerator<CFviFPMData> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					dst[num] = gmf(enumerator.Current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmx(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<CFviFPM2Data>)
+		{
+			IEnumerable<CFviFPM2Data> enumerable = (IEnumerable<CFviFPM2Data>)src;
+			int num = 0;
+			IEnumerator<CFviFPM2Data> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					dst[num] = gmf(enumerator.Current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmy(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<CFviGSearchData>)
+		{
+			IEnumerable<CFviGSearchData> enumerable = (IEnumerable<CFviGSearchData>)src;
+			int num = 0;
+			IEnumerator<CFviGSearchData> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					dst[num] = gmf(enumerator.Current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool gmz(object src, PNT_T_ARRAY dst)
+	{
+		int result;
+		if (src is IEnumerable<CFviGS2Data>)
+		{
+			IEnumerable<CFviGS2Data> enumerable = (IEnumerable<CFviGS2Data>)src;
+			int num = 0;
+			IEnumerator<CFviGS2Data> enumerator = null;
+			try
+			{
+				enumerator = enumerable.GetEnumerator();
+				while (enumerator.MoveNext())
+				{
+					dst[num] = gmf(enumerator.Current);
+					num++;
+				}
+			}
+			finally
+			{
+				if (enumerator != null)
+				{
+					enumerator.Dispose();
+				}
+			}
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return (byte)result != 0;
+	}
+	internal unsafe static ma* gne(ma* a, ma* ope)
+	{
+		// Delegates to goh on the same pointers reinterpreted as of*, then returns a so the call
+		// can be chained like an assignment operator.
+		goh((of*)a, (of*)ope);
+		return a;
+	}
+	// (from module1.8.cs)
+internal static unsafe FVCL . lz* AssignEdgeArray ( FVCL . lz* a , FVCL . lz* ope ) { ftj ( ( FVCL . np *) a , ( FVCL . np *) ope );
+return a ; }
+	// (from FVIL/Module1.cs)
+  /// <summary>
+  /// Copies each CFviPoint into dst in enumeration order, starting at index 0, converting through
+  /// frv. Returns false without touching dst when src is not a sequence of CFviPoint, so callers
+  /// can try several copiers in turn until one accepts the source. dst must already hold at least
+  /// as many slots as src yields, because nothing here grows or checks its length.
+  /// </summary>
+  internal static bool fut(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<CFviPoint>) {
+      System.Collections.Generic.IEnumerable<CFviPoint> srcv = (System.Collections.Generic.IEnumerable<CFviPoint>)src;
+      int dstp = 0;
+      {
+        // The enumerator is disposed in finally so it is released even when frv or the dst indexer
+        // throws partway through; items written before the failure stay in dst.
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            CFviPoint ope = it.Current;
+            {
+              // The index is taken before the counter is incremented, so the first item lands at 0
+              // and dstp ends equal to the number of items written.
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      // An empty source still returns true, having written nothing.
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Same contract as fut, for System.Drawing.Point sources: false on a type mismatch, otherwise
+  /// writes from index 0 and needs dst sized in advance.
+  /// </summary>
+  internal static bool fuu(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<System.Drawing.Point>) {
+      System.Collections.Generic.IEnumerable<System.Drawing.Point> srcv = (System.Collections.Generic.IEnumerable<System.Drawing.Point>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            System.Drawing.Point ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Same contract as fut, for PointF sources.
+  /// </summary>
+  internal static bool fuv(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<PointF>) {
+      System.Collections.Generic.IEnumerable<PointF> srcv = (System.Collections.Generic.IEnumerable<PointF>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            PointF ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Same contract as fut, for DPNT_T sources.
+  /// </summary>
+  internal static bool fuw(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<DPNT_T>) {
+      System.Collections.Generic.IEnumerable<DPNT_T> srcv = (System.Collections.Generic.IEnumerable<DPNT_T>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            DPNT_T ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Same contract as fut, for PNT_T sources.
+  /// </summary>
+  internal static bool fux(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<PNT_T>) {
+      System.Collections.Generic.IEnumerable<PNT_T> srcv = (System.Collections.Generic.IEnumerable<PNT_T>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            PNT_T ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Same contract as fut, for F_DEDGE sources.
+  /// </summary>
+  internal static bool fuy(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<F_DEDGE>) {
+      System.Collections.Generic.IEnumerable<F_DEDGE> srcv = (System.Collections.Generic.IEnumerable<F_DEDGE>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            F_DEDGE ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
+  /// <summary>
+  /// Same contract as fut, for F_EDGE sources.
+  /// </summary>
+  internal static bool fuz(object src, DEDGE_T_ARRAY dst) {
+    if (src is System.Collections.Generic.IEnumerable<F_EDGE>) {
+      System.Collections.Generic.IEnumerable<F_EDGE> srcv = (System.Collections.Generic.IEnumerable<F_EDGE>)src;
+      int dstp = 0;
+      {
+        var it = srcv.GetEnumerator();
+        try {
+          while (it.MoveNext()) {
+            F_EDGE ope = it.Current;
+            {
+              System.Int32 dst_idx = dstp;
+              dstp = dstp + 1;
+              DEDGE_T conv = frv(ope);
+              dst[dst_idx] = conv;
+            }
+          }
+        } finally {
+          if (ReferenceEquals(it, null)) {
+
+          } else {
+            it.Dispose();
+          }
+        }
+      }
+      return true;
+    }
+    return false;
+  }
 }

@@ -311,8 +311,6 @@ internal static unsafe int GetEdgeArrayTypeId ( FVCL . lz* a ) { return 30 ; }
 [return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool TryGetEdgeArray ( FVCL . lz* a , int id , void** val ) { if ( 30 != id ) return false ;
 *( FVCL . lz **) val = a ;
 return true ; }
-internal static unsafe FVCL . lz* AssignEdgeArray ( FVCL . lz* a , FVCL . lz* ope ) { ftj ( ( FVCL . np *) a , ( FVCL . np *) ope );
-return a ; }
 /// <summary>
 /// The data pointer is read from offset 12 of the object. The read-only variant below reads the
 /// same slot and differs only in name.
