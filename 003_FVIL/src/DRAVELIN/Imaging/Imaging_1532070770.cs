@@ -1,5 +1,5 @@
 using System;
-using DRAVELIN.Data;
+using FVIL.Data;
 using System.Threading;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using braderio;
 
-namespace DRAVELIN.Imaging
+namespace FVIL.Imaging
 {
 	#region GrabberPropertyForm
 	/// <summary>
