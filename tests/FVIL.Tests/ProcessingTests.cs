@@ -200,5 +200,28 @@ namespace FVIL.Tests
             Assert.Equal(255, At(board.Image, 2, 2));
             Assert.Equal(0, At(board.Image, 5, 3));
         }
+
+        [Fact]
+        public void AddOfUC8Saturates()
+        {
+            var dst = new CFviImage(2, 1, ImageType.UC8, 1);
+            var add = new FVIL.Operation.CFviAddOperation();
+            add.SrcImages[1] = Image(2, 1, ImageType.UC8, (x, y) => 100);
+            Run(add, Image(2, 1, ImageType.UC8, (x, y) => x == 0 ? 20 : 200), dst);
+            Assert.Equal(120, At(dst, 0, 0));
+            Assert.Equal(255, At(dst, 1, 0));
+        }
+
+        [Fact]
+        public void DivisionByZero()
+        {
+            var e = Assert.Throws<CFviException>(() => new FVIL.Operation.CFviDivScalar().Value = 0);
+            Assert.Equal(11, e.ErrorCode);
+            var div = new FVIL.Operation.CFviDivOperation();
+            div.SrcImages[1] = Image(2, 1, ImageType.F32, (x, y) => x);
+            var dst = Run(div, Image(2, 1, ImageType.F32, (x, y) => 5), new CFviImage(2, 1, ImageType.F32, 1)).DstImages[0];
+            Assert.Equal(0, At(dst, 0, 0));
+            Assert.Equal(5, At(dst, 1, 0));
+        }
     }
 }

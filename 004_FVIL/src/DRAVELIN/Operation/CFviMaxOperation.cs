@@ -4,6 +4,8 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
+using FVIL;
+using FVIL.Operation;
 
 namespace DRAVELIN.Operation
 {
@@ -24,7 +26,7 @@ namespace DRAVELIN.Operation
         public const int DstImageCount = 1;
         
         // Parameter fields.
-        internal Data.CFviDataObject m_Mask;
+        internal FVIL.Data.CFviDataObject m_Mask;
         
         // _Construtor routine.
         internal void _Constructor()
@@ -268,7 +270,7 @@ namespace DRAVELIN.Operation
         /// Checks whether the two images are valid for this operation.
         /// </summary>
         /// <returns>Error code.</returns>
-        public static unsafe int CheckValidity(Data.CFviImage src1, Data.CFviImage src2)
+        public static unsafe int CheckValidity(FVIL.Data.CFviImage src1, FVIL.Data.CFviImage src2)
         {
             // This returns the native error code instead of throwing. A null image throws
             // NullReferenceException when _fvcl is called on it.
@@ -282,7 +284,7 @@ namespace DRAVELIN.Operation
         [EditorBrowsable(EditorBrowsableState.Always)]
         [Category("Parameter")]
         [CFviDescription("P:DRAVELIN.Operation.CFviMaxOperation.Mask")]
-        public virtual unsafe Data.CFviDataObject Mask
+        public virtual unsafe FVIL.Data.CFviDataObject Mask
         {
             get
             {return m_Mask;}
@@ -295,7 +297,7 @@ namespace DRAVELIN.Operation
                 // body.
                 if (Object.ReferenceEquals(value, null))
                 {
-                    FVCL.Operation.CFvMaxOperation.SetMask(((FVCL.Operation.CFvMaxOperation*)((IntPtr)Body).ToPointer()), ((FVCL.Data.CFvDataObject*)0));
+                    FVCL.Operation.CFvMaxOperation.SetMask(((FVCL.Operation.CFvMaxOperation*)((IntPtr)Body).ToPointer()), ((FVCL.CFvDataObject*)0));
                 }
                 else
                 {

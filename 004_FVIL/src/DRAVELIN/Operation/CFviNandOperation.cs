@@ -4,6 +4,8 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
+using FVIL;
+using FVIL.Operation;
 
 namespace DRAVELIN.Operation
 {
@@ -261,7 +263,7 @@ namespace DRAVELIN.Operation
         /// Checks whether the two images are valid for this operation.
         /// </summary>
         /// <returns>Error code.</returns>
-        public static unsafe int CheckValidity(Data.CFviImage src1, Data.CFviImage src2)
+        public static unsafe int CheckValidity(FVIL.Data.CFviImage src1, FVIL.Data.CFviImage src2)
         {
             // This returns the native error code instead of throwing. A null image throws
             // NullReferenceException when _fvcl is called on it.

@@ -195,7 +195,7 @@ namespace FVIL.Operation
 		/// </summary>
 		public static int CheckValidity ( CFviImage src )
 		{
-			return FVIL.Operation.Module1.ixr( src._fvcl() );
+			return Module1.ixr( src._fvcl() );
 		}
         #endregion
 
@@ -208,14 +208,14 @@ namespace FVIL.Operation
 			get
 			{
 				FVCL.Operation.CFvMinScalar* body = (FVCL.Operation.CFvMinScalar*)Body;
-				return FVIL.Operation.Module1.ixq(body);
+				return Module1.ixq(body);
 			}
 			// A false result from the native setter means the value was refused, and it becomes
 			// error code 11.
 			set
 			{
 				FVCL.Operation.CFvMinScalar* body = (FVCL.Operation.CFvMinScalar*)Body;
-                if ( ! FVIL.Operation.Module1.ixp( body, value ) )
+                if ( ! Module1.ixp( body, value ) )
 				{
 					throw new CFviException ( 11, "FVIL::Operation::CFviMinScalar::Value::set" );
 				}
@@ -238,12 +238,12 @@ namespace FVIL.Operation
 				if ( object.ReferenceEquals(value,null) )
                 {
 					FVCL.Operation.CFvMinScalar* body = (FVCL.Operation.CFvMinScalar*)Body;
-					FVIL.Operation.Module1.ixo( body, null );
+					Module1.ixo( body, null );
 				}
 				else
                 {
                     FVCL.Operation.CFvMinScalar* body = (FVCL.Operation.CFvMinScalar*)Body;
-                    FVIL.Operation.Module1.ixo( body, value._fvcl() );
+                    Module1.ixo( body, value._fvcl() );
 				}
 			}
         }

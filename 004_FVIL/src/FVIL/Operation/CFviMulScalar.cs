@@ -194,7 +194,7 @@ namespace FVIL.Operation
 		/// </summary>
 		public static int CheckValidity ( CFviImage src )
 		{
-			return FVIL.Operation.Module1.ixw( src._fvcl() );
+			return Module1.ixw( src._fvcl() );
 		}
         #endregion
 
@@ -207,13 +207,13 @@ namespace FVIL.Operation
 			get
 			{
 				FVCL.Operation.CFvMulScalar* body = (FVCL.Operation.CFvMulScalar*)Body;
-				return FVIL.Operation.Module1.ixv(body);
+				return Module1.ixv(body);
 			}
 			// Rejection by the native setter surfaces as CFviException code 11.
 			set
 			{
 				FVCL.Operation.CFvMulScalar* body = (FVCL.Operation.CFvMulScalar*)Body;
-                if ( ! FVIL.Operation.Module1.ixu( body, value ) )
+                if ( ! Module1.ixu( body, value ) )
 				{
 					throw new CFviException ( 11, "FVIL::Operation::CFviMulScalar::Value::set" );
 				}
@@ -236,12 +236,12 @@ namespace FVIL.Operation
 				if ( object.ReferenceEquals(value,null) )
                 {
 					FVCL.Operation.CFvMulScalar* body = (FVCL.Operation.CFvMulScalar*)Body;
-					FVIL.Operation.Module1.ixt( body, null );
+					Module1.ixt( body, null );
 				}
 				else
                 {
                     FVCL.Operation.CFvMulScalar* body = (FVCL.Operation.CFvMulScalar*)Body;
-                    FVIL.Operation.Module1.ixt( body, value._fvcl() );
+                    Module1.ixt( body, value._fvcl() );
 				}
 			}
         }

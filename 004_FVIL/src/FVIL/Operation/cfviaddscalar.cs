@@ -12,7 +12,7 @@ namespace FVIL.Operation;
 /// Mask.
 /// </summary>
 [Serializable]
-public class CFviAddScalar : CFviOperation
+public partial class CFviAddScalar : CFviOperation
 {
 	public const int SrcImageCount = 1;
 

@@ -12,7 +12,7 @@ namespace FVIL.Operation;
 /// by Mask.
 /// </summary>
 [Serializable]
-public class CFviDiffScalar : CFviOperation
+public partial class CFviDiffScalar : CFviOperation
 {
 	public const int SrcImageCount = 1;
 

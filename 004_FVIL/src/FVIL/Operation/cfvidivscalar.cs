@@ -12,7 +12,7 @@ namespace FVIL.Operation;
 /// is the divisor, optionally limited by Mask.
 /// </summary>
 [Serializable]
-public class CFviDivScalar : CFviOperation
+public partial class CFviDivScalar : CFviOperation
 {
 	public const int SrcImageCount = 1;
 
