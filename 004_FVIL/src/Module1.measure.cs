@@ -16,9 +16,6 @@ internal unsafe partial class Module1
 		return (FVIL.Measure.CFviHistogramResult)((FVIL.IFviCopyable)dst).CopyFrom(src);
 	}
 
-	internal static uint fht(XmlReader reader)
-	{ return (uint)new XmlSerializer(typeof(uint)).Deserialize(reader); }
-
 	internal static CFviRectangle fhx(FVCL.Data.CFvRectangle* src)
 	{
 		CFviRectangle ret = default(CFviRectangle);

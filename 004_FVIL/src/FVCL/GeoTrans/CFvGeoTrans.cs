@@ -2,6 +2,30 @@ using System;
 using System.Runtime.InteropServices;
 using braderio;
 
+namespace FVCL
+{
+	/// <summary>Set-up and access of the value records the measure records embed.</summary>
+	internal static unsafe class Vals
+	{
+		internal static void Init(Data.CFvPoint* p) { p->Header.ClassId = Record.ClassId<Data.CFvPoint>(); }
+		internal static void Init(Data.CFvAngle* p) { p->Header.ClassId = Record.ClassId<Data.CFvAngle>(); }
+		internal static void Init(Data.CFvRectangle* p)
+		{
+			p->Header.ClassId = Record.ClassId<Data.CFvRectangle>();
+			Init(&p->St); Init(&p->Ed); Init(&p->Angle); Init(&p->Center);
+		}
+		internal static double Degree(Data.CFvAngle* a) { return a->Radian * 180.0 / Math.PI; }
+		internal static void SetDegree(Data.CFvAngle* a, double degree) { a->Radian = degree * Math.PI / 180.0; }
+
+		/// <summary>An upright rectangle from its start and end points.</summary>
+		internal static void Set(Data.CFvRectangle* p, double x1, double y1, double x2, double y2)
+		{
+			p->St.X = x1; p->St.Y = y1; p->Ed.X = x2; p->Ed.Y = y2; p->Angle.Radian = 0;
+			p->Center.X = (x1 + x2) / 2; p->Center.Y = (y1 + y2) / 2;
+		}
+	}
+}
+
 namespace FVCL.GeoTrans
 {
 	/// <summary>Native half of CFviGeoTrans: the processing part only.</summary>
@@ -49,16 +73,16 @@ namespace FVCL.GeoTrans
 		{
 			IntPtr b = Geo.NewAffine<CFvRotate>();
 			CFvRotate* p = (CFvRotate*)b;
-			Data.CFvAngle.Init(&p->Angle);
-			Data.CFvPoint.Init(&p->Axis);
-			Data.CFvPoint.Init(&p->Shift);
+			Vals.Init(&p->Angle);
+			Vals.Init(&p->Axis);
+			Vals.Init(&p->Shift);
 			return b;
 		}
 
 		/// <summary>Forward matrix: rotate about the axis, then shift.</summary>
 		internal void ToMatrix(double* m)
 		{
-			double q = Angle.Degree * Math.PI / 180.0, c = Math.Cos(q), s = Math.Sin(q);
+			double q = Angle.Radian, c = Math.Cos(q), s = Math.Sin(q);
 			m[0] = c; m[1] = -s; m[2] = Axis.X - c * Axis.X + s * Axis.Y + Shift.X;
 			m[3] = s; m[4] = c; m[5] = Axis.Y - s * Axis.X - c * Axis.Y + Shift.Y;
 			m[6] = 0; m[7] = 0; m[8] = 1;
@@ -197,8 +221,8 @@ namespace FVCL.GeoTrans
 		internal static Data.CFvAngle* RotateGetAngle(CFvRotate* p) { return &p->Angle; }
 		internal static Data.CFvPoint* RotateGetAxis(CFvRotate* p) { return &p->Axis; }
 		internal static Data.CFvPoint* RotateGetShift(CFvRotate* p) { return &p->Shift; }
-		internal static double AngleToDouble(Data.CFvAngle* a) { return a->Degree; }
-		internal static bool RotateSetAngle(CFvRotate* p, double degree) { p->Angle.Degree = degree; return true; }
+		internal static double AngleToDouble(Data.CFvAngle* a) { return Vals.Degree(a); }
+		internal static bool RotateSetAngle(CFvRotate* p, double degree) { Vals.SetDegree(&p->Angle, degree); return true; }
 		internal static bool RotateSetAxis(CFvRotate* p, double x, double y) { p->Axis.X = x; p->Axis.Y = y; return true; }
 		internal static bool RotateSetShift(CFvRotate* p, double x, double y) { p->Shift.X = x; p->Shift.Y = y; return true; }
 

@@ -91,7 +91,7 @@ namespace FVCL.Measure
 		public static IntPtr New()
 		{
 			IntPtr b = Meas.NewRecord<CFvProjectionResult>();
-			Data.CFvRectangle.Init(&((CFvProjectionResult*)b)->Window);
+			Vals.Init(&((CFvProjectionResult*)b)->Window);
 			return b;
 		}
 
@@ -154,7 +154,7 @@ namespace FVCL.Measure
 		{
 			Data.CFvRectangle* d = &r->Window;
 			d->St.X = w.St.X; d->St.Y = w.St.Y; d->Ed.X = w.Ed.X; d->Ed.Y = w.Ed.Y;
-			d->Angle.Degree = w.Angle.Degree; d->Center.X = w.Center.X; d->Center.Y = w.Center.Y;
+			d->Angle.Radian = w.Angle.Radian; d->Center.X = w.Center.X; d->Center.Y = w.Center.Y;
 		}
 
 		/// <summary>Source check: an image with one value per pixel and channel.</summary>
@@ -219,7 +219,7 @@ namespace FVCL.Measure
 			for (int i = 0; i < n; i++) res->Items[i].Set(cnt[i], sum[i], sq[i], min[i], max[i]);
 			res->Direction = r->Direction;
 			System.Drawing.Rectangle win = NativeMethods.GetWindow(src);
-			Data.CFvRectangle.Set(&res->Window, win.X, win.Y, win.X + win.Width - 1, win.Y + win.Height - 1);
+			Vals.Set(&res->Window, win.X, win.Y, win.X + win.Width - 1, win.Y + win.Height - 1);
 			return Proc.Done(p, 0);
 		}
 

@@ -33,13 +33,13 @@ namespace FVCL.PolarTrans
 		internal static void Init(CFvPolarTransParam* p)
 		{
 			p->Header.ClassId = Record.ClassId<CFvPolarTransParam>();
-			Data.CFvPoint.Init(&p->OriginIn);
-			Data.CFvPoint.Init(&p->OriginOut);
-			Data.CFvAngle.Init(&p->StartAngle);
-			Data.CFvAngle.Init(&p->RangeAngle);
+			Vals.Init(&p->OriginIn);
+			Vals.Init(&p->OriginOut);
+			Vals.Init(&p->StartAngle);
+			Vals.Init(&p->RangeAngle);
 			p->Width = 360;
 			p->Height = 1;
-			p->RangeAngle.Degree = 360;
+			Vals.SetDegree(&p->RangeAngle, 360);
 			p->CoordinateMode = 1;
 		}
 
@@ -121,9 +121,8 @@ namespace FVCL.PolarTrans
 			{
 				if (w < 1 || h < 1 || !NativeMethods.SetSize(dst, w, h, (uint)type, ch, 0)) return FVIL.ErrorCode.INVALID_PARAMETER;
 			}
-			double deg = Math.PI / 180.0;
 			return Proc.Map(api.fnFIE_polar_trans(s, Proc.Fie(dst), prm->OriginIn.X, prm->OriginIn.Y, prm->OriginOut.X, prm->OriginOut.Y,
-				prm->Radius, prm->StartAngle.Degree * deg, prm->RangeAngle.Degree * deg, prm->CoordinateMode, invert ? 1 : 0, sampling, clear ? 1 : 0));
+				prm->Radius, prm->StartAngle.Radian, prm->RangeAngle.Radian, prm->CoordinateMode, invert ? 1 : 0, sampling, clear ? 1 : 0));
 		}
 	}
 }
@@ -181,11 +180,11 @@ internal unsafe partial class Module1
 	internal static bool jda(FVCL.PolarTrans.CFvPolarTransParam* p, double degree)
 	{
 		if (degree == 0 || Math.Abs(degree) > 360) return false;
-		p->RangeAngle.Degree = degree;
+		FVCL.Vals.SetDegree(&p->RangeAngle, degree);
 		return true;
 	}
 	internal static FVCL.Data.CFvAngle* jdd(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->StartAngle; }
-	internal static bool jdc(FVCL.PolarTrans.CFvPolarTransParam* p, double degree) { p->StartAngle.Degree = degree; return true; }
+	internal static bool jdc(FVCL.PolarTrans.CFvPolarTransParam* p, double degree) { FVCL.Vals.SetDegree(&p->StartAngle, degree); return true; }
 	internal static FVCL.Data.CFvPoint* jdh(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->OriginOut; }
 	internal static bool jdg(FVCL.PolarTrans.CFvPolarTransParam* p, double x, double y) { p->OriginOut.X = x; p->OriginOut.Y = y; return true; }
 	internal static FVCL.Data.CFvPoint* jdn(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->OriginIn; }
