@@ -4,6 +4,7 @@ using FVIL.Data;
 using FVIL.GeoTrans;
 using FVIL.Measure;
 using FVIL.PolarTrans;
+using SamplingMode = FVIL.GeoTrans.SamplingMode;
 using Xunit;
 
 namespace FVIL.Tests
