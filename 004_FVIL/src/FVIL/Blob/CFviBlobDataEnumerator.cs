@@ -7,7 +7,7 @@ using braderio;
 
 namespace FVIL.Blob {
 			/// <exclude/>
-			internal class CFviBlobDataEnumerator : IEnumerator<CFviBlobData>
+			internal partial class CFviBlobDataEnumerator : IEnumerator<CFviBlobData>
 			{
 				public FHANDLE Handle;
 				public List<UInt32> Numbers;
