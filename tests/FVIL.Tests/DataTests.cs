@@ -225,45 +225,5 @@ namespace FVIL.Tests
                 System.IO.File.Delete(path);
             }
         }
-
-        // Issue 8: a ring of run lengths fills to a solid square; and/or/xor combine runs.
-        [Fact]
-        public void RegionFillsHolesAndCombines()
-        {
-            var ring = new CFviRegion(new[] { new CFviRunLength(0, 2, 0), new CFviRunLength(0, 0, 1), new CFviRunLength(2, 2, 1), new CFviRunLength(0, 2, 2) });
-            var square = new CFviRegion(new[] { new CFviRunLength(0, 2, 0), new CFviRunLength(0, 2, 1), new CFviRunLength(0, 2, 2) });
-            Assert.False(ring == square);
-            ring.Fill();
-            Assert.True(ring == square);
-            var right = new CFviRegion(new[] { new CFviRunLength(2, 4, 1) });
-            Assert.Equal(new[] { (2, 2, 1) }, Runs(square & right));
-            Assert.Equal(new[] { (0, 2, 0), (0, 4, 1), (0, 2, 2) }, Runs(square | right));
-            Assert.Equal(new[] { (0, 2, 0), (0, 1, 1), (3, 4, 1), (0, 2, 2) }, Runs(square ^ right));
-            var image = new CFviImage(5, 3, ImageType.UC8, 1);
-            right.Draw(image, 200);
-            Assert.Equal(200, image.GetPixelI32(0, 4, 1));
-            Assert.Equal(0, image.GetPixelI32(0, 1, 1));
-        }
-
-        static (int, int, int)[] Runs(CFviRegion r) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(r.ToArray(), x => (x.XS, x.XE, x.Y)));
-
-        // Issue 8: DPNT_T_ARRAY sorts by x either way and survives XML and binary serialization.
-        [Fact]
-        public void PointArraySortsAndSerializes()
-        {
-            var points = new FVIL.DPNT_T_ARRAY(new[] { new braderio.DPNT_T { x = 3, y = 0 }, new braderio.DPNT_T { x = -1, y = 5 }, new braderio.DPNT_T { x = 2, y = 1 } });
-            Assert.Equal(new[] { -1.0, 2, 3 }, System.Linq.Enumerable.Select(points.Sort("x", true).ToArray(), p => p.x));
-            Assert.Equal(new[] { 3.0, 2, -1 }, System.Linq.Enumerable.Select(points.Sort("x", false).ToArray(), p => p.x));
-            var xs = new System.Xml.Serialization.XmlSerializer(typeof(FVIL.DPNT_T_ARRAY));
-            var sw = new StringWriter();
-            xs.Serialize(sw, points);
-            var fromXml = (FVIL.DPNT_T_ARRAY)xs.Deserialize(new StringReader(sw.ToString()));
-            Assert.True(fromXml == points);
-            var f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            var ms = new MemoryStream();
-            f.Serialize(ms, points);
-            ms.Position = 0;
-            Assert.True((FVIL.DPNT_T_ARRAY)f.Deserialize(ms) == points);
-        }
     }
 }

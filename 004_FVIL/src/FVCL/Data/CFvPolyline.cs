@@ -64,8 +64,6 @@ internal unsafe partial class Module1
 
 	internal static CFviPoint* PolylinePoint(FVCL.Data.CFvPolyline* p, int index) => p->Points + index;
 
-	internal static CFviPoint eem(XmlReader reader) => (CFviPoint)new XmlSerializer(typeof(CFviPoint)).Deserialize(reader);
-
 	static bool FillPoints<T>(object src, CFviPolyline dst, Func<T, CFviPoint> convert)
 	{
 		IEnumerable<T> items = src as IEnumerable<T>;
