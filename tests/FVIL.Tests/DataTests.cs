@@ -225,5 +225,22 @@ namespace FVIL.Tests
                 System.IO.File.Delete(path);
             }
         }
+
+        // Issue 8: an image converts to a Bitmap and back with its pixels.
+        [Fact]
+        public void ImageConvertsToAndFromBitmap()
+        {
+            foreach (ImageType type in new[] { ImageType.UC8, ImageType.RGB24 })
+            {
+                CFviImage src = Filled(5, 4, type, 1);
+                using (Bitmap bmp = (Bitmap)src)
+                {
+                    Assert.Equal(type == ImageType.UC8 ? PixelFormat.Format8bppIndexed : PixelFormat.Format24bppRgb, bmp.PixelFormat);
+                    CFviImage back = (CFviImage)bmp;
+                    Assert.Equal(src.ImageSize, back.ImageSize);
+                    Assert.Equal(0, MaxDiff(src, back));
+                }
+            }
+        }
     }
 }

@@ -425,7 +425,8 @@ namespace FVIL.GDI
                 pDib = new IntPtr(memory);
                 pBits = new IntPtr(pixels);
 
-                pixs = new FVIL.Data.CFviPixelScanner(pBits, width, height, image_type, horz_byte, pDib);
+                // No HBITMAP stands behind the pixels (Converter reads a non-zero handle as one).
+                pixs = new FVIL.Data.CFviPixelScanner(pBits, width, height, image_type, horz_byte, IntPtr.Zero);
                 // Binary pixels are addressed in byte order to match how GetBitPosition numbers
                 // the bits within each byte.
                 pixs.BinaryFormat = BinaryFormat.ByteOrder;
