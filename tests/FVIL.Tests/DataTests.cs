@@ -242,5 +242,31 @@ namespace FVIL.Tests
                 }
             }
         }
+
+        // Issue 8: a pattern's mask takes and gives bits per pixel; a .pat file loads as a pattern.
+        [Fact]
+        public void PatternMaskBitsAndPatFiles()
+        {
+            var pattern = new CFviPattern(new ImageSize(3, 2, ImageType.UC8, 1));
+            var src = new CFviImage(3, 2, ImageType.UC8, 1);
+            src.SetPixelI32(0, 2, 1, 9);
+            pattern.MaskCopyFrom(src, FVIL.Data.Pattern.MaskBit.Essential);
+            var dst = new CFviImage();
+            pattern.MaskCopyTo(dst, FVIL.Data.Pattern.MaskBit.Essential);
+            Assert.Equal(255, dst.GetPixelI32(0, 2, 1));
+            pattern.MaskCopyTo(dst, FVIL.Data.Pattern.MaskBit.Mask);
+            Assert.Equal(0, dst.GetPixelI32(0, 2, 1));
+            Assert.Throws<CFviException>(() => pattern.MaskCopyFrom(new CFviImage(4, 2, ImageType.UC8, 1), FVIL.Data.Pattern.MaskBit.Mask));
+            string path = TempFile(".pat");
+            try
+            {
+                FVIL.File.Function.SaveImageFile(path, Filled(3, 2, ImageType.UC8, 1));
+                Assert.IsType<CFviPattern>(FVIL.File.Function.LoadImageFile(path));
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+        }
     }
 }

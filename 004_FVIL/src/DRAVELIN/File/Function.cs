@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 
-namespace DRAVELIN.File
+namespace FVIL.File
 {
 	public abstract partial class Function
 	{
@@ -14,9 +14,9 @@ namespace DRAVELIN.File
 			return CheckImageFileInfo(strFileName, CFviImageFile.DefaultPixelMode);
 		}
 
-		public static DRAVELIN.Data.CFviImage LoadImageFile(string strFileName, PixelMode pixelmode)
+		public static FVIL.Data.CFviImage LoadImageFile(string strFileName, PixelMode pixelmode)
 		{
-			DRAVELIN.Data.CFviImage rv = null;
+			FVIL.Data.CFviImage rv = null;
 			try
 			{
 				if (strFileName.EndsWith(".pat", StringComparison.OrdinalIgnoreCase))
@@ -24,7 +24,7 @@ namespace DRAVELIN.File
 					ImageSize zero;
 
 					zero = default(ImageSize);
-					rv = new DRAVELIN.Data.CFviPattern(zero);
+					rv = new FVIL.Data.CFviPattern(zero);
 					rv.Load(strFileName, pixelmode);
 				}
 				else
@@ -32,7 +32,7 @@ namespace DRAVELIN.File
 					ImageSize zero2;
 
 					zero2 = default(ImageSize);
-					rv = new DRAVELIN.Data.CFviImage(zero2);
+					rv = new FVIL.Data.CFviImage(zero2);
 					rv.Load(strFileName, pixelmode);
 				}
 				return rv;
@@ -47,19 +47,19 @@ namespace DRAVELIN.File
 			}
 		}
 
-		public static DRAVELIN.Data.CFviImage LoadImageFile(string strFileName)
+		public static FVIL.Data.CFviImage LoadImageFile(string strFileName)
 		{
-		    DRAVELIN.Data.CFviImage rv = null;
+		    FVIL.Data.CFviImage rv = null;
 		    
 			try
 			{
 				if (strFileName.EndsWith(".pat", StringComparison.OrdinalIgnoreCase))
 				{
-					rv = new DRAVELIN.Data.CFviPattern(strFileName);
+					rv = new FVIL.Data.CFviPattern(strFileName);
 				}
 				else
 				{
-					rv = new DRAVELIN.Data.CFviImage(strFileName);
+					rv = new FVIL.Data.CFviImage(strFileName);
 				}
 				return rv;
 			}
