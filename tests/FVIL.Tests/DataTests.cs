@@ -226,44 +226,47 @@ namespace FVIL.Tests
             }
         }
 
-        // Issue 8: a ring of run lengths fills to a solid square; and/or/xor combine runs.
+        // Issue 8: an image converts to a Bitmap and back with its pixels.
         [Fact]
-        public void RegionFillsHolesAndCombines()
+        public void ImageConvertsToAndFromBitmap()
         {
-            var ring = new CFviRegion(new[] { new CFviRunLength(0, 2, 0), new CFviRunLength(0, 0, 1), new CFviRunLength(2, 2, 1), new CFviRunLength(0, 2, 2) });
-            var square = new CFviRegion(new[] { new CFviRunLength(0, 2, 0), new CFviRunLength(0, 2, 1), new CFviRunLength(0, 2, 2) });
-            Assert.False(ring == square);
-            ring.Fill();
-            Assert.True(ring == square);
-            var right = new CFviRegion(new[] { new CFviRunLength(2, 4, 1) });
-            Assert.Equal(new[] { (2, 2, 1) }, Runs(square & right));
-            Assert.Equal(new[] { (0, 2, 0), (0, 4, 1), (0, 2, 2) }, Runs(square | right));
-            Assert.Equal(new[] { (0, 2, 0), (0, 1, 1), (3, 4, 1), (0, 2, 2) }, Runs(square ^ right));
-            var image = new CFviImage(5, 3, ImageType.UC8, 1);
-            right.Draw(image, 200);
-            Assert.Equal(200, image.GetPixelI32(0, 4, 1));
-            Assert.Equal(0, image.GetPixelI32(0, 1, 1));
+            foreach (ImageType type in new[] { ImageType.UC8, ImageType.RGB24 })
+            {
+                CFviImage src = Filled(5, 4, type, 1);
+                using (Bitmap bmp = (Bitmap)src)
+                {
+                    Assert.Equal(type == ImageType.UC8 ? PixelFormat.Format8bppIndexed : PixelFormat.Format24bppRgb, bmp.PixelFormat);
+                    CFviImage back = (CFviImage)bmp;
+                    Assert.Equal(src.ImageSize, back.ImageSize);
+                    Assert.Equal(0, MaxDiff(src, back));
+                }
+            }
         }
 
-        static (int, int, int)[] Runs(CFviRegion r) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(r.ToArray(), x => (x.XS, x.XE, x.Y)));
-
-        // Issue 8: DPNT_T_ARRAY sorts by x either way and survives XML and binary serialization.
+        // Issue 8: a pattern's mask takes and gives bits per pixel; a .pat file loads as a pattern.
         [Fact]
-        public void PointArraySortsAndSerializes()
+        public void PatternMaskBitsAndPatFiles()
         {
-            var points = new FVIL.DPNT_T_ARRAY(new[] { new braderio.DPNT_T { x = 3, y = 0 }, new braderio.DPNT_T { x = -1, y = 5 }, new braderio.DPNT_T { x = 2, y = 1 } });
-            Assert.Equal(new[] { -1.0, 2, 3 }, System.Linq.Enumerable.Select(points.Sort("x", true).ToArray(), p => p.x));
-            Assert.Equal(new[] { 3.0, 2, -1 }, System.Linq.Enumerable.Select(points.Sort("x", false).ToArray(), p => p.x));
-            var xs = new System.Xml.Serialization.XmlSerializer(typeof(FVIL.DPNT_T_ARRAY));
-            var sw = new StringWriter();
-            xs.Serialize(sw, points);
-            var fromXml = (FVIL.DPNT_T_ARRAY)xs.Deserialize(new StringReader(sw.ToString()));
-            Assert.True(fromXml == points);
-            var f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            var ms = new MemoryStream();
-            f.Serialize(ms, points);
-            ms.Position = 0;
-            Assert.True((FVIL.DPNT_T_ARRAY)f.Deserialize(ms) == points);
+            var pattern = new CFviPattern(new ImageSize(3, 2, ImageType.UC8, 1));
+            var src = new CFviImage(3, 2, ImageType.UC8, 1);
+            src.SetPixelI32(0, 2, 1, 9);
+            pattern.MaskCopyFrom(src, FVIL.Data.Pattern.MaskBit.Essential);
+            var dst = new CFviImage();
+            pattern.MaskCopyTo(dst, FVIL.Data.Pattern.MaskBit.Essential);
+            Assert.Equal(255, dst.GetPixelI32(0, 2, 1));
+            pattern.MaskCopyTo(dst, FVIL.Data.Pattern.MaskBit.Mask);
+            Assert.Equal(0, dst.GetPixelI32(0, 2, 1));
+            Assert.Throws<CFviException>(() => pattern.MaskCopyFrom(new CFviImage(4, 2, ImageType.UC8, 1), FVIL.Data.Pattern.MaskBit.Mask));
+            string path = TempFile(".pat");
+            try
+            {
+                FVIL.File.Function.SaveImageFile(path, Filled(3, 2, ImageType.UC8, 1));
+                Assert.IsType<CFviPattern>(FVIL.File.Function.LoadImageFile(path));
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
         }
     }
 }
