@@ -10,54 +10,31 @@ namespace FVIL.Tests
 {
     public class CoreTests
     {
-        // A record and wrapper of this test only (no library class is constructible in the core).
-        struct TestRecord
-        {
-            public FVCL.CFvObject Header;
-            public int Value;
-        }
-
-        class TestObject : CFviObject
-        {
-            public TestObject() : base(FVCL.Record.New<TestRecord>()) { }
-        }
-
-        static int s_released;
-
-        static CoreTests()
-        {
-            FVCL.Record.Register<TestRecord>(release: p => s_released++);
-        }
-
         [Fact]
         public void ObjectWithoutBodyGetsOneAndFreesItOnce()
         {
-            int before = s_released;
-            var obj = new TestObject();
-            Assert.True(FVCL.Record.Is<TestRecord>(obj.Body));
-            obj.Dispose();
-            obj.Dispose();
-            Assert.Equal(before + 1, s_released);
-            Assert.Equal(IntPtr.Zero, obj.Body);
+            var m = new FVIL.Data.CFviMatrix(3, 3);
+            Assert.True(FVCL.Record.Is<FVCL.Data.CFvMatrix>(m.Body));
+            m.Dispose();
+            Assert.Equal(IntPtr.Zero, m.Body);
+            m.Dispose(); // a second free of the body would abort the process
         }
 
         [Fact]
         public void DenyDisposeBodyLeavesTheBody()
         {
-            int before = s_released;
-            var obj = new TestObject();
-            IntPtr body = obj.Body;
-            obj.DenyDisposeBody = true;
-            obj.Dispose();
-            Assert.Equal(before, s_released);
+            var m = new FVIL.Data.CFviMatrix(2, 2);
+            IntPtr body = m.Body;
+            m.DenyDisposeBody = true;
+            m.Dispose();
+            Assert.True(FVCL.Record.Is<FVCL.Data.CFvMatrix>(body));
             FVCL.Record.Free(body);
-            Assert.Equal(before + 1, s_released);
         }
 
         [Fact]
         public void HeaderValuesRoundTripAndInvalidOptionIsError11()
         {
-            using (var obj = new TestObject())
+            using (var obj = new FVIL.Data.CFviMatrix())
             {
                 obj.ErrorCode = ErrorCode.NOT_FOUND;
                 obj.AllocateOption = 1;
@@ -71,7 +48,7 @@ namespace FVIL.Tests
             CFviObject.DefaultAllocateOption = 1;
             try
             {
-                using (var obj = new TestObject()) Assert.Equal(1, obj.AllocateOption);
+                using (var obj = new FVIL.Data.CFviMatrix()) Assert.Equal(1, obj.AllocateOption);
             }
             finally { CFviObject.DefaultAllocateOption = 0; }
         }
@@ -79,7 +56,7 @@ namespace FVIL.Tests
         [Fact]
         public void RecordWithoutExecuteIsNotSupported()
         {
-            using (var obj = new TestObject())
+            using (var obj = new FVIL.Data.CFviMatrix())
                 Assert.Equal(ErrorCode.NOT_SUPPORTED, FVCL.Record.Execute(obj.Body));
         }
 
