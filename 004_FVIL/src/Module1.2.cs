@@ -594,7 +594,7 @@ internal unsafe partial class Module1
 	/// is released first.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ela(FVCL.gl* self, PNT_T* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+	internal static bool ela(FVCL.gl* self, braderio.PNT_T* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -938,13 +938,13 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	/// <summary>
-	/// Three ints from offset 12, passed in record order to the run-length constructor.
+	/// Three ints from offset 16 (after the header), passed in record order to the run-length constructor.
 	/// </summary>
 	internal static FVIL.Data.CFviRunLength enh(FVCL.Data.CFvRunLength* src)
 	{
 		FVIL.Data.CFviRunLength RETURN = default;
 		byte* p = (byte*)src;
-		RETURN = new FVIL.Data.CFviRunLength(*(int*)(p + 12), *(int*)(p + 16), *(int*)(p + 20));
+		RETURN = new FVIL.Data.CFviRunLength(*(int*)(p + 16), *(int*)(p + 20), *(int*)(p + 24));
 		return RETURN;
 	}
 	internal static FVCL.jr* enx(FVCL.jp* self)

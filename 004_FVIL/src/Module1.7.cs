@@ -113,7 +113,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Reads the centre at byte offsets 40 and 40 and the radius at 48. These offsets must match
+	/// Reads the centre at byte offsets 32 and 40 and the radius at 48. These offsets must match
 	/// the native circle layout exactly, because nothing checks them.
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviCircle fiq(FVCL.Data.CFvCircle* src)
@@ -128,7 +128,7 @@ internal partial class Module1
 	}
 	
 	/// <summary>
-	/// Reads the centre at 40 and 40 and the two axes at 48 and 56. The angle at offset 64 is
+	/// Reads the centre at 32 and 40 and the two axes at 48 and 56. The angle at offset 64 is
 	/// turned into radians by the native call, not read as a raw double.
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviEllipse fis(FVCL.Data.CFvEllipse* src)
