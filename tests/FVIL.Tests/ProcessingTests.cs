@@ -223,5 +223,41 @@ namespace FVIL.Tests
             Assert.Equal(0, At(dst, 0, 0));
             Assert.Equal(5, At(dst, 1, 0));
         }
+
+        [Fact]
+        public void ErosionAndOpeningWithA3x3Element()
+        {
+            var src = Image(9, 7, ImageType.UC8, (x, y) => x >= 2 && x <= 6 && y >= 1 && y <= 5 || x == 8 && y == 0 ? 255 : 0);
+            var se = new FVIL.Morphology.CFviStructureElement();
+            for (int y = 0; y < 3; y++) for (int x = 0; x < 3; x++) se.SetMask(x, y, 1);
+            se.Create();
+            var eroded = Run(new FVIL.Morphology.CFviErosion { StructureElement = se }, src, new CFviImage(9, 7, ImageType.UC8, 1)).DstImages[0];
+            Assert.Equal(255, At(eroded, 3, 2));
+            Assert.Equal(0, At(eroded, 2, 2));
+            Assert.Equal(0, At(eroded, 8, 0));
+            var opened = Run(new FVIL.Morphology.CFviOpening { StructureElement = se }, src, new CFviImage(9, 7, ImageType.UC8, 1)).DstImages[0];
+            Assert.Equal(255, At(opened, 2, 1));
+            Assert.Equal(0, At(opened, 8, 0));
+        }
+
+        [Fact]
+        public void MissingStructureElementThrowsInvalidElement()
+        {
+            var e = Assert.Throws<CFviException>(() => Run(new FVIL.Morphology.CFviHitOrMiss(), new CFviImage(4, 4, ImageType.UC8, 1), new CFviImage(4, 4, ImageType.UC8, 1)));
+            Assert.Equal(DRAVELIN.Morphology.ErrorCode.INVALID_ELEMENT, e.ErrorCode);
+        }
+
+        [Fact]
+        public void GolayThinningOfABarLeavesItsMiddleRow()
+        {
+            var src = Image(9, 7, ImageType.UC8, (x, y) => x >= 1 && x <= 7 && y >= 2 && y <= 4 ? 255 : 0);
+            var dst = Run(new FVIL.Morphology.CFviThinningPre { PairedSE = DRAVELIN.Morphology.PairedSE.L8 }, src, new CFviImage(9, 7, ImageType.UC8, 1)).DstImages[0];
+            for (int x = 2; x <= 6; x++)
+            {
+                Assert.Equal(255, At(dst, x, 3));
+                Assert.Equal(0, At(dst, x, 2));
+                Assert.Equal(0, At(dst, x, 4));
+            }
+        }
     }
 }

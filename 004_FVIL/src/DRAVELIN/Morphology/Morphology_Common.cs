@@ -1,3 +1,4 @@
+using FVIL;
 namespace DRAVELIN.Morphology
 {
     /// <summary>

@@ -199,7 +199,7 @@ namespace FVIL.Morphology
                 }
                 else
                 {
-                    NativeMethods.SetStructureElement(_fvcl(), idx, m_StructureElements[idx]._fvcl());
+                    NativeMethods.SetStructureElement(_fvcl(), idx, m_StructureElements[idx].Body);
                 }
             }
             // The base save runs after the elements are set, so the native body already holds the

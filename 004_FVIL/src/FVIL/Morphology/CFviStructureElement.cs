@@ -11,7 +11,6 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using FVIL.Data;
-using FVIL.Utility;
 using braderio;
 
 namespace FVIL.Morphology
@@ -435,6 +434,11 @@ namespace FVIL.Morphology
         [ReadOnly(true)]
         public virtual unsafe Point Anchor
         {
+            get
+            {
+                var element = (FVCL.Morphology.CFvStructureElement*) (void*) Body;
+                return new Point(element->AnchorX, element->AnchorY);
+            }
             set
             {
                 var body = Body;
@@ -445,7 +449,7 @@ namespace FVIL.Morphology
                 {
                     var body2 = Body;
                     throw new CFviException(
-                        FVCL.CFvObject.GetLastError((FVCL.CFvObject*) (void*) body2),
+                        NativeMethods.GetErrorCode((FVCL.CFvObject*) (void*) body2),
                         "FVIL::Morphology::CFviStructureElement::Anchor::set");
                 }
             }

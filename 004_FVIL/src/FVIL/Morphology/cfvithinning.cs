@@ -12,7 +12,7 @@ namespace FVIL.Morphology;
 /// complements of each other.
 /// </summary>
 [Serializable]
-public class CFviThinning : CFviMorphology
+public partial class CFviThinning : CFviMorphology
 {
 	public const int SrcImageCount = 1;
 

@@ -12,7 +12,7 @@ namespace FVIL.Morphology;
 /// morphology base.
 /// </summary>
 [Serializable]
-public class CFviTopHat : CFviMorphology
+public partial class CFviTopHat : CFviMorphology
 {
 	public const int SrcImageCount = 1;
 
