@@ -88,7 +88,7 @@ namespace FVIL.Tests
             }
         }
 
-        // Issue 8: an image survives binary serialization with its pixels.
+        // Issue 8: an image survives binary serialization with its pixels; XML keeps its size.
         [Fact]
         public void ImageSerializesWithPixels()
         {
@@ -102,6 +102,11 @@ namespace FVIL.Tests
             Assert.Equal(image.ImageSize, back.ImageSize);
             Assert.Equal(40000, back.GetPixelI32(1, 3, 2));
             Assert.True(back == image);
+            var xs = new System.Xml.Serialization.XmlSerializer(typeof(CFviImage));
+            var sw = new StringWriter();
+            xs.Serialize(sw, image);
+            var fromXml = (CFviImage)xs.Deserialize(new StringReader(sw.ToString()));
+            Assert.Equal(image.ImageSize, fromXml.ImageSize);
         }
 
         static CFviImage Filled(int w, int h, ImageType type, int ch)
