@@ -143,13 +143,13 @@ namespace FVIL.Tests
         }
 
         // Issue 9: gray 8-bit and RGB images go through every format and back (JPEG close), and
-        // CheckInfo reads what Load gives; 16-bit goes through RAW.
+        // CheckInfo reads what Load gives; 16-bit goes through PNG and RAW.
         [Fact]
         public void ImagesRoundTripThroughEachFormat()
         {
             var cases = new[] { ImageType.UC8, ImageType.RGB24 };
             foreach (string ext in new[] { ".bmp", ".png", ".tif", ".jpg", ".raw" })
-                foreach (ImageType type in ext == ".raw" ? new[] { ImageType.UC8, ImageType.RGB24, ImageType.US16 } : cases)
+                foreach (ImageType type in ext == ".raw" || ext == ".png" ? new[] { ImageType.UC8, ImageType.RGB24, ImageType.US16 } : cases)
                 {
                     string path = TempFile(ext);
                     try

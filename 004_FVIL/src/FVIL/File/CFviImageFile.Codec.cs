@@ -19,6 +19,9 @@ namespace FVIL.File
 		/// <summary>Encoder parameters of the format's options.</summary>
 		internal virtual EncoderParameters EncoderParams() => null;
 
+		/// <summary>PNG compression level (0-9).</summary>
+		internal virtual int PngLevel => 6;
+
 		/// <summary>Vertical order of the file's lines is reversed against the image (BMP/RAW top-down option).</summary>
 		internal virtual bool FlipLines => false;
 
@@ -67,6 +70,9 @@ namespace FVIL.File
 					return new ImageSize(w, h, type, ch);
 				}
 			}
+			int w16, h16;
+			if (Format == ImageFormat.Png && IsPng16Gray(ReadFile(strFileName), out w16, out h16))
+				return new ImageSize(w16, h16, PixelMode == PixelMode.UCHAR ? ImageType.UC8 : ImageType.US16, 1);
 			using (Bitmap bmp = Decode(strFileName))
 			{
 				ImageType type; int ch;
@@ -85,7 +91,22 @@ namespace FVIL.File
 				LoadRaw(strFileName, image);
 				return;
 			}
-			using (Bitmap bmp = Decode(strFileName))
+			byte[] data = ReadFile(strFileName);
+			int w16, h16;
+			if (Format == ImageFormat.Png && IsPng16Gray(data, out w16, out h16))
+			{
+				// 16-bit gray: US16, or its upper 8 bits in UCHAR mode.
+				ushort[] v = DecodePng16(data, w16, h16);
+				image.SetSize(w16, h16, PixelMode == PixelMode.UCHAR ? ImageType.UC8 : ImageType.US16, 1, 0);
+				CFviPixelScanner s16 = image.GetPixelScanner(0);
+				for (int y = 0; y < h16; y++)
+				{
+					for (int x = 0; x < w16; x++) s16.SetPixelI32(x, y, PixelMode == PixelMode.UCHAR ? v[y * w16 + x] >> 8 : v[y * w16 + x]);
+					ScanLine(s16, y, "Load");
+				}
+				return;
+			}
+			using (Bitmap bmp = Decode(data))
 			{
 				ImageType type; int ch;
 				byte[] argb = ReadArgb(bmp);
@@ -126,6 +147,18 @@ namespace FVIL.File
 			}
 			ImageType type = image.ImageType;
 			int ch = image.Channel, w = image.HorzSize, h = image.VertSize;
+			if (Format == ImageFormat.Png && type == ImageType.US16 && ch == 1)
+			{
+				ushort[] v = new ushort[w * h];
+				CFviPixelScanner s16 = image.GetPixelScanner(0);
+				for (int y = 0; y < h; y++)
+				{
+					ScanLine(s16, y, "Save");
+					for (int x = 0; x < w; x++) v[y * w + x] = (ushort)s16.GetPixelI32(x, y);
+				}
+				EncodePng16(strFileName, v, w, h, PngLevel);
+				return;
+			}
 			PixelFormat pf;
 			if (type == ImageType.UC8 && ch == 1) pf = (Format == ImageFormat.Jpeg || Format == ImageFormat.Tiff) ? PixelFormat.Format24bppRgb : PixelFormat.Format8bppIndexed;
 			else if (type == ImageType.UC8 && ch == 3) pf = PixelFormat.Format24bppRgb;
@@ -202,17 +235,22 @@ namespace FVIL.File
 			if (!go) throw Error((int)FVIL.ErrorCode.INTERRUPTED, what);
 		}
 
-		static Bitmap Decode(string name)
+		static byte[] ReadFile(string name)
 		{
-			byte[] data;
 			try
 			{
-				data = System.IO.File.ReadAllBytes(name);
+				return System.IO.File.ReadAllBytes(name);
 			}
 			catch (Exception)
 			{
 				throw Error((int)FVIL.ErrorCode.FAILED_TO_OPEN, "Load");
 			}
+		}
+
+		static Bitmap Decode(string name) => Decode(ReadFile(name));
+
+		static Bitmap Decode(byte[] data)
+		{
 			try
 			{
 				Bitmap bmp = new Bitmap(new MemoryStream(data));
@@ -383,6 +421,7 @@ namespace FVIL.File
 	{
 		public CFviImageFilePng() : this(FviCLmaster.New<FVCL.File.CFvImageFilePng>()) { CompressionLevel = 6; }
 		internal override ImageFormat Format => ImageFormat.Png;
+		internal override int PngLevel => CompressionLevel;
 	}
 
 	public partial class CFviImageFileTiff
