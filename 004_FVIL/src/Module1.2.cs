@@ -54,16 +54,6 @@ internal unsafe partial class Module1
 		RETURN = true;
 		return RETURN;
 	}
-	/// <summary>
-	/// Assignment delegates to the base record copy and returns self, so calls can be chained.
-	/// </summary>
-	internal static FVCL.kg* efb(FVCL.kg* self, FVCL.kg* ope)
-	{
-		FVCL.kg* RETURN = default;
-		eko((FVCL.eh*)(self), (FVCL.eh*)(ope));
-		RETURN = self;
-		return RETURN;
-	}
 	internal static int efm(FVCL.kh* self)
 	{
 		int RETURN;
@@ -84,13 +74,6 @@ internal unsafe partial class Module1
 		}
 		*val = self;
 		RETURN = true;
-		return RETURN;
-	}
-	internal static FVCL.kh* efo(FVCL.kh* self, FVCL.kh* ope)
-	{
-		FVCL.kh* RETURN = default;
-		egj((FVCL.ki*)(self), (FVCL.ki*)(ope));
-		RETURN = self;
 		return RETURN;
 	}
 	internal static FVCL.kk* efz(FVCL.ki* self)
@@ -590,13 +573,6 @@ internal unsafe partial class Module1
 		RETURN = true;
 		return RETURN;
 	}
-	internal static FVCL.fv* ekt(FVCL.fv* self, FVCL.fv* ope)
-	{
-		FVCL.fv* RETURN = default;
-		emd((FVCL.fw*)(self), (FVCL.fw*)(ope));
-		RETURN = self;
-		return RETURN;
-	}
 	/// <summary>
 	/// Same ownership rule as egz: attached buffers are never freed here.
 	/// </summary>
@@ -618,7 +594,7 @@ internal unsafe partial class Module1
 	/// is released first.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ela(FVCL.gl* self, PNT_T* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+	internal static bool ela(FVCL.gl* self, braderio.PNT_T* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -962,13 +938,13 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	/// <summary>
-	/// Three ints from offset 12, passed in record order to the run-length constructor.
+	/// Three ints from offset 16 (after the header), passed in record order to the run-length constructor.
 	/// </summary>
 	internal static FVIL.Data.CFviRunLength enh(FVCL.Data.CFvRunLength* src)
 	{
 		FVIL.Data.CFviRunLength RETURN = default;
 		byte* p = (byte*)src;
-		RETURN = new FVIL.Data.CFviRunLength(*(int*)(p + 12), *(int*)(p + 16), *(int*)(p + 20));
+		RETURN = new FVIL.Data.CFviRunLength(*(int*)(p + 16), *(int*)(p + 20), *(int*)(p + 24));
 		return RETURN;
 	}
 	internal static FVCL.jr* enx(FVCL.jp* self)
@@ -1003,13 +979,6 @@ internal unsafe partial class Module1
 		}
 		*val = self;
 		RETURN = true;
-		return RETURN;
-	}
-	internal static FVCL.lw* eom(FVCL.lw* self, FVCL.lw* ope)
-	{
-		FVCL.lw* RETURN = default;
-		eoh((FVCL.jp*)(self), (FVCL.jp*)(ope));
-		RETURN = self;
 		return RETURN;
 	}
 	internal static uint eot(FVCL.jr* self)
@@ -1168,13 +1137,6 @@ internal unsafe partial class Module1
 		}
 		*val = self;
 		RETURN = true;
-		return RETURN;
-	}
-	internal static FVCL.fu* eql(FVCL.fu* self, FVCL.fu* ope)
-	{
-		FVCL.fu* RETURN = default;
-		erv((FVCL.cp*)(self), (FVCL.cp*)(ope));
-		RETURN = self;
 		return RETURN;
 	}
 	internal static void eqr(FVCL.gk* self)
