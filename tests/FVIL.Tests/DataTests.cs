@@ -88,7 +88,7 @@ namespace FVIL.Tests
             }
         }
 
-        // Issue 8: an image survives binary serialization with its pixels.
+        // Issue 8: an image survives binary serialization with its pixels; XML keeps its size.
         [Fact]
         public void ImageSerializesWithPixels()
         {
@@ -102,6 +102,11 @@ namespace FVIL.Tests
             Assert.Equal(image.ImageSize, back.ImageSize);
             Assert.Equal(40000, back.GetPixelI32(1, 3, 2));
             Assert.True(back == image);
+            var xs = new System.Xml.Serialization.XmlSerializer(typeof(CFviImage));
+            var sw = new StringWriter();
+            xs.Serialize(sw, image);
+            var fromXml = (CFviImage)xs.Deserialize(new StringReader(sw.ToString()));
+            Assert.Equal(image.ImageSize, fromXml.ImageSize);
         }
 
         static CFviImage Filled(int w, int h, ImageType type, int ch)
@@ -138,13 +143,13 @@ namespace FVIL.Tests
         }
 
         // Issue 9: gray 8-bit and RGB images go through every format and back (JPEG close), and
-        // CheckInfo reads what Load gives; 16-bit goes through RAW.
+        // CheckInfo reads what Load gives; 16-bit goes through PNG and RAW.
         [Fact]
         public void ImagesRoundTripThroughEachFormat()
         {
             var cases = new[] { ImageType.UC8, ImageType.RGB24 };
             foreach (string ext in new[] { ".bmp", ".png", ".tif", ".jpg", ".raw" })
-                foreach (ImageType type in ext == ".raw" ? new[] { ImageType.UC8, ImageType.RGB24, ImageType.US16 } : cases)
+                foreach (ImageType type in ext == ".raw" || ext == ".png" ? new[] { ImageType.UC8, ImageType.RGB24, ImageType.US16 } : cases)
                 {
                     string path = TempFile(ext);
                     try
