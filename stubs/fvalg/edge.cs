@@ -8,20 +8,20 @@ namespace braderio
 	public static unsafe partial class api
 	{
 		/// <summary>
-		/// Grey profile along the segment (x0,y0)-(x1,y1) of one channel, one sample per pixel of
-		/// length (bilinear), each the mean over width samples across the line. Returns the sample
-		/// count in n (at most profile.Length).
+		/// Grey profile along the segment (x0,y0)-(x1,y1) of one channel, one sample every step
+		/// pixels of length (bilinear), each the mean over width samples across the line. Returns
+		/// the sample count in n (at most profile.Length).
 		/// </summary>
-		public static int fnFIE_edge1d_profile(FHANDLE himg, int ch, double x0, double y0, double x1, double y1, int width, double[] profile, out int n)
+		public static int fnFIE_edge1d_profile(FHANDLE himg, int ch, double x0, double y0, double x1, double y1, int width, double step, double[] profile, out int n)
 		{
 			n = 0;
 			FIE_IMG* img = Img(himg);
 			if (img == null) return (int)f_err.F_ERR_INVALID_OBJECT;
-			if (ch < 0 || ch >= img->channels || width < 1 || profile == null) return (int)f_err.F_ERR_INVALID_PARAM;
+			if (ch < 0 || ch >= img->channels || width < 1 || !(step > 0) || profile == null) return (int)f_err.F_ERR_INVALID_PARAM;
 			double dx = x1 - x0, dy = y1 - y0, len = Math.Sqrt(dx * dx + dy * dy);
 			if (len < 1) return (int)f_err.F_ERR_INVALID_PARAM;
 			double ux = dx / len, uy = dy / len;
-			int count = Math.Min(profile.Length, (int)Math.Floor(len) + 1);
+			int count = Math.Min(profile.Length, (int)Math.Floor(len / step) + 1);
 			mplane p = new mplane(himg, ch);
 			for (int i = 0; i < count; i++)
 			{
@@ -29,7 +29,7 @@ namespace braderio
 				for (int k = 0; k < width; k++)
 				{
 					double o = k - (width - 1) / 2.0, v;
-					if (geo_sample(ref p, x0 + ux * i - uy * o, y0 + uy * i + ux * o, (int)f_sampling_mode.F_SAMPLING_BILINEAR, out v)) { s += v; m++; }
+					if (geo_sample(ref p, x0 + ux * i * step - uy * o, y0 + uy * i * step + ux * o, (int)f_sampling_mode.F_SAMPLING_BILINEAR, out v)) { s += v; m++; }
 				}
 				if (m == 0) return (int)f_err.F_ERR_INVALID_PARAM;
 				profile[i] = s / m;

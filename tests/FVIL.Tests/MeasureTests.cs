@@ -1,6 +1,7 @@
 using System;
 using FVIL;
 using FVIL.Data;
+using FVIL.Edge;
 using FVIL.GeoTrans;
 using FVIL.Measure;
 using FVIL.PolarTrans;
@@ -155,7 +156,7 @@ namespace FVIL.Tests
         [Fact]
         public void ProjectionOfABar()
         {
-            var proj = Run(new CFviProjection { Direction = Direction.X }, Image(6, 4, ImageType.UC8, (x, y) => x >= 2 && x <= 3 ? 50 : 0), null);
+            var proj = Run(new CFviProjection { Direction = FVIL.Measure.Direction.X }, Image(6, 4, ImageType.UC8, (x, y) => x >= 2 && x <= 3 ? 50 : 0), null);
             Assert.Equal(6, proj.Result.Count);
             Assert.Equal(0, proj.Result[1].Sum);
             Assert.Equal(200, proj.Result[2].Sum);
@@ -190,6 +191,40 @@ namespace FVIL.Tests
             Assert.Equal(1, s.Min);
             Assert.Equal(6, s.Max);
             Assert.Equal(3.5, s.Variance, 12);
+        }
+
+        // ---- 1-D edges ----
+
+        [Fact]
+        public void LineEdgeFindsAStepToSubPixelWithItsDirection()
+        {
+            // step between x = 9 and x = 10, dark to bright
+            var edge = new CFviLineEdge { ScanLine = new CFviLineSegment(new CFviPoint(2, 5), new CFviPoint(17, 5)), Threshold = 50 };
+            Run(edge, Image(20, 10, ImageType.UC8, (x, y) => x >= 10 ? 200 : 0), null);
+            Assert.Equal(1, edge.Result.Count);
+            Assert.Equal(9.5, edge.Result[0].Position.X, 9);
+            Assert.Equal(5.0, edge.Result[0].Position.Y, 9);
+            Assert.Equal(FVIL.Edge.Direction.DarkToBright, edge.Result[0].Direction);
+            Assert.Equal(0.0, edge.Result[0].Angle.Degree, 9);
+        }
+
+        [Fact]
+        public void BoxEdgeFindsBothSidesOfABar()
+        {
+            var box = new CFviBoxEdge { Box = new CFviRectangle(new System.Drawing.Rectangle(1, 2, 18, 5)), Number = 5, Threshold = 50 };
+            Run(box, Image(20, 10, ImageType.UC8, (x, y) => x >= 6 && x <= 12 ? 255 : 0), null);
+            Assert.Equal(2, box.Result.Count);
+            Assert.Equal(5.5, box.Result[0].Position.X, 9);
+            Assert.Equal(FVIL.Edge.Direction.BrightToDark, box.Result[1].Direction);
+            Assert.Equal(7.0, box.Result[1].Position.X - box.Result[0].Position.X, 9);
+        }
+
+        [Fact]
+        public void LineEdgeOfAColourImageThrows()
+        {
+            var edge = new CFviLineEdge { ScanLine = new CFviLineSegment(new CFviPoint(0, 0), new CFviPoint(3, 0)) };
+            var e = Assert.Throws<CFviException>(() => Run(edge, new CFviImage(4, 4, ImageType.RGB24, 1), null));
+            Assert.Equal((int)ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
         }
     }
 }

@@ -87,9 +87,10 @@ public abstract class CFviEdge : CFviImageParser
 	}
 	
 	[EditorBrowsable(EditorBrowsableState.Advanced)]
-	public override void SaveToBody()
+	public override unsafe void SaveToBody()
 	{
 		base.SaveToBody();
+		_fvcl()->Result = ReferenceEquals(m_Result, null) ? null : m_Result._fvcl();
 	}
 	[EditorBrowsable(EditorBrowsableState.Advanced)]
 	public override void LoadFromBody()

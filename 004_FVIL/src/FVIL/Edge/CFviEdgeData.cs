@@ -176,6 +176,12 @@ namespace FVIL.Edge
 				double* coords = (double*)((byte*)fvclobj + 16);
 				return new CFviPoint(coords[0], coords[1]);
 			}
+			set
+			{
+				var fvclobj = NativeMethods.EdgeDataGetPosition((CFvEdgeData*)Body.ToPointer());
+				fvclobj->X = value.X;
+				fvclobj->Y = value.Y;
+			}
 		}
 		[Category("Parameter")]
 		[CFviDescriptionAttribute("P:FVIL.Edge.CFviEdgeData.Value")]
@@ -205,6 +211,10 @@ namespace FVIL.Edge
 				// Only the scalar value of the native angle is taken, and a new managed angle is
 				// built from it.
 				return new CFviAngle(NativeMethods.AngleGetValue(fvclobj));
+			}
+			set
+			{
+				NativeMethods.EdgeDataGetAngle((CFvEdgeData*)Body.ToPointer())->Radian = value.Radian;
 			}
 		}
 		[Category("Parameter")]

@@ -295,6 +295,14 @@ namespace FVIL.Edge
 				// detector.
 				return Module1.fcd(Module1.iet((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer()));
 			}
+			set
+			{
+				FVCL.Data.CFvRectangle* box = Module1.iet((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
+				box->St.X = value.St.X; box->St.Y = value.St.Y;
+				box->Ed.X = value.Ed.X; box->Ed.Y = value.Ed.Y;
+				box->Angle.Radian = value.Angle.Radian;
+				box->Center.X = value.Center.X; box->Center.Y = value.Center.Y;
+			}
 		}
 
 		[Category("Parameter")]
@@ -933,6 +941,12 @@ namespace FVIL.Edge
 				// Returns a managed copy built from the native scan line; changing the returned
 				// value does not change the detector.
 				return Module1.fch(Module1.ifg((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer()));
+			}
+			set
+			{
+				FVCL.Data.CFvLineSegment* seg = Module1.ifg((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer());
+				seg->St.X = value.St.X; seg->St.Y = value.St.Y;
+				seg->Ed.X = value.Ed.X; seg->Ed.Y = value.Ed.Y;
 			}
 		}
 

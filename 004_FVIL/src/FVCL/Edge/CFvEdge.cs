@@ -1,0 +1,333 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using braderio;
+
+namespace FVCL.Edge
+{
+	/// <summary>One edge: position, filter value, direction of the edge normal, polarity, feature.</summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public struct CFvEdgeData
+	{
+		public CFvObject Header;
+		public Data.CFvPoint Position;
+		public double Value;
+		public Data.CFvAngle Angle;
+		public int Direction;
+		public double Feature;
+
+		static CFvEdgeData() { Record.Register<CFvEdgeData>(); }
+		public static IntPtr New() { return Ed.NewRecord<CFvEdgeData>(); }
+	}
+
+	/// <summary>Edges found by an edge tool.</summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public unsafe struct CFvEdgeResult
+	{
+		public CFvObject Header;
+		public CFvEdgeData* Items;
+		public int Count;
+
+		static CFvEdgeResult() { Record.Register<CFvEdgeResult>(release: b => Resize((CFvEdgeResult*)b, 0)); }
+		public static IntPtr New() { return Ed.NewRecord<CFvEdgeResult>(); }
+
+		internal static void Resize(CFvEdgeResult* r, int n)
+		{
+			if (r->Items != null) Marshal.FreeHGlobal((IntPtr)r->Items);
+			r->Items = null; r->Count = 0;
+			if (n <= 0) return;
+			r->Items = (CFvEdgeData*)Marshal.AllocHGlobal(n * sizeof(CFvEdgeData));
+			for (int i = 0; i < n; i++) { r->Items[i] = default(CFvEdgeData); r->Items[i].Header.ClassId = Record.ClassId<CFvEdgeData>(); }
+			r->Count = n;
+		}
+	}
+
+	/// <summary>Common part of the edge tools: the result they fill.</summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public unsafe struct CFvEdge
+	{
+		public CFvImageParser Parser;
+		public CFvEdgeResult* Result;
+	}
+
+	/// <summary>Difference filter of the 1-D edge tools (fields where CFviEdgeFilter reads them).</summary>
+	[StructLayout(LayoutKind.Explicit, Size = 32)]
+	public struct CFvEdgeFilter
+	{
+		[FieldOffset(0)] public CFvObject Header;
+		[FieldOffset(12)] public int MinusFoot;
+		[FieldOffset(16)] public int MinusLen;
+		[FieldOffset(20)] public int PlusFoot;
+		[FieldOffset(24)] public int PlusLen;
+
+		static CFvEdgeFilter() { Record.Register<CFvEdgeFilter>(); }
+		public static IntPtr New()
+		{
+			IntPtr b = Ed.NewRecord<CFvEdgeFilter>();
+			unsafe { Init((CFvEdgeFilter*)b); }
+			return b;
+		}
+
+		internal static unsafe void Init(CFvEdgeFilter* f)
+		{
+			f->Header.ClassId = Record.ClassId<CFvEdgeFilter>();
+			f->MinusLen = 1; f->PlusLen = 1;
+		}
+	}
+
+	/// <summary>Edges along a scan line.</summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public unsafe struct CFvLineEdge
+	{
+		public CFvEdge Edge;
+		public Data.CFvLineSegment ScanLine;
+		public int Threshold;
+		public int LineWidth;
+		public CFvEdgeFilter Filter;
+		public int Around;
+		public int Step;
+
+		static CFvLineEdge() { Record.Register<CFvLineEdge>(execute: b => Ed.ExecLine(b)); }
+		public static IntPtr New()
+		{
+			IntPtr b = Ed.NewRecord<CFvLineEdge>();
+			CFvLineEdge* p = (CFvLineEdge*)b;
+			p->ScanLine.Header.ClassId = Record.ClassId<Data.CFvLineSegment>();
+			CFvEdgeFilter.Init(&p->Filter);
+			p->Threshold = 10; p->LineWidth = 1; p->Around = 1; p->Step = 1;
+			return b;
+		}
+	}
+
+	/// <summary>Edges across a box: the box projected across the scan direction (caliper).</summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public unsafe struct CFvBoxEdge
+	{
+		public CFvEdge Edge;
+		public Data.CFvRectangle Box;
+		public int Number;
+		public int ScanDirection;
+		public int Threshold;
+		public int MaxThreshold;
+		public int LineWidth;
+		public int EdgeDirection;
+		public int Len;
+		public int Foot;
+		public int Around;
+
+		static CFvBoxEdge() { Record.Register<CFvBoxEdge>(execute: b => Ed.ExecBox(b)); }
+		public static IntPtr New()
+		{
+			IntPtr b = Ed.NewRecord<CFvBoxEdge>();
+			CFvBoxEdge* p = (CFvBoxEdge*)b;
+			Vals.Init(&p->Box);
+			p->Number = 1; p->Threshold = 10; p->LineWidth = 1; p->EdgeDirection = 2; p->Len = 1; p->Around = 1;
+			return b;
+		}
+	}
+
+	internal static unsafe class Ed
+	{
+		internal static IntPtr NewRecord<T>() where T : unmanaged
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(T).TypeHandle);
+			return Record.New<T>();
+		}
+
+		/// <summary>Source check of the 1-D tools: a scalar image.</summary>
+		internal static int CheckSrc(Data.CFvImage* src)
+		{
+			if (src == null || NativeMethods.GetFIE(src) == IntPtr.Zero) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
+			return Proc.IsScalar(Proc.Type(src)) ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+		}
+
+		/// <summary>
+		/// Edges along the scan line of channel 0 (window coordinates): the profile sampled every
+		/// Step pixels over LineWidth, the filter, peaks at least Threshold. Each edge: position,
+		/// signed filter value, angle of the dark-to-bright normal, polarity and its distance
+		/// from the start of the line (Feature).
+		/// </summary>
+		/// <summary>
+		/// Edges across the box (St..Ed, upright) of channel 0: the scan runs along the box in
+		/// ScanDirection, each sample the mean over the box's extent across the scan, or over
+		/// LineWidth lines at its middle when that is smaller; filter Len/Foot on both sides;
+		/// edges between Threshold and MaxThreshold (0: no upper limit) of the polarity
+		/// EdgeDirection, the first Number of them along the scan.
+		/// </summary>
+		internal static int ExecBox(IntPtr body)
+		{
+			CFvImageParser* p = (CFvImageParser*)body;
+			CFvBoxEdge* r = (CFvBoxEdge*)body;
+			int st = CheckSrc(Proc.Src(p, 0));
+			if (st == 0 && r->Edge.Result == null) st = FVIL.ErrorCode.HAVE_NOT_RESULT;
+			if (st != 0) return Proc.Done(p, st);
+			double bx0 = Math.Min(r->Box.St.X, r->Box.Ed.X), bx1 = Math.Max(r->Box.St.X, r->Box.Ed.X);
+			double by0 = Math.Min(r->Box.St.Y, r->Box.Ed.Y), by1 = Math.Max(r->Box.St.Y, r->Box.Ed.Y);
+			bool horz = r->ScanDirection <= 1;
+			double x0, y0, x1, y1, across;
+			if (horz) { double cy = (by0 + by1) / 2; across = by1 - by0 + 1; x0 = r->ScanDirection == 0 ? bx0 : bx1; x1 = r->ScanDirection == 0 ? bx1 : bx0; y0 = y1 = cy; }
+			else { double cx = (bx0 + bx1) / 2; across = bx1 - bx0 + 1; y0 = r->ScanDirection == 2 ? by0 : by1; y1 = r->ScanDirection == 2 ? by1 : by0; x0 = x1 = cx; }
+			double len = Math.Abs(horz ? x1 - x0 : y1 - y0);
+			if (len < 1) return Proc.Done(p, FVIL.ErrorCode.INVALID_PARAMETER);
+			int width = Math.Max(1, Math.Min((int)across, r->LineWidth > 1 ? r->LineWidth : (int)across));
+			double[] prof = new double[(int)len + 2];
+			int n;
+			st = api.fnFIE_edge1d_profile(Proc.Fie(Proc.Src(p, 0)), 0, x0, y0, x1, y1, width, 1, prof, out n);
+			if (st != 0) return Proc.Done(p, Proc.Map(st));
+			var pos = new List<double>();
+			var val = new List<double>();
+			int polarity = r->EdgeDirection == 0 ? 1 : r->EdgeDirection == 1 ? 2 : 0;
+			st = api.fnFIE_edge1d_detect(prof, n, r->Foot, r->Len, r->Foot, r->Len, r->Threshold, polarity, r->Around, pos, val);
+			if (st != 0) return Proc.Done(p, Proc.Map(st));
+			var keep = new List<int>();
+			for (int i = 0; i < pos.Count && keep.Count < r->Number; i++)
+				if (r->MaxThreshold <= 0 || Math.Abs(val[i]) <= r->MaxThreshold) keep.Add(i);
+			double ux = horz ? Math.Sign(x1 - x0) : 0, uy = horz ? 0 : Math.Sign(y1 - y0), q = Math.Atan2(uy, ux);
+			CFvEdgeResult.Resize(r->Edge.Result, keep.Count);
+			for (int k = 0; k < keep.Count; k++)
+			{
+				int i = keep[k];
+				CFvEdgeData* e = &r->Edge.Result->Items[k];
+				e->Position.X = x0 + ux * pos[i]; e->Position.Y = y0 + uy * pos[i];
+				e->Value = val[i];
+				e->Direction = val[i] > 0 ? 0 : 1;
+				e->Angle.Radian = val[i] > 0 ? q : q + Math.PI;
+				e->Feature = pos[i];
+			}
+			return Proc.Done(p, 0);
+		}
+
+		internal static int ExecLine(IntPtr body)
+		{
+			CFvImageParser* p = (CFvImageParser*)body;
+			CFvLineEdge* r = (CFvLineEdge*)body;
+			int st = CheckSrc(Proc.Src(p, 0));
+			if (st == 0 && r->Edge.Result == null) st = FVIL.ErrorCode.HAVE_NOT_RESULT;
+			if (st != 0) return Proc.Done(p, st);
+			double x0 = r->ScanLine.St.X, y0 = r->ScanLine.St.Y, x1 = r->ScanLine.Ed.X, y1 = r->ScanLine.Ed.Y;
+			double len = Math.Sqrt((x1 - x0) * (x1 - x0) + (y1 - y0) * (y1 - y0));
+			if (len < 1) return Proc.Done(p, FVIL.ErrorCode.INVALID_PARAMETER);
+			double[] prof = new double[(int)(len / r->Step) + 2];
+			int n;
+			FHANDLE h = Proc.Fie(Proc.Src(p, 0));
+			st = api.fnFIE_edge1d_profile(h, 0, x0, y0, x1, y1, r->LineWidth, r->Step, prof, out n);
+			if (st != 0) return Proc.Done(p, Proc.Map(st));
+			var pos = new List<double>();
+			var val = new List<double>();
+			st = api.fnFIE_edge1d_detect(prof, n, r->Filter.MinusFoot, r->Filter.MinusLen, r->Filter.PlusFoot, r->Filter.PlusLen, r->Threshold, 0, r->Around, pos, val);
+			if (st != 0) return Proc.Done(p, Proc.Map(st));
+			double ux = (x1 - x0) / len, uy = (y1 - y0) / len, q = Math.Atan2(uy, ux);
+			CFvEdgeResult.Resize(r->Edge.Result, pos.Count);
+			for (int i = 0; i < pos.Count; i++)
+			{
+				CFvEdgeData* e = &r->Edge.Result->Items[i];
+				double t = pos[i] * r->Step;
+				e->Position.X = x0 + ux * t; e->Position.Y = y0 + uy * t;
+				e->Value = val[i];
+				e->Direction = val[i] > 0 ? 0 : 1;
+				e->Angle.Radian = val[i] > 0 ? q : q + Math.PI;
+				e->Feature = t;
+			}
+			return Proc.Done(p, 0);
+		}
+	}
+}
+
+namespace FVIL.Edge
+{
+	/// <summary>Polarity of an edge along the scan.</summary>
+	public enum Direction
+	{
+		DarkToBright = 0,
+		BrightToDark = 1,
+		Both = 2,
+	}
+
+	/// <summary>Scan direction of the box edge tool.</summary>
+	public enum ScanDirection
+	{
+		Right = 0,
+		Left = 1,
+		Down = 2,
+		Up = 3,
+	}
+}
+
+/// <summary>Thunks of CFviLineEdge.</summary>
+internal unsafe partial class Module1
+{
+	internal static int ifh(FVCL.Data.CFvImage* src) { return FVCL.Edge.Ed.CheckSrc(src); }
+	internal static bool ifb(FVCL.Edge.CFvLineEdge* p, int value)
+	{
+		if (value < 1) return false;
+		p->LineWidth = value;
+		return true;
+	}
+	internal static int ifc(FVCL.Edge.CFvLineEdge* p) { return p->LineWidth; }
+	internal static bool ifd(FVCL.Edge.CFvLineEdge* p, int value)
+	{
+		if (value < 0) return false;
+		p->Threshold = value;
+		return true;
+	}
+	internal static int ife(FVCL.Edge.CFvLineEdge* p) { return p->Threshold; }
+	internal static bool iez(FVCL.Edge.CFvLineEdge* p, int value)
+	{
+		if (value < 1) return false;
+		p->Around = value;
+		return true;
+	}
+	internal static int ifa(FVCL.Edge.CFvLineEdge* p) { return p->Around; }
+	internal static bool iex(FVCL.Edge.CFvLineEdge* p, int value)
+	{
+		if (value < 1) return false;
+		p->Step = value;
+		return true;
+	}
+	internal static int iey(FVCL.Edge.CFvLineEdge* p) { return p->Step; }
+	internal static FVCL.Data.CFvLineSegment* ifg(FVCL.Edge.CFvLineEdge* p) { return &p->ScanLine; }
+	internal static FVCL.Edge.CFvEdgeFilter* ifj(FVCL.Edge.CFvLineEdge* p) { return &p->Filter; }
+
+	internal static int ieu(FVCL.Data.CFvImage* src) { return FVCL.Edge.Ed.CheckSrc(src); }
+	/// <summary>Revision of the edge tools.</summary>
+	internal static int iew() { return 1; }
+	internal static FVCL.Data.CFvRectangle* iet(FVCL.Edge.CFvBoxEdge* p) { return &p->Box; }
+	internal static int ier(FVCL.Edge.CFvBoxEdge* p) { return p->Number; }
+	internal static bool ieq(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 1) return false; p->Number = value; return true; }
+	internal static int iep(FVCL.Edge.CFvBoxEdge* p) { return p->ScanDirection; }
+	internal static bool ieo(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0 || value > 3) return false; p->ScanDirection = value; return true; }
+	internal static int ien(FVCL.Edge.CFvBoxEdge* p) { return p->Threshold; }
+	internal static bool iem(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0) return false; p->Threshold = value; return true; }
+	internal static int iel(FVCL.Edge.CFvBoxEdge* p) { return p->LineWidth; }
+	internal static bool iek(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 1) return false; p->LineWidth = value; return true; }
+	internal static int iej(FVCL.Edge.CFvBoxEdge* p) { return p->EdgeDirection; }
+	internal static bool iei(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0 || value > 2) return false; p->EdgeDirection = value; return true; }
+	internal static int ieh(FVCL.Edge.CFvBoxEdge* p) { return p->Len; }
+	internal static bool ieg(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 1) return false; p->Len = value; return true; }
+	internal static int ief(FVCL.Edge.CFvBoxEdge* p) { return p->Foot; }
+	internal static bool iee(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0) return false; p->Foot = value; return true; }
+	internal static int ied(FVCL.Edge.CFvBoxEdge* p) { return p->Around; }
+	internal static bool iec(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 1) return false; p->Around = value; return true; }
+	internal static int ieb(FVCL.Edge.CFvBoxEdge* p) { return p->MaxThreshold; }
+	internal static bool iea(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0) return false; p->MaxThreshold = value; return true; }
+}
+
+/// <summary>Thunks of CFviEdgeData.</summary>
+internal static unsafe partial class NativeMethods
+{
+	internal static FVCL.Data.CFvPoint* EdgeDataGetPosition(FVCL.Edge.CFvEdgeData* d) { return &d->Position; }
+	internal static double EdgeDataGetValue(FVCL.Edge.CFvEdgeData* d) { return d->Value; }
+	internal static bool EdgeDataSetValue(FVCL.Edge.CFvEdgeData* d, double value) { d->Value = value; return true; }
+	internal static FVCL.Data.CFvAngle* EdgeDataGetAngle(FVCL.Edge.CFvEdgeData* d) { return &d->Angle; }
+	/// <summary>The angle in degrees.</summary>
+	internal static double AngleGetValue(FVCL.Data.CFvAngle* a) { return a->Radian * 180.0 / Math.PI; }
+	internal static int EdgeDataGetDirection(FVCL.Edge.CFvEdgeData* d) { return d->Direction; }
+	internal static bool EdgeDataSetDirection(FVCL.Edge.CFvEdgeData* d, int value)
+	{
+		if (value < 0 || value > 1) return false;
+		d->Direction = value;
+		return true;
+	}
+	internal static double EdgeDataGetFeature(FVCL.Edge.CFvEdgeData* d) { return d->Feature; }
+	internal static bool EdgeDataSetFeature(FVCL.Edge.CFvEdgeData* d, double value) { d->Feature = value; return true; }
+}
