@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 
-namespace DRAVELIN.DS
+namespace FVIL.DS
 {
 	/// <summary>
 	/// Parameters for filter graph
@@ -52,7 +52,7 @@ namespace DRAVELIN.DS
 		/// Category GUID <br/>
 		/// default : {860BB310-5D01-11d0-BD3B-00A0C911CE86}	// CLSID_VideoInputDeviceCategory
 		/// </summary>
-		[DRAVELIN.DS.CFviDescriptionAttribute("P:DRAVELIN.DS.CFviGrabberParam.FilterCategory")]
+		[FVIL.CFviDescriptionAttribute("P:FVIL.DS.CFviGrabberParam.FilterCategory")]
 		public virtual string FilterCategory
 		{
 			get { return m_FilterCategory;  }
@@ -62,7 +62,7 @@ namespace DRAVELIN.DS
 		/// <summary>
 		/// Filter parameters
 		/// </summary>
-		[DRAVELIN.DS.CFviDescriptionAttribute("P:DRAVELIN.DS.CFviGrabberParam.FilterInfo")]
+		[FVIL.CFviDescriptionAttribute("P:FVIL.DS.CFviGrabberParam.FilterInfo")]
 		public virtual CFviFilterInfo FilterInfo
 		{
 			get { return m_FilterInfo;  }
@@ -72,7 +72,7 @@ namespace DRAVELIN.DS
 		/// <summary>
 		/// Pin parameters
 		/// </summary>
-		[DRAVELIN.DS.CFviDescriptionAttribute("P:DRAVELIN.DS.CFviGrabberParam.FilterPinInfo")]
+		[FVIL.CFviDescriptionAttribute("P:FVIL.DS.CFviGrabberParam.FilterPinInfo")]
 		public virtual CFviPinInfo FilterPinInfo
 		{
 			get { return m_PinInfo;  }
@@ -82,7 +82,7 @@ namespace DRAVELIN.DS
 		/// <summary>
 		/// Format parameters
 		/// </summary>
-		[DRAVELIN.DS.CFviDescriptionAttribute("P:DRAVELIN.DS.CFviGrabberParam.FilterFormatInfo")]
+		[FVIL.CFviDescriptionAttribute("P:FVIL.DS.CFviGrabberParam.FilterFormatInfo")]
 		public virtual CFviFormatInfo FilterFormatInfo
 		{
 			get { return m_FormatInfo;  }
@@ -92,7 +92,7 @@ namespace DRAVELIN.DS
 		/// <summary>
 		/// Sample Format parameters
 		/// </summary>
-		[DRAVELIN.DS.CFviDescriptionAttribute("P:DRAVELIN.DS.CFviGrabberParam.SampleFormatInfo")]
+		[FVIL.CFviDescriptionAttribute("P:FVIL.DS.CFviGrabberParam.SampleFormatInfo")]
 		public virtual CFviFormatInfo SampleFormatInfo
 		{
 			get { return m_SampleFormatInfo; }
@@ -103,7 +103,7 @@ namespace DRAVELIN.DS
 		/// Default is : CLSID_VideoRenderer<br/>
 		/// {C1F400A4-3F08-11D3-9F0B-006008039E37}
 		/// </summary>
-		[DRAVELIN.DS.CFviDescriptionAttribute("P:DRAVELIN.DS.CFviGrabberParam.RenderID")]
+		[FVIL.CFviDescriptionAttribute("P:FVIL.DS.CFviGrabberParam.RenderID")]
 		public virtual string RenderID
 		{
 			get { return m_RenderID;  }
@@ -117,13 +117,13 @@ namespace DRAVELIN.DS
 		{
 			// LoadXml returns a new object, so its values are copied into this one and references
 			// to this instance stay valid.
-			var src = DRAVELIN.File.Function.LoadXml<CFviGrabberParam>(filename);
+			var src = FVIL.File.Function.LoadXml<CFviGrabberParam>(filename);
 			CopyFrom(src);
 		}
 
 		public virtual void Save(string filename)
 		{
-			DRAVELIN.File.Function.SaveXml(filename, this);
+			FVIL.File.Function.SaveXml(filename, this);
 		}
 
 

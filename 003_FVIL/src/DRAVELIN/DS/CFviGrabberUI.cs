@@ -4,14 +4,14 @@ using System.Drawing;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 
-namespace DRAVELIN.DS
+namespace FVIL.DS
 {
 	/// <summary>
 	/// Capture from Camera
 	/// </summary>
 	[Serializable()]
-	[System.Drawing.ToolboxBitmap(typeof(DRAVELIN.DS.CFviGrabberUI))]
-	[DRAVELIN.DS.CFviDescriptionAttribute("T:DRAVELIN.DS.CFviGrabberUI")]
+	[System.Drawing.ToolboxBitmap(typeof(FVIL.DS.CFviGrabberUI))]
+	[FVIL.CFviDescriptionAttribute("T:FVIL.DS.CFviGrabberUI")]
 	[System.ComponentModel.ToolboxItem(true)]
 	public class CFviGrabberUI : System.ComponentModel.Component
 	{
@@ -49,7 +49,7 @@ namespace DRAVELIN.DS
 
 		/// <summary>取得。DirectShow Filter Graph の管理者</summary>
 		[Category("Behavior")]
-		[DRAVELIN.DS.CFviDescriptionAttribute("P:DRAVELIN.DS.CFviGrabberUI.Controller")]
+		[FVIL.CFviDescriptionAttribute("P:FVIL.DS.CFviGrabberUI.Controller")]
 		[Browsable(true)]
 		[XmlIgnore()]
 		public virtual CFviGrabber Controller
@@ -62,7 +62,7 @@ namespace DRAVELIN.DS
 
 		/// <summary>取得または設定。DirectShow Filter Graph のパラメータ</summary>
 		[Category("Behavior")]
-		[DRAVELIN.DS.CFviDescriptionAttribute("P:DRAVELIN.DS.CFviGrabberUI.Param")]
+		[FVIL.CFviDescriptionAttribute("P:FVIL.DS.CFviGrabberUI.Param")]
 		[Browsable(true)]
 		public virtual CFviGrabberParam Param
 		{
@@ -79,7 +79,7 @@ namespace DRAVELIN.DS
 
 		/// <summary>取得。Frame Valid Event の平均経過時間 (ms)</summary>
 		[Category("Behavior")]
-		[DRAVELIN.DS.CFviDescriptionAttribute("P:DRAVELIN.DS.CFviGrabberUI.InterFrameTime")]
+		[FVIL.CFviDescriptionAttribute("P:FVIL.DS.CFviGrabberUI.InterFrameTime")]
 		[Browsable(true)]
 		[XmlIgnore()]
 		public virtual double InterFrameTime

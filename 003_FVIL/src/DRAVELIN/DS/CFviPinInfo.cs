@@ -1,13 +1,13 @@
 using System;
 using System.ComponentModel;
 
-namespace DRAVELIN.DS
+namespace FVIL.DS
 {
 	/// <summary>
 	/// DirectShow pin information class
 	/// </summary>
 	[Serializable]
-	[TypeConverter(typeof(DRAVELIN.DS.CFviPinInfoConverter))]
+	[TypeConverter(typeof(FVIL.DS.CFviPinInfoConverter))]
 	public class CFviPinInfo :
 		System.ICloneable,
 		IFviCopyable,
@@ -40,7 +40,7 @@ namespace DRAVELIN.DS
 		/// <summary>
 		/// 取得または設定。ピン名
 		/// </summary>
-		[DRAVELIN.DS.CFviDescriptionAttribute("P:DRAVELIN.DS.CFviPinInfo.Name")]
+		[FVIL.CFviDescriptionAttribute("P:FVIL.DS.CFviPinInfo.Name")]
 		public virtual string Name
 		{
 			get { return m_Name; }
@@ -50,7 +50,7 @@ namespace DRAVELIN.DS
 		/// <summary>
 		/// 取得または設定。ピンの方向
 		/// </summary>
-		[DRAVELIN.DS.CFviDescriptionAttribute("P:DRAVELIN.DS.CFviPinInfo.Direction")]
+		[FVIL.CFviDescriptionAttribute("P:FVIL.DS.CFviPinInfo.Direction")]
 		public virtual PIN_DIRECTION Direction
 		{
 			get { return m_Direction; }
@@ -64,13 +64,13 @@ namespace DRAVELIN.DS
 		{
 			// Values are copied into this instance, so existing references to it see the loaded
 			// pin.
-			var src = DRAVELIN.File.Function.LoadXml<CFviPinInfo>(filename);
+			var src = FVIL.File.Function.LoadXml<CFviPinInfo>(filename);
 			CopyFrom(src);
 		}
 
 		public virtual void Save(string filename)
 		{
-			DRAVELIN.File.Function.SaveXml(filename, this);
+			FVIL.File.Function.SaveXml(filename, this);
 		}
 
 

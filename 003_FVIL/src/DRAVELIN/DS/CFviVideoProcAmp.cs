@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Xml.Serialization;
 
-namespace DRAVELIN.DS
+namespace FVIL.DS
 {
 	/// <summary>
 	/// VideoProcAmp

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Runtime.InteropServices.ComTypes;
 
-namespace DRAVELIN.DS
+namespace FVIL.DS
 {
     public static class Function
     {

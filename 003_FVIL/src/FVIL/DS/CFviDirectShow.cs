@@ -29,6 +29,7 @@ namespace FVIL.DS
         /// </summary>
         Auto = 0x0001,
         Manual = 0x0002,
+        Relative = 0x0010,
     }
 
     [ComVisible(false)]

@@ -84,7 +84,7 @@ namespace FVIL.DS
 		/// <summary>
 		///格納先の画像タイプ
 		/// </summary>
-		ImageType m_ImageType = ImageType.UnsignedByte;
+		ImageType m_ImageType = ImageType.UC8;
 
 		/// <summary>
 		/// DirectshowはDIBサイズ单位で保持データをもらう
@@ -602,7 +602,7 @@ namespace FVIL.DS
 									{
 										// 能力内容を取得する
 										pStreamCaps = Marshal.AllocCoTaskMem(iSize);
-										hr = iAMStreamConfig.GetStreamCaps(i, ref pmtConfig, pStreamCaps);
+										hr = iAMStreamConfig.GetStreamCaps(i, out pmtConfig, pStreamCaps);
 										
 										if (hr == 0)
 										{
@@ -1034,7 +1034,7 @@ namespace FVIL.DS
 						// Copying the smaller of the two sizes keeps a buffer that differs from
 						// the image memory from writing past either end. Example: a 921600-byte
 						// buffer into a 614400-byte image copies 614400 bytes.
-						uint copysize = Math.Min(memsize, bufsize);
+						uint copysize = System.Math.Min(memsize, bufsize);
 						Win32.CopyMemory(image.GetImageAdrs(0, 0, 0), pBuffer, copysize);
 					}
 				}
@@ -1085,7 +1085,7 @@ namespace FVIL.DS
 						//サイズ単位の転送（一応、全コピーでなく少ない方に合わせておく）
 						uint memsize = image.MemSize;
 						uint bufsize=(uint)BufferLength;
-						uint copysize=Math.Min(memsize,bufsize);
+						uint copysize=System.Math.Min(memsize,bufsize);
 						Win32.CopyMemory(image.GetImageAdrs(0, 0, 0), pBuffer, copysize);
 					}
 				}
