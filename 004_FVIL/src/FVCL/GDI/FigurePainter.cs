@@ -108,6 +108,85 @@ namespace FVCL.GDI
 							break;
 					}
 				}
+				else if (f is CFviGdiEllipse || f is CFviGdiArc)
+				{
+					bool arc = f is CFviGdiArc;
+					CFviPoint c = arc ? ((CFviGdiArc)f).Center : ((CFviGdiEllipse)f).Center;
+					double rx = arc ? ((CFviGdiArc)f).AxisX : ((CFviGdiEllipse)f).AxisX;
+					double ry = arc ? ((CFviGdiArc)f).AxisY : ((CFviGdiEllipse)f).AxisY;
+					RectangleF r = new RectangleF((float)((c.X - rx) * mag), (float)((c.Y - ry) * mag), (float)(2 * rx * mag), (float)(2 * ry * mag));
+					if (r.Width <= 0 || r.Height <= 0) return;
+					double st = arc ? ((CFviGdiArc)f).ArcStAngle.Degree : ((CFviGdiEllipse)f).ArcStAngle.Degree;
+					double ed = arc ? ((CFviGdiArc)f).ArcEdAngle.Degree : ((CFviGdiEllipse)f).ArcEdAngle.Degree;
+					double sweep = ed - st;
+					if (!arc && sweep == 0) sweep = 360;
+					if (!arc)
+					{
+						var e = (CFviGdiEllipse)f;
+						if (e.FillEnable)
+							using (Brush b = new SolidBrush(ToColor(e.FillColor, e.FillAlpha))) g.FillPie(b, r.X, r.Y, r.Width, r.Height, (float)st, (float)sweep);
+					}
+					if (pen == null || sweep == 0) return;
+					if (System.Math.Abs(sweep) >= 360) g.DrawEllipse(pen, r);
+					else g.DrawArc(pen, r, (float)st, (float)sweep);
+				}
+				else if (f is CFviGdiLine)
+				{
+					// a*x + b*y + c = 0 across the line's size (0,0)-(Width,Height)
+					CFviGdiLine s = (CFviGdiLine)f;
+					Size size = s.Size;
+					double a = s.a, b = s.b, c = s.c;
+					if (pen == null || (a == 0 && b == 0)) return;
+					PointF p0, p1;
+					if (System.Math.Abs(b) >= System.Math.Abs(a))
+					{
+						p0 = new PointF(0, (float)(-c / b * mag));
+						p1 = new PointF((float)(size.Width * mag), (float)((-c - a * size.Width) / b * mag));
+					}
+					else
+					{
+						p0 = new PointF((float)(-c / a * mag), 0);
+						p1 = new PointF((float)((-c - b * size.Height) / a * mag), (float)(size.Height * mag));
+					}
+					g.DrawLine(pen, p0, p1);
+				}
+				else if (f is CFviGdiAnchor)
+				{
+					CFviGdiAnchor s = (CFviGdiAnchor)f;
+					if (pen == null) return;
+					PointF a = P(s.St, mag), b = P(s.Ed, mag);
+					g.DrawLine(pen, a, b);
+					float w = System.Math.Max(2, s.Size.Width) / 2f, h = System.Math.Max(2, s.Size.Height) / 2f;
+					g.DrawRectangle(pen, a.X - w, a.Y - h, 2 * w, 2 * h);
+				}
+				else if (f is CFviGdiPoints)
+				{
+					CFviGdiPoints s = (CFviGdiPoints)f;
+					if (pen == null) return;
+					CFviPoint basep = s.BasePosition, size = s.Size;
+					float w = (float)System.Math.Max(1, size.X) / 2f, h = (float)System.Math.Max(1, size.Y) / 2f;
+					for (int i = 0; i < s.Count; i++)
+					{
+						PointF c = P(s[i] + basep, mag);
+						if (s.Style == FigureStyle.Cross) { g.DrawLine(pen, c.X - w, c.Y, c.X + w, c.Y); g.DrawLine(pen, c.X, c.Y - h, c.X, c.Y + h); }
+						else if (s.Style == FigureStyle.Ellipse) g.DrawEllipse(pen, c.X - w, c.Y - h, 2 * w, 2 * h);
+						else g.DrawRectangle(pen, c.X - w, c.Y - h, 2 * w, 2 * h);
+					}
+				}
+				else if (f is CFviGdiImage)
+				{
+					DrawImage((CFviGdiImage)f, g, mag);
+				}
+				else if (f is CFviGdiCluster)
+				{
+					CFviGdiCluster s = (CFviGdiCluster)f;
+					CFviPoint basep = s.BasePosition;
+					GraphicsState state = g.Save();
+					g.TranslateTransform((float)(basep.X * mag), (float)(basep.Y * mag));
+					foreach (CFviGdiFigure m in s.Figures)
+						if (m != null && m.Enable) Draw(m, g, mag);
+					g.Restore(state);
+				}
 				else if (f is CFviGdiCircle)
 				{
 					CFviGdiCircle s = (CFviGdiCircle)f;
@@ -119,6 +198,64 @@ namespace FVCL.GDI
 					if (pen != null) g.DrawEllipse(pen, c.X - r, c.Y - r, 2 * r, 2 * r);
 				}
 			}
+		}
+
+		static unsafe void DrawImage(CFviGdiImage f, Graphics g, double mag)
+		{
+			CFvGdiImage* p = (CFvGdiImage*)f.Body.ToPointer();
+			Bitmap bmp = null;
+			if (p->Attached != null)
+			{
+				braderio.FHANDLE h = NativeMethodsB.Handle(p->Attached);
+				if (h != IntPtr.Zero)
+				{
+					CFvDisplay d = default(CFvDisplay);
+					d.Image = p->Attached;
+					d.PixelMode = (int)FVIL.GDI.PixelMode.Packing;
+					bmp = NativeMethodsB.MakeBitmap(&d, h, 0, 0, braderio.api.fnFIE_img_get_width(h), braderio.api.fnFIE_img_get_height(h));
+				}
+			}
+			else bmp = CFvGdiImage.Function.ToBitmap(p);
+			if (bmp == null) return;
+			using (bmp)
+			{
+				float w = p->StretchWidth > 0 ? p->StretchWidth : bmp.Width;
+				float h = p->StretchHeight > 0 ? p->StretchHeight : bmp.Height;
+				if (p->Scaling != 0) { w = (float)(w * mag); h = (float)(h * mag); }
+				PointF at = P(f.Position, mag);
+				g.InterpolationMode = p->Halftone != 0 ? InterpolationMode.HighQualityBilinear : InterpolationMode.NearestNeighbor;
+				g.PixelOffsetMode = PixelOffsetMode.Half;
+				var attributes = new System.Drawing.Imaging.ImageAttributes();
+				if (p->Alpha != 255)
+					attributes.SetColorMatrix(new System.Drawing.Imaging.ColorMatrix { Matrix33 = p->Alpha / 255f });
+				g.DrawImage(bmp, new Rectangle((int)at.X, (int)at.Y, (int)w, (int)h), 0, 0, bmp.Width, bmp.Height, GraphicsUnit.Pixel, attributes);
+			}
+		}
+
+		/// <summary>Grip marks of a selected figure: at its points, or its box's corners and edge middles.</summary>
+		internal static void DrawFocusMarks(CFviGdiFigure f, Graphics g, double mag)
+		{
+			var points = new System.Collections.Generic.List<CFviPoint>();
+			if (f is CFviGdiLineSegment) { var s = (CFviGdiLineSegment)f; points.Add(s.St); points.Add(s.Ed); }
+			else if (f is CFviGdiPolyline) { var s = (CFviGdiPolyline)f; for (int i = 0; i < s.Count; i++) points.Add(s[i]); }
+			else
+			{
+				RectangleF r = Bounds(f);
+				float cx = (r.Left + r.Right) / 2, cy = (r.Top + r.Bottom) / 2;
+				foreach (float x in new[] { r.Left, cx, r.Right })
+					foreach (float y in new[] { r.Top, cy, r.Bottom })
+						if (x != cx || y != cy) points.Add(new CFviPoint(x, y));
+			}
+			CFviFocusMarkParam mark = f.FocusMarkParam;
+			float half = System.Math.Max(1, mark.Size) / 2f;
+			using (Pen pen = MakePen(mark.Pen))
+			using (Brush brush = mark.Brush.Style == FVIL.GDI.BrushStyle.Solid ? new SolidBrush(mark.Brush.Color) : null)
+				foreach (CFviPoint p in points)
+				{
+					PointF c = P(p, mag);
+					if (brush != null) g.FillRectangle(brush, c.X - half, c.Y - half, 2 * half, 2 * half);
+					if (pen != null) g.DrawRectangle(pen, c.X - half, c.Y - half, 2 * half, 2 * half);
+				}
 		}
 
 		static Font MakeFont(CFviGdiString s, double mag)
@@ -199,6 +336,23 @@ namespace FVCL.GDI
 			{
 				var s = (CFviGdiCircle)f;
 				return new RectangleF((float)(s.Center.X - s.Radius), (float)(s.Center.Y - s.Radius), (float)(2 * s.Radius), (float)(2 * s.Radius));
+			}
+			if (f is CFviGdiEllipse)
+			{
+				var s = (CFviGdiEllipse)f;
+				return new RectangleF((float)(s.Center.X - s.AxisX), (float)(s.Center.Y - s.AxisY), (float)(2 * s.AxisX), (float)(2 * s.AxisY));
+			}
+			if (f is CFviGdiArc)
+			{
+				var s = (CFviGdiArc)f;
+				return new RectangleF((float)(s.Center.X - s.AxisX), (float)(s.Center.Y - s.AxisY), (float)(2 * s.AxisX), (float)(2 * s.AxisY));
+			}
+			if (f is CFviGdiAnchor) { var s = (CFviGdiAnchor)f; return R(s.St, s.Ed, 1); }
+			if (f is CFviGdiImage)
+			{
+				var s = (CFviGdiImage)f;
+				float w = s.StretchHorzSize > 0 ? s.StretchHorzSize : s.HorzSize, h = s.StretchVertSize > 0 ? s.StretchVertSize : s.VertSize;
+				return new RectangleF((float)s.Position.X, (float)s.Position.Y, w, h);
 			}
 			CFviPoint pos = f.Position;
 			return new RectangleF((float)pos.X, (float)pos.Y, 0, 0);

@@ -35,6 +35,7 @@ namespace FVIL.GDI
 					g.TranslateTransform((float)(-c.X * magnification), (float)(-c.Y * magnification));
 				}
 				FVCL.GDI.FigurePainter.Draw(this, g, magnification);
+				if (Select) FVCL.GDI.FigurePainter.DrawFocusMarks(this, g, magnification);
 				if (AxisVisible)
 				{
 					CFviPoint a = Position + Axis;
