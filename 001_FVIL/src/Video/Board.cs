@@ -31,11 +31,6 @@ namespace FVIL.Video
 			m_delg = new CDelegateConverter<TranslatorDelegate>( new TranslatorDelegate( _translator ) );
 			_fvcl()->GrabEvent = m_delg.GetFunctionPointer();
 		}
-
-		/// <summary>Same as Open(id, 0).</summary>
-		public virtual void Open( int id ) { Open( id, 0 ); }
-		/// <summary>Same as Open(-1, 0).</summary>
-		public virtual void Open() { Open( -1, 0 ); }
 	}
 
 	public partial class CFviVideoFHC3313
@@ -48,10 +43,5 @@ namespace FVIL.Video
 			m_delg.Set( new TranslatorDelegate( _translator ) );
 			_fvcl()->GrabEvent = m_delg.GetFunctionPointer();
 		}
-
-		/// <summary>Same as Open(id, 0).</summary>
-		public virtual void Open( int id ) { Open( id, 0 ); }
-		/// <summary>Same as Open(-1, 0).</summary>
-		public virtual void Open() { Open( -1, 0 ); }
 	}
 }

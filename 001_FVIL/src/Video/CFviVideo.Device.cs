@@ -10,6 +10,9 @@ namespace FVIL.Video
 	/// </summary>
 	public abstract partial class CFviVideo
 	{
+		/// <summary>GrabStatus of a board that is not grabbing.</summary>
+		public const int STATUS_READY = 0;
+
 		/// <summary>Throws the driver's error for a device call on this record.</summary>
 		internal unsafe void _access( string where )
 		{
@@ -27,6 +30,12 @@ namespace FVIL.Video
 			_fvcl()->Header.ErrorCode = err;
 			if ( err != 0 ) throw new CFviException( err, "FVIL::Video::CFviVideo::Open" );
 		}
+
+		/// <summary>Same as Open(id, 0).</summary>
+		public virtual void Open( int id ) { Open( id, 0 ); }
+
+		/// <summary>Same as Open(-1, 0).</summary>
+		public virtual void Open() { Open( -1, 0 ); }
 
 		/// <summary>デバイスをクローズする</summary>
 		public virtual unsafe void Close()

@@ -135,7 +135,7 @@ namespace FVIL.Video
         /// <summary>
         /// Same as Open(id, 0).
         /// </summary>
-        public virtual void Open(int id)
+        public override void Open(int id)
         {
             try
             {
@@ -150,7 +150,7 @@ namespace FVIL.Video
         /// <summary>
         /// Same as Open(-1, 0); what -1 selects is left to the base class.
         /// </summary>
-        public virtual void Open()
+        public override void Open()
         {
             try
             {

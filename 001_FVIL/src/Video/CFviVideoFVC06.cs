@@ -139,7 +139,7 @@ public partial class CFviVideoFVC06 : CFviVideo
 		}
 	}
 
-	public virtual void Open(int id)
+	public override void Open(int id)
 	{
 		try
 		{
@@ -151,7 +151,7 @@ public partial class CFviVideoFVC06 : CFviVideo
 		}
 	}
 
-	public virtual void Open()
+	public override void Open()
 	{
 		try
 		{

@@ -187,7 +187,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 		}
 	}
 
-	public virtual void Open(int id)
+	public override void Open(int id)
 	{
 		try
 		{
@@ -199,7 +199,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 		}
 	}
 
-	public virtual void Open()
+	public override void Open()
 	{
 		try
 		{

@@ -155,7 +155,7 @@ namespace FVIL.Video
 		/// ビデオボードをオープンする
 		/// </summary>
 		/// <param name="id">デバイスID</param>
-		public virtual void Open( int id )
+		public override void Open( int id )
 		{
 			try {
 				// The device ID is chosen by the caller; only the channel is fixed.
@@ -168,7 +168,7 @@ namespace FVIL.Video
 		/// <summary>
 		/// ビデオボードをオープンする
 		/// </summary>
-		public virtual void Open()
+		public override void Open()
 		{
 			try {
 				// Passes -1 as the device ID; the base decides what that selects.

@@ -107,7 +107,7 @@ namespace FVIL.Video
         /// <summary>
         /// Channel defaults to -1 on this board, not 0.
         /// </summary>
-        public virtual void Open(Int32 id)
+        public override void Open(Int32 id)
         {
             try
             {
@@ -119,7 +119,7 @@ namespace FVIL.Video
             }
         }
 
-        public virtual void Open()
+        public override void Open()
         {
             try
             {

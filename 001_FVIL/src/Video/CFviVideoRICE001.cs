@@ -103,7 +103,7 @@ namespace FVIL.Video
         /// <summary>
         /// Shorthand for Open(id, 0): option defaults to zero on this board.
         /// </summary>
-        public virtual void Open(Int32 id)
+        public override void Open(Int32 id)
         {
             try
             {
@@ -118,7 +118,7 @@ namespace FVIL.Video
         /// <summary>
         /// Passes -1 as the id and 0 as the option; what -1 selects is decided by the base.
         /// </summary>
-        public virtual void Open()
+        public override void Open()
         {
             try
             {

@@ -31,3 +31,12 @@ namespace FVIL.DS
 		}
 	}
 }
+
+namespace FVIL.DS
+{
+	/// <summary>Result codes the grabber's checks return.</summary>
+	internal static class CFviError
+	{
+		public const int ERR_NONE = 0;
+	}
+}

@@ -1,6 +1,5 @@
 using FVIL.Data;
 using FVIL.GDI;
-using FVIL.Region;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -368,7 +367,7 @@ namespace FVIL.Imaging
                 double percent = 0.0;
                 switch (image.ImageType)
                 {
-                    case ImageType.I1:
+                    case ImageType.BIN:
                         //画素値(1bit)
                         for (int c = 0; c < channel; c++)
                         {
@@ -387,7 +386,7 @@ namespace FVIL.Imaging
                             }
                         }
                         break;
-                    case ImageType.U8:
+                    case ImageType.UC8:
                         //輝度(8bit)
                         {
                             double maxDiff = 0.0;
@@ -482,7 +481,7 @@ namespace FVIL.Imaging
                             #endregion
                             break;
                         }
-                    case ImageType.I16:
+                    case ImageType.S16:
                         //輝度(16bit)
                         {
                             double maxDiff = 0.0;
@@ -565,7 +564,7 @@ namespace FVIL.Imaging
                             #endregion
                             break;
                         }
-                    case ImageType.U16:
+                    case ImageType.US16:
                         //輝度(16bit)
                         {
                             double maxDiff = 0.0;
@@ -713,7 +712,7 @@ namespace FVIL.Imaging
                             #endregion
                             break;
                         }
-                    case ImageType.U32:
+                    case ImageType.UI32:
                         //輝度(32bit)
                         {
                             double maxDiff = 0.0;
@@ -1172,9 +1171,9 @@ namespace FVIL.Imaging
             {
                 switch (image.ImageType)
                 {
-                    case ImageType.U8:
-                    case ImageType.I16:
-                    case ImageType.U16:
+                    case ImageType.UC8:
+                    case ImageType.S16:
+                    case ImageType.US16:
                     case ImageType.D64:
                         enableMean = true;
                         break;

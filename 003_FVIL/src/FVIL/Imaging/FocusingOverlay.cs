@@ -11,7 +11,6 @@ namespace FVIL.Imaging
 	using FVIL;
 	using FVIL.Data;
 	using FVIL.GDI;
-	using FVIL.Compute;
 	using FVIL.Forms;
 	using FVIL.Imaging;
 	
@@ -188,8 +187,8 @@ namespace FVIL.Imaging
 				Selector.CopyFrom(visible_rect);
 				// Shown only while zoomed in: a 640x480 image with a visible rect rounding to
 				// 640x480 hides the selector, while 320x240 shows it.
-				Selector.Enable  = (Math.Round(Selector.Width ) < this.ImageSize.Width ||
-									Math.Round(Selector.Height) < this.ImageSize.Height);
+				Selector.Enable  = (System.Math.Round(Selector.Width ) < this.ImageSize.Width ||
+									System.Math.Round(Selector.Height) < this.ImageSize.Height);
 			}
 			int	res						 = base.Play(hdc, region);
 			return res;

@@ -59,7 +59,7 @@ namespace FVIL.Imaging
 				{
 					GrabberThreadDS				portDS	= null;
 					CFviGrabberParam			prm		= new CFviGrabberParam(strParam);
-					portDS	= new GrabberThreadDS(new CFviGrabber(prm){ImageType=ImageType.ARGB32}, buffer_num, false);
+					portDS	= new GrabberThreadDS(new CFviGrabber(prm){ImageType=ImageType.RGB32}, buffer_num, false);
 					return portDS;
 				}
 				else
@@ -73,7 +73,7 @@ namespace FVIL.Imaging
 					// goes straight to the simulator.
 					if (info.SimulatorOption == SimulatorOption.Disable)
 					{
-						dev	= Function.CreateInstance(strParam);
+						dev	= Video.Function.CreateInstance(strParam);
 					}
 					else
 					{
@@ -81,7 +81,7 @@ namespace FVIL.Imaging
 						{
 							try
 							{
-								dev	= Function.CreateInstance(strParam);
+								dev	= Video.Function.CreateInstance(strParam);
 							}
 							catch(Exception ex)
 							{
@@ -164,7 +164,7 @@ namespace FVIL.Imaging
 				CFviVideo				dev		= null;
 				if (info.SimulatorOption == SimulatorOption.Disable)
 				{
-					dev	= Function.CreateInstance(strParam);
+					dev	= Video.Function.CreateInstance(strParam);
 				}
 				else
 				{
@@ -172,7 +172,7 @@ namespace FVIL.Imaging
 					{
 						try
 						{
-							dev	= Function.CreateInstance(strParam);
+							dev	= Video.Function.CreateInstance(strParam);
 						}
 						catch(Exception ex)
 						{
