@@ -22,488 +22,19 @@ using FVIL.QR;
 
 internal partial class Module1
 {
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmm(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<F_SEARCH_RESULT>)
-		{
-			IEnumerable<F_SEARCH_RESULT> enumerable = (IEnumerable<F_SEARCH_RESULT>)src;
-			int num = 0;
-			IEnumerator<F_SEARCH_RESULT> enumerator = null;
-			try
-			{
-				// The enumerator is disposed in finally, so it is released even if gmf or the dst
-				// indexer throws partway through; elements written before the throw remain in dst.
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					F_SEARCH_RESULT current = enumerator.Current;
-					dst[num] = gmf(current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmn(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<F_GS_RESULT>)
-		{
-			IEnumerable<F_GS_RESULT> enumerable = (IEnumerable<F_GS_RESULT>)src;
-			int num = 0;
-			IEnumerator<F_GS_RESULT> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					F_GS_RESULT current = enumerator.Current;
-					dst[num] = gmf(current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmo(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<Point>)
-		{
-			IEnumerable<Point> enumerable = (IEnumerable<Point>)src;
-			int num = 0;
-			IEnumerator<Point> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					Point current = enumerator.Current;
-					dst[num] = gmf(current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmp(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<PointF>)
-		{
-			IEnumerable<PointF> enumerable = (IEnumerable<PointF>)src;
-			int num = 0;
-			IEnumerator<PointF> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					PointF current = enumerator.Current;
-					dst[num] = gmf(current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmq(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<CFviPoint>)
-		{
-			IEnumerable<CFviPoint> enumerable = (IEnumerable<CFviPoint>)src;
-			int num = 0;
-			IEnumerator<CFviPoint> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					CFviPoint current = enumerator.Current;
-					dst[num] = gmf(current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmr(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<CFviBarcodeData>)
-		{
-			IEnumerable<CFviBarcodeData> enumerable = (IEnumerable<CFviBarcodeData>)src;
-			int num = 0;
-			IEnumerator<CFviBarcodeData> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					dst[num] = gmf(enumerator.Current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gms(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<CFviEdgeData>)
-		{
-			IEnumerable<CFviEdgeData> enumerable = (IEnumerable<CFviEdgeData>)src;
-			int num = 0;
-			IEnumerator<CFviEdgeData> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					dst[num] = gmf(enumerator.Current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmt(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<CFviBlobData>)
-		{
-			IEnumerable<CFviBlobData> enumerable = (IEnumerable<CFviBlobData>)src;
-			int num = 0;
-			IEnumerator<CFviBlobData> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					dst[num] = gmf(enumerator.Current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmu(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<CFviQRData>)
-		{
-			IEnumerable<CFviQRData> enumerable = (IEnumerable<CFviQRData>)src;
-			int num = 0;
-			IEnumerator<CFviQRData> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					dst[num] = gmf(enumerator.Current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmv(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<CFviDMData>)
-		{
-			IEnumerable<CFviDMData> enumerable = (IEnumerable<CFviDMData>)src;
-			int num = 0;
-			IEnumerator<CFviDMData> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					dst[num] = gmf(enumerator.Current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmw(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<CFviFPMData>)
-		{
-			IEnumerable<CFviFPMData> enumerable = (IEnumerable<CFviFPMData>)src;
-			int num = 0;
-			IEnumerator<CFviFPMData> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					dst[num] = gmf(enumerator.Current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmx(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<CFviFPM2Data>)
-		{
-			IEnumerable<CFviFPM2Data> enumerable = (IEnumerable<CFviFPM2Data>)src;
-			int num = 0;
-			IEnumerator<CFviFPM2Data> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					dst[num] = gmf(enumerator.Current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmy(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<CFviGSearchData>)
-		{
-			IEnumerable<CFviGSearchData> enumerable = (IEnumerable<CFviGSearchData>)src;
-			int num = 0;
-			IEnumerator<CFviGSearchData> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					dst[num] = gmf(enumerator.Current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
-	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gmz(object src, PNT_T_ARRAY dst)
-	{
-		int result;
-		if (src is IEnumerable<CFviGS2Data>)
-		{
-			IEnumerable<CFviGS2Data> enumerable = (IEnumerable<CFviGS2Data>)src;
-			int num = 0;
-			IEnumerator<CFviGS2Data> enumerator = null;
-			try
-			{
-				enumerator = enumerable.GetEnumerator();
-				while (enumerator.MoveNext())
-				{
-					dst[num] = gmf(enumerator.Current);
-					num++;
-				}
-			}
-			finally
-			{
-				if (enumerator != null)
-				{
-					enumerator.Dispose();
-				}
-			}
-			result = 1;
-		}
-		else
-		{
-			result = 0;
-		}
-		return (byte)result != 0;
-	}
 
 	/// <summary>
 	/// Reports the single interface id that gnd answers to; the two must stay equal, since gnd
@@ -530,23 +61,16 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static ma* gne(ma* a, ma* ope)
-	{
-		// Delegates to goh on the same pointers reinterpreted as of*, then returns a so the call
-		// can be chained like an assignment operator.
-		goh((of*)a, (of*)ope);
-		return a;
-	}
 
 	internal unsafe static oh* gnx(of* a)
 	{
-		// Reads the pointer stored at byte offset 12 of the of structure; krw reads the same slot.
-		return *(oh**)((byte*)a + 12);
+		// Reads the pointer stored at byte offset 16 of the of structure; krw reads the same slot.
+		return *(oh**)((byte*)a + 16);
 	}
 
 	internal unsafe static oh* krw(of* a)
 	{
-		return *(oh**)((byte*)a + 12);
+		return *(oh**)((byte*)a + 16);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -573,33 +97,33 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool gor(pp* a)
 	{
-		return *((byte*)a + 32) != 0;
+		return *((byte*)a + 40) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool gos(pp* a)
 	{
 		// Any existing buffer is released first; got frees it only if it was not attached.
-		if ((IntPtr)(*(short**)((byte*)a + 28)) != IntPtr.Zero)
+		if ((IntPtr)(*(short**)((byte*)a + 32)) != IntPtr.Zero)
 		{
 			got(a);
 		}
-		// The element count to allocate is read from offset 20. With zero, no allocation happens
+		// The element count to allocate is read from offset 24. With zero, no allocation happens
 		// and the pointer stays null.
-		uint num = *(uint*)((byte*)a + 20);
+		uint num = *(uint*)((byte*)a + 24);
 		if (num != 0)
 		{
 			// Each element is 2 bytes (a short), so 5 elements request 5 × 2 = 10 bytes.
 			void* ptr = hcz(num, 2);
-			*(short**)((byte*)a + 28) = (short*)ptr;
+			*(short**)((byte*)a + 32) = (short*)ptr;
 			if (ptr == null)
 			{
-				// On allocation failure the pointer is left null and the value at offset 16 is not
+				// On allocation failure the pointer is left null and the value at offset 20 is not
 				// updated, so it does not claim capacity that was never obtained.
 				return false;
 			}
 		}
-		*(uint*)((byte*)a + 16) = *(uint*)((byte*)a + 20);
+		*(uint*)((byte*)a + 20) = *(uint*)((byte*)a + 24);
 		return true;
 	}
 
@@ -607,31 +131,31 @@ internal partial class Module1
 	{
 		// Memory is freed through hed only when the pointer is set and the attach flag is clear;
 		// attached memory is just forgotten.
-		void* ptr = *(void**)((byte*)a + 28);
-		if ((IntPtr)ptr != IntPtr.Zero && *((byte*)a + 32) == 0)
+		void* ptr = *(void**)((byte*)a + 32);
+		if ((IntPtr)ptr != IntPtr.Zero && *((byte*)a + 40) == 0)
 		{
-			// After this call the buffer pointer is null, both counts at offsets 12 and 16 are
+			// After this call the buffer pointer is null, both counts at offsets 20 and 20 are
 			// zero, and the attach flag is cleared, whether or not anything was freed.
 			hed(ptr);
 		}
-		*(void**)((byte*)a + 28) = null;
-		*(uint*)((byte*)a + 12) = 0;
+		*(void**)((byte*)a + 32) = null;
 		*(uint*)((byte*)a + 16) = 0;
-		*(bool*)((byte*)a + 32) = false;
+		*(uint*)((byte*)a + 20) = 0;
+		*(bool*)((byte*)a + 40) = false;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool goy(pp* a)
 	{
 		var result = default(bool);
-		// Shrinks the count at offset 12 by one. It does nothing and returns false when there is
+		// Shrinks the count at offset 16 by one. It does nothing and returns false when there is
 		// no buffer or the count is already zero, so the count never wraps below zero.
-		if ((IntPtr)(*(short**)((byte*)a + 28)) != IntPtr.Zero)
+		if ((IntPtr)(*(short**)((byte*)a + 32)) != IntPtr.Zero)
 		{
-			uint num = *(uint*)((byte*)a + 12);
+			uint num = *(uint*)((byte*)a + 16);
 			if (num != 0)
 			{
-				*(uint*)((byte*)a + 12) = num - 1;
+				*(uint*)((byte*)a + 16) = num - 1;
 				result = true;
 			}
 			else
@@ -648,17 +172,17 @@ internal partial class Module1
 
 	internal unsafe static uint gpe(oh* a)
 	{
-		return *(uint*)((byte*)a + 12);
+		return *(uint*)((byte*)a + 16);
 	}
 
 	/// <summary>
-	/// Returns the count at offset 12 minus one, clamped at zero: a count of 5 gives 4, and a count
+	/// Returns the count at offset 16 minus one, clamped at zero: a count of 5 gives 4, and a count
 	/// of 0 gives 0 instead of wrapping to uint.MaxValue.
 	/// </summary>
 	internal unsafe static uint gpf(oh* a)
 	{
 		var result = default(uint);
-		uint num = *(uint*)((byte*)a + 12);
+		uint num = *(uint*)((byte*)a + 16);
 		if (num == 0)
 		{
 			result = 0;
@@ -672,31 +196,31 @@ internal partial class Module1
 
 	internal unsafe static uint gpg(oh* a)
 	{
-		return *(uint*)((byte*)a + 16);
+		return *(uint*)((byte*)a + 20);
 	}
 
 	/// <summary>
-	/// Stores the new increase value at offset 24 and returns the value it was given.
+	/// Stores the new increase value at offset 28 and returns the value it was given.
 	/// </summary>
 	internal unsafe static uint gph(oh* a, uint uiIncrease)
 	{
-		*(uint*)((byte*)a + 24) = uiIncrease;
+		*(uint*)((byte*)a + 28) = uiIncrease;
 		return uiIncrease;
 	}
 
 	internal unsafe static uint gpi(oh* a)
 	{
-		return *(uint*)((byte*)a + 24);
+		return *(uint*)((byte*)a + 28);
 	}
 
 	internal unsafe static oh* gpj(og* a)
 	{
-		return *(oh**)((byte*)a + 12);
+		return *(oh**)((byte*)a + 16);
 	}
 
 	internal unsafe static uint gpk(og* a)
 	{
-		return *(uint*)((byte*)a + 16);
+		return *(uint*)((byte*)a + 24);
 	}
 
 
