@@ -282,20 +282,17 @@ internal static unsafe partial class NativeMethodsB
 		return n >= 255 ? (byte)255 : (byte)(n + 0.5);
 	}
 
-	/// <summary>Reads one pixel of a channel as a level 0-255.</summary>
-	static byte Pixel(braderio.FHANDLE h, int type, int ch, long step, int x, int y, double full)
+	/// <summary>Reads one pixel of a channel (at a, bit offset for BIN) as a level 0-255.</summary>
+	static byte Pixel(byte* a, int bit, int type, long step, int x, int y, double full)
 	{
-		if (type == (int)FVIL.ImageType.BIN)
-		{
-			IntPtr adrs = IntPtr.Zero; int bit = 0;
-			braderio.api.fnFIE_img_get_ch_binadrs(h, ch, ref adrs, ref bit);
-			long n = bit + x;
-			uint word = ((uint*)adrs)[y * step + (n >> 5)];
-			return ((word >> (int)(n & 31)) & 1) != 0 ? (byte)255 : (byte)0;
-		}
-		byte* a = (byte*)braderio.api.fnFIE_img_get_ch_adrs(h, ch);
 		switch ((FVIL.ImageType)type)
 		{
+			case FVIL.ImageType.BIN:
+				{
+					long n = bit + x;
+					uint word = ((uint*)a)[y * step + (n >> 5)];
+					return ((word >> (int)(n & 31)) & 1) != 0 ? (byte)255 : (byte)0;
+				}
 			case FVIL.ImageType.UC8: return a[y * step + x];
 			case FVIL.ImageType.S16: return Level(((short*)a)[y * step + x], full);
 			case FVIL.ImageType.US16: return Level(((ushort*)a)[y * step + x], full);
@@ -306,6 +303,16 @@ internal static unsafe partial class NativeMethodsB
 			case FVIL.ImageType.D64: return Level(((double*)a)[y * step + x], full);
 		}
 		return 0;
+	}
+
+	/// <summary>Address of pixel (0,0) of a channel and, for BIN, its bit offset.</summary>
+	static byte* Channel(braderio.FHANDLE h, int type, int ch, out int bit)
+	{
+		bit = 0;
+		if (type != (int)FVIL.ImageType.BIN) return (byte*)braderio.api.fnFIE_img_get_ch_adrs(h, ch);
+		IntPtr adrs = IntPtr.Zero;
+		braderio.api.fnFIE_img_get_ch_binadrs(h, ch, ref adrs, ref bit);
+		return (byte*)adrs;
 	}
 
 	static int Bits(int type)
@@ -335,6 +342,10 @@ internal static unsafe partial class NativeMethodsB
 		bool merge = !color && channels == 3 && d->PixelMode == (int)FVIL.GDI.PixelMode.Packing;
 		Bitmap bmp = new Bitmap(w, hgt, PixelFormat.Format32bppArgb);
 		if (!merge && ch >= channels) ch = -1;
+		int bit0 = 0, bit1 = 0, bit2 = 0;
+		byte* a0 = null, a1 = null, a2 = null;
+		if (merge) { a0 = Channel(h, type, 0, out bit0); a1 = Channel(h, type, 1, out bit1); a2 = Channel(h, type, 2, out bit2); }
+		else if (ch >= 0) a0 = Channel(h, type, ch, out bit0);
 		BitmapData bd = bmp.LockBits(new Rectangle(0, 0, w, hgt), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 		try
 		{
@@ -357,9 +368,9 @@ internal static unsafe partial class NativeMethodsB
 				{
 					for (int x = 0; x < w; x++)
 					{
-						uint r = Pixel(h, type, 0, step, x0 + x, iy, full);
-						uint gg = Pixel(h, type, 1, step, x0 + x, iy, full);
-						uint b = Pixel(h, type, 2, step, x0 + x, iy, full);
+						uint r = Pixel(a0, bit0, type, step, x0 + x, iy, full);
+						uint gg = Pixel(a1, bit1, type, step, x0 + x, iy, full);
+						uint b = Pixel(a2, bit2, type, step, x0 + x, iy, full);
 						row[x] = 0xFF000000u | (r << 16) | (gg << 8) | b;
 					}
 				}
@@ -367,7 +378,7 @@ internal static unsafe partial class NativeMethodsB
 				{
 					for (int x = 0; x < w; x++)
 					{
-						uint v = Pixel(h, type, ch, step, x0 + x, iy, full);
+						uint v = Pixel(a0, bit0, type, step, x0 + x, iy, full);
 						row[x] = 0xFF000000u | (v << 16) | (v << 8) | v;
 					}
 				}
