@@ -4,7 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
-namespace DRAVELIN.Imaging
+namespace FVIL.Imaging
 {
     /// <summary>
     /// グラバー選択フォーム
@@ -439,7 +439,7 @@ namespace DRAVELIN.Imaging
                 }
                 // An existing file is loaded by path. Anything else is treated as an assembly
                 // display name.
-                if (File.Exists(asmname))
+                if (System.IO.File.Exists(asmname))
                 {
                     asm = Assembly.LoadFile(asmname);
                 }
