@@ -736,7 +736,7 @@ namespace FVIL.DS
 			}
 
 			//DIBアドレス設定のチェック
-			if (image.GetHandle(0) == IntPtr.Zero && UseDIB)
+			if (image.GetHandle() == IntPtr.Zero && UseDIB)
 			{
 				return 12;
 			}
@@ -788,7 +788,7 @@ namespace FVIL.DS
 			{
 				resize = true;
 			}
-			if (UseDIB && image.GetHandle(0) == IntPtr.Zero)
+			if (UseDIB && image.GetHandle() == IntPtr.Zero)
 			{
 				resize = true;
 			}
