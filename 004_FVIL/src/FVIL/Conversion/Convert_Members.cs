@@ -255,3 +255,69 @@ namespace FVIL.Conversion
 		public CFviGenerateJaehne() : this(FVCL.Conversion.Conversions.Create<FVCL.Conversion.CFvGenerateJaehne>()) { }
 	}
 }
+
+namespace FVIL.Conversion
+{
+	/// <summary>Shapes of the grey conversion table (A = Aparam, B = Bparam, 0 to 255).</summary>
+	public enum GConvShape
+	{
+		/// <summary>A line from (A, 0) to (B, 255), clamped.</summary>
+		Linear = 0,
+		/// <summary>A line from (A, 255) to (B, 0), clamped.</summary>
+		Reverse = 1,
+		/// <summary>0 below A, 255 from A.</summary>
+		Binary = 2,
+		/// <summary>255 from A to B, 0 elsewhere.</summary>
+		Band = 3,
+		/// <summary>The entries as set one by one.</summary>
+		Custom = 4,
+	}
+
+	public partial class CFviEnhance
+	{
+		/// <summary>A new object with its own record (the identity table).</summary>
+		public CFviEnhance() : this(FVCL.Conversion.CFvEnhance.New()) { }
+	}
+
+	public partial class CFviGConvParam
+	{
+		/// <summary>A new table (the identity: Linear from 0 to 255).</summary>
+		public CFviGConvParam() : this(FVCL.Conversion.CFvGConvParam.New()) { }
+
+		/// <summary>Entry of the table; setting one makes the shape Custom.</summary>
+		public virtual unsafe byte this[int index]
+		{
+			get
+			{
+				if (index < 0 || index >= Count) throw new CFviException(11, "FVIL::Conversion::CFviGConvParam::Item::get");
+				return _fvcl()->Table[index];
+			}
+			set
+			{
+				if (index < 0 || index >= Count) throw new CFviException(11, "FVIL::Conversion::CFviGConvParam::Item::set");
+				_fvcl()->Shape = (int)GConvShape.Custom;
+				_fvcl()->Table[index] = value;
+			}
+		}
+
+		/// <summary>Copies another table (shape, parameters and entries) or a sequence of entries.</summary>
+		public override unsafe object CopyFrom(object @object)
+		{
+			if (ReferenceEquals(@object, this)) return this;
+			if (@object is CFviGConvParam src)
+			{
+				FVCL.Conversion.CFvGConvParam* s = src._fvcl(), d = _fvcl();
+				d->Shape = s->Shape; d->Aparam = s->Aparam; d->Bparam = s->Bparam;
+				for (int i = 0; i < Count; i++) d->Table[i] = s->Table[i];
+				return this;
+			}
+			int index = 0;
+			foreach (byte b in (System.Collections.Generic.IEnumerable<byte>)@object)
+			{
+				if (index >= Count) break;
+				this[index++] = b;
+			}
+			return this;
+		}
+	}
+}
