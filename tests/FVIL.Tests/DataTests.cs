@@ -88,7 +88,7 @@ namespace FVIL.Tests
             }
         }
 
-        // Issue 8: an image survives binary serialization with its pixels.
+        // Issue 8: an image survives binary serialization with its pixels; XML keeps its size.
         [Fact]
         public void ImageSerializesWithPixels()
         {
@@ -102,6 +102,11 @@ namespace FVIL.Tests
             Assert.Equal(image.ImageSize, back.ImageSize);
             Assert.Equal(40000, back.GetPixelI32(1, 3, 2));
             Assert.True(back == image);
+            var xs = new System.Xml.Serialization.XmlSerializer(typeof(CFviImage));
+            var sw = new StringWriter();
+            xs.Serialize(sw, image);
+            var fromXml = (CFviImage)xs.Deserialize(new StringReader(sw.ToString()));
+            Assert.Equal(image.ImageSize, fromXml.ImageSize);
         }
 
         static CFviImage Filled(int w, int h, ImageType type, int ch)
@@ -138,13 +143,13 @@ namespace FVIL.Tests
         }
 
         // Issue 9: gray 8-bit and RGB images go through every format and back (JPEG close), and
-        // CheckInfo reads what Load gives; 16-bit goes through RAW.
+        // CheckInfo reads what Load gives; 16-bit goes through PNG and RAW.
         [Fact]
         public void ImagesRoundTripThroughEachFormat()
         {
             var cases = new[] { ImageType.UC8, ImageType.RGB24 };
             foreach (string ext in new[] { ".bmp", ".png", ".tif", ".jpg", ".raw" })
-                foreach (ImageType type in ext == ".raw" ? new[] { ImageType.UC8, ImageType.RGB24, ImageType.US16 } : cases)
+                foreach (ImageType type in ext == ".raw" || ext == ".png" ? new[] { ImageType.UC8, ImageType.RGB24, ImageType.US16 } : cases)
                 {
                     string path = TempFile(ext);
                     try
@@ -240,6 +245,32 @@ namespace FVIL.Tests
                     Assert.Equal(src.ImageSize, back.ImageSize);
                     Assert.Equal(0, MaxDiff(src, back));
                 }
+            }
+        }
+
+        // Issue 8: a pattern's mask takes and gives bits per pixel; a .pat file loads as a pattern.
+        [Fact]
+        public void PatternMaskBitsAndPatFiles()
+        {
+            var pattern = new CFviPattern(new ImageSize(3, 2, ImageType.UC8, 1));
+            var src = new CFviImage(3, 2, ImageType.UC8, 1);
+            src.SetPixelI32(0, 2, 1, 9);
+            pattern.MaskCopyFrom(src, FVIL.Data.Pattern.MaskBit.Essential);
+            var dst = new CFviImage();
+            pattern.MaskCopyTo(dst, FVIL.Data.Pattern.MaskBit.Essential);
+            Assert.Equal(255, dst.GetPixelI32(0, 2, 1));
+            pattern.MaskCopyTo(dst, FVIL.Data.Pattern.MaskBit.Mask);
+            Assert.Equal(0, dst.GetPixelI32(0, 2, 1));
+            Assert.Throws<CFviException>(() => pattern.MaskCopyFrom(new CFviImage(4, 2, ImageType.UC8, 1), FVIL.Data.Pattern.MaskBit.Mask));
+            string path = TempFile(".pat");
+            try
+            {
+                FVIL.File.Function.SaveImageFile(path, Filled(3, 2, ImageType.UC8, 1));
+                Assert.IsType<CFviPattern>(FVIL.File.Function.LoadImageFile(path));
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
             }
         }
     }

@@ -1,4 +1,5 @@
 using FVIL;
+
 namespace DRAVELIN.Operation
 {
     /// <summary>
