@@ -347,5 +347,33 @@ namespace braderio
                     }
             return (int)f_err.F_ERR_NONE;
         }
+
+        /// <summary>
+        /// Copies the pixels whose every channel c lies in [lo[c], hi[c]]; the other pixels
+        /// become 0 (clearBack 1) or are left as they are (clearBack 0).
+        /// </summary>
+        public static unsafe int fnFIE_extract(FHANDLE hsrc, FHANDLE hdst, double[] lo, double[] hi, int clearBack)
+        {
+            FIE_IMG* src = Img(hsrc), dst = Img(hdst);
+            if (src == null || dst == null) return (int)f_err.F_ERR_INVALID_OBJECT;
+            if (lo == null || hi == null || lo.Length < src->channels || hi.Length < src->channels) return (int)f_err.F_ERR_INVALID_PARAM;
+            if (!FltScalar(src->type) || !FltScalar(dst->type) || src->channels != dst->channels || !CnvSameSize(src, dst))
+                return (int)f_err.F_ERR_INVALID_IMAGE;
+            for (int y = 0; y < src->height; y++)
+                for (int x = 0; x < src->width; x++)
+                {
+                    bool inside = true;
+                    for (int c = 0; c < src->channels && inside; c++)
+                    {
+                        double v = GetSample(src, c, x, y, 0);
+                        inside = v >= lo[c] && v <= hi[c];
+                    }
+                    if (!inside && clearBack == 0) continue;
+                    for (int c = 0; c < src->channels; c++)
+                        SetSample(dst, c, x, y, 0, inside ? GetSample(src, c, x, y, 0) : 0);
+                }
+            return (int)f_err.F_ERR_NONE;
+        }
     }
 }
+

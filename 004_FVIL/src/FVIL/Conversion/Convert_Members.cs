@@ -321,3 +321,12 @@ namespace FVIL.Conversion
 		}
 	}
 }
+
+namespace FVIL.Conversion
+{
+	public partial class CFviExtract
+	{
+		/// <summary>A new object with its own record (ranges [0, 0], background cleared).</summary>
+		public CFviExtract() : this(FVCL.Conversion.CFvExtract.New()) { }
+	}
+}

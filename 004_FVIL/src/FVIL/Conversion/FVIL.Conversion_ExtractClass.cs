@@ -131,12 +131,12 @@ namespace FVIL.Conversion
             {
                 CFviExtract conversion1 = (CFviExtract)@object;
                 double[] numArray1 = conversion1.ThresholdL;
-                if (!Module1.ezj(this.ThresholdL, numArray1))
+                if (!System.Linq.Enumerable.SequenceEqual(this.ThresholdL, numArray1))
                 {
                     return false;
                 }
                 numArray1 = conversion1.ThresholdH;
-                if (!Module1.ezj(this.ThresholdH, numArray1))
+                if (!System.Linq.Enumerable.SequenceEqual(this.ThresholdH, numArray1))
                 {
                     return false;
                 }
