@@ -314,9 +314,9 @@ internal partial class Module1
         // one not marked as attached, instead of losing its address. Release also clears count,
         // size and the flag, and the next three writes then set them again.
         Release(a);
-        (*((int*)(((byte*)(a)) + 28))) = ((int)(adrs));
-        (*((int*)(((byte*)(a)) + 12))) = ((int)(count));
-        (*((bool*)(((byte*)(a)) + 32))) = is_attach;
+        (*((void**)(((byte*)(a)) + 32))) = adrs;
+        (*((int*)(((byte*)(a)) + 16))) = ((int)(count));
+        (*((bool*)(((byte*)(a)) + 40))) = is_attach;
         // The count is stored at offset 16 and the size at offset 20 is left at 0 by Release. When
         // is_attach is true, a later Release will not free adrs, so the caller keeps ownership of
         // it.
@@ -328,7 +328,7 @@ internal partial class Module1
     /// </summary>
     unsafe internal static void SetAttach(FVCL.pn* a, [MarshalAs(UnmanagedType.U1)] bool value)
     {
-        (*((bool*)(((byte*)(a)) + 32))) = value;
+        (*((bool*)(((byte*)(a)) + 40))) = value;
     }
 
     /// <summary>
@@ -1047,9 +1047,9 @@ internal partial class Module1
         // Frees any owned previous buffer before its address is overwritten. Release also zeroes
         // the size, and that size stays 0 afterwards.
         Release(a);
-        (*((int*)(((byte*)(a)) + 28))) = ((int)(adrs));
-        (*((int*)(((byte*)(a)) + 12))) = ((int)(count));
-        (*((bool*)(((byte*)(a)) + 32))) = is_attach;
+        (*((void**)(((byte*)(a)) + 32))) = adrs;
+        (*((int*)(((byte*)(a)) + 16))) = ((int)(count));
+        (*((bool*)(((byte*)(a)) + 40))) = is_attach;
         // When is_attach is true the caller keeps ownership, and a later Release only forgets the
         // address without freeing it.
         return true;
@@ -1060,7 +1060,7 @@ internal partial class Module1
     /// </summary>
     unsafe internal static void SetAttach(FVCL.gg* a, [MarshalAs(UnmanagedType.U1)] bool value)
     {
-        (*((bool*)(((byte*)(a)) + 32))) = value;
+        (*((bool*)(((byte*)(a)) + 40))) = value;
     }
 
 

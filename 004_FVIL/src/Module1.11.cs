@@ -83,15 +83,15 @@ internal partial class Module1
 		// The current buffer is released first, so a buffer that was owned is freed rather than
 		// leaked when it is replaced.
 		got(a);
-		*(short**)((byte*)a + 28) = adrs;
-		*(uint*)((byte*)a + 12) = count;
-		*(bool*)((byte*)a + 32) = is_attach;
+		*(short**)((byte*)a + 32) = adrs;
+		*(uint*)((byte*)a + 16) = count;
+		*(bool*)((byte*)a + 40) = is_attach;
 		return true;
 	}
 
 	internal unsafe static void gor(pp* a, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
-		*(bool*)((byte*)a + 32) = value;
+		*(bool*)((byte*)a + 40) = value;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]

@@ -59,9 +59,9 @@ internal partial class Module1
         // The old buffer must be released before its pointer is overwritten, or an owned buffer
         // would leak.
         fal(a);
-        *(int*)((long)a + 28L) = (int)adrs;
-        *(int*)((long)a + 12L) = unchecked((int)count);
-        *(bool*)((long)a + 32L) = is_attach;
+        *(void**)((long)a + 32L) = adrs;
+        *(int*)((long)a + 16L) = unchecked((int)count);
+        *(bool*)((long)a + 40L) = is_attach;
         return true;
     }
     [return: MarshalAs(UnmanagedType.U1)]
@@ -71,7 +71,7 @@ internal partial class Module1
     }
     internal static unsafe void fap(gf* a, [MarshalAs(UnmanagedType.U1)] bool value)
     {
-        *(bool*)((long)a + 32L) = value;
+        *(bool*)((long)a + 40L) = value;
     }
     internal static unsafe dz* fbd(dv* a)
     {

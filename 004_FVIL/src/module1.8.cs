@@ -315,83 +315,83 @@ return true ; }
 /// The data pointer is read from offset 12 of the object. The read-only variant below reads the
 /// same slot and differs only in name.
 /// </summary>
-internal static unsafe FVCL . nr* GetEdgeArrayData ( FVCL . np* a ) { return *( FVCL . nr **) (( byte *) a + 12 ); }
-internal static unsafe FVCL . nr* GetEdgeArrayDataReadOnly ( FVCL . np* a ) { return *( FVCL . nr **) (( byte *) a + 12 ); }
+internal static unsafe FVCL . nr* GetEdgeArrayData ( FVCL . np* a ) { return *( FVCL . nr **) (( byte *) a + 16 ); }
+internal static unsafe FVCL . nr* GetEdgeArrayDataReadOnly ( FVCL . np* a ) { return *( FVCL . nr **) (( byte *) a + 16 ); }
 /// <summary>
 /// Any buffer already held is released first, so attaching never leaks an owned block. A null
 /// address is accepted only with a count of zero, which leaves the object empty but valid.
 /// </summary>
 [return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool AttachEdgeBuffer ( FVCL . nt* a , FVCL . DEDGE_T* adrs , UInt32 count , [MarshalAs ( UnmanagedType . U1 )] bool is_attach ) { if ( adrs == null && count != 0 ) { return false; } ReleaseEdgeBuffer ( a );
-*( FVCL . DEDGE_T **) (( byte *) a + 28 ) = adrs;
-*( UInt32 *) (( byte *) a + 12 ) = count;
-*( bool *) (( byte *) a + 32 ) = is_attach;
+*( braderio . DEDGE_T **) (( byte *) a + 32 ) = adrs;
+*( UInt32 *) (( byte *) a + 16 ) = count;
+*( bool *) (( byte *) a + 40 ) = is_attach;
 return true ; }
-internal static unsafe void SetEdgeBufferAttached ( FVCL . nt* a , [MarshalAs ( UnmanagedType . U1 )] bool value ) { *( bool *) (( byte *) a + 32 ) = value ;
+internal static unsafe void SetEdgeBufferAttached ( FVCL . nt* a , [MarshalAs ( UnmanagedType . U1 )] bool value ) { *( bool *) (( byte *) a + 40 ) = value ;
 }
-[return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool IsEdgeBufferAttached ( FVCL . nt* a ) { return *( byte *) (( byte *) a + 32 ) != 0 ;
+[return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool IsEdgeBufferAttached ( FVCL . nt* a ) { return *( byte *) (( byte *) a + 40 ) != 0 ;
 }
 [return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool AllocateEdgeBuffer ( FVCL . nt* a ) {
 // An existing block is dropped before allocating, so calling this twice does not leak. It also
 // resets the count to zero, so earlier contents are lost.
-if ( *( void **) (( byte *) a + 28 ) != null ) {
+if ( *( void **) (( byte *) a + 32 ) != null ) {
 ReleaseEdgeBuffer ( a ); }
 // The requested capacity is read from offset 20, while the granted capacity lives at offset 16.
 // The granted value is written only after a successful allocation.
-UInt32 capacity = *( UInt32 *) (( byte *) a + 20 );
+UInt32 capacity = *( UInt32 *) (( byte *) a + 24 );
 // With a capacity of zero nothing is allocated. The pointer stays null, the capacity becomes 0,
 // and the call still returns true.
 if ( capacity != 0 ) {
  void* pData = hcz ( capacity , 24 );
-*( void **) (( byte *) a + 28 ) = pData;
+*( void **) (( byte *) a + 32 ) = pData;
 // On allocation failure the null pointer has already been stored, and the capacity at offset 16 is
 // left untouched. Callers must treat false as "no buffer".
 if ( pData == null ) { return false; }
 }
-*( UInt32 *) (( byte *) a + 16 ) = capacity;
+*( UInt32 *) (( byte *) a + 20 ) = capacity;
 return true ; }
-internal static unsafe void ReleaseEdgeBuffer ( FVCL . nt* a ) { void* pData_ = *( void **) (( byte *) a + 28 );
+internal static unsafe void ReleaseEdgeBuffer ( FVCL . nt* a ) { void* pData_ = *( void **) (( byte *) a + 32 );
 // A block is freed only when the attach flag at offset 32 is zero, so attached caller memory
 // survives a release. The pointer, count, capacity and flag are then reset even when nothing was
 // freed.
-if ( pData_ != null ) { if ( *( byte *) (( byte *) a + 32 ) == 0 ) { hed (pData_); }}
-*( void **) (( byte *) a + 28 ) = null;
-*( UInt32 *) (( byte *) a + 12 ) = 0;
+if ( pData_ != null ) { if ( *( byte *) (( byte *) a + 40 ) == 0 ) { hed (pData_); }}
+*( void **) (( byte *) a + 32 ) = null;
 *( UInt32 *) (( byte *) a + 16 ) = 0;
-*( bool *) (( byte *) a + 32 ) = false;
+*( UInt32 *) (( byte *) a + 20 ) = 0;
+*( bool *) (( byte *) a + 40 ) = false;
 }
 /// <summary>
 /// This returns false when there is no buffer or the count is zero, so the count never wraps below
 /// zero. It only shrinks the count and does not clear the removed element.
 /// </summary>
-[return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool RemoveLastEdge ( FVCL . nt* a ) { if ( *( void **) (( byte *) a + 28 ) == null ) { return false ;
+[return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool RemoveLastEdge ( FVCL . nt* a ) { if ( *( void **) (( byte *) a + 32 ) == null ) { return false ;
 }
-UInt32 uiDataLen = *( UInt32 *) (( byte *) a + 12 );
+UInt32 uiDataLen = *( UInt32 *) (( byte *) a + 16 );
 if ( uiDataLen == 0 ) { return false ;
 }
-*( UInt32 *) (( byte *) a + 12 ) = uiDataLen - 1;
+*( UInt32 *) (( byte *) a + 16 ) = uiDataLen - 1;
 return true ; }
-internal static unsafe UInt32 GetEdgeCount ( FVCL . nr* a ) { return *( UInt32 *) (( byte *) a + 12 );
+internal static unsafe UInt32 GetEdgeCount ( FVCL . nr* a ) { return *( UInt32 *) (( byte *) a + 16 );
 }
 /// <summary>
 /// Both an empty array and a one-element array give 0, so callers must check GetEdgeCount to tell
 /// them apart.
 /// </summary>
-internal static unsafe UInt32 GetLastEdgeIndex ( FVCL . nr* a ) { UInt32 uiDataLen = *( UInt32 *) (( byte *) a + 12 );
+internal static unsafe UInt32 GetLastEdgeIndex ( FVCL . nr* a ) { UInt32 uiDataLen = *( UInt32 *) (( byte *) a + 16 );
 return ( uiDataLen == 0 ? 0 : uiDataLen - 1 ); }
-internal static unsafe UInt32 GetEdgeCapacity ( FVCL . nr* a ) { return *( UInt32 *) (( byte *) a + 16 );
+internal static unsafe UInt32 GetEdgeCapacity ( FVCL . nr* a ) { return *( UInt32 *) (( byte *) a + 20 );
 }
 /// <summary>
 /// This only stores the value at offset 24 and returns it unchanged. No range check is done, so
 /// zero is stored as given.
 /// </summary>
 internal static unsafe UInt32 SetEdgeIncrease ( FVCL . nr* a , UInt32 uiIncrease ) {
-*( UInt32 *) (( byte *) a + 24 ) = uiIncrease;
+*( UInt32 *) (( byte *) a + 28 ) = uiIncrease;
 return uiIncrease ; }
-internal static unsafe UInt32 GetEdgeIncrease ( FVCL . nr* a ) { return *( UInt32 *) (( byte *) a + 24 );
+internal static unsafe UInt32 GetEdgeIncrease ( FVCL . nr* a ) { return *( UInt32 *) (( byte *) a + 28 );
 }
-internal static unsafe FVCL . nr* GetEdgeArrayItems ( FVCL . nq* a ) { return *( FVCL . nr **) (( byte *) a + 12 );
+internal static unsafe FVCL . nr* GetEdgeArrayItems ( FVCL . nq* a ) { return *( FVCL . nr **) (( byte *) a + 16 );
 }
-internal static unsafe UInt32 GetEdgeArraySize ( FVCL . nq* a ) { return *( UInt32 *) (( byte *) a + 16 );
+internal static unsafe UInt32 GetEdgeArraySize ( FVCL . nq* a ) { return *( UInt32 *) (( byte *) a + 24 );
 }
 internal static braderio . DEDGE_T DeserializeEdge ( XmlReader reader ) { return ( braderio . DEDGE_T ) new XmlSerializer ( typeof ( braderio . DEDGE_T ) ).Deserialize ( reader ) ;
 }
