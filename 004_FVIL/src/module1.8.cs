@@ -312,7 +312,7 @@ internal static unsafe int GetEdgeArrayTypeId ( FVCL . lz* a ) { return 30 ; }
 *( FVCL . lz **) val = a ;
 return true ; }
 /// <summary>
-/// The data pointer is read from offset 12 of the object. The read-only variant below reads the
+/// The data pointer is read from offset 16 of the object. The read-only variant below reads the
 /// same slot and differs only in name.
 /// </summary>
 internal static unsafe FVCL . nr* GetEdgeArrayData ( FVCL . np* a ) { return *( FVCL . nr **) (( byte *) a + 16 ); }
@@ -335,7 +335,7 @@ internal static unsafe void SetEdgeBufferAttached ( FVCL . nt* a , [MarshalAs ( 
 // resets the count to zero, so earlier contents are lost.
 if ( *( void **) (( byte *) a + 32 ) != null ) {
 ReleaseEdgeBuffer ( a ); }
-// The requested capacity is read from offset 20, while the granted capacity lives at offset 16.
+// The requested capacity is read from offset 24, while the granted capacity lives at offset 20.
 // The granted value is written only after a successful allocation.
 UInt32 capacity = *( UInt32 *) (( byte *) a + 24 );
 // With a capacity of zero nothing is allocated. The pointer stays null, the capacity becomes 0,
@@ -343,14 +343,14 @@ UInt32 capacity = *( UInt32 *) (( byte *) a + 24 );
 if ( capacity != 0 ) {
  void* pData = hcz ( capacity , 24 );
 *( void **) (( byte *) a + 32 ) = pData;
-// On allocation failure the null pointer has already been stored, and the capacity at offset 16 is
+// On allocation failure the null pointer has already been stored, and the capacity at offset 20 is
 // left untouched. Callers must treat false as "no buffer".
 if ( pData == null ) { return false; }
 }
 *( UInt32 *) (( byte *) a + 20 ) = capacity;
 return true ; }
 internal static unsafe void ReleaseEdgeBuffer ( FVCL . nt* a ) { void* pData_ = *( void **) (( byte *) a + 32 );
-// A block is freed only when the attach flag at offset 32 is zero, so attached caller memory
+// A block is freed only when the attach flag at offset 40 is zero, so attached caller memory
 // survives a release. The pointer, count, capacity and flag are then reset even when nothing was
 // freed.
 if ( pData_ != null ) { if ( *( byte *) (( byte *) a + 40 ) == 0 ) { hed (pData_); }}
@@ -381,7 +381,7 @@ return ( uiDataLen == 0 ? 0 : uiDataLen - 1 ); }
 internal static unsafe UInt32 GetEdgeCapacity ( FVCL . nr* a ) { return *( UInt32 *) (( byte *) a + 20 );
 }
 /// <summary>
-/// This only stores the value at offset 24 and returns it unchanged. No range check is done, so
+/// This only stores the value at offset 28 and returns it unchanged. No range check is done, so
 /// zero is stored as given.
 /// </summary>
 internal static unsafe UInt32 SetEdgeIncrease ( FVCL . nr* a , UInt32 uiIncrease ) {
