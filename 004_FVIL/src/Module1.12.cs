@@ -201,8 +201,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Succeeds only for the id 30 that GetTypeId reports, and then writes obj itself into val as a
-    /// 32-bit value.
+    /// Succeeds only for the id 30 that GetTypeId reports, and then writes obj itself into val.
     /// </summary>
     internal static unsafe bool QueryType(FVCL.fz* obj, int id, void** val)
     {
