@@ -22,7 +22,7 @@ namespace FVIL
     /// <summary>
     /// Library state behind _SetUp: set-up flag, parallel count and the licence checks.
     /// </summary>
-    internal static class NativeModule
+    internal static partial class NativeModule
     {
         static bool s_setup;
         static int s_parallel = Environment.ProcessorCount;

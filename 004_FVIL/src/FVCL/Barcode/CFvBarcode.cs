@@ -71,7 +71,9 @@ namespace FVCL.Barcode
 				// 1-D readers give the ends of the scanned bars: start is the leftmost.
 				var a = pts[0]; var b = pts[pts.Length - 1];
 				if (b.X < a.X) { var t = a; a = b; b = t; }
-				CFvBarcodeResult.Add(p->Result, CodeReader.TypeOf(r.BarcodeFormat), a.X + ox, a.Y + oy, b.X + ox, b.Y + oy);
+				CFvBarcodeData* d = CFvBarcodeResult.Add(p->Result, CodeReader.TypeOf(r.BarcodeFormat), a.X + ox, a.Y + oy, b.X + ox, b.Y + oy);
+				CFvBarcodeData.SetText(d, r.Text);
+				CFvBarcodeData.SetRaw(d, r.RawBytes ?? System.Text.Encoding.ASCII.GetBytes(r.Text));
 			}
 			return Proc.Done(&p->Parser, 0);
 		}
@@ -79,13 +81,41 @@ namespace FVCL.Barcode
 
 	/// <summary>One read code: its type and the start and stop points of its bars.</summary>
 	[StructLayout(LayoutKind.Sequential)]
-	public struct CFvBarcodeData
+	public unsafe struct CFvBarcodeData
 	{
+		public const int MaxText = 256;
 		public CFvObject Header;
 		public int Type;
-		public int Reserved;
+		public int TextLength;
 		public Data.CFvPoint StartPos;
 		public Data.CFvPoint StopPos;
+		public int RawLength;
+		public fixed char Text[MaxText];
+		public fixed byte Raw[MaxText];
+
+		internal static string GetText(CFvBarcodeData* d) { return new string(d->Text, 0, d->TextLength); }
+		internal static bool SetText(CFvBarcodeData* d, string v)
+		{
+			v = v ?? "";
+			if (v.Length > MaxText) return false;
+			for (int i = 0; i < v.Length; i++) d->Text[i] = v[i];
+			d->TextLength = v.Length;
+			return true;
+		}
+		internal static byte[] GetRaw(CFvBarcodeData* d)
+		{
+			var r = new byte[d->RawLength];
+			for (int i = 0; i < r.Length; i++) r[i] = d->Raw[i];
+			return r;
+		}
+		internal static bool SetRaw(CFvBarcodeData* d, byte[] v)
+		{
+			v = v ?? new byte[0];
+			if (v.Length > MaxText) return false;
+			for (int i = 0; i < v.Length; i++) d->Raw[i] = v[i];
+			d->RawLength = v.Length;
+			return true;
+		}
 	}
 
 	/// <summary>Record of CFviBarcodeResult: an unmanaged array of CFvBarcodeData.</summary>

@@ -48,7 +48,15 @@ namespace FVCL.Barcode
 		internal static int Read(FHANDLE img, List<BarcodeFormat> formats, int maxCount, bool checkDigit, bool duplicate,
 			int timeoutMs, List<Result> results)
 		{
+			LuminanceSource source;
+			return Read(img, formats, maxCount, checkDigit, duplicate, timeoutMs, results, out source);
+		}
+
+		internal static int Read(FHANDLE img, List<BarcodeFormat> formats, int maxCount, bool checkDigit, bool duplicate,
+			int timeoutMs, List<Result> results, out LuminanceSource source)
+		{
 			results.Clear();
+			source = null;
 			float[] buf; int w, h;
 			int err = api.fnFIE_img_to_float(img, out buf, out w, out h);
 			if (err != 0) return err;
@@ -61,7 +69,7 @@ namespace FVCL.Barcode
 			};
 			if (checkDigit) hints[DecodeHintType.ASSUME_CODE_39_CHECK_DIGIT] = true;
 			var start = DateTime.UtcNow;
-			var source = new RGBLuminanceSource(lum, w, h, RGBLuminanceSource.BitmapFormat.Gray8);
+			source = new RGBLuminanceSource(lum, w, h, RGBLuminanceSource.BitmapFormat.Gray8);
 			foreach (Binarizer bin in new Binarizer[] { new HybridBinarizer(source), new GlobalHistogramBinarizer(source) })
 			{
 				var reader = new ZXing.Multi.GenericMultipleBarcodeReader(new MultiFormatReader());
@@ -83,6 +91,33 @@ namespace FVCL.Barcode
 			// Best first: top to bottom, left to right.
 			results.Sort((a, b) => Center(a).y != Center(b).y ? Center(a).y.CompareTo(Center(b).y) : Center(a).x.CompareTo(Center(b).x));
 			return 0;
+		}
+
+		/// <summary>
+		/// Module grid of a 2-D code: detects the code again in the area of its result points and
+		/// counts the modules along x and y and the dark ones. False when it cannot be sampled.
+		/// </summary>
+		internal static bool Grid(LuminanceSource source, Result r, out int cols, out int rows, out int ones)
+		{
+			cols = rows = ones = 0;
+			if (source == null || r.ResultPoints == null || r.ResultPoints.Length == 0) return false;
+			float x0 = float.MaxValue, y0 = float.MaxValue, x1 = float.MinValue, y1 = float.MinValue;
+			foreach (var p in r.ResultPoints) { if (p == null) continue; x0 = Math.Min(x0, p.X); y0 = Math.Min(y0, p.Y); x1 = Math.Max(x1, p.X); y1 = Math.Max(y1, p.Y); }
+			float m = Math.Max(x1 - x0, y1 - y0) * 0.3f + 8;
+			int cx = Math.Max(0, (int)(x0 - m)), cy = Math.Max(0, (int)(y0 - m));
+			int cw = Math.Min(source.Width, (int)(x1 + m)) - cx, ch = Math.Min(source.Height, (int)(y1 + m)) - cy;
+			try
+			{
+				BitMatrix bits = new HybridBinarizer(source.crop(cx, cy, cw, ch)).BlackMatrix;
+				DetectorResult d = r.BarcodeFormat == BarcodeFormat.QR_CODE
+					? new ZXing.QrCode.Internal.Detector(bits).detect()
+					: new ZXing.Datamatrix.Internal.Detector(bits).detect();
+				if (d == null || d.Bits == null) return false;
+				cols = d.Bits.Width; rows = d.Bits.Height;
+				for (int y = 0; y < rows; y++) for (int x = 0; x < cols; x++) if (d.Bits[x, y]) ones++;
+				return true;
+			}
+			catch (ReaderException) { return false; }
 		}
 
 		static bool Near(Result a, Result b)

@@ -182,7 +182,7 @@ namespace FVCL.GS2
 		static int Execute(CFvGS2* p)
 		{
 			Data.CFvImage* src = Proc.Src(&p->Parser, 0);
-			int st = global::NativeModule.CheckGS2Validity(src);
+			int st = FVIL.NativeModule.CheckGS2Validity(src);
 			if (st != 0) return Proc.Done(&p->Parser, st);
 			if (p->Param == null || p->Result == null) return Proc.Done(&p->Parser, FVIL.ErrorCode.HAVE_NOT_RESULT);
 			if (p->Opened == 0) return Proc.Done(&p->Parser, FVIL.ErrorCode.NOT_OPENED);
@@ -225,6 +225,8 @@ namespace FVCL.GS2
 	}
 }
 
+namespace FVIL
+{
 /// <summary>Thunks of the gray-scale search.</summary>
 internal static unsafe partial class NativeModule
 {
@@ -237,6 +239,8 @@ internal static unsafe partial class NativeModule
 		if (dst == null) return (FVIL.GS2.CFviGS2Result)src.Clone();
 		return (FVIL.GS2.CFviGS2Result)dst.CopyFrom(src);
 	}
+}
+
 }
 
 /// <summary>Image checks of the pattern records.</summary>

@@ -65,7 +65,8 @@ namespace FVCL.QR
 			Clear(r);
 			var formats = new List<ZXing.BarcodeFormat> { objtag == (int)f_objtag.F_OBJID_QR2D ? ZXing.BarcodeFormat.QR_CODE : ZXing.BarcodeFormat.DATA_MATRIX };
 			var found = new List<ZXing.Result>();
-			int err = Barcode.CodeReader.Read(Proc.Fie(src), formats, effort == (int)f_qr_mode.F_QR_MAXIMUM_EFFORT ? 64 : 16, false, true, (int)(timeout * 1000), found);
+			ZXing.LuminanceSource source;
+			int err = Barcode.CodeReader.Read(Proc.Fie(src), formats, effort == (int)f_qr_mode.F_QR_MAXIMUM_EFFORT ? 64 : 16, false, true, (int)(timeout * 1000), found, out source);
 			if (err == (int)f_err.F_ERR_TIMEOUT) return FVIL.ErrorCode.TIMEOUT;
 			if (err != 0) return Proc.Map(err);
 			FHANDLE h = api.fnFIE_code_result_alloc(objtag);
@@ -75,7 +76,9 @@ namespace FVCL.QR
 				var corners = new List<DPNT_T>();
 				if (f.ResultPoints != null) foreach (var pt in f.ResultPoints) if (pt != null) corners.Add(DPNT_T.init(pt.X, pt.Y));
 				byte[] raw = f.RawBytes;
-				api.fnFIE_code_result_add(h, f.Text, raw, corners.ToArray(), 0, 0, 0);
+				int cols, rows, ones;
+				Barcode.CodeReader.Grid(source, f, out cols, out rows, out ones);
+				api.fnFIE_code_result_add(h, f.Text, raw, corners.ToArray(), cols, rows, ones);
 				r->Count++;
 			}
 			return 0;
@@ -96,7 +99,7 @@ namespace FVCL.QR
 			{
 				CFvQR* p = (CFvQR*)body;
 				Data.CFvImage* src = Proc.Src(&p->Parser, 0);
-				int st = global::NativeModule.CheckQRValidity(src);
+				int st = FVIL.NativeModule.CheckQRValidity(src);
 				if (st == 0 && (p->Result == null || p->Param == null)) st = FVIL.ErrorCode.HAVE_NOT_RESULT;
 				if (st == 0) st = CFvQRResult.Read(src, p->Result, (int)f_objtag.F_OBJID_QR2D, p->Param->EffortLevel, CFvQRParam.DefaultTimeout);
 				return Proc.Done(&p->Parser, st);
@@ -123,6 +126,8 @@ namespace FVCL.QR
 	}
 }
 
+namespace FVIL
+{
 /// <summary>Thunks of the QR reader.</summary>
 internal static unsafe partial class NativeModule
 {
@@ -135,4 +140,5 @@ internal static unsafe partial class NativeModule
 		if (dst == null) return (FVIL.QR.CFviQRResult)src.Clone();
 		return (FVIL.QR.CFviQRResult)dst.CopyFrom(src);
 	}
+}
 }

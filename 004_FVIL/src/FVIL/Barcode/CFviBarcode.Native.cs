@@ -32,7 +32,7 @@ namespace FVIL.Barcode
 		/// <summary>The code at index (a view on the result's record).</summary>
 		public virtual unsafe CFviBarcodeData GetData(int index)
 		{
-			if (index < 0 || index >= Count) throw new CFviException(ErrorCode.INVALID_INDEX, "FVIL::Barcode::CFviBarcodeResult::GetData");
+			if (index < 0 || index >= Count) throw new CFviException(FVIL.ErrorCode.INVALID_INDEX, "FVIL::Barcode::CFviBarcodeResult::GetData");
 			var data = new CFviBarcodeData(new IntPtr(_fvcl()->Items + index));
 			data.DenyDisposeBody = true;
 			return data;
@@ -46,7 +46,7 @@ namespace FVIL.Barcode
 		{
 			if (ReferenceEquals(@object, this)) return this;
 			IEnumerable<CFviBarcodeData> items = @object as IEnumerable<CFviBarcodeData>;
-			if (items == null) throw new CFviException(ErrorCode.INVALID_PARAMETER, "FVIL::Barcode::CFviBarcodeResult::CopyFrom");
+			if (items == null) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Barcode::CFviBarcodeResult::CopyFrom");
 			var list = new List<CFviBarcodeData>(items);
 			if (@object is CFviBarcodeResult) base.CopyFrom(@object);
 			Clear();

@@ -73,10 +73,10 @@ namespace FVIL.CG
 
 		internal static void Vectorize(PNT_T_ARRAY contour, PNT_T_ARRAY points, UINT_ARRAY indexes, Func<List<int>, int> run, string where)
 		{
-			if (ReferenceEquals(contour, null)) throw new CFviException(ErrorCode.INVALID_PARAMETER, where);
+			if (ReferenceEquals(contour, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, where);
 			var idx = new List<int>();
 			int err = run(idx);
-			if (err != 0) throw new CFviException(err == (int)f_err.F_ERR_INVALID_PARAM ? ErrorCode.INVALID_PARAMETER : ErrorCode.FAILED_TO_EXECUTE, where);
+			if (err != 0) throw new CFviException(err == (int)f_err.F_ERR_INVALID_PARAM ? FVIL.ErrorCode.INVALID_PARAMETER : FVIL.ErrorCode.FAILED_TO_EXECUTE, where);
 			var pts = new List<PNT_T>(idx.Count);
 			var ui = new List<uint>(idx.Count);
 			PNT_T_PTR src = contour.Address;
@@ -95,9 +95,9 @@ namespace FVIL.CG
 		{
 			const string where = "FVIL::CG::Function::Pfit";
 			if (ReferenceEquals(model, null) || ReferenceEquals(measured, null) || ReferenceEquals(param, null))
-				throw new CFviException(ErrorCode.INVALID_PARAMETER, where);
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, where);
 			DPNT_T[] a = ToArray(model), b = ToArray(measured);
-			if (a.Length != b.Length) throw new CFviException(ErrorCode.INVALID_PARAMETER, where);
+			if (a.Length != b.Length) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, where);
 			double xo = 0, yo = 0;
 			foreach (var p in a) { xo += p.x; yo += p.y; }
 			if (a.Length > 0) { xo /= a.Length; yo /= a.Length; }
@@ -105,8 +105,8 @@ namespace FVIL.CG
 			var pts = new DPNT_T[a.Length];
 			double xc, yc, theta, scale;
 			int err = api.fnFIE_pfit_similarity(a, b, xo, yo, out xc, out yc, out theta, out scale, errors, pts);
-			if (err == (int)f_err.F_ERR_CALC_IMPOSSIBLE) throw new CFviException(ErrorCode.NOT_CALCULABLE, where);
-			if (err != 0) throw new CFviException(ErrorCode.INVALID_PARAMETER, where);
+			if (err == (int)f_err.F_ERR_CALC_IMPOSSIBLE) throw new CFviException(FVIL.ErrorCode.NOT_CALCULABLE, where);
+			if (err != 0) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, where);
 			param.XcOrg = xo; param.YcOrg = yo; param.Xc = xc; param.Yc = yc; param.Theta = theta; param.Scale = scale;
 			if (!ReferenceEquals(fitted, null))
 			{

@@ -46,6 +46,8 @@ namespace FVIL.DM
 	{
 		public CFviDMResult() : base(FVCL.DM.CFvDMResult.New()) { _Constructor(); }
 
+		static object _ReadValue(System.Xml.XmlReader reader, string name, Type type) { return Module1.dqm(reader, name, type); }
+
 		internal unsafe FVCL.QR.CFvQRResult* _qr() { return (FVCL.QR.CFvQRResult*)_fvcl(); }
 
 		/// <summary>The engine's result object of the last run.</summary>
@@ -114,10 +116,20 @@ namespace FVIL.DM
 		public virtual unsafe FHANDLE Handle { get { return new FHANDLE(_qr()->Handle); } set { _qr()->Handle = (IntPtr)value; } }
 		public virtual unsafe int Index { get { return _qr()->Index; } set { _qr()->Index = value; } }
 		public virtual CFviPoint Center { get { return CodeGeometry.Center(Handle, Index); } }
-		public virtual double Size { get { return CodeGeometry.Size(Handle, Index); } }
+		/// <summary>Extent of the code's corners along x and y.</summary>
+		public virtual System.Drawing.SizeF Size
+		{
+			get
+			{
+				var c = CodeGeometry.Corners(Handle, Index, out _, out _, out _);
+				double x0 = double.MaxValue, y0 = double.MaxValue, x1 = double.MinValue, y1 = double.MinValue;
+				foreach (var p in c) { x0 = System.Math.Min(x0, p.x); y0 = System.Math.Min(y0, p.y); x1 = System.Math.Max(x1, p.x); y1 = System.Math.Max(y1, p.y); }
+				return c.Length == 0 ? System.Drawing.SizeF.Empty : new System.Drawing.SizeF((float)(x1 - x0), (float)(y1 - y0));
+			}
+		}
 		public virtual int CornerCount { get { return CodeGeometry.Corners(Handle, Index, out _, out _, out _).Length; } }
 		public virtual int CellOnesCount { get { int o; CodeGeometry.Corners(Handle, Index, out _, out _, out o); return o; } }
-		public virtual double CellWidth { get { int cols, rows; CodeGeometry.Corners(Handle, Index, out cols, out rows, out _); return cols == 0 ? 0 : Size / cols; } }
-		public virtual double CellHeight { get { int cols, rows; CodeGeometry.Corners(Handle, Index, out cols, out rows, out _); return rows == 0 ? 0 : Size / rows; } }
+		public virtual double CellWidth { get { int cols, rows; CodeGeometry.Corners(Handle, Index, out cols, out rows, out _); return cols == 0 ? 0 : Size.Width / cols; } }
+		public virtual double CellHeight { get { int cols, rows; CodeGeometry.Corners(Handle, Index, out cols, out rows, out _); return rows == 0 ? 0 : Size.Height / rows; } }
 	}
 }

@@ -824,6 +824,12 @@ namespace FVIL.Barcode
 				// getter returns.
 				return new FVIL.Data.CFviPoint(*(double*)((long)ptr + 16L), *(double*)((long)ptr + 24L));
 			}
+			set
+			{
+				CFvPoint* ptr = ModuleFunctions.BarcodeDataGetStartPos((CFvBarcodeData*)Body.ToPointer());
+				*(double*)((long)ptr + 16L) = value.X;
+				*(double*)((long)ptr + 24L) = value.Y;
+			}
 		}
 
 		[CFviDescription("P:FVIL.Barcode.CFviBarcodeData.StopPos")]
@@ -836,6 +842,12 @@ namespace FVIL.Barcode
 				// Uses the same fixed offsets as StartPos, so both positions must keep the same
 				// native layout.
 				return new FVIL.Data.CFviPoint(*(double*)((long)ptr + 16L), *(double*)((long)ptr + 24L));
+			}
+			set
+			{
+				CFvPoint* ptr = ModuleFunctions.BarcodeDataGetStopPos((CFvBarcodeData*)Body.ToPointer());
+				*(double*)((long)ptr + 16L) = value.X;
+				*(double*)((long)ptr + 24L) = value.Y;
 			}
 		}
 

@@ -61,7 +61,7 @@ namespace FVIL.GS2
 		public virtual unsafe void Open(int firstBuffSize, int lastBuffSize, int cachePowNum)
 		{
 			if (firstBuffSize < 0 || lastBuffSize < 0 || cachePowNum < 0)
-				throw new CFviException(ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2::Open");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2::Open");
 			_fvcl()->FirstBuffSize = firstBuffSize;
 			_fvcl()->LastBuffSize = lastBuffSize;
 			_fvcl()->CachePowNum = cachePowNum;
@@ -105,7 +105,7 @@ namespace FVIL.GS2
 		/// <summary>Registers the pattern from an image and a mask (non-zero mask pixels take part).</summary>
 		public virtual unsafe void Alloc(CFviImage image, CFviImage mask)
 		{
-			if (ReferenceEquals(image, null)) throw new CFviException(ErrorCode.HAVE_NOT_IMAGE, "FVIL::GS2::CFviGS2Pattern::Alloc");
+			if (ReferenceEquals(image, null)) throw new CFviException(FVIL.ErrorCode.HAVE_NOT_IMAGE, "FVIL::GS2::CFviGS2Pattern::Alloc");
 			int st = FVCL.GS2.CFvGS2Pattern.Alloc(_fvcl(), image._fvcl(), ReferenceEquals(mask, null) ? null : mask._fvcl());
 			if (st != 0) throw new CFviException(st, "FVIL::GS2::CFviGS2Pattern::Alloc");
 		}

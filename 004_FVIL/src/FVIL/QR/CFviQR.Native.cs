@@ -34,7 +34,7 @@ namespace FVIL
 		{
 			DPNT_T[] c;
 			if (api.fnFIE_code_result_geometry(h, index, out c, out cols, out rows, out ones) != 0)
-				throw new CFviException(ErrorCode.INVALID_INDEX, "FVIL::CodeGeometry::Corners");
+				throw new CFviException(FVIL.ErrorCode.INVALID_INDEX, "FVIL::CodeGeometry::Corners");
 			return c;
 		}
 
@@ -53,7 +53,7 @@ namespace FVIL
 			double d = 0;
 			for (int i = 0; i < c.Length; i++)
 				for (int j = i + 1; j < c.Length; j++)
-					d = Math.Max(d, Math.Sqrt((c[i].x - c[j].x) * (c[i].x - c[j].x) + (c[i].y - c[j].y) * (c[i].y - c[j].y)));
+					d = System.Math.Max(d, System.Math.Sqrt((c[i].x - c[j].x) * (c[i].x - c[j].x) + (c[i].y - c[j].y) * (c[i].y - c[j].y)));
 			return d;
 		}
 	}
@@ -114,6 +114,8 @@ namespace FVIL.QR
 	public partial class CFviQRResult
 	{
 		public CFviQRResult() : base(FVCL.QR.CFvQRResult.New()) { _Constructor(); }
+
+		static object _ReadValue(System.Xml.XmlReader reader, string name, Type type) { return Module1.dqm(reader, name, type); }
 
 		/// <summary>The engine's result object of the last run.</summary>
 		public virtual unsafe FHANDLE Handle { get { return new FHANDLE(_fvcl()->Handle); } }
@@ -189,9 +191,9 @@ namespace FVIL.QR
 		public virtual CFviPoint Center { get { return CodeGeometry.Center(Handle, Index); } }
 		public virtual double Size { get { return CodeGeometry.Size(Handle, Index); } }
 		public virtual int CornerCount { get { return CodeGeometry.Corners(Handle, Index, out _, out _, out _).Length; } }
-		public virtual int ApptsCount { get { return Math.Max(0, CornerCount - 3); } }
-		public virtual int DelimitingPtsCount { get { return Math.Min(3, CornerCount); } }
+		public virtual int ApptsCount { get { return System.Math.Max(0, CornerCount - 3); } }
+		public virtual int DelimitingPtsCount { get { return System.Math.Min(3, CornerCount); } }
 		public virtual int CellOnesCount { get { int o; CodeGeometry.Corners(Handle, Index, out _, out _, out o); return o; } }
-		public virtual double MinCellWidth { get { int cols, rows; CodeGeometry.Corners(Handle, Index, out cols, out rows, out _); return cols == 0 ? 0 : Size / Math.Max(cols, rows); } }
+		public virtual double MinCellWidth { get { int cols, rows; CodeGeometry.Corners(Handle, Index, out cols, out rows, out _); return cols == 0 ? 0 : Size / System.Math.Max(cols, rows); } }
 	}
 }

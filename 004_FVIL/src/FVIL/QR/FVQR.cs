@@ -9,11 +9,7 @@ using System.Security.Permissions;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using FVIL;
-using FVIL.Collections.Generic;
-using FVIL.Display;
-using FVIL.Utility;
 using FVCL;
-using FVCL.Display;
 
 namespace FVIL.QR
 {
@@ -411,7 +407,7 @@ namespace FVIL.QR
          Category("OUT"),
          ReadOnly(true)]
 #endif
-        public virtual CFviQRResult Result => m_Result;
+        public virtual CFviQRResult Result { get { return m_Result; } private set { m_Result = value; unsafe { _fvcl()->Result = value == null ? null : value._fvcl(); } } }
 
         [Category("Parameter")]
 #if DEBUG
