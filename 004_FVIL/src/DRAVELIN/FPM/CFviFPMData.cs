@@ -1,10 +1,10 @@
 using System;
 
 
-namespace DRAVELIN.FPM
+namespace FVIL.FPM
 {
 	[Serializable]
-	public partial class CFviFPMData : DRAVELIN.Data.CFviDataObject
+	public partial class CFviFPMData : FVIL.Data.CFviDataObject
 	{
 		public const int DataID = 1300;
 
@@ -27,10 +27,10 @@ namespace DRAVELIN.FPM
 		{
 			base.GetObjectData(info, context);
 			
-			DRAVELIN.Data.CFviPoint v;
-			DRAVELIN.Data.CFviPoint v2;
-			DRAVELIN.Data.CFviPoint v3;
-			DRAVELIN.Data.CFviAngle v4;
+			FVIL.Data.CFviPoint v;
+			FVIL.Data.CFviPoint v2;
+			FVIL.Data.CFviPoint v3;
+			FVIL.Data.CFviAngle v4;
 			object value;
 			object value2;
 			
@@ -92,10 +92,10 @@ namespace DRAVELIN.FPM
 			
 			cFviFPMData = (CFviFPMData)@object;
 			
-			DRAVELIN.Data.CFviPoint position;
-			DRAVELIN.Data.CFviPoint centerMark;
-			DRAVELIN.Data.CFviPoint transferAmount;
-			DRAVELIN.Data.CFviAngle angle;
+			FVIL.Data.CFviPoint position;
+			FVIL.Data.CFviPoint centerMark;
+			FVIL.Data.CFviPoint transferAmount;
+			FVIL.Data.CFviAngle angle;
 			
 			position = cFviFPMData.Position;
 			Position = position;
@@ -144,9 +144,9 @@ namespace DRAVELIN.FPM
 			{
 				cFviFPMData = (CFviFPMData)@object;
 				
-				DRAVELIN.Data.CFviPoint p;
-				DRAVELIN.Data.CFviPoint p2;
-				DRAVELIN.Data.CFviAngle a;
+				FVIL.Data.CFviPoint p;
+				FVIL.Data.CFviPoint p2;
+				FVIL.Data.CFviAngle a;
 				
 				p = cFviFPMData.Position;
 				if (Position != p)
@@ -204,71 +204,71 @@ namespace DRAVELIN.FPM
 		// プロパティ
 		//==============================================================================
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.FPM.CFviFPMData.Position")]
-		public virtual DRAVELIN.Data.CFviPoint Position
+		[CFviDescription("P:FVIL.FPM.CFviFPMData.Position")]
+		public virtual FVIL.Data.CFviPoint Position
 		{
 			get{
 				unsafe
 				{
 					FVCL.Data.CFvPoint* _point;
-					DRAVELIN.Data.CFviPoint rv;
+					FVIL.Data.CFviPoint rv;
 					
 					_point = Module1.jls((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
-					rv = new DRAVELIN.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
+					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
 				}
 			}
 		}
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.FPM.CFviFPMData.CenterMark")]
-		public virtual DRAVELIN.Data.CFviPoint CenterMark
+		[CFviDescription("P:FVIL.FPM.CFviFPMData.CenterMark")]
+		public virtual FVIL.Data.CFviPoint CenterMark
 		{
 			get{
 				unsafe
 				{
 					FVCL.Data.CFvPoint* _point;
-					DRAVELIN.Data.CFviPoint rv;
+					FVIL.Data.CFviPoint rv;
 					
 					_point = Module1.jlq((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
-					rv = new DRAVELIN.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
+					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
 				}
 			}
 		}
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.FPM.CFviFPMData.TransferAmount")]
-		public virtual DRAVELIN.Data.CFviPoint TransferAmount
+		[CFviDescription("P:FVIL.FPM.CFviFPMData.TransferAmount")]
+		public virtual FVIL.Data.CFviPoint TransferAmount
 		{
 			get {
 				unsafe
 				{
 					FVCL.Data.CFvPoint* _point;
-					DRAVELIN.Data.CFviPoint rv;
+					FVIL.Data.CFviPoint rv;
 					
 					_point = Module1.jlo((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
-					rv = new DRAVELIN.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
+					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
 				}
 			}
 		}
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.FPM.CFviFPMData.Angle")]
-		public virtual DRAVELIN.Data.CFviAngle Angle
+		[CFviDescription("P:FVIL.FPM.CFviFPMData.Angle")]
+		public virtual FVIL.Data.CFviAngle Angle
 		{
 			get {
 				unsafe
 				{
-					DRAVELIN.Data.CFviAngle rv;
+					FVIL.Data.CFviAngle rv;
 					FVCL.Data.CFvAngle* _angle;
 					
 					_angle = Module1.jlm((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
-					rv = new DRAVELIN.Data.CFviAngle(Module1.hgk(_angle));
+					rv = new FVIL.Data.CFviAngle(Module1.hgk(_angle));
 					return rv;
 				}
 			}
 		}
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.FPM.CFviFPMData.Scale")]
+		[CFviDescription("P:FVIL.FPM.CFviFPMData.Scale")]
 		public virtual double Scale
 		{
 			get {
@@ -288,7 +288,7 @@ namespace DRAVELIN.FPM
 			}
 		}
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.FPM.CFviFPMData.Score")]
+		[CFviDescription("P:FVIL.FPM.CFviFPMData.Score")]
 		public virtual int Score
 		{
 			get {

@@ -1,10 +1,10 @@
 using System;
 
 
-namespace DRAVELIN.FPM2
+namespace FVIL.FPM2
 {
 	[Serializable]
-	public partial class CFviFPM2Data : DRAVELIN.Data.CFviDataObject
+	public partial class CFviFPM2Data : FVIL.Data.CFviDataObject
 	{
 		public const int DataID = 1802;
 
@@ -27,8 +27,8 @@ namespace DRAVELIN.FPM2
 		{
 			base.GetObjectData(info, context);
 			
-			DRAVELIN.Data.CFviPoint v;
-			DRAVELIN.Data.CFviAngle v2;
+			FVIL.Data.CFviPoint v;
+			FVIL.Data.CFviAngle v2;
 			object value;
 			object value2;
 			
@@ -81,19 +81,19 @@ namespace DRAVELIN.FPM2
 			}
 			
 			CFviFPM2Data fviFPM2Data;
-			DRAVELIN.Data.CFviAngle angle;
-			DRAVELIN.Data.CFviPoint tempPos;
+			FVIL.Data.CFviAngle angle;
+			FVIL.Data.CFviPoint tempPos;
 			
 			if (typeof(braderio.F_SEARCH_RESULT).IsInstanceOfType(@object))
 			{
 				braderio.F_SEARCH_RESULT fSEARCH_RESULT = (braderio.F_SEARCH_RESULT)@object;
-				DRAVELIN.Data.CFviPoint point;
-				DRAVELIN.Data.CFviAngle angle2;
+				FVIL.Data.CFviPoint point;
+				FVIL.Data.CFviAngle angle2;
 				
-				point = new DRAVELIN.Data.CFviPoint(fSEARCH_RESULT.x, fSEARCH_RESULT.y);
+				point = new FVIL.Data.CFviPoint(fSEARCH_RESULT.x, fSEARCH_RESULT.y);
 				
 				Position = point;
-				angle2 = new DRAVELIN.Data.CFviAngle(fSEARCH_RESULT.q);
+				angle2 = new FVIL.Data.CFviAngle(fSEARCH_RESULT.q);
 				Angle = angle2;
 				Scale = fSEARCH_RESULT.s;
 				Score = fSEARCH_RESULT.score;
@@ -148,8 +148,8 @@ namespace DRAVELIN.FPM2
 			{
 				fviFPM2Data = (CFviFPM2Data)@object;
 				
-				DRAVELIN.Data.CFviPoint p;
-				DRAVELIN.Data.CFviAngle a;
+				FVIL.Data.CFviPoint p;
+				FVIL.Data.CFviAngle a;
 				
 				p = fviFPM2Data.Position;
 				if (Position != p)
@@ -197,7 +197,7 @@ namespace DRAVELIN.FPM2
 		{
 			braderio.F_SEARCH_RESULT result = default(braderio.F_SEARCH_RESULT);
 			
-			DRAVELIN.Data.CFviAngle angle;
+			FVIL.Data.CFviAngle angle;
 			
 			result.x = Position.X;
 			result.y = Position.Y;
@@ -211,39 +211,39 @@ namespace DRAVELIN.FPM2
 		// プロパティ
 		//==============================================================================
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.FPM2.CFviFPM2Data.Position")]
-		public virtual DRAVELIN.Data.CFviPoint Position
+		[CFviDescription("P:FVIL.FPM2.CFviFPM2Data.Position")]
+		public virtual FVIL.Data.CFviPoint Position
 		{
 			get {
 				unsafe
 				{
 					FVCL.Data.CFvPoint* _point;
-					DRAVELIN.Data.CFviPoint rv;
+					FVIL.Data.CFviPoint rv;
 					
 					_point = Module1.jnu((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
-					rv = new DRAVELIN.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
+					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
 				}
 			}
 		}
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.FPM2.CFviFPM2Data.Angle")]
-		public virtual DRAVELIN.Data.CFviAngle Angle
+		[CFviDescription("P:FVIL.FPM2.CFviFPM2Data.Angle")]
+		public virtual FVIL.Data.CFviAngle Angle
 		{
 			get {
 				unsafe
 				{
-					DRAVELIN.Data.CFviAngle rv;
+					FVIL.Data.CFviAngle rv;
 					FVCL.Data.CFvAngle* _angle;
 					
 					_angle = Module1.jns((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
-					rv = new DRAVELIN.Data.CFviAngle(Module1.hgk(_angle));
+					rv = new FVIL.Data.CFviAngle(Module1.hgk(_angle));
 					return rv;
 				}
 			}
 		}
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.FPM2.CFviFPM2Data.Scale")]
+		[CFviDescription("P:FVIL.FPM2.CFviFPM2Data.Scale")]
 		public virtual double Scale
 		{
 			get {
@@ -263,7 +263,7 @@ namespace DRAVELIN.FPM2
 			}
 		}
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.FPM2.CFviFPM2Data.Score")]
+		[CFviDescription("P:FVIL.FPM2.CFviFPM2Data.Score")]
 		public virtual int Score
 		{
 			get {

@@ -1,9 +1,9 @@
 using System;
 
-namespace DRAVELIN.GS2
+namespace FVIL.GS2
 {
 	[Serializable]
-	public partial class CFviGS2Data : DRAVELIN.Data.CFviDataObject
+	public partial class CFviGS2Data : FVIL.Data.CFviDataObject
 	{
 		public const int DataID = 1903;
 
@@ -26,7 +26,7 @@ namespace DRAVELIN.GS2
 		{
 			base.GetObjectData(info, context);
 			
-			DRAVELIN.Data.CFviPoint v;
+			FVIL.Data.CFviPoint v;
 			object value;
 			
 			v = Position;
@@ -74,22 +74,22 @@ namespace DRAVELIN.GS2
 			}
 			
 			CFviGS2Data fviGS2Data;
-			DRAVELIN.GSearch.CFviGSearchData gS20;
-			DRAVELIN.Data.CFviPoint fviPoint;
+			FVIL.GSearch.CFviGSearchData gS20;
+			FVIL.Data.CFviPoint fviPoint;
 			
 			if (typeof(braderio.F_GS_RESULT).IsInstanceOfType(@object))
 			{
 				braderio.F_GS_RESULT f_gs_RESULT = (braderio.F_GS_RESULT)@object;
-				DRAVELIN.Data.CFviPoint point;
+				FVIL.Data.CFviPoint point;
 				
-				point = new DRAVELIN.Data.CFviPoint(f_gs_RESULT.x * 0.01, f_gs_RESULT.y * 0.01);
+				point = new FVIL.Data.CFviPoint(f_gs_RESULT.x * 0.01, f_gs_RESULT.y * 0.01);
 				
 				Position = point;
 				Score = f_gs_RESULT.score;
 			}
-			else if (typeof(DRAVELIN.GSearch.CFviGSearchData).IsInstanceOfType(@object))
+			else if (typeof(FVIL.GSearch.CFviGSearchData).IsInstanceOfType(@object))
 			{
-				gS20 = (DRAVELIN.GSearch.CFviGSearchData)@object;
+				gS20 = (FVIL.GSearch.CFviGSearchData)@object;
 				
 				fviPoint = gS20.Position;
 				Position = fviPoint;
@@ -142,7 +142,7 @@ namespace DRAVELIN.GS2
 			{
 				fviGS2Data = (CFviGS2Data)@object;
 				
-				DRAVELIN.Data.CFviPoint p;
+				FVIL.Data.CFviPoint p;
 				
 				p = fviGS2Data.Position;
 				if (Position != p)
@@ -191,23 +191,31 @@ namespace DRAVELIN.GS2
 		// プロパティ
 		//==============================================================================
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.GS2.CFviGS2Data.Position")]
-		public virtual DRAVELIN.Data.CFviPoint Position
+		[CFviDescription("P:FVIL.GS2.CFviGS2Data.Position")]
+		public virtual FVIL.Data.CFviPoint Position
 		{
 			get {
 				unsafe
 				{
 					FVCL.Data.CFvPoint* _point;
-					DRAVELIN.Data.CFviPoint rv;
+					FVIL.Data.CFviPoint rv;
 					
 					_point = Module1.jtg((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()));
-					rv = new DRAVELIN.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
+					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
+				}
+			}
+			set {
+				unsafe
+				{
+					FVCL.Data.CFvPoint* _point = Module1.jtg((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()));
+					_point->X = value.X;
+					_point->Y = value.Y;
 				}
 			}
 		}
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.GS2.CFviGS2Data.Score")]
+		[CFviDescription("P:FVIL.GS2.CFviGS2Data.Score")]
 		public virtual int Score
 		{
 			get {

@@ -1,4 +1,4 @@
-namespace DRAVELIN.GS2
+namespace FVIL.GS2
 {
     /// <summary>再実行オプション</summary>
     public enum ContinueOption

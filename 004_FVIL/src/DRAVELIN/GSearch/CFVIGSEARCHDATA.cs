@@ -1,9 +1,9 @@
 using System;
 
-namespace DRAVELIN.GSearch
+namespace FVIL.GSearch
 {
 	[Serializable]
-	public partial class CFviGSearchData : DRAVELIN.Data.CFviDataObject
+	public partial class CFviGSearchData : FVIL.Data.CFviDataObject
 	{
 		public const int DataID = 0x4B0;
 
@@ -26,7 +26,7 @@ namespace DRAVELIN.GSearch
 		{
 			base.GetObjectData(info, context);
 			
-			DRAVELIN.Data.CFviPoint v;
+			FVIL.Data.CFviPoint v;
 			object value;
 			
 			v = Position;
@@ -74,22 +74,22 @@ namespace DRAVELIN.GSearch
 			}
 			
 			CFviGSearchData src;
-			DRAVELIN.GS2.CFviGS2Data fviGS2Data;
-			DRAVELIN.Data.CFviPoint pnt;
+			FVIL.GS2.CFviGS2Data fviGS2Data;
+			FVIL.Data.CFviPoint pnt;
 			
 			if (typeof(braderio.F_GS_RESULT).IsInstanceOfType(@object))
 			{
 				braderio.F_GS_RESULT _scGsr = ((braderio.F_GS_RESULT)@object);
-				DRAVELIN.Data.CFviPoint _scgspoint;
+				FVIL.Data.CFviPoint _scgspoint;
 				
-				_scgspoint = new DRAVELIN.Data.CFviPoint(_scGsr.x * 0.01, _scGsr.y * 0.01);
+				_scgspoint = new FVIL.Data.CFviPoint(_scGsr.x * 0.01, _scGsr.y * 0.01);
 				
 				Position = _scgspoint;
 				Score = _scGsr.score;
 			}
-			else if (typeof(DRAVELIN.GS2.CFviGS2Data).IsInstanceOfType(@object))
+			else if (typeof(FVIL.GS2.CFviGS2Data).IsInstanceOfType(@object))
 			{
-				fviGS2Data = (DRAVELIN.GS2.CFviGS2Data)@object;
+				fviGS2Data = (FVIL.GS2.CFviGS2Data)@object;
 				
 				pnt = fviGS2Data.Position;
 				Position = pnt;
@@ -142,7 +142,7 @@ namespace DRAVELIN.GSearch
 			{
 				src = (CFviGSearchData)@object;
 				
-				DRAVELIN.Data.CFviPoint p;
+				FVIL.Data.CFviPoint p;
 				
 				p = src.Position;
 				if (Position != p)
@@ -181,24 +181,32 @@ namespace DRAVELIN.GSearch
 		// プロパティ
 		//==============================================================================
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.GSearch.CFviGSearchData.Position")]
-		public virtual DRAVELIN.Data.CFviPoint Position
+		[CFviDescription("P:FVIL.GSearch.CFviGSearchData.Position")]
+		public virtual FVIL.Data.CFviPoint Position
 		{
 			get {
 				unsafe
 				{
 					FVCL.Data.CFvPoint* _point;
-					DRAVELIN.Data.CFviPoint rv;
+					FVIL.Data.CFviPoint rv;
 					
 					_point = Module1.jme((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()));
-					rv = new DRAVELIN.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
+					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
+				}
+			}
+			set {
+				unsafe
+				{
+					FVCL.Data.CFvPoint* _point = Module1.jme((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()));
+					_point->X = value.X;
+					_point->Y = value.Y;
 				}
 			}
 		}
 
 		[System.ComponentModel.Category("Parameter")]
-		[CFviDescription("P:DRAVELIN.GSearch.CFviGSearchData.Score")]
+		[CFviDescription("P:FVIL.GSearch.CFviGSearchData.Score")]
 		public virtual int Score
 		{
 			get {

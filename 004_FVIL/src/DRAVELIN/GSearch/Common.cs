@@ -1,3 +1,5 @@
+using FVIL;
+
 namespace DRAVELIN.GSearch
 {
     /// <summary>次回描画時の再実行オプション</summary>

@@ -1,4 +1,4 @@
-namespace DRAVELIN.QR
+namespace FVIL.QR
 {
     /// <summary>
     /// 2値化のモード

@@ -114,6 +114,7 @@ namespace FVCL.GS2
 		public int Count;
 		public int Capacity;
 		public F_GS_RESULT* Items;
+		public int Attached;
 
 		static CFvGS2Result()
 		{
@@ -130,6 +131,14 @@ namespace FVCL.GS2
 		internal static bool Resize(CFvGS2Result* r, int count)
 		{
 			if (count < 0) return false;
+			if (r->Attached != 0)
+			{
+				// a view on another buffer: it can only shrink, and never frees it
+				if (count > r->Count) return false;
+				r->Count = count;
+				if (count == 0) { r->Items = null; r->Attached = 0; }
+				return true;
+			}
 			if (count == 0)
 			{
 				if (r->Items != null) Marshal.FreeHGlobal((IntPtr)r->Items);

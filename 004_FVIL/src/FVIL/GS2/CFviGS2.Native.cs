@@ -3,10 +3,31 @@ using System.Collections;
 using System.Collections.Generic;
 using braderio;
 using FVIL.Data;
-using DRAVELIN.GS2;
 
 namespace FVIL.GS2
 {
+	/// <summary>XML reading of the search results.</summary>
+	internal static class XmlFvRStream
+	{
+		internal static object FrReadElement(System.Xml.XmlReader reader, string name, Type type) { return Module1.dqm(reader, name, type); }
+		internal static F_GS_RESULT FrReadElement(System.Xml.XmlReader reader)
+		{
+			return (F_GS_RESULT)new System.Xml.Serialization.XmlSerializer(typeof(F_GS_RESULT)).Deserialize(reader);
+		}
+	}
+
+	/// <summary>XML writing of the search results.</summary>
+	internal static class XmlFvWStream
+	{
+		internal static void FrWriteElement(System.Xml.XmlWriter writer, string name, object value) { Module1.dqn(writer, name, value); }
+		internal static void FrWriteElement(System.Xml.XmlWriter writer, object value, System.Xml.Serialization.XmlSerializer xs, System.Xml.Serialization.XmlSerializerNamespaces ns) { Module1.dqn(writer, value, xs, ns); }
+	}
+
+	public partial class CFviGS2Data
+	{
+		public CFviGS2Data() : this(FVCL.Record.New<FVCL.GS2.CFvGS2Data>()) { }
+	}
+
 	public partial class CFviGS2Param
 	{
 		static void Check(bool ok, string name) { if (!ok) throw new CFviException(11, "FVIL::GS2::CFviGS2Param::" + name + "::set"); }
@@ -138,6 +159,23 @@ namespace FVIL.GS2
 		public CFviGS2Result() : base(FVCL.GS2.CFvGS2Result.New()) { }
 
 		public CFviGS2Result(IEnumerable items) : this() { CopyFrom(items); }
+
+		/// <summary>A result over count items at adrs; attach: a view on that buffer, else a copy.</summary>
+		public unsafe CFviGS2Result(F_GS_RESULT_PTR adrs, int count, bool attach) : this()
+		{
+			if (attach)
+			{
+				_fvcl()->Items = (F_GS_RESULT*)adrs.ToPointer();
+				_fvcl()->Count = count;
+				_fvcl()->Attached = 1;
+			}
+			else
+			{
+				Resize(count);
+				F_GS_RESULT_PTR a = Address;
+				for (int i = 0; i < count; i++) a[i] = adrs[i];
+			}
+		}
 
 		public virtual unsafe int Count { get { return _fvcl()->Count; } }
 

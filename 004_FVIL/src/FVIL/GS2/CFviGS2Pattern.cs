@@ -11,8 +11,6 @@ using System.Xml.Schema;
 using System.Security.Permissions;
 using FVIL;
 using FVIL.Data;
-using FVIL.Display;
-using FVIL.Enhance;
 namespace FVIL.GS2
 {
 	/// <summary>

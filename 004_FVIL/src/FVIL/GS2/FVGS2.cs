@@ -8,9 +8,6 @@ using System.Runtime.ExceptionServices;
 using System.Security.Permissions;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using FVIL.Collections.Generic;
-using FVIL.Display;
-using FVIL.Utility;
 using FVCL;
 
 namespace FVIL.GS2
@@ -479,7 +476,7 @@ namespace FVIL.GS2
          Category("IN"),
          ReadOnly(true)]
 #endif
-        public virtual CFviGS2Pattern Pattern => m_Pattern;
+        public virtual CFviGS2Pattern Pattern { get { return m_Pattern; } set { m_Pattern = value; unsafe { _fvcl()->Pattern = value == null ? null : value._fvcl(); } } }
 
         [XmlIgnore()]
 #if DEBUG
@@ -487,7 +484,7 @@ namespace FVIL.GS2
          Category("OUT"),
          ReadOnly(true)]
 #endif
-        public virtual CFviGS2Result Result => m_Result;
+        public virtual CFviGS2Result Result { get { return m_Result; } private set { m_Result = value; unsafe { _fvcl()->Result = value == null ? null : value._fvcl(); } } }
 
         [Category("Parameter")]
 #if DEBUG

@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Xml.Serialization;
 using FVIL.Data;
+using DRAVELIN.GSearch;
 
 namespace FVIL.GSearch
 {
@@ -442,6 +443,7 @@ namespace FVIL.GSearch
         // The setter is private, so only this class can replace the result instance, as
         // _Constructor and CopyFrom do.
         m_Result = value;
+        unsafe { _fvcl()->Result = value == null ? null : (FVCL.GSearch.CFvGSearchResult*)value.Body.ToPointer(); }
       }
     }
     #endregion //Result

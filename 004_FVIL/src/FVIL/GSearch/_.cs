@@ -17,6 +17,7 @@ using FVCL;
 using FVCL.GSearch;
 using FVIL;
 using FVIL.Data;
+using DRAVELIN.GSearch;
 
 namespace FVIL.GSearch
 {
@@ -844,7 +845,7 @@ namespace FVIL.GSearch
             {
                 bool result;
 
-                result = (FvGSearchParam.GetIsEdgeSearch(_fvcl()) == 1);
+                result = (FvGSearchParam.GetReversePattern(_fvcl()) == 1);
                 return result;
             }
 
@@ -861,7 +862,7 @@ namespace FVIL.GSearch
                 {
                     flag = 1;
                 }
-                if (!FvGSearchParam.SetIsEdgeSearch(_fvcl(), flag))
+                if (!FvGSearchParam.SetReversePattern(_fvcl(), flag))
                 {
                     throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::ReversePattern::set");
                 }
