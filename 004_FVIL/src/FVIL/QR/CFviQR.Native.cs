@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using braderio;
 using FVIL.Data;
-using DRAVELIN.QR;
+using FVIL.QR;
 
 namespace FVIL
 {
