@@ -826,6 +826,7 @@ namespace FVIL.Barcode
 			}
 			set
 			{
+				// Written at the offsets the getter reads.
 				CFvPoint* ptr = ModuleFunctions.BarcodeDataGetStartPos((CFvBarcodeData*)Body.ToPointer());
 				*(double*)((long)ptr + 16L) = value.X;
 				*(double*)((long)ptr + 24L) = value.Y;
@@ -845,6 +846,7 @@ namespace FVIL.Barcode
 			}
 			set
 			{
+				// Written at the offsets the getter reads.
 				CFvPoint* ptr = ModuleFunctions.BarcodeDataGetStopPos((CFvBarcodeData*)Body.ToPointer());
 				*(double*)((long)ptr + 16L) = value.X;
 				*(double*)((long)ptr + 24L) = value.Y;
