@@ -1,0 +1,119 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using FVIL;
+using FVIL.Data;
+using FVIL.GDI;
+using Xunit;
+
+namespace FVIL.Tests
+{
+    public class DisplayTests
+    {
+        static CFviImage GrayImage(int w, int h, Func<int, int, int> value)
+        {
+            var image = new CFviImage(w, h, ImageType.UC8, 1);
+            for (int y = 0; y < h; y++)
+                for (int x = 0; x < w; x++)
+                    image.SetPixelI32(0, x, y, value(x, y));
+            return image;
+        }
+
+        static Bitmap Paint(CFviDisplay display, int w, int h)
+        {
+            var bmp = new Bitmap(w, h);
+            display.DisplayRect = new Rectangle(0, 0, w, h);
+            using (var g = Graphics.FromImage(bmp))
+                display.Draw(g);
+            return bmp;
+        }
+
+        [Fact]
+        public void ViewDrawsTheImagePixelsOnTheBackground()
+        {
+            var display = new CFviDisplay();
+            display.Background.Style = BrushStyle.Solid;
+            display.Background.Color = Color.FromArgb(0, 0, 128);
+            display.Image = GrayImage(8, 6, (x, y) => x * 30 + y);
+            using (var bmp = Paint(display, 20, 10))
+            {
+                Assert.Equal(Color.FromArgb(93, 93, 93).ToArgb(), bmp.GetPixel(3, 3).ToArgb());
+                Assert.Equal(Color.FromArgb(0, 0, 128).ToArgb(), bmp.GetPixel(15, 8).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void AscopeRowGraphPeaksAtTheBrightStripe()
+        {
+            var display = new CFviDisplay();
+            display.Image = GrayImage(64, 48, (x, y) => x >= 40 && x < 43 ? 250 : 20);
+            display.OverlayAscope.Active = true;
+            display.CursorPosition = new Point(10, 20);
+            using (var bmp = Paint(display, 64, 48))
+            {
+                // graph 1 (the gray image's) is green; the column graph is the green column
+                int[] count = new int[64];
+                for (int x = 0; x < 64; x++)
+                    for (int y = 0; y < 48; y++)
+                        if (bmp.GetPixel(x, y).ToArgb() == Color.Green.ToArgb()) count[x]++;
+                int column = 0;
+                for (int x = 1; x < 64; x++) if (count[x] > count[column]) column = x;
+                int top = 48, peak = -1;
+                for (int x = 0; x < 64; x++)
+                {
+                    if (System.Math.Abs(x - column) <= 1) continue;
+                    for (int y = 0; y < top; y++)
+                        if (bmp.GetPixel(x, y).ToArgb() == Color.Green.ToArgb()) { top = y; peak = x; break; }
+                }
+                Assert.InRange(peak, 39, 43);
+            }
+        }
+
+        [Fact]
+        public void DPtoIPFollowsMagnificationAndScroll()
+        {
+            var display = new CFviDisplay();
+            display.Image = GrayImage(100, 100, (x, y) => 0);
+            display.DisplayRect = new Rectangle(0, 0, 50, 50);
+            display.Magnification = 2;
+            Assert.Equal(5.0, display.DPtoIP(new Point(10, 10), ScalingMode.TopLeft).X, 6);
+            Assert.Equal(4.75, display.DPtoIP(new Point(10, 10), ScalingMode.Center).X, 6);
+            // control point (60, 60) centred: scroll 120 - 25 = 95 device pixels
+            display.ControlPoint = new CFviPoint(60, 60);
+            CFviPoint p = display.DPtoIP(new Point(25, 25), ScalingMode.TopLeft);
+            Assert.Equal(60.0, p.X, 6);
+            Assert.Equal(new Point(25, 25), display.IPtoDP(p, ScalingMode.TopLeft));
+        }
+
+        [Fact]
+        public void RectangleHitTestGivesEdgesBodyAndNothing()
+        {
+            var rect = new CFviGdiRectangle(new CFviRectangle(10, 10, 50, 40));
+            Assert.Equal((int)RectPosition.ALL, rect.CheckFocusMarkPosition(new CFviPoint(30, 25), 2));
+            Assert.Equal((int)RectPosition.Left, rect.CheckFocusMarkPosition(new CFviPoint(11, 25), 2));
+            Assert.Equal((int)(RectPosition.Right | RectPosition.Bottom), rect.CheckFocusMarkPosition(new CFviPoint(50, 41), 2));
+            Assert.Equal(0, rect.CheckFocusMarkPosition(new CFviPoint(70, 25), 2));
+        }
+
+        [Fact]
+        public void SerializedDisplayDrawsTheSame()
+        {
+            var display = new CFviDisplay();
+            display.Background.Style = BrushStyle.Hatch;
+            display.Background.Hatch = FVIL.GDI.HatchStyle.Cross;
+            display.Background.Color = Color.Yellow;
+            display.OverlayGrid.Active = true;
+            var stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, display);
+            stream.Position = 0;
+            var copy = (CFviDisplay)new BinaryFormatter().Deserialize(stream);
+            Assert.Equal(BrushStyle.Hatch, copy.Background.Style);
+            Assert.True(copy.OverlayGrid.Active);
+            using (Bitmap a = Paint(display, 30, 30), b = Paint(copy, 30, 30))
+                for (int y = 0; y < 30; y++)
+                    for (int x = 0; x < 30; x++)
+                        Assert.Equal(a.GetPixel(x, y), b.GetPixel(x, y));
+        }
+    }
+}
