@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using braderio;
+using FVIL.Data;
+using Xunit;
+using Math = System.Math;
+
+namespace FVIL.Tests
+{
+    public class SearchTests
+    {
+        static CFviImage Image(int w, int h, Func<int, int, double> f)
+        {
+            var im = new CFviImage(w, h, ImageType.UC8, 1);
+            for (int y = 0; y < h; y++)
+                for (int x = 0; x < w; x++)
+                    im.SetPixelD64(0, x, y, Math.Max(0, Math.Min(255, f(x, y))));
+            return im;
+        }
+
+        // A code drawn by ZXing's writer on a white image at (ox, oy).
+        static CFviImage Code(ZXing.BarcodeFormat format, string text, int w, int h, int W, int H, int ox, int oy)
+        {
+            var pd = new ZXing.BarcodeWriterPixelData { Format = format, Options = new ZXing.Common.EncodingOptions { Width = w, Height = h, Margin = 4 } }.Write(text);
+            return Image(W, H, (x, y) => x >= ox && y >= oy && x < ox + pd.Width && y < oy + pd.Height ? pd.Pixels[((y - oy) * pd.Width + x - ox) * 4] : 255);
+        }
+
+        // Smooth texture: a sum of sine waves.
+        static double Tex(double x, double y, int seed)
+        {
+            var r = new Random(seed);
+            double v = 0;
+            for (int k = 0; k < 12; k++) v += Math.Sin(r.NextDouble() * 0.3 * x + r.NextDouble() * 0.3 * y + r.NextDouble() * 6);
+            return 128 + 30 * v;
+        }
+
+        // Scene with the texture of seed 1 around (cx, cy), turned by deg and scaled by s; seed 2 elsewhere.
+        static CFviImage Scene(double cx, double cy, double deg, double s, double px, double py, double radius)
+        {
+            double q = deg * Math.PI / 180;
+            return Image(200, 160, (x, y) =>
+            {
+                double dx = x - cx, dy = y - cy;
+                if (dx * dx + dy * dy > radius * radius) return Tex(x, y, 2);
+                double u = (Math.Cos(q) * dx + Math.Sin(q) * dy) / s, v = (-Math.Sin(q) * dx + Math.Cos(q) * dy) / s;
+                return Tex(px + u, py + v, 1);
+            });
+        }
+
+        [Fact]
+        public void BarcodeReadsCode128AndEan13WithTypeAndEnds()
+        {
+            var bc = new FVIL.Barcode.CFviBarcode();
+            bc.SrcImages[0] = Code(ZXing.BarcodeFormat.CODE_128, "FV-12345", 240, 60, 320, 120, 30, 30);
+            bc.Execute();
+            Assert.Equal(1, bc.Result.Count);
+            var d = bc.Result[0];
+            Assert.Equal(FVIL.Barcode.BarcodeType.CODE128, d.Type);
+            Assert.Equal("FV-12345", d.Text);
+            Assert.InRange(d.StartPos.X, 30, 70);
+            Assert.InRange(d.StopPos.X, 230, 270);
+            Assert.InRange(d.StartPos.Y, 30, 90);
+
+            bc.SrcImages[0] = Code(ZXing.BarcodeFormat.EAN_13, "490123456789", 240, 80, 320, 120, 30, 20);
+            bc.Execute();
+            Assert.Equal(FVIL.Barcode.BarcodeType.EAN13, bc.Result[0].Type);
+            Assert.Equal("4901234567894", bc.Result[0].Text);
+        }
+
+        [Fact]
+        public void BarcodeTypesLimitTheReaderAndBlankGivesNothing()
+        {
+            var bc = new FVIL.Barcode.CFviBarcode();
+            bc.Types = FVIL.Barcode.BarcodeType.EAN13;
+            bc.SrcImages[0] = Code(ZXing.BarcodeFormat.CODE_128, "FV-12345", 240, 60, 320, 120, 30, 30);
+            bc.Execute();
+            Assert.Equal(0, bc.Result.Count);
+            bc.SrcImages[0] = Image(100, 100, (x, y) => 200);
+            bc.Execute();
+            Assert.Equal(0, bc.Result.Count);
+        }
+
+        [Fact]
+        public void CodeReaderRefusesABinaryImage()
+        {
+            var qr = new FVIL.QR.CFviQR();
+            qr.SrcImages[0] = new CFviImage(50, 50, ImageType.BIN, 1);
+            var e = Assert.Throws<CFviException>(() => qr.Execute());
+            Assert.Equal(ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
+        }
+
+        [Fact]
+        public void QrAndDataMatrixTextsThroughHandleAndIndex()
+        {
+            var qr = new FVIL.QR.CFviQR();
+            qr.SrcImages[0] = Code(ZXing.BarcodeFormat.QR_CODE, "Hello QR 123", 120, 120, 200, 200, 40, 40);
+            qr.Execute();
+            Assert.Equal(1, qr.Result.Count);
+            ValuePair<FHANDLE, int> pr = qr.Result[0];
+            string text;
+            Assert.Equal(0, api.fnFIE_code_result_text(pr.Value1, pr.Value2, out text));
+            Assert.Equal("Hello QR 123", text);
+            var data = new FVIL.QR.CFviQRData();
+            data.CopyFrom(pr);
+            Assert.InRange(data.Center.X, 80, 120);
+
+            var dm = new FVIL.DM.CFviDM();
+            dm.SrcImages[0] = Code(ZXing.BarcodeFormat.DATA_MATRIX, "DM-TEXT-42", 100, 100, 200, 200, 50, 50);
+            dm.Execute();
+            Assert.Equal(1, dm.Result.Count);
+            pr = dm.Result[0];
+            api.fnFIE_code_result_text(pr.Value1, pr.Value2, out text);
+            Assert.Equal("DM-TEXT-42", text);
+        }
+
+        [Fact]
+        public void Gs2FindsThePastedPatternBestFirst()
+        {
+            var pattern = Image(40, 32, (x, y) => Tex(x + 60, y + 50, 1));
+            var gp = new FVIL.GS2.CFviGS2Pattern();
+            gp.Alloc(pattern);
+            var gs2 = new FVIL.GS2.CFviGS2();
+            gs2.Pattern = gp;
+            gs2.Open();
+            gs2.Param.Count = 3;
+            gs2.SrcImages[0] = Image(200, 160, (x, y) => x >= 110 && x < 150 && y >= 70 && y < 102 ? Tex(x - 50, y - 20, 1) : Tex(x, y, 2));
+            gs2.Execute();
+            Assert.True(gs2.Result.Count >= 1);
+            Assert.Equal(11000, gs2.Result[0].x);
+            Assert.Equal(7000, gs2.Result[0].y);
+            Assert.True(gs2.Result[0].score > 9900);
+            for (int i = 1; i < gs2.Result.Count; i++) Assert.True(gs2.Result[i].score <= gs2.Result[0].score);
+
+            gs2.SrcImages[0] = Image(200, 160, (x, y) => 90);
+            gs2.Execute();
+            Assert.Equal(0, gs2.Result.Count);
+        }
+
+        [Fact]
+        public void Gs2ErrorPaths()
+        {
+            var gp = new FVIL.GS2.CFviGS2Pattern();
+            var e = Assert.Throws<CFviException>(() => gp.Alloc(Image(3, 3, (x, y) => x * 50)));
+            Assert.Equal(ErrorCode.INVALID_IMAGESIZE, e.ErrorCode);
+            var gs2 = new FVIL.GS2.CFviGS2();
+            gs2.SrcImages[0] = Image(50, 50, (x, y) => x);
+            e = Assert.Throws<CFviException>(() => gs2.Execute());
+            Assert.Equal(ErrorCode.NOT_OPENED, e.ErrorCode);
+            gs2.SrcImages[0] = new CFviImage(50, 50, ImageType.RGB24, 1);
+            e = Assert.Throws<CFviException>(() => gs2.Execute());
+            Assert.Equal(ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
+        }
+
+        [Fact]
+        public void GSearchFindsThePatternAndNeedsOne()
+        {
+            var g = new FVIL.GSearch.CFviGSearch();
+            g.SrcImages[0] = Image(200, 160, (x, y) => x >= 30 && x < 70 && y >= 90 && y < 122 ? Tex(x + 30, y - 40, 1) : Tex(x, y, 2));
+            var e = Assert.Throws<CFviException>(() => g.Execute());
+            Assert.Equal(FVIL.GSearch.ErrorCode.INVALID_PATTERN_DATA, e.ErrorCode);
+            g.Pattern = Image(40, 32, (x, y) => Tex(x + 60, y + 50, 1));
+            g.Execute();
+            Assert.Equal(1, g.Result.Count);
+            Assert.Equal(30, g.Result[0].Position.X, 1);
+            Assert.Equal(90, g.Result[0].Position.Y, 1);
+        }
+
+        [Fact]
+        public void VectorizeNoisySquareToFourCorners()
+        {
+            var pts = new List<PNT_T>();
+            int[] noise = { 0, 1, 0, -1, 1, 0 };
+            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(10 + i, 10 + noise[i % 6]));
+            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(50 + noise[i % 6], 10 + i));
+            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(50 - i, 50 + noise[i % 6]));
+            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(10 + noise[i % 6], 50 - i));
+            var v = new FVIL.CG.CFviVectorize2dDP();
+            v.Execute(new PNT_T_ARRAY(pts), 2.5, true);
+            Assert.Equal(4, v.Points.Count);
+            var corners = new HashSet<string>();
+            foreach (PNT_T p in v.Points) corners.Add((Math.Round((p.x - 10) / 40.0) * 40 + 10) + "," + (Math.Round((p.y - 10) / 40.0) * 40 + 10));
+            Assert.Equal(new HashSet<string> { "10,10", "50,10", "50,50", "10,50" }, corners);
+        }
+
+        [Fact]
+        public void PfitRecoversAngleAndScale()
+        {
+            var model = new List<DPNT_T>();
+            var measured = new List<DPNT_T>();
+            double q = 25 * Math.PI / 180, s = 1.5;
+            for (int i = 0; i < 8; i++)
+            {
+                double x = Math.Cos(i) * 20 + i, y = Math.Sin(i * 1.3) * 15;
+                model.Add(DPNT_T.init(x, y));
+                measured.Add(DPNT_T.init(100 + s * (Math.Cos(q) * x - Math.Sin(q) * y), 50 + s * (Math.Sin(q) * x + Math.Cos(q) * y)));
+            }
+            var param = new FVIL.CG.CFviPfitParam();
+            var fitted = new FVIL.CG.CFviPfitPoints();
+            FVIL.CG.Function.Pfit(new DPNT_T_ARRAY(model), new DPNT_T_ARRAY(measured), param, fitted);
+            Assert.Equal(q, param.Theta, 6);
+            Assert.Equal(s, param.Scale, 6);
+            foreach (double err in fitted.Errors) Assert.True(err < 1e-6);
+            Assert.Throws<CFviException>(() => FVIL.CG.Function.Pfit(new DPNT_T_ARRAY(model), new DPNT_T_ARRAY(measured.GetRange(0, 3)), param, fitted));
+        }
+
+        [Fact]
+        public void AlignParamMatrixCarriesAPoint()
+        {
+            var a = new FVIL.Caliper.CFviAlignParam();
+            a.SetParam(false, new CFviAngle(90), 10, 20, 2, 2);
+            FVIL.Data.CFviMatrix f = a.Forward;
+            // (1, 0) turned by 90 degrees, doubled, moved: (10, 22).
+            Assert.Equal(10, f[0, 0] * 1 + f[0, 2], 9);
+            Assert.Equal(22, f[1, 0] * 1 + f[1, 2], 9);
+            FVIL.Data.CFviMatrix b = a.Backward;
+            Assert.Equal(1, b[0, 0] * 10 + b[0, 1] * 22 + b[0, 2], 9);
+            Assert.Throws<CFviException>(() => a.SetParam(false, new CFviAngle(0), 0, 0, 0, 1));
+        }
+
+        [Fact]
+        public void IplImageRoundTripLeavesTheImageUnchanged()
+        {
+            var src = Image(13, 7, (x, y) => x * 17 + y * 3);
+            var conv = FVIL.Ipl.IplImageConverter.FromImage(src);
+            Assert.Equal(13, conv.Width);
+            Assert.Equal(16, conv.Step);
+            var back = new CFviImage();
+            conv.ToImage(back);
+            conv.Release();
+            for (int y = 0; y < 7; y++)
+                for (int x = 0; x < 13; x++)
+                    Assert.Equal(src.GetPixelD64(0, x, y), back.GetPixelD64(0, x, y));
+        }
+
+        [Fact]
+        public void TimeCounterMeasuresAnInterval()
+        {
+            var t = new FVIL.CFviTimeCounter();
+            t.Start();
+            System.Threading.Thread.Sleep(50);
+            double ms = t.Stop();
+            Assert.InRange(ms, 45, 1000);
+        }
+    }
+}
