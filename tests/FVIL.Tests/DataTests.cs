@@ -225,5 +225,48 @@ namespace FVIL.Tests
                 System.IO.File.Delete(path);
             }
         }
+
+        // Issue 8: an image converts to a Bitmap and back with its pixels.
+        [Fact]
+        public void ImageConvertsToAndFromBitmap()
+        {
+            foreach (ImageType type in new[] { ImageType.UC8, ImageType.RGB24 })
+            {
+                CFviImage src = Filled(5, 4, type, 1);
+                using (Bitmap bmp = (Bitmap)src)
+                {
+                    Assert.Equal(type == ImageType.UC8 ? PixelFormat.Format8bppIndexed : PixelFormat.Format24bppRgb, bmp.PixelFormat);
+                    CFviImage back = (CFviImage)bmp;
+                    Assert.Equal(src.ImageSize, back.ImageSize);
+                    Assert.Equal(0, MaxDiff(src, back));
+                }
+            }
+        }
+
+        // Issue 8: a pattern's mask takes and gives bits per pixel; a .pat file loads as a pattern.
+        [Fact]
+        public void PatternMaskBitsAndPatFiles()
+        {
+            var pattern = new CFviPattern(new ImageSize(3, 2, ImageType.UC8, 1));
+            var src = new CFviImage(3, 2, ImageType.UC8, 1);
+            src.SetPixelI32(0, 2, 1, 9);
+            pattern.MaskCopyFrom(src, FVIL.Data.Pattern.MaskBit.Essential);
+            var dst = new CFviImage();
+            pattern.MaskCopyTo(dst, FVIL.Data.Pattern.MaskBit.Essential);
+            Assert.Equal(255, dst.GetPixelI32(0, 2, 1));
+            pattern.MaskCopyTo(dst, FVIL.Data.Pattern.MaskBit.Mask);
+            Assert.Equal(0, dst.GetPixelI32(0, 2, 1));
+            Assert.Throws<CFviException>(() => pattern.MaskCopyFrom(new CFviImage(4, 2, ImageType.UC8, 1), FVIL.Data.Pattern.MaskBit.Mask));
+            string path = TempFile(".pat");
+            try
+            {
+                FVIL.File.Function.SaveImageFile(path, Filled(3, 2, ImageType.UC8, 1));
+                Assert.IsType<CFviPattern>(FVIL.File.Function.LoadImageFile(path));
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+        }
     }
 }
