@@ -223,17 +223,6 @@ namespace FVIL.GDI
 		Antialiased = 4,
 	}
 
-	/// <summary>Mask planes of the display.</summary>
-	[Flags]
-	public enum MaskBit
-	{
-		Mask = 1,
-		MASK = Mask,
-		Essential = 2,
-		ESSENTIAL = Essential,
-		All = Mask | Essential,
-	}
-
 	/// <summary>What the mask cursor does.</summary>
 	public enum MaskCursorMode
 	{
