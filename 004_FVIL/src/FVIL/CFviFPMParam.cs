@@ -229,13 +229,13 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
             local2 = Module1.jjr((FVCL.FPM.CFvFPMParam*)Body);
             // Every read wraps the angle from hgk in a new object, so changing the returned angle
             // does not change this parameter until it is assigned back.
-            local = new FVIL.Data.CFviAngle(Module1.hgk(local2));
+            local = FVIL.Data.CFviAngle.FromRadian(Module1.hgk(local2));
             return local;
         }
         set
         {
             // A null value throws on the call to _fvcl before the native setter runs.
-            if (!Module1.jjq((FVCL.FPM.CFvFPMParam*)Body, value._fvcl()))
+            if (!Module1.jjq((FVCL.FPM.CFvFPMParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::FPM::CFviFPMParam::AngleMin::set");
             }
@@ -249,12 +249,12 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         {
             FVCL.Data.CFvAngle* local2;
             local2 = Module1.jjp((FVCL.FPM.CFvFPMParam*)Body);
-            var local = new FVIL.Data.CFviAngle(Module1.hgk(local2));
+            var local = FVIL.Data.CFviAngle.FromRadian(Module1.hgk(local2));
             return local;
         }
         set
         {
-            if (!Module1.jjo((FVCL.FPM.CFvFPMParam*)Body, value._fvcl()))
+            if (!Module1.jjo((FVCL.FPM.CFvFPMParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::FPM::CFviFPMParam::AngleMax::set");
             }

@@ -218,6 +218,14 @@ namespace FVIL.FPM
 					return rv;
 				}
 			}
+			set{
+				unsafe
+				{
+					FVCL.Data.CFvPoint* _point = Module1.jls((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
+					_point->X = value.X;
+					_point->Y = value.Y;
+				}
+			}
 		}
 		[System.ComponentModel.Category("Parameter")]
 		[CFviDescription("P:FVIL.FPM.CFviFPMData.CenterMark")]
@@ -232,6 +240,14 @@ namespace FVIL.FPM
 					_point = Module1.jlq((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
 					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
+				}
+			}
+			set{
+				unsafe
+				{
+					FVCL.Data.CFvPoint* _point = Module1.jlq((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
+					_point->X = value.X;
+					_point->Y = value.Y;
 				}
 			}
 		}
@@ -250,6 +266,14 @@ namespace FVIL.FPM
 					return rv;
 				}
 			}
+			set{
+				unsafe
+				{
+					FVCL.Data.CFvPoint* _point = Module1.jlo((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
+					_point->X = value.X;
+					_point->Y = value.Y;
+				}
+			}
 		}
 		[System.ComponentModel.Category("Parameter")]
 		[CFviDescription("P:FVIL.FPM.CFviFPMData.Angle")]
@@ -262,8 +286,14 @@ namespace FVIL.FPM
 					FVCL.Data.CFvAngle* _angle;
 					
 					_angle = Module1.jlm((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
-					rv = new FVIL.Data.CFviAngle(Module1.hgk(_angle));
+					rv = FVIL.Data.CFviAngle.FromRadian(Module1.hgk(_angle));
 					return rv;
+				}
+			}
+			set{
+				unsafe
+				{
+					Module1.jlm((FVCL.FPM.CFvFPMData*)(Body.ToPointer()))->Radian = value.Radian;
 				}
 			}
 		}

@@ -231,7 +231,7 @@ namespace FVIL.FPM
 			}
 			catch (CFviException)
 			{
-				throw new CFviException(ErrorCode.InvalidObject,
+				throw new CFviException(FVIL.ErrorCode.INVALID_OBJECT,
 					"FVIL::FPM::CFviFPMCorrelationEdge::Validate");
 			}
 		}
@@ -244,7 +244,7 @@ namespace FVIL.FPM
 			}
 			catch (CFviException)
 			{
-				throw new CFviException(ErrorCode.InvalidObject,
+				throw new CFviException(FVIL.ErrorCode.INVALID_OBJECT,
 					"FVIL::FPM::CFviFPMCorrelationEdge::Validate");
 			}
 		}

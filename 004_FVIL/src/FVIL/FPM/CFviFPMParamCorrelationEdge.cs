@@ -238,7 +238,7 @@ namespace FVIL.FPM
 					// InvalidParameter, and the stored value is whatever the native side keeps.
 					if (NativeMethods.ParamCorrelationEdge_SetEdgeThreshold(ptr, value) == false)
 					{
-						throw new CFviException(ErrorCode.InvalidParameter,
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER,
 							"FVIL::FPM::CFviFPMParamCorrelationEdge::EdgeThreshold::set");
 					}
 				}
@@ -268,7 +268,7 @@ namespace FVIL.FPM
 					ptr = (FVCL.FPM.CFvFPMParamCorrelationEdge*)Body.ToPointer();
 					if (NativeMethods.ParamCorrelationEdge_SetNmsLength(ptr, value) == false)
 					{
-						throw new CFviException(ErrorCode.InvalidParameter,
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER,
 							"FVIL::FPM::CFviFPMParamCorrelationEdge::NmsLength::set");
 					}
 				}
@@ -298,7 +298,7 @@ namespace FVIL.FPM
 					ptr = (FVCL.FPM.CFvFPMParamCorrelationEdge*)Body.ToPointer();
 					if (NativeMethods.ParamCorrelationEdge_SetRegionWidth(ptr, value) == false)
 					{
-						throw new CFviException(ErrorCode.InvalidParameter,
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER,
 							"FVIL::FPM::CFviFPMParamCorrelationEdge::RegionWidth::set");
 					}
 				}
@@ -328,7 +328,7 @@ namespace FVIL.FPM
 					ptr = (FVCL.FPM.CFvFPMParamCorrelationEdge*)Body.ToPointer();
 					if (NativeMethods.ParamCorrelationEdge_SetRegionHeight(ptr, value) == false)
 					{
-						throw new CFviException(ErrorCode.InvalidParameter,
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER,
 							"FVIL::FPM::CFviFPMParamCorrelationEdge::RegionHeight::set");
 					}
 				}
@@ -362,7 +362,7 @@ namespace FVIL.FPM
 					ptr = (FVCL.FPM.CFvFPMParamCorrelationEdge*)Body.ToPointer();
 					if (NativeMethods.ParamCorrelationEdge_SetSigmoidK(ptr, value) == false)
 					{
-						throw new CFviException(ErrorCode.InvalidParameter,
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER,
 							"FVIL::FPM::CFviFPMParamCorrelationEdge::SigmoidK::set");
 					}
 				}
@@ -392,7 +392,7 @@ namespace FVIL.FPM
 					ptr = (FVCL.FPM.CFvFPMParamCorrelationEdge*)Body.ToPointer();
 					if (NativeMethods.ParamCorrelationEdge_SetVarThreshold(ptr, value) == false)
 					{
-						throw new CFviException(ErrorCode.InvalidParameter,
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER,
 							"FVIL::FPM::CFviFPMParamCorrelationEdge::VarThreshold::set");
 					}
 				}

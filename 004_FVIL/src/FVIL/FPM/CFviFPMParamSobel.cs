@@ -197,7 +197,7 @@ namespace FVIL.FPM
 					// surfaces as InvalidParameter.
 					if (NativeMethods.ParamSobel_SetEdgeThreshold(ptr, value) == false)
 					{
-						throw new CFviException(ErrorCode.InvalidParameter,
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER,
 							"FVIL::FPM::CFviFPMParamSobel::EdgeThreshold::set");
 					}
 				}
@@ -229,7 +229,7 @@ namespace FVIL.FPM
 					ptr = (FVCL.FPM.CFvFPMParamSobel*)Body.ToPointer();
 					if (NativeMethods.ParamSobel_SetNmsLength(ptr, value) == false)
 					{
-						throw new CFviException(ErrorCode.InvalidParameter,
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER,
 							"FVIL::FPM::CFviFPMParamSobel::NmsLength::set");
 					}
 				}

@@ -211,7 +211,7 @@ namespace FVIL.FPM
 			}
 			catch (CFviException)
 			{
-				throw new CFviException(ErrorCode.InvalidObject,
+				throw new CFviException(FVIL.ErrorCode.INVALID_OBJECT,
 					"FVIL::FPM::CFviFPMSobel::Validate");
 			}
 		}
@@ -224,7 +224,7 @@ namespace FVIL.FPM
 			}
 			catch (CFviException)
 			{
-				throw new CFviException(ErrorCode.InvalidObject,
+				throw new CFviException(FVIL.ErrorCode.INVALID_OBJECT,
 					"FVIL::FPM::CFviFPMSobel::Validate");
 			}
 		}

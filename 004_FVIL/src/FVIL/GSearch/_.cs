@@ -820,11 +820,11 @@ namespace FVIL.GSearch
 
         [Category("Parameter")]
         [CFviDescription("P:FVIL.GSearch.CFviGSearchParam.Filter")]
-        public virtual unsafe Filter Filter
+        public virtual unsafe DRAVELIN.GSearch.Filter Filter
         {
             get
             {
-                return (Filter)FvGSearchParam.GetCellCDKind(_fvcl());
+                return (DRAVELIN.GSearch.Filter)FvGSearchParam.GetCellCDKind(_fvcl());
             }
 
             set
