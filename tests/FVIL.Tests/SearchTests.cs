@@ -165,6 +165,55 @@ namespace FVIL.Tests
             Assert.Equal(90, g.Result[0].Position.Y, 1);
         }
 
+        static CFviPattern Pattern()
+        {
+            var pat = new CFviPattern();
+            pat.SetSize(48, 40, ImageType.UC8, 1);
+            for (int y = 0; y < 40; y++)
+                for (int x = 0; x < 48; x++)
+                    pat.SetPixelD64(0, x, y, Tex(x + 60, y + 50, 1));
+            return pat;
+        }
+
+        [Fact]
+        public void FpmFindsTheTurnedAndScaledPattern()
+        {
+            // pattern centre (23.5, 19.5) placed at (120, 85), turned by 20 degrees and scaled by 1.1
+            var scene = Scene(120, 85, 20, 1.1, 60 + 23.5, 50 + 19.5, 40);
+            foreach (FVIL.FPM.CFviFPM fpm in new FVIL.FPM.CFviFPM[] { new FVIL.FPM.CFviFPMSobel(), new FVIL.FPM.CFviFPMCorrelationEdge() })
+            {
+                fpm.Param.AngleMin = new CFviAngle(-30);
+                fpm.Param.AngleMax = new CFviAngle(30);
+                fpm.Param.ScaleMin = 90;
+                fpm.Param.ScaleMax = 120;
+                fpm.OpenPattern(Pattern());
+                fpm.SrcImages[0] = scene;
+                fpm.Execute();
+                Assert.Equal(1, fpm.Result.Count);
+                var d = fpm.Result[0];
+                Assert.Equal(120, d.Position.X, 0);
+                Assert.Equal(85, d.Position.Y, 0);
+                Assert.InRange(d.Angle.Degree, 19, 21);
+                Assert.InRange(d.Scale, 1.08, 1.12);
+                Assert.True(d.Score >= 90);
+            }
+        }
+
+        [Fact]
+        public void FpmBlankImageGivesNothingAndUnopenedPatternThrows()
+        {
+            var fpm = new FVIL.FPM.CFviFPMSobel();
+            fpm.SrcImages[0] = Image(100, 80, (x, y) => 90);
+            var e = Assert.Throws<CFviException>(() => fpm.Execute());
+            Assert.Equal(FVIL.Data.Pattern.ErrorCode.INVALID_REGIST_RECT, e.ErrorCode);
+            fpm.OpenPattern(Pattern());
+            fpm.Execute();
+            Assert.Equal(0, fpm.Result.Count);
+            var tiny = new CFviPattern();
+            tiny.SetSize(5, 5, ImageType.UC8, 1);
+            Assert.Throws<CFviException>(() => fpm.OpenPattern(tiny));
+        }
+
         [Fact]
         public void VectorizeNoisySquareToFourCorners()
         {
