@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using braderio;
 using FVIL.Data;
 using Xunit;
-using Math = System.Math;
 
 namespace FVIL.Tests
 {
+    using Math = System.Math;
+
     public class SearchTests
     {
         static CFviImage Image(int w, int h, Func<int, int, double> f)
