@@ -329,6 +329,34 @@ internal static unsafe partial class NativeMethodsB
 		}
 	}
 
+	/// <summary>Blends the enabled mask planes of an attached pattern in their colours at MaskAlpha.</summary>
+	static void BlendMask(CFvDisplay* d, BitmapData bd, int x0, int y0, int w, int hgt)
+	{
+		if (!Record.Is<FVCL.Data.CFvPattern>((IntPtr)d->Image) || (d->MaskEnable0 == 0 && d->MaskEnable1 == 0)) return;
+		FVCL.Data.CFvPattern* p = (FVCL.Data.CFvPattern*)d->Image;
+		if (p->Mask == null) return;
+		int a = d->MaskAlpha;
+		for (int y = 0; y < hgt && y0 + y < p->MaskHeight; y++)
+		{
+			uint* row = (uint*)((byte*)bd.Scan0 + (long)y * bd.Stride);
+			byte* m = p->Mask + (long)(y0 + y) * p->MaskWidth;
+			for (int x = 0; x < w && x0 + x < p->MaskWidth; x++)
+			{
+				int bits = m[x0 + x];
+				uint c;
+				if ((bits & 2) != 0 && d->MaskEnable1 != 0) c = d->MaskColor1;
+				else if ((bits & 1) != 0 && d->MaskEnable0 != 0) c = d->MaskColor0;
+				else continue;
+				uint v = row[x];
+				int r = (int)((v >> 16) & 255), g = (int)((v >> 8) & 255), b = (int)(v & 255);
+				r += ((int)(c & 255) - r) * a / 255;
+				g += ((int)((c >> 8) & 255) - g) * a / 255;
+				b += ((int)((c >> 16) & 255) - b) * a / 255;
+				row[x] = 0xFF000000u | ((uint)r << 16) | ((uint)g << 8) | (uint)b;
+			}
+		}
+	}
+
 	/// <summary>Builds a 32-bit bitmap of the image part (x, y, w, h) as the display shows it.</summary>
 	internal static Bitmap MakeBitmap(CFvDisplay* d, braderio.FHANDLE h, int x0, int y0, int w, int hgt)
 	{
@@ -387,6 +415,7 @@ internal static unsafe partial class NativeMethodsB
 					for (int x = 0; x < w; x++) row[x] = 0xFF000000u;
 				}
 			}
+			BlendMask(d, bd, x0, y0, w, hgt);
 		}
 		finally
 		{
