@@ -282,20 +282,17 @@ internal static unsafe partial class NativeMethodsB
 		return n >= 255 ? (byte)255 : (byte)(n + 0.5);
 	}
 
-	/// <summary>Reads one pixel of a channel as a level 0-255.</summary>
-	static byte Pixel(braderio.FHANDLE h, int type, int ch, long step, int x, int y, double full)
+	/// <summary>Reads one pixel of a channel (at a, bit offset for BIN) as a level 0-255.</summary>
+	static byte Pixel(byte* a, int bit, int type, long step, int x, int y, double full)
 	{
-		if (type == (int)FVIL.ImageType.BIN)
-		{
-			IntPtr adrs = IntPtr.Zero; int bit = 0;
-			braderio.api.fnFIE_img_get_ch_binadrs(h, ch, ref adrs, ref bit);
-			long n = bit + x;
-			uint word = ((uint*)adrs)[y * step + (n >> 5)];
-			return ((word >> (int)(n & 31)) & 1) != 0 ? (byte)255 : (byte)0;
-		}
-		byte* a = (byte*)braderio.api.fnFIE_img_get_ch_adrs(h, ch);
 		switch ((FVIL.ImageType)type)
 		{
+			case FVIL.ImageType.BIN:
+				{
+					long n = bit + x;
+					uint word = ((uint*)a)[y * step + (n >> 5)];
+					return ((word >> (int)(n & 31)) & 1) != 0 ? (byte)255 : (byte)0;
+				}
 			case FVIL.ImageType.UC8: return a[y * step + x];
 			case FVIL.ImageType.S16: return Level(((short*)a)[y * step + x], full);
 			case FVIL.ImageType.US16: return Level(((ushort*)a)[y * step + x], full);
@@ -306,6 +303,16 @@ internal static unsafe partial class NativeMethodsB
 			case FVIL.ImageType.D64: return Level(((double*)a)[y * step + x], full);
 		}
 		return 0;
+	}
+
+	/// <summary>Address of pixel (0,0) of a channel and, for BIN, its bit offset.</summary>
+	static byte* Channel(braderio.FHANDLE h, int type, int ch, out int bit)
+	{
+		bit = 0;
+		if (type != (int)FVIL.ImageType.BIN) return (byte*)braderio.api.fnFIE_img_get_ch_adrs(h, ch);
+		IntPtr adrs = IntPtr.Zero;
+		braderio.api.fnFIE_img_get_ch_binadrs(h, ch, ref adrs, ref bit);
+		return (byte*)adrs;
 	}
 
 	static int Bits(int type)
@@ -322,6 +329,34 @@ internal static unsafe partial class NativeMethodsB
 		}
 	}
 
+	/// <summary>Blends the enabled mask planes of an attached pattern in their colours at MaskAlpha.</summary>
+	static void BlendMask(CFvDisplay* d, BitmapData bd, int x0, int y0, int w, int hgt)
+	{
+		if (!Record.Is<FVCL.Data.CFvPattern>((IntPtr)d->Image) || (d->MaskEnable0 == 0 && d->MaskEnable1 == 0)) return;
+		FVCL.Data.CFvPattern* p = (FVCL.Data.CFvPattern*)d->Image;
+		if (p->Mask == null) return;
+		int a = d->MaskAlpha;
+		for (int y = 0; y < hgt && y0 + y < p->MaskHeight; y++)
+		{
+			uint* row = (uint*)((byte*)bd.Scan0 + (long)y * bd.Stride);
+			byte* m = p->Mask + (long)(y0 + y) * p->MaskWidth;
+			for (int x = 0; x < w && x0 + x < p->MaskWidth; x++)
+			{
+				int bits = m[x0 + x];
+				uint c;
+				if ((bits & 2) != 0 && d->MaskEnable1 != 0) c = d->MaskColor1;
+				else if ((bits & 1) != 0 && d->MaskEnable0 != 0) c = d->MaskColor0;
+				else continue;
+				uint v = row[x];
+				int r = (int)((v >> 16) & 255), g = (int)((v >> 8) & 255), b = (int)(v & 255);
+				r += ((int)(c & 255) - r) * a / 255;
+				g += ((int)((c >> 8) & 255) - g) * a / 255;
+				b += ((int)((c >> 16) & 255) - b) * a / 255;
+				row[x] = 0xFF000000u | ((uint)r << 16) | ((uint)g << 8) | (uint)b;
+			}
+		}
+	}
+
 	/// <summary>Builds a 32-bit bitmap of the image part (x, y, w, h) as the display shows it.</summary>
 	internal static Bitmap MakeBitmap(CFvDisplay* d, braderio.FHANDLE h, int x0, int y0, int w, int hgt)
 	{
@@ -335,6 +370,10 @@ internal static unsafe partial class NativeMethodsB
 		bool merge = !color && channels == 3 && d->PixelMode == (int)FVIL.GDI.PixelMode.Packing;
 		Bitmap bmp = new Bitmap(w, hgt, PixelFormat.Format32bppArgb);
 		if (!merge && ch >= channels) ch = -1;
+		int bit0 = 0, bit1 = 0, bit2 = 0;
+		byte* a0 = null, a1 = null, a2 = null;
+		if (merge) { a0 = Channel(h, type, 0, out bit0); a1 = Channel(h, type, 1, out bit1); a2 = Channel(h, type, 2, out bit2); }
+		else if (ch >= 0) a0 = Channel(h, type, ch, out bit0);
 		BitmapData bd = bmp.LockBits(new Rectangle(0, 0, w, hgt), ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 		try
 		{
@@ -357,9 +396,9 @@ internal static unsafe partial class NativeMethodsB
 				{
 					for (int x = 0; x < w; x++)
 					{
-						uint r = Pixel(h, type, 0, step, x0 + x, iy, full);
-						uint gg = Pixel(h, type, 1, step, x0 + x, iy, full);
-						uint b = Pixel(h, type, 2, step, x0 + x, iy, full);
+						uint r = Pixel(a0, bit0, type, step, x0 + x, iy, full);
+						uint gg = Pixel(a1, bit1, type, step, x0 + x, iy, full);
+						uint b = Pixel(a2, bit2, type, step, x0 + x, iy, full);
 						row[x] = 0xFF000000u | (r << 16) | (gg << 8) | b;
 					}
 				}
@@ -367,7 +406,7 @@ internal static unsafe partial class NativeMethodsB
 				{
 					for (int x = 0; x < w; x++)
 					{
-						uint v = Pixel(h, type, ch, step, x0 + x, iy, full);
+						uint v = Pixel(a0, bit0, type, step, x0 + x, iy, full);
 						row[x] = 0xFF000000u | (v << 16) | (v << 8) | v;
 					}
 				}
@@ -376,6 +415,7 @@ internal static unsafe partial class NativeMethodsB
 					for (int x = 0; x < w; x++) row[x] = 0xFF000000u;
 				}
 			}
+			BlendMask(d, bd, x0, y0, w, hgt);
 		}
 		finally
 		{
