@@ -2,35 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using braderio;
 
-namespace FVCL
-{
-	/// <summary>
-	/// Native statistics block (FVIL.Statistics.copy_to_fvcl / copy_from_fvcl): count at 12,
-	/// mean 16, min 24, max 32, sigma 40, sum 48, variance 56.
-	/// </summary>
-	[StructLayout(LayoutKind.Explicit, Size = 64)]
-	public struct Statistics
-	{
-		[FieldOffset(12)] public int Count;
-		[FieldOffset(16)] public double Mean;
-		[FieldOffset(24)] public double Min;
-		[FieldOffset(32)] public double Max;
-		[FieldOffset(40)] public double Sigma;
-		[FieldOffset(48)] public double Sum;
-		[FieldOffset(56)] public double Variance;
-
-		/// <summary>Fills from population sums of n values.</summary>
-		internal void Set(double n, double sum, double sumsq, double min, double max)
-		{
-			Count = (int)n; Sum = sum;
-			Mean = n > 0 ? sum / n : 0;
-			Variance = n > 0 ? Math.Max(0, sumsq / n - Mean * Mean) : 0;
-			Sigma = Math.Sqrt(Variance);
-			Min = n > 0 ? min : 0; Max = n > 0 ? max : 0;
-		}
-	}
-}
-
 namespace FVCL.Measure
 {
 	/// <summary>Statistics of a source image: average, variance, standard deviation, skewness, kurtosis.</summary>
@@ -91,7 +62,7 @@ namespace FVCL.Measure
 		public static IntPtr New()
 		{
 			IntPtr b = Meas.NewRecord<CFvProjectionResult>();
-			Data.CFvRectangle.Init(&((CFvProjectionResult*)b)->Window);
+			Vals.Init(&((CFvProjectionResult*)b)->Window);
 			return b;
 		}
 
@@ -154,7 +125,7 @@ namespace FVCL.Measure
 		{
 			Data.CFvRectangle* d = &r->Window;
 			d->St.X = w.St.X; d->St.Y = w.St.Y; d->Ed.X = w.Ed.X; d->Ed.Y = w.Ed.Y;
-			d->Angle.Degree = w.Angle.Degree; d->Center.X = w.Center.X; d->Center.Y = w.Center.Y;
+			d->Angle.Radian = w.Angle.Radian; d->Center.X = w.Center.X; d->Center.Y = w.Center.Y;
 		}
 
 		/// <summary>Source check: an image with one value per pixel and channel.</summary>
@@ -219,7 +190,7 @@ namespace FVCL.Measure
 			for (int i = 0; i < n; i++) res->Items[i].Set(cnt[i], sum[i], sq[i], min[i], max[i]);
 			res->Direction = r->Direction;
 			System.Drawing.Rectangle win = NativeMethods.GetWindow(src);
-			Data.CFvRectangle.Set(&res->Window, win.X, win.Y, win.X + win.Width - 1, win.Y + win.Height - 1);
+			Vals.Set(&res->Window, win.X, win.Y, win.X + win.Width - 1, win.Y + win.Height - 1);
 			return Proc.Done(p, 0);
 		}
 
