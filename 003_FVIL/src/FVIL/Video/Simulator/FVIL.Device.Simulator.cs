@@ -6,8 +6,8 @@ using System.ComponentModel;
 namespace FVIL.Video.Simulator
 {
     /// <summary>
-    /// Simulator grab object that lets the board API run with no hardware: grab calls do nothing,
-    /// and images come only from whatever is placed in Images.
+    /// Simulator grab object that lets the board API run with no hardware: grabs play the
+    /// controller's image list into the locked image or into Images.
     /// </summary>
     internal class CFviContinuousGrabFHC3312 : FVIL.Video.CFviContinuousGrabFHC3312
     {
@@ -15,6 +15,7 @@ namespace FVIL.Video.Simulator
         public CFviContinuousGrabFHC3312(CFviVideoFHC3312 controller)
             : base(controller.Body)
         {
+            this.Controller = controller;
             // The body belongs to the controller, so this object must not dispose it.
             this.DenyDisposeBody = true;
         }
@@ -58,8 +59,10 @@ namespace FVIL.Video.Simulator
 
         //---------------------------------------------------------------------------------
         private bool m_IsMemoryLocked = false;
+        private CFviImage m_LockedImage;
         public override void MemoryLock(CFviImage image)
         {
+            this.m_LockedImage = image;
             this.m_IsMemoryLocked = true;
         }
 
@@ -70,6 +73,7 @@ namespace FVIL.Video.Simulator
 
         public override void MemoryUnlock()
         {
+            this.m_LockedImage = null;
             this.m_IsMemoryLocked = false;
         }
 
@@ -85,14 +89,24 @@ namespace FVIL.Video.Simulator
         }
 
         /// <summary>
-        /// Does nothing and does not change GrabStatus, which stays 0.
+        /// Plays capture_num frames from the controller's image list into the locked image (or
+        /// into Images in turn), each taking one simulated frame time; GrabStatus stays 0.
         /// </summary>
         public override void GrabSync(uint capture_num)
         {
+            for (uint i = 0; i < capture_num; i++)
+            {
+                if (this.m_LockedImage != null) this.Controller.GrabImageSync(this.m_LockedImage);
+                else if (this.m_Images.Count > 0) this.Controller.GrabImageSync(this.m_Images[(int)(i % (uint)this.m_Images.Count)]);
+            }
         }
 
+        /// <summary>
+        /// The simulated frames are complete when this returns.
+        /// </summary>
         public override void GrabASync(uint capture_num)
         {
+            GrabSync(capture_num);
         }
 
         /// <summary>
@@ -141,6 +155,7 @@ namespace FVIL.Video.Simulator
         public CFviContinuousGrabFHC3313(CFviVideoFHC3313 controller)
             : base(controller.Body)
         {
+            this.Controller = controller;
             this.DenyDisposeBody = true;
         }
 
@@ -183,8 +198,10 @@ namespace FVIL.Video.Simulator
 
         //---------------------------------------------------------------------------------
         private bool m_IsMemoryLocked = false;
+        private CFviImage m_LockedImage;
         public override void MemoryLock(CFviImage image)
         {
+            this.m_LockedImage = image;
             this.m_IsMemoryLocked = true;
         }
 
@@ -195,6 +212,7 @@ namespace FVIL.Video.Simulator
 
         public override void MemoryUnlock()
         {
+            this.m_LockedImage = null;
             this.m_IsMemoryLocked = false;
         }
 
@@ -209,12 +227,25 @@ namespace FVIL.Video.Simulator
             get { return (this.m_GrabStatus); }
         }
 
+        /// <summary>
+        /// Plays capture_num frames from the controller's image list into the locked image (or
+        /// into Images in turn), each taking one simulated frame time; GrabStatus stays 0.
+        /// </summary>
         public override void GrabSync(uint capture_num)
         {
+            for (uint i = 0; i < capture_num; i++)
+            {
+                if (this.m_LockedImage != null) this.Controller.GrabImageSync(this.m_LockedImage);
+                else if (this.m_Images.Count > 0) this.Controller.GrabImageSync(this.m_Images[(int)(i % (uint)this.m_Images.Count)]);
+            }
         }
 
+        /// <summary>
+        /// The simulated frames are complete when this returns.
+        /// </summary>
         public override void GrabASync(uint capture_num)
         {
+            GrabSync(capture_num);
         }
 
         public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
