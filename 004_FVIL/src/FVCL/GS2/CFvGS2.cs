@@ -114,6 +114,7 @@ namespace FVCL.GS2
 		public int Count;
 		public int Capacity;
 		public F_GS_RESULT* Items;
+		public int Attached;
 
 		static CFvGS2Result()
 		{
@@ -130,6 +131,14 @@ namespace FVCL.GS2
 		internal static bool Resize(CFvGS2Result* r, int count)
 		{
 			if (count < 0) return false;
+			if (r->Attached != 0)
+			{
+				// a view on another buffer: it can only shrink, and never frees it
+				if (count > r->Count) return false;
+				r->Count = count;
+				if (count == 0) { r->Items = null; r->Attached = 0; }
+				return true;
+			}
 			if (count == 0)
 			{
 				if (r->Items != null) Marshal.FreeHGlobal((IntPtr)r->Items);
@@ -182,7 +191,7 @@ namespace FVCL.GS2
 		static int Execute(CFvGS2* p)
 		{
 			Data.CFvImage* src = Proc.Src(&p->Parser, 0);
-			int st = global::NativeModule.CheckGS2Validity(src);
+			int st = FVIL.NativeModule.CheckGS2Validity(src);
 			if (st != 0) return Proc.Done(&p->Parser, st);
 			if (p->Param == null || p->Result == null) return Proc.Done(&p->Parser, FVIL.ErrorCode.HAVE_NOT_RESULT);
 			if (p->Opened == 0) return Proc.Done(&p->Parser, FVIL.ErrorCode.NOT_OPENED);
@@ -225,6 +234,8 @@ namespace FVCL.GS2
 	}
 }
 
+namespace FVIL
+{
 /// <summary>Thunks of the gray-scale search.</summary>
 internal static unsafe partial class NativeModule
 {
@@ -237,6 +248,8 @@ internal static unsafe partial class NativeModule
 		if (dst == null) return (FVIL.GS2.CFviGS2Result)src.Clone();
 		return (FVIL.GS2.CFviGS2Result)dst.CopyFrom(src);
 	}
+}
+
 }
 
 /// <summary>Image checks of the pattern records.</summary>
