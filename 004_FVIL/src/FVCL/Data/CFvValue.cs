@@ -14,20 +14,25 @@ namespace FVCL.Data
 		internal static void Init(CFvPoint* p) { p->Header.ClassId = Record.ClassId<CFvPoint>(); }
 	}
 
-	/// <summary>Native angle value (40 bytes as embedded in the rectangle record), kept in radians.</summary>
+	/// <summary>Native angle value (24 bytes, as embedded in the rectangle record), kept in radians.</summary>
 	[StructLayout(LayoutKind.Sequential)]
 	public unsafe struct CFvAngle
 	{
 		public CFvObject Header;
 		public double Radian;
-		public double Reserved0;
-		public double Reserved1;
 
 		/// <summary>The angle in degrees.</summary>
 		public double Degree
 		{
 			get { return Radian * 180.0 / Math.PI; }
 			set { Radian = value * Math.PI / 180.0; }
+		}
+
+		/// <summary>The angle in degrees (the name CFviArcEdge reads).</summary>
+		public double CFvAngle_value
+		{
+			get { return Degree; }
+			set { Degree = value; }
 		}
 
 		internal static void Init(CFvAngle* p) { p->Header.ClassId = Record.ClassId<CFvAngle>(); }
