@@ -39,6 +39,30 @@ namespace braderio
 		}
 
 		/// <summary>
+		/// Grey profile along the arc of centre (cx, cy) and radius r from angle q0 to q1
+		/// (radians), one sample per pixel of arc length (bilinear). Returns the count in n.
+		/// </summary>
+		public static int fnFIE_edge1d_profile_arc(FHANDLE himg, int ch, double cx, double cy, double r, double q0, double q1, double[] profile, out int n)
+		{
+			n = 0;
+			FIE_IMG* img = Img(himg);
+			if (img == null) return (int)f_err.F_ERR_INVALID_OBJECT;
+			if (ch < 0 || ch >= img->channels || !(r > 0) || profile == null) return (int)f_err.F_ERR_INVALID_PARAM;
+			double len = Math.Abs(q1 - q0) * r, dir = q1 >= q0 ? 1 : -1;
+			if (len < 1) return (int)f_err.F_ERR_INVALID_PARAM;
+			int count = Math.Min(profile.Length, (int)Math.Floor(len) + 1);
+			mplane p = new mplane(himg, ch);
+			for (int i = 0; i < count; i++)
+			{
+				double q = q0 + dir * i / r, v;
+				if (!geo_sample(ref p, cx + r * Math.Cos(q), cy + r * Math.Sin(q), (int)f_sampling_mode.F_SAMPLING_BILINEAR, out v)) return (int)f_err.F_ERR_INVALID_PARAM;
+				profile[i] = v;
+			}
+			n = count;
+			return 0;
+		}
+
+		/// <summary>
 		/// Edges of a profile: the difference filter d[i] = mean(p[i+pf+1 .. i+pf+pl]) -
 		/// mean(p[i-mf-ml .. i-mf-1]); peaks of |d| at least threshold and at least as large as
 		/// every |d| within around samples, refined to sub-sample by a parabola. polarity 0 takes

@@ -220,6 +220,18 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void ArcEdgeFindsWhereTheArcCrossesAStep()
+        {
+            // bright for x >= 20; the arc from 0 to 180 degrees around (20,20) leaves it at the bottom
+            var arc = new CFviArcEdge { Center = new CFviPoint(20, 20), Radius = 10, AngleSt = new CFviAngle(0), AngleEd = new CFviAngle(180), MinThreshold = 50 };
+            Run(arc, Image(41, 41, ImageType.UC8, (x, y) => x >= 20 ? 200 : 0), null);
+            Assert.Equal(1, arc.Result.Count);
+            Assert.Equal(FVIL.Edge.Direction.BrightToDark, arc.Result[0].Direction);
+            Assert.Equal(19.5, arc.Result[0].Position.X, 1);
+            Assert.Equal(30.0, arc.Result[0].Position.Y, 1);
+        }
+
+        [Fact]
         public void LineEdgeOfAColourImageThrows()
         {
             var edge = new CFviLineEdge { ScanLine = new CFviLineSegment(new CFviPoint(0, 0), new CFviPoint(3, 0)) };

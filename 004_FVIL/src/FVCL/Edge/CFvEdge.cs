@@ -126,6 +126,29 @@ namespace FVCL.Edge
 		}
 	}
 
+	/// <summary>Edges along an arc from AngleSt to AngleEd.</summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public unsafe struct CFvArcEdge
+	{
+		public CFvEdge Edge;
+		public Data.CFvPoint Center;
+		public double Radius;
+		public Data.CFvAngle AngleSt;
+		public Data.CFvAngle AngleEd;
+		public int MinThreshold;
+		public int DetectMode;
+
+		static CFvArcEdge() { Record.Register<CFvArcEdge>(execute: b => Ed.ExecArc(b)); }
+		public static IntPtr New()
+		{
+			IntPtr b = Ed.NewRecord<CFvArcEdge>();
+			CFvArcEdge* p = (CFvArcEdge*)b;
+			Vals.Init(&p->Center); Vals.Init(&p->AngleSt); Vals.Init(&p->AngleEd);
+			p->Radius = 10; Vals.SetDegree(&p->AngleEd, 360); p->MinThreshold = 10;
+			return b;
+		}
+	}
+
 	internal static unsafe class Ed
 	{
 		internal static IntPtr NewRecord<T>() where T : unmanaged
@@ -197,6 +220,52 @@ namespace FVCL.Edge
 			return Proc.Done(p, 0);
 		}
 
+		/// <summary>
+		/// Edges along the arc of channel 0 (one sample per pixel of arc length), the simple
+		/// difference filter, peaks at least MinThreshold: all of them, the first, or the
+		/// strongest (DetectMode). Angle: the tangent of the arc, turned to dark-to-bright.
+		/// </summary>
+		internal static int ExecArc(IntPtr body)
+		{
+			CFvImageParser* p = (CFvImageParser*)body;
+			CFvArcEdge* r = (CFvArcEdge*)body;
+			int st = CheckSrc(Proc.Src(p, 0));
+			if (st == 0 && r->Edge.Result == null) st = FVIL.ErrorCode.HAVE_NOT_RESULT;
+			if (st != 0) return Proc.Done(p, st);
+			double q0 = r->AngleSt.Radian, q1 = r->AngleEd.Radian;
+			double[] prof = new double[(int)(Math.Abs(q1 - q0) * r->Radius) + 2];
+			int n;
+			st = api.fnFIE_edge1d_profile_arc(Proc.Fie(Proc.Src(p, 0)), 0, r->Center.X, r->Center.Y, r->Radius, q0, q1, prof, out n);
+			if (st != 0) return Proc.Done(p, Proc.Map(st));
+			var pos = new List<double>();
+			var val = new List<double>();
+			st = api.fnFIE_edge1d_detect(prof, n, 0, 1, 0, 1, r->MinThreshold, 0, 1, pos, val);
+			if (st != 0) return Proc.Done(p, Proc.Map(st));
+			var keep = new List<int>();
+			for (int i = 0; i < pos.Count; i++) keep.Add(i);
+			if (r->DetectMode == 1 && keep.Count > 1) keep.RemoveRange(1, keep.Count - 1);
+			if (r->DetectMode == 2 && keep.Count > 1)
+			{
+				int best = 0;
+				for (int i = 1; i < pos.Count; i++) if (Math.Abs(val[i]) > Math.Abs(val[best])) best = i;
+				keep.Clear(); keep.Add(best);
+			}
+			double dir = q1 >= q0 ? 1 : -1;
+			CFvEdgeResult.Resize(r->Edge.Result, keep.Count);
+			for (int k = 0; k < keep.Count; k++)
+			{
+				int i = keep[k];
+				CFvEdgeData* e = &r->Edge.Result->Items[k];
+				double q = q0 + dir * pos[i] / r->Radius, tangent = q + dir * Math.PI / 2;
+				e->Position.X = r->Center.X + r->Radius * Math.Cos(q); e->Position.Y = r->Center.Y + r->Radius * Math.Sin(q);
+				e->Value = val[i];
+				e->Direction = val[i] > 0 ? 0 : 1;
+				e->Angle.Radian = val[i] > 0 ? tangent : tangent + Math.PI;
+				e->Feature = pos[i];
+			}
+			return Proc.Done(p, 0);
+		}
+
 		internal static int ExecLine(IntPtr body)
 		{
 			CFvImageParser* p = (CFvImageParser*)body;
@@ -241,6 +310,14 @@ namespace FVIL.Edge
 		DarkToBright = 0,
 		BrightToDark = 1,
 		Both = 2,
+	}
+
+	/// <summary>Which edges the arc edge tool keeps: all, the first along the arc, the strongest.</summary>
+	public enum DetectMode
+	{
+		All = 0,
+		First = 1,
+		Max = 2,
 	}
 
 	/// <summary>Scan direction of the box edge tool.</summary>
@@ -330,4 +407,35 @@ internal static unsafe partial class NativeMethods
 	}
 	internal static double EdgeDataGetFeature(FVCL.Edge.CFvEdgeData* d) { return d->Feature; }
 	internal static bool EdgeDataSetFeature(FVCL.Edge.CFvEdgeData* d, double value) { d->Feature = value; return true; }
+}
+
+/// <summary>Thunks of CFviArcEdge.</summary>
+internal static unsafe class EdgeFcn
+{
+	internal static int CheckValidity(FVCL.Data.CFvImage* src) { return FVCL.Edge.Ed.CheckSrc(src); }
+	internal static FVCL.Data.CFvPoint* Arc_GetCenter(FVCL.Edge.CFvArcEdge* p) { return &p->Center; }
+	internal static bool Arc_SetCenter(FVCL.Edge.CFvArcEdge* p, double x, double y) { p->Center.X = x; p->Center.Y = y; return true; }
+	internal static double Arc_GetRadius(FVCL.Edge.CFvArcEdge* p) { return p->Radius; }
+	internal static bool Arc_SetRadius(FVCL.Edge.CFvArcEdge* p, double value)
+	{
+		if (!(value > 0)) return false;
+		p->Radius = value;
+		return true;
+	}
+	internal static FVCL.Data.CFvAngle* Arc_GetStartAngle(FVCL.Edge.CFvArcEdge* p) { return &p->AngleSt; }
+	internal static FVCL.Data.CFvAngle* Arc_GetEndAngle(FVCL.Edge.CFvArcEdge* p) { return &p->AngleEd; }
+	internal static int Arc_GetMinThreshold(FVCL.Edge.CFvArcEdge* p) { return p->MinThreshold; }
+	internal static bool Arc_SetMinThreshold(FVCL.Edge.CFvArcEdge* p, int value)
+	{
+		if (value < 0) return false;
+		p->MinThreshold = value;
+		return true;
+	}
+	internal static int Arc_GetDetectMode(FVCL.Edge.CFvArcEdge* p) { return p->DetectMode; }
+	internal static bool Arc_SetDetectMode(FVCL.Edge.CFvArcEdge* p, int value)
+	{
+		if (value < 0 || value > 2) return false;
+		p->DetectMode = value;
+		return true;
+	}
 }

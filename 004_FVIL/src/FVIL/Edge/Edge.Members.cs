@@ -103,6 +103,15 @@ namespace FVIL.Edge
 	{
 		public CFviBoxEdge() : this(FVCL.Edge.CFvBoxEdge.New()) { }
 	}
+
+	public partial class CFviArcEdge
+	{
+		public CFviArcEdge() : this(FVCL.Edge.CFvArcEdge.New()) { }
+
+		unsafe void SetCenter(CFviPoint value) { EdgeFcn.Arc_SetCenter(_fvcl(), value.X, value.Y); }
+		unsafe void SetAngleSt(CFviAngle value) { _fvcl()->AngleSt.Radian = value.Radian; }
+		unsafe void SetAngleEd(CFviAngle value) { _fvcl()->AngleEd.Radian = value.Radian; }
+	}
 }
 
 namespace FVIL
