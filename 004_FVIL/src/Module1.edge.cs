@@ -1,3 +1,6 @@
+using System.Xml;
+using System.Xml.Serialization;
+using braderio;
 using FVIL.Data;
 
 // Members of Module1.5.cs that the edge classes call, built here while that file is out of the
@@ -20,5 +23,10 @@ internal unsafe partial class Module1
 		result.St = new CFviPoint(*(double*)((long)src + 32), *(double*)((long)src + 40));
 		result.Ed = new CFviPoint(*(double*)((long)src + 64), *(double*)((long)src + 72));
 		return result;
+	}
+
+	internal static F_DEDGE fdu(XmlReader reader)
+	{
+		return (F_DEDGE)new XmlSerializer(typeof(F_DEDGE)).Deserialize(reader);
 	}
 }

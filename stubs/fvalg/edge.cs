@@ -113,15 +113,17 @@ namespace braderio
 
 		/// <summary>
 		/// 2-D Sobel edges of one channel: gradient magnitude (Euclidean norm of the Sobel
-		/// responses / 8), kept where it is at least threshold and a maximum along the gradient
-		/// direction; positions refined along the gradient by a parabola. Each edge is
-		/// x, y, direction q (radians, of the gradient, from dark to bright) and magnitude.
+		/// responses / 8, or with magMode 1 the sum of their absolute values / 8), kept where it
+		/// is at least threshold and a maximum over nms samples each way along the gradient;
+		/// positions refined along the gradient by a parabola. Each edge is x, y, direction q
+		/// (radians, of the gradient, from dark to bright) and magnitude. With hmag (not zero,
+		/// same size) the magnitude is written there too.
 		/// </summary>
-		public static int fnFIE_edge2d_sobel(FHANDLE himg, int ch, double threshold, List<F_DEDGE> edges)
+		public static int fnFIE_edge2d_sobel(FHANDLE himg, int ch, double threshold, int magMode, int nms, FHANDLE hmag, List<F_DEDGE> edges)
 		{
 			FIE_IMG* img = Img(himg);
 			if (img == null) return (int)f_err.F_ERR_INVALID_OBJECT;
-			if (ch < 0 || ch >= img->channels || edges == null || threshold < 0) return (int)f_err.F_ERR_INVALID_PARAM;
+			if (ch < 0 || ch >= img->channels || edges == null || threshold < 0 || nms < 1 || magMode < 0 || magMode > 1) return (int)f_err.F_ERR_INVALID_PARAM;
 			mplane p = new mplane(himg, ch);
 			int w = p.width, h = p.height;
 			double[] gx = new double[w * h], gy = new double[w * h], mag = new double[w * h];
@@ -134,18 +136,88 @@ namespace braderio
 					double sx = (c + 2 * f + k) - (a + 2 * d + g), sy = (g + 2 * hh + k) - (a + 2 * b + c);
 					int i = y * w + x;
 					gx[i] = sx / 8; gy[i] = sy / 8;
-					mag[i] = Math.Sqrt(gx[i] * gx[i] + gy[i] * gy[i]);
+					mag[i] = magMode == 0 ? Math.Sqrt(gx[i] * gx[i] + gy[i] * gy[i]) : Math.Abs(gx[i]) + Math.Abs(gy[i]);
 				}
+			return edge2d_pick(w, h, gx, gy, mag, threshold, nms, hmag, edges);
+		}
+
+		/// <summary>
+		/// 2-D correlation edges of one channel: across the Sobel gradient at each pixel a
+		/// profile of rw samples (mean of rh lines along the edge) is correlated with a sigmoid
+		/// step of slope k; the score is the correlation * 100 where the profile's variance is
+		/// at least varThreshold. Edges as fnFIE_edge2d_sobel with the score as magnitude.
+		/// </summary>
+		public static int fnFIE_edge2d_correlation(FHANDLE himg, int ch, double threshold, int nms, int rw, int rh, double k, double varThreshold, FHANDLE hmag, List<F_DEDGE> edges)
+		{
+			FIE_IMG* img = Img(himg);
+			if (img == null) return (int)f_err.F_ERR_INVALID_OBJECT;
+			if (ch < 0 || ch >= img->channels || edges == null || threshold < 0 || nms < 1 || rw < 2 || rh < 1 || !(k > 0) || varThreshold < 0)
+				return (int)f_err.F_ERR_INVALID_PARAM;
+			mplane p = new mplane(himg, ch);
+			int w = p.width, h = p.height;
+			double[] gx = new double[w * h], gy = new double[w * h], mag = new double[w * h];
+			double[] tpl = new double[rw], prof = new double[rw];
+			double tm = 0;
+			for (int t = 0; t < rw; t++) { tpl[t] = 1 / (1 + Math.Exp(-k * (t - (rw - 1) / 2.0))); tm += tpl[t]; }
+			tm /= rw;
+			for (int y = 1; y < h - 1; y++)
+				for (int x = 1; x < w - 1; x++)
+				{
+					double a = p.Get(x - 1, y - 1), b = p.Get(x, y - 1), c = p.Get(x + 1, y - 1);
+					double d = p.Get(x - 1, y), f = p.Get(x + 1, y);
+					double g = p.Get(x - 1, y + 1), hh = p.Get(x, y + 1), kk = p.Get(x + 1, y + 1);
+					double sx = (c + 2 * f + kk) - (a + 2 * d + g), sy = (g + 2 * hh + kk) - (a + 2 * b + c);
+					int i = y * w + x;
+					gx[i] = sx; gy[i] = sy;
+					double n = Math.Sqrt(sx * sx + sy * sy);
+					if (n == 0) continue;
+					double ux = sx / n, uy = sy / n, pm = 0;
+					bool ok = true;
+					for (int t = 0; t < rw && ok; t++)
+					{
+						double s = 0, v;
+						for (int j = 0; j < rh; j++)
+						{
+							double o = t - (rw - 1) / 2.0, q = j - (rh - 1) / 2.0;
+							if (!geo_sample(ref p, x + ux * o - uy * q, y + uy * o + ux * q, (int)f_sampling_mode.F_SAMPLING_BILINEAR, out v)) { ok = false; break; }
+							s += v;
+						}
+						prof[t] = s / rh; pm += prof[t];
+					}
+					if (!ok) continue;
+					pm /= rw;
+					double sxy = 0, sxx = 0, syy = 0;
+					for (int t = 0; t < rw; t++) { sxy += (prof[t] - pm) * (tpl[t] - tm); sxx += (prof[t] - pm) * (prof[t] - pm); syy += (tpl[t] - tm) * (tpl[t] - tm); }
+					if (sxx / rw < varThreshold || sxx == 0) continue;
+					mag[i] = Math.Max(0, 100 * sxy / Math.Sqrt(sxx * syy));
+				}
+			return edge2d_pick(w, h, gx, gy, mag, threshold, nms, hmag, edges);
+		}
+
+		/// <summary>Keeps the maxima along the gradient (nms samples each way) at least threshold.</summary>
+		static int edge2d_pick(int w, int h, double[] gx, double[] gy, double[] mag, double threshold, int nms, FHANDLE hmag, List<F_DEDGE> edges)
+		{
+			FIE_IMG* mi = ((IntPtr)hmag) == IntPtr.Zero ? null : Img(hmag);
+			if (((IntPtr)hmag) != IntPtr.Zero && (mi == null || mi->width != w || mi->height != h)) return (int)f_err.F_ERR_INVALID_IMAGE;
 			edges.Clear();
 			for (int y = 1; y < h - 1; y++)
 				for (int x = 1; x < w - 1; x++)
 				{
 					int i = y * w + x;
 					double m = mag[i];
+					if (mi != null) SetSample(mi, 0, x, y, 0, m);
 					if (m < threshold || m == 0) continue;
-					double ux = gx[i] / m, uy = gy[i] / m;
+					double gn = Math.Sqrt(gx[i] * gx[i] + gy[i] * gy[i]);
+					if (gn == 0) continue;
+					double ux = gx[i] / gn, uy = gy[i] / gn;
+					bool peak = true;
+					for (int s = 1; s <= nms && peak; s++)
+					{
+						double mp = edge_interp(mag, w, h, x + s * ux, y + s * uy), mn = edge_interp(mag, w, h, x - s * ux, y - s * uy);
+						if (mp > m || mn > m || (s == 1 && mp == m)) peak = false;
+					}
+					if (!peak) continue;
 					double m1 = edge_interp(mag, w, h, x + ux, y + uy), m0 = edge_interp(mag, w, h, x - ux, y - uy);
-					if (!(m >= m0 && m > m1)) continue;
 					double den = m0 - 2 * m + m1, off = den < 0 ? 0.5 * (m0 - m1) / den : 0;
 					edges.Add(F_DEDGE.init(x + off * ux, y + off * uy, Math.Atan2(gy[i], gx[i]), m));
 				}

@@ -232,6 +232,46 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void PairEdgeGivesTheWidthOfABar()
+        {
+            var pair = new CFviPairEdge { Position = new CFviPoint(10, 5), Angle = new CFviAngle(0), Width = 16, Threshold = 50, Color = FVIL.Edge.ObjectColor.White };
+            Run(pair, Image(20, 10, ImageType.UC8, (x, y) => x >= 7 && x <= 12 ? 255 : 0), null);
+            Assert.Equal(2, pair.Result.Count);
+            Assert.Equal(6.0, pair.Result[1].Position.X - pair.Result[0].Position.X, 9);
+        }
+
+        [Fact]
+        public void RadialEdgesOnADisk()
+        {
+            var radial = new CFviRadialEdge { Radial = new CFviCircle(20, 20, 15), Number = 8, Threshold = 50 };
+            Run(radial, Image(41, 41, ImageType.UC8, (x, y) => (x - 20) * (x - 20) + (y - 20) * (y - 20) <= 64 ? 255 : 0), null);
+            Assert.Equal(8, radial.Result.Count);
+            foreach (CFviEdgeData e in radial.Result)
+            {
+                double r = System.Math.Sqrt((e.Position.X - 20) * (e.Position.X - 20) + (e.Position.Y - 20) * (e.Position.Y - 20));
+                Assert.InRange(r, 7.9, 9.0);
+                Assert.Equal(FVIL.Edge.Direction.BrightToDark, e.Direction);
+            }
+        }
+
+        [Fact]
+        public void SobelEdgesAlongASquareWithTheirAngles()
+        {
+            var sobel = new CFviEdge2DSobel();
+            sobel.Param.EdgeThreshold = 20;
+            Run(sobel, Image(20, 20, ImageType.UC8, (x, y) => x >= 5 && x <= 14 && y >= 5 && y <= 14 ? 200 : 0), null);
+            Assert.True(sobel.Result.Count >= 32);
+            foreach (CFviEdgeData e in sobel.Result)
+            {
+                // on the border of the square, pointing into it (dark to bright)
+                if (System.Math.Abs(e.Position.X - 4.5) < 0.01 && e.Position.Y > 6 && e.Position.Y < 13) Assert.Equal(0, e.Angle.Degree, 6);
+                if (System.Math.Abs(e.Position.X - 14.5) < 0.01 && e.Position.Y > 6 && e.Position.Y < 13) Assert.Equal(180, System.Math.Abs(e.Angle.Degree), 6);
+                if (System.Math.Abs(e.Position.Y - 4.5) < 0.01 && e.Position.X > 6 && e.Position.X < 13) Assert.Equal(90, e.Angle.Degree, 6);
+                Assert.True(System.Math.Abs(e.Position.X - 4.5) < 1 || System.Math.Abs(e.Position.X - 14.5) < 1 || System.Math.Abs(e.Position.Y - 4.5) < 1 || System.Math.Abs(e.Position.Y - 14.5) < 1);
+            }
+        }
+
+        [Fact]
         public void LineEdgeOfAColourImageThrows()
         {
             var edge = new CFviLineEdge { ScanLine = new CFviLineSegment(new CFviPoint(0, 0), new CFviPoint(3, 0)) };

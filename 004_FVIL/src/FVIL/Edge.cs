@@ -11,12 +11,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using System.Xml.Serialization;
 using FVIL.Data;
-using FVIL.Image;
-using FVIL.ImageProcessing;
-using FVIL.Object;
-using FVIL.Feature;
-using FVIL.Numerical;
-using FVIL.Model;
+using BorderMode = FVIL.Filter.BorderMode;
 namespace FVIL
 {
 	namespace Edge
@@ -24,7 +19,7 @@ namespace FVIL
 		[Serializable]
 		public partial class CFviPairEdge: CFviEdge
 		{
-			unsafe public static int CheckValidity(CFviImage src){ return FVCL.Edge.CFvPairEdge_CheckValidity(src._fvcl()); }
+			unsafe public static int CheckValidity(CFviImage src){ return Module1.CFvPairEdge_CheckValidity(src._fvcl()); }
 			[CFviDescription( "P:FVIL.Edge.CFviPairEdge.Position" ), 
 			Category( "Parameter" )]
 			virtual unsafe public CFviPoint Position
@@ -33,12 +28,13 @@ namespace FVIL
 				{
 					FVCL.Data.CFvPoint* _result;
 					CFviPoint returnPosition;
-					_result = FVCL.Edge.CFvPairEdge_GetPosition((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer());
+					_result = Module1.CFvPairEdge_GetPosition((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer());
 					// The coordinates are copied into a new managed point, so changing the
 					// returned point does not move the tool.
 					returnPosition = new CFviPoint(_result->X, _result->Y);
 					return returnPosition;
 				}
+				set{ Module1.CFvPairEdge_SetPosition((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), value.X, value.Y); }
 			}
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviPairEdge.Angle" )]
@@ -48,37 +44,38 @@ namespace FVIL
 				{
 					CFviAngle returnAngle;
 					FVCL.Data.CFvAngle* _result;
-					_result = FVCL.Edge.CFvPairEdge_GetAngle((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer());
+					_result = Module1.CFvPairEdge_GetAngle((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer());
 					// The angle is read as a plain value and wrapped in a new CFviAngle. Each call
 					// therefore returns a separate copy.
-					returnAngle = new CFviAngle(FVCL.Data.CFvAngle_GetValue(_result));
+					returnAngle = new CFviAngle(NativeMethods.AngleGetValue(_result));
 					return returnAngle;
 				}
+				set{ Module1.CFvPairEdge_SetAngle((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), value.Radian); }
 			}
 			[CFviDescription( "P:FVIL.Edge.CFviPairEdge.Width" ), 
 			Category( "Parameter" )]
 			virtual unsafe public int Width
 			{
-				get{ return FVCL.Edge.CFvPairEdge_GetWidth((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer()); }
+				get{ return Module1.CFvPairEdge_GetWidth((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer()); }
 				// The native setter returns false on a rejected value, which becomes error code
 				// 11. The stored width is then left to the native side.
-				set{ if(!FVCL.Edge.CFvPairEdge_SetWidth((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( 11, "FVIL::Edge::CFviPairEdge::Width::set" ); } }
+				set{ if(!Module1.CFvPairEdge_SetWidth((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( 11, "FVIL::Edge::CFviPairEdge::Width::set" ); } }
 			}
 			[CFviDescription( "P:FVIL.Edge.CFviPairEdge.Threshold" ), 
 			Category( "Parameter" )]
 			virtual unsafe public int Threshold
 			{
-				get{ return FVCL.Edge.CFvPairEdge_GetThreshold((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer()); }
-				set{ if(!FVCL.Edge.CFvPairEdge_SetThreshold((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( 11, "FVIL::Edge::CFviPairEdge::Threshold::set" ); } }
+				get{ return Module1.CFvPairEdge_GetThreshold((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer()); }
+				set{ if(!Module1.CFvPairEdge_SetThreshold((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( 11, "FVIL::Edge::CFviPairEdge::Threshold::set" ); } }
 			}
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviPairEdge.Color" )]
 			virtual unsafe public ObjectColor Color
 			{
-				get{ return (ObjectColor) FVCL.Edge.CFvPairEdge_GetColor((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer()); }
+				get{ return (ObjectColor) Module1.CFvPairEdge_GetColor((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer()); }
 				// ObjectColor is passed to the native setter as its raw integer value. A value the
 				// native side rejects raises code 11.
-				set{ if(!FVCL.Edge.CFvPairEdge_SetColor((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), (int)value)){ throw new CFviException( 11, "FVIL::Edge::CFviPairEdge::Color::set" ); } }
+				set{ if(!Module1.CFvPairEdge_SetColor((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), (int)value)){ throw new CFviException( 11, "FVIL::Edge::CFviPairEdge::Color::set" ); } }
 			}
 			/// <summary>
 			/// One source image and no destination: the tool only measures, and its output goes to
@@ -287,34 +284,35 @@ namespace FVIL
 		[Serializable]
 		public partial class CFviRadialEdge: CFviEdge
 		{
-			unsafe public static int CheckValidity(CFviImage src){ return FVCL.Edge.CFvRadialEdge_CheckValidity(src._fvcl()); }
+			unsafe public static int CheckValidity(CFviImage src){ return Module1.CFvRadialEdge_CheckValidity(src._fvcl()); }
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviRadialEdge.Radial" )]
-			virtual unsafe public CFviCircle Radial{ get{ return new CFviCircle(FVCL.Edge.CFvRadialEdge_GetRadial((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer())); } }
+			virtual unsafe public CFviCircle Radial{ get{ return new CFviCircle(Module1.CFvRadialEdge_GetRadial((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer())); }
+				set{ if(!Module1.CFvRadialEdge_SetRadial((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), value.X, value.Y, value.Radius)){ throw new CFviException( 11, "FVIL::Edge::CFviRadialEdge::Radial::set" ); } } }
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviRadialEdge.Number" )]
 			virtual unsafe public int Number
 			{
-				get{ return FVCL.Edge.CFvRadialEdge_GetNumber((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer()); }
+				get{ return Module1.CFvRadialEdge_GetNumber((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer()); }
 				// A rejected count surfaces as code 11, and the value actually held is whatever
 				// the native object kept.
-				set{ if(!FVCL.Edge.CFvRadialEdge_SetNumber((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( 11, "FVIL::Edge::CFviRadialEdge::Number::set" ); } }
+				set{ if(!Module1.CFvRadialEdge_SetNumber((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( 11, "FVIL::Edge::CFviRadialEdge::Number::set" ); } }
 			}
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviRadialEdge.ScanDirection" )]
 			virtual unsafe public ScanDirection ScanDirection
 			{
-				get{ return (ScanDirection) FVCL.Edge.CFvRadialEdge_GetScanDirection((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer()); }
+				get{ return (ScanDirection) Module1.CFvRadialEdge_GetScanDirection((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer()); }
 				// The enum is passed as its integer value, so the native side must accept the same
 				// numbering as ScanDirection.
-				set{ if(!FVCL.Edge.CFvRadialEdge_SetScanDirection((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), (int)value)){ throw new CFviException( 11, "FVIL::Edge::CFviRadialEdge::ScanDirection::set" ); } }
+				set{ if(!Module1.CFvRadialEdge_SetScanDirection((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), (int)value)){ throw new CFviException( 11, "FVIL::Edge::CFviRadialEdge::ScanDirection::set" ); } }
 			}
 			[CFviDescription( "P:FVIL.Edge.CFviRadialEdge.Threshold" ), 
 			Category( "Parameter" )]
 			virtual unsafe public int Threshold
 			{
-				get{ return FVCL.Edge.CFvRadialEdge_GetThreshold((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer()); }
-				set{ if(!FVCL.Edge.CFvRadialEdge_SetThreshold((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( 11, "FVIL::Edge::CFviRadialEdge::Threshold::set" ); } }
+				get{ return Module1.CFvRadialEdge_GetThreshold((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer()); }
+				set{ if(!Module1.CFvRadialEdge_SetThreshold((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( 11, "FVIL::Edge::CFviRadialEdge::Threshold::set" ); } }
 			}
 			public const int SrcImageCount = 1;
 			public const int DstImageCount = 0;
@@ -539,12 +537,12 @@ namespace FVIL
 			Category( "IN" ), 
 			ReadOnly( true ), 
 			XmlIgnore]
-			virtual public CFviDataObject Param{ get{ return m_Param; } }
+			virtual public CFviDataObject Param{ get{ return m_Param; } protected set{ m_Param = value; } }
 			[XmlIgnore, 
 			Category( "OUT" ), 
 			CFviDescription( "P:FVIL.Edge.CFviEdge2D.Result" ), 
 			ReadOnly( true )]
-			virtual public CFviDataObject Result{ get{ return m_Result; } }
+			virtual public CFviDataObject Result{ get{ return m_Result; } protected set{ m_Result = value; } }
 			/// <summary>
 			/// This tool reads one source image and writes one destination image, unlike the pair
 			/// and radial edge tools, which write none.
@@ -718,7 +716,7 @@ namespace FVIL
 			{
 				// Unlike the other CheckValidity methods, this reaches the native image through
 				// src.Body directly. A null src throws NullReferenceException here.
-				return FVCL.Edge.CFvEdge2D_CheckValidity((FVCL.Data.CFvImage*) ((IntPtr)src.Body).ToPointer());
+				return Module1.CFvEdge2D_CheckValidity((FVCL.Data.CFvImage*) ((IntPtr)src.Body).ToPointer());
 			}
 			
 			[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

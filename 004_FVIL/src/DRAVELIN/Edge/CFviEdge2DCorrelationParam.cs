@@ -1,6 +1,7 @@
 using FVCL;
 using FVCL.Edge;
-using DRAVELIN.Data;
+using FVIL;
+using FVIL.Data;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;

@@ -4,7 +4,8 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.ComponentModel;
-using DRAVELIN.Data;
+using FVIL;
+using FVIL.Data;
 
 namespace DRAVELIN.Edge
 {

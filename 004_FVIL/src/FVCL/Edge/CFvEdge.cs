@@ -149,6 +149,48 @@ namespace FVCL.Edge
 		}
 	}
 
+	/// <summary>A pair of edges (both sides of a bar) across a scan centred on Position.</summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public unsafe struct CFvPairEdge
+	{
+		public CFvEdge Edge;
+		public Data.CFvPoint Position;
+		public Data.CFvAngle Angle;
+		public int Width;
+		public int Threshold;
+		public int Color;
+
+		static CFvPairEdge() { Record.Register<CFvPairEdge>(execute: b => Ed.ExecPair(b)); }
+		public static IntPtr New()
+		{
+			IntPtr b = Ed.NewRecord<CFvPairEdge>();
+			CFvPairEdge* p = (CFvPairEdge*)b;
+			Vals.Init(&p->Position); Vals.Init(&p->Angle);
+			p->Width = 20; p->Threshold = 10; p->Color = 1;
+			return b;
+		}
+	}
+
+	/// <summary>Edges on Number radial scan lines over the circle Radial.</summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public unsafe struct CFvRadialEdge
+	{
+		public CFvEdge Edge;
+		public HCD_CIRCLE_T Radial;
+		public int Number;
+		public int ScanDirection;
+		public int Threshold;
+
+		static CFvRadialEdge() { Record.Register<CFvRadialEdge>(execute: b => Ed.ExecRadial(b)); }
+		public static IntPtr New()
+		{
+			IntPtr b = Ed.NewRecord<CFvRadialEdge>();
+			CFvRadialEdge* p = (CFvRadialEdge*)b;
+			p->Radial.r = 10; p->Number = 8; p->Threshold = 10;
+			return b;
+		}
+	}
+
 	internal static unsafe class Ed
 	{
 		internal static IntPtr NewRecord<T>() where T : unmanaged
@@ -266,6 +308,94 @@ namespace FVCL.Edge
 			return Proc.Done(p, 0);
 		}
 
+		/// <summary>
+		/// Scan of length Width centred on Position along Angle (channel 0, simple difference
+		/// filter, peaks at least Threshold); the pair is the first rising edge followed by a
+		/// falling one for a white bar (Color 1), the reverse for a black bar (0). The result
+		/// holds the two edges; none when no pair is found.
+		/// </summary>
+		internal static int ExecPair(IntPtr body)
+		{
+			CFvImageParser* p = (CFvImageParser*)body;
+			CFvPairEdge* r = (CFvPairEdge*)body;
+			int st = CheckSrc(Proc.Src(p, 0));
+			if (st == 0 && r->Edge.Result == null) st = FVIL.ErrorCode.HAVE_NOT_RESULT;
+			if (st != 0) return Proc.Done(p, st);
+			double ux = Math.Cos(r->Angle.Radian), uy = Math.Sin(r->Angle.Radian), h = r->Width / 2.0;
+			double x0 = r->Position.X - ux * h, y0 = r->Position.Y - uy * h, x1 = r->Position.X + ux * h, y1 = r->Position.Y + uy * h;
+			double[] prof = new double[r->Width + 2];
+			int n;
+			st = api.fnFIE_edge1d_profile(Proc.Fie(Proc.Src(p, 0)), 0, x0, y0, x1, y1, 1, 1, prof, out n);
+			if (st != 0) return Proc.Done(p, Proc.Map(st));
+			var pos = new List<double>();
+			var val = new List<double>();
+			st = api.fnFIE_edge1d_detect(prof, n, 0, 1, 0, 1, r->Threshold, 0, 1, pos, val);
+			if (st != 0) return Proc.Done(p, Proc.Map(st));
+			int first = -1, second = -1;
+			for (int i = 0; i < pos.Count && second < 0; i++)
+			{
+				bool rising = val[i] > 0;
+				if (first < 0) { if (rising == (r->Color != 0)) first = i; }
+				else if (rising != (r->Color != 0)) second = i;
+			}
+			int count = second < 0 ? 0 : 2;
+			CFvEdgeResult.Resize(r->Edge.Result, count);
+			for (int k = 0; k < count; k++)
+			{
+				int i = k == 0 ? first : second;
+				CFvEdgeData* e = &r->Edge.Result->Items[k];
+				e->Position.X = x0 + ux * pos[i]; e->Position.Y = y0 + uy * pos[i];
+				e->Value = val[i];
+				e->Direction = val[i] > 0 ? 0 : 1;
+				e->Angle.Radian = val[i] > 0 ? r->Angle.Radian : r->Angle.Radian + Math.PI;
+				e->Feature = pos[i];
+			}
+			return Proc.Done(p, 0);
+		}
+
+		/// <summary>
+		/// Number scan lines from the centre of Radial to its radius (outward, ScanDirection 0)
+		/// or back (inward, 1), evenly over the full turn; on each, the first edge at least
+		/// Threshold.
+		/// </summary>
+		internal static int ExecRadial(IntPtr body)
+		{
+			CFvImageParser* p = (CFvImageParser*)body;
+			CFvRadialEdge* r = (CFvRadialEdge*)body;
+			int st = CheckSrc(Proc.Src(p, 0));
+			if (st == 0 && r->Edge.Result == null) st = FVIL.ErrorCode.HAVE_NOT_RESULT;
+			if (st == 0 && (r->ScanDirection < 0 || r->ScanDirection > 1 || r->Number < 1 || !(r->Radial.r >= 1))) st = FVIL.ErrorCode.INVALID_PARAMETER;
+			if (st != 0) return Proc.Done(p, st);
+			var found = new List<double[]>();
+			double[] prof = new double[(int)r->Radial.r + 2];
+			for (int k = 0; k < r->Number; k++)
+			{
+				double q = 2 * Math.PI * k / r->Number, ux = Math.Cos(q), uy = Math.Sin(q);
+				double xa = r->Radial.xc, ya = r->Radial.yc, xb = xa + ux * r->Radial.r, yb = ya + uy * r->Radial.r;
+				if (r->ScanDirection == 1) { double tx = xa, ty = ya; xa = xb; ya = yb; xb = tx; yb = ty; ux = -ux; uy = -uy; }
+				int n;
+				st = api.fnFIE_edge1d_profile(Proc.Fie(Proc.Src(p, 0)), 0, xa, ya, xb, yb, 1, 1, prof, out n);
+				if (st != 0) return Proc.Done(p, Proc.Map(st));
+				var pos = new List<double>();
+				var val = new List<double>();
+				st = api.fnFIE_edge1d_detect(prof, n, 0, 1, 0, 1, r->Threshold, 0, 1, pos, val);
+				if (st != 0) return Proc.Done(p, Proc.Map(st));
+				if (pos.Count > 0) found.Add(new[] { xa + ux * pos[0], ya + uy * pos[0], val[0], Math.Atan2(uy, ux), pos[0] });
+			}
+			CFvEdgeResult.Resize(r->Edge.Result, found.Count);
+			for (int k = 0; k < found.Count; k++)
+			{
+				double[] f = found[k];
+				CFvEdgeData* e = &r->Edge.Result->Items[k];
+				e->Position.X = f[0]; e->Position.Y = f[1];
+				e->Value = f[2];
+				e->Direction = f[2] > 0 ? 0 : 1;
+				e->Angle.Radian = f[2] > 0 ? f[3] : f[3] + Math.PI;
+				e->Feature = f[4];
+			}
+			return Proc.Done(p, 0);
+		}
+
 		internal static int ExecLine(IntPtr body)
 		{
 			CFvImageParser* p = (CFvImageParser*)body;
@@ -318,6 +448,27 @@ namespace FVIL.Edge
 		All = 0,
 		First = 1,
 		Max = 2,
+	}
+
+	/// <summary>What the 2-D edge tools save: the edges, or also the magnitude image.</summary>
+	public enum SaveMode : uint
+	{
+		Edge = 0,
+		EdgeAndMagnitude = 1,
+	}
+
+	/// <summary>Gradient magnitude of the 2-D edge tools: Euclidean norm or sum of absolute parts.</summary>
+	public enum MagMode : uint
+	{
+		Norm = 0,
+		AbsSum = 1,
+	}
+
+	/// <summary>Colour of the bar a pair edge measures.</summary>
+	public enum ObjectColor
+	{
+		Black = 0,
+		White = 1,
 	}
 
 	/// <summary>Scan direction of the box edge tool.</summary>
@@ -407,6 +558,32 @@ internal static unsafe partial class NativeMethods
 	}
 	internal static double EdgeDataGetFeature(FVCL.Edge.CFvEdgeData* d) { return d->Feature; }
 	internal static bool EdgeDataSetFeature(FVCL.Edge.CFvEdgeData* d, double value) { d->Feature = value; return true; }
+}
+
+/// <summary>Thunks of CFviPairEdge and CFviRadialEdge (namespace functions of the native side).</summary>
+internal unsafe partial class Module1
+{
+	internal static int CFvPairEdge_CheckValidity(FVCL.Data.CFvImage* src) { return FVCL.Edge.Ed.CheckSrc(src); }
+	internal static FVCL.Data.CFvPoint* CFvPairEdge_GetPosition(FVCL.Edge.CFvPairEdge* p) { return &p->Position; }
+	internal static bool CFvPairEdge_SetPosition(FVCL.Edge.CFvPairEdge* p, double x, double y) { p->Position.X = x; p->Position.Y = y; return true; }
+	internal static FVCL.Data.CFvAngle* CFvPairEdge_GetAngle(FVCL.Edge.CFvPairEdge* p) { return &p->Angle; }
+	internal static bool CFvPairEdge_SetAngle(FVCL.Edge.CFvPairEdge* p, double radian) { p->Angle.Radian = radian; return true; }
+	internal static int CFvPairEdge_GetWidth(FVCL.Edge.CFvPairEdge* p) { return p->Width; }
+	internal static bool CFvPairEdge_SetWidth(FVCL.Edge.CFvPairEdge* p, int value) { if (value < 2) return false; p->Width = value; return true; }
+	internal static int CFvPairEdge_GetThreshold(FVCL.Edge.CFvPairEdge* p) { return p->Threshold; }
+	internal static bool CFvPairEdge_SetThreshold(FVCL.Edge.CFvPairEdge* p, int value) { if (value < 0) return false; p->Threshold = value; return true; }
+	internal static int CFvPairEdge_GetColor(FVCL.Edge.CFvPairEdge* p) { return p->Color; }
+	internal static bool CFvPairEdge_SetColor(FVCL.Edge.CFvPairEdge* p, int value) { if (value < 0 || value > 1) return false; p->Color = value; return true; }
+
+	internal static int CFvRadialEdge_CheckValidity(FVCL.Data.CFvImage* src) { return FVCL.Edge.Ed.CheckSrc(src); }
+	internal static braderio.HCD_CIRCLE_T CFvRadialEdge_GetRadial(FVCL.Edge.CFvRadialEdge* p) { return p->Radial; }
+	internal static bool CFvRadialEdge_SetRadial(FVCL.Edge.CFvRadialEdge* p, double x, double y, double r) { if (!(r >= 1)) return false; p->Radial.xc = x; p->Radial.yc = y; p->Radial.r = r; return true; }
+	internal static int CFvRadialEdge_GetNumber(FVCL.Edge.CFvRadialEdge* p) { return p->Number; }
+	internal static bool CFvRadialEdge_SetNumber(FVCL.Edge.CFvRadialEdge* p, int value) { if (value < 1) return false; p->Number = value; return true; }
+	internal static int CFvRadialEdge_GetScanDirection(FVCL.Edge.CFvRadialEdge* p) { return p->ScanDirection; }
+	internal static bool CFvRadialEdge_SetScanDirection(FVCL.Edge.CFvRadialEdge* p, int value) { if (value < 0 || value > 1) return false; p->ScanDirection = value; return true; }
+	internal static int CFvRadialEdge_GetThreshold(FVCL.Edge.CFvRadialEdge* p) { return p->Threshold; }
+	internal static bool CFvRadialEdge_SetThreshold(FVCL.Edge.CFvRadialEdge* p, int value) { if (value < 0) return false; p->Threshold = value; return true; }
 }
 
 /// <summary>Thunks of CFviArcEdge.</summary>

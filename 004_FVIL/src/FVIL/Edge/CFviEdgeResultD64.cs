@@ -17,6 +17,7 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using FVIL;
+using Statistics = FVIL.Statistics;
 
 [Serializable]
 public partial class CFviEdgeResultD64

@@ -112,7 +112,53 @@ namespace FVIL.Edge
 		unsafe void SetAngleSt(CFviAngle value) { _fvcl()->AngleSt.Radian = value.Radian; }
 		unsafe void SetAngleEd(CFviAngle value) { _fvcl()->AngleEd.Radian = value.Radian; }
 	}
+	public partial class CFviPairEdge
+	{
+		public CFviPairEdge() : this(FVCL.Edge.CFvPairEdge.New()) { }
+	}
+
+	public partial class CFviRadialEdge
+	{
+		public CFviRadialEdge() : this(FVCL.Edge.CFvRadialEdge.New()) { }
+	}
+
+	public partial class CFviEdge2DSobel
+	{
+		public CFviEdge2DSobel() : this(FVCL.Edge.CFvEdge2DSobel.New()) { }
+	}
+
+	public partial class CFviEdge2DCorrelation
+	{
+		public CFviEdge2DCorrelation() : this(FVCL.Edge.CFvEdge2DCorrelation.New()) { }
+	}
+
+	public partial class CFviEdge2D
+	{
+		public CFviEdge2D() : this(FVCL.Edge.Ed.NewRecord<FVCL.Edge.CFvEdge2D>()) { }
+
+		[System.ComponentModel.Category("Parameter")]
+		public virtual unsafe SaveMode SaveMode
+		{
+			get { return (SaveMode)_fvcl()->SaveMode; }
+			set { if ((uint)value > 1) throw new CFviException(11, "FVIL::Edge::CFviEdge2D::SaveMode::set"); _fvcl()->SaveMode = (uint)value; }
+		}
+
+		[System.ComponentModel.Category("Parameter")]
+		public virtual unsafe MagMode MagMode
+		{
+			get { return (MagMode)_fvcl()->MagMode; }
+			set { if ((uint)value > 1) throw new CFviException(11, "FVIL::Edge::CFviEdge2D::MagMode::set"); _fvcl()->MagMode = (uint)value; }
+		}
+
+		[System.ComponentModel.Category("Parameter")]
+		public virtual unsafe FVIL.Filter.BorderMode BorderMode
+		{
+			get { return (FVIL.Filter.BorderMode)_fvcl()->BorderMode; }
+			set { _fvcl()->BorderMode = (int)value; }
+		}
+	}
 }
+
 
 namespace FVIL
 {

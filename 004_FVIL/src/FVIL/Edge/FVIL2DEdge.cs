@@ -7,6 +7,8 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.CompilerServices;
 
 using FVIL.Data;
+using DRAVELIN.Edge;
+using BorderMode = FVIL.Filter.BorderMode;
 
 namespace FVIL.Edge
 {
