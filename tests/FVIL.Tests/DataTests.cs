@@ -273,5 +273,24 @@ namespace FVIL.Tests
                 System.IO.File.Delete(path);
             }
         }
+
+        // Issue 8: DPNT_T_ARRAY sorts by x either way and survives XML and binary serialization.
+        [Fact]
+        public void PointArraySortsAndSerializes()
+        {
+            var points = new FVIL.DPNT_T_ARRAY(new[] { new braderio.DPNT_T { x = 3, y = 0 }, new braderio.DPNT_T { x = -1, y = 5 }, new braderio.DPNT_T { x = 2, y = 1 } });
+            Assert.Equal(new[] { -1.0, 2, 3 }, System.Linq.Enumerable.Select(points.Sort("x", true).ToArray(), p => p.x));
+            Assert.Equal(new[] { 3.0, 2, -1 }, System.Linq.Enumerable.Select(points.Sort("x", false).ToArray(), p => p.x));
+            var xs = new System.Xml.Serialization.XmlSerializer(typeof(FVIL.DPNT_T_ARRAY));
+            var sw = new StringWriter();
+            xs.Serialize(sw, points);
+            var fromXml = (FVIL.DPNT_T_ARRAY)xs.Deserialize(new StringReader(sw.ToString()));
+            Assert.True(fromXml == points);
+            var f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            var ms = new MemoryStream();
+            f.Serialize(ms, points);
+            ms.Position = 0;
+            Assert.True((FVIL.DPNT_T_ARRAY)f.Deserialize(ms) == points);
+        }
     }
 }
