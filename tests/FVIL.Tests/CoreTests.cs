@@ -124,5 +124,18 @@ namespace FVIL.Tests
                 Assert.Equal(new Rectangle(1, 2, 3, 4), r.ReadElementRectangle("Rect"));
             }
         }
+
+        [Fact]
+        public void UintArraySortsByRankAndRoundTripsThroughXml()
+        {
+            var a = new UINT_ARRAY(new uint[] { 30, 10, 20 });
+            Assert.Equal(new[] { 2, 0, 1 }, a.Ordering(true));
+            Assert.Equal(new uint[] { 10, 20, 30 }, a.Sort(true).ToArray());
+            var sb = new StringBuilder();
+            using (var w = XmlWriter.Create(sb)) { w.WriteStartElement("A"); a.WriteXml(w); w.WriteEndElement(); }
+            var b = new UINT_ARRAY();
+            using (var r = XmlReader.Create(new StringReader(sb.ToString()))) { r.MoveToContent(); b.ReadXml(r); }
+            Assert.Equal(a.ToArray(), b.ToArray());
+        }
     }
 }
