@@ -571,9 +571,9 @@ internal partial class Module1
 		return true;
 	}
 
-	internal static BorderMode ezh(SerializationInfo info, string name, BorderMode src)
+	internal static FVIL.Filter.BorderMode ezh(SerializationInfo info, string name, FVIL.Filter.BorderMode src)
 	{
-		return (BorderMode)info.GetValue(name, typeof(BorderMode));
+		return (FVIL.Filter.BorderMode)info.GetValue(name, typeof(FVIL.Filter.BorderMode));
 	}
 
 	internal static ushort ezi(SerializationInfo info, string name, ushort src)
