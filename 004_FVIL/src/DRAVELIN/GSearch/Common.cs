@@ -1,6 +1,4 @@
-using FVIL;
-
-namespace DRAVELIN.GSearch
+namespace FVIL.GSearch
 {
     /// <summary>次回描画時の再実行オプション</summary>
     public enum ContinueOption
@@ -20,23 +18,6 @@ namespace DRAVELIN.GSearch
         Center
     }
 
-    /// <summary>エラーコード</summary>
-    public abstract class ErrorCode : Errors
-    {
-        /// <summary>エラーコードベース</summary>
-        public const int _BASE = 28100;
-
-        /// <summary>不正なパターンデータ</summary>
-        public const int INVALID_PATTERN_DATA = 28101;
-        /// <summary>不正なパターンサイズ</summary>
-        public const int INVALID_PATTERN_SIZE = 28102;
-        /// <summary>不正なパターンマーク位置</summary>
-        public const int INVALID_PATTERN_MARK_POS = 28103;
-        /// <summary>不正なパターンコントラスト</summary>
-        public const int INVALID_PATTERN_CONTRAST = 28104;
-        /// <summary>不正な抽出マスクサイズ</summary>
-        public const int INVALID_MASK_SIZE = 28105;
-    }
 
     /// <summary>
     /// サンプリングフィルタ．

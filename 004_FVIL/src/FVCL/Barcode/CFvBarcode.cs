@@ -168,14 +168,6 @@ namespace FVCL.Barcode
 /// <summary>Thunks of CFviBarcode (image check and parameters).</summary>
 internal unsafe partial class Module1
 {
-	/// <summary>0 when the image can be read (a scalar or RGB image), else an FVIL error code.</summary>
-	internal static int jeb(FVCL.Data.CFvImage* src)
-	{
-		if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
-		int t = FVCL.Proc.Type(src);
-		return FVCL.Proc.IsScalar(t) || t == (int)f_imgtype.F_IMG_RGBQUAD || t == (int)f_imgtype.F_IMG_RGBTRIPLE
-			? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
-	}
 	internal static int jea(FVCL.Barcode.CFvBarcode* p) { return p->Count; }
 	internal static bool jdz(FVCL.Barcode.CFvBarcode* p, int v) { if (v < 1) return false; p->Count = v; return true; }
 	internal static int jdy(FVCL.Barcode.CFvBarcode* p) { return p->Types; }

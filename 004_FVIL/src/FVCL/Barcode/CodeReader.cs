@@ -135,3 +135,26 @@ namespace FVCL.Barcode
 		}
 	}
 }
+
+/// <summary>Image check of the code readers.</summary>
+internal unsafe partial class Module1
+{
+	/// <summary>0 when the image can be read (a scalar or RGB image), else an FVIL error code.</summary>
+	internal static int jeb(FVCL.Data.CFvImage* src)
+	{
+		if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
+		int t = FVCL.Proc.Type(src);
+		return FVCL.Proc.IsScalar(t) || t == (int)f_imgtype.F_IMG_RGBQUAD || t == (int)f_imgtype.F_IMG_RGBTRIPLE
+			? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+	}
+}
+
+namespace FVIL
+{
+	/// <summary>XML writing of the code reader results.</summary>
+	internal static class CodeXml
+	{
+		internal static void _WriteValue(this System.Xml.XmlWriter writer, string name, object value) { Module1.dqn(writer, name, value); }
+		internal static void _WriteValue(this System.Xml.XmlWriter writer, object value, System.Xml.Serialization.XmlSerializer xs, System.Xml.Serialization.XmlSerializerNamespaces ns) { Module1.dqn(writer, value, xs, ns); }
+	}
+}

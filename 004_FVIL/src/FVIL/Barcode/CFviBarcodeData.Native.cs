@@ -31,11 +31,9 @@ namespace FVIL.Barcode
 
 namespace FVIL
 {
-	/// <summary>XML helpers of the code reader results.</summary>
-	internal static class CodeXml
+	/// <summary>XML reading of the barcode results.</summary>
+	internal static class BarcodeXml
 	{
-		internal static void _WriteValue(this XmlWriter writer, string name, object value) { Module1.dqn(writer, name, value); }
-		internal static void _WriteValue(this XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) { Module1.dqn(writer, value, xs, ns); }
 		internal static FVIL.Barcode.CFviBarcodeData _ReadCFviBarcodeData(this XmlReader reader)
 		{
 			return (FVIL.Barcode.CFviBarcodeData)new XmlSerializer(typeof(FVIL.Barcode.CFviBarcodeData)).Deserialize(reader);

@@ -23,10 +23,6 @@ namespace FVIL.GS2
 		internal static void FrWriteElement(System.Xml.XmlWriter writer, object value, System.Xml.Serialization.XmlSerializer xs, System.Xml.Serialization.XmlSerializerNamespaces ns) { Module1.dqn(writer, value, xs, ns); }
 	}
 
-	public partial class CFviGS2Data
-	{
-		public CFviGS2Data() : this(FVCL.Record.New<FVCL.GS2.CFvGS2Data>()) { }
-	}
 
 	public partial class CFviGS2Param
 	{

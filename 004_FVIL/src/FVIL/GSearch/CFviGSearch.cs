@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Xml.Serialization;
 using FVIL.Data;
-using DRAVELIN.GSearch;
 
 namespace FVIL.GSearch
 {

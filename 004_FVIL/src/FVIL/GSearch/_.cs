@@ -17,7 +17,6 @@ using FVCL;
 using FVCL.GSearch;
 using FVIL;
 using FVIL.Data;
-using DRAVELIN.GSearch;
 
 namespace FVIL.GSearch
 {
@@ -820,11 +819,11 @@ namespace FVIL.GSearch
 
         [Category("Parameter")]
         [CFviDescription("P:FVIL.GSearch.CFviGSearchParam.Filter")]
-        public virtual unsafe DRAVELIN.GSearch.Filter Filter
+        public virtual unsafe Filter Filter
         {
             get
             {
-                return (DRAVELIN.GSearch.Filter)FvGSearchParam.GetCellCDKind(_fvcl());
+                return (Filter)FvGSearchParam.GetCellCDKind(_fvcl());
             }
 
             set
