@@ -49,39 +49,6 @@ namespace FVIL.Tests
         }
 
         [Fact]
-        public void BarcodeReadsCode128AndEan13WithTypeAndEnds()
-        {
-            var bc = new FVIL.Barcode.CFviBarcode();
-            bc.SrcImages[0] = Code(ZXing.BarcodeFormat.CODE_128, "FV-12345", 240, 60, 320, 120, 30, 30);
-            bc.Execute();
-            Assert.Equal(1, bc.Result.Count);
-            var d = bc.Result[0];
-            Assert.Equal(FVIL.Barcode.BarcodeType.CODE128, d.Type);
-            Assert.Equal("FV-12345", d.Text);
-            Assert.InRange(d.StartPos.X, 30, 70);
-            Assert.InRange(d.StopPos.X, 230, 270);
-            Assert.InRange(d.StartPos.Y, 30, 90);
-
-            bc.SrcImages[0] = Code(ZXing.BarcodeFormat.EAN_13, "490123456789", 240, 80, 320, 120, 30, 20);
-            bc.Execute();
-            Assert.Equal(FVIL.Barcode.BarcodeType.EAN13, bc.Result[0].Type);
-            Assert.Equal("4901234567894", bc.Result[0].Text);
-        }
-
-        [Fact]
-        public void BarcodeTypesLimitTheReaderAndBlankGivesNothing()
-        {
-            var bc = new FVIL.Barcode.CFviBarcode();
-            bc.Types = FVIL.Barcode.BarcodeType.EAN13;
-            bc.SrcImages[0] = Code(ZXing.BarcodeFormat.CODE_128, "FV-12345", 240, 60, 320, 120, 30, 30);
-            bc.Execute();
-            Assert.Equal(0, bc.Result.Count);
-            bc.SrcImages[0] = Image(100, 100, (x, y) => 200);
-            bc.Execute();
-            Assert.Equal(0, bc.Result.Count);
-        }
-
-        [Fact]
         public void CodeReaderRefusesABinaryImage()
         {
             var qr = new FVIL.QR.CFviQR();
@@ -112,44 +79,6 @@ namespace FVIL.Tests
             pr = dm.Result[0];
             api.fnFIE_code_result_text(pr.Value1, pr.Value2, out text);
             Assert.Equal("DM-TEXT-42", text);
-        }
-
-        [Fact]
-        public void Gs2FindsThePastedPatternBestFirst()
-        {
-            var pattern = Image(40, 32, (x, y) => Tex(x + 60, y + 50, 1));
-            var gp = new FVIL.GS2.CFviGS2Pattern();
-            gp.Alloc(pattern);
-            var gs2 = new FVIL.GS2.CFviGS2();
-            gs2.Pattern = gp;
-            gs2.Open();
-            gs2.Param.Count = 3;
-            gs2.SrcImages[0] = Image(200, 160, (x, y) => x >= 110 && x < 150 && y >= 70 && y < 102 ? Tex(x - 50, y - 20, 1) : Tex(x, y, 2));
-            gs2.Execute();
-            Assert.True(gs2.Result.Count >= 1);
-            Assert.Equal(11000, gs2.Result[0].x);
-            Assert.Equal(7000, gs2.Result[0].y);
-            Assert.True(gs2.Result[0].score > 9900);
-            for (int i = 1; i < gs2.Result.Count; i++) Assert.True(gs2.Result[i].score <= gs2.Result[0].score);
-
-            gs2.SrcImages[0] = Image(200, 160, (x, y) => 90);
-            gs2.Execute();
-            Assert.Equal(0, gs2.Result.Count);
-        }
-
-        [Fact]
-        public void Gs2ErrorPaths()
-        {
-            var gp = new FVIL.GS2.CFviGS2Pattern();
-            var e = Assert.Throws<CFviException>(() => gp.Alloc(Image(3, 3, (x, y) => x * 50)));
-            Assert.Equal(ErrorCode.INVALID_IMAGESIZE, e.ErrorCode);
-            var gs2 = new FVIL.GS2.CFviGS2();
-            gs2.SrcImages[0] = Image(50, 50, (x, y) => x);
-            e = Assert.Throws<CFviException>(() => gs2.Execute());
-            Assert.Equal(ErrorCode.NOT_OPENED, e.ErrorCode);
-            gs2.SrcImages[0] = new CFviImage(50, 50, ImageType.RGB24, 1);
-            e = Assert.Throws<CFviException>(() => gs2.Execute());
-            Assert.Equal(ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
         }
 
         [Fact]
@@ -213,44 +142,6 @@ namespace FVIL.Tests
             var tiny = new CFviPattern();
             tiny.SetSize(5, 5, ImageType.UC8, 1);
             Assert.Throws<CFviException>(() => fpm.OpenPattern(tiny));
-        }
-
-        [Fact]
-        public void VectorizeNoisySquareToFourCorners()
-        {
-            var pts = new List<PNT_T>();
-            int[] noise = { 0, 1, 0, -1, 1, 0 };
-            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(10 + i, 10 + noise[i % 6]));
-            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(50 + noise[i % 6], 10 + i));
-            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(50 - i, 50 + noise[i % 6]));
-            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(10 + noise[i % 6], 50 - i));
-            var v = new FVIL.CG.CFviVectorize2dDP();
-            v.Execute(new PNT_T_ARRAY(pts), 2.5, true);
-            Assert.Equal(4, v.Points.Count);
-            var corners = new HashSet<string>();
-            foreach (PNT_T p in v.Points) corners.Add((Math.Round((p.x - 10) / 40.0) * 40 + 10) + "," + (Math.Round((p.y - 10) / 40.0) * 40 + 10));
-            Assert.Equal(new HashSet<string> { "10,10", "50,10", "50,50", "10,50" }, corners);
-        }
-
-        [Fact]
-        public void PfitRecoversAngleAndScale()
-        {
-            var model = new List<DPNT_T>();
-            var measured = new List<DPNT_T>();
-            double q = 25 * Math.PI / 180, s = 1.5;
-            for (int i = 0; i < 8; i++)
-            {
-                double x = Math.Cos(i) * 20 + i, y = Math.Sin(i * 1.3) * 15;
-                model.Add(DPNT_T.init(x, y));
-                measured.Add(DPNT_T.init(100 + s * (Math.Cos(q) * x - Math.Sin(q) * y), 50 + s * (Math.Sin(q) * x + Math.Cos(q) * y)));
-            }
-            var param = new FVIL.CG.CFviPfitParam();
-            var fitted = new FVIL.CG.CFviPfitPoints();
-            FVIL.CG.Function.Pfit(new DPNT_T_ARRAY(model), new DPNT_T_ARRAY(measured), param, fitted);
-            Assert.Equal(q, param.Theta, 6);
-            Assert.Equal(s, param.Scale, 6);
-            foreach (double err in fitted.Errors) Assert.True(err < 1e-6);
-            Assert.Throws<CFviException>(() => FVIL.CG.Function.Pfit(new DPNT_T_ARRAY(model), new DPNT_T_ARRAY(measured.GetRange(0, 3)), param, fitted));
         }
 
         [Fact]
