@@ -363,7 +363,7 @@ namespace FVIL.Forms
 		    try
 		    {
     			//カラーはだめだめ	
-    			if( ( source.ImageType != ImageType.EightBits )
+    			if( ( source.ImageType != ImageType.UC8 )
     				|| ( source.Channel != 1 ) )
     			{
     				// Binarization here works on 8-bit single-channel data, so anything else is
@@ -391,7 +391,7 @@ namespace FVIL.Forms
     			int vSize = init.VertSize;
 				int channel2 = init.Channel;
 				Rectangle arRect = init.Window;		
-    			dest = new CFviImage( hSize, vSize, ImageType.OneBit, channel2 );
+    			dest = new CFviImage( hSize, vSize, ImageType.BIN, channel2 );
     			// dest takes init's window so binarization covers the same area.
     			dest.Window = arRect;		
     
@@ -491,7 +491,7 @@ namespace FVIL.Forms
 		    try
 		    {
     			//カラーだめだめ	
-    			if( ( source.ImageType != ImageType.EightBits )
+    			if( ( source.ImageType != ImageType.UC8 )
     				|| ( source.Channel != 1 ) )
     			{
     				source = source.ConvertToGray( 0, 0 );
@@ -520,11 +520,11 @@ namespace FVIL.Forms
 				    Rectangle arRect = init.Window;				
         
         			//作業用1
-        			toFive = new CFviImage( hSize, vSize, ImageType.OneBit, channel2 );
+        			toFive = new CFviImage( hSize, vSize, ImageType.BIN, channel2 );
         			toFive.Window = arRect;		
         
                     //結果画像作成
-        			dest = new CFviImage( hSize, vSize, ImageType.OneBit, channel2 );
+        			dest = new CFviImage( hSize, vSize, ImageType.BIN, channel2 );
         			dest.Window = arRect;	
         
         			//
