@@ -84,3 +84,89 @@ namespace FVIL.Tests
         }
     }
 }
+
+// The grabber tests compile once the grabber files are in the build (devices.props,
+// -p:FvilGrabbers=true); until then FVIL_GRABBERS is not defined.
+#if FVIL_GRABBERS
+namespace FVIL.Tests
+{
+    using System.Drawing;
+    using System.IO;
+    using System.Threading;
+    using FVIL.Data;
+    using FVIL.Imaging;
+    using FVIL.Video;
+
+    public class DeviceVideoTests
+    {
+        // An FVC06 configuration and a list of three gray frames (levels 10, 20, 30).
+        static GrabberInfo Fvc06(string dir, SimulatorOption option, int kind = 2)
+        {
+            Directory.CreateDirectory(dir);
+            for (int i = 0; i < 3; i++)
+                using (var b = new Bitmap(32, 24))
+                {
+                    using (var g = Graphics.FromImage(b)) g.Clear(Color.FromArgb(10 * (i + 1), 10 * (i + 1), 10 * (i + 1)));
+                    b.Save(Path.Combine(dir, "f" + i + ".png"), System.Drawing.Imaging.ImageFormat.Png);
+                }
+            System.IO.File.WriteAllLines(Path.Combine(dir, "list.txt"), new[] { "f0.png", "f1.png", "f2.png" });
+            System.IO.File.WriteAllText(Path.Combine(dir, "fvc06.ini"), "[Device]\nKind=" + kind + "\nID=0\nCH=0\n[Video]\nHorizontalSize=32\nVerticalSize=24\n[Trigger]\nExposureTime=1000\nCycleTime=5000\n");
+            return new GrabberInfo { ConfigFile = Path.Combine(dir, "fvc06.ini"), SimulatorFile = Path.Combine(dir, "list.txt"), SimulatorOption = option, BufferNum = 2 };
+        }
+
+        static string Dir(string name) => Path.Combine(Path.GetTempPath(), "fvil-video-" + name);
+
+        [Fact]
+        public void VideoBoardIsNotFoundAndAutoFallsBackToTheSimulator()
+        {
+            var ex = Assert.Throws<CFviException>(() => new CFviVideoFVC06().Open(0));
+            Assert.Equal(Video.ErrorCode.NOT_FOUND_CAMERA, ex.ErrorCode);
+            ex = Assert.Throws<CFviException>(() => GrabberThread.Create(Fvc06(Dir("disable"), SimulatorOption.Disable)));
+            Assert.Equal(Video.ErrorCode.NOT_FOUND_CAMERA, ex.ErrorCode);
+
+            GrabberThread t = GrabberThread.Create(Fvc06(Dir("auto"), SimulatorOption.Auto));
+            try
+            {
+                var ctrl = (CFviVideo)t.Controller;
+                Assert.True(ctrl.IsSimulator);
+                Assert.Equal(DeviceType.FVC06, ctrl.DeviceType);
+            }
+            finally { t.Dispose(); }
+        }
+
+        [Fact]
+        public void UnknownDeviceKindIsRejected()
+        {
+            var ex = Assert.Throws<CFviException>(() => GrabberThread.Create(Fvc06(Dir("kind"), SimulatorOption.Enable, 99)));
+            Assert.Equal(21, ex.ErrorCode);
+        }
+
+        [Fact]
+        public void SimulatedGrabSequencePlaysTheListThenRunsContinuously()
+        {
+            GrabberThread t = GrabberThread.Create(Fvc06(Dir("grab"), SimulatorOption.Enable));
+            try
+            {
+                var image = new CFviImage();
+                t.Validate(image);
+                foreach (double level in new[] { 10.0, 20.0, 30.0, 10.0 })
+                {
+                    ((IGrabImageSync)t).Grab(image);
+                    Assert.Equal(level, image.GetPixelD64(0, 3, 3));
+                }
+
+                int frames = 0;
+                t.FrameValid += (s, e) => { if (e.Exception == null) Interlocked.Increment(ref frames); };
+                t.Start(0);
+                Thread.Sleep(200);
+                Assert.True(t.IsBusy);
+                t.Stop();
+                Thread.Sleep(100);
+                Assert.False(t.IsBusy);
+                Assert.True(frames > 0);
+            }
+            finally { t.Dispose(); }
+        }
+    }
+}
+#endif
