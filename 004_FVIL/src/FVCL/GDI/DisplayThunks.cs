@@ -291,7 +291,7 @@ internal static unsafe partial class NativeMethodsB
 				{
 					long n = bit + x;
 					uint word = ((uint*)a)[y * step + (n >> 5)];
-					return ((word >> (int)(n & 31)) & 1) != 0 ? (byte)255 : (byte)0;
+					return ((word >> (31 - (int)(n & 31))) & 1) != 0 ? (byte)255 : (byte)0;
 				}
 			case FVIL.ImageType.UC8: return a[y * step + x];
 			case FVIL.ImageType.S16: return Level(((short*)a)[y * step + x], full);

@@ -163,7 +163,7 @@ namespace FVCL.GDI
 						for (int x = 0; x < cw; x++)
 						{
 							long n = bit + x;
-							bool on = ((((uint*)a)[y * step + (n >> 5)] >> (int)(n & 31)) & 1) != 0;
+							bool on = ((((uint*)a)[y * step + (n >> 5)] >> (31 - (int)(n & 31))) & 1) != 0;
 							if (on) dst[x >> 3] |= (byte)(0x80 >> (x & 7)); else dst[x >> 3] &= (byte)~(0x80 >> (x & 7));
 						}
 					}
