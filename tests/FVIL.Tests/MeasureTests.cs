@@ -66,16 +66,25 @@ namespace FVIL.Tests
         }
 
         [Fact]
-        public void AffineMatrixAppliedToTheImage()
+        public void AffineMatrixEstimatedFromThreePointPairsAndApplied()
         {
-            var affine = new CFviAffine();
-            var m = new CFviMatrix(2, 3);
             // x' = x + 2, y' = y + 1
-            m[0, 0] = 1; m[0, 2] = 2; m[1, 1] = 1; m[1, 2] = 1;
-            affine.Matrix = m;
+            var from = new DPNT_T_ARRAY(new[] { braderio.DPNT_T.init(0, 0), braderio.DPNT_T.init(4, 0), braderio.DPNT_T.init(0, 4) });
+            var to = new DPNT_T_ARRAY(new[] { braderio.DPNT_T.init(2, 1), braderio.DPNT_T.init(6, 1), braderio.DPNT_T.init(2, 5) });
+            CFviMatrix m = FVIL.GeoTrans.Function.EstimateMatrixAffine(from, to);
+            Assert.Equal(2, m[0, 2], 9);
+            Assert.Equal(1, m[1, 1], 9);
             var dst = new CFviImage(10, 10, ImageType.UC8, 1);
-            Run(affine, Marked(3, 3), dst);
+            Run(new CFviAffine { Matrix = m }, Marked(3, 3), dst);
             Assert.Equal(200, At(dst, 5, 4));
+        }
+
+        [Fact]
+        public void AffineEstimateFromTwoPointsThrows()
+        {
+            var two = new DPNT_T_ARRAY(new[] { braderio.DPNT_T.init(0, 0), braderio.DPNT_T.init(1, 0) });
+            var e = Assert.Throws<CFviException>(() => FVIL.GeoTrans.Function.EstimateMatrixAffine(two, two));
+            Assert.Equal((int)ErrorCode.INVALID_PARAMETER, e.ErrorCode);
         }
 
         [Fact]
