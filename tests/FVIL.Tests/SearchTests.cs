@@ -144,6 +144,58 @@ namespace FVIL.Tests
             Assert.Throws<CFviException>(() => fpm.OpenPattern(tiny));
         }
 
+        static double Px(CFviImage im, int x, int y) { return im.GetPixelD64(0, x, y); }
+
+        [Fact]
+        public void PaintFiguresCoverTheirPixels()
+        {
+            var im = new CFviImage(40, 40, ImageType.UC8, 1);
+            var circle = new FVIL.Paint.CFviPaintCircle { Figure = new CFviCircle(20, 20, 5), Densities = new double[] { 200 } };
+            circle.FillMode = FVIL.Paint.FillMode.FillIn;
+            circle.Draw(im);
+            Assert.Equal(200, Px(im, 20, 20));
+            Assert.Equal(200, Px(im, 25, 20));
+            Assert.Equal(0, Px(im, 26, 20));
+
+            im = new CFviImage(40, 40, ImageType.UC8, 1);
+            circle.FillMode = FVIL.Paint.FillMode.Line;
+            circle.Draw(im);
+            Assert.Equal(0, Px(im, 20, 20));
+            Assert.Equal(200, Px(im, 25, 20));
+
+            im = new CFviImage(40, 40, ImageType.UC8, 1);
+            var rect = new FVIL.Paint.CFviPaintRectangle { Figure = new CFviRectangle(5, 5, 14, 9), Densities = new double[] { 9 } };
+            rect.FillMode = FVIL.Paint.FillMode.FillOut;
+            rect.Draw(im);
+            Assert.Equal(0, Px(im, 10, 7));
+            Assert.Equal(9, Px(im, 15, 7));
+
+            im = new CFviImage(40, 40, ImageType.UC8, 1);
+            new FVIL.Paint.CFviPaintLineSegment { Figure = new CFviLineSegment(2, 3, 12, 3), Densities = new double[] { 7 } }.Draw(im);
+            new FVIL.Paint.CFviPaintPoint { Figure = new CFviPoint(30, 30), Densities = new double[] { 5 } }.Draw(im);
+            new FVIL.Paint.CFviPaintLine { Figure = new CFviLine(1, 0, -35), Densities = new double[] { 3 } }.Draw(im);
+            Assert.Equal(7, Px(im, 7, 3));
+            Assert.Equal(0, Px(im, 7, 4));
+            Assert.Equal(5, Px(im, 30, 30));
+            Assert.Equal(3, Px(im, 35, 17));
+            Assert.Equal(0, Px(im, 34, 17));
+
+            im = new CFviImage(40, 40, ImageType.UC8, 1);
+            var poly = new FVIL.Paint.CFviPaintPolyline { Densities = new double[] { 1 } };
+            poly.Figure.Resize(3);
+            poly.Figure[0] = new CFviPoint(5, 5);
+            poly.Figure[1] = new CFviPoint(30, 5);
+            poly.Figure[2] = new CFviPoint(5, 30);
+            poly.Figure.Close = true;
+            poly.FillMode = FVIL.Paint.FillMode.FillIn;
+            poly.Draw(im);
+            Assert.Equal(1, Px(im, 10, 10));
+            Assert.Equal(0, Px(im, 25, 25));
+
+            var e = Assert.Throws<CFviException>(() => circle.Draw(new CFviImage(10, 10, ImageType.BIN, 1)));
+            Assert.Equal(ErrorCode.INVALID_IMAGETYPE, e.ErrorCode);
+        }
+
         [Fact]
         public void AlignParamMatrixCarriesAPoint()
         {

@@ -15,7 +15,7 @@ namespace FVIL
 	/// Base class for paint figures: it keeps 16 managed density values and a native fill mode.
 	/// </summary>
 	[Serializable()]
-	public abstract class CFviPaintFigure : CFviObject, ICloneable, IFviCopyable
+	public abstract partial class CFviPaintFigure : CFviObject, ICloneable, IFviCopyable
 	{
 		#region Copy Constructor
 
@@ -182,7 +182,7 @@ namespace FVIL
 				{
 					throw new CFviException(MESSAGE_STRING.WORNG_PARAMETER, "FVIL::Paint::CFviPaintFigure::Densities::set");
 				}
-				var count = Math.Min(m_Densities.Length, value.Length);
+				var count = System.Math.Min(m_Densities.Length, value.Length);
 				for (var i = 0; i < count; i += 1)
 				{
 					m_Densities[i] = value[i];

@@ -1,4 +1,4 @@
-namespace DRAVELIN.Paint
+namespace FVIL.Paint
 {
     /// <summary>
     /// エラーコード用の抽象クラスです。ErrorCodeクラスの派生クラスとして実装します。

@@ -131,6 +131,10 @@ namespace FVIL.Paint
 			FVCL.Data.CFvEllipse* _str = (FVCL.Data.CFvEllipse*)((long)Body.ToPointer () + 32);
 			return FviConvert.ToEllipse( _str );
 		  }
+		  set
+		  {
+			FviConvert.ToNative( value, (FVCL.Data.CFvEllipse*)((long)Body.ToPointer () + 32) );
+		  }
 		}
 
 		internal unsafe FVCL.Paint.CFvPaintEllipse* _fvcl()

@@ -129,6 +129,10 @@ namespace FVIL.Paint
 			FVCL.Data.CFvLine* _str = (FVCL.Data.CFvLine*)((long)Body.ToPointer () + 32);
 			return FviConvert.ToLine( _str );
 		  }
+		  set
+		  {
+			FviConvert.ToNative( value, (FVCL.Data.CFvLine*)((long)Body.ToPointer () + 32) );
+		  }
 		}
 
 		internal unsafe FVCL.Paint.CFvPaintLine* _fvcl()

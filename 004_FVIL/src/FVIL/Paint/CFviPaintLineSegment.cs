@@ -129,6 +129,10 @@ namespace FVIL.Paint
 			FVCL.Data.CFvLineSegment* _str = (FVCL.Data.CFvLineSegment*)((long)Body.ToPointer () + 32);
 			return FviConvert.ToLineSegment( _str );
 		  }
+		  set
+		  {
+			FviConvert.ToNative( value, (FVCL.Data.CFvLineSegment*)((long)Body.ToPointer () + 32) );
+		  }
 		}
 
 		internal unsafe FVCL.Paint.CFvPaintLineSegment* _fvcl()

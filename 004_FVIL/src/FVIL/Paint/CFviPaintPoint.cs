@@ -129,6 +129,12 @@ namespace FVIL.Paint
 			FVCL.Data.CFvPoint* _ptr = (FVCL.Data.CFvPoint*)((long)Body.ToPointer () + 32);
 			return new FVIL.Data.CFviPoint( _ptr->X, _ptr->Y );
 		  }
+		  set
+		  {
+			FVCL.Data.CFvPoint* _ptr = (FVCL.Data.CFvPoint*)((long)Body.ToPointer () + 32);
+			_ptr->X = value.X;
+			_ptr->Y = value.Y;
+		  }
 		}
 
 		internal unsafe FVCL.Paint.CFvPaintPoint* _fvcl()

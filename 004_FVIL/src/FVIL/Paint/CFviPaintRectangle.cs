@@ -129,6 +129,10 @@ namespace FVIL.Paint
 			FVCL.Data.CFvRectangle* _str = (FVCL.Data.CFvRectangle*)((long)Body.ToPointer () + 32);
 			return FviConvert.ToRectangle( _str );
 		  }
+		  set
+		  {
+			FviConvert.ToNative( value, (FVCL.Data.CFvRectangle*)((long)Body.ToPointer () + 32) );
+		  }
 		}
 
 		internal unsafe FVCL.Paint.CFvPaintRectangle* _fvcl()
