@@ -197,6 +197,44 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void VectorizeNoisySquareToFourCorners()
+        {
+            var pts = new List<PNT_T>();
+            int[] noise = { 0, 1, 0, -1, 1, 0 };
+            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(10 + i, 10 + noise[i % 6]));
+            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(50 + noise[i % 6], 10 + i));
+            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(50 - i, 50 + noise[i % 6]));
+            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(10 + noise[i % 6], 50 - i));
+            var v = new FVIL.CG.CFviVectorize2dDP();
+            v.Execute(new PNT_T_ARRAY(pts), 2.5, true);
+            Assert.Equal(4, v.Points.Count);
+            var corners = new HashSet<string>();
+            foreach (PNT_T p in v.Points) corners.Add((Math.Round((p.x - 10) / 40.0) * 40 + 10) + "," + (Math.Round((p.y - 10) / 40.0) * 40 + 10));
+            Assert.Equal(new HashSet<string> { "10,10", "50,10", "50,50", "10,50" }, corners);
+        }
+
+        [Fact]
+        public void PfitRecoversAngleAndScale()
+        {
+            var model = new List<DPNT_T>();
+            var measured = new List<DPNT_T>();
+            double q = 25 * Math.PI / 180, s = 1.5;
+            for (int i = 0; i < 8; i++)
+            {
+                double x = Math.Cos(i) * 20 + i, y = Math.Sin(i * 1.3) * 15;
+                model.Add(DPNT_T.init(x, y));
+                measured.Add(DPNT_T.init(100 + s * (Math.Cos(q) * x - Math.Sin(q) * y), 50 + s * (Math.Sin(q) * x + Math.Cos(q) * y)));
+            }
+            var param = new FVIL.CG.CFviPfitParam();
+            var fitted = new FVIL.CG.CFviPfitPoints();
+            FVIL.CG.Function.Pfit(new DPNT_T_ARRAY(model), new DPNT_T_ARRAY(measured), param, fitted);
+            Assert.Equal(q, param.Theta, 6);
+            Assert.Equal(s, param.Scale, 6);
+            foreach (double err in fitted.Errors) Assert.True(err < 1e-6);
+            Assert.Throws<CFviException>(() => FVIL.CG.Function.Pfit(new DPNT_T_ARRAY(model), new DPNT_T_ARRAY(measured.GetRange(0, 3)), param, fitted));
+        }
+
+        [Fact]
         public void AlignParamMatrixCarriesAPoint()
         {
             var a = new FVIL.Caliper.CFviAlignParam();

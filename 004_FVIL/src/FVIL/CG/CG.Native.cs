@@ -118,7 +118,7 @@ namespace FVIL.CG
 		/// <summary>Carries a point of the model frame into the measured frame with the fitted parameters.</summary>
 		public static DPNT_T Transform(CFviPfitParam param, DPNT_T point)
 		{
-			double c = Math.Cos(param.Theta) * param.Scale, s = Math.Sin(param.Theta) * param.Scale;
+			double c = System.Math.Cos(param.Theta) * param.Scale, s = System.Math.Sin(param.Theta) * param.Scale;
 			double dx = point.x - param.XcOrg, dy = point.y - param.YcOrg;
 			return DPNT_T.init(param.Xc + c * dx - s * dy, param.Yc + s * dx + c * dy);
 		}
