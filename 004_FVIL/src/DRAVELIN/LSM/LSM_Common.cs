@@ -1,4 +1,4 @@
-namespace DRAVELIN.LSM
+namespace FVIL.LSM
 {
     /// <summary>
     /// エラーコード用の抽象クラスです。ErrorCodeクラスの派生クラスとして実装します。
