@@ -1,11 +1,14 @@
 using System;
 using FVIL;
+using FVIL.Blob;
 using FVIL.Data;
 using FVIL.Edge;
 using FVIL.GeoTrans;
 using FVIL.Measure;
 using FVIL.PolarTrans;
 using SamplingMode = FVIL.GeoTrans.SamplingMode;
+using FeatureType = FVIL.Blob.FeatureType;
+using ObjectColor = FVIL.Blob.ObjectColor;
 using Xunit;
 
 namespace FVIL.Tests
@@ -285,6 +288,91 @@ namespace FVIL.Tests
         {
             var edge = new CFviLineEdge { ScanLine = new CFviLineSegment(new CFviPoint(0, 0), new CFviPoint(3, 0)) };
             var e = Assert.Throws<CFviException>(() => Run(edge, new CFviImage(4, 4, ImageType.RGB24, 1), null));
+            Assert.Equal((int)ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
+        }
+
+        // ---- blobs ----
+
+        // 3x3 square at (1,1), 2x4 bar at (6,1), 5x5 ring with a one-pixel hole at (3,8)
+        static CFviImage ThreeBlobs() => Image(12, 12, ImageType.UC8, (x, y) =>
+            (x >= 1 && x <= 3 && y >= 1 && y <= 3) || (x >= 6 && x <= 7 && y >= 1 && y <= 4) ||
+            (x >= 1 && x <= 5 && y >= 6 && y <= 10 && !(x == 3 && y == 8)) ? 255 : 0);
+
+        static CFviBlobResult Blobs(CFviImage src, Neighborhood n)
+        {
+            var result = new CFviBlobResult();
+            var blob = new CFviBlob(src, result);
+            blob.Param.ColorMode = ObjectColor.White;
+            blob.Param.Neighborhood = n;
+            blob.Execute();
+            return result;
+        }
+
+        [Fact]
+        public void ThreeBlobsWithAreasAndCentroids()
+        {
+            var list = Blobs(ThreeBlobs(), Neighborhood.Eight).GetList();
+            Assert.Equal(3, list.Count);
+            Assert.Equal(9, list[0].Area);
+            Assert.Equal(2.0, list[0].Center.X, 12);
+            Assert.Equal(8, list[1].Area);
+            Assert.Equal(6.5, list[1].Center.X, 12);
+            Assert.Equal(2.5, list[1].Center.Y, 12);
+            Assert.Equal(24, list[2].Area);
+            Assert.Equal(8.0, list[2].Center.Y, 12);
+        }
+
+        [Fact]
+        public void FourAndEightNeighborhoodTellDiagonalBlobsApart()
+        {
+            var src = Image(6, 6, ImageType.UC8, (x, y) => (x == 1 && y == 1) || (x == 2 && y == 2) ? 255 : 0);
+            Assert.Equal(2, Blobs(src, Neighborhood.Four).GetList().Count);
+            Assert.Equal(1, Blobs(src, Neighborhood.Eight).GetList().Count);
+        }
+
+        [Fact]
+        public void HoleIsAChildOfItsBlob()
+        {
+            var result = Blobs(ThreeBlobs(), Neighborhood.Eight);
+            CFviBlobData ring = result.GetList()[2];
+            CFviBlobData hole = result.GetChildData(ring.BlobNo);
+            Assert.Equal(1, hole.Area);
+            Assert.Equal(0, hole.Color);
+            Assert.Equal(ring.BlobNo, result.GetParentData(hole.BlobNo).BlobNo);
+        }
+
+        [Fact]
+        public void ListSortedAndFilteredByArea()
+        {
+            CFviBlobList list = Blobs(ThreeBlobs(), Neighborhood.Eight).GetBlobList();
+            list.SortList(FeatureType.Area, SortDirect.Descending);
+            var data = new CFviBlobData();
+            data.CopyFrom(list[0]);
+            Assert.Equal(24, data.Area);
+            list.RefilterList(new[] { new CFviBlobFilterRange(FeatureType.Area, 5, 10) });
+            Assert.Equal(2, list.Count);
+            data.CopyFrom(list[0]);
+            Assert.Equal(9, data.Area);
+        }
+
+        [Fact]
+        public void BlobOverflowKeepsTheResultsWhenAsked()
+        {
+            var result = new CFviBlobResult();
+            var blob = new CFviBlob(ThreeBlobs(), result);
+            blob.Param.MaxBlobs = 2;
+            blob.Param.KeepResultsAfterOverflow = true;
+            Assert.Throws<CFviException>(() => blob.Execute());
+            Assert.Equal(2, result.GetList().Count);
+            blob.Param.KeepResultsAfterOverflow = false;
+            Assert.Throws<CFviException>(() => blob.Execute());
+            Assert.Empty(result.GetList());
+        }
+
+        [Fact]
+        public void BlobOfAFloatImageThrows()
+        {
+            var e = Assert.Throws<CFviException>(() => new CFviBlob(new CFviImage(4, 4, ImageType.F32, 1), new CFviBlobResult()).Execute());
             Assert.Equal((int)ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
         }
     }
