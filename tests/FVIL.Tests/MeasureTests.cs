@@ -3,6 +3,7 @@ using FVIL;
 using FVIL.Blob;
 using FVIL.Data;
 using FVIL.Edge;
+using FVIL.Hough;
 using FVIL.GeoTrans;
 using FVIL.Measure;
 using FVIL.PolarTrans;
@@ -374,6 +375,50 @@ namespace FVIL.Tests
         {
             var e = Assert.Throws<CFviException>(() => new CFviBlob(new CFviImage(4, 4, ImageType.F32, 1), new CFviBlobResult()).Execute());
             Assert.Equal((int)ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
+        }
+
+        // ---- Hough ----
+
+        [Fact]
+        public void LineHoughFindsADrawnLine()
+        {
+            // edges of the line y = 0.5 x + 3, found by the 2-D Sobel edges of a drawn half-plane
+            var sobel = new CFviEdge2DSobel();
+            sobel.Param.EdgeThreshold = 20;
+            Run(sobel, Image(40, 40, ImageType.UC8, (x, y) => y > 0.5 * x + 3 ? 200 : 0), null);
+            var edges = new CFviEdgeResultD64();
+            edges.Resize(sobel.Result.Count);
+            for (int i = 0; i < sobel.Result.Count; i++) edges[i] = sobel.Result[i].ToF_DEDGE();
+            var lines = FVIL.Hough.FunctionEx.LineHough(edges, new CFviLineHoughParam { VoteWidth = 2 });
+            Assert.Equal(1, lines.Count);
+            braderio.F_LH_LINE l = lines[0];
+            Assert.Equal(0.5, -l.a / l.b, 1);
+            Assert.Equal(3.0, -l.c / l.b, 0);
+        }
+
+        [Fact]
+        public void CircleHoughFindsADrawnCircle()
+        {
+            var sobel = new CFviEdge2DSobel();
+            sobel.Param.EdgeThreshold = 20;
+            Run(sobel, Image(60, 60, ImageType.UC8, (x, y) => (x - 30) * (x - 30) + (y - 25) * (y - 25) <= 100 ? 200 : 0), null);
+            var edges = new DEDGE_T_ARRAY();
+            var list = new System.Collections.Generic.List<braderio.DEDGE_T>();
+            foreach (CFviEdgeData e in sobel.Result) list.Add(e.ToDEDGE_T());
+            edges.AddRange(list);
+            var param = new CFviCircleHoughParam { RadiusMin = 6, RadiusMax = 14, ObjectColor = DRAVELIN.Hough.ObjectColor.White };
+            var circles = FVIL.Hough.FunctionEx.CircleHough(edges, param, true);
+            Assert.True(circles.Count >= 1);
+            Assert.Equal(30, circles[0].xc, 0);
+            Assert.Equal(25, circles[0].yc, 0);
+            Assert.Equal(10, circles[0].r, 0);
+        }
+
+        [Fact]
+        public void LineHoughOfNoEdgesThrows()
+        {
+            var e = Assert.Throws<CFviException>(() => FVIL.Hough.FunctionEx.LineHough(new CFviEdgeResultD64(), new CFviLineHoughParam()));
+            Assert.Equal(FVIL.Hough.ErrorCode.NOT_ENOUGH_EDGES, e.ErrorCode);
         }
     }
 }

@@ -1,7 +1,9 @@
 using FVCL;
 using FVCL.Hough;
-using DRAVELIN.Data;
+using FVIL;
+using FVIL.Data;
 using DRAVELIN.Hough;
+using FVIL.Hough;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,8 @@
 using FVCL;
 using FVCL.Hough;
-using DRAVELIN.Data;
+using FVIL;
+using FVIL.Data;
+using DRAVELIN.Hough;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
@@ -17,7 +19,7 @@ using System.Windows.Forms.Design;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-namespace DRAVELIN.Hough
+namespace FVIL.Hough
 {
     [Serializable]
     public abstract partial class CFviLineHough : CFviImageParser

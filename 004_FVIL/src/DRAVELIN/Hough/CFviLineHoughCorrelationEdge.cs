@@ -1,6 +1,8 @@
 using FVCL;
 using FVCL.Hough;
-using DRAVELIN.Data;
+using FVIL;
+using FVIL.Data;
+using DRAVELIN.Hough;
 using DRAVELIN.Edge;
 using System;
 using System.ComponentModel;
@@ -18,7 +20,7 @@ using System.Windows.Forms.Design;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-namespace DRAVELIN.Hough
+namespace FVIL.Hough
 {
     [Serializable]
     public partial class CFviLineHoughCorrelationEdge : CFviLineHough

@@ -1,6 +1,8 @@
 using FVCL;
 using FVCL.Hough;
-using DRAVELIN.Data;
+using FVIL;
+using FVIL.Data;
+using DRAVELIN.Hough;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,7 +21,7 @@ using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-namespace DRAVELIN.Hough
+namespace FVIL.Hough
 {
     [Serializable]
     public partial class CFviLineHoughResult : CFviDataObject, IEnumerable<CFviLineHoughData>, IEnumerable, IXmlSerializable

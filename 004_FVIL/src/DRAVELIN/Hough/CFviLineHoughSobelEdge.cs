@@ -4,9 +4,11 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.ComponentModel;
-using DRAVELIN.Data;
+using FVIL;
+using FVIL.Data;
+using DRAVELIN.Hough;
 
-namespace DRAVELIN.Hough
+namespace FVIL.Hough
 {
 	[Serializable()]
 	public partial class CFviLineHoughSobelEdge : CFviLineHough

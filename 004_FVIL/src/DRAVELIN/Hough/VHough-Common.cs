@@ -1,3 +1,5 @@
+using FVIL;
+
 namespace DRAVELIN.Hough
 {
     /// <summary>

@@ -5,6 +5,7 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Xml.Serialization;
 using FVIL.Data;
+using DRAVELIN.Hough;
 using System.Runtime.ExceptionServices;
 
 namespace FVIL.Hough {

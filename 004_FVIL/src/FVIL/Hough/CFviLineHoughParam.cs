@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Xml.Serialization;
 using FVIL.Data;
+using DRAVELIN.Hough;
 using System.Runtime.ExceptionServices;
 
 namespace FVIL.Hough {
@@ -227,7 +228,12 @@ namespace FVIL.Hough {
 			get {
 				// Each read builds a new rectangle from the native input region; changing the
 				// returned object has no effect on the parameters.
-				return FVCL.Data.Image.CFvRectangle_GetRectangle(FVCL.Hough.CFvLineHoughParam_GetInputRegion(Body.ToPointer()));
+				return Module1.fhx(Module1.CFvLineHoughParam_GetInputRegion(Body.ToPointer()));
+			}
+			set {
+				FVCL.Data.CFvRectangle* r = Module1.CFvLineHoughParam_GetInputRegion(Body.ToPointer());
+				r->St.X = value.St.X; r->St.Y = value.St.Y; r->Ed.X = value.Ed.X; r->Ed.Y = value.Ed.Y;
+				r->Angle.Radian = value.Angle.Radian; r->Center.X = value.Center.X; r->Center.Y = value.Center.Y;
 			}
 		}
 		/// _CustomCodeEnd_
@@ -244,12 +250,12 @@ namespace FVIL.Hough {
 			get {
 				FVIL.Data.CFviAngle angle;
 				FVCL.Data.CFvAngle* ptr;
-				ptr = FVCL.Hough.CFvLineHoughParam_GetSearchStart(Body.ToPointer());
+				ptr = Module1.CFvLineHoughParam_GetSearchStart(Body.ToPointer());
 				// The angle is read in radians from native memory on every access; the returned
 				// CFviAngle is a separate copy.
-				angle = new FVIL.Data.CFviAngle(FVCL.Data.CFvAngle_GetRadian(ptr));
+				angle = new FVIL.Data.CFviAngle { Radian = Module1.hgk(ptr) };
 				return angle;
-			}
+			}	set { Module1.CFvLineHoughParam_GetSearchStart(Body.ToPointer())->Radian = value.Radian; }
 		}
 		/// _CustomCodeEnd_
 
@@ -265,10 +271,10 @@ namespace FVIL.Hough {
 			get {
 				FVIL.Data.CFviAngle angle;
 				FVCL.Data.CFvAngle* ptr;
-				ptr = FVCL.Hough.CFvLineHoughParam_GetSearchEnd(Body.ToPointer());
-				angle = new FVIL.Data.CFviAngle(FVCL.Data.CFvAngle_GetRadian(ptr));
+				ptr = Module1.CFvLineHoughParam_GetSearchEnd(Body.ToPointer());
+				angle = new FVIL.Data.CFviAngle { Radian = Module1.hgk(ptr) };
 				return angle;
-			}
+			}	set { Module1.CFvLineHoughParam_GetSearchEnd(Body.ToPointer())->Radian = value.Radian; }
 		}
 		/// _CustomCodeEnd_
 
@@ -282,12 +288,12 @@ namespace FVIL.Hough {
 		public virtual unsafe int RequestNum
 		{
 			get {
-				return FVCL.Hough.CFvLineHoughParam_GetRequestNum(Body.ToPointer());
+				return Module1.CFvLineHoughParam_GetRequestNum(Body.ToPointer());
 			}
 			set {
 				// The range check is done natively; a false return becomes a CFviException with
 				// code 11, and the old value is kept.
-				if(!FVCL.Hough.CFvLineHoughParam_SetRequestNum(Body.ToPointer(), value)) {
+				if(!Module1.CFvLineHoughParam_SetRequestNum(Body.ToPointer(), value)) {
 					throw new CFviException(11, "FVIL::Hough::CFviLineHoughParam::RequestNum::set");
 				}
 			}
@@ -304,10 +310,10 @@ namespace FVIL.Hough {
 		public virtual unsafe int VoteWidth
 		{
 			get {
-				return FVCL.Hough.CFvLineHoughParam_GetVoteWidth(Body.ToPointer());
+				return Module1.CFvLineHoughParam_GetVoteWidth(Body.ToPointer());
 			}
 			set {
-				if(!FVCL.Hough.CFvLineHoughParam_SetVoteWidth(Body.ToPointer(), value)) {
+				if(!Module1.CFvLineHoughParam_SetVoteWidth(Body.ToPointer(), value)) {
 					throw new CFviException(11, "FVIL::Hough::CFviLineHoughParam::VoteWidth::set");
 				}
 			}
@@ -324,10 +330,10 @@ namespace FVIL.Hough {
 		public virtual unsafe int RegionR
 		{
 			get {
-				return FVCL.Hough.CFvLineHoughParam_GetRegionR(Body.ToPointer());
+				return Module1.CFvLineHoughParam_GetRegionR(Body.ToPointer());
 			}
 			set {
-				if(!FVCL.Hough.CFvLineHoughParam_SetRegionR(Body.ToPointer(), value)) {
+				if(!Module1.CFvLineHoughParam_SetRegionR(Body.ToPointer(), value)) {
 					throw new CFviException(11, "FVIL::Hough::CFviLineHoughParam::RegionR::set");
 				}
 			}
@@ -344,7 +350,7 @@ namespace FVIL.Hough {
 		public virtual unsafe int RegionQ
 		{
 			get {
-				return FVCL.Hough.CFvLineHoughParam_GetRegionQ(Body.ToPointer());
+				return Module1.CFvLineHoughParam_GetRegionQ(Body.ToPointer());
 			}
 			set {
 				// Casting to unsigned also rejects negative values, so only 0 to 179 inclusive
@@ -352,7 +358,7 @@ namespace FVIL.Hough {
 				if((uint)(value) > (uint)(179)) {
 					throw new CFviException(11, "FVIL::Hough::CFviLineHoughParam::RegionQ::set");
 				}
-				if(!FVCL.Hough.CFvLineHoughParam_SetRegionQ(Body.ToPointer(), value)) {
+				if(!Module1.CFvLineHoughParam_SetRegionQ(Body.ToPointer(), value)) {
 					throw new CFviException(11, "FVIL::Hough::CFviLineHoughParam::RegionQ::set");
 				}
 			}

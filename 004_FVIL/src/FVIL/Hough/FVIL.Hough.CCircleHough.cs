@@ -8,7 +8,7 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using FVCL = AlbeliaCL;
+using DRAVELIN.Hough;
 
 
 namespace FVIL.Hough

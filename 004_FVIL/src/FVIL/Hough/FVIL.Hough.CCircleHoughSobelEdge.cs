@@ -10,7 +10,7 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using FVIL.Data;
 using FVIL.Edge;
-using FVCL = AlbeliaCL;
+using DRAVELIN.Hough;
 
 
 namespace FVIL.Hough

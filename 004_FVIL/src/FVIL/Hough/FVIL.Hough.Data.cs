@@ -12,7 +12,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using FVIL.Data;
-using FVCL = AlbeliaCL;
+using DRAVELIN.Hough;
 
 namespace FVIL.Hough
 {

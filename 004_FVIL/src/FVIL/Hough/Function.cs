@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using FVCL.Edge;
 using FVCL.Hough;
 using FVIL.Hough;
+using DRAVELIN.Hough;
 
 namespace FVIL.Hough
 {

@@ -4,6 +4,7 @@ using FVCL.Edge;
 using FVCL.Hough;
 using FVIL.Edge;
 using FVIL.Hough;
+using DRAVELIN.Hough;
 using braderio;
 
 namespace FVIL.Hough
