@@ -415,6 +415,29 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void LineHoughSobelEdgeToolFindsADrawnLine()
+        {
+            var hough = new CFviLineHoughSobelEdge();
+            hough.ParamEdge.EdgeThreshold = 20;
+            hough.Param.VoteWidth = 2;
+            Run(hough, Image(40, 40, ImageType.UC8, (x, y) => y > 0.5 * x + 3 ? 200 : 0), null);
+            Assert.Equal(1, hough.Result.Count);
+            Assert.Equal(0.5, -hough.Result[0].a / hough.Result[0].b, 1);
+        }
+
+        [Fact]
+        public void CircleHoughSobelEdgeToolFindsADrawnCircle()
+        {
+            var hough = new CFviCircleHoughSobelEdge();
+            hough.ParamEdge.EdgeThreshold = 20;
+            hough.Param.RadiusMin = 6; hough.Param.RadiusMax = 14;
+            Run(hough, Image(60, 60, ImageType.UC8, (x, y) => (x - 30) * (x - 30) + (y - 25) * (y - 25) <= 100 ? 200 : 0), null);
+            Assert.True(hough.Result.Count >= 1);
+            Assert.Equal(30, hough.Result[0].Center.X, 0);
+            Assert.Equal(10, hough.Result[0].Radius, 0);
+        }
+
+        [Fact]
         public void LineHoughOfNoEdgesThrows()
         {
             var e = Assert.Throws<CFviException>(() => FVIL.Hough.FunctionEx.LineHough(new CFviEdgeResultD64(), new CFviLineHoughParam()));

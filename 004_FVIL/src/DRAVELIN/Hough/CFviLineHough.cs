@@ -167,10 +167,11 @@ namespace FVIL.Hough
         }
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]
-        public override void SaveToBody()
+        public override unsafe void SaveToBody()
         {
             base.SaveToBody();
             Param.SaveToBody();
+            ((CFvLineHough*)Body.ToPointer())->Result = ReferenceEquals(m_Result, null) ? null : (CFvLineHoughResult*)m_Result.Body.ToPointer();
         }
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]

@@ -3,6 +3,7 @@ using FVCL.Hough;
 using FVIL;
 using FVIL.Data;
 using DRAVELIN.Hough;
+using BorderMode = FVIL.Filter.BorderMode;
 using DRAVELIN.Edge;
 using System;
 using System.ComponentModel;

@@ -3,6 +3,7 @@ using FVCL.Hough;
 using FVIL;
 using FVIL.Data;
 using DRAVELIN.Hough;
+using DRAVELIN;
 using System;
 using System.Collections;
 using System.Collections.Generic;

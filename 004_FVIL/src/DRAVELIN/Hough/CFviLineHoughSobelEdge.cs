@@ -7,6 +7,8 @@ using System.ComponentModel;
 using FVIL;
 using FVIL.Data;
 using DRAVELIN.Hough;
+using BorderMode = FVIL.Filter.BorderMode;
+using DRAVELIN.Edge;
 
 namespace FVIL.Hough
 {

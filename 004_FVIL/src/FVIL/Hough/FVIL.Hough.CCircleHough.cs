@@ -141,6 +141,7 @@ namespace FVIL.Hough
 			// The base is saved before the parameter block, the same order LoadFromBody uses.
 			base.SaveToBody();
 			Param.SaveToBody();
+			unsafe { _fvcl()->Result = ReferenceEquals(m_Result, null) ? null : m_Result._fvcl(); }
 		}
 
 		//	データオブジェクトを直接編集するため

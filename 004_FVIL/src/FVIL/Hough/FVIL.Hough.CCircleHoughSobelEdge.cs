@@ -11,6 +11,8 @@ using System.Xml.Schema;
 using FVIL.Data;
 using FVIL.Edge;
 using DRAVELIN.Hough;
+using BorderMode = FVIL.Filter.BorderMode;
+using DRAVELIN.Edge;
 
 
 namespace FVIL.Hough

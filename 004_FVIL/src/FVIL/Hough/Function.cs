@@ -72,7 +72,7 @@ namespace FVIL.Hough
             {
                 // The edges are copied into the native container of the new result; a native error
                 // is rethrown with the code kept and this location added.
-                ListToMultiData(edges, &cFvEdgeResult->CC);
+                cFviEdgeResult.CopyFrom(new List<CFviEdgeData>(edges));
             }
             catch (CFviException ex)
             {
