@@ -87,6 +87,7 @@ namespace braderio
 		public static unsafe INT_PTR operator - (INT_PTR src, long value) { return new INT_PTR(((int*)src.pointer) - value); }
 		public static unsafe INT_PTR operator - (INT_PTR src, ulong value) { return new INT_PTR(((int*)src.pointer) - value); }
 		public static unsafe INT_PTR operator - (INT_PTR src, SIZE_T value) { return new INT_PTR(((int*)src.pointer) - (int)value); }
+		public static unsafe INT_PTR operator ++ (INT_PTR src) { return new INT_PTR(((int*)src.pointer) + 1); }
 		// static functions	
 		public static INT_PTR alloc(int _num) {
 			int _sizeOf = System.Runtime.InteropServices.Marshal.SizeOf(typeof(int));

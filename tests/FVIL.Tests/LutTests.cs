@@ -1,7 +1,9 @@
 using System;
+using System.Linq;
 using FVIL;
 using FVIL.Conversion;
 using FVIL.Data;
+using FVIL.Enhance;
 using Xunit;
 
 namespace FVIL.Tests
@@ -33,6 +35,44 @@ namespace FVIL.Tests
             for (int y = 0; y < 2; y++)
                 for (int x = 0; x < 8; x++)
                     Assert.Equal((x == 5 && y == 1) || (x == 2 && y == 0) ? 1 : 0, back.GetPixelI32(0, x, y));
+        }
+
+        // Issue 12: LUTConvert maps every channel through one table, LUTConvertCH each channel
+        // through its own; a table too short for the values and a source type a table cannot
+        // index throw.
+        [Fact]
+        public void LutConversionsMapValuesThroughTheirTables()
+        {
+            var invert = new CFviLUT();
+            invert.AddRange(Enumerable.Range(0, 256).Select(v => 255 - v));
+            var doubled = new CFviLUT();
+            doubled.AddRange(Enumerable.Range(0, 256).Select(v => 2 * v));
+            var src = new CFviImage(4, 2, ImageType.UC8, 2);
+            for (int c = 0; c < 2; c++)
+                for (int y = 0; y < 2; y++)
+                    for (int x = 0; x < 4; x++)
+                        src.SetPixelI32(c, x, y, 10 * x + y + 100 * c);
+
+            var dst = new CFviImage(4, 2, ImageType.UC8, 2);
+            var convert = new CFviLUTConvert { LUT = invert };
+            convert.SrcImages[0] = src;
+            convert.DstImages[0] = dst;
+            convert.Execute();
+            Assert.Equal(255 - 31, dst.GetPixelI32(0, 3, 1));
+            Assert.Equal(255 - 131, dst.GetPixelI32(1, 3, 1));
+
+            var wide = new CFviImage(4, 2, ImageType.US16, 2);
+            var ch = new CFviLUTConvertCH { LUT = new[] { invert, doubled } };
+            ch.SrcImages[0] = src;
+            ch.DstImages[0] = wide;
+            ch.Execute();
+            Assert.Equal(255 - 20, wide.GetPixelI32(0, 2, 0));
+            Assert.Equal(2 * 131, wide.GetPixelI32(1, 3, 1));
+
+            convert.LUT = invert.GetRange(0, 100);
+            Assert.Equal(FVIL.ErrorCode.INVALID_PARAMETER, Assert.Throws<CFviException>(() => convert.Execute()).ErrorCode);
+            convert.SrcImages[0] = new CFviImage(4, 2, ImageType.S16, 2);
+            Assert.Equal(FVIL.ErrorCode.INVALID_SRC_IMAGETYPE, Assert.Throws<CFviException>(() => convert.Execute()).ErrorCode);
         }
     }
 }

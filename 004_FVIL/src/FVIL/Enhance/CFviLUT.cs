@@ -280,7 +280,7 @@ namespace FVIL.Enhance
 					braderio.INT_PTR p = this.Address;
 					return p[index];
 				}
-				else throw new CFviException(ErrorCode.CFVIL_ERROR_INDEXOUTOFRANGE, "FVIL::Enhance::CFviLUT::default::get");
+				else throw new CFviException(FVIL.ErrorCode.CFVIL_ERROR_INDEXOUTOFRANGE, "FVIL::Enhance::CFviLUT::default::get");
 			}
 			set
 			{
@@ -290,7 +290,7 @@ namespace FVIL.Enhance
 					braderio.INT_PTR p = this.Address;
 					p[index] = value;
 				}
-				else throw new CFviException(ErrorCode.CFVIL_ERROR_INDEXOUTOFRANGE, "FVIL::Enhance::CFviLUT::default::set");
+				else throw new CFviException(FVIL.ErrorCode.CFVIL_ERROR_INDEXOUTOFRANGE, "FVIL::Enhance::CFviLUT::default::set");
 			}
 		}
 
@@ -557,7 +557,7 @@ namespace FVIL.Enhance
 		/// </exception>
 		public virtual CFviLUT GetRange(int index, int count)
 		{
-			if (0 > count) throw new CFviException(ErrorCode.CFVIL_ERROR_INDEXOUTOFRANGE, "FVIL::Enhance::CFviLUT::GetRange");
+			if (0 > count) throw new CFviException(FVIL.ErrorCode.CFVIL_ERROR_INDEXOUTOFRANGE, "FVIL::Enhance::CFviLUT::GetRange");
 			// This accepts index + count <= Count. For example, with Count 10 and count 3, index
 			// may be 0 to 7. With count 0, index must still be below Count + 1.
 			if (0 <= index && index < this.Count + (1 - count))
@@ -576,7 +576,7 @@ namespace FVIL.Enhance
 				}
 				return t;
 			}
-			else throw new CFviException(ErrorCode.CFVIL_ERROR_INDEXOUTOFRANGE, "FVIL::Enhance::CFviLUT::GetRange");
+			else throw new CFviException(FVIL.ErrorCode.CFVIL_ERROR_INDEXOUTOFRANGE, "FVIL::Enhance::CFviLUT::GetRange");
 		}
 
 		/// <summary>
@@ -665,7 +665,7 @@ namespace FVIL.Enhance
 
 			n = ordinal._count();
 			// The ordering must have one entry per element, or the scatter below would leave gaps.
-			if (this.Count != n) throw new CFviException(ErrorCode.CFVIL_ERROR_INDEXOUTOFRANGE, "FVIL::Enhance::CFviLUT::Sort");
+			if (this.Count != n) throw new CFviException(FVIL.ErrorCode.CFVIL_ERROR_INDEXOUTOFRANGE, "FVIL::Enhance::CFviLUT::Sort");
 
 			t = new CFviLUT();
 			t.Resize((uint)n);

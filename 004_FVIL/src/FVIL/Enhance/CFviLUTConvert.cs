@@ -204,6 +204,8 @@ namespace FVIL.Enhance
 		public override void SaveToBody()
 		{
 			base.SaveToBody();
+			// The record reads the table through its body on execute.
+			unsafe { _fvcl()->LUT = ReferenceEquals(m_LUT, null) ? null : m_LUT._fvcl(); }
 		}
 
 		/// <summary>
@@ -270,7 +272,7 @@ namespace FVIL.Enhance
 			{
 				// Any base validation error is reported as a single validator fault, and the
 				// original code is lost.
-				throw new CFviException(ErrorCode.CFVIL_ERROR_VALIDATORFAULT, "FVIL::Enhance::CFviLUTConvert::Validate");
+				throw new CFviException(FVIL.ErrorCode.CFVIL_ERROR_VALIDATORFAULT, "FVIL::Enhance::CFviLUTConvert::Validate");
 			}
 		}
 
@@ -290,7 +292,7 @@ namespace FVIL.Enhance
 			}
 			catch (CFviException)
 			{
-				throw new CFviException(ErrorCode.CFVIL_ERROR_VALIDATORFAULT, "FVIL::Enhance::CFviLUTConvert::Validate");
+				throw new CFviException(FVIL.ErrorCode.CFVIL_ERROR_VALIDATORFAULT, "FVIL::Enhance::CFviLUTConvert::Validate");
 			}
 		}
 

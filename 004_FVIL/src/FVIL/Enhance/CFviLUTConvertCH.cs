@@ -282,6 +282,21 @@ namespace FVIL.Enhance
 		#region シリアライズ前処理 & デシリアライズ後処理 / Preprocessing for serialization & Postprocessing for deserializing
 
 		/// <summary>
+		/// Copies the images and the channel tables to the body.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Advanced)]
+		public override void SaveToBody()
+		{
+			base.SaveToBody();
+			// The record reads each channel's table through its body on execute.
+			unsafe
+			{
+				for (int i = 0; i < m_LUT.Length; i++)
+					_fvcl()->LUT[i] = ReferenceEquals(m_LUT[i], null) ? 0 : (long)m_LUT[i]._fvcl();
+			}
+		}
+
+		/// <summary>
 		/// C++やC#側に展開されたデータを本オブジェクトの管理領域に移す<para/>
 		/// オブジェクトの埋め込みデータを解釈して後処理を行う。<para/>
 		/// SaveToBody の反対の処理を行う。
@@ -342,7 +357,7 @@ namespace FVIL.Enhance
 			}
 			catch (CFviException)
 			{
-				throw new CFviException(ErrorCode.CFVIL_ERROR_VALIDATORFAULT, "FVIL::Enhance::CFviLUTConvertCH::Validate");
+				throw new CFviException(FVIL.ErrorCode.CFVIL_ERROR_VALIDATORFAULT, "FVIL::Enhance::CFviLUTConvertCH::Validate");
 			}
 		}
 
@@ -363,7 +378,7 @@ namespace FVIL.Enhance
 			}
 			catch (CFviException)
 			{
-				throw new CFviException(ErrorCode.CFVIL_ERROR_VALIDATORFAULT, "FVIL::Enhance::CFviLUTConvertCH::Validate");
+				throw new CFviException(FVIL.ErrorCode.CFVIL_ERROR_VALIDATORFAULT, "FVIL::Enhance::CFviLUTConvertCH::Validate");
 			}
 		}
 
