@@ -66,16 +66,25 @@ namespace FVIL.Tests
         }
 
         [Fact]
-        public void AffineMatrixAppliedToTheImage()
+        public void AffineMatrixEstimatedFromThreePointPairsAndApplied()
         {
-            var affine = new CFviAffine();
-            var m = new CFviMatrix(2, 3);
             // x' = x + 2, y' = y + 1
-            m[0, 0] = 1; m[0, 2] = 2; m[1, 1] = 1; m[1, 2] = 1;
-            affine.Matrix = m;
+            var from = new DPNT_T_ARRAY(new[] { braderio.DPNT_T.init(0, 0), braderio.DPNT_T.init(4, 0), braderio.DPNT_T.init(0, 4) });
+            var to = new DPNT_T_ARRAY(new[] { braderio.DPNT_T.init(2, 1), braderio.DPNT_T.init(6, 1), braderio.DPNT_T.init(2, 5) });
+            CFviMatrix m = FVIL.GeoTrans.Function.EstimateMatrixAffine(from, to);
+            Assert.Equal(2, m[0, 2], 9);
+            Assert.Equal(1, m[1, 1], 9);
             var dst = new CFviImage(10, 10, ImageType.UC8, 1);
-            Run(affine, Marked(3, 3), dst);
+            Run(new CFviAffine { Matrix = m }, Marked(3, 3), dst);
             Assert.Equal(200, At(dst, 5, 4));
+        }
+
+        [Fact]
+        public void AffineEstimateFromTwoPointsThrows()
+        {
+            var two = new DPNT_T_ARRAY(new[] { braderio.DPNT_T.init(0, 0), braderio.DPNT_T.init(1, 0) });
+            var e = Assert.Throws<CFviException>(() => FVIL.GeoTrans.Function.EstimateMatrixAffine(two, two));
+            Assert.Equal((int)ErrorCode.INVALID_PARAMETER, e.ErrorCode);
         }
 
         [Fact]
@@ -229,6 +238,46 @@ namespace FVIL.Tests
             Assert.Equal(FVIL.Edge.Direction.BrightToDark, arc.Result[0].Direction);
             Assert.Equal(19.5, arc.Result[0].Position.X, 1);
             Assert.Equal(30.0, arc.Result[0].Position.Y, 1);
+        }
+
+        [Fact]
+        public void PairEdgeGivesTheWidthOfABar()
+        {
+            var pair = new CFviPairEdge { Position = new CFviPoint(10, 5), Angle = new CFviAngle(0), Width = 16, Threshold = 50, Color = FVIL.Edge.ObjectColor.White };
+            Run(pair, Image(20, 10, ImageType.UC8, (x, y) => x >= 7 && x <= 12 ? 255 : 0), null);
+            Assert.Equal(2, pair.Result.Count);
+            Assert.Equal(6.0, pair.Result[1].Position.X - pair.Result[0].Position.X, 9);
+        }
+
+        [Fact]
+        public void RadialEdgesOnADisk()
+        {
+            var radial = new CFviRadialEdge { Radial = new CFviCircle(20, 20, 15), Number = 8, Threshold = 50 };
+            Run(radial, Image(41, 41, ImageType.UC8, (x, y) => (x - 20) * (x - 20) + (y - 20) * (y - 20) <= 64 ? 255 : 0), null);
+            Assert.Equal(8, radial.Result.Count);
+            foreach (CFviEdgeData e in radial.Result)
+            {
+                double r = System.Math.Sqrt((e.Position.X - 20) * (e.Position.X - 20) + (e.Position.Y - 20) * (e.Position.Y - 20));
+                Assert.InRange(r, 7.9, 9.0);
+                Assert.Equal(FVIL.Edge.Direction.BrightToDark, e.Direction);
+            }
+        }
+
+        [Fact]
+        public void SobelEdgesAlongASquareWithTheirAngles()
+        {
+            var sobel = new CFviEdge2DSobel();
+            sobel.Param.EdgeThreshold = 20;
+            Run(sobel, Image(20, 20, ImageType.UC8, (x, y) => x >= 5 && x <= 14 && y >= 5 && y <= 14 ? 200 : 0), null);
+            Assert.True(sobel.Result.Count >= 32);
+            foreach (CFviEdgeData e in sobel.Result)
+            {
+                // on the border of the square, pointing into it (dark to bright)
+                if (System.Math.Abs(e.Position.X - 4.5) < 0.01 && e.Position.Y > 6 && e.Position.Y < 13) Assert.Equal(0, e.Angle.Degree, 6);
+                if (System.Math.Abs(e.Position.X - 14.5) < 0.01 && e.Position.Y > 6 && e.Position.Y < 13) Assert.Equal(180, System.Math.Abs(e.Angle.Degree), 6);
+                if (System.Math.Abs(e.Position.Y - 4.5) < 0.01 && e.Position.X > 6 && e.Position.X < 13) Assert.Equal(90, e.Angle.Degree, 6);
+                Assert.True(System.Math.Abs(e.Position.X - 4.5) < 1 || System.Math.Abs(e.Position.X - 14.5) < 1 || System.Math.Abs(e.Position.Y - 4.5) < 1 || System.Math.Abs(e.Position.Y - 14.5) < 1);
+            }
         }
 
         [Fact]
