@@ -144,6 +144,96 @@ namespace FVIL.Tests
             Assert.Throws<CFviException>(() => fpm.OpenPattern(tiny));
         }
 
+        static double Px(CFviImage im, int x, int y) { return im.GetPixelD64(0, x, y); }
+
+        [Fact]
+        public void PaintFiguresCoverTheirPixels()
+        {
+            var im = new CFviImage(40, 40, ImageType.UC8, 1);
+            var circle = new FVIL.Paint.CFviPaintCircle { Figure = new CFviCircle(20, 20, 5), Densities = new double[] { 200 } };
+            circle.FillMode = FVIL.Paint.FillMode.FillIn;
+            circle.Draw(im);
+            Assert.Equal(200, Px(im, 20, 20));
+            Assert.Equal(200, Px(im, 25, 20));
+            Assert.Equal(0, Px(im, 26, 20));
+
+            im = new CFviImage(40, 40, ImageType.UC8, 1);
+            circle.FillMode = FVIL.Paint.FillMode.Line;
+            circle.Draw(im);
+            Assert.Equal(0, Px(im, 20, 20));
+            Assert.Equal(200, Px(im, 25, 20));
+
+            im = new CFviImage(40, 40, ImageType.UC8, 1);
+            var rect = new FVIL.Paint.CFviPaintRectangle { Figure = new CFviRectangle(5, 5, 14, 9), Densities = new double[] { 9 } };
+            rect.FillMode = FVIL.Paint.FillMode.FillOut;
+            rect.Draw(im);
+            Assert.Equal(0, Px(im, 10, 7));
+            Assert.Equal(9, Px(im, 15, 7));
+
+            im = new CFviImage(40, 40, ImageType.UC8, 1);
+            new FVIL.Paint.CFviPaintLineSegment { Figure = new CFviLineSegment(2, 3, 12, 3), Densities = new double[] { 7 } }.Draw(im);
+            new FVIL.Paint.CFviPaintPoint { Figure = new CFviPoint(30, 30), Densities = new double[] { 5 } }.Draw(im);
+            new FVIL.Paint.CFviPaintLine { Figure = new CFviLine(1, 0, -35), Densities = new double[] { 3 } }.Draw(im);
+            Assert.Equal(7, Px(im, 7, 3));
+            Assert.Equal(0, Px(im, 7, 4));
+            Assert.Equal(5, Px(im, 30, 30));
+            Assert.Equal(3, Px(im, 35, 17));
+            Assert.Equal(0, Px(im, 34, 17));
+
+            im = new CFviImage(40, 40, ImageType.UC8, 1);
+            var poly = new FVIL.Paint.CFviPaintPolyline { Densities = new double[] { 1 } };
+            poly.Figure.Resize(3);
+            poly.Figure[0] = new CFviPoint(5, 5);
+            poly.Figure[1] = new CFviPoint(30, 5);
+            poly.Figure[2] = new CFviPoint(5, 30);
+            poly.Figure.Close = true;
+            poly.FillMode = FVIL.Paint.FillMode.FillIn;
+            poly.Draw(im);
+            Assert.Equal(1, Px(im, 10, 10));
+            Assert.Equal(0, Px(im, 25, 25));
+
+            var e = Assert.Throws<CFviException>(() => circle.Draw(new CFviImage(10, 10, ImageType.BIN, 1)));
+            Assert.Equal(ErrorCode.INVALID_IMAGETYPE, e.ErrorCode);
+        }
+
+        [Fact]
+        public void VectorizeNoisySquareToFourCorners()
+        {
+            var pts = new List<PNT_T>();
+            int[] noise = { 0, 1, 0, -1, 1, 0 };
+            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(10 + i, 10 + noise[i % 6]));
+            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(50 + noise[i % 6], 10 + i));
+            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(50 - i, 50 + noise[i % 6]));
+            for (int i = 0; i < 40; i++) pts.Add(PNT_T.init(10 + noise[i % 6], 50 - i));
+            var v = new FVIL.CG.CFviVectorize2dDP();
+            v.Execute(new PNT_T_ARRAY(pts), 2.5, true);
+            Assert.Equal(4, v.Points.Count);
+            var corners = new HashSet<string>();
+            foreach (PNT_T p in v.Points) corners.Add((Math.Round((p.x - 10) / 40.0) * 40 + 10) + "," + (Math.Round((p.y - 10) / 40.0) * 40 + 10));
+            Assert.Equal(new HashSet<string> { "10,10", "50,10", "50,50", "10,50" }, corners);
+        }
+
+        [Fact]
+        public void PfitRecoversAngleAndScale()
+        {
+            var model = new List<DPNT_T>();
+            var measured = new List<DPNT_T>();
+            double q = 25 * Math.PI / 180, s = 1.5;
+            for (int i = 0; i < 8; i++)
+            {
+                double x = Math.Cos(i) * 20 + i, y = Math.Sin(i * 1.3) * 15;
+                model.Add(DPNT_T.init(x, y));
+                measured.Add(DPNT_T.init(100 + s * (Math.Cos(q) * x - Math.Sin(q) * y), 50 + s * (Math.Sin(q) * x + Math.Cos(q) * y)));
+            }
+            var param = new FVIL.CG.CFviPfitParam();
+            var fitted = new FVIL.CG.CFviPfitPoints();
+            FVIL.CG.Function.Pfit(new DPNT_T_ARRAY(model), new DPNT_T_ARRAY(measured), param, fitted);
+            Assert.Equal(q, param.Theta, 6);
+            Assert.Equal(s, param.Scale, 6);
+            foreach (double err in fitted.Errors) Assert.True(err < 1e-6);
+            Assert.Throws<CFviException>(() => FVIL.CG.Function.Pfit(new DPNT_T_ARRAY(model), new DPNT_T_ARRAY(measured.GetRange(0, 3)), param, fitted));
+        }
+
         [Fact]
         public void AlignParamMatrixCarriesAPoint()
         {
