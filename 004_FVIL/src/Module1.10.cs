@@ -6,6 +6,7 @@ using FVIL.FPM;
 using FVIL.FPM2;
 using FVIL.GS2;
 using FVIL.GSearch;
+using braderio;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

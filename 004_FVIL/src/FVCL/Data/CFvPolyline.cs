@@ -63,26 +63,4 @@ internal unsafe partial class Module1
 	internal static uint hcs(FVCL.Data.CFvPolyline* p) => (uint)p->Count;
 
 	internal static CFviPoint* PolylinePoint(FVCL.Data.CFvPolyline* p, int index) => p->Points + index;
-
-	static bool FillPoints<T>(object src, CFviPolyline dst, Func<T, CFviPoint> convert)
-	{
-		IEnumerable<T> items = src as IEnumerable<T>;
-		if (items == null) return false;
-		int i = 0;
-		foreach (T item in items) dst[i++] = convert(item);
-		return true;
-	}
-
-	internal static bool een(object src, CFviPolyline dst) => FillPoints<CFviPoint>(src, dst, p => p);
-	internal static bool eeo(object src, CFviPolyline dst) => FillPoints<DPNT_T>(src, dst, p => new CFviPoint(p));
-	internal static bool eep(object src, CFviPolyline dst) => FillPoints<PNT_T>(src, dst, p => new CFviPoint(p));
-	internal static bool eeq(object src, CFviPolyline dst) => FillPoints<Point>(src, dst, p => new CFviPoint(p));
-	internal static bool eer(object src, CFviPolyline dst) => FillPoints<PointF>(src, dst, p => new CFviPoint(p));
-
-	/// <summary>Edge positions (DEDGE_T, F_DEDGE, F_EDGE items).</summary>
-	internal static bool ees(object src, CFviPolyline dst)
-	{
-		return FillPoints<DEDGE_T>(src, dst, p => new CFviPoint(p)) || FillPoints<F_DEDGE>(src, dst, p => new CFviPoint(p))
-			|| FillPoints<F_EDGE>(src, dst, p => new CFviPoint(p));
-	}
 }

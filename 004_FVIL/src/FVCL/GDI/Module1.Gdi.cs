@@ -15,17 +15,6 @@ using FVIL.GDI;
 /// </summary>
 internal partial class Module1
 {
-	/// <summary>A bare CFviPoint element at the reader's position.</summary>
-	internal static CFviPoint eem(XmlReader reader)
-	{
-		return (CFviPoint)new XmlSerializer(typeof(CFviPoint)).Deserialize(reader);
-	}
-
-	internal static CFviGdiPen dqu(XmlReader reader, string name)
-	{
-		return (CFviGdiPen)dqm(reader, name, typeof(CFviGdiPen));
-	}
-
 	internal static CFviGdiBrush esz(XmlReader reader, string name)
 	{
 		return (CFviGdiBrush)dqm(reader, name, typeof(CFviGdiBrush));
