@@ -321,7 +321,7 @@ internal static unsafe FVCL . nr* GetEdgeArrayDataReadOnly ( FVCL . np* a ) { re
 /// Any buffer already held is released first, so attaching never leaks an owned block. A null
 /// address is accepted only with a count of zero, which leaves the object empty but valid.
 /// </summary>
-[return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool AttachEdgeBuffer ( FVCL . nt* a , FVCL . DEDGE_T* adrs , UInt32 count , [MarshalAs ( UnmanagedType . U1 )] bool is_attach ) { if ( adrs == null && count != 0 ) { return false; } ReleaseEdgeBuffer ( a );
+[return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool AttachEdgeBuffer ( FVCL . nt* a , braderio . DEDGE_T* adrs , UInt32 count , [MarshalAs ( UnmanagedType . U1 )] bool is_attach ) { if ( adrs == null && count != 0 ) { return false; } ReleaseEdgeBuffer ( a );
 *( braderio . DEDGE_T **) (( byte *) a + 32 ) = adrs;
 *( UInt32 *) (( byte *) a + 16 ) = count;
 *( bool *) (( byte *) a + 40 ) = is_attach;
