@@ -49,6 +49,77 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void BarcodeReadsCode128AndEan13WithTypeAndEnds()
+        {
+            var bc = new FVIL.Barcode.CFviBarcode();
+            bc.SrcImages[0] = Code(ZXing.BarcodeFormat.CODE_128, "FV-12345", 240, 60, 320, 120, 30, 30);
+            bc.Execute();
+            Assert.Equal(1, bc.Result.Count);
+            var d = bc.Result[0];
+            Assert.Equal(FVIL.Barcode.BarcodeType.CODE128, d.Type);
+            Assert.Equal("FV-12345", d.Text);
+            Assert.InRange(d.StartPos.X, 30, 70);
+            Assert.InRange(d.StopPos.X, 230, 270);
+            Assert.InRange(d.StartPos.Y, 30, 90);
+
+            bc.SrcImages[0] = Code(ZXing.BarcodeFormat.EAN_13, "490123456789", 240, 80, 320, 120, 30, 20);
+            bc.Execute();
+            Assert.Equal(FVIL.Barcode.BarcodeType.EAN13, bc.Result[0].Type);
+            Assert.Equal("4901234567894", bc.Result[0].Text);
+        }
+
+        [Fact]
+        public void BarcodeTypesLimitTheReaderAndBlankGivesNothing()
+        {
+            var bc = new FVIL.Barcode.CFviBarcode();
+            bc.Types = FVIL.Barcode.BarcodeType.EAN13;
+            bc.SrcImages[0] = Code(ZXing.BarcodeFormat.CODE_128, "FV-12345", 240, 60, 320, 120, 30, 30);
+            bc.Execute();
+            Assert.Equal(0, bc.Result.Count);
+            bc.SrcImages[0] = Image(100, 100, (x, y) => 200);
+            bc.Execute();
+            Assert.Equal(0, bc.Result.Count);
+        }
+
+        [Fact]
+        public void Gs2FindsThePastedPatternBestFirst()
+        {
+            var pattern = Image(40, 32, (x, y) => Tex(x + 60, y + 50, 1));
+            var gp = new FVIL.GS2.CFviGS2Pattern();
+            gp.Alloc(pattern);
+            var gs2 = new FVIL.GS2.CFviGS2();
+            gs2.Pattern = gp;
+            gs2.Open();
+            gs2.Param.Count = 3;
+            gs2.SrcImages[0] = Image(200, 160, (x, y) => x >= 110 && x < 150 && y >= 70 && y < 102 ? Tex(x - 50, y - 20, 1) : Tex(x, y, 2));
+            gs2.Execute();
+            Assert.True(gs2.Result.Count >= 1);
+            Assert.Equal(11000, gs2.Result[0].x);
+            Assert.Equal(7000, gs2.Result[0].y);
+            Assert.True(gs2.Result[0].score > 9900);
+            for (int i = 1; i < gs2.Result.Count; i++) Assert.True(gs2.Result[i].score <= gs2.Result[0].score);
+
+            gs2.SrcImages[0] = Image(200, 160, (x, y) => 90);
+            gs2.Execute();
+            Assert.Equal(0, gs2.Result.Count);
+        }
+
+        [Fact]
+        public void Gs2ErrorPaths()
+        {
+            var gp = new FVIL.GS2.CFviGS2Pattern();
+            var e = Assert.Throws<CFviException>(() => gp.Alloc(Image(3, 3, (x, y) => x * 50)));
+            Assert.Equal(ErrorCode.INVALID_IMAGESIZE, e.ErrorCode);
+            var gs2 = new FVIL.GS2.CFviGS2();
+            gs2.SrcImages[0] = Image(50, 50, (x, y) => x);
+            e = Assert.Throws<CFviException>(() => gs2.Execute());
+            Assert.Equal(ErrorCode.NOT_OPENED, e.ErrorCode);
+            gs2.SrcImages[0] = new CFviImage(50, 50, ImageType.RGB24, 1);
+            e = Assert.Throws<CFviException>(() => gs2.Execute());
+            Assert.Equal(ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
+        }
+
+        [Fact]
         public void CodeReaderRefusesABinaryImage()
         {
             var qr = new FVIL.QR.CFviQR();
