@@ -267,6 +267,52 @@ namespace FVIL.Tests
             Assert.Equal(ErrorCode.INVALID_IMAGETYPE, e.ErrorCode);
         }
 
+        // Edge points along an irregular outline, turned by deg, scaled by s and moved to (cx, cy).
+        static FVIL.Edge.CFviEdgeResultD64 Outline(double cx, double cy, double deg, double s)
+        {
+            double[,] v = { { -20, -15 }, { 18, -15 }, { 18, -2 }, { 4, 6 }, { 10, 16 }, { -20, 16 } };
+            double q = deg * Math.PI / 180;
+            var pts = new List<F_DEDGE>();
+            for (int i = 0; i < 6; i++)
+            {
+                double x0 = v[i, 0], y0 = v[i, 1], x1 = v[(i + 1) % 6, 0], y1 = v[(i + 1) % 6, 1];
+                int n = (int)Math.Ceiling(Math.Sqrt((x1 - x0) * (x1 - x0) + (y1 - y0) * (y1 - y0)));
+                for (int k = 0; k < n; k++)
+                {
+                    double x = (x0 + (x1 - x0) * k / n) * s, y = (y0 + (y1 - y0) * k / n) * s;
+                    pts.Add(F_DEDGE.init(cx + Math.Cos(q) * x - Math.Sin(q) * y, cy + Math.Sin(q) * x + Math.Cos(q) * y, 0, 100));
+                }
+            }
+            var r = new FVIL.Edge.CFviEdgeResultD64();
+            r.Resize(pts.Count);
+            F_DEDGE_PTR a = r.Address;
+            for (int i = 0; i < pts.Count; i++) a[i] = pts[i];
+            return r;
+        }
+
+        [Fact]
+        public void Fpm2FindsTheTurnedAndScaledTemplate()
+        {
+            var templ = new FVIL.FPM2.CFviFPM2Template(Outline(30, 30, 0, 1), FVIL.FPM2.MatchMode.Direction, new CFviPoint(30, 30), new CFviImage(60, 60, ImageType.UC8, 1));
+            var m = new FVIL.FPM2.CFviFPM2Matching();
+            m.Template = templ;
+            m.Param.AngleMin = new CFviAngle(-30);
+            m.Param.AngleMax = new CFviAngle(30);
+            m.Param.ScaleMin = 90;
+            m.Param.ScaleMax = 120;
+            m.Target = new FVIL.FPM2.CFviFPM2Feature(Outline(120, 85, 20, 1.1), FVIL.FPM2.MatchMode.Direction, 200, 160);
+            m.Execute();
+            Assert.Equal(1, m.ResultSize);
+            var d = m[0];
+            Assert.Equal(120, d.Position.X, 0);
+            Assert.Equal(85, d.Position.Y, 0);
+            Assert.InRange(d.Angle.Degree, 18.5, 21.5);
+            Assert.InRange(d.Scale, 1.07, 1.13);
+
+            m.Target = new FVIL.FPM2.CFviFPM2Feature(new FVIL.Edge.CFviEdgeResultD64(), FVIL.FPM2.MatchMode.Direction, 200, 160);
+            Assert.Throws<CFviException>(() => m.Execute());
+        }
+
         [Fact]
         public void VectorizeNoisySquareToFourCorners()
         {

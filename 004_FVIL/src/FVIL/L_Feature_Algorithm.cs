@@ -138,8 +138,7 @@ namespace FVIL
         public partial class CFviFPM2Feature
         {
             #region Member methods
-            [SuppressMessage("Microsoft.Portability", "CA1901:PInvokeDeclarationsShouldBePortable")]
-            [DllImport(FVCL.Constant.NameOfDLL)]				extern static	int	 FPM2Feature_CheckValidity(IntPtr src);
+            static unsafe int FPM2Feature_CheckValidity(IntPtr src) { return FVCL.Proc.CheckScalar((FVCL.Data.CFvImage*)src); }
             /// <summary>
             /// Passes the image's native body to the library and returns the library's integer
             /// result code unchanged. The image must not have been disposed.
@@ -148,8 +147,7 @@ namespace FVIL
             {
                 return FPM2Feature_CheckValidity(src.Body);
             }
-            [SuppressMessage("Microsoft.Portability", "CA1901:PInvokeDeclarationsShouldBePortable")]
-            [DllImport(FVCL.Constant.NameOfDLL)]				extern static	int	 FPM2Feature_CheckValidityMask(IntPtr src);
+            static unsafe int FPM2Feature_CheckValidityMask(IntPtr src) { return FVCL.Proc.CheckBinary((FVCL.Data.CFvImage*)src); }
             /// <summary>
             /// Same as CheckValidity, but calls the library's mask variant of the check on the
             /// image body.

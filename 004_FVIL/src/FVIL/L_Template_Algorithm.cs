@@ -139,8 +139,7 @@ namespace FVIL
         public partial class CFviFPM2Template
         {
             #region Member methods
-            [SuppressMessage("Microsoft.Portability", "CA1901:PInvokeDeclarationsShouldBePortable")]
-            [DllImport(FVCL.Constant.NameOfDLL)]				extern static	int	FPM2Template_CheckValidity(IntPtr src);
+            static unsafe int FPM2Template_CheckValidity(IntPtr src) { return FVCL.Proc.CheckScalar((FVCL.Data.CFvImage*)src); }
             /// <summary>
             /// Passes the image's native body to the template validity check and returns the
             /// library's integer result code as is.
@@ -149,8 +148,7 @@ namespace FVIL
             {
                 return FPM2Template_CheckValidity(src.Body);
             }
-            [SuppressMessage("Microsoft.Portability", "CA1901:PInvokeDeclarationsShouldBePortable")]
-            [DllImport(FVCL.Constant.NameOfDLL)]				extern static	int	FPM2Template_CheckValidityMask(IntPtr src);
+            static unsafe int FPM2Template_CheckValidityMask(IntPtr src) { return FVCL.Proc.CheckBinary((FVCL.Data.CFvImage*)src); }
             /// <summary>
             /// Same as CheckValidity, but uses the library's mask variant of the template check.
             /// </summary>

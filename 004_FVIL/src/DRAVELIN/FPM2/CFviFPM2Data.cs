@@ -96,7 +96,7 @@ namespace FVIL.FPM2
 				angle2 = new FVIL.Data.CFviAngle(fSEARCH_RESULT.q);
 				Angle = angle2;
 				Scale = fSEARCH_RESULT.s;
-				Score = fSEARCH_RESULT.score;
+				Score = (int)fSEARCH_RESULT.score;
 			}
 			else
 			{
@@ -225,6 +225,14 @@ namespace FVIL.FPM2
 					return rv;
 				}
 			}
+			set {
+				unsafe
+				{
+					FVCL.Data.CFvPoint* _point = Module1.jnu((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
+					_point->X = value.X;
+					_point->Y = value.Y;
+				}
+			}
 		}
 		[System.ComponentModel.Category("Parameter")]
 		[CFviDescription("P:FVIL.FPM2.CFviFPM2Data.Angle")]
@@ -237,8 +245,14 @@ namespace FVIL.FPM2
 					FVCL.Data.CFvAngle* _angle;
 					
 					_angle = Module1.jns((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
-					rv = new FVIL.Data.CFviAngle(Module1.hgk(_angle));
+					rv = FVIL.Data.CFviAngle.FromRadian(Module1.hgk(_angle));
 					return rv;
+				}
+			}
+			set {
+				unsafe
+				{
+					Module1.jns((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()))->Radian = value.Radian;
 				}
 			}
 		}

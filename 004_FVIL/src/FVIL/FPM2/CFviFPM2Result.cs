@@ -464,7 +464,7 @@ namespace FVIL.FPM2
 						// number.
 						double x = Math.Round(item.x);
 						double y = Math.Round(item.y);
-						if (area.Contains(x, y))
+						if (area.Contains((int)x, (int)y))
 						{
 							list2.Add(item);
 						}

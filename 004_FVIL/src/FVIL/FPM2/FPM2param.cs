@@ -164,8 +164,6 @@ namespace FVIL.FPM2
             base.CopyFrom(@object);
             CFviFPM2Param ope = (CFviFPM2Param)(@object);
             this.Count = ope.Count;
-            // AngleMin and AngleMax have only getters here, so these assignments depend on setters
-            // declared in another part of this partial class.
             this.AngleMin = ope.AngleMin;
             this.AngleMax = ope.AngleMax;
             this.ScaleMin = ope.ScaleMin;
@@ -279,6 +277,11 @@ namespace FVIL.FPM2
                 value = (new FVIL.Data.CFviAngle((FVIL.Data.Native.AngleGetProcForWrapperClib(p_value))));
                 return value;
             }
+            set {
+                var p_value = Native.FPM2_ParamGetAngleMin((FVCL.FPM2.CFvFPM2Param*)(Body.ToPointer()));
+                if (value.Degree < -180 || value.Degree > 180) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::AngleMin::set");
+                p_value->Radian = value.Radian;
+            }
         }
         [CFviDescription("P:FVIL.FPM2.CFviFPM2Param.AngleMax")]
         [Category("Parameter")]
@@ -290,6 +293,11 @@ namespace FVIL.FPM2
                 var p_value = Native.FPM2_ParamGetAngleMax((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()));
                 value = (new FVIL.Data.CFviAngle((FVIL.Data.Native.AngleGetProcForWrapperClib(p_value))));
                 return value;
+            }
+            set {
+                var p_value = Native.FPM2_ParamGetAngleMax((FVCL.FPM2.CFvFPM2Param*)(Body.ToPointer()));
+                if (value.Degree < -180 || value.Degree > 180) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::AngleMax::set");
+                p_value->Radian = value.Radian;
             }
         }
         [CFviDescription("P:FVIL.FPM2.CFviFPM2Param.ScaleMin")]
