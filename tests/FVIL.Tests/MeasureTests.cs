@@ -1,11 +1,15 @@
 using System;
 using FVIL;
+using FVIL.Blob;
 using FVIL.Data;
 using FVIL.Edge;
+using FVIL.Hough;
 using FVIL.GeoTrans;
 using FVIL.Measure;
 using FVIL.PolarTrans;
 using SamplingMode = FVIL.GeoTrans.SamplingMode;
+using FeatureType = FVIL.Blob.FeatureType;
+using ObjectColor = FVIL.Blob.ObjectColor;
 using Xunit;
 
 namespace FVIL.Tests
@@ -286,6 +290,135 @@ namespace FVIL.Tests
             var edge = new CFviLineEdge { ScanLine = new CFviLineSegment(new CFviPoint(0, 0), new CFviPoint(3, 0)) };
             var e = Assert.Throws<CFviException>(() => Run(edge, new CFviImage(4, 4, ImageType.RGB24, 1), null));
             Assert.Equal((int)ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
+        }
+
+        // ---- blobs ----
+
+        // 3x3 square at (1,1), 2x4 bar at (6,1), 5x5 ring with a one-pixel hole at (3,8)
+        static CFviImage ThreeBlobs() => Image(12, 12, ImageType.UC8, (x, y) =>
+            (x >= 1 && x <= 3 && y >= 1 && y <= 3) || (x >= 6 && x <= 7 && y >= 1 && y <= 4) ||
+            (x >= 1 && x <= 5 && y >= 6 && y <= 10 && !(x == 3 && y == 8)) ? 255 : 0);
+
+        static CFviBlobResult Blobs(CFviImage src, Neighborhood n)
+        {
+            var result = new CFviBlobResult();
+            var blob = new CFviBlob(src, result);
+            blob.Param.ColorMode = ObjectColor.White;
+            blob.Param.Neighborhood = n;
+            blob.Execute();
+            return result;
+        }
+
+        [Fact]
+        public void ThreeBlobsWithAreasAndCentroids()
+        {
+            var list = Blobs(ThreeBlobs(), Neighborhood.Eight).GetList();
+            Assert.Equal(3, list.Count);
+            Assert.Equal(9, list[0].Area);
+            Assert.Equal(2.0, list[0].Center.X, 12);
+            Assert.Equal(8, list[1].Area);
+            Assert.Equal(6.5, list[1].Center.X, 12);
+            Assert.Equal(2.5, list[1].Center.Y, 12);
+            Assert.Equal(24, list[2].Area);
+            Assert.Equal(8.0, list[2].Center.Y, 12);
+        }
+
+        [Fact]
+        public void FourAndEightNeighborhoodTellDiagonalBlobsApart()
+        {
+            var src = Image(6, 6, ImageType.UC8, (x, y) => (x == 1 && y == 1) || (x == 2 && y == 2) ? 255 : 0);
+            Assert.Equal(2, Blobs(src, Neighborhood.Four).GetList().Count);
+            Assert.Equal(1, Blobs(src, Neighborhood.Eight).GetList().Count);
+        }
+
+        [Fact]
+        public void HoleIsAChildOfItsBlob()
+        {
+            var result = Blobs(ThreeBlobs(), Neighborhood.Eight);
+            CFviBlobData ring = result.GetList()[2];
+            CFviBlobData hole = result.GetChildData(ring.BlobNo);
+            Assert.Equal(1, hole.Area);
+            Assert.Equal(0, hole.Color);
+            Assert.Equal(ring.BlobNo, result.GetParentData(hole.BlobNo).BlobNo);
+        }
+
+        [Fact]
+        public void ListSortedAndFilteredByArea()
+        {
+            CFviBlobList list = Blobs(ThreeBlobs(), Neighborhood.Eight).GetBlobList();
+            list.SortList(FeatureType.Area, SortDirect.Descending);
+            var data = new CFviBlobData();
+            data.CopyFrom(list[0]);
+            Assert.Equal(24, data.Area);
+            list.RefilterList(new[] { new CFviBlobFilterRange(FeatureType.Area, 5, 10) });
+            Assert.Equal(2, list.Count);
+            data.CopyFrom(list[0]);
+            Assert.Equal(9, data.Area);
+        }
+
+        [Fact]
+        public void BlobOverflowKeepsTheResultsWhenAsked()
+        {
+            var result = new CFviBlobResult();
+            var blob = new CFviBlob(ThreeBlobs(), result);
+            blob.Param.MaxBlobs = 2;
+            blob.Param.KeepResultsAfterOverflow = true;
+            Assert.Throws<CFviException>(() => blob.Execute());
+            Assert.Equal(2, result.GetList().Count);
+            blob.Param.KeepResultsAfterOverflow = false;
+            Assert.Throws<CFviException>(() => blob.Execute());
+            Assert.Empty(result.GetList());
+        }
+
+        [Fact]
+        public void BlobOfAFloatImageThrows()
+        {
+            var e = Assert.Throws<CFviException>(() => new CFviBlob(new CFviImage(4, 4, ImageType.F32, 1), new CFviBlobResult()).Execute());
+            Assert.Equal((int)ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
+        }
+
+        // ---- Hough ----
+
+        [Fact]
+        public void LineHoughFindsADrawnLine()
+        {
+            // edges of the line y = 0.5 x + 3, found by the 2-D Sobel edges of a drawn half-plane
+            var sobel = new CFviEdge2DSobel();
+            sobel.Param.EdgeThreshold = 20;
+            Run(sobel, Image(40, 40, ImageType.UC8, (x, y) => y > 0.5 * x + 3 ? 200 : 0), null);
+            var edges = new CFviEdgeResultD64();
+            edges.Resize(sobel.Result.Count);
+            for (int i = 0; i < sobel.Result.Count; i++) edges[i] = sobel.Result[i].ToF_DEDGE();
+            var lines = FVIL.Hough.FunctionEx.LineHough(edges, new CFviLineHoughParam { VoteWidth = 2 });
+            Assert.Equal(1, lines.Count);
+            braderio.F_LH_LINE l = lines[0];
+            Assert.Equal(0.5, -l.a / l.b, 1);
+            Assert.Equal(3.0, -l.c / l.b, 0);
+        }
+
+        [Fact]
+        public void CircleHoughFindsADrawnCircle()
+        {
+            var sobel = new CFviEdge2DSobel();
+            sobel.Param.EdgeThreshold = 20;
+            Run(sobel, Image(60, 60, ImageType.UC8, (x, y) => (x - 30) * (x - 30) + (y - 25) * (y - 25) <= 100 ? 200 : 0), null);
+            var edges = new DEDGE_T_ARRAY();
+            var list = new System.Collections.Generic.List<braderio.DEDGE_T>();
+            foreach (CFviEdgeData e in sobel.Result) list.Add(e.ToDEDGE_T());
+            edges.AddRange(list);
+            var param = new CFviCircleHoughParam { RadiusMin = 6, RadiusMax = 14, ObjectColor = DRAVELIN.Hough.ObjectColor.White };
+            var circles = FVIL.Hough.FunctionEx.CircleHough(edges, param, true);
+            Assert.True(circles.Count >= 1);
+            Assert.Equal(30, circles[0].xc, 0);
+            Assert.Equal(25, circles[0].yc, 0);
+            Assert.Equal(10, circles[0].r, 0);
+        }
+
+        [Fact]
+        public void LineHoughOfNoEdgesThrows()
+        {
+            var e = Assert.Throws<CFviException>(() => FVIL.Hough.FunctionEx.LineHough(new CFviEdgeResultD64(), new CFviLineHoughParam()));
+            Assert.Equal(FVIL.Hough.ErrorCode.NOT_ENOUGH_EDGES, e.ErrorCode);
         }
     }
 }
