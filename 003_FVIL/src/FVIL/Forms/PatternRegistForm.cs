@@ -253,10 +253,10 @@ namespace FVIL.Forms
                     // window origin maps them back to view coordinates, and 20 pixels of margin
                     // are added on each side. Example: mag 0.5, window X 100 and Xmin 50 give 100
                     // + 100 - 20 = 180.
-                    double xmin = pos.X + data.Xmin / mag - 20;
-                    double ymin = pos.Y + data.Ymin / mag - 20;
-                    double xmax = pos.X + data.Xmax / mag + 20;
-                    double ymax = pos.Y + data.Ymax / mag + 20;
+                    double xmin = pos.X + data.XMin / mag - 20;
+                    double ymin = pos.Y + data.YMin / mag - 20;
+                    double xmax = pos.X + data.XMax / mag + 20;
+                    double ymax = pos.Y + data.YMax / mag + 20;
                     // The padded box is clamped so it never extends past the detection window.
                     if( xmin < image.Window.X )
                         xmin = image.Window.X;
@@ -379,10 +379,12 @@ namespace FVIL.Forms
                 init = new CFviImage( width, height, type, channel );
 
                 //リサンプリングオブジェクト
-		        CFviScale resample = new CFviScale( source, init, null );
+		        CFviScale resample = new CFviScale();
+		        resample.SrcImages[0] = source;
+		        resample.DstImages[0] = init;
 		        resample.MagnificationOfHorz = mag;
 		        resample.MagnificationOfVert = mag;
-    	        resample.SamplingMode = SamplingMode.Linear;
+    	        resample.SamplingMode = SamplingMode.Bilinear;
     	        resample.ClearBackMode = false;
     	        resample.Execute();
 
@@ -396,7 +398,9 @@ namespace FVIL.Forms
     			dest.Window = arRect;		
     
     			//2値化しまーーす
-    			CFviBinarizeDiscrimination binarizeDiscrimination = new CFviBinarizeDiscrimination( init, dest );
+    			CFviBinarizeDiscrimination binarizeDiscrimination = new CFviBinarizeDiscrimination();
+    			binarizeDiscrimination.SrcImages[0] = init;
+    			binarizeDiscrimination.DstImages[0] = dest;
     			binarizeDiscrimination.Execute();
 
     			//ブロブ解析実行
@@ -504,10 +508,12 @@ namespace FVIL.Forms
                 init = new CFviImage( size, height, type, channel );
 
                 //リサンプリングオブジェクト
-		        CFviScale resample = new CFviScale( source, init, null );
+		        CFviScale resample = new CFviScale();
+		        resample.SrcImages[0] = source;
+		        resample.DstImages[0] = init;
 		        resample.MagnificationOfHorz = mag;
 		        resample.MagnificationOfVert = mag;
-    	        resample.SamplingMode = SamplingMode.Linear;
+    	        resample.SamplingMode = SamplingMode.Bilinear;
     	        resample.ClearBackMode = false;
     	        resample.Execute();
 
@@ -530,10 +536,20 @@ namespace FVIL.Forms
         			//
         			//いろいろして2値化	
         			//
-        			CFviBinarizeShiftAverage binarizeShiftAverage = new CFviBinarizeShiftAverage( init, toFive, 11, 11, -10, BorderMode.Closest, 0.0 );
+        			CFviBinarizeShiftAverage binarizeShiftAverage = new CFviBinarizeShiftAverage();
+        			binarizeShiftAverage.SrcImages[0] = init;
+        			binarizeShiftAverage.DstImages[0] = toFive;
+        			binarizeShiftAverage.AreaHorzSize = 11;
+        			binarizeShiftAverage.AreaVertSize = 11;
+        			binarizeShiftAverage.Offset = -10;
+        			binarizeShiftAverage.BorderMode = FVIL.Filter.BorderMode.Continuous;
+        			binarizeShiftAverage.BorderValue = 0.0;
         			binarizeShiftAverage.Execute();
          
-        			CFviErosion3x3 erosion3x3 = new CFviErosion3x3( toFive, dest, Mode.Loop, 3 );
+        			CFviErosion3x3 erosion3x3 = new CFviErosion3x3();
+        			erosion3x3.SrcImages[0] = toFive;
+        			erosion3x3.DstImages[0] = dest;
+        			erosion3x3.FilterNum = 3;
         			erosion3x3.Execute();
 		        }
 		        finally
