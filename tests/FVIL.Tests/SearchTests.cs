@@ -153,6 +153,20 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void DataMatrixLightOnDarkIsReadWithItsColorType()
+        {
+            var dark = Code(ZXing.BarcodeFormat.DATA_MATRIX, "DM-TEXT-42", 100, 100, 200, 200, 50, 50);
+            var light = Image(200, 200, (x, y) => 255 - dark.GetPixelD64(0, x, y));
+            var dm = new FVIL.DM.CFviDM();
+            dm.SrcImages[0] = light;
+            dm.Execute();
+            Assert.Equal(0, dm.Result.Count);
+            dm.Param.ColorType = f_dm_color_type.F_DM_LIGHT_ON_DARK;
+            dm.Execute();
+            Assert.Equal(1, dm.Result.Count);
+        }
+
+        [Fact]
         public void GSearchFindsThePatternAndNeedsOne()
         {
             var g = new FVIL.GSearch.CFviGSearch();

@@ -52,8 +52,11 @@ namespace FVCL.Barcode
 			return Read(img, formats, maxCount, checkDigit, duplicate, timeoutMs, results, out source);
 		}
 
+		/// <param name="fixThreshold">When 0..255, grey levels are first split at this threshold.</param>
+		/// <param name="globalFirst">Try the global histogram binarizer before the local one.</param>
+		/// <param name="invert">Light codes on a dark ground: grey levels are inverted first.</param>
 		internal static int Read(FHANDLE img, List<BarcodeFormat> formats, int maxCount, bool checkDigit, bool duplicate,
-			int timeoutMs, List<Result> results, out LuminanceSource source)
+			int timeoutMs, List<Result> results, out LuminanceSource source, int fixThreshold = -1, bool globalFirst = false, bool invert = false)
 		{
 			results.Clear();
 			source = null;
@@ -61,7 +64,13 @@ namespace FVCL.Barcode
 			int err = api.fnFIE_img_to_float(img, out buf, out w, out h);
 			if (err != 0) return err;
 			var lum = new byte[w * h];
-			for (int i = 0; i < lum.Length; i++) lum[i] = (byte)Math.Max(0, Math.Min(255, (int)(buf[i] + 0.5f)));
+			for (int i = 0; i < lum.Length; i++)
+			{
+				int v = Math.Max(0, Math.Min(255, (int)(buf[i] + 0.5f)));
+				if (invert) v = 255 - v;
+				if (fixThreshold >= 0 && fixThreshold <= 255) v = v < fixThreshold ? 0 : 255;
+				lum[i] = (byte)v;
+			}
 			var hints = new Dictionary<DecodeHintType, object>
 			{
 				{ DecodeHintType.POSSIBLE_FORMATS, formats },
@@ -70,7 +79,8 @@ namespace FVCL.Barcode
 			if (checkDigit) hints[DecodeHintType.ASSUME_CODE_39_CHECK_DIGIT] = true;
 			var start = DateTime.UtcNow;
 			source = new RGBLuminanceSource(lum, w, h, RGBLuminanceSource.BitmapFormat.Gray8);
-			foreach (Binarizer bin in new Binarizer[] { new HybridBinarizer(source), new GlobalHistogramBinarizer(source) })
+			Binarizer local = new HybridBinarizer(source), global = new GlobalHistogramBinarizer(source);
+			foreach (Binarizer bin in globalFirst ? new[] { global, local } : new[] { local, global })
 			{
 				var reader = new ZXing.Multi.GenericMultipleBarcodeReader(new MultiFormatReader());
 				Result[] found = reader.decodeMultiple(new BinaryBitmap(bin), hints);

@@ -72,7 +72,8 @@ namespace FVCL.DM
 				Data.CFvImage* src = Proc.Src(&p->Parser, 0);
 				int st = CheckValidity(src);
 				if (st == 0 && (p->Result == null || p->Param == null)) st = FVIL.ErrorCode.HAVE_NOT_RESULT;
-				if (st == 0) st = QR.CFvQRResult.Read(src, (QR.CFvQRResult*)p->Result, (int)f_objtag.F_OBJID_DATAMATRIX, 0, CFvDMParam.DefaultTimeout);
+				if (st == 0) st = QR.CFvQRResult.Read(src, (QR.CFvQRResult*)p->Result, (int)f_objtag.F_OBJID_DATAMATRIX, 0, CFvDMParam.DefaultTimeout,
+					(int)f_qr_binarize_mode.F_QR_BIN_SHIFT_AVERAGE, 0, p->Param->ColorType == (int)f_dm_color_type.F_DM_LIGHT_ON_DARK);
 				return Proc.Done(&p->Parser, st);
 			});
 		}

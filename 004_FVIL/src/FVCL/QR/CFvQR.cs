@@ -59,14 +59,20 @@ namespace FVCL.QR
 			r->Handle = IntPtr.Zero; r->Count = 0;
 		}
 
-		/// <summary>Reads the 2-D codes of an image record into r (objtag QR2D or DATAMATRIX).</summary>
-		internal static int Read(Data.CFvImage* src, CFvQRResult* r, int objtag, int effort, double timeout)
+		/// <summary>
+		/// Reads the 2-D codes of an image record into r (objtag QR2D or DATAMATRIX). binMethod is an
+		/// f_qr_binarize_mode (FIX splits at binThreshold; DISCRIMINATION and KITTLER binarize
+		/// globally first, the shift averages locally); invert reads light codes on a dark ground.
+		/// </summary>
+		internal static int Read(Data.CFvImage* src, CFvQRResult* r, int objtag, int effort, double timeout, int binMethod, int binThreshold, bool invert)
 		{
 			Clear(r);
 			var formats = new List<ZXing.BarcodeFormat> { objtag == (int)f_objtag.F_OBJID_QR2D ? ZXing.BarcodeFormat.QR_CODE : ZXing.BarcodeFormat.DATA_MATRIX };
 			var found = new List<ZXing.Result>();
 			ZXing.LuminanceSource source;
-			int err = Barcode.CodeReader.Read(Proc.Fie(src), formats, effort == (int)f_qr_mode.F_QR_MAXIMUM_EFFORT ? 64 : 16, false, true, (int)(timeout * 1000), found, out source);
+			bool global = binMethod == (int)f_qr_binarize_mode.F_QR_BIN_DISCRIMINATION || binMethod == (int)f_qr_binarize_mode.F_QR_BIN_KITTLER;
+			int fix = binMethod == (int)f_qr_binarize_mode.F_QR_BIN_FIX ? binThreshold : -1;
+			int err = Barcode.CodeReader.Read(Proc.Fie(src), formats, effort == (int)f_qr_mode.F_QR_MAXIMUM_EFFORT ? 64 : 16, false, true, (int)(timeout * 1000), found, out source, fix, global, invert);
 			if (err == (int)f_err.F_ERR_TIMEOUT) return FVIL.ErrorCode.TIMEOUT;
 			if (err != 0) return Proc.Map(err);
 			FHANDLE h = api.fnFIE_code_result_alloc(objtag);
@@ -101,7 +107,7 @@ namespace FVCL.QR
 				Data.CFvImage* src = Proc.Src(&p->Parser, 0);
 				int st = FVIL.NativeModule.CheckQRValidity(src);
 				if (st == 0 && (p->Result == null || p->Param == null)) st = FVIL.ErrorCode.HAVE_NOT_RESULT;
-				if (st == 0) st = CFvQRResult.Read(src, p->Result, (int)f_objtag.F_OBJID_QR2D, p->Param->EffortLevel, CFvQRParam.DefaultTimeout);
+				if (st == 0) st = CFvQRResult.Read(src, p->Result, (int)f_objtag.F_OBJID_QR2D, p->Param->EffortLevel, CFvQRParam.DefaultTimeout, p->Param->BinMethod, p->Param->BinThreshold, false);
 				return Proc.Done(&p->Parser, st);
 			});
 		}
