@@ -148,6 +148,12 @@ namespace FVCL.GS2
 			if (pat->Width > w || pat->Height > h) return Proc.Done(&p->Parser, FVIL.ErrorCode.INVALID_IMAGESIZE);
 			float[] pix; byte[] mask;
 			CFvGS2Pattern.ToArrays(pat, out pix, out mask);
+			if (p->Param->EdgeDetect != 0)
+			{
+				// search on the edge magnitudes of both
+				img = api.fnFIE_search_edge_mag(img, w, h);
+				pix = api.fnFIE_search_edge_mag(pix, pat->Width, pat->Height);
+			}
 			if (p->Param->ReverseMode != 0)
 				for (int i = 0; i < img.Length; i++) img[i] = -img[i];
 			var hits = new List<F_SEARCH_HIT>();
