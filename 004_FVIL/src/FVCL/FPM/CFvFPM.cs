@@ -329,7 +329,7 @@ namespace FVCL.FPM
 }
 
 /// <summary>Thunks of the matcher parameters (setters refuse values out of range).</summary>
-internal static unsafe class FviModule
+internal static unsafe partial class FviModule
 {
 	internal static FVCL.FPM.CFvFPMParam* GetParam(FVCL.FPM.CFvFPM* p) { return &p->Param; }
 	internal static FVCL.FPM.CFvFPMParamRefine* GetParamRefine(FVCL.FPM.CFvFPM* p) { return &p->Refine; }
