@@ -145,6 +145,13 @@ namespace FVIL.Tests
             }
         }
 
+        [Fact]
+        public void PolarTransformOfNoImageThrows()
+        {
+            var e = Assert.Throws<CFviException>(() => FVIL.PolarTrans.Function.Transform(null, new CFviPolarTransParam(), false));
+            Assert.Equal(11, e.ErrorCode);
+        }
+
         // ---- statistics, projection, histogram ----
 
         [Fact]
