@@ -10,7 +10,7 @@ using Xunit;
 
 namespace FVIL.Tests
 {
-    public class ParserTests
+    public partial class ParserTests
     {
         static int FreePort()
         {
@@ -73,3 +73,42 @@ namespace FVIL.Tests
         }
     }
 }
+
+// The configuration needs the grabber threads (parser.props and devices.props, -p:FvilGrabbers=true);
+// until they are in the build FVIL_GRABBERS is not defined.
+#if FVIL_GRABBERS
+namespace FVIL.Tests
+{
+    using FVIL.Imaging;
+    using FVIL.Parser;
+    using FVIL.Ports;
+
+    public partial class ParserTests
+    {
+        [Fact]
+        public void ConfigurationSavedAsXmlLoadsBackEqual()
+        {
+            var cfg = new ParserInfo();
+            cfg.Description = "line 1";
+            ((IAuxTcpServer)cfg).Add(new IPInfo("127.0.0.1", 50010), null);
+            ((IAuxUdpClient)cfg).Add(new IPInfo("127.0.0.1", 50011) { Port2 = 50012, Text = "udp" }, null);
+            ((IAuxSerialPort)cfg).Add(new SerialPortInfo("/dev/ttyS9", 19200, System.IO.Ports.Parity.Even, 7, System.IO.Ports.StopBits.Two), null);
+            ((IAuxCamera)cfg).Params = new[] { new CameraParam(new[] { "GAIN 3" }, "ACK", 500, CommunicationType.SerialPort, 0, true) };
+            string file = Path.GetTempFileName();
+            try
+            {
+                cfg.Save(file);
+                var back = new ParserInfo(file);
+                Assert.True(back.Equals(cfg));
+                Assert.Equal(50012, ((IAuxUdpClient)back).Infos[0].Port2);
+                ((IAuxUdpClient)back).Infos[0].Port2 = 1;
+                Assert.False(back.Equals(cfg));
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+        }
+    }
+}
+#endif

@@ -250,7 +250,9 @@ namespace FVIL.Ports
 
 				this.ReadBufferSize = s.ReadBufferSize;
 				this.ReadTimeout = s.ReadTimeout;
-				this.ReceivedBytesThreshold = s.ReceivedBytesThreshold;
+				// Mono's SerialPort has no receive threshold (NotImplementedException); the
+				// setting is then kept as it is.
+				try { this.ReceivedBytesThreshold = s.ReceivedBytesThreshold; } catch (NotImplementedException) { }
 				this.WriteBufferSize = s.WriteBufferSize;
 				this.WriteTimeout = s.WriteTimeout;
 				this.DtrEnable = s.DtrEnable;
@@ -320,7 +322,8 @@ namespace FVIL.Ports
 					}
 				d.ReadBufferSize = s.ReadBufferSize;
 				d.ReadTimeout = s.ReadTimeout;
-				d.ReceivedBytesThreshold = s.ReceivedBytesThreshold;
+				// Mono's SerialPort has no receive threshold (NotImplementedException).
+				try { d.ReceivedBytesThreshold = s.ReceivedBytesThreshold; } catch (NotImplementedException) { }
 				d.WriteBufferSize = s.WriteBufferSize;
 				d.WriteTimeout = s.WriteTimeout;
 				d.DtrEnable = s.DtrEnable;
