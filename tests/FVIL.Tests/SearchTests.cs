@@ -49,6 +49,77 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void BarcodeReadsCode128AndEan13WithTypeAndEnds()
+        {
+            var bc = new FVIL.Barcode.CFviBarcode();
+            bc.SrcImages[0] = Code(ZXing.BarcodeFormat.CODE_128, "FV-12345", 240, 60, 320, 120, 30, 30);
+            bc.Execute();
+            Assert.Equal(1, bc.Result.Count);
+            var d = bc.Result[0];
+            Assert.Equal(FVIL.Barcode.BarcodeType.CODE128, d.Type);
+            Assert.Equal("FV-12345", d.Text);
+            Assert.InRange(d.StartPos.X, 30, 70);
+            Assert.InRange(d.StopPos.X, 230, 270);
+            Assert.InRange(d.StartPos.Y, 30, 90);
+
+            bc.SrcImages[0] = Code(ZXing.BarcodeFormat.EAN_13, "490123456789", 240, 80, 320, 120, 30, 20);
+            bc.Execute();
+            Assert.Equal(FVIL.Barcode.BarcodeType.EAN13, bc.Result[0].Type);
+            Assert.Equal("4901234567894", bc.Result[0].Text);
+        }
+
+        [Fact]
+        public void BarcodeTypesLimitTheReaderAndBlankGivesNothing()
+        {
+            var bc = new FVIL.Barcode.CFviBarcode();
+            bc.Types = FVIL.Barcode.BarcodeType.EAN13;
+            bc.SrcImages[0] = Code(ZXing.BarcodeFormat.CODE_128, "FV-12345", 240, 60, 320, 120, 30, 30);
+            bc.Execute();
+            Assert.Equal(0, bc.Result.Count);
+            bc.SrcImages[0] = Image(100, 100, (x, y) => 200);
+            bc.Execute();
+            Assert.Equal(0, bc.Result.Count);
+        }
+
+        [Fact]
+        public void Gs2FindsThePastedPatternBestFirst()
+        {
+            var pattern = Image(40, 32, (x, y) => Tex(x + 60, y + 50, 1));
+            var gp = new FVIL.GS2.CFviGS2Pattern();
+            gp.Alloc(pattern);
+            var gs2 = new FVIL.GS2.CFviGS2();
+            gs2.Pattern = gp;
+            gs2.Open();
+            gs2.Param.Count = 3;
+            gs2.SrcImages[0] = Image(200, 160, (x, y) => x >= 110 && x < 150 && y >= 70 && y < 102 ? Tex(x - 50, y - 20, 1) : Tex(x, y, 2));
+            gs2.Execute();
+            Assert.True(gs2.Result.Count >= 1);
+            Assert.Equal(11000, gs2.Result[0].x);
+            Assert.Equal(7000, gs2.Result[0].y);
+            Assert.True(gs2.Result[0].score > 9900);
+            for (int i = 1; i < gs2.Result.Count; i++) Assert.True(gs2.Result[i].score <= gs2.Result[0].score);
+
+            gs2.SrcImages[0] = Image(200, 160, (x, y) => 90);
+            gs2.Execute();
+            Assert.Equal(0, gs2.Result.Count);
+        }
+
+        [Fact]
+        public void Gs2ErrorPaths()
+        {
+            var gp = new FVIL.GS2.CFviGS2Pattern();
+            var e = Assert.Throws<CFviException>(() => gp.Alloc(Image(3, 3, (x, y) => x * 50)));
+            Assert.Equal(ErrorCode.INVALID_IMAGESIZE, e.ErrorCode);
+            var gs2 = new FVIL.GS2.CFviGS2();
+            gs2.SrcImages[0] = Image(50, 50, (x, y) => x);
+            e = Assert.Throws<CFviException>(() => gs2.Execute());
+            Assert.Equal(ErrorCode.NOT_OPENED, e.ErrorCode);
+            gs2.SrcImages[0] = new CFviImage(50, 50, ImageType.RGB24, 1);
+            e = Assert.Throws<CFviException>(() => gs2.Execute());
+            Assert.Equal(ErrorCode.INVALID_SRC_IMAGETYPE, e.ErrorCode);
+        }
+
+        [Fact]
         public void CodeReaderRefusesABinaryImage()
         {
             var qr = new FVIL.QR.CFviQR();
@@ -194,6 +265,52 @@ namespace FVIL.Tests
 
             var e = Assert.Throws<CFviException>(() => circle.Draw(new CFviImage(10, 10, ImageType.BIN, 1)));
             Assert.Equal(ErrorCode.INVALID_IMAGETYPE, e.ErrorCode);
+        }
+
+        // Edge points along an irregular outline, turned by deg, scaled by s and moved to (cx, cy).
+        static FVIL.Edge.CFviEdgeResultD64 Outline(double cx, double cy, double deg, double s)
+        {
+            double[,] v = { { -20, -15 }, { 18, -15 }, { 18, -2 }, { 4, 6 }, { 10, 16 }, { -20, 16 } };
+            double q = deg * Math.PI / 180;
+            var pts = new List<F_DEDGE>();
+            for (int i = 0; i < 6; i++)
+            {
+                double x0 = v[i, 0], y0 = v[i, 1], x1 = v[(i + 1) % 6, 0], y1 = v[(i + 1) % 6, 1];
+                int n = (int)Math.Ceiling(Math.Sqrt((x1 - x0) * (x1 - x0) + (y1 - y0) * (y1 - y0)));
+                for (int k = 0; k < n; k++)
+                {
+                    double x = (x0 + (x1 - x0) * k / n) * s, y = (y0 + (y1 - y0) * k / n) * s;
+                    pts.Add(F_DEDGE.init(cx + Math.Cos(q) * x - Math.Sin(q) * y, cy + Math.Sin(q) * x + Math.Cos(q) * y, 0, 100));
+                }
+            }
+            var r = new FVIL.Edge.CFviEdgeResultD64();
+            r.Resize(pts.Count);
+            F_DEDGE_PTR a = r.Address;
+            for (int i = 0; i < pts.Count; i++) a[i] = pts[i];
+            return r;
+        }
+
+        [Fact]
+        public void Fpm2FindsTheTurnedAndScaledTemplate()
+        {
+            var templ = new FVIL.FPM2.CFviFPM2Template(Outline(30, 30, 0, 1), FVIL.FPM2.MatchMode.Direction, new CFviPoint(30, 30), new CFviImage(60, 60, ImageType.UC8, 1));
+            var m = new FVIL.FPM2.CFviFPM2Matching();
+            m.Template = templ;
+            m.Param.AngleMin = new CFviAngle(-30);
+            m.Param.AngleMax = new CFviAngle(30);
+            m.Param.ScaleMin = 90;
+            m.Param.ScaleMax = 120;
+            m.Target = new FVIL.FPM2.CFviFPM2Feature(Outline(120, 85, 20, 1.1), FVIL.FPM2.MatchMode.Direction, 200, 160);
+            m.Execute();
+            Assert.Equal(1, m.ResultSize);
+            var d = m[0];
+            Assert.Equal(120, d.Position.X, 0);
+            Assert.Equal(85, d.Position.Y, 0);
+            Assert.InRange(d.Angle.Degree, 18.5, 21.5);
+            Assert.InRange(d.Scale, 1.07, 1.13);
+
+            m.Target = new FVIL.FPM2.CFviFPM2Feature(new FVIL.Edge.CFviEdgeResultD64(), FVIL.FPM2.MatchMode.Direction, 200, 160);
+            Assert.Throws<CFviException>(() => m.Execute());
         }
 
         [Fact]
