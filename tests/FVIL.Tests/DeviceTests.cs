@@ -28,6 +28,18 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void VideoBoardIsNotFoundDirectlyOrFromItsConfiguration()
+        {
+            var ex = Assert.Throws<CFviException>(() => new Video.CFviVideoFVC06().Open(0));
+            Assert.Equal(Video.ErrorCode.NOT_FOUND_CAMERA, ex.ErrorCode);
+
+            string ini = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fvil-video-board.ini");
+            System.IO.File.WriteAllText(ini, "[Device]\nKind=" + (int)Video.DeviceType.FHC3312 + "\nID=0\nCH=0\n");
+            ex = Assert.Throws<CFviException>(() => Video.Function.CreateInstance(ini));
+            Assert.Equal(Video.ErrorCode.NOT_FOUND_CAMERA, ex.ErrorCode);
+        }
+
+        [Fact]
         public void DioDisableMeansTheBoardOnly()
         {
             var ex = Assert.Throws<CFviException>(() => DioThread.Create(new DioInfo(DioKind.FIO01, 12, SimulatorOption.Disable)));
@@ -117,11 +129,9 @@ namespace FVIL.Tests
         static string Dir(string name) => Path.Combine(Path.GetTempPath(), "fvil-video-" + name);
 
         [Fact]
-        public void VideoBoardIsNotFoundAndAutoFallsBackToTheSimulator()
+        public void GrabberDisableIsTheBoardOnlyAndAutoFallsBackToTheSimulator()
         {
-            var ex = Assert.Throws<CFviException>(() => new CFviVideoFVC06().Open(0));
-            Assert.Equal(Video.ErrorCode.NOT_FOUND_CAMERA, ex.ErrorCode);
-            ex = Assert.Throws<CFviException>(() => GrabberThread.Create(Fvc06(Dir("disable"), SimulatorOption.Disable)));
+            var ex = Assert.Throws<CFviException>(() => GrabberThread.Create(Fvc06(Dir("disable"), SimulatorOption.Disable)));
             Assert.Equal(Video.ErrorCode.NOT_FOUND_CAMERA, ex.ErrorCode);
 
             GrabberThread t = GrabberThread.Create(Fvc06(Dir("auto"), SimulatorOption.Auto));

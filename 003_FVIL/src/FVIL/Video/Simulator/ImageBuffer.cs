@@ -178,6 +178,14 @@ namespace FVIL.Video.Simulator
         #endregion
 
         #region 内部メソッド
+        /// <summary>Runs a conversion from src to dst.</summary>
+        private static void Convert(CFviImageParser conversion, CFviImage src, CFviImage dst)
+        {
+            conversion.SrcImages[0] = src;
+            conversion.DstImages[0] = dst;
+            conversion.Execute();
+        }
+
         /// <summary>イメージ転送</summary>
         private void CopyImage(CFviImage src, CFviImage dst)
         {
@@ -198,7 +206,7 @@ namespace FVIL.Video.Simulator
             // 16 or 8 bit. Any other pair leaves dst unchanged.
             if (src.Channel == dst.Channel)
             {
-                new CFviTypeConvert(src, dst).Execute();
+                Convert(new CFviTypeConvert(), src, dst);
             }
             else
             {
@@ -214,7 +222,7 @@ namespace FVIL.Video.Simulator
                                 case ImageType.UC8:
                                     if (dst.Channel == 3) 
                                     {
-                                        new CFviTrueColor(src, dst).Execute();
+                                        Convert(new CFviTrueColor(), src, dst);
                                     }
                                     break;
                             }
@@ -228,7 +236,7 @@ namespace FVIL.Video.Simulator
                                 case ImageType.UC8:
                                     if (dst.Channel == 3) 
                                     {
-                                        new CFviTrueColor(src, dst).Execute();
+                                        Convert(new CFviTrueColor(), src, dst);
                                     }
                                     break;
                             }
@@ -241,13 +249,13 @@ namespace FVIL.Video.Simulator
                                 case ImageType.US16:
                                     if (dst.Channel == 1)
                                     {
-                                        new CFviTrueColor(src, dst).Execute();
+                                        Convert(new CFviTrueColor(), src, dst);
                                     }
                                     break;
                                 case ImageType.UC8:
                                     if (dst.Channel == 1)
                                     {
-                                        new CFviGrayScale(src, dst).Execute();
+                                        Convert(new CFviGrayScale(), src, dst);
                                     }
                                     break;
                             }
