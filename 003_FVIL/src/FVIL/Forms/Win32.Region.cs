@@ -12,7 +12,7 @@ namespace FVIL
 	/// </summary>
 	public static partial class Win32
 	{
-		private static readonly Dictionary<IntPtr, Region> m_Regions = new Dictionary<IntPtr, Region>();
+		private static readonly Dictionary<IntPtr, System.Drawing.Region> m_Regions = new Dictionary<IntPtr, System.Drawing.Region>();
 		private static long m_RegionNext = 0x10000;
 
 		/// <summary>
@@ -30,7 +30,7 @@ namespace FVIL
 			lock (m_Regions)
 			{
 				IntPtr handle = new IntPtr(m_RegionNext++);
-				m_Regions.Add(handle, new Region(path));
+				m_Regions.Add(handle, new System.Drawing.Region(path));
 				return handle;
 			}
 		}
@@ -40,7 +40,7 @@ namespace FVIL
 		/// </summary>
 		public static int SetWindowRgn(IntPtr hWnd, IntPtr hRgn, bool bRedraw)
 		{
-			Region region;
+			System.Drawing.Region region;
 			lock (m_Regions)
 			{
 				if (!m_Regions.TryGetValue(hRgn, out region)) return 0;
