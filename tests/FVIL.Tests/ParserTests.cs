@@ -57,6 +57,39 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void AutoDetectMarksTheBrightRectanglesAsCandidates()
+        {
+            var img = new FVIL.Data.CFviImage(320, 240, FVIL.ImageType.UC8, 1);
+            var sc = img.GetPixelScanner(0);
+            var r1 = new System.Drawing.Rectangle(40, 30, 60, 50);
+            var r2 = new System.Drawing.Rectangle(180, 120, 80, 70);
+            for (int y = 0; y < 240; y++)
+                for (int x = 0; x < 320; x++)
+                    sc.SetPixelI32(x, y, r1.Contains(x, y) || r2.Contains(x, y) ? 220 : 20);
+            using (var host = new Form { ClientSize = new System.Drawing.Size(320, 240) })
+            {
+                var view = new FVIL.Forms.CFviImageView { Dock = DockStyle.Fill };
+                host.Controls.Add(view);
+                view.Image = img;
+                host.Show();
+                var form = new FVIL.Forms.PatternRegistForm(view);
+                form.Show(host);
+                Field<Button>(form, "buttonDetect1").PerformClick();
+
+                // Each blob's box with a 20-pixel margin.
+                var boxes = new System.Collections.Generic.List<string>();
+                foreach (FVIL.GDI.CFviGdiFigure fig in Field<FVIL.GDI.CFviDrawFigure>(form, "DetectOverlay").Figures)
+                {
+                    var r = ((FVIL.GDI.CFviGdiRectangle)fig).ToCFviRectangle();
+                    boxes.Add(string.Format("{0},{1}-{2},{3}", r.St.X, r.St.Y, r.Ed.X, r.Ed.Y));
+                }
+                boxes.Sort();
+                Assert.Equal(new[] { "160,100-279,209", "20,10-119,99" }, boxes.ToArray());
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void LoginEnablesOkOnlyOnThePassword()
         {
             using (var form = (Form)Activator.CreateInstance(typeof(FVIL.Forms.PropertyEditForm).Assembly.GetType("FVIL.Forms.LoginForm"), "secret"))

@@ -80,6 +80,8 @@ namespace FVIL.Forms
                 // This handler is removed in FormClosing. Removing with a new delegate works
                 // because delegates compare equal by target and method.
                 DetectOverlay.Notify += new FigureEventHandler( DetectOverlay_Notify );
+                // The candidates follow the view's mouse, so they can be dragged.
+                DetectOverlay.AddMouseEventHandler( ImageView );
                 
 				//登録矩形、中心マークの矩形をリセット
                 ImageView.Display.OverlayPatternRegist.ResetRegistRect();
@@ -109,6 +111,7 @@ namespace FVIL.Forms
                 // Must pair with the subscription made in Load, or the shared view keeps calling
                 // into a closed form.
                 DetectOverlay.Notify -= new FigureEventHandler( DetectOverlay_Notify );
+                DetectOverlay.DelMouseEventHandler( ImageView );
 				//パターン登録オーバーレイを、非アクティブ＆編集オフ
 				ImageView.Display.OverlayPatternRegist.Active = false;
 				ImageView.Display.OverlayPatternRegist.Enable = false;

@@ -151,7 +151,7 @@ namespace FVCL.Morphology
 
 		internal delegate int ImageCheck(Data.CFvImage* image);
 
-		/// <summary>Sources: UC8, US16, S16 or BIN images (grey levels; binary images are 0 and non-zero).</summary>
+		/// <summary>Sources and destinations: UC8, US16, S16 or BIN images (grey levels; binary images are 0 and non-zero).</summary>
 		internal static int Check(Data.CFvImage* src)
 		{
 			if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
@@ -166,7 +166,7 @@ namespace FVCL.Morphology
 		static int Images(CFvImageParser* p, ImageCheck check, out FHANDLE s, out FHANDLE d)
 		{
 			s = d = default(FHANDLE);
-			int st = Proc.Check(p, 1, 1, i => check((Data.CFvImage*)i));
+			int st = Proc.Check(p, 1, 1, i => check((Data.CFvImage*)i), o => Check((Data.CFvImage*)o));
 			if (st != 0) return st;
 			s = Proc.Fie(Proc.Src(p, 0)); d = Proc.Fie(Proc.Dst(p, 0));
 			return 0;
