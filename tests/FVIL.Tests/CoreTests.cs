@@ -78,7 +78,6 @@ namespace FVIL.Tests
             System.IO.File.WriteAllText(file,
                 "<doc><members>" +
                 "<member name=\"F:FVIL.ErrorCode.INVALID_PARAMETER\"><summary>\r\n\tBad\targument </summary></member>" +
-                "<member name=\"F:FVIL.Video.ErrorCode.NOT_FOUND_CAMERA\"><summary>No camera</summary></member>" +
                 "</members></doc>");
             try
             {
@@ -86,7 +85,8 @@ namespace FVIL.Tests
                 _SetUp.InitVisionLibrary();
                 Assert.True(_SetUp.IsSetuped());
                 Assert.Equal("11: Bad argument x=1", new CFviException(11, "f", "x=1").Message);
-                Assert.Equal("No camera", Errors.GetMessage(FVIL.Video.ErrorCode.NOT_FOUND_CAMERA));
+                // FVIL.xml, the library's documentation file beside the DLL, describes the codes.
+                Assert.StartsWith("カメラリンク対応の画像入力ボード", Errors.GetMessage(FVIL.Video.ErrorCode.NOT_FOUND_CAMERA));
                 Assert.Equal("", Errors.GetMessage(-5));
                 Assert.Equal(0, _SetUp.ExitVisionLibrary());
                 Assert.False(_SetUp.IsSetuped());

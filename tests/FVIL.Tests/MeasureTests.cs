@@ -352,7 +352,9 @@ namespace FVIL.Tests
         [Fact]
         public void ListSortedAndFilteredByArea()
         {
-            CFviBlobList list = Blobs(ThreeBlobs(), Neighborhood.Eight).GetBlobList();
+            // The list views the result's blobs, so the result must outlive it.
+            CFviBlobResult result = Blobs(ThreeBlobs(), Neighborhood.Eight);
+            CFviBlobList list = result.GetBlobList();
             list.SortList(FeatureType.Area, SortDirect.Descending);
             var data = new CFviBlobData();
             data.CopyFrom(list[0]);
@@ -361,6 +363,7 @@ namespace FVIL.Tests
             Assert.Equal(2, list.Count);
             data.CopyFrom(list[0]);
             Assert.Equal(9, data.Area);
+            GC.KeepAlive(result);
         }
 
         [Fact]
