@@ -223,7 +223,7 @@ namespace FVIL.Measure
                         // no decimals, so a fixed-pitch font keeps the columns aligned.
                         str.Text = string.Format("{0,5:0}: {1,9:0}", results[i].MaxFrequencyLevel, results[i].MaxFrequency);
                         str.Position = new CFviPoint(sx, sy);
-                        CFviRect r = str.GetClipRect();
+                        CFviRectangle r = str.GetClipRect();
                         sy += r.Height;
                     }
 
@@ -233,7 +233,7 @@ namespace FVIL.Measure
                         str.Enable = true;
                         str.Text = string.Format("{0,5:0}: {1,9:0}", results[i].MinFrequencyLevel, results[i].MinFrequency); ;
                         str.Position = new CFviPoint(sx, sy);
-                        CFviRect r = str.GetClipRect();
+                        CFviRectangle r = str.GetClipRect();
                         sy += r.Height;
                     }
                 }

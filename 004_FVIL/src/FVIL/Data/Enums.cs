@@ -63,6 +63,8 @@ namespace FVIL
 		IL_RBGF = 15,
 		INT_8 = 16,
 		FCOMPLEX = 17,
+		RGB555 = 18,
+		RGB565 = 19,
 	}
 
 	/// <summary>How the channels of an image are to be read.</summary>
