@@ -403,5 +403,28 @@ namespace FVIL.Tests
             double ms = t.Stop();
             Assert.InRange(ms, 45, 1000);
         }
+    
+
+        [Fact]
+        public void LineHoughEdgePointsArePaintedInsideItsInputRegion()
+        {
+            var hough = new FVIL.Hough.CFviLineHoughSobelEdge();
+            hough.ParamEdge.EdgeThreshold = 20;
+            hough.Param.Area = new CFviRectangle(0, 0, 19, 39);
+            hough.SrcImages[0] = Image(40, 40, (x, y) => y > 0.5 * x + 3 ? 200 : 0);
+            hough.Execute();
+            var canvas = new CFviImage(40, 40, ImageType.UC8, 1);
+            FVIL.Paint.Function.DrawPoints(canvas, hough, 255.0);
+            var l = hough.Result[0];
+            int n = 0;
+            for (int y = 0; y < 40; y++)
+                for (int x = 0; x < 40; x++)
+                    if (canvas.GetPixelD64(0, x, y) == 255)
+                    {
+                        n++;
+                        Assert.True(x <= 19 && Math.Abs(l.a * x + l.b * y + l.c) / Math.Sqrt(l.a * l.a + l.b * l.b) < 2);
+                    }
+            Assert.InRange(n, 10, 60);
+        }
     }
 }

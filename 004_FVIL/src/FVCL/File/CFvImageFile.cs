@@ -32,7 +32,7 @@ namespace FVCL.File
 }
 
 /// <summary>Thunks of the image file records.</summary>
-internal static unsafe class FviCLmaster
+internal static unsafe partial class FviCLmaster
 {
 	static int s_DefaultPixelMode = (int)PixelMode.Auto;
 

@@ -149,6 +149,7 @@ namespace FVCL.Hough
 		public int ErrR;
 		public int ErrQ;
 		public int RefineFlag;
+		public HoughEdges Edges;
 
 		public int GetErrR() { return ErrR; }
 		public bool SetErrR(int value) { if (value < 0) return false; ErrR = value; return true; }
@@ -173,7 +174,7 @@ namespace FVCL.Hough
 		public int ContinueOption;
 		public int BorderMode;
 
-		static CFvLineHoughSobelEdge() { Record.Register<CFvLineHoughSobelEdge>(execute: b => Hg.ExecLine(b, false)); }
+		static CFvLineHoughSobelEdge() { Record.Register<CFvLineHoughSobelEdge>(release: b => HoughEdges.Free(&((CFvLineHoughSobelEdge*)b)->LH.Edges), execute: b => Hg.ExecLine(b, false)); }
 		public static IntPtr New()
 		{
 			IntPtr b = Hg.NewRecord<CFvLineHoughSobelEdge>();
@@ -192,7 +193,7 @@ namespace FVCL.Hough
 		public int ContinueOption;
 		public int BorderMode;
 
-		static CFvLineHoughCorrelationEdge() { Record.Register<CFvLineHoughCorrelationEdge>(execute: b => Hg.ExecLine(b, true)); }
+		static CFvLineHoughCorrelationEdge() { Record.Register<CFvLineHoughCorrelationEdge>(release: b => HoughEdges.Free(&((CFvLineHoughCorrelationEdge*)b)->LH.Edges), execute: b => Hg.ExecLine(b, true)); }
 		public static IntPtr New()
 		{
 			IntPtr b = Hg.NewRecord<CFvLineHoughCorrelationEdge>();
@@ -216,6 +217,7 @@ namespace FVCL.Hough
 		public CFvCircleHoughParam Param;
 		public CFvCircleHoughResult* Result;
 		public int RefineFlag;
+		public HoughEdges Edges;
 	}
 
 	[StructLayout(LayoutKind.Sequential)]
@@ -226,7 +228,7 @@ namespace FVCL.Hough
 		public int ContinueOption;
 		public int BorderMode;
 
-		static CFvCircleHoughSobelEdge() { Record.Register<CFvCircleHoughSobelEdge>(execute: b => Hg.ExecCircle(b, false)); }
+		static CFvCircleHoughSobelEdge() { Record.Register<CFvCircleHoughSobelEdge>(release: b => HoughEdges.Free(&((CFvCircleHoughSobelEdge*)b)->CH.Edges), execute: b => Hg.ExecCircle(b, false)); }
 		public static IntPtr New()
 		{
 			IntPtr b = Hg.NewRecord<CFvCircleHoughSobelEdge>();
@@ -244,7 +246,7 @@ namespace FVCL.Hough
 		public int ContinueOption;
 		public int BorderMode;
 
-		static CFvCircleHoughCorrelationEdge() { Record.Register<CFvCircleHoughCorrelationEdge>(execute: b => Hg.ExecCircle(b, true)); }
+		static CFvCircleHoughCorrelationEdge() { Record.Register<CFvCircleHoughCorrelationEdge>(release: b => HoughEdges.Free(&((CFvCircleHoughCorrelationEdge*)b)->CH.Edges), execute: b => Hg.ExecCircle(b, true)); }
 		public static IntPtr New()
 		{
 			IntPtr b = Hg.NewRecord<CFvCircleHoughCorrelationEdge>();
@@ -352,6 +354,7 @@ namespace FVCL.Hough
 			var edges = new List<F_DEDGE>();
 			int st = Edges(p, correlation, correlation ? (void*)&((CFvLineHoughCorrelationEdge*)body)->ParamEdge : &((CFvLineHoughSobelEdge*)body)->ParamEdge, edges);
 			if (st != 0) return Proc.Done(p, st);
+			HoughEdges.Keep(&lh->Edges, edges, &lh->Param.InputRegion);
 			var pts = new List<DPNT_T>();
 			foreach (F_DEDGE e in edges) pts.Add(DPNT_T.init(e.x, e.y));
 			CArrayBody tmp = default(CArrayBody);
@@ -380,6 +383,7 @@ namespace FVCL.Hough
 			var edges = new List<F_DEDGE>();
 			int st = Edges(p, correlation, correlation ? (void*)&((CFvCircleHoughCorrelationEdge*)body)->ParamEdge : &((CFvCircleHoughSobelEdge*)body)->ParamEdge, edges);
 			if (st != 0) return Proc.Done(p, st);
+			HoughEdges.Keep(&ch->Edges, edges, null);
 			CArrayBody ein = default(CArrayBody), cout = default(CArrayBody);
 			try
 			{
