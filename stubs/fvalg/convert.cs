@@ -357,7 +357,9 @@ namespace braderio
             FIE_IMG* src = Img(hsrc), dst = Img(hdst);
             if (src == null || dst == null) return (int)f_err.F_ERR_INVALID_OBJECT;
             if (lo == null || hi == null || lo.Length < src->channels || hi.Length < src->channels) return (int)f_err.F_ERR_INVALID_PARAM;
-            if (!FltScalar(src->type) || !FltScalar(dst->type) || src->channels != dst->channels || !CnvSameSize(src, dst))
+            // a one-channel BIN destination takes the mask (1) of the pixels in range
+            bool mask = dst->type == (int)f_imgtype.F_IMG_BIN && dst->channels == 1;
+            if (!FltScalar(src->type) || !FltScalar(dst->type) || (src->channels != dst->channels && !mask) || !CnvSameSize(src, dst))
                 return (int)f_err.F_ERR_INVALID_IMAGE;
             for (int y = 0; y < src->height; y++)
                 for (int x = 0; x < src->width; x++)
@@ -369,6 +371,7 @@ namespace braderio
                         inside = v >= lo[c] && v <= hi[c];
                     }
                     if (!inside && clearBack == 0) continue;
+                    if (mask) { SetSample(dst, 0, x, y, 0, inside ? 1 : 0); continue; }
                     for (int c = 0; c < src->channels; c++)
                         SetSample(dst, c, x, y, 0, inside ? GetSample(src, c, x, y, 0) : 0);
                 }

@@ -426,5 +426,33 @@ namespace FVIL.Tests
                     }
             Assert.InRange(n, 10, 60);
         }
+    
+
+        class PaintOverlay : FVIL.GDI.CFviDrawPaint
+        {
+            public void Click(int x, int y)
+            {
+                var c = new System.Windows.Forms.Panel();
+                var e = new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, x, y, 0);
+                bool allow = true;
+                CanMouseGrip(c, e, ref allow);
+                OnMouseDown(c, e);
+                OnMouseUp(c, e);
+            }
+        }
+
+        [Fact]
+        public void DrawPaintDropFillsTheClickedAreaOnly()
+        {
+            var im = Image(30, 30, (x, y) => x >= 10 && x < 20 && y >= 8 && y < 16 ? 50 : 200);
+            var ov = new PaintOverlay { Active = true, Scaling = false, Image = im, PaintMode = FVIL.GDI.PaintMode.Drop, Color = System.Drawing.Color.White };
+            var events = new List<FVIL.GDI.FigureEventType>();
+            ov.Notify += (s, a) => events.Add(a.Type);
+            ov.Click(12, 12);
+            for (int y = 0; y < 30; y++)
+                for (int x = 0; x < 30; x++)
+                    Assert.Equal(x >= 10 && x < 20 && y >= 8 && y < 16 ? 255 : 200, im.GetPixelD64(0, x, y));
+            Assert.Equal(new List<FVIL.GDI.FigureEventType> { FVIL.GDI.FigureEventType.Down, FVIL.GDI.FigureEventType.Move, FVIL.GDI.FigureEventType.Up }, events);
+        }
     }
 }

@@ -130,9 +130,9 @@ namespace FVIL.GDI
 		private bool m_ColorNegative = false;
 		private PaintBrushStyle m_BrushStyle;
 		private Size m_BrushSize = new Size(11, 11);
-		private FillMode m_FillMode = FillMode.Filled;
+		private FillMode m_FillMode = FillMode.FillIn;
 		private byte m_ErrorRange = 32;
-		private Neighborhood m_Neighborhood = Neighborhood.N4;
+		private Neighborhood m_Neighborhood = Neighborhood.Four;
 		private CFviPaintRectangle m_PainterRectangle = new CFviPaintRectangle();
 		private CFviPaintEllipse m_PainterEllipse = new CFviPaintEllipse();
 		private CFviPaintLineSegment m_PainterLine = new CFviPaintLineSegment();
@@ -265,7 +265,7 @@ namespace FVIL.GDI
 				// one pixel wide and tall.
 				if (value.Width < 1 || value.Height < 1)
 				{
-					throw new CFviException(CFviRC.InvalidArgument, MethodBase.GetCurrentMethod().Name);
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, MethodBase.GetCurrentMethod().Name);
 				}
 				m_BrushSize = value;
 			}
@@ -555,7 +555,7 @@ namespace FVIL.GDI
 					CFviPoint position = (Scaling) ? DPtoIP(e.Location, ScalingMode) : new CFviPoint(e.Location);
 					m_MouseInfo.IsGrippedBody = true;
 					m_MouseInfo.IsGrippedAxis = false;
-					m_MouseInfo.GripPosition = CFviFigurePosition.Inside;
+					m_MouseInfo.GripPosition = (int)RectPosition.ALL;
 					m_MouseInfo.Current = e.Location;
 					m_MouseInfo.Origin = position;
 					m_MouseInfo.Figure = null;
@@ -753,13 +753,13 @@ namespace FVIL.GDI
 				// colour only with 3 channels; every other type gets a single luminance density.
 				switch (image.ImageType)
 				{
-					case ImageType.U32:
+					case ImageType.RGB32:
 					case ImageType.I32:
 						isColor = true;
 						break;
-					case ImageType.U16:
-					case ImageType.I16:
-					case ImageType.U8:
+					case ImageType.US16:
+					case ImageType.S16:
+					case ImageType.UC8:
 						isColor = image.Channel == 3 ? true : false;
 						break;
 					default:
@@ -783,30 +783,30 @@ namespace FVIL.GDI
 					}
 					CFviRegion region = null;
 					CFviImage monoImage = null;
-					if (CFviRegion.CheckValidity(image) != CFviRC.OK)
+					if (CFviRegion.CheckValidity(image) != 0)
 					{
 						return;
 					}
 					// A 1-bit image is already a mask and is labelled directly. Any other type is
 					// first thresholded into a new 1-bit mask of the same size and window.
-					if (image.ImageType == ImageType.U1)
+					if (image.ImageType == ImageType.BIN)
 					{
 						monoImage = image;
 					}
 					else
 					{
-						if (CFviExtract.CheckValidity(image) != CFviRC.OK)
+						if (CFviExtract.CheckValidity(image) != 0)
 						{
 							return;
 						}
-						monoImage = new CFviImage(image.HorzSize, image.VertSize, ImageType.U1, 1);
+						monoImage = new CFviImage(image.HorzSize, image.VertSize, ImageType.BIN, 1);
 						monoImage.Window = image.Window;
 						CFviExtract ope = new CFviExtract(image, monoImage);
 						// Tolerance is scaled from the 0..255 range to the pixel depth, for
 						// example ErrorRange 32 at depth 8 gives 32/256*256 = 32, and at depth 16
 						// gives 8192. The depth used here is the displayed Image's, not image's.
-						double err = ErrorRange / 256.0 * Math.Pow(2, Image.Depth);
-						if (image.ImageType == ImageType.U32)
+						double err = ErrorRange / 256.0 * System.Math.Pow(2, Image.Depth);
+						if (image.ImageType == ImageType.RGB32)
 						{
 							// Packed colour is read as RGB and each component gets its own band of
 							// plus or minus err around the seed pixel's value.
@@ -831,7 +831,7 @@ namespace FVIL.GDI
 						}
 						ope.Execute();
 					}
-					CFviBlob blob = new CFviBlob(monoImage);
+					CFviBlob blob = new CFviBlob(monoImage, null);
 					// Only the white (in-band) pixels are labelled, joined by the chosen
 					// neighbourhood, and the region taken is the blob under the seed pixel, which
 					// is itself in band.
@@ -843,7 +843,7 @@ namespace FVIL.GDI
 					blob.Dispose();
 					{
 						// Draw
-						double denofvalue = Math.Pow(2, image.Depth) / 256.0;
+						double denofvalue = System.Math.Pow(2, image.Depth) / 256.0;
 						double[] color = new double[3] {
 						Color.R * denofvalue,
 						Color.G * denofvalue,
@@ -900,11 +900,11 @@ namespace FVIL.GDI
 					// depth 8 gives 255.
 					if (isColor)
 					{
-						{ double denofdensity = Math.Pow(2, image.Depth); figure.Densities[0] = Color.R / 256.0 * denofdensity * (ColorNegative ? -1 : 1); figure.Densities[1] = Color.G / 256.0 * denofdensity * (ColorNegative ? -1 : 1); figure.Densities[2] = Color.B / 256.0 * denofdensity * (ColorNegative ? -1 : 1); figure.FillMode = FillMode; figure.Draw(image); }
+						{ double denofdensity = System.Math.Pow(2, image.Depth); figure.Densities[0] = Color.R / 256.0 * denofdensity * (ColorNegative ? -1 : 1); figure.Densities[1] = Color.G / 256.0 * denofdensity * (ColorNegative ? -1 : 1); figure.Densities[2] = Color.B / 256.0 * denofdensity * (ColorNegative ? -1 : 1); figure.FillMode = FillMode; figure.Draw(image); }
 					}
 					else
 					{
-						{ double denofdensity = Math.Pow(2, image.Depth); { double r = (Color.R / 256.0 * denofdensity); double g = (Color.G / 256.0 * denofdensity); double b = (Color.B / 256.0 * denofdensity); double lum = r * 0.299 + g * 0.587 + b * 0.114; figure.Densities[0] = ColorNegative ? -lum : lum; figure.FillMode = FillMode; figure.Draw(image); } }
+						{ double denofdensity = System.Math.Pow(2, image.Depth); { double r = (Color.R / 256.0 * denofdensity); double g = (Color.G / 256.0 * denofdensity); double b = (Color.B / 256.0 * denofdensity); double lum = r * 0.299 + g * 0.587 + b * 0.114; figure.Densities[0] = ColorNegative ? -lum : lum; figure.FillMode = FillMode; figure.Draw(image); } }
 					}
 					return;
 				}
@@ -967,7 +967,7 @@ namespace FVIL.GDI
 						CFviRectangle screen = new CFviRectangle(left, top, right - 1, bottom - 1);
 						m_BrushFigureRectangle.Pen.Color = Color;
 						m_BrushFigureRectangle.FillColor = Color;
-						m_BrushFigureRectangle.FillEnable = (FillMode == FillMode.Empty) ? false : true;
+						m_BrushFigureRectangle.FillEnable = (FillMode == FillMode.Line) ? false : true;
 						m_BrushFigureRectangle.Enable = true;
 						if (ScalingMode == ScalingMode.None)
 						{
@@ -1004,7 +1004,7 @@ namespace FVIL.GDI
 						screen.AxisY = (BrushSize.Height - 1) * 0.5;
 						m_BrushFigureEllipse.Pen.Color = Color;
 						m_BrushFigureEllipse.FillColor = Color;
-						m_BrushFigureEllipse.FillEnable = (FillMode == FillMode.Empty) ? false : true;
+						m_BrushFigureEllipse.FillEnable = (FillMode == FillMode.Line) ? false : true;
 						m_BrushFigureEllipse.Enable = true;
 						if (ScalingMode == ScalingMode.None)
 						{

@@ -19,7 +19,10 @@ namespace FVCL.Conversion
 			{
 				var r = (CFvExtract*)b;
 				CFvImageParser* p = &r->Parser;
-				int st = Proc.Check(p, 1, 1, s => Module1.ibi((Data.CFvImage*)s));
+				// a one-channel BIN destination takes the mask of the in-range pixels
+				Data.CFvImage* d = Proc.Dst(p, 0);
+				bool mask = d != null && Proc.Type(d) == (int)f_imgtype.F_IMG_BIN && api.fnFIE_img_get_channels(Proc.Fie(d)) == 1;
+				int st = Proc.Check(p, 1, mask ? 0 : 1, s => Module1.ibi((Data.CFvImage*)s));
 				if (st != 0) return Proc.Done(p, st);
 				double[] lo = new double[16], hi = new double[16];
 				for (int i = 0; i < 16; i++) { lo[i] = r->Low[i]; hi[i] = r->High[i]; }
