@@ -74,24 +74,16 @@ namespace FVIL.Tests
         [Fact]
         public void InitReadsDescriptionsBesideTheDllAndExceptionsUseThem()
         {
-            string file = Path.Combine(_SetUp.GetDllPath(), "FVIL.CoreTests.xml");
-            System.IO.File.WriteAllText(file,
-                "<doc><members>" +
-                "<member name=\"F:FVIL.ErrorCode.INVALID_PARAMETER\"><summary>\r\n\tBad\targument </summary></member>" +
-                "<member name=\"F:FVIL.Video.ErrorCode.NOT_FOUND_CAMERA\"><summary>No camera</summary></member>" +
-                "</members></doc>");
-            try
-            {
-                _SetUp.Descriptions = null;
-                _SetUp.InitVisionLibrary();
-                Assert.True(_SetUp.IsSetuped());
-                Assert.Equal("11: Bad argument x=1", new CFviException(11, "f", "x=1").Message);
-                Assert.Equal("No camera", Errors.GetMessage(FVIL.Video.ErrorCode.NOT_FOUND_CAMERA));
-                Assert.Equal("", Errors.GetMessage(-5));
-                Assert.Equal(0, _SetUp.ExitVisionLibrary());
-                Assert.False(_SetUp.IsSetuped());
-            }
-            finally { System.IO.File.Delete(file); }
+            // FVIL.xml, the library's documentation file, stands beside FVIL.dll.
+            Assert.True(System.IO.File.Exists(Path.Combine(_SetUp.GetDllPath(), "FVIL.xml")));
+            _SetUp.Descriptions = null;
+            _SetUp.InitVisionLibrary();
+            Assert.True(_SetUp.IsSetuped());
+            Assert.Equal("11: The parameter is invalid. x=1", new CFviException(11, "f", "x=1").Message);
+            Assert.Equal("Failed to initialise the camera interface.", Errors.GetMessage(FVIL.FCI.ErrorCode.INITIALIZE));
+            Assert.Equal("", Errors.GetMessage(-5));
+            Assert.Equal(0, _SetUp.ExitVisionLibrary());
+            Assert.False(_SetUp.IsSetuped());
         }
 
         [Fact]
