@@ -48,7 +48,7 @@ internal partial class Module1
         *(sbyte*)((long)a + 40L) = 0;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fam(gf* a, tagRGBQUAD* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+    internal static unsafe bool fam(gf* a, braderio.RGBQUAD* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
     {
         // A null address is accepted only with a zero count, which leaves the palette empty; a
         // null address with entries is refused before anything is released.
@@ -169,10 +169,6 @@ internal partial class Module1
         result.Center = tmp3;
         return result;
     }
-    internal static FVIL.ScanDirection fcf(SerializationInfo info, string name, FVIL.ScanDirection src)
-    {
-        return (FVIL.ScanDirection)info.GetValue(name, typeof(FVIL.ScanDirection));
-    }
     internal static Direction fcg(SerializationInfo info, string name, Direction src)
     {
         return (Direction)info.GetValue(name, typeof(Direction));
@@ -259,13 +255,13 @@ internal partial class Module1
         IntPtr body = src.Body;
         return (CFvDataObject*)((void*)body);
     }
-    internal static CFviEdge2DCorrelationParam fcx(SerializationInfo info, string name, CFviEdge2DCorrelationParam src)
+    internal static DRAVELIN.Edge.CFviEdge2DCorrelationParam fcx(SerializationInfo info, string name, DRAVELIN.Edge.CFviEdge2DCorrelationParam src)
     {
-        return (CFviEdge2DCorrelationParam)info.GetValue(name, typeof(CFviEdge2DCorrelationParam));
+        return (DRAVELIN.Edge.CFviEdge2DCorrelationParam)info.GetValue(name, typeof(DRAVELIN.Edge.CFviEdge2DCorrelationParam));
     }
-    internal static CFviEdge2DSobelParam fcy(SerializationInfo info, string name, CFviEdge2DSobelParam src)
+    internal static DRAVELIN.Edge.CFviEdge2DSobelParam fcy(SerializationInfo info, string name, DRAVELIN.Edge.CFviEdge2DSobelParam src)
     {
-        return (CFviEdge2DSobelParam)info.GetValue(name, typeof(CFviEdge2DSobelParam));
+        return (DRAVELIN.Edge.CFviEdge2DSobelParam)info.GetValue(name, typeof(DRAVELIN.Edge.CFviEdge2DSobelParam));
     }
     internal static CFviEdgeResult fcz(CFviEdgeResult src, CFviEdgeResult dst)
     {

@@ -852,4 +852,9 @@ return a ; }
     }
     return false;
   }
+	// (from Module1.5.cs)
+    internal static FVIL.ScanDirection fcf(SerializationInfo info, string name, FVIL.ScanDirection src)
+    {
+        return (FVIL.ScanDirection)info.GetValue(name, typeof(FVIL.ScanDirection));
+    }
 }

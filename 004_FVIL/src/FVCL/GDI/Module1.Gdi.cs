@@ -36,25 +36,6 @@ internal partial class Module1
 
 	internal static unsafe FVCL.Data.CFvAngle* hrz(FVCL.GDI.CFvGdiArc* p) { return &p->St; }
 	internal static unsafe FVCL.Data.CFvAngle* hrw(FVCL.GDI.CFvGdiArc* p) { return &p->Ed; }
-
-	static bool CopyPoints<T>(object src, CFviGdiPolyline dst, Func<T, CFviPoint> point)
-	{
-		if (!(src is IEnumerable<T> items)) return false;
-		int n = 0;
-		foreach (T item in items) dst[n++] = point(item);
-		return true;
-	}
-
-	internal static bool exq(object src, CFviGdiPolyline dst) { return CopyPoints<CFviPoint>(src, dst, p => p); }
-	internal static bool exr(object src, CFviGdiPolyline dst) { return CopyPoints<DPNT_T>(src, dst, p => new CFviPoint(p)); }
-	internal static bool exs(object src, CFviGdiPolyline dst) { return CopyPoints<PNT_T>(src, dst, p => new CFviPoint(p)); }
-	internal static bool exu(object src, CFviGdiPolyline dst) { return CopyPoints<Point>(src, dst, p => new CFviPoint(p)); }
-	internal static bool exv(object src, CFviGdiPolyline dst) { return CopyPoints<PointF>(src, dst, p => new CFviPoint(p)); }
-	/// <summary>Edge points (the edge records CFviPoint takes).</summary>
-	internal static bool exw(object src, CFviGdiPolyline dst)
-	{
-		return CopyPoints<DEDGE_T>(src, dst, p => new CFviPoint(p)) || CopyPoints<F_DEDGE>(src, dst, p => new CFviPoint(p)) || CopyPoints<F_EDGE>(src, dst, p => new CFviPoint(p));
-	}
 }
 
 namespace FVIL
