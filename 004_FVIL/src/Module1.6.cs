@@ -242,8 +242,8 @@ internal unsafe partial class Module1
     internal static FVIL.Hough.CFviLineHoughParam ffw(SerializationInfo info, string name, FVIL.Hough.CFviLineHoughParam src)
     { return (FVIL.Hough.CFviLineHoughParam)info.GetValue(name, typeof(FVIL.Hough.CFviLineHoughParam)); }
 
-    internal static FVIL.Hough.RefineFlag ffx(SerializationInfo info, string name, FVIL.Hough.RefineFlag src)
-    { return (FVIL.Hough.RefineFlag)info.GetValue(name, typeof(FVIL.Hough.RefineFlag)); }
+    internal static DRAVELIN.Hough.RefineFlag ffx(SerializationInfo info, string name, DRAVELIN.Hough.RefineFlag src)
+    { return (DRAVELIN.Hough.RefineFlag)info.GetValue(name, typeof(DRAVELIN.Hough.RefineFlag)); }
 
     internal static FVIL.Hough.CFviLineHoughResult ffy(FVIL.Hough.CFviLineHoughResult src, FVIL.Hough.CFviLineHoughResult dst)
     {
@@ -256,8 +256,8 @@ internal unsafe partial class Module1
         return (FVIL.Hough.CFviLineHoughResult)((IFviCopyable)dst).CopyFrom(src);
     }
 
-    internal static FVIL.Hough.ContinueOption ffz(SerializationInfo info, string name, FVIL.Hough.ContinueOption src)
-    { return (FVIL.Hough.ContinueOption)info.GetValue(name, typeof(FVIL.Hough.ContinueOption)); }
+    internal static DRAVELIN.Hough.ContinueOption ffz(SerializationInfo info, string name, DRAVELIN.Hough.ContinueOption src)
+    { return (DRAVELIN.Hough.ContinueOption)info.GetValue(name, typeof(DRAVELIN.Hough.ContinueOption)); }
 
     internal static CFviAngle fga(FVCL.Data.CFvAngle* src)
     {
@@ -300,8 +300,8 @@ internal unsafe partial class Module1
         return (FVIL.Hough.CFviCircleHoughResult)((IFviCopyable)dst).CopyFrom(src);
     }
 
-    internal static FVIL.Hough.ObjectColor fgg(SerializationInfo info, string name, FVIL.Hough.ObjectColor src)
-    { return (FVIL.Hough.ObjectColor)info.GetValue(name, typeof(FVIL.Hough.ObjectColor)); }
+    internal static DRAVELIN.Hough.ObjectColor fgg(SerializationInfo info, string name, DRAVELIN.Hough.ObjectColor src)
+    { return (DRAVELIN.Hough.ObjectColor)info.GetValue(name, typeof(DRAVELIN.Hough.ObjectColor)); }
 
     internal static FVIL.Hough.CFviCircleHoughData[] fgh(SerializationInfo info, string name)
     { return (FVIL.Hough.CFviCircleHoughData[])info.GetValue(name, typeof(FVIL.Hough.CFviCircleHoughData[])); }
@@ -372,8 +372,8 @@ internal unsafe partial class Module1
     internal static List<FVIL.Morphology.CFviStructureElement> fgn(SerializationInfo info, string name, List<FVIL.Morphology.CFviStructureElement> src)
     { return (List<FVIL.Morphology.CFviStructureElement>)info.GetValue(name, typeof(List<FVIL.Morphology.CFviStructureElement>)); }
 
-    internal static FVIL.Morphology.Mode fgo(SerializationInfo info, string name, FVIL.Morphology.Mode src)
-    { return (FVIL.Morphology.Mode)info.GetValue(name, typeof(FVIL.Morphology.Mode)); }
+    internal static DRAVELIN.Morphology.Mode fgo(SerializationInfo info, string name, DRAVELIN.Morphology.Mode src)
+    { return (DRAVELIN.Morphology.Mode)info.GetValue(name, typeof(DRAVELIN.Morphology.Mode)); }
 
     internal static FVCL.Data.CFvImage* fgp(CFviImage src)
     {
@@ -387,8 +387,8 @@ internal unsafe partial class Module1
         return (FVCL.Morphology.CFvStructureElement*)_src.ToPointer();
     }
 
-    internal static FVIL.Morphology.PairedSE fgq(SerializationInfo info, string name, FVIL.Morphology.PairedSE src)
-    { return (FVIL.Morphology.PairedSE)info.GetValue(name, typeof(FVIL.Morphology.PairedSE)); }
+    internal static DRAVELIN.Morphology.PairedSE fgq(SerializationInfo info, string name, DRAVELIN.Morphology.PairedSE src)
+    { return (DRAVELIN.Morphology.PairedSE)info.GetValue(name, typeof(DRAVELIN.Morphology.PairedSE)); }
 
     internal static CFviPoint fgs(FVCL.Data.CFvPoint* src)
     {

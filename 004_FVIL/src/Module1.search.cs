@@ -5,9 +5,4 @@ using System.Xml.Serialization;
 
 internal partial class Module1
 {
-	internal static FVIL.FPM.CFviFPMData fnx(XmlReader reader)
-	{
-		XmlSerializer xmlSerializer = new XmlSerializer(typeof(FVIL.FPM.CFviFPMData));
-		return (FVIL.FPM.CFviFPMData)xmlSerializer.Deserialize(reader);
-	}
 }

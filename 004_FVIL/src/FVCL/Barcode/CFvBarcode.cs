@@ -165,22 +165,9 @@ namespace FVCL.Barcode
 	}
 }
 
-/// <summary>Thunks of CFviBarcode (parameters; fkf is the Module1.7.cs result copy, here while that file is out of the build).</summary>
+/// <summary>Thunks of CFviBarcode (parameters).</summary>
 internal unsafe partial class Module1
 {
-	internal static FVIL.Barcode.CFviBarcodeResult fkf(FVIL.Barcode.CFviBarcodeResult src, FVIL.Barcode.CFviBarcodeResult dst)
-	{
-		if (src == null)
-		{
-			return null;
-		}
-		if (dst == null)
-		{
-			return (FVIL.Barcode.CFviBarcodeResult)((System.ICloneable)src).Clone();
-		}
-		return (FVIL.Barcode.CFviBarcodeResult)((FVIL.IFviCopyable)dst).CopyFrom(src);
-	}
-
 	internal static int jea(FVCL.Barcode.CFvBarcode* p) { return p->Count; }
 	internal static bool jdz(FVCL.Barcode.CFvBarcode* p, int v) { if (v < 1) return false; p->Count = v; return true; }
 	internal static int jdy(FVCL.Barcode.CFvBarcode* p) { return p->Types; }
