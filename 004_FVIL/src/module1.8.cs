@@ -165,9 +165,9 @@ FVIL . Data . CFviPoint dst = new FVIL . Data . CFviPoint ( *( double *) (( byte
 }
 internal static unsafe FVCL . Data . CFvPolyline* DmPolylineBody ( FVIL . CFviObject src ) { return ( FVCL . Data . CFvPolyline *) src . Body . ToPointer ();
 }
-internal static FVIL . DM . ColorType GetDmColorType ( SerializationInfo info , string name , FVIL . DM . ColorType src ) {return ( FVIL . DM . ColorType ) info . GetValue ( name , typeof ( FVIL . DM . ColorType ) );
+internal static braderio . f_dm_color_type GetDmColorType ( SerializationInfo info , string name , braderio . f_dm_color_type src ) {return ( braderio . f_dm_color_type ) info . GetValue ( name , typeof ( braderio . f_dm_color_type ) );
 }
-internal static FVIL . DM . SymbolType GetDmSymbolType ( SerializationInfo info , string name , FVIL . DM . SymbolType src ) {return ( FVIL . DM . SymbolType ) info . GetValue ( name , typeof ( FVIL . DM . SymbolType ) );
+internal static braderio . f_dm_symbol_type GetDmSymbolType ( SerializationInfo info , string name , braderio . f_dm_symbol_type src ) {return ( braderio . f_dm_symbol_type ) info . GetValue ( name , typeof ( braderio . f_dm_symbol_type ) );
 }
 /// <summary>
 /// Unlike the other Get helpers, this takes no fallback argument. A missing name throws.
