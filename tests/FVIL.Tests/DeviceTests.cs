@@ -1,8 +1,16 @@
 using System;
+using System.Drawing;
+using System.IO;
+using System.Threading;
 using FVIL;
+using FVIL.Data;
+using FVIL.Imaging;
+using FVIL.Video;
 using FVIL.Dio;
 using FVIL.IO;
 using Xunit;
+using DioOption = FVIL.IO.SimulatorOption;
+using GrabOption = FVIL.Imaging.SimulatorOption;
 
 namespace FVIL.Tests
 {
@@ -16,7 +24,7 @@ namespace FVIL.Tests
             var ex = Assert.Throws<CFviException>(() => new CFviDioII320().Open(0));
             Assert.Equal(Dio.ErrorCode.NOT_FOUND_DEVICE, ex.ErrorCode);
 
-            DioThread t = DioThread.Create(new DioInfo(DioKind.FIO01, 11, SimulatorOption.Auto));
+            DioThread t = DioThread.Create(new DioInfo(DioKind.FIO01, 11, DioOption.Auto));
             try
             {
                 Assert.True(Ctrl(t).IsSimulator);
@@ -42,15 +50,15 @@ namespace FVIL.Tests
         [Fact]
         public void DioDisableMeansTheBoardOnly()
         {
-            var ex = Assert.Throws<CFviException>(() => DioThread.Create(new DioInfo(DioKind.FIO01, 12, SimulatorOption.Disable)));
+            var ex = Assert.Throws<CFviException>(() => DioThread.Create(new DioInfo(DioKind.FIO01, 12, DioOption.Disable)));
             Assert.Equal(Dio.ErrorCode.NOT_FOUND_DEVICE, ex.ErrorCode);
         }
 
         [Fact]
         public void DioCommandsReachTheSimulatorAndInstancesShareBits()
         {
-            DioThread a = DioThread.Create(new DioInfo(DioKind.II320, 13, SimulatorOption.Enable));
-            DioThread b = DioThread.Create(new DioInfo(DioKind.II320, 13, SimulatorOption.Enable));
+            DioThread a = DioThread.Create(new DioInfo(DioKind.II320, 13, DioOption.Enable));
+            DioThread b = DioThread.Create(new DioInfo(DioKind.II320, 13, DioOption.Enable));
             try
             {
                 a.SendCommand("DO=2147483649");
@@ -72,8 +80,8 @@ namespace FVIL.Tests
         [Fact]
         public void DioInterruptFromAnotherInstanceThenTimeout()
         {
-            DioThread waiter = DioThread.Create(new DioInfo(DioKind.FIO01, 14, SimulatorOption.Enable));
-            DioThread other = DioThread.Create(new DioInfo(DioKind.FIO01, 14, SimulatorOption.Enable));
+            DioThread waiter = DioThread.Create(new DioInfo(DioKind.FIO01, 14, DioOption.Enable));
+            DioThread other = DioThread.Create(new DioInfo(DioKind.FIO01, 14, DioOption.Enable));
             try
             {
                 waiter.SendCommand("Timeout=300");
@@ -94,25 +102,9 @@ namespace FVIL.Tests
             }
             finally { waiter.Dispose(); other.Dispose(); }
         }
-    }
-}
 
-// The grabber tests compile once the grabber files are in the build (devices.props,
-// -p:FvilGrabbers=true); until then FVIL_GRABBERS is not defined.
-#if FVIL_GRABBERS
-namespace FVIL.Tests
-{
-    using System.Drawing;
-    using System.IO;
-    using System.Threading;
-    using FVIL.Data;
-    using FVIL.Imaging;
-    using FVIL.Video;
-
-    public class DeviceVideoTests
-    {
         // An FVC06 configuration and a list of three gray frames (levels 10, 20, 30).
-        static GrabberInfo Fvc06(string dir, SimulatorOption option, int kind = 2)
+        static GrabberInfo Fvc06(string dir, GrabOption option, int kind = 2)
         {
             Directory.CreateDirectory(dir);
             for (int i = 0; i < 3; i++)
@@ -131,10 +123,10 @@ namespace FVIL.Tests
         [Fact]
         public void GrabberDisableIsTheBoardOnlyAndAutoFallsBackToTheSimulator()
         {
-            var ex = Assert.Throws<CFviException>(() => GrabberThread.Create(Fvc06(Dir("disable"), SimulatorOption.Disable)));
+            var ex = Assert.Throws<CFviException>(() => GrabberThread.Create(Fvc06(Dir("disable"), GrabOption.Disable)));
             Assert.Equal(Video.ErrorCode.NOT_FOUND_CAMERA, ex.ErrorCode);
 
-            GrabberThread t = GrabberThread.Create(Fvc06(Dir("auto"), SimulatorOption.Auto));
+            GrabberThread t = GrabberThread.Create(Fvc06(Dir("auto"), GrabOption.Auto));
             try
             {
                 var ctrl = (CFviVideo)t.Controller;
@@ -147,14 +139,14 @@ namespace FVIL.Tests
         [Fact]
         public void UnknownDeviceKindIsRejected()
         {
-            var ex = Assert.Throws<CFviException>(() => GrabberThread.Create(Fvc06(Dir("kind"), SimulatorOption.Enable, 99)));
+            var ex = Assert.Throws<CFviException>(() => GrabberThread.Create(Fvc06(Dir("kind"), GrabOption.Enable, 99)));
             Assert.Equal(21, ex.ErrorCode);
         }
 
         [Fact]
         public void SimulatedGrabSequencePlaysTheListThenRunsContinuously()
         {
-            GrabberThread t = GrabberThread.Create(Fvc06(Dir("grab"), SimulatorOption.Enable));
+            GrabberThread t = GrabberThread.Create(Fvc06(Dir("grab"), GrabOption.Enable));
             try
             {
                 var image = new CFviImage();
@@ -179,4 +171,3 @@ namespace FVIL.Tests
         }
     }
 }
-#endif
