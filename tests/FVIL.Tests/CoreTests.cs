@@ -81,6 +81,7 @@ namespace FVIL.Tests
             Assert.True(_SetUp.IsSetuped());
             Assert.Equal("11: The parameter is invalid. x=1", new CFviException(11, "f", "x=1").Message);
             Assert.Equal("Failed to initialise the camera interface.", Errors.GetMessage(FVIL.FCI.ErrorCode.INITIALIZE));
+            Assert.StartsWith("カメラリンク対応の画像入力ボード", Errors.GetMessage(FVIL.Video.ErrorCode.NOT_FOUND_CAMERA));
             Assert.Equal("", Errors.GetMessage(-5));
             Assert.Equal(0, _SetUp.ExitVisionLibrary());
             Assert.False(_SetUp.IsSetuped());
