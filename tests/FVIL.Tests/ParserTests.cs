@@ -109,7 +109,6 @@ namespace FVIL.Tests
 
 // The configuration needs the grabber threads (parser.props and devices.props, -p:FvilGrabbers=true);
 // until they are in the build FVIL_GRABBERS is not defined.
-#if FVIL_GRABBERS
 namespace FVIL.Tests
 {
     using FVIL.Imaging;
@@ -144,4 +143,3 @@ namespace FVIL.Tests
         }
     }
 }
-#endif
