@@ -1,8 +1,9 @@
-// Angle thunk: the radian value of an angle record.
+// Angle thunk: the value of an angle record in degrees.
 internal unsafe partial class Module1
 {
 	internal static double hgk(FVCL.Data.CFvAngle* angle)
 	{
-		return angle->Radian;
+		// Every caller builds a CFviAngle(degree) from it.
+		return angle->Radian * 180.0 / System.Math.PI;
 	}
 }

@@ -229,7 +229,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
             local2 = Module1.jjr((FVCL.FPM.CFvFPMParam*)Body);
             // Every read wraps the angle from hgk in a new object, so changing the returned angle
             // does not change this parameter until it is assigned back.
-            local = FVIL.Data.CFviAngle.FromRadian(Module1.hgk(local2));
+            local = new FVIL.Data.CFviAngle(Module1.hgk(local2));
             return local;
         }
         set
@@ -249,7 +249,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         {
             FVCL.Data.CFvAngle* local2;
             local2 = Module1.jjp((FVCL.FPM.CFvFPMParam*)Body);
-            var local = FVIL.Data.CFviAngle.FromRadian(Module1.hgk(local2));
+            var local = new FVIL.Data.CFviAngle(Module1.hgk(local2));
             return local;
         }
         set

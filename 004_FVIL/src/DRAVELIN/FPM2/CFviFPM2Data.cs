@@ -245,7 +245,7 @@ namespace FVIL.FPM2
 					FVCL.Data.CFvAngle* _angle;
 					
 					_angle = Module1.jns((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
-					rv = FVIL.Data.CFviAngle.FromRadian(Module1.hgk(_angle));
+					rv = new FVIL.Data.CFviAngle(Module1.hgk(_angle));
 					return rv;
 				}
 			}

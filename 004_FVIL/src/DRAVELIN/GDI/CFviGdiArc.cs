@@ -369,7 +369,7 @@ namespace FVIL.GDI {
                 CFviAngle retval;
                 FVCL.Data.CFvAngle* angle;
                 angle = Module1.hrz(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())));
-                retval = CFviAngle.FromRadian(Module1.hgk(angle));
+                retval = new CFviAngle(Module1.hgk(angle));
                 return retval;
             }
         }
@@ -383,7 +383,7 @@ namespace FVIL.GDI {
                 CFviAngle retval;
                 FVCL.Data.CFvAngle* angle;
                 angle = Module1.hrw(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())));
-                retval = CFviAngle.FromRadian(Module1.hgk(angle));
+                retval = new CFviAngle(Module1.hgk(angle));
                 return retval;
             }
         }
