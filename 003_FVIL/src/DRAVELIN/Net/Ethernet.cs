@@ -453,7 +453,7 @@ namespace FVIL.Net {
         }
       } catch(Exception) {
       }
-      foreach(TcpClientThread client in this.Clients) {
+      foreach(TcpClientThread client in this.Clients.ToArray()) {
         try {
           client.Dispose();
         } catch(Exception) {
