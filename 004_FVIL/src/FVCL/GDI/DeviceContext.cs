@@ -4,6 +4,8 @@ using System.Drawing;
 
 namespace FVCL.GDI
 {
+	using Rectangle = System.Drawing.Rectangle;
+
 	/// <summary>
 	/// Viewport origin and clip of a device context while an overlay plays its figures (what
 	/// SetViewportOrgEx and a clip region do on a Windows DC).

@@ -1,4 +1,5 @@
 using System;
+using Rectangle = System.Drawing.Rectangle;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
@@ -7,6 +8,8 @@ using FVCL.GDI;
 
 namespace FVCL.GDI
 {
+	using Rectangle = System.Drawing.Rectangle;
+
 	/// <summary>
 	/// Image to device mapping shared by the display and its overlays. The control point is the
 	/// image point kept at the centre of the view; the scroll offset is clamped so the image

@@ -6,6 +6,8 @@ using FVIL.GDI;
 
 namespace FVCL.GDI
 {
+	using Rectangle = System.Drawing.Rectangle;
+
 	/// <summary>Draws, measures and hit-tests the figure kinds with System.Drawing.</summary>
 	internal static class FigurePainter
 	{

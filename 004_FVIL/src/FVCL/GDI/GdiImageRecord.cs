@@ -6,6 +6,8 @@ using System.Runtime.InteropServices;
 
 namespace FVCL.GDI
 {
+	using Rectangle = System.Drawing.Rectangle;
+
 	/// <summary>
 	/// A device-independent bitmap figure: top-down rows of HorzByte bytes (rows padded to 4
 	/// bytes), 1, 8, 24 or 32 bits a pixel; or an engine image attached for drawing.

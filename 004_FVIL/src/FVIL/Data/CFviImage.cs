@@ -17,6 +17,7 @@ using HDIB = System.IntPtr;
 using FIE = braderio.FHANDLE;
 using FIEPAR = braderio.FHANDLE;
 using FIEROOT = braderio.FHANDLE;
+using Rectangle = System.Drawing.Rectangle;
 using FVCL;
 using FVCL.Data;
 using FVIL.Data;

@@ -5,6 +5,8 @@ using FVIL.Data;
 
 namespace FVIL.GDI
 {
+	using Rectangle = System.Drawing.Rectangle;
+
 	/// <summary>
 	/// Drawing, extent and hit-testing of figures (the native figure's virtual members). The
 	/// figure's coordinates are multiplied by the magnification and moved by the viewport origin

@@ -3,6 +3,7 @@ using System.Drawing;
 using FVIL.Data;
 using FVCL;
 using R = FVCL.GDI;
+using Rectangle = System.Drawing.Rectangle;
 
 // Constructors that allocate a native record, and the members the figure files call but do not hold.
 namespace FVIL.GDI
