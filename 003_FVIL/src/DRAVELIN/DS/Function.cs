@@ -19,8 +19,7 @@ namespace FVIL.DS
             try
             {
                 Guid guid = new Guid(clsid);
-                Type type = Type.GetTypeFromCLSID(guid);
-                return Activator.CreateInstance(type);
+                return CreateComObject(guid);
 
             }
             catch (Exception ex)
@@ -34,10 +33,19 @@ namespace FVIL.DS
         /// </summary>
         internal static void ReleaseInstance(object obj)
         {
-            if (obj != null)
+            // Only a real COM object is released; the stand-in's objects are managed.
+            if (obj != null && Marshal.IsComObject(obj))
             {
                 Marshal.ReleaseComObject(obj);
             }
+        }
+        /// <summary>
+        /// Creates a COM class; where Windows COM is not available the DirectShow stand-in gives it.
+        /// </summary>
+        internal static object CreateComObject(Guid clsid)
+        {
+            if (!StandIn.DirectShow.ComAvailable) return StandIn.DirectShow.CreateInstance(clsid);
+            return Activator.CreateInstance(Type.GetTypeFromCLSID(clsid));
         }
         #region GUID_Name_Convert
 
@@ -411,12 +419,10 @@ namespace FVIL.DS
             {
                
 
-                Type type;
                 object obj;
                 IBaseFilter filter;
 
-                type = Type.GetTypeFromCLSID(clsid);
-                obj = Activator.CreateInstance(type);
+                obj = CreateComObject(clsid);
 
                 filter = obj as IBaseFilter;
                 return filter;
@@ -590,8 +596,7 @@ namespace FVIL.DS
 
             try
             {
-                Type Device_Enumerator = Type.GetTypeFromCLSID(new Guid("{62BE5D10-60EB-11d0-BD3B-00A0C911CE86}"));
-                createDevEnum = (ICreateDevEnum)(Activator.CreateInstance(Device_Enumerator));
+                createDevEnum = (ICreateDevEnum)CreateComObject(new Guid("{62BE5D10-60EB-11d0-BD3B-00A0C911CE86}"));
 
                 // Get a container with all the categories
                 createDevEnum.CreateClassEnumerator(ref category, out monikerContainer, 0);
@@ -642,7 +647,7 @@ namespace FVIL.DS
                     {
                         if (propBag != null)
                         {
-                            Marshal.ReleaseComObject(propBag);
+                            ReleaseInstance(propBag);
                         }
                     }
                 }
@@ -662,19 +667,19 @@ namespace FVIL.DS
                     {
                         if (mon != null)
                         {
-                            Marshal.ReleaseComObject(mon);
+                            ReleaseInstance(mon);
                         }
                     }
                 }
 
                 if (monikerContainer != null)
                 {
-                    Marshal.ReleaseComObject(monikerContainer);
+                    ReleaseInstance(monikerContainer);
                 }
 
                 if (createDevEnum != null)
                 {
-                    Marshal.ReleaseComObject(createDevEnum);
+                    ReleaseInstance(createDevEnum);
                 }
 
                 if (fetched != IntPtr.Zero)
@@ -813,7 +818,7 @@ namespace FVIL.DS
 
                 if (pinInfo.pFilter != null)
                 {
-                    Marshal.ReleaseComObject(pinInfo.pFilter);
+                    ReleaseInstance(pinInfo.pFilter);
                 }
 
 
@@ -903,7 +908,7 @@ namespace FVIL.DS
                 pin.QueryPinInfo(info);
                 if (info.pFilter != null)
                 {
-                    Marshal.ReleaseComObject(info.pFilter);
+                    ReleaseInstance(info.pFilter);
                 }
 
                 if ( !string.IsNullOrEmpty( parameter.Name ) ) {
@@ -951,7 +956,7 @@ namespace FVIL.DS
 
                 if (info.pFilter != null)
                 {
-                    Marshal.ReleaseComObject(info.pFilter);
+                    ReleaseInstance(info.pFilter);
                 }
 
                 return info.achName;
@@ -1342,8 +1347,7 @@ namespace FVIL.DS
             {
                 // Creates the object whose ICreateDevEnum interface builds the category enumerator
                 // used below.
-                Type Device_Enumerator = Type.GetTypeFromCLSID(new Guid("{62BE5D10-60EB-11d0-BD3B-00A0C911CE86}"));
-                createDevEnum = (ICreateDevEnum)(Activator.CreateInstance(Device_Enumerator));
+                createDevEnum = (ICreateDevEnum)CreateComObject(new Guid("{62BE5D10-60EB-11d0-BD3B-00A0C911CE86}"));
 
                 // Get a container with all the categories
                 createDevEnum.CreateClassEnumerator(ref category, out monikerContainer, 0);
@@ -1373,7 +1377,7 @@ namespace FVIL.DS
                     {
                         if (propBag != null)
                         {
-                            Marshal.ReleaseComObject(propBag);
+                            ReleaseInstance(propBag);
                         }
                     }
                 }
@@ -1391,19 +1395,19 @@ namespace FVIL.DS
                     {
                         if (mon != null)
                         {
-                            Marshal.ReleaseComObject(mon);
+                            ReleaseInstance(mon);
                         }
                     }
                 }
 
                 if (monikerContainer != null)
                 {
-                    Marshal.ReleaseComObject(monikerContainer);
+                    ReleaseInstance(monikerContainer);
                 }
 
                 if (createDevEnum != null)
                 {
-                    Marshal.ReleaseComObject(createDevEnum);
+                    ReleaseInstance(createDevEnum);
                 }
 
                 if (fetched != IntPtr.Zero)
@@ -1443,7 +1447,7 @@ namespace FVIL.DS
                     // Only a pin the delegate did not take is released here.
                     if (pin != null)
                     {
-                        Marshal.ReleaseComObject(pin);
+                        ReleaseInstance(pin);
                         pin = null;
                     }
                 }
@@ -1457,12 +1461,12 @@ namespace FVIL.DS
             {
                 if (pins != null)
                 {
-                    Marshal.ReleaseComObject(pins);
+                    ReleaseInstance(pins);
                 }
 
                 if (pin != null)
                 {
-                    Marshal.ReleaseComObject(pin);
+                    ReleaseInstance(pin);
                 }
             }
         }

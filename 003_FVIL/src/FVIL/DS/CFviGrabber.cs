@@ -816,9 +816,9 @@ namespace FVIL.DS
 				FILTER_INFO filterInfo = new FILTER_INFO();
 				filter.QueryFilterInfo(filterInfo);
 				Console.WriteLine("{0}", filterInfo.achName);
-				Marshal.ReleaseComObject(filter);
+				Function.ReleaseInstance(filter);
 			}
-			Marshal.ReleaseComObject(enumList);
+			Function.ReleaseInstance(enumList);
 
 			// フォーマットを参照
 			AM_MEDIA_TYPE mt = new AM_MEDIA_TYPE();

@@ -157,7 +157,7 @@ namespace FVIL.DS
 				IsBusy = false;
 				IsPause = false;
 
-				Marshal.ReleaseComObject (GraphBuilder);
+				Function.ReleaseInstance (GraphBuilder);
 				GraphBuilder = null;
 			}
 		}
