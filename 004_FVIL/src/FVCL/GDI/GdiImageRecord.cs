@@ -189,6 +189,52 @@ namespace FVCL.GDI
 				return true;
 			}
 
+			/// <summary>Copies the bitmap back into the attached engine image (the reverse of Copy).</summary>
+			static void Copy_Back(CFvGdiImage* p)
+			{
+				braderio.FHANDLE h = NativeMethodsB.Handle(p->Attached);
+				int w = braderio.api.fnFIE_img_get_width(h), hh = braderio.api.fnFIE_img_get_height(h);
+				FVIL.ImageType type = (FVIL.ImageType)braderio.api.fnFIE_img_get_type(h);
+				int ch = braderio.api.fnFIE_img_get_channels(h);
+				long step = (long)braderio.api.fnFIE_img_get_step(h);
+				uint stride = Stride(p->Width, p->Bpp);
+				int cw = System.Math.Min(w, p->Width), chh = System.Math.Min(hh, p->Height);
+				for (int y = 0; y < chh; y++)
+				{
+					byte* src = p->Pixels + y * stride;
+					if (type == FVIL.ImageType.BIN)
+					{
+						IntPtr a = IntPtr.Zero; int bit = 0;
+						braderio.api.fnFIE_img_get_ch_binadrs(h, 0, ref a, ref bit);
+						for (int x = 0; x < cw; x++)
+						{
+							long n = bit + x;
+							uint* word = &((uint*)a)[y * step + (n >> 5)];
+							uint mask = 1u << (31 - (int)(n & 31));
+							if ((src[x >> 3] & (0x80 >> (x & 7))) != 0) *word |= mask; else *word &= ~mask;
+						}
+					}
+					else if (type == FVIL.ImageType.UC8 && ch == 1)
+					{
+						byte* dst = (byte*)braderio.api.fnFIE_img_get_ch_adrs(h, 0) + y * step;
+						for (int x = 0; x < cw; x++) dst[x] = src[x];
+					}
+					else if (type == FVIL.ImageType.UC8)
+					{
+						byte* r = (byte*)braderio.api.fnFIE_img_get_ch_adrs(h, 0) + y * step;
+						byte* g = (byte*)braderio.api.fnFIE_img_get_ch_adrs(h, 1) + y * step;
+						byte* b = (byte*)braderio.api.fnFIE_img_get_ch_adrs(h, 2) + y * step;
+						for (int x = 0; x < cw; x++) { b[x] = src[x * 3]; g[x] = src[x * 3 + 1]; r[x] = src[x * 3 + 2]; }
+					}
+					else
+					{
+						int bytes = type == FVIL.ImageType.RGB24 ? 3 : 4;
+						byte* dst = (byte*)braderio.api.fnFIE_img_get_ch_adrs(h, 0) + y * step * (bytes == 3 ? 1 : 4);
+						Buffer.MemoryCopy(src, dst, (long)cw * bytes, (long)cw * bytes);
+					}
+				}
+			}
+
 			/// <summary>A System.Drawing copy of the bitmap (null when empty).</summary>
 			internal static Bitmap ToBitmap(CFvGdiImage* p)
 			{
@@ -223,6 +269,8 @@ namespace FVCL.GDI
 			/// <summary>A device context drawing into the bitmap; Close_Hdc writes the drawing back.</summary>
 			internal static void* Open_Hdc(CFvGdiImage* p)
 			{
+				// Drawing into an attached image: the bitmap takes its pixels, Close_Hdc gives them back.
+				if (p->Attached != null && !Copy(p, p->Attached, 1)) return null;
 				Bitmap bmp = ToBitmap(p);
 				if (bmp == null) return null;
 				Graphics g = Graphics.FromImage(bmp);
@@ -262,6 +310,7 @@ namespace FVCL.GDI
 				}
 				e.Key.UnlockBits(bd);
 				e.Key.Dispose();
+				if (p->Attached != null) Copy_Back(p);
 			}
 		}
 	}

@@ -141,10 +141,10 @@ namespace FVIL.Data
 			return GetImageAdrs(channel, 0, 0);
 		}
 
-		/// <summary>No GDI bitmap stands behind an image.</summary>
-		public virtual IntPtr GetHandle()
+		/// <summary>The engine image that holds the pixels (zero while the image has none).</summary>
+		public virtual unsafe IntPtr GetHandle()
 		{
-			return IntPtr.Zero;
+			return Body == IntPtr.Zero ? IntPtr.Zero : NativeMethods.GetFIE(_fvcl());
 		}
 
 		public virtual int GetPixelI32(int channel, int x, int y) { return GetPixelScanner(channel).GetPixelI32(x, y); }
