@@ -169,5 +169,37 @@ namespace FVIL.Tests
             }
             finally { t.Dispose(); }
         }
+
+        [Fact]
+        public void DirectShowConfigurationGrabsTheCamerasFrames()
+        {
+            var prm = new FVIL.DS.CFviGrabberParam();
+            prm.FilterInfo.Name = "Stand-in Camera";
+            prm.FilterPinInfo.Name = "Capture";
+            prm.FilterFormatInfo.VideoSize = new Size(160, 120);
+            string xml = Path.Combine(Path.GetTempPath(), "fvil-ds-camera.xml");
+            prm.Save(xml);
+
+            GrabberThread t = GrabberThread.Create(new GrabberInfo(xml, 2));
+            try
+            {
+                var image = new CFviImage();
+                t.Validate(image);
+                Assert.Equal(160, image.HorzSize);
+                // The camera's frame n has blue x + n and green y + n.
+                ((IGrabImageSync)t).Grab(image);
+                Color first = image.GetPixelRGB(0, 5, 3);
+                Assert.Equal((first.B - 5) & 0xFF, (first.G - 3) & 0xFF);
+                ((IGrabImageSync)t).Grab(image);
+                Assert.NotEqual(first, image.GetPixelRGB(0, 5, 3));
+
+                int frames = 0;
+                var done = new ManualResetEvent(false);
+                t.FrameValid += (s, e) => { if (e.Exception == null && e.Images[0] != null && Interlocked.Increment(ref frames) == 3) done.Set(); };
+                t.Start(3);
+                Assert.True(done.WaitOne(3000));
+            }
+            finally { t.Dispose(); }
+        }
     }
 }
