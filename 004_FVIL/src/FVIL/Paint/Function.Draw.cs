@@ -152,7 +152,7 @@ namespace FVCL.Paint
 			Color c = Color.FromArgb(Clamp(D(0)), Clamp(D(1)), Clamp(D(2)));
 			for (int ch = 0; ch < chs; ch++)
 			{
-				FVIL.Data.CFviPixelScanner s = NativeMethods.GetPixelScanner(image, ch, new Rectangle());
+				FVIL.Data.CFviPixelScanner s = NativeMethods.GetPixelScanner(image, ch, new System.Drawing.Rectangle());
 				for (int y = 0; y < h; y++)
 					for (int x = 0; x < w; x++)
 					{
