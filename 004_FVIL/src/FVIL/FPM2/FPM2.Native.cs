@@ -99,11 +99,32 @@ namespace FVIL.FPM2
 			if (st != 0) throw new CFviException(st, "FVIL::FPM2::CFviFPM2Template::Create");
 		}
 
-		public virtual unsafe void Free() { FVCL.FPM2.CFvFPM2Feature.Free(_feature()); }
+		public virtual unsafe void Free() { FVCL.FPM2.CFvFPM2Template.Free(_fvcl()); }
 
 		public virtual unsafe int GetFeatureEdgesCount() { return _feature()->Count; }
 
 		public virtual unsafe CFviEdgeResultD64 GetFeatureEdgesD64() { return new CFviEdgeResultD64(new F_DEDGE_PTR(_feature()->Edges), _feature()->Count, false); }
+
+		/// <summary>The template edges the last matching used (one per cell of its compression level).</summary>
+		public virtual unsafe CFviEdgeResultD64 GetMatchingEdgesD64()
+		{
+			var r = new CFviEdgeResultD64();
+			ArrayBody.CopyFrom(r.Body, FVCL.FPM2.Edges.Matching(_feature(), _fvcl()->CompressionLevel));
+			return r;
+		}
+
+		public virtual unsafe int GetMatchingEdgesCount() { return FVCL.FPM2.Edges.Matching(_feature(), _fvcl()->CompressionLevel).Count; }
+
+		/// <summary>The template's edges placed by result no of the last matching, within err_wide of a target edge.</summary>
+		public virtual unsafe CFviEdgeResultD64 GetRelativeEdgesD64(int no, int err_wide)
+		{
+			var list = new List<F_DEDGE>();
+			int st = FVCL.FPM2.Edges.Relative(_fvcl(), no, err_wide, list);
+			if (st != 0) throw new CFviException(st, "FVIL::FPM2::CFviFPM2Template::GetRelativeEdgesD64");
+			var r = new CFviEdgeResultD64();
+			ArrayBody.CopyFrom(r.Body, list);
+			return r;
+		}
 
 		/// <summary>Reference point of the template.</summary>
 		public virtual unsafe CFviPoint Offset { get { return new CFviPoint(_feature()->OffsetX, _feature()->OffsetY); } }
@@ -112,7 +133,7 @@ namespace FVIL.FPM2
 		{
 			if (ReferenceEquals(@object, this)) return this;
 			base.CopyFrom(@object);
-			FVCL.FPM2.CFvFPM2Feature.Copy(_feature(), ((CFviFPM2Template)@object)._feature());
+			FVCL.FPM2.CFvFPM2Template.Copy(_fvcl(), ((CFviFPM2Template)@object)._fvcl());
 			return this;
 		}
 	}
@@ -239,7 +260,7 @@ namespace FVIL.FPM2
 			const string where = "FVIL::FPM2::CFviFPM2Matching::Execute";
 			if (ReferenceEquals(m_Target, null) || ReferenceEquals(m_Template, null)) throw new CFviException(FVIL.ErrorCode.NOT_CREATED, where);
 			var list = new List<F_SEARCH_RESULT>();
-			int st = FVCL.FPM2.Matcher.Execute(m_Target._fvcl(), (FVCL.FPM2.CFvFPM2Feature*)m_Template.Body.ToPointer(),
+			int st = FVCL.FPM2.Matcher.Execute(m_Target._fvcl(), m_Template._fvcl(),
 				(FVCL.FPM2.CFvFPM2Param*)m_Param.Body.ToPointer(), list);
 			if (st != 0) throw new CFviException(st, where);
 			m_Result.CopyFrom(list);
