@@ -328,6 +328,43 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void Fpm2CompressedMatchingRelativeEdgesAndEdgelessMask()
+        {
+            var templ = new FVIL.FPM2.CFviFPM2Template(Outline(30, 30, 0, 1), FVIL.FPM2.MatchMode.Direction, new CFviPoint(30, 30), new CFviImage(60, 60, ImageType.UC8, 1));
+            var m = new FVIL.FPM2.CFviFPM2Matching();
+            m.Template = templ;
+            m.Param.CompressionLevel = 1;
+            m.Target = new FVIL.FPM2.CFviFPM2Feature(Outline(120, 85, 0, 1), FVIL.FPM2.MatchMode.Direction, 200, 160);
+            m.Execute();
+            Assert.InRange(m[0].Position.X, 119, 121);
+            Assert.InRange(m[0].Position.Y, 84, 86);
+
+            // At level 1 the matcher uses one edge per 2x2 cell, at half the coordinates.
+            int used = templ.GetMatchingEdgesCount();
+            Assert.InRange(used, 4, templ.GetFeatureEdgesCount() - 1);
+            var ce = new FVIL.Edge.CFviEdgeResultD64();
+            FVIL.FPM2.Function.GetCompressedMatchingEdges(templ, ce);
+            Assert.Equal(used, ce.Count);
+            Assert.Equal(templ.GetMatchingEdgesD64().Address[3].x / 2, ce.Address[3].x);
+            Assert.Equal(templ.GetFeatureEdgesCount(), templ.GetRelativeEdgesD64(0, 2).Count);
+            Assert.Throws<CFviException>(() => templ.GetRelativeEdgesD64(1, 2));
+
+            // Left half edgeless: its template edges stop counting, target edges there are noise.
+            var mask = new CFviImage(60, 60, ImageType.BIN, 1);
+            var sc = mask.GetPixelScanner(0);
+            for (int y = 0; y < 60; y++)
+                for (int x = 0; x < 30; x++) sc.SetPixelI32(x, y, 1);
+            FVIL.FPM2.Function.SetTemplateEdgelessMask(templ, mask);
+            var r = new FVIL.FPM2.CFviFPM2Result();
+            FVIL.FPM2.Function.MatchingRecalcWithEdgelessMask(templ, m.Target, 2, 0, 0, 1, r);
+            Assert.Equal(100, r.Address[0].score);
+            FVIL.FPM2.Function.MatchingRecalcWithEdgelessMask(templ, m.Target, 2, 0.5, 0, 1, r);
+            Assert.InRange(r.Address[0].score, 1, 99);
+            FVIL.FPM2.Function.MatchingRecalcWithEdgelessMask(templ, m.Target, 2, 0.5, 100, 1, r);
+            Assert.Equal(0, r.Count);
+        }
+
+        [Fact]
         public void VectorizeNoisySquareToFourCorners()
         {
             var pts = new List<PNT_T>();
