@@ -95,6 +95,7 @@ namespace FVIL.FPM2
 		{
 			if (ReferenceEquals(edges, null) || ReferenceEquals(src, null)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Template::Create");
 			if (edges.Count < 4) throw new CFviException(FVIL.ErrorCode.NOT_ENOUGH, "FVIL::FPM2::CFviFPM2Template::Create");
+			FVCL.FPM2.CFvFPM2Template.Free(_fvcl());
 			int st = FVCL.FPM2.CFvFPM2Feature.Create(_feature(), (F_DEDGE*)edges.Address.ToPointer(), edges.Count, (int)match_mode, src.HorzSize, src.VertSize, offset.X, offset.Y);
 			if (st != 0) throw new CFviException(st, "FVIL::FPM2::CFviFPM2Template::Create");
 		}
