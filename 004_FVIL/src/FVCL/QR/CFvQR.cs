@@ -59,6 +59,39 @@ namespace FVCL.QR
 			r->Handle = IntPtr.Zero; r->Count = 0;
 		}
 
+		/// <summary>Gives dst its own engine copy of src's codes (objtag QR2D or DATAMATRIX).</summary>
+		internal static void CopyFrom(CFvQRResult* dst, CFvQRResult* src, int objtag)
+		{
+			Clear(dst);
+			FHANDLE h = new FHANDLE(src->Handle);
+			if (h == IntPtr.Zero) return;
+			FHANDLE copy = api.fnFIE_code_result_alloc(objtag);
+			for (int i = 0; i < src->Count; i++)
+			{
+				string text; byte[] raw; int cols, rows, ones;
+				api.fnFIE_code_result_text(h, i, out text);
+				api.fnFIE_code_result_data(h, i, out raw);
+				var c = FVIL.CodeGeometry.Corners(h, i, out cols, out rows, out ones);
+				api.fnFIE_code_result_add(copy, text, raw, c, cols, rows, ones);
+			}
+			dst->Handle = (IntPtr)copy;
+			dst->Count = src->Count;
+		}
+
+		/// <summary>True when both results hold the same texts in the same order.</summary>
+		internal static bool SameTexts(CFvQRResult* a, CFvQRResult* b)
+		{
+			if (a->Count != b->Count) return false;
+			for (int i = 0; i < a->Count; i++)
+			{
+				string ta, tb;
+				api.fnFIE_code_result_text(new FHANDLE(a->Handle), i, out ta);
+				api.fnFIE_code_result_text(new FHANDLE(b->Handle), i, out tb);
+				if (ta != tb) return false;
+			}
+			return true;
+		}
+
 		/// <summary>
 		/// Reads the 2-D codes of an image record into r (objtag QR2D or DATAMATRIX). binMethod is an
 		/// f_qr_binarize_mode (FIX splits at binThreshold; DISCRIMINATION and KITTLER binarize

@@ -73,37 +73,14 @@ namespace FVIL.DM
 			if (ReferenceEquals(@object, this)) return this;
 			var src = (CFviDMResult)@object;
 			base.CopyFrom(src);
-			Clear();
-			FHANDLE h = src.Handle;
-			if (h != IntPtr.Zero)
-			{
-				FHANDLE copy = api.fnFIE_code_result_alloc((int)f_objtag.F_OBJID_DATAMATRIX);
-				for (int i = 0; i < src.Count; i++)
-				{
-					string text; byte[] raw; int cols, rows, ones;
-					api.fnFIE_code_result_text(h, i, out text);
-					api.fnFIE_code_result_data(h, i, out raw);
-					var c = CodeGeometry.Corners(h, i, out cols, out rows, out ones);
-					api.fnFIE_code_result_add(copy, text, raw, c, cols, rows, ones);
-				}
-				_qr()->Handle = (IntPtr)copy;
-				_qr()->Count = src.Count;
-			}
+			FVCL.QR.CFvQRResult.CopyFrom(_qr(), src._qr(), (int)f_objtag.F_OBJID_DATAMATRIX);
 			return this;
 		}
 
-		public override bool Equals(object @object)
+		public override unsafe bool Equals(object @object)
 		{
 			var other = @object as CFviDMResult;
-			if (ReferenceEquals(other, null) || other.Count != Count) return false;
-			for (int i = 0; i < Count; i++)
-			{
-				string a, b;
-				api.fnFIE_code_result_text(Handle, i, out a);
-				api.fnFIE_code_result_text(other.Handle, i, out b);
-				if (a != b) return false;
-			}
-			return true;
+			return !ReferenceEquals(other, null) && FVCL.QR.CFvQRResult.SameTexts(_qr(), other._qr());
 		}
 	}
 
