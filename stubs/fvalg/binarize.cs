@@ -211,25 +211,10 @@ namespace braderio
                 var b = new bool[p.Length];
                 var seen = new bool[p.Length];
                 var piece = new List<int>();
-                var stack = new Stack<int>();
                 for (int i = 0; i < p.Length; i++)
                 {
                     if (seen[i] || p[i] < high) continue;
-                    piece.Clear();
-                    seen[i] = true; stack.Push(i);
-                    while (stack.Count > 0)
-                    {
-                        int j = stack.Pop(), x = j % w, y = j / w;
-                        piece.Add(j);
-                        for (int dy = -1; dy <= 1; dy++)
-                            for (int dx = -1; dx <= 1; dx++)
-                            {
-                                int nx = x + dx, ny = y + dy;
-                                if (nx < 0 || ny < 0 || nx >= w || ny >= h) continue;
-                                int q = ny * w + nx;
-                                if (!seen[q] && p[q] >= low) { seen[q] = true; stack.Push(q); }
-                            }
-                    }
+                    FltPiece8(i, w, h, seen, q => p[q] >= low, piece);
                     if (piece.Count >= minPixels) foreach (int j in piece) b[j] = true;
                 }
                 return b;
