@@ -60,9 +60,13 @@ namespace FVCL
 			}
 		}
 
-		/// <summary>Allocates a zeroed record of type T with its header set.</summary>
+		/// <summary>
+		/// Allocates a zeroed record of type T with its header set. T's static constructor, where
+		/// a record type registers its hooks, has run before.
+		/// </summary>
 		public static IntPtr New<T>() where T : unmanaged
 		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(T).TypeHandle);
 			return New(sizeof(T), ClassId<T>());
 		}
 

@@ -25,7 +25,6 @@ namespace FVCL.Barcode
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvBarcode).TypeHandle);
 			IntPtr body = Record.New<CFvBarcode>();
 			CFvBarcode* p = (CFvBarcode*)body;
 			p->Count = 1;
@@ -134,7 +133,6 @@ namespace FVCL.Barcode
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvBarcodeResult).TypeHandle);
 			return Record.New<CFvBarcodeResult>();
 		}
 

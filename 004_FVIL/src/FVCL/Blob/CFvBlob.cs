@@ -21,7 +21,7 @@ namespace FVCL.Blob
 		static CFvBlobParam() { Record.Register<CFvBlobParam>(); }
 		public static IntPtr New()
 		{
-			IntPtr b = Bl.NewRecord<CFvBlobParam>();
+			IntPtr b = Record.New<CFvBlobParam>();
 			unsafe { Init((CFvBlobParam*)b); }
 			return b;
 		}
@@ -43,7 +43,7 @@ namespace FVCL.Blob
 		public int ColorMode;
 
 		static CFvBlobResult() { Record.Register<CFvBlobResult>(release: b => { unsafe { Bl.ReleaseResult((CFvBlobResult*)b); } }); }
-		public static IntPtr New() { return Bl.NewRecord<CFvBlobResult>(); }
+		public static IntPtr New() { return Record.New<CFvBlobResult>(); }
 	}
 
 	/// <summary>One blob: the engine result it belongs to and its number there.</summary>
@@ -55,7 +55,7 @@ namespace FVCL.Blob
 		public uint BlobNo;
 
 		static CFvBlobData() { Record.Register<CFvBlobData>(); }
-		public static IntPtr New() { return Bl.NewRecord<CFvBlobData>(); }
+		public static IntPtr New() { return Record.New<CFvBlobData>(); }
 	}
 
 	/// <summary>A filter: feature type and its accepted range.</summary>
@@ -68,7 +68,7 @@ namespace FVCL.Blob
 		public double Max;
 
 		static CFvBlobFilterRange() { Record.Register<CFvBlobFilterRange>(); }
-		public static IntPtr New() { return Bl.NewRecord<CFvBlobFilterRange>(); }
+		public static IntPtr New() { return Record.New<CFvBlobFilterRange>(); }
 	}
 
 	/// <summary>Blob analysis: parameters and result held in the record.</summary>
@@ -89,7 +89,7 @@ namespace FVCL.Blob
 		}
 		public static IntPtr New()
 		{
-			IntPtr b = Bl.NewRecord<CFvBlob>();
+			IntPtr b = Record.New<CFvBlob>();
 			unsafe
 			{
 				CFvBlob* p = (CFvBlob*)b;
@@ -101,12 +101,6 @@ namespace FVCL.Blob
 
 	internal static unsafe class Bl
 	{
-		internal static IntPtr NewRecord<T>() where T : unmanaged
-		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(T).TypeHandle);
-			return Record.New<T>();
-		}
-
 		internal static void ReleaseResult(CFvBlobResult* r)
 		{
 			if (r->Handle != IntPtr.Zero) api.fnFIE_measure_free_result(new FHANDLE(r->Handle));

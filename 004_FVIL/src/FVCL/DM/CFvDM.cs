@@ -44,7 +44,6 @@ namespace FVCL.DM
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvDMResult).TypeHandle);
 			return Record.New<CFvDMResult>();
 		}
 	}
@@ -80,7 +79,6 @@ namespace FVCL.DM
 
 		public static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvDM).TypeHandle);
 			return Record.New<CFvDM>();
 		}
 

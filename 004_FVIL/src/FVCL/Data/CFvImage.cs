@@ -41,10 +41,9 @@ internal static unsafe partial class NativeMethods
 	const int ERR_INVALID_CHANNEL = 18;
 	const int ERR_NOT_ALLOCATED = 23;
 
-	/// <summary>Allocates a record; the static constructor registers its release hook first.</summary>
+	/// <summary>Allocates an image record.</summary>
 	internal static IntPtr NewImage()
 	{
-		System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FVCL.Data.CFvImage).TypeHandle);
 		return FVCL.Record.New<FVCL.Data.CFvImage>();
 	}
 

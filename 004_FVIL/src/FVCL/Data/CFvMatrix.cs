@@ -47,13 +47,11 @@ internal static unsafe class F
 
 	internal static IntPtr NewMatrix()
 	{
-		System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FVCL.Data.CFvMatrix).TypeHandle);
 		return FVCL.Record.New<FVCL.Data.CFvMatrix>();
 	}
 
 	internal static IntPtr NewVector()
 	{
-		System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FVCL.Data.CFvVector).TypeHandle);
 		return FVCL.Record.New<FVCL.Data.CFvVector>();
 	}
 

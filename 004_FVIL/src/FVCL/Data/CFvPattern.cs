@@ -32,7 +32,6 @@ namespace FVCL.Data
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvPattern).TypeHandle);
 			return Record.New<CFvPattern>();
 		}
 

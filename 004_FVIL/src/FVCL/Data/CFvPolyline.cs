@@ -34,7 +34,6 @@ internal unsafe partial class Module1
 {
 	internal static IntPtr NewPolyline()
 	{
-		System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FVCL.Data.CFvPolyline).TypeHandle);
 		return FVCL.Record.New<FVCL.Data.CFvPolyline>();
 	}
 

@@ -111,7 +111,6 @@ internal static unsafe partial class ModuleFunctions
 
 	internal static IntPtr NewRegion()
 	{
-		System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(FVCL.Data.CFvRegion).TypeHandle);
 		return FVCL.Record.New<FVCL.Data.CFvRegion>();
 	}
 

@@ -17,7 +17,7 @@ namespace FVCL.Edge
 		public double Feature;
 
 		static CFvEdgeData() { Record.Register<CFvEdgeData>(); }
-		public static IntPtr New() { return Ed.NewRecord<CFvEdgeData>(); }
+		public static IntPtr New() { return Record.New<CFvEdgeData>(); }
 	}
 
 	/// <summary>Edges found by an edge tool.</summary>
@@ -29,7 +29,7 @@ namespace FVCL.Edge
 		public int Count;
 
 		static CFvEdgeResult() { Record.Register<CFvEdgeResult>(release: b => Resize((CFvEdgeResult*)b, 0)); }
-		public static IntPtr New() { return Ed.NewRecord<CFvEdgeResult>(); }
+		public static IntPtr New() { return Record.New<CFvEdgeResult>(); }
 
 		internal static void Resize(CFvEdgeResult* r, int n)
 		{
@@ -63,7 +63,7 @@ namespace FVCL.Edge
 		static CFvEdgeFilter() { Record.Register<CFvEdgeFilter>(); }
 		public static IntPtr New()
 		{
-			IntPtr b = Ed.NewRecord<CFvEdgeFilter>();
+			IntPtr b = Record.New<CFvEdgeFilter>();
 			unsafe { Init((CFvEdgeFilter*)b); }
 			return b;
 		}
@@ -90,7 +90,7 @@ namespace FVCL.Edge
 		static CFvLineEdge() { Record.Register<CFvLineEdge>(execute: b => Ed.ExecLine(b)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Ed.NewRecord<CFvLineEdge>();
+			IntPtr b = Record.New<CFvLineEdge>();
 			CFvLineEdge* p = (CFvLineEdge*)b;
 			p->ScanLine.Header.ClassId = Record.ClassId<Data.CFvLineSegment>();
 			CFvEdgeFilter.Init(&p->Filter);
@@ -118,7 +118,7 @@ namespace FVCL.Edge
 		static CFvBoxEdge() { Record.Register<CFvBoxEdge>(execute: b => Ed.ExecBox(b)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Ed.NewRecord<CFvBoxEdge>();
+			IntPtr b = Record.New<CFvBoxEdge>();
 			CFvBoxEdge* p = (CFvBoxEdge*)b;
 			Vals.Init(&p->Box);
 			p->Number = 1; p->Threshold = 10; p->LineWidth = 1; p->EdgeDirection = 2; p->Len = 1; p->Around = 1;
@@ -141,7 +141,7 @@ namespace FVCL.Edge
 		static CFvArcEdge() { Record.Register<CFvArcEdge>(execute: b => Ed.ExecArc(b)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Ed.NewRecord<CFvArcEdge>();
+			IntPtr b = Record.New<CFvArcEdge>();
 			CFvArcEdge* p = (CFvArcEdge*)b;
 			Vals.Init(&p->Center); Vals.Init(&p->AngleSt); Vals.Init(&p->AngleEd);
 			p->Radius = 10; Vals.SetDegree(&p->AngleEd, 360); p->MinThreshold = 10;
@@ -163,7 +163,7 @@ namespace FVCL.Edge
 		static CFvPairEdge() { Record.Register<CFvPairEdge>(execute: b => Ed.ExecPair(b)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Ed.NewRecord<CFvPairEdge>();
+			IntPtr b = Record.New<CFvPairEdge>();
 			CFvPairEdge* p = (CFvPairEdge*)b;
 			Vals.Init(&p->Position); Vals.Init(&p->Angle);
 			p->Width = 20; p->Threshold = 10; p->Color = 1;
@@ -184,7 +184,7 @@ namespace FVCL.Edge
 		static CFvRadialEdge() { Record.Register<CFvRadialEdge>(execute: b => Ed.ExecRadial(b)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Ed.NewRecord<CFvRadialEdge>();
+			IntPtr b = Record.New<CFvRadialEdge>();
 			CFvRadialEdge* p = (CFvRadialEdge*)b;
 			p->Radial.r = 10; p->Number = 8; p->Threshold = 10;
 			return b;
@@ -193,12 +193,6 @@ namespace FVCL.Edge
 
 	internal static unsafe class Ed
 	{
-		internal static IntPtr NewRecord<T>() where T : unmanaged
-		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(T).TypeHandle);
-			return Record.New<T>();
-		}
-
 		/// <summary>Source check of the 1-D tools: a scalar image.</summary>
 		internal static int CheckSrc(Data.CFvImage* src)
 		{

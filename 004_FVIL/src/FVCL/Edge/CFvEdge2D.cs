@@ -16,7 +16,7 @@ namespace FVCL.Edge
 		static CFvEdge2DSobelParam() { Record.Register<CFvEdge2DSobelParam>(); }
 		public static IntPtr New()
 		{
-			IntPtr b = Ed.NewRecord<CFvEdge2DSobelParam>();
+			IntPtr b = Record.New<CFvEdge2DSobelParam>();
 			unsafe { Init((CFvEdge2DSobelParam*)b); }
 			return b;
 		}
@@ -43,7 +43,7 @@ namespace FVCL.Edge
 		static CFvEdge2DCorrelationParam() { Record.Register<CFvEdge2DCorrelationParam>(); }
 		public static IntPtr New()
 		{
-			IntPtr b = Ed.NewRecord<CFvEdge2DCorrelationParam>();
+			IntPtr b = Record.New<CFvEdge2DCorrelationParam>();
 			unsafe { Init((CFvEdge2DCorrelationParam*)b); }
 			return b;
 		}
@@ -81,7 +81,7 @@ namespace FVCL.Edge
 		static CFvEdge2DSobel() { Record.Register<CFvEdge2DSobel>(execute: b => Ed2.Exec(b, false)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Ed.NewRecord<CFvEdge2DSobel>();
+			IntPtr b = Record.New<CFvEdge2DSobel>();
 			CFvEdge2DSobelParam.Init(&((CFvEdge2DSobel*)b)->Param);
 			return b;
 		}
@@ -109,7 +109,7 @@ namespace FVCL.Edge
 		static CFvEdge2DCorrelation() { Record.Register<CFvEdge2DCorrelation>(execute: b => Ed2.Exec(b, true)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Ed.NewRecord<CFvEdge2DCorrelation>();
+			IntPtr b = Record.New<CFvEdge2DCorrelation>();
 			CFvEdge2DCorrelationParam.Init(&((CFvEdge2DCorrelation*)b)->Param);
 			return b;
 		}

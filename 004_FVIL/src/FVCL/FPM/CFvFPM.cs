@@ -95,7 +95,6 @@ namespace FVCL.FPM
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvFPMResult).TypeHandle);
 			return Record.New<CFvFPMResult>();
 		}
 
@@ -253,7 +252,6 @@ namespace FVCL.FPM
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvFPMSobel).TypeHandle);
 			IntPtr body = Record.New<CFvFPMSobel>();
 			CFvFPMSobel* p = (CFvFPMSobel*)body;
 			CFvFPM.Init(&p->Base);
@@ -288,7 +286,6 @@ namespace FVCL.FPM
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvFPMCorrelationEdge).TypeHandle);
 			IntPtr body = Record.New<CFvFPMCorrelationEdge>();
 			CFvFPMCorrelationEdge* p = (CFvFPMCorrelationEdge*)body;
 			CFvFPM.Init(&p->Base);

@@ -72,7 +72,6 @@ namespace FVCL.FPM2
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvFPM2Feature).TypeHandle);
 			return Record.New<CFvFPM2Feature>();
 		}
 
@@ -142,7 +141,6 @@ namespace FVCL.FPM2
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvFPM2Template).TypeHandle);
 			return Record.New<CFvFPM2Template>();
 		}
 

@@ -54,7 +54,6 @@ namespace FVCL.GS2
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvGS2Pattern).TypeHandle);
 			return Record.New<CFvGS2Pattern>();
 		}
 
@@ -128,7 +127,6 @@ namespace FVCL.GS2
 
 		public static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvGS2).TypeHandle);
 			return Record.New<CFvGS2>();
 		}
 

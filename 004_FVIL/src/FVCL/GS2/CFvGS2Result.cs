@@ -21,7 +21,6 @@ namespace FVCL.GS2
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvGS2Result).TypeHandle);
 			return Record.New<CFvGS2Result>();
 		}
 

@@ -46,7 +46,6 @@ namespace FVCL.GSearch
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvGSearchResult).TypeHandle);
 			return Record.New<CFvGSearchResult>();
 		}
 	}
@@ -77,7 +76,6 @@ namespace FVCL.GSearch
 
 		public static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvGSearch).TypeHandle);
 			IntPtr body = Record.New<CFvGSearch>();
 			CFvGSearchParam.Init(&((CFvGSearch*)body)->Param);
 			return body;

@@ -120,7 +120,7 @@ namespace FVCL.GeoTrans
 		static CFvShift() { Record.Register<CFvShift>(execute: b => Geo.ExecShift(b)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Geo.NewRecord<CFvShift>();
+			IntPtr b = Record.New<CFvShift>();
 			((CFvShift*)b)->SamplingMode = (int)f_sampling_mode.F_SAMPLING_NN;
 			((CFvShift*)b)->ClearBackMode = 1;
 			return b;
@@ -159,7 +159,7 @@ namespace FVCL.GeoTrans
 		public int Direction;
 
 		static CFvMirror() { Record.Register<CFvMirror>(execute: b => Geo.ExecMirror(b)); }
-		public static IntPtr New() { return Geo.NewRecord<CFvMirror>(); }
+		public static IntPtr New() { return Record.New<CFvMirror>(); }
 
 		public static int CheckValidity(Data.CFvImage* src) { return Geo.CheckSrc(src); }
 		public static int get_Direction(CFvMirror* p) { return p->Direction; }
@@ -177,7 +177,7 @@ namespace FVCL.GeoTrans
 		public CFvImageParser Parser;
 
 		static CFvTranspose() { Record.Register<CFvTranspose>(execute: b => Geo.ExecTranspose(b)); }
-		public static IntPtr New() { return Geo.NewRecord<CFvTranspose>(); }
+		public static IntPtr New() { return Record.New<CFvTranspose>(); }
 	}
 
 	/// <summary>Warp by a map image (source 1: 2 channels, x and y of the source point).</summary>
@@ -191,7 +191,7 @@ namespace FVCL.GeoTrans
 		static CFvWarp() { Record.Register<CFvWarp>(execute: b => Geo.ExecWarp(b)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Geo.NewRecord<CFvWarp>();
+			IntPtr b = Record.New<CFvWarp>();
 			((CFvWarp*)b)->SamplingMode = (int)f_sampling_mode.F_SAMPLING_NN;
 			((CFvWarp*)b)->ClearBackMode = 1;
 			return b;
@@ -263,16 +263,10 @@ namespace FVCL.GeoTrans
 	/// <summary>Shared checks and executes of the geometric transform records.</summary>
 	internal static unsafe partial class Geo
 	{
-		internal static IntPtr NewRecord<T>() where T : unmanaged
-		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(T).TypeHandle);
-			return Record.New<T>();
-		}
-
 		/// <summary>A record that starts with CFvAffine (or its layout): matrix set to identity.</summary>
 		internal static IntPtr NewAffine<T>() where T : unmanaged
 		{
-			IntPtr b = NewRecord<T>();
+			IntPtr b = Record.New<T>();
 			CFvAffine* p = (CFvAffine*)b;
 			p->Matrix.Header.ClassId = Record.ClassId<Data.CFvMatrix>();
 			WriteMatrix(&p->Matrix, new double[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 });

@@ -25,7 +25,7 @@ namespace FVCL.Hough
 		static CFvLineHoughParam() { Record.Register<CFvLineHoughParam>(); }
 		public static IntPtr New()
 		{
-			IntPtr b = Hg.NewRecord<CFvLineHoughParam>();
+			IntPtr b = Record.New<CFvLineHoughParam>();
 			Init((CFvLineHoughParam*)b);
 			return b;
 		}
@@ -57,7 +57,7 @@ namespace FVCL.Hough
 		static CFvCircleHoughParam() { Record.Register<CFvCircleHoughParam>(); }
 		public static IntPtr New()
 		{
-			IntPtr b = Hg.NewRecord<CFvCircleHoughParam>();
+			IntPtr b = Record.New<CFvCircleHoughParam>();
 			unsafe { Init((CFvCircleHoughParam*)b); }
 			return b;
 		}
@@ -78,7 +78,7 @@ namespace FVCL.Hough
 		public int Score;
 
 		static CFvLineHoughData() { Record.Register<CFvLineHoughData>(); }
-		public static IntPtr New() { return Hg.NewRecord<CFvLineHoughData>(); }
+		public static IntPtr New() { return Record.New<CFvLineHoughData>(); }
 	}
 
 	/// <summary>One circle: centre (16, 24), radius 32, score 40.</summary>
@@ -90,7 +90,7 @@ namespace FVCL.Hough
 		public int Score;
 
 		static CFvCircleHoughData() { Record.Register<CFvCircleHoughData>(); }
-		public static IntPtr New() { return Hg.NewRecord<CFvCircleHoughData>(); }
+		public static IntPtr New() { return Record.New<CFvCircleHoughData>(); }
 	}
 
 	/// <summary>Lines found by a line Hough tool.</summary>
@@ -102,7 +102,7 @@ namespace FVCL.Hough
 		public int Count;
 
 		static CFvLineHoughResult() { Record.Register<CFvLineHoughResult>(release: b => Resize((CFvLineHoughResult*)b, 0)); }
-		public static IntPtr New() { return Hg.NewRecord<CFvLineHoughResult>(); }
+		public static IntPtr New() { return Record.New<CFvLineHoughResult>(); }
 		public int GetCount() { return Count; }
 
 		internal static void Resize(CFvLineHoughResult* r, int n)
@@ -125,7 +125,7 @@ namespace FVCL.Hough
 		public int Count_;
 
 		static CFvCircleHoughResult() { Record.Register<CFvCircleHoughResult>(release: b => Resize((CFvCircleHoughResult*)b, 0)); }
-		public static IntPtr New() { return Hg.NewRecord<CFvCircleHoughResult>(); }
+		public static IntPtr New() { return Record.New<CFvCircleHoughResult>(); }
 		public int Count() { return Count_; }
 
 		internal static void Resize(CFvCircleHoughResult* r, int n)
@@ -177,7 +177,7 @@ namespace FVCL.Hough
 		static CFvLineHoughSobelEdge() { Record.Register<CFvLineHoughSobelEdge>(release: b => HoughEdges.Free(&((CFvLineHoughSobelEdge*)b)->LH.Edges), execute: b => Hg.ExecLine(b, false)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Hg.NewRecord<CFvLineHoughSobelEdge>();
+			IntPtr b = Record.New<CFvLineHoughSobelEdge>();
 			CFvLineHough.Init(&((CFvLineHoughSobelEdge*)b)->LH);
 			Edge.CFvEdge2DSobelParam.Init(&((CFvLineHoughSobelEdge*)b)->ParamEdge);
 			return b;
@@ -196,7 +196,7 @@ namespace FVCL.Hough
 		static CFvLineHoughCorrelationEdge() { Record.Register<CFvLineHoughCorrelationEdge>(release: b => HoughEdges.Free(&((CFvLineHoughCorrelationEdge*)b)->LH.Edges), execute: b => Hg.ExecLine(b, true)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Hg.NewRecord<CFvLineHoughCorrelationEdge>();
+			IntPtr b = Record.New<CFvLineHoughCorrelationEdge>();
 			CFvLineHough.Init(&((CFvLineHoughCorrelationEdge*)b)->LH);
 			Edge.CFvEdge2DCorrelationParam.Init(&((CFvLineHoughCorrelationEdge*)b)->ParamEdge);
 			return b;
@@ -231,7 +231,7 @@ namespace FVCL.Hough
 		static CFvCircleHoughSobelEdge() { Record.Register<CFvCircleHoughSobelEdge>(release: b => HoughEdges.Free(&((CFvCircleHoughSobelEdge*)b)->CH.Edges), execute: b => Hg.ExecCircle(b, false)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Hg.NewRecord<CFvCircleHoughSobelEdge>();
+			IntPtr b = Record.New<CFvCircleHoughSobelEdge>();
 			CFvCircleHoughParam.Init(&((CFvCircleHoughSobelEdge*)b)->CH.Param);
 			Edge.CFvEdge2DSobelParam.Init(&((CFvCircleHoughSobelEdge*)b)->ParamEdge);
 			return b;
@@ -249,7 +249,7 @@ namespace FVCL.Hough
 		static CFvCircleHoughCorrelationEdge() { Record.Register<CFvCircleHoughCorrelationEdge>(release: b => HoughEdges.Free(&((CFvCircleHoughCorrelationEdge*)b)->CH.Edges), execute: b => Hg.ExecCircle(b, true)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Hg.NewRecord<CFvCircleHoughCorrelationEdge>();
+			IntPtr b = Record.New<CFvCircleHoughCorrelationEdge>();
 			CFvCircleHoughParam.Init(&((CFvCircleHoughCorrelationEdge*)b)->CH.Param);
 			Edge.CFvEdge2DCorrelationParam.Init(&((CFvCircleHoughCorrelationEdge*)b)->ParamEdge);
 			return b;
@@ -283,12 +283,6 @@ namespace FVCL.Hough
 
 	internal static unsafe class Hg
 	{
-		internal static IntPtr NewRecord<T>() where T : unmanaged
-		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(T).TypeHandle);
-			return Record.New<T>();
-		}
-
 		/// <summary>Lines through points (x, y pairs) with the parameters; a, b, c into the array record out.</summary>
 		internal static int Lines(List<DPNT_T> pts, CFvLineHoughParam* p, CFvArray* lines)
 		{

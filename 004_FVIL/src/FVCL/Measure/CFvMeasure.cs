@@ -17,7 +17,7 @@ namespace FVCL.Measure
 		public double Kurtosis;
 
 		static CFvStatistics() { Record.Register<CFvStatistics>(execute: b => Meas.ExecStatistics(b)); }
-		public static IntPtr New() { return Meas.NewRecord<CFvStatistics>(); }
+		public static IntPtr New() { return Record.New<CFvStatistics>(); }
 		public static int CheckValidity(Data.CFvImage* src) { return Meas.CheckScalar(src); }
 	}
 
@@ -30,7 +30,7 @@ namespace FVCL.Measure
 		public FVCL.Statistics Result;
 
 		static CFvStatisticsEx() { Record.Register<CFvStatisticsEx>(execute: b => Meas.ExecStatisticsEx(b)); }
-		public static IntPtr New() { return Meas.NewRecord<CFvStatisticsEx>(); }
+		public static IntPtr New() { return Record.New<CFvStatisticsEx>(); }
 		public static int CheckValidity(Data.CFvImage* src) { return Meas.CheckScalar(src); }
 	}
 
@@ -44,7 +44,7 @@ namespace FVCL.Measure
 		public CFvProjectionResult* Result;
 
 		static CFvProjection() { Record.Register<CFvProjection>(execute: b => Meas.ExecProjection(b)); }
-		public static IntPtr New() { return Meas.NewRecord<CFvProjection>(); }
+		public static IntPtr New() { return Record.New<CFvProjection>(); }
 		public static int CheckValidity(Data.CFvImage* src) { return Meas.CheckScalar(src); }
 	}
 
@@ -61,7 +61,7 @@ namespace FVCL.Measure
 		static CFvProjectionResult() { Record.Register<CFvProjectionResult>(release: b => Resize((CFvProjectionResult*)b, 0)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Meas.NewRecord<CFvProjectionResult>();
+			IntPtr b = Record.New<CFvProjectionResult>();
 			Vals.Init(&((CFvProjectionResult*)b)->Window);
 			return b;
 		}
@@ -87,7 +87,7 @@ namespace FVCL.Measure
 		public CFvHistogramResult* Result;
 
 		static CFvHistogram() { Record.Register<CFvHistogram>(execute: b => Meas.ExecHistogram(b)); }
-		public static IntPtr New() { return Meas.NewRecord<CFvHistogram>(); }
+		public static IntPtr New() { return Record.New<CFvHistogram>(); }
 	}
 
 	/// <summary>Histogram bins: one count per pixel value from 0 (S16: from -32768).</summary>
@@ -99,7 +99,7 @@ namespace FVCL.Measure
 		public int Count;
 
 		static CFvHistogramResult() { Record.Register<CFvHistogramResult>(release: b => Resize((CFvHistogramResult*)b, 0)); }
-		public static IntPtr New() { return Meas.NewRecord<CFvHistogramResult>(); }
+		public static IntPtr New() { return Record.New<CFvHistogramResult>(); }
 
 		internal static bool Resize(CFvHistogramResult* r, int n)
 		{
@@ -115,12 +115,6 @@ namespace FVCL.Measure
 
 	internal static unsafe class Meas
 	{
-		internal static IntPtr NewRecord<T>() where T : unmanaged
-		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(T).TypeHandle);
-			return Record.New<T>();
-		}
-
 		internal static void SetWindow(CFvProjectionResult* r, FVIL.Data.CFviRectangle w)
 		{
 			Data.CFvRectangle* d = &r->Window;

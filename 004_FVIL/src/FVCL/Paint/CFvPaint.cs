@@ -53,7 +53,6 @@ namespace FVCL.Paint
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvPaintPolyline).TypeHandle);
 			IntPtr body = Record.New<CFvPaintPolyline>();
 			CFvPaintPolyline* p = (CFvPaintPolyline*)body;
 			p->Figure.Header.ClassId = Record.ClassId<Data.CFvPolyline>();

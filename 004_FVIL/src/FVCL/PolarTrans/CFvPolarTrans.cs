@@ -25,7 +25,7 @@ namespace FVCL.PolarTrans
 		static CFvPolarTransParam() { Record.Register<CFvPolarTransParam>(); }
 		public static IntPtr New()
 		{
-			IntPtr b = Geo2.NewRecord<CFvPolarTransParam>();
+			IntPtr b = Record.New<CFvPolarTransParam>();
 			Init((CFvPolarTransParam*)b);
 			return b;
 		}
@@ -61,7 +61,7 @@ namespace FVCL.PolarTrans
 		static CFvPolarTrans() { Record.Register<CFvPolarTrans>(execute: b => Geo2.Exec(b)); }
 		public static IntPtr New()
 		{
-			IntPtr b = Geo2.NewRecord<CFvPolarTrans>();
+			IntPtr b = Record.New<CFvPolarTrans>();
 			CFvPolarTrans* p = (CFvPolarTrans*)b;
 			CFvPolarTransParam.Init(&p->Param);
 			p->SamplingMode = (int)f_sampling_mode.F_SAMPLING_NN;
@@ -72,12 +72,6 @@ namespace FVCL.PolarTrans
 
 	internal static unsafe class Geo2
 	{
-		internal static IntPtr NewRecord<T>() where T : unmanaged
-		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(T).TypeHandle);
-			return Record.New<T>();
-		}
-
 		internal static int Exec(IntPtr body)
 		{
 			CFvImageParser* p = (CFvImageParser*)body;

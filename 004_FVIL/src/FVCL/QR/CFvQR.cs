@@ -49,7 +49,6 @@ namespace FVCL.QR
 
 		internal static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvQRResult).TypeHandle);
 			return Record.New<CFvQRResult>();
 		}
 
@@ -147,7 +146,6 @@ namespace FVCL.QR
 
 		public static IntPtr New()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CFvQR).TypeHandle);
 			return Record.New<CFvQR>();
 		}
 	}

@@ -134,7 +134,7 @@ namespace FVIL.Edge
 
 	public partial class CFviEdge2D
 	{
-		public CFviEdge2D() : this(FVCL.Edge.Ed.NewRecord<FVCL.Edge.CFvEdge2D>()) { }
+		public CFviEdge2D() : this(FVCL.Record.New<FVCL.Edge.CFvEdge2D>()) { }
 
 		[System.ComponentModel.Category("Parameter")]
 		public virtual unsafe SaveMode SaveMode
