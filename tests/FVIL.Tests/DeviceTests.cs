@@ -171,6 +171,22 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void SimulatedContinuousGrabPlaysTheListIntoItsImages()
+        {
+            GrabberThread t = GrabberThread.Create(Fvc06(Dir("continuous"), GrabOption.Enable));
+            try
+            {
+                var grab = ((Video.CFviVideoFVC06)t.Controller).CreateContinuousGrab();
+                for (int i = 0; i < 3; i++) { var image = new CFviImage(); t.Validate(image); grab.Images.Add(image); }
+                grab.MemoryLock(3);
+                grab.GrabSync(3);
+                Assert.Equal(new[] { 10.0, 20.0, 30.0 }, grab.Images.ConvertAll(i => i.GetPixelD64(0, 3, 3)));
+                grab.MemoryUnlock();
+            }
+            finally { t.Dispose(); }
+        }
+
+        [Fact]
         public void DirectShowConfigurationGrabsTheCamerasFrames()
         {
             var prm = new FVIL.DS.CFviGrabberParam();

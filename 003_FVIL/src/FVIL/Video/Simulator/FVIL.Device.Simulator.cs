@@ -277,6 +277,7 @@ namespace FVIL.Video.Simulator
         public CFviContinuousGrabFVC05(CFviVideoFVC05 controller)
             : base(controller.Body)
         {
+            this.Controller = controller;
             this.DenyDisposeBody = true;
         }
 
@@ -359,12 +360,27 @@ namespace FVIL.Video.Simulator
             return (this.m_IsMemoryLocked);
         }
         //---------------------------------------------------------------------------------
+        /// <summary>
+        /// Plays capture_num frames from the controller's image list into Gray0Images,
+        /// Gray1Images, Bin0Images and Bin1Images in turn, as the controller's four-image
+        /// GrabImageSync fills them, each taking one simulated frame time; GrabStatus stays 0.
+        /// </summary>
         public override void GrabSync(uint capture_num)
         {
+            for (uint i = 0; i < capture_num; i++)
+            {
+                if (this.m_Gray0Images.Count == 0) continue;
+                int n = (int)(i % (uint)this.m_Gray0Images.Count);
+                this.Controller.GrabImageSync(this.m_Gray0Images[n], this.m_Gray1Images[n], this.m_Bin0Images[n], this.m_Bin1Images[n]);
+            }
         }
 
+        /// <summary>
+        /// The simulated frames are complete when this returns.
+        /// </summary>
         public override void GrabASync(uint capture_num)
         {
+            GrabSync(capture_num);
         }
 
         public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
@@ -395,6 +411,7 @@ namespace FVIL.Video.Simulator
         public CFviContinuousGrabFVC06(CFviVideoFVC06 controller)
             : base(controller.Body)
         {
+            this.Controller = controller;
             this.DenyDisposeBody = true;
         }
 
@@ -454,12 +471,24 @@ namespace FVIL.Video.Simulator
             get { return (this.m_GrabStatus); }
         }
 
+        /// <summary>
+        /// Plays capture_num frames from the controller's image list into Images in turn, each
+        /// taking one simulated frame time; GrabStatus stays 0.
+        /// </summary>
         public override void GrabSync(uint capture_num)
         {
+            for (uint i = 0; i < capture_num; i++)
+            {
+                if (this.m_Images.Count > 0) this.Controller.GrabImageSync(this.m_Images[(int)(i % (uint)this.m_Images.Count)]);
+            }
         }
 
+        /// <summary>
+        /// The simulated frames are complete when this returns.
+        /// </summary>
         public override void GrabASync(uint capture_num)
         {
+            GrabSync(capture_num);
         }
 
         public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
@@ -490,6 +519,7 @@ namespace FVIL.Video.Simulator
         public CFviContinuousGrabFVC07(CFviVideoFVC07 controller)
             : base(controller.Body)
         {
+            this.Controller = controller;
             this.DenyDisposeBody = true;
         }
 
@@ -550,12 +580,24 @@ namespace FVIL.Video.Simulator
             return (this.m_IsMemoryLocked);
         }
         //---------------------------------------------------------------------------------
+        /// <summary>
+        /// Plays capture_num frames from the controller's image list into Images in turn, each
+        /// taking one simulated frame time; GrabStatus stays 0.
+        /// </summary>
         public override void GrabSync(uint capture_num)
         {
+            for (uint i = 0; i < capture_num; i++)
+            {
+                if (this.m_Images.Count > 0) this.Controller.GrabImageSync(this.m_Images[(int)(i % (uint)this.m_Images.Count)]);
+            }
         }
 
+        /// <summary>
+        /// The simulated frames are complete when this returns.
+        /// </summary>
         public override void GrabASync(uint capture_num)
         {
+            GrabSync(capture_num);
         }
 
         public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
@@ -582,14 +624,11 @@ namespace FVIL.Video.Simulator
     //---------------------------------------------------------------------------------
     internal class CFviContinuousGrabFVC08 : FVIL.Video.CFviContinuousGrabFVC08
     {
-        /// <summary>
-        /// The field is typed for the FVC07 controller while the constructor takes an FVC08
-        /// controller, and the constructor never assigns it.
-        /// </summary>
-        public CFviVideoFVC07 Controller;
+        public CFviVideoFVC08 Controller;
         public CFviContinuousGrabFVC08(CFviVideoFVC08 controller)
             : base(controller.Body)
         {
+            this.Controller = controller;
             this.DenyDisposeBody = true;
         }
 
@@ -650,12 +689,24 @@ namespace FVIL.Video.Simulator
             return (this.m_IsMemoryLocked);
         }
         //---------------------------------------------------------------------------------
+        /// <summary>
+        /// Plays capture_num frames from the controller's image list into Images in turn, each
+        /// taking one simulated frame time; GrabStatus stays 0.
+        /// </summary>
         public override void GrabSync(uint capture_num)
         {
+            for (uint i = 0; i < capture_num; i++)
+            {
+                if (this.m_Images.Count > 0) this.Controller.GrabImageSync(this.m_Images[(int)(i % (uint)this.m_Images.Count)]);
+            }
         }
 
+        /// <summary>
+        /// The simulated frames are complete when this returns.
+        /// </summary>
         public override void GrabASync(uint capture_num)
         {
+            GrabSync(capture_num);
         }
 
         public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
@@ -695,6 +746,7 @@ namespace FVIL.Video.Simulator
         public CFviContinuousGrabGP440(CFviVideoGP440 controller)
             : base(controller.Body)
         {
+            this.Controller = controller;
             this.DenyDisposeBody = true;
         }
 
@@ -763,12 +815,24 @@ namespace FVIL.Video.Simulator
             get { return (this.m_GrabStatus); }
         }
 
+        /// <summary>
+        /// Plays capture_num frames from the controller's image list into Images in turn, each
+        /// taking one simulated frame time; GrabStatus stays 0.
+        /// </summary>
         public override void GrabSync(uint capture_num)
         {
+            for (uint i = 0; i < capture_num; i++)
+            {
+                if (this.m_Images.Count > 0) this.Controller.GrabImageSync(this.m_Images[(int)(i % (uint)this.m_Images.Count)]);
+            }
         }
 
+        /// <summary>
+        /// The simulated frames are complete when this returns.
+        /// </summary>
         public override void GrabASync(uint capture_num)
         {
+            GrabSync(capture_num);
         }
 
         public override FVIL.Video.CFviWaitFrame NotifyCaptureNo()
