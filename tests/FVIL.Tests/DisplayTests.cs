@@ -97,6 +97,26 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void UnscaledStringIsHitWhereItIsDrawn()
+        {
+            var text = new CFviGdiString("Label") { Position = new CFviPoint(20, 20), Scaling = false };
+            text.Font.Height = 20;
+            double width = text.GetClipRect().Width;
+            // at 2x the text covers half as many image pixels; the rectangle starts just past it
+            var rect = new CFviGdiRectangle(new CFviRectangle(20 + width * 0.75, 20, 150, 60));
+            var overlay = new CFviDrawFigure(true, true, true, ScalingMode.TopLeft);
+            overlay.Figures.Add(rect);
+            overlay.Figures.Add(text);
+            var display = new CFviDisplay();
+            display.Image = GrayImage(200, 100, (x, y) => 0);
+            display.Magnification = 2;
+            display.Overlays.Add(overlay);
+            Paint(display, 400, 200).Dispose();
+            Assert.InRange(text.GetClipRect().Width, width / 2 - 1, width / 2 + 1);
+            Assert.Same(rect, overlay.GetFigure(display.IPtoDP(rect.St, ScalingMode.TopLeft)));
+        }
+
+        [Fact]
         public void SerializedDisplayDrawsTheSame()
         {
             var display = new CFviDisplay();

@@ -290,8 +290,9 @@ namespace FVCL.GDI
 			return new RectangleF(x, y, size.Width, size.Height);
 		}
 
-		static void DrawString(CFviGdiString s, Graphics g, double mag)
+		static unsafe void DrawString(CFviGdiString s, Graphics g, double mag)
 		{
+			((CFvGdiStringW*)s.Body.ToPointer())->Magnification = mag;
 			using (Font font = MakeFont(s, mag))
 			{
 				RectangleF box = TextBox(s, g, font, mag);
@@ -304,7 +305,7 @@ namespace FVCL.GDI
 
 		static readonly Bitmap s_Measure = new Bitmap(1, 1);
 
-		internal static RectangleF Bounds(CFviGdiFigure f)
+		internal static unsafe RectangleF Bounds(CFviGdiFigure f)
 		{
 			if (f is CFviGdiLineSegment) { var s = (CFviGdiLineSegment)f; return R(s.St, s.Ed, 1); }
 			if (f is CFviGdiRectangle) { var s = (CFviGdiRectangle)f; return R(s.St, s.Ed, 1); }
@@ -322,11 +323,17 @@ namespace FVCL.GDI
 			}
 			if (f is CFviGdiString)
 			{
+				// the text as last drawn, back in figure units
 				var s = (CFviGdiString)f;
+				float mag = (float)((CFvGdiStringW*)s.Body.ToPointer())->Magnification;
+				if (!(mag > 0)) mag = 1;
 				lock (s_Measure)
 					using (Graphics g = Graphics.FromImage(s_Measure))
-					using (Font font = MakeFont(s, 1.0))
-						return TextBox(s, g, font, 1.0);
+					using (Font font = MakeFont(s, mag))
+					{
+						RectangleF r = TextBox(s, g, font, mag);
+						return new RectangleF(r.X / mag, r.Y / mag, r.Width / mag, r.Height / mag);
+					}
 			}
 			if (f is CFviGdiPoint)
 			{

@@ -151,6 +151,8 @@ namespace FVCL.GDI
 		public uint Align;
 		public int Scaling;
 		public CFvGdiFontW Font;
+		/// <summary>Magnification of the latest drawing, at which Bounds measures the text (0 before it: 1).</summary>
+		public double Magnification;
 	}
 
 	[StructLayout(LayoutKind.Sequential)]
