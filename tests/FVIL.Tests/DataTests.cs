@@ -274,6 +274,27 @@ namespace FVIL.Tests
             }
         }
 
+        // Copy through a rectangle (St to Ed included) takes the pixels inside it, placed at
+        // (0,0) or kept at their image coordinates.
+        [Fact]
+        public void CopyThroughRectangleTakesThePixelsInside()
+        {
+            var src = new CFviImage(6, 5, ImageType.UC8, 1);
+            for (int y = 0; y < 5; y++) for (int x = 0; x < 6; x++) src.SetPixelI32(0, x, y, 10 * y + x);
+            var part = new CFviImage();
+            part.Copy(src, new CFviRectangle(1, 2, 3, 3), OriginMode.NotNeeded);
+            Assert.Equal(new ImageSize(3, 2, ImageType.UC8, 1), part.ImageSize);
+            Assert.Equal(21, part.GetPixelI32(0, 0, 0));
+            Assert.Equal(33, part.GetPixelI32(0, 2, 1));
+            var kept = new CFviImage();
+            kept.Copy(src, new CFviRectangle(1, 2, 3, 3), OriginMode.Image);
+            Assert.Equal(new ImageSize(6, 5, ImageType.UC8, 1), kept.ImageSize);
+            Assert.Equal(21, kept.GetPixelI32(0, 1, 2));
+            Assert.Equal(33, kept.GetPixelI32(0, 3, 3));
+            Assert.Equal(0, kept.GetPixelI32(0, 4, 3));
+            Assert.Equal(0, kept.GetPixelI32(0, 1, 1));
+        }
+
         // Issue 8: DPNT_T_ARRAY sorts by x either way and survives XML and binary serialization.
         [Fact]
         public void PointArraySortsAndSerializes()

@@ -36,15 +36,19 @@ namespace FVCL.Data
 
 internal static unsafe partial class NativeMethods
 {
-	/// <summary>Copies the pixels of src under a region record into dst (see Copy).</summary>
+	/// <summary>Copies the pixels of src under a region or rectangle record into dst (see Copy).</summary>
 	static bool CopyRegion(FVCL.Data.CFvImage* dst, FVCL.Data.CFvImage* src, IntPtr region, int origin_mode)
 	{
-		if (!FVCL.Record.Is<FVCL.Data.CFvRegion>(region)) return Fail(dst, 21);
+		bool rect = FVCL.Record.Is<FVCL.Data.CFvRectangle>(region);
+		if (!rect && !FVCL.Record.Is<FVCL.Data.CFvRegion>(region)) return Fail(dst, 21);
 		if (src->Root == IntPtr.Zero) return Fail(dst, ERR_NOT_ALLOCATED);
 		FVCL.Data.CFvRegion* rgn = (FVCL.Data.CFvRegion*)region;
+		FVCL.Data.CFvRectangle* rc = (FVCL.Data.CFvRectangle*)region;
 		int w = (int)GetHorzSize(src), h = (int)GetVertSize(src), ch = (int)GetChannel(src);
 		uint type = GetImageType(src);
-		Rectangle box = ModuleFunctions.RegionBounds(rgn);
+		// A rectangle covers St to Ed, both included, one run per line.
+		Rectangle box = !rect ? ModuleFunctions.RegionBounds(rgn) : Rectangle.FromLTRB(DoubleToInt(Math.Min(rc->St.X, rc->Ed.X)), DoubleToInt(Math.Min(rc->St.Y, rc->Ed.Y)),
+			DoubleToInt(Math.Max(rc->St.X, rc->Ed.X)) + 1, DoubleToInt(Math.Max(rc->St.Y, rc->Ed.Y)) + 1);
 		int ox = origin_mode == (int)OriginMode.Image ? 0 : box.X, oy = origin_mode == (int)OriginMode.Image ? 0 : box.Y;
 		int dw = origin_mode == (int)OriginMode.Image ? w : box.Width, dh = origin_mode == (int)OriginMode.Image ? h : box.Height;
 		if (dw < 1 || dh < 1) return Fail(dst, ERR_INVALID_IMAGESIZE);
@@ -54,9 +58,9 @@ internal static unsafe partial class NativeMethods
 		for (int c = 0; c < ch; c++)
 		{
 			CFviPixelScanner s = GetPixelScanner(src, c, new Rectangle()), d = GetPixelScanner(dst, c, new Rectangle());
-			for (int i = 0; i < rgn->Count; i++)
+			for (int i = 0; i < (rect ? box.Height : rgn->Count); i++)
 			{
-				FVCL.Data.CFvRun r = rgn->Runs[i];
+				FVCL.Data.CFvRun r = rect ? new FVCL.Data.CFvRun { xs = box.X, xe = box.Right - 1, y = box.Y + i } : rgn->Runs[i];
 				if (r.y < 0 || r.y >= h) continue;
 				for (int x = Math.Max(0, r.xs); x <= Math.Min(w - 1, r.xe); x++)
 				{

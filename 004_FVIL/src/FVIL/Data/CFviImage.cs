@@ -424,16 +424,19 @@ namespace FVIL.Data
 		/// 画像を rect の領域にコピーする。</summary>
 		public virtual unsafe void Copy(CFviImage src, object region, OriginMode origin_mode)
 		{
-			// The region must derive from CFviObject, because its native pointer is handed to the
-			// copy call. Any other type raises error 21.
-			if (!typeof(CFviObject).IsInstanceOfType(region))
+			// A CFviRectangle is handed to the copy call as a native rectangle record; any other
+			// region must derive from CFviObject, whose native pointer is handed over. Any other
+			// type raises error 21.
+			if (!(region is CFviRectangle) && !typeof(CFviObject).IsInstanceOfType(region))
 			{
 				throw new CFviException(21, "FVIL::Data::CFviImage::Copy");
 			}
-			CFviObject p_region = (CFviObject)region;
+			CFvRectangle rect = new CFvRectangle();
+			CFvRectangle.Init(&rect);
+			if (region is CFviRectangle) FviConvert.ToNative((CFviRectangle)region, &rect);
 			// A null src is not checked here, so it fails when _fvcl is dereferenced.
 			CFvImage* _src = src._fvcl();
-			if (!NativeMethods.Copy(_fvcl(), _src, p_region._fvcl(), (int)origin_mode))
+			if (!NativeMethods.Copy(_fvcl(), _src, region is CFviRectangle ? &rect.Header : ((CFviObject)region)._fvcl(), (int)origin_mode))
 			{
 				throw new CFviException(NativeMethods.GetErrorCode((CFvObject*)Body.ToPointer()), "FVIL::Data::CFviImage::Copy");
 			}
