@@ -212,6 +212,18 @@ namespace FVIL.Tests
             Assert.Equal(255, At(dst, 1, 0));
         }
 
+        // A destination of another size than the source: 99, as the filters give.
+        [Fact]
+        public void OperationAndTypeConvertRefuseAMisSizedDestination()
+        {
+            var add = new FVIL.Operation.CFviAddOperation();
+            add.SrcImages[1] = Image(4, 3, ImageType.UC8, (x, y) => 1);
+            var e = Assert.Throws<CFviException>(() => Run(add, Image(4, 3, ImageType.UC8, (x, y) => 2), new CFviImage(5, 3, ImageType.UC8, 1)));
+            Assert.Equal((int)ErrorCode.NOMATCH_IMAGESIZE, e.ErrorCode);
+            e = Assert.Throws<CFviException>(() => Run(new FVIL.Conversion.CFviTypeConvert(), Image(4, 3, ImageType.UC8, (x, y) => 2), new CFviImage(4, 2, ImageType.S16, 1)));
+            Assert.Equal((int)ErrorCode.NOMATCH_IMAGESIZE, e.ErrorCode);
+        }
+
         [Fact]
         public void DivisionByZero()
         {

@@ -28,7 +28,7 @@ namespace FVCL.Conversion
 		static Conversions()
 		{
 			Record.Register<CFvGrayScale>(execute: b => { var r = (CFvGrayScale*)b; return One(&r->Parser, Module1.icj, (s, d) => api.fnFIE_gray_scale(s, d, r->CoefficientRed, r->CoefficientGreen, r->CoefficientBlue)); });
-			Record.Register<CFvTypeConvert>(execute: b => { var r = (CFvTypeConvert*)b; return One(&r->Parser, Module1.icx, (s, d) => api.fnFIE_type_convert(s, d, r->CoefficientRed, r->CoefficientGreen, r->CoefficientBlue)); });
+			Record.Register<CFvTypeConvert>(execute: b => { var r = (CFvTypeConvert*)b; return One(&r->Parser, Module1.icx, (s, d) => api.fnFIE_type_convert(s, d, r->CoefficientRed, r->CoefficientGreen, r->CoefficientBlue), true); });
 			Record.Register<CFvPack>(execute: b => One(&((CFvPack*)b)->Parser, Module1.ibo, api.fnFIE_pack));
 			Record.Register<CFvUnpack>(execute: b => One(&((CFvUnpack*)b)->Parser, Module1.ibs, api.fnFIE_unpack));
 			Record.Register<CFvTrueColor>(execute: b => One(&((CFvTrueColor*)b)->Parser, Module1.icp, api.fnFIE_true_color));
@@ -90,11 +90,16 @@ namespace FVCL.Conversion
 
 		internal delegate int ImageCheck(Data.CFvImage* image);
 
-		/// <summary>One source checked by check and one destination (the engine checks its type and size).</summary>
-		static int One(CFvImageParser* p, ImageCheck check, Func<FHANDLE, FHANDLE, int> engine)
+		/// <summary>
+		/// One source checked by check and one destination (the engine checks its type and size;
+		/// with sameSize a destination of another size than the source is NOMATCH_IMAGESIZE).
+		/// </summary>
+		static int One(CFvImageParser* p, ImageCheck check, Func<FHANDLE, FHANDLE, int> engine, bool sameSize = false)
 		{
 			Data.CFvImage* src = Proc.Src(p, 0), dst = Proc.Dst(p, 0);
 			int st = src == null || dst == null ? (int)FVIL.ErrorCode.HAVE_NOT_IMAGE : check(src);
+			if (st == 0 && sameSize && (api.fnFIE_img_get_width(Proc.Fie(dst)) != api.fnFIE_img_get_width(Proc.Fie(src)) || api.fnFIE_img_get_height(Proc.Fie(dst)) != api.fnFIE_img_get_height(Proc.Fie(src))))
+				st = (int)FVIL.ErrorCode.NOMATCH_IMAGESIZE;
 			if (st != 0) return Proc.Done(p, st);
 			return Proc.Done(p, Proc.Map(engine(Proc.Fie(src), Proc.Fie(dst))));
 		}

@@ -112,6 +112,7 @@ namespace FVCL.Operation
 			return 0;
 		}
 
+		/// <summary>Destination check: a scalar (or BIN) image of the first source's size.</summary>
 		static int Dst(CFvImageParser* p, out FHANDLE dst)
 		{
 			dst = default(FHANDLE);
@@ -120,6 +121,9 @@ namespace FVCL.Operation
 			int st = Proc.CheckDstScalar(d);
 			if (st != 0 && Proc.Type(d) != (int)f_imgtype.F_IMG_BIN) return st;
 			dst = Proc.Fie(d);
+			FHANDLE s = Proc.Fie(Proc.Src(p, 0));
+			if (api.fnFIE_img_get_width(dst) != api.fnFIE_img_get_width(s) || api.fnFIE_img_get_height(dst) != api.fnFIE_img_get_height(s))
+				return (int)FVIL.ErrorCode.NOMATCH_IMAGESIZE;
 			return 0;
 		}
 
