@@ -440,11 +440,11 @@ namespace FVIL.Tests
         {
             var hough = new CFviCircleHoughSobelEdge();
             hough.ParamEdge.EdgeThreshold = 20;
-            hough.Param.RadiusMin = 6; hough.Param.RadiusMax = 14;
-            Run(hough, Image(60, 60, ImageType.UC8, (x, y) => (x - 30) * (x - 30) + (y - 25) * (y - 25) <= 100 ? 200 : 0), null);
+            hough.Param.RadiusMin = 20; hough.Param.RadiusMax = 40;
+            Run(hough, Image(90, 80, ImageType.UC8, (x, y) => (x - 40) * (x - 40) + (y - 37) * (y - 37) <= 900 ? 200 : 0), null);
             Assert.True(hough.Result.Count >= 1);
-            Assert.Equal(30, hough.Result[0].Center.X, 0);
-            Assert.Equal(10, hough.Result[0].Radius, 0);
+            Assert.Equal(40, hough.Result[0].Center.X, 0);
+            Assert.Equal(30, hough.Result[0].Radius, 0);
         }
 
         [Fact]
