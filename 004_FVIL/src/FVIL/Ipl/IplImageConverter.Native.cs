@@ -82,7 +82,7 @@ namespace FVIL.Ipl
 
 		/// <summary>
 		/// An IplImage made from an image: scalar types keep their depth with the channels
-		/// interleaved, RGB24 and RGB32 become 8-bit BGR. The converter owns it until Release.
+		/// interleaved, RGB24, RGB32 and UC8 R, G, B become 8-bit BGR. The converter owns it until Release.
 		/// </summary>
 		public static unsafe IplImageConverter FromImage(CFviImage src)
 		{
@@ -104,7 +104,7 @@ namespace FVIL.Ipl
 						Set(p, x, y, 0, c.B); Set(p, x, y, 1, c.G); Set(p, x, y, 2, c.R);
 					}
 					else
-						for (int k = 0; k < ch; k++) Set(p, x, y, k, src.GetPixelD64(k, x, y));
+						for (int k = 0; k < ch; k++) Set(p, x, y, type == ImageType.UC8 && ch >= 3 && k < 3 ? 2 - k : k, src.GetPixelD64(k, x, y));
 				}
 			var conv = new IplImageConverter(new IntPtr(p));
 			conv.m_Owned = true;
