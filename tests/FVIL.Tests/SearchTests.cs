@@ -141,7 +141,8 @@ namespace FVIL.Tests
             Assert.Equal("Hello QR 123", text);
             var data = new FVIL.QR.CFviQRData();
             data.CopyFrom(pr);
-            Assert.InRange(data.Center.X, 80, 120);
+            Assert.Equal(100, data.Center.X, 0);
+            Assert.Equal(100, data.Center.Y, 0);
 
             var dm = new FVIL.DM.CFviDM();
             dm.SrcImages[0] = Code(ZXing.BarcodeFormat.DATA_MATRIX, "DM-TEXT-42", 100, 100, 200, 200, 50, 50);
@@ -429,6 +430,18 @@ namespace FVIL.Tests
             for (int y = 0; y < 7; y++)
                 for (int x = 0; x < 13; x++)
                     Assert.Equal(src.GetPixelD64(0, x, y), back.GetPixelD64(0, x, y));
+        }
+
+        [Fact]
+        public void IplImageRoundTripKeepsTheColoursOfAThreeChannelImage()
+        {
+            var src = new CFviImage(1, 1, ImageType.UC8, 3);
+            for (int k = 0; k < 3; k++) src.SetPixelD64(k, 0, 0, 200 - 80 * k);
+            var conv = FVIL.Ipl.IplImageConverter.FromImage(src);
+            var back = new CFviImage(1, 1, ImageType.RGB24, 1);
+            conv.ToImage(back);
+            conv.Release();
+            Assert.Equal(System.Drawing.Color.FromArgb(200, 120, 40).ToArgb(), back.GetPixelRGB(0, 0, 0).ToArgb());
         }
 
         [Fact]

@@ -165,7 +165,8 @@ namespace FVIL.QR
 			get { return _fvcl()->Index; }
 			set { _fvcl()->Index = value; }
 		}
-		public virtual CFviPoint Center { get { return CodeGeometry.Center(Handle, Index); } }
+		/// <summary>Midpoint of the finder points on the symbol's diagonal (the first and third: bottom left, top right).</summary>
+		public virtual CFviPoint Center { get { var c = CodeGeometry.Corners(Handle, Index, out _, out _, out _); return c.Length < 3 ? CodeGeometry.Center(Handle, Index) : new CFviPoint((c[0].x + c[2].x) / 2, (c[0].y + c[2].y) / 2); } }
 		public virtual double Size { get { return CodeGeometry.Size(Handle, Index); } }
 		public virtual int CornerCount { get { return CodeGeometry.Corners(Handle, Index, out _, out _, out _).Length; } }
 		public virtual int ApptsCount { get { return System.Math.Max(0, CornerCount - 3); } }
