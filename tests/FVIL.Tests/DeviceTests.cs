@@ -187,6 +187,24 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void SimulatedFvc05GrabberThreadFillsTheImagesItLocks()
+        {
+            GrabberThread t = GrabberThread.Create(Fvc06(Dir("fvc05"), GrabOption.Enable, (int)Video.DeviceType.FVC05));
+            try
+            {
+                var images = new System.Collections.Generic.List<CFviImage>();
+                for (int i = 0; i < 3; i++) { var image = new CFviImage(); t.Validate(image); images.Add(image); }
+                var grab = (IContinuousGrab)t;
+                grab.Lock(images);
+                grab.Start(3);
+                grab.Wait();
+                grab.Unlock();
+                Assert.Equal(new[] { 10.0, 20.0, 30.0 }, images.ConvertAll(i => i.GetPixelD64(0, 3, 3)));
+            }
+            finally { t.Dispose(); }
+        }
+
+        [Fact]
         public void DirectShowConfigurationGrabsTheCamerasFrames()
         {
             var prm = new FVIL.DS.CFviGrabberParam();

@@ -364,6 +364,8 @@ namespace FVIL.Video.Simulator
         /// Plays capture_num frames from the controller's image list into Gray0Images,
         /// Gray1Images, Bin0Images and Bin1Images in turn, as the controller's four-image
         /// GrabImageSync fills them, each taking one simulated frame time; GrabStatus stays 0.
+        /// A list that has no image at index n hands GrabImageSync a null there, which its image
+        /// buffers skip without taking a frame, so only the images that are there are filled.
         /// </summary>
         public override void GrabSync(uint capture_num)
         {
@@ -371,7 +373,10 @@ namespace FVIL.Video.Simulator
             {
                 if (this.m_Gray0Images.Count == 0) continue;
                 int n = (int)(i % (uint)this.m_Gray0Images.Count);
-                this.Controller.GrabImageSync(this.m_Gray0Images[n], this.m_Gray1Images[n], this.m_Bin0Images[n], this.m_Bin1Images[n]);
+                this.Controller.GrabImageSync(this.m_Gray0Images[n],
+                    (n < this.m_Gray1Images.Count) ? this.m_Gray1Images[n] : null,
+                    (n < this.m_Bin0Images.Count) ? this.m_Bin0Images[n] : null,
+                    (n < this.m_Bin1Images.Count) ? this.m_Bin1Images[n] : null);
             }
         }
 
