@@ -1227,7 +1227,7 @@ namespace FVIL.DS
         }
 
         /// <summary>
-        /// Frees the format block and the pUnk field, then sets the caller's reference to null so
+        /// Frees the format block, releases the pUnk field, then sets the caller's reference to null so
         /// the same type cannot be freed twice through it. The pbFormat free is guarded by
         /// lSampleSize.
         /// </summary>
@@ -1244,7 +1244,7 @@ namespace FVIL.DS
                 }
                 if (media_type.pUnk != IntPtr.Zero)
                 {
-                    Marshal.FreeCoTaskMem(media_type.pUnk);   // Unkown pointer.  Must release.
+                    Marshal.Release(media_type.pUnk);   // Unkown pointer.  Must release.
                 }
                 media_type = null;
             }
