@@ -235,5 +235,24 @@ namespace FVIL.Tests
             }
             finally { t.Dispose(); }
         }
+
+        [Fact]
+        public void DirectShowAsyncGrabLeavesTheCallersImageAlive()
+        {
+            var prm = new FVIL.DS.CFviGrabberParam();
+            prm.FilterInfo.Name = "Stand-in Camera";
+            prm.FilterPinInfo.Name = "Capture";
+            string xml = Path.Combine(Path.GetTempPath(), "fvil-ds-async.xml");
+            prm.Save(xml);
+            GrabberThread t = GrabberThread.Create(new GrabberInfo(xml, 2));
+            var image = new CFviImage();
+            var grab = (IGrabImageASync)t;
+            grab.Lock(image);
+            grab.Start();
+            grab.Wait();
+            grab.Unlock();
+            t.Dispose();
+            Assert.NotEqual(IntPtr.Zero, image.Body);
+        }
     }
 }

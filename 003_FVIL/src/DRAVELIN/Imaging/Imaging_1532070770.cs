@@ -247,7 +247,13 @@ namespace FVIL.Imaging
 		}
 		~GrabberThreadDS()
 		{
-			this.Dispose();
+			try
+			{
+				this.Dispose();
+			}
+			catch(Exception)
+			{
+			}
 		}
 
 		/// <summary>
@@ -279,6 +285,7 @@ namespace FVIL.Imaging
 		}
 		public override void Dispose()
 		{
+			GC.SuppressFinalize(this);
 			DS.CFviGrabber cam = this.GetController();
 			// Removing a new delegate works because delegates compare equal by target and method.
 			if(cam != null) cam.FrameValid -= new DS.GrabberEventHandler(this.OnFrameValid);
@@ -374,7 +381,7 @@ namespace FVIL.Imaging
 			if(this.GetController().IsBusy) throw new CFviException(5, System.Reflection.MethodBase.GetCurrentMethod().Name);
 			DS.CFviGrabber controller = this.GetController();
 
-			controller.Images.Clear();
+			controller.Images = new List<CFviImage>();
 			controller.Images.Add(this.GrabImageASync_Buffer);
 			controller.Run(1);
 		}
