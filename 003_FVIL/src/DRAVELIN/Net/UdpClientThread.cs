@@ -446,7 +446,7 @@ namespace FVIL.Net
                     // Byte型配列に変換
                     payload = memoryStream.GetBuffer();
 
-                    data_length = payload.Length;
+                    data_length = (Int32)memoryStream.Length;
                 }
 
                 //送信
