@@ -421,7 +421,7 @@ namespace FVIL.DS
 				}
 				GraphBuilder.AddFilter(renderer_p, CAPTION_RENDERER);
 
-				IPin capture_opin = Function.FindPin(capture, 0, PIN_DIRECTION.PINDIR_OUTPUT);
+				IPin capture_opin = Function.FindPin(capture, pin_index, PIN_DIRECTION.PINDIR_OUTPUT);
 				IPin samplegrab_ipin = Function.FindPin(samplegrab_p, 0, PIN_DIRECTION.PINDIR_INPUT);
 				IPin samplegrab_opin = Function.FindPin(samplegrab_p, 0, PIN_DIRECTION.PINDIR_OUTPUT);
 				IPin renderer_ipin = Function.FindPin(renderer_p, 0, PIN_DIRECTION.PINDIR_INPUT);
