@@ -184,6 +184,7 @@ namespace FVIL.DS
 					}
 					// フィルタグラフの実行
 					((IMediaControl)GraphBuilder).Run ();
+					IsPause = false;
 
 					FILTER_STATE fs = GetState (Timeout);
 					if (fs != FILTER_STATE.Running)
@@ -223,6 +224,7 @@ namespace FVIL.DS
 			{
 				// フィルタグラフの実行中止
 				((IMediaControl)GraphBuilder).Stop ();
+				IsPause = false;
 				// フィルタグラフの状態を待つ
 				FILTER_STATE fs = GetState (Timeout);
 				if (fs != FILTER_STATE.Stopped)
