@@ -103,6 +103,10 @@ namespace FVIL.DS
             [In]uint dwMixerPrefs);
         int GetBackgroundClr(
             [In, Out]ref uint dwMixerPrefs);
+        int SetMixingPrefs(
+            [In]uint dwMixerPrefs);
+        int GetMixingPrefs(
+            [In, Out]ref uint dwMixerPrefs);
         int SetProcAmpControl(
             [In]uint dwStreamID,
             [In, MarshalAs(UnmanagedType.LPStruct)] VMR9ProcAmpControl lpClrControl);
