@@ -240,8 +240,14 @@ namespace FVIL.IO
 		{
 			if (this.DioThread != null)
 			{
-				_disp_di(this.DioThread.DI);
-				_disp_do(this.DioThread.DO);
+				try
+				{
+					_disp_di(this.DioThread.DI);
+					_disp_do(this.DioThread.DO);
+				}
+				catch (CFviException)
+				{
+				}
 				// Checked is written only on a change, so the toggle follows the thread even when
 				// it stops by itself.
 				if (checkWaitInterrupt.Checked != this.DioThread.IsBusy)

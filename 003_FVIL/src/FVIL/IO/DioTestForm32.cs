@@ -269,8 +269,14 @@ namespace FVIL.IO
             // スレッドが存在すれば監視中の値を取得して表示する
             if (DioThread != null)
             {
-                _disp_di(DioThread.DI);
-                _disp_do(DioThread.DO);
+                try
+                {
+                    _disp_di(DioThread.DI);
+                    _disp_do(DioThread.DO);
+                }
+                catch (CFviException)
+                {
+                }
                 // Setting Checked from code raises CheckedChanged, not Click. This sync therefore
                 // never calls Start or Stop. It only mirrors the thread's state.
                 if (checkWaitInterrupt.Checked != DioThread.IsBusy)
