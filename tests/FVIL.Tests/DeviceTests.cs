@@ -205,6 +205,25 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void Rice001ContinuousGrabWaitsForTheFramesItStarted()
+        {
+            GrabberThread t = GrabberThread.Create(Fvc06(Dir("rice"), GrabOption.Enable, (int)Video.DeviceType.RICE001));
+            try
+            {
+                var images = new System.Collections.Generic.List<CFviImage>();
+                for (int i = 0; i < 3; i++) { var image = new CFviImage(); t.Validate(image); images.Add(image); }
+                var grab = (IContinuousGrab)t;
+                Thread.Sleep(100); // the continuous worker takes Start only once it runs
+                grab.Lock(images);
+                grab.Start(3);
+                grab.Wait();
+                Assert.Equal(new[] { 10.0, 20.0, 30.0 }, images.ConvertAll(i => i.GetPixelD64(0, 3, 3)));
+                grab.Unlock();
+            }
+            finally { t.Dispose(); }
+        }
+
+        [Fact]
         public void DirectShowConfigurationGrabsTheCamerasFrames()
         {
             var prm = new FVIL.DS.CFviGrabberParam();

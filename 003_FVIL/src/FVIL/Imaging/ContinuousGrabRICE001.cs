@@ -33,6 +33,7 @@ namespace FVIL.Imaging
         public List<CFviImage> Buffer = new List<CFviImage>();
         public int ThreadLoopCount;
         public int ThreadLoopMax;
+        private readonly object orderLock = new object();
         #endregion
 
         #region Attribute
@@ -49,7 +50,7 @@ namespace FVIL.Imaging
         /// </summary>
         public virtual void Dispose()
         {
-            this.ThreadOrder = ThreadOrder.STOP_THREAD;
+            lock (orderLock) { this.ThreadOrder = ThreadOrder.STOP_THREAD; }
             if (Thread != null) { Thread.Join(); }
             Thread = null;
         }
@@ -106,9 +107,9 @@ namespace FVIL.Imaging
 
         public virtual void Wait()
         {
-            // Polls every millisecond. If the thread is only about to pick up a new START_THREAD,
-            // this can return before the run begins.
-            while (ThreadStatus == ThreadStatus.STARTING) { System.Threading.Thread.Sleep(1); }
+            // Polls every millisecond. A START_THREAD order that the thread has not yet picked up
+            // also counts as an active run.
+            while (ThreadStatus == ThreadStatus.STARTING || ThreadOrder == ThreadOrder.START_THREAD) { System.Threading.Thread.Sleep(1); }
         }
         #endregion
 
@@ -129,7 +130,7 @@ namespace FVIL.Imaging
                 if (ThreadOrder == ThreadOrder.STOP_LOOP) { ThreadStatus = ThreadStatus.STOPPING; System.Threading.Thread.Sleep(1); continue; }
 
                 // 撮影メモリが0の場合転送だけ止める
-                if (Buffer.Count <= 0) { ThreadOrder = ThreadOrder.STOP_LOOP; continue; }
+                if (Buffer.Count <= 0) { lock (orderLock) { if (ThreadOrder != ThreadOrder.STOP_THREAD) { ThreadOrder = ThreadOrder.STOP_LOOP; } } continue; }
 
                 //稼働状態へ遷移
                 ThreadStatus = ThreadStatus.STARTING;
@@ -150,7 +151,7 @@ namespace FVIL.Imaging
                 catch (Exception)
                 {
                     // 停止命令
-                    if (ThreadOrder != ThreadOrder.STOP_THREAD) { ThreadOrder = ThreadOrder.STOP_LOOP; }
+                    lock (orderLock) { if (ThreadOrder != ThreadOrder.STOP_THREAD) { ThreadOrder = ThreadOrder.STOP_LOOP; } }
                     continue;
                 }
 
@@ -158,10 +159,13 @@ namespace FVIL.Imaging
                 ThreadLoopCount++;
 
                 // 要求回数になったので、次のスレッドに移ることを通知
-                if (0 < ThreadLoopMax && ThreadLoopMax <= ThreadLoopCount && ThreadOrder != ThreadOrder.STOP_THREAD)
+                lock (orderLock)
                 {
-                    // A ThreadLoopMax of 0 or less means no limit.
-                    ThreadOrder = ThreadOrder.STOP_LOOP;
+                    if (0 < ThreadLoopMax && ThreadLoopMax <= ThreadLoopCount && ThreadOrder != ThreadOrder.STOP_THREAD)
+                    {
+                        // A ThreadLoopMax of 0 or less means no limit.
+                        ThreadOrder = ThreadOrder.STOP_LOOP;
+                    }
                 }
                 if (ThreadLoopCount < 0) { ThreadLoopCount = 0; }
             }

@@ -411,7 +411,9 @@ namespace FVIL.Imaging
 			}
 			catch(Exception)
 			{}
-			if (Thread != null) Thread.Join();
+			// A worker that ends a counted run can overwrite Close with Stop, so Close is set again
+			// until the worker has exited.
+			if (Thread != null) while (!Thread.Join(10)) ThreadOrder = ThreadOrder.Close;
 			Thread				= null;
 			
 			try
