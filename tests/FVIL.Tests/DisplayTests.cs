@@ -71,6 +71,15 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void FocusingGraphShowsThePercentAtTheBestFocus()
+        {
+            var graph = new FVIL.Imaging.FocusingGraph();
+            graph.ConvertFrom(GrayImage(64, 1, (x, y) => 20), 0, 63, 0);                // no contrast: hidden
+            graph.ConvertFrom(GrayImage(64, 1, (x, y) => x < 32 ? 20 : 220), 0, 63, 0); // new best
+            Assert.True(graph.MaxDiffPercent.Enable);
+        }
+
+        [Fact]
         public void DPtoIPFollowsMagnificationAndScroll()
         {
             var display = new CFviDisplay();

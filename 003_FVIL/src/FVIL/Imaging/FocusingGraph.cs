@@ -1149,6 +1149,7 @@ namespace FVIL.Imaging
                             MaxDiffMark.Style = FigureStyle.Ellipse;
                             MaxDiffMark.Pen.Style = PenStyle.Solid;
                             MaxDiffMark.Pen.Width = 3;
+                            MaxDiffPercent.Enable = true;
                             MaxDiffPercent.Position = new CFviPoint(ew - 4, y1 + 4);
                             MaxDiffPercent.Align = TextAlign.TopRight;
                             MaxDiffPercent.Text = String.Format("{0,6:0.00} %", percent);
