@@ -490,12 +490,12 @@ namespace FVIL.Imaging
 		{
 			if(this.Controller == null) throw new CFviException(26, System.Reflection.MethodBase.GetCurrentMethod().Name);
 
-			// Format is "Name=arg1,arg2". Every command needs '=', even "Validate=", or temp[1]
-			// throws IndexOutOfRangeException. Parse errors propagate. An unknown name throws code
-			// 21. Setters return the assigned value.
+			// Format is "Name=arg1,arg2"; a command without '=', such as "Validate", gets no
+			// arguments. Parse errors propagate. An unknown name throws code 21. Setters return the
+			// assigned value.
 			string[] temp = command.Split(new char[] { '=' }, 2);
 			string name = temp[0];	// command name
-			string[] args = (temp[1]).Split(',');	// args
+			string[] args = (temp.Length > 1) ? (temp[1]).Split(',') : new string[0];	// args
 
 			switch(name)
 			{

@@ -315,9 +315,8 @@ namespace FVIL.Imaging
 			// コマンド解釈
 			string[] splits = command.Split(new char[] { '=' }, 2);
 			string option = splits[0];
-			// Every command needs an '=' in it; without one, splits has a single element and this
-			// line throws before the switch is reached.
-			string[] args = splits[1].Split(new char[] { ',' });
+			// A command without an '=' has a single element in splits and gets no arguments.
+			string[] args = (splits.Length > 1) ? splits[1].Split(new char[] { ',' }) : new string[0];
 			switch (option)
 			{
 				case "Binarize":
@@ -354,8 +353,6 @@ namespace FVIL.Imaging
 				case "FieldDetection":
 					return GetController().FieldDetection = uint.Parse(args[0]);
 				case "ForcedTrigger":
-					// ForcedTrigger ignores its arguments, but it still needs an '=' because of
-					// the split above.
 					GetController().ForcedTrigger();
 					return null;
 				case "IsFBufConfigNum":

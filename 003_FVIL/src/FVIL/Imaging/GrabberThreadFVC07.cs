@@ -285,9 +285,9 @@ namespace FVIL.Imaging
 
             String[] buf_cmd = command.Split(new char[] { '=' }, 2);
             String name = buf_cmd[0];
-            // A command with no '=' leaves only one element, so buf_cmd[1] throws. Missing or
-            // unparsable arguments also throw from indexing or Parse.
-            String[] arg = buf_cmd[1].Split(new char[] { ',' });
+            // A command with no '=' gets no arguments. Missing or unparsable arguments throw from
+            // indexing or Parse.
+            String[] arg = (buf_cmd.Length > 1) ? buf_cmd[1].Split(new char[] { ',' }) : new String[0];
 
             switch (name)
             {
@@ -419,8 +419,7 @@ namespace FVIL.Imaging
                         var obj = uint.Parse(arg[0]);
                         return GetController().ExTriggerSrcSel = obj;
                     }
-                // Action commands ignore their arguments, but an '=' is still needed to get past
-                // the split.
+                // Action commands ignore their arguments.
                 case "ForcedTrigger":
                     GetController().ForcedTrigger();
                     return null;

@@ -282,9 +282,9 @@ namespace FVIL.Imaging
 
             String[] buf_cmd = command.Split(new char[] { '=' }, 2);
             String name = buf_cmd[0];
-            // Without an '=', buf_cmd[1] throws. Short or malformed argument lists throw from
+            // Without an '=' there are no arguments. Short or malformed argument lists throw from
             // indexing or Parse.
-            String[] arg = buf_cmd[1].Split(new char[] { ',' });
+            String[] arg = (buf_cmd.Length > 1) ? buf_cmd[1].Split(new char[] { ',' }) : new String[0];
 
             switch (name)
             {
@@ -426,7 +426,7 @@ namespace FVIL.Imaging
                         var obj = uint.Parse(arg[0]);
                         return GetController().ExTriggerSrcSel = obj;
                     }
-                // Action commands take no arguments but still need an '=' in the text.
+                // Action commands take no arguments.
                 case "ForcedTrigger":
                     GetController().ForcedTrigger();
                     return null;

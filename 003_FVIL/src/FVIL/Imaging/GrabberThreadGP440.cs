@@ -367,11 +367,11 @@ namespace FVIL.Imaging
             // Commands take the form "Name=arg1,arg2", for example "Binarize=10,200" or
             // "ExposureTime=5000"; the value given back is the new property value, boxed.
             if (Controller == null) { throw new CFviException(26, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
-            // Only the first '=' splits name from arguments. A command with no '=' makes items[1]
-            // fail with IndexOutOfRangeException, and bad numbers throw from Parse.
+            // Only the first '=' splits name from arguments. A command with no '=' gets no
+            // arguments, and bad numbers throw from Parse.
             string[] items = command.Split(new char[] { '=' }, 2);
             string method = items[0];
-            string[] args = items[1].Split(new char[] { ',' });
+            string[] args = (items.Length > 1) ? items[1].Split(new char[] { ',' }) : new string[0];
             switch (method)
             {
                 case "Binarize":
@@ -392,8 +392,6 @@ namespace FVIL.Imaging
                     return GetController().SimTrigger = new CFviSimTrigger(uint.Parse(args[0]), uint.Parse(args[1]));
                 case "FieldDetection":
                     return GetController().FieldDetection = uint.Parse(args[0]);
-                // ForcedTrigger has no argument, but the command still needs an '=', as in
-                // "ForcedTrigger=".
                 case "ForcedTrigger":
                     GetController().ForcedTrigger();
                     return null;
