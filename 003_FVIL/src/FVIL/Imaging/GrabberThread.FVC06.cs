@@ -111,10 +111,10 @@ namespace FVIL.Imaging
 				if (GetController().IsOpen())
 					GetController().Close();
 
+			base.Dispose();
+
 			// バッファ削除
 			BufferFree();
-
-			base.Dispose();
 		}
 
 		/// <summary>

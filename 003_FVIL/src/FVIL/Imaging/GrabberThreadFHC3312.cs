@@ -71,9 +71,9 @@ namespace FVIL.Imaging
             // writing into an image being released.
             if (GetController() != null && GetController().IsOpen())
                 GetController().Close();
-            BufferFree();
-
             base.Dispose();
+
+            BufferFree();
         }
 
         // バッファ確保

@@ -69,9 +69,10 @@ namespace FVIL.Imaging
             // writing into an image being released.
             if (GetController() != null && GetController().IsOpen())
                 GetController().Close();
-            BufferFree();
-
             base.Dispose();
+
+            if (!IsBusy)
+                BufferFree();
         }
 
         // バッファ確保

@@ -52,7 +52,6 @@ namespace FVIL.Imaging
         ~GrabberThreadFVC07()
         {
             // The finalizer runs the full Dispose, which closes the controller and frees buffers.
-            // BufferFree throws if the grabber is still busy.
             Dispose();
         }
 
@@ -92,9 +91,9 @@ namespace FVIL.Imaging
                     GetController().Close();
             }
 
-            BufferFree();
-
             base.Dispose();
+
+            BufferFree();
         }
 
         protected virtual void BufferAlloc(int buffer_num)

@@ -52,8 +52,7 @@ namespace FVIL.Imaging
 
         ~GrabberThreadFVC08()
         {
-            // The finalizer performs a full Dispose. BufferFree inside it throws if the grabber is
-            // still busy.
+            // The finalizer performs a full Dispose.
             Dispose();
         }
 
@@ -93,9 +92,9 @@ namespace FVIL.Imaging
                     GetController().Close();
             }
 
-            BufferFree();
-
             base.Dispose();
+
+            BufferFree();
         }
 
         protected virtual void BufferAlloc(int buffer_num)

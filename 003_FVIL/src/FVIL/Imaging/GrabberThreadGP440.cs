@@ -73,8 +73,7 @@ namespace FVIL.Imaging
         }
 
         /// <summary>
-        /// Closes the controller before freeing the buffers; BufferFree throws while IsBusy, so
-        /// disposing a running thread fails after the controller is already closed.
+        /// Closes the controller, then stops and joins the grab thread before freeing the buffers.
         /// </summary>
         public override void Dispose()
         {
@@ -87,11 +86,11 @@ namespace FVIL.Imaging
                 }
             }
 
-            // グラバデータのクリア
-            BufferFree();
-
             // 基本クラスのファイナライザ呼び出し
             base.Dispose();
+
+            // グラバデータのクリア
+            BufferFree();
         }
 
         #endregion
