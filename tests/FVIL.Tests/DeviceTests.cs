@@ -224,6 +224,17 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void Rice001GrabberThreadDisposedWhileRunningStops()
+        {
+            GrabberThread t = GrabberThread.Create(Fvc06(Dir("rice-run"), GrabOption.Enable, (int)Video.DeviceType.RICE001));
+            t.Start(0);
+            Thread.Sleep(100);
+            Assert.True(t.IsBusy);
+            t.Dispose();
+            Assert.Null(t.Thread);
+        }
+
+        [Fact]
         public void DirectShowConfigurationGrabsTheCamerasFrames()
         {
             var prm = new FVIL.DS.CFviGrabberParam();

@@ -72,11 +72,14 @@ namespace FVIL.Imaging
         }
 
         /// <summary>
-        /// The controller is closed first, then the continuous worker is joined, then the buffers
-        /// are freed, which throws while IsBusy.
+        /// A running grab is stopped first, then the controller is closed, the continuous worker
+        /// and the grab thread are joined, and the buffers are freed last.
         /// </summary>
         public override void Dispose()
         {
+            // 撮影スレッドが動作中なら先に停止する
+            if (IsBusy) { Stop(); }
+
             // コントローラが生きている場合は閉じておく
             if (GetController() != null)
             {
@@ -90,11 +93,11 @@ namespace FVIL.Imaging
             if (ContinuousGrab != null){ ContinuousGrab.Dispose(); }
             ContinuousGrab = null;
 
-            // グラバデータのクリア
-            BufferFree();
-
             // 基本クラスのファイナライザ呼び出し
             base.Dispose();
+
+            // グラバデータのクリア
+            BufferFree();
         }
 
         #endregion
