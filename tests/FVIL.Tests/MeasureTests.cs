@@ -195,6 +195,17 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void HistogramGraphFollowsAWiderSize()
+        {
+            var hist = Run(new CFviHistogram(), Image(5, 4, ImageType.UC8, (x, y) => y < 1 ? 10 : 200), null);
+            var data = new CFvGdiHistogramData();
+            data.CopyFrom(hist.Result);
+            data.Size = new System.Drawing.Size(162, 120); // two columns wider than the default 160
+            data.CopyFrom(hist.Result);
+            Assert.Equal(164, data.Graphs[0].Count);
+        }
+
+        [Fact]
         public void HistogramOfAFloatImageThrows()
         {
             var e = Assert.Throws<CFviException>(() => Run(new CFviHistogram(), new CFviImage(4, 4, ImageType.F32, 1), null));

@@ -182,7 +182,7 @@ namespace FVIL.Measure
 
                     CFviGdiPolyline graph = Graphs[i];
                     graph.Enable = true;
-                    if (graph.Count != w)
+                    if (graph.Count != w + 2)
                     {
                         // The curve holds w + 2 points: w columns plus one baseline point at each
                         // end, so the closed, filled shape reaches down to the bottom edge.
