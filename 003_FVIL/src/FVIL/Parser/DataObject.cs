@@ -102,7 +102,7 @@ namespace FVIL.Parser
 			{
 				return false;
 			}
-			// Both objects must have the same TYPE. The result then comes from base.Equals, which
+			// Both objects must have the same TYPE. Data is then compared, and base.Equals
 			// compares Text and Filename.
 			if( ! (src is DataObject<TYPE>))
 			{
@@ -112,6 +112,10 @@ namespace FVIL.Parser
 			try
 			{
 				var dest = (DataObject<TYPE>)src;
+				if( ! object.Equals( this.Data , dest.Data ) )
+				{
+					return false;
+				}
 
 				return base.Equals(src);	
 			}
