@@ -103,6 +103,22 @@ namespace FVIL.Tests
             finally { waiter.Dispose(); other.Dispose(); }
         }
 
+        [Fact]
+        public void DisposingTheDioNodeClosesItsTestDialog()
+        {
+            var info = new DioInfo(DioKind.FIO01, 15, DioOption.Enable);
+            DioThread t = DioThread.Create(info);
+            var node = new FVIL.Parser.DeviceNodeDio(info, t);
+            var dialog = node.OpenTestDialog(null);
+            try
+            {
+                node.Dispose(); // as changing or disconnecting the device does
+                Assert.False(dialog.Visible);
+                Assert.Null(node.TestDialog);
+            }
+            finally { dialog.Dispose(); t.Dispose(); }
+        }
+
         // An FVC06 configuration and a list of three gray frames (levels 10, 20, 30).
         static GrabberInfo Fvc06(string dir, GrabOption option, int kind = 2)
         {

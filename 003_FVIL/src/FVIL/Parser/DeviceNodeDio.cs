@@ -209,6 +209,13 @@ namespace FVIL.Parser
             }
             this.PropertyDialog = null;
 
+            // テストダイアログを閉じる
+            if (!(this.TestDialog is null))
+            {
+                this.TestDialog.Close();
+            }
+            this.TestDialog = null;
+
             // イベントの登録解除
             if (this.Thread != null)
             {
