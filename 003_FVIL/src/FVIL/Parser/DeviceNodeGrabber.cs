@@ -176,6 +176,13 @@ namespace FVIL.Parser
             }
             this.PropertyDialog = null;
 
+            // 検査関連のダイアログを閉じる
+            if (!(this.FocusingDialog is null))
+            {
+                this.FocusingDialog.Close();
+            }
+            this.FocusingDialog = null;
+
             // Unlike the other device nodes, no event handler is attached, so only the reference
             // and the flag are cleared.
             this.Thread = null;
