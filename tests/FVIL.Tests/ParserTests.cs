@@ -141,5 +141,28 @@ namespace FVIL.Tests
                 System.IO.File.Delete(file);
             }
         }
+
+        class FailsOnPassTwo : ParserNode
+        {
+            int pass;
+            public override void Execute(object sender, EventArgs e)
+            {
+                if (++pass == 2) throw new InvalidOperationException("pass 2");
+                ((System.ComponentModel.DoWorkEventArgs)e).Result = new ParserEventArgs("pass 1", EventReason.ProgressChanged);
+            }
+        }
+
+        [Fact]
+        public void ParserThreadReportsAFailureAfterASuccessfulPass()
+        {
+            var thread = new ParserThread { ParserNode = new FailsOnPassTwo() };
+            var results = new System.Collections.Concurrent.ConcurrentQueue<ParserEventArgs>();
+            thread.Notify += (s, e) => results.Enqueue(e);
+            thread.Setup();
+            thread.Start(2);
+            for (int i = 0; i < 500 && results.Count < 2; i++) System.Threading.Thread.Sleep(10);
+            Assert.IsType<InvalidOperationException>(results.ToArray()[1].Exception);
+            thread.Dispose();
+        }
     }
 }

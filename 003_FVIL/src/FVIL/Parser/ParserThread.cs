@@ -292,6 +292,7 @@ namespace FVIL.Parser
                 }
                 try
                 {
+                    e.Result = null;
                     DateTime start = DateTime.Now;
                     stop_watch.Start();
                     this.ParserNode.Execute(sender, e);
