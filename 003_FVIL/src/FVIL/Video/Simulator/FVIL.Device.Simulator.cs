@@ -166,10 +166,9 @@ namespace FVIL.Video.Simulator
         }
 
         /// <summary>
-        /// Unlike the other simulators, this list starts out null, so callers must assign Images
-        /// before they read from it.
+        /// Like the other simulators, this list starts out empty.
         /// </summary>
-        private List<CFviImage> m_Images;
+        private List<CFviImage> m_Images = new List<CFviImage>();
         public override List<CFviImage> Images
         {
             get { return (this.m_Images); }
