@@ -221,6 +221,25 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void SimulatorListNamedWithoutFolderIsLoaded()
+        {
+            GrabberInfo info = Fvc06(Dir("bare"), GrabOption.Enable);
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Dir("bare"));
+            GrabberThread t = null;
+            try
+            {
+                info.SimulatorFile = "list.txt";
+                t = GrabberThread.Create(info);
+                var image = new CFviImage();
+                t.Validate(image);
+                ((IGrabImageSync)t).Grab(image);
+                Assert.Equal(10.0, image.GetPixelD64(0, 3, 3));
+            }
+            finally { Directory.SetCurrentDirectory(cwd); if (t != null) t.Dispose(); }
+        }
+
+        [Fact]
         public void Rice001ContinuousGrabWaitsForTheFramesItStarted()
         {
             GrabberThread t = GrabberThread.Create(Fvc06(Dir("rice"), GrabOption.Enable, (int)Video.DeviceType.RICE001));

@@ -62,6 +62,7 @@ namespace FVIL.Video.Simulator
             {
                 var files = this.Files;
                 Boolean ignore = false;
+                filelist = Path.GetFullPath(filelist);
                 Directory.SetCurrentDirectory(Path.GetDirectoryName(filelist));
                 using(StreamReader reader = new StreamReader(filelist))
                 {
