@@ -126,6 +126,20 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void DraggingTheRightEdgeKeepsTheLeftEdge()
+        {
+            var figures = new CFviGdiFigure[] { new CFviGdiEllipse(new CFviEllipse(50, 50, 20, 10, 0)), new CFviGdiArc(new CFviEllipse(50, 50, 20, 10, 0)), new CFviGdiCircle(new CFviCircle(50, 50, 20)) };
+            foreach (CFviGdiFigure f in figures)
+            {
+                var press = new MouseInfo { GripPosition = f.CheckFocusMarkPosition(new CFviPoint(70, 50), 2), Origin = new CFviPoint(70, 50), Position = f.Position, Axis = f.Axis, Angle = f.Angle };
+                Assert.True(f.ModifyFigure(new CFviPoint(80, 50), press, new KeyboardInfo()));
+                CFviRectangle r = f.GetClipRect();
+                Assert.Equal(30.0, r.Left, 6);
+                Assert.Equal(80.0, r.Right, 6);
+            }
+        }
+
+        [Fact]
         public void SerializedDisplayDrawsTheSame()
         {
             var display = new CFviDisplay();

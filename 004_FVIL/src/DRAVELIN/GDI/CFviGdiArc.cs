@@ -272,6 +272,7 @@ namespace FVIL.GDI {
             CFviPoint j;
             this.AxisX = width;
             this.AxisY = height;
+            this.Center = new CFviPoint(((rect.Left + rect.Right) * 0.5), ((rect.Top + rect.Bottom) * 0.5));
             // When the figure is rotated, the rotation pivot is reset to the old pivot relative to
             // the position. This keeps the figure turning about the same point after its size
             // changes.
