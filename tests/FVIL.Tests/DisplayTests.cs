@@ -140,6 +140,16 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void BottomAlignedTextEndsAtItsPosition()
+        {
+            var text = new CFviGdiString("Label") { Position = new CFviPoint(20, 30) };
+            text.VAlign = VTextAlign.Bottom;
+            CFviRectangle r = text.GetClipRect();
+            Assert.Equal(20.0, r.Left, 3);
+            Assert.Equal(30.0, r.Bottom, 3);
+        }
+
+        [Fact]
         public void SerializedDisplayDrawsTheSame()
         {
             var display = new CFviDisplay();

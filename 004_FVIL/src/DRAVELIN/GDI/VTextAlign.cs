@@ -19,11 +19,11 @@ namespace FVIL.GDI
         /// <summary>
         /// 座標を長方形の左端に揃えます。
         /// </summary>
-        Left = 0x0008,
+        Left = 0x0000,
         /// <summary>
         /// 座標を長方形の右端に揃えます。
         /// </summary>
-        Right = 0x0000,
+        Right = 0x0002,
         /// <summary>
         /// 座標を長方形の水平方向の中心に揃えます。
         /// </summary>
@@ -35,7 +35,7 @@ namespace FVIL.GDI
         /// <summary>
         /// 座標を長方形の下端に揃えます。
         /// </summary>
-        Bottom = 0x0002,
+        Bottom = 0x0008,
         /// <summary>
         /// 座標をテキストのベースラインに揃えます。
         /// </summary>
@@ -50,7 +50,7 @@ namespace FVIL.GDI
         RTLreading = 0x0100,
         /// <summary>
         /// Union of every defined flag bit: 0x0001 | 0x0008 | 0x0006 | 0x0002 | 0x0018 | 0x0100 =
-        /// 0x011F. Right and Top are 0, so they cannot be tested with HasFlag; compare the masked
+        /// 0x011F. Left and Top are 0, so they cannot be tested with HasFlag; compare the masked
         /// bits directly, and extend this mask when adding a flag.
         /// </summary>
         Mask = 0x011F,
