@@ -316,6 +316,9 @@ namespace FVIL
         public virtual void AddRange(IEnumerable<uint> src) {
             IEnumerator<uint> enumerator;
             braderio.UINT_PTR bookmark, bookmark3;
+            if (object.ReferenceEquals(src, this)) {
+                src = this.ToArray();
+            }
             int count = this.Count, count2 = Module1.eeh(src);
             this.Resize(count2 + count);
             // The Address is read after Resize because resizing may move the native buffer.

@@ -299,6 +299,7 @@ namespace FVIL
         /// </summary>
         public virtual void AddRange([In] IEnumerable<DEDGE_T> src)
         {
+            if (ReferenceEquals(src, this)) src = this.ToArray();
             int oldCount = this.Count;
             int num2 = Module1.eeh(src);
             this.Resize(num2 + oldCount);

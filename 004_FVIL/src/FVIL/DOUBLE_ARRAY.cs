@@ -281,6 +281,7 @@ namespace FVIL
     {
       DOUBLE_PTR V_0;
       DOUBLE_PTR V_1;
+      if (ReferenceEquals(src, this)) src = ToArray();
       int V_3 = Count;
       var V_4 = Module1.eeh(src);
       Resize(V_4 + V_3);

@@ -286,6 +286,7 @@ namespace FVIL
 			System.Collections.Generic.IEnumerator<braderio.DPNT_T> enumerator;
 			braderio.DPNT_T item;
 			braderio.DPNT_T_PTR pointer;
+			if (ReferenceEquals(src, this)) src = ToArray();
 			int count = Count;
 			System.Int32 num = FVIL.EnumerableHelper.Count(src);
 			Resize(num + count);

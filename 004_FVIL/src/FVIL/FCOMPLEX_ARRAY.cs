@@ -345,6 +345,7 @@ namespace FVIL
             FCOMPLEX item;
             FCOMPLEX_PTR dst;
             int oldCount;
+            if (ReferenceEquals(src, this)) src = this.ToArray();
             oldCount = this.Count;
             // Source is counted before copying so the buffer can be grown once; the source is
             // enumerated twice, so it must yield the same items both times.

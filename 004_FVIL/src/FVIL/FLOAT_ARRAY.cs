@@ -279,6 +279,7 @@ namespace FVIL
 
         public virtual void AddRange(global::System.Collections.Generic.IEnumerable<float> src)
         {
+            if (ReferenceEquals(src, this)) src = ToArray();
             int iDes = Count;
             // src is enumerated twice, once to count and once to copy, so it must yield the same
             // items both times.

@@ -293,6 +293,7 @@ namespace FVIL
 
 		public virtual void AddRange(IEnumerable<HCD_CIRCLE_T> src)
 		{
+			if (ReferenceEquals(src, this)) src = this.ToArray();
 			int count = this.Count;
 			// The source is counted before it is enumerated, so it must yield the same number of
 			// items both times or the resize and the writes will disagree.

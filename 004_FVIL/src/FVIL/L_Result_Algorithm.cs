@@ -329,6 +329,7 @@ namespace FVIL
             /// </summary>
             public		virtual		void			AddRange(IEnumerable<F_EDGE> /* const */ src)
             {
+                if (ReferenceEquals(src, this)) src = this.ToArray();
                 var	index	= this.Count;
                 var	size	= src.GetSize().Int32;
                 this.Resize(size + index);

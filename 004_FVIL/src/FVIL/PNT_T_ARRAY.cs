@@ -331,6 +331,8 @@ namespace FVIL
 
         public virtual void AddRange(IEnumerable<PNT_T> src)
         {
+            if (ReferenceEquals(src, this)) src = this.ToArray();
+
             int count = this.Count;
 
             // Length() enumerates src once and the foreach enumerates it again. The source must

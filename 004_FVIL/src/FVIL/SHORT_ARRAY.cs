@@ -195,6 +195,7 @@ namespace FVIL
             // The new items are counted before writing, so that one Resize covers them all.
             // Writing starts right after the existing items. The source is enumerated a second
             // time below, so it must yield the same number of items both times.
+            if (ReferenceEquals(src, this)) { src = ToArray(); }
             count = Count; short item; int added = Module1.eeh(src); Resize(added + count); dest = Address + count;
             using (IEnumerator<short> en = src.GetEnumerator())
             {

@@ -173,6 +173,7 @@ namespace FVIL
             int count; braderio.UCHAR_PTR next, dest;
             // One Resize covers all the new items, and writing starts after the old end. The
             // source is enumerated twice, so its item count must stay stable.
+            if (ReferenceEquals(src, this)) { src = ToArray(); }
             count = Count; byte item; int added = Module1.eeh(src); Resize(added + count); dest = Address + count;
             using (IEnumerator<byte> en = src.GetEnumerator())
             {

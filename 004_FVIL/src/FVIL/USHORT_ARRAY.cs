@@ -277,6 +277,7 @@ namespace FVIL
             int c;
             System.UInt16 e;
             int i;
+            if (ReferenceEquals(src, this)) { src = ToArray(); }
             c = Count;
             // The source is counted once to resize and then enumerated again, so it must yield the
             // same items both times.

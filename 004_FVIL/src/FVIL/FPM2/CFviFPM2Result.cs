@@ -290,6 +290,7 @@ namespace FVIL.FPM2
 
 		public virtual void AddRange(IEnumerable<F_SEARCH_RESULT> src)
 		{
+			if (ReferenceEquals(src, this)) src = this.ToArray();
 			int count = this.Count;
 			int addCount = Module1.eeh(src);
 			// The buffer grows before any writes, so the count of src must equal the number of

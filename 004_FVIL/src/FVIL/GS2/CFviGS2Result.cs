@@ -501,6 +501,7 @@ namespace FVIL.GS2
     public virtual void AddRange(IEnumerable<F_GS_RESULT> src)
     {
       F_GS_RESULT_PTR _address;
+      if (ReferenceEquals(src, this)) src = this.ToArray();
       Int32 _count = this.Count;
       Int32 _capacity = src.Count();
       // The total count is computed from the current count before Resize, because new items are
