@@ -95,11 +95,11 @@ namespace FVIL
         // ---------------------------------------------------------------------
         public virtual object Clone()
         {
-            // Error code 0 is only a placeholder; CopyFrom overwrites both the code and the
+            // The clone is built with this error code; CopyFrom overwrites both the code and the
             // function name.
-            CFviException e = new CFviException(0, "FVIL::CFviException::Clone");
+            CFviException e = new CFviException(this.ErrorCode, "FVIL::CFviException::Clone");
             // The message is fixed at construction and is not copied, so the clone keeps the
-            // message built for code 0.
+            // message built for this error code.
             e.CopyFrom(this);
 
             return e;
