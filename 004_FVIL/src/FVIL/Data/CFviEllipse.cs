@@ -43,9 +43,9 @@ namespace FVIL.Data
                     double axisX = cFviEllipse.AxisX;
                     double y = cFviEllipse.Y;
                     double x = cFviEllipse.X;
-                    // Uses the current culture, e.g. X=10, Y=20, AxisX=5, AxisY=3, 30 degrees
+                    // Uses the invariant culture, e.g. X=10, Y=20, AxisX=5, AxisY=3, 30 degrees
                     // gives "10, 20, 5, 3, 30".
-                    return x.ToString() + ", " + y.ToString() + ", " + axisX.ToString() + ", " + axisY.ToString() + ", " + degree.ToString();
+                    return x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture) + ", " + axisX.ToString(CultureInfo.InvariantCulture) + ", " + axisY.ToString(CultureInfo.InvariantCulture) + ", " + degree.ToString(CultureInfo.InvariantCulture);
                 }
                 return base.ConvertTo(context, culture, value, destinationType);
             }
@@ -73,11 +73,11 @@ namespace FVIL.Data
                 // The limit of 5 leaves any extra commas in the last field. Fewer than five fields
                 // throws IndexOutOfRangeException, and bad numbers make double.Parse throw.
                 string[] array = value.ToString().Split(new char[1] { ',' }, 5);
-                double center_x = double.Parse(array[0]);
-                double center_y = double.Parse(array[1]);
-                double axis_x = double.Parse(array[2]);
-                double axis_y = double.Parse(array[3]);
-                double degree = double.Parse(array[4]);
+                double center_x = double.Parse(array[0], CultureInfo.InvariantCulture);
+                double center_y = double.Parse(array[1], CultureInfo.InvariantCulture);
+                double axis_x = double.Parse(array[2], CultureInfo.InvariantCulture);
+                double axis_y = double.Parse(array[3], CultureInfo.InvariantCulture);
+                double degree = double.Parse(array[4], CultureInfo.InvariantCulture);
                 CFviEllipse cFviEllipse = default(CFviEllipse);
                 cFviEllipse.X = center_x;
                 cFviEllipse.Y = center_y;
