@@ -34,9 +34,9 @@ namespace FVIL.Blob
 			// subclasses fall through to the base converter. Example text: "Area, 10, 500".
 			if(destinationType==typeof(String) && value.GetType()==typeof(CFviBlobFilterRange)){
 				range = (CFviBlobFilterRange)value;
-				// Numbers use the current thread culture rather than the culture argument, so the
-				// text must be read back under the same culture.
-				return range.Type.ToString()+", "+range.Min.ToString()+", "+range.Max.ToString();
+				// Numbers use the invariant culture, so a decimal comma never meets the comma
+				// separator and ConvertFrom reads them back.
+				return range.Type.ToString()+", "+range.Min.ToString(CultureInfo.InvariantCulture)+", "+range.Max.ToString(CultureInfo.InvariantCulture);
 			}
 			return base.ConvertTo(context, culture, value, destinationType);
 		}
@@ -63,7 +63,7 @@ namespace FVIL.Blob
 				svals = value.ToString().Split(new char[]{','},3);
 				// Enum and number parsing throw on bad text or fewer than three parts; the leading
 				// spaces left by ConvertTo are accepted by both parses.
-				return new CFviBlobFilterRange((FeatureType)Enum.Parse(typeof(FeatureType), svals[0]), Double.Parse(svals[1]), Double.Parse(svals[2]));
+				return new CFviBlobFilterRange((FeatureType)Enum.Parse(typeof(FeatureType), svals[0]), Double.Parse(svals[1], CultureInfo.InvariantCulture), Double.Parse(svals[2], CultureInfo.InvariantCulture));
 			}
 			return base.ConvertFrom(context, culture, value);
 		}

@@ -39,7 +39,7 @@ namespace FVIL.Data
                     double c = cFviLine.c;
                     double b = cFviLine.b;
                     double a = cFviLine.a;
-                    return a.ToString() + ", " + b.ToString() + ", " + c.ToString();
+                    return a.ToString(CultureInfo.InvariantCulture) + ", " + b.ToString(CultureInfo.InvariantCulture) + ", " + c.ToString(CultureInfo.InvariantCulture);
                 }
                 return base.ConvertTo(context, culture, value, destinationType);
             }
@@ -67,9 +67,9 @@ namespace FVIL.Data
                 // The limit of 3 leaves any extra commas in c. Fewer than three fields throws
                 // IndexOutOfRangeException.
                 string[] array = value.ToString().Split(new char[1] { ',' }, 3);
-                double x = double.Parse(array[0]);
-                double y = double.Parse(array[1]);
-                double l = double.Parse(array[2]);
+                double x = double.Parse(array[0], CultureInfo.InvariantCulture);
+                double y = double.Parse(array[1], CultureInfo.InvariantCulture);
+                double l = double.Parse(array[2], CultureInfo.InvariantCulture);
                 CFviLine cFviLine = default(CFviLine);
                 cFviLine.a = x;
                 cFviLine.b = y;

@@ -45,7 +45,7 @@ namespace FVIL.Data
                     CFviPoint st2 = cFviLineSegment.St;
                     double x2 = st2.X;
                     // Start point first, then end point, e.g. (1,2)-(3,4) gives "1, 2, 3, 4".
-                    return x2.ToString() + ", " + y2.ToString() + ", " + x.ToString() + ", " + y.ToString();
+                    return x2.ToString(CultureInfo.InvariantCulture) + ", " + y2.ToString(CultureInfo.InvariantCulture) + ", " + x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture);
                 }
                 return base.ConvertTo(context, culture, value, destinationType);
             }
@@ -73,10 +73,10 @@ namespace FVIL.Data
                 // The limit of 4 leaves any extra commas in EY. Fewer than four fields throws
                 // IndexOutOfRangeException.
                 string[] array = value.ToString().Split(new char[1] { ',' }, 4);
-                double sx = double.Parse(array[0]);
-                double sy = double.Parse(array[1]);
-                double ex = double.Parse(array[2]);
-                double ey = double.Parse(array[3]);
+                double sx = double.Parse(array[0], CultureInfo.InvariantCulture);
+                double sy = double.Parse(array[1], CultureInfo.InvariantCulture);
+                double ex = double.Parse(array[2], CultureInfo.InvariantCulture);
+                double ey = double.Parse(array[3], CultureInfo.InvariantCulture);
                 CFviLineSegment cFviLineSegment = default(CFviLineSegment);
                 cFviLineSegment.SX = sx;
                 cFviLineSegment.SY = sy;
