@@ -297,6 +297,23 @@ namespace FVIL.Tests
 
         // Issue 8: DPNT_T_ARRAY sorts by x either way and survives XML and binary serialization.
         [Fact]
+        public void RectangleTextRoundTripsUnderACommaDecimalCulture()
+        {
+            var saved = System.Globalization.CultureInfo.CurrentCulture;
+            try
+            {
+                System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                var converter = System.ComponentModel.TypeDescriptor.GetConverter(typeof(CFviRectangle));
+                string text = converter.ConvertToString(new CFviRectangle(1.5, 2.5, 10, 20, 30, 5.75, 11.25));
+                Assert.Equal("1.5, 2.5, 10, 20, 30, 5.75, 11.25", text);
+                var back = (CFviRectangle)converter.ConvertFromString(text);
+                Assert.Equal(2.5, back.St.Y, 6);
+                Assert.Equal(5.75, back.Center.X, 6);
+            }
+            finally { System.Globalization.CultureInfo.CurrentCulture = saved; }
+        }
+
+        [Fact]
         public void PointArraySortsAndSerializes()
         {
             var points = new FVIL.DPNT_T_ARRAY(new[] { new braderio.DPNT_T { x = 3, y = 0 }, new braderio.DPNT_T { x = -1, y = 5 }, new braderio.DPNT_T { x = 2, y = 1 } });

@@ -28,9 +28,10 @@ namespace FVIL.Data
 			if ((destinationType == typeof(string)) && (value.GetType() == typeof(CFviRectangle)))
 			{
 				CFviRectangle obj = (CFviRectangle)value;
-				// Numbers are formatted with the current thread culture rather than the culture
-				// argument, so a culture with a comma decimal separator cannot be parsed back.
-				return obj.St.X.ToString() + ", " + obj.St.Y.ToString() + ", " + obj.Ed.X.ToString() + ", " + obj.Ed.Y.ToString() + ", " + obj.Angle.Degree.ToString() + ", " + obj.Center.X.ToString() + ", " + obj.Center.Y.ToString();
+				// Numbers are formatted with the invariant culture, so a decimal comma never meets
+				// the comma separator and ConvertFrom can parse them back.
+				var inv = global::System.Globalization.CultureInfo.InvariantCulture;
+				return obj.St.X.ToString(inv) + ", " + obj.St.Y.ToString(inv) + ", " + obj.Ed.X.ToString(inv) + ", " + obj.Ed.Y.ToString(inv) + ", " + obj.Angle.Degree.ToString(inv) + ", " + obj.Center.X.ToString(inv) + ", " + obj.Center.Y.ToString(inv);
 			}
 			return base.ConvertTo(context, culture, value, destinationType);
 		}
@@ -48,7 +49,8 @@ namespace FVIL.Data
 				// The limit of 7 puts any extra commas into the last field, so that field then
 				// fails to parse; fewer than seven parts throws IndexOutOfRangeException.
 				string[] values = value.ToString().Split(new Char[] { ',' }, 7);
-				return new CFviRectangle(double.Parse(values[0]), double.Parse(values[1]), double.Parse(values[2]), double.Parse(values[3]), double.Parse(values[4]), double.Parse(values[5]), double.Parse(values[6]));
+				var inv = global::System.Globalization.CultureInfo.InvariantCulture;
+				return new CFviRectangle(double.Parse(values[0], inv), double.Parse(values[1], inv), double.Parse(values[2], inv), double.Parse(values[3], inv), double.Parse(values[4], inv), double.Parse(values[5], inv), double.Parse(values[6], inv));
 			}
 			return base.ConvertFrom(context, culture, value);
 		}
