@@ -219,7 +219,7 @@ namespace FVIL.Data
 			    x = point.X;
 			    // Produces "x, y", for example (1.5, -2) becomes "1.5, -2". ConvertFrom reads this
 			    // same shape back by splitting on the first comma.
-			    result = x.ToString() + ", " + y.ToString();
+			    result = x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture);
 			    return result;
 		    }
 		    return base.ConvertTo(context, culture, value, destinationType);
@@ -255,10 +255,10 @@ namespace FVIL.Data
                 // IndexOutOfRangeException.
                 texts = ((string) value).Split(separator, 2);
 			    double y;
-			    // double.Parse here uses the thread's current culture, not the culture argument,
-			    // matching the culture-free ToString used when writing the text.
-			    double x = double.Parse(texts[0]);
-			    y = double.Parse(texts[1]);
+			    // double.Parse here uses the invariant culture, not the culture argument,
+			    // matching the invariant ToString used when writing the text.
+			    double x = double.Parse(texts[0], CultureInfo.InvariantCulture);
+			    y = double.Parse(texts[1], CultureInfo.InvariantCulture);
 			    result.X = x;
 			    result.Y = y;
 			    return result;
@@ -1031,7 +1031,7 @@ namespace FVIL.Data
 			    x = circle.X;
 			    // Produces "x, y, radius", for example "10, 20, 4.5". ConvertFrom parses the same
 			    // three-field order back.
-			    result = x.ToString() + ", " + y.ToString() + ", " + radius.ToString();
+			    result = x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture) + ", " + radius.ToString(CultureInfo.InvariantCulture);
 			    return result;
 		    }
 		    return base.ConvertTo(context, culture, value, destinationType);
@@ -1067,9 +1067,9 @@ namespace FVIL.Data
                 texts = ((string) value).Split(separator, 3);
 			    double radius;
 			    double y;
-			    double x = double.Parse(texts[0]);
-			    y = double.Parse(texts[1]);
-			    radius = double.Parse(texts[2]);
+			    double x = double.Parse(texts[0], CultureInfo.InvariantCulture);
+			    y = double.Parse(texts[1], CultureInfo.InvariantCulture);
+			    radius = double.Parse(texts[2], CultureInfo.InvariantCulture);
 			    result.X = x;
 			    result.Y = y;
 			    result.Radius = radius;
