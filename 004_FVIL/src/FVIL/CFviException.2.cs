@@ -534,9 +534,12 @@ namespace FVIL
             try {
                 while(enumerator.MoveNext()) {
                     int num0 = enumerator.Current;
-                    // Each destination index is written through the raw pointer with no bounds
-                    // check. An out-of-range or duplicate value in ordinal writes outside the
-                    // result or leaves slots at their initial content.
+                    if ((uint)num0 >= (uint)count) {
+                        throw new CFviException(11, "FVIL::UINT_ARRAY::Sort");
+                    }
+                    // Each destination index is written through the raw pointer after the range
+                    // check above. A duplicate value in ordinal leaves slots at their initial
+                    // content.
                     bookmark8[num0] = bookmark5[0];
                     bookmark2 = bookmark5 + 1;
                     bookmark5 = bookmark2;

@@ -525,6 +525,10 @@ namespace FVIL
             ptrPtr3 = array.Address;
             foreach (int num in ordinal)
             {
+                if ((uint)num >= (uint)num2)
+                {
+                    throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::Sort");
+                }
                 DEDGE_T local = ptrPtr[0];
                 ptrPtr3[num] = local;
                 ptrPtr = ptrPtr + 1;

@@ -513,6 +513,7 @@ namespace FVIL
         while (enumerator.MoveNext())
         {
           V_3 = enumerator.Current;
+          if ((uint)V_3 >= (uint)V_7) throw new CFviException(11, "FVIL::DOUBLE_ARRAY::Sort");
           V_5[V_3] = V_1[0];
           V_0 = V_1 + 1;
           V_6 = V_0;

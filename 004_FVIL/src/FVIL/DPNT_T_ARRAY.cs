@@ -554,6 +554,10 @@ namespace FVIL
 				while (enumerator.MoveNext())
 				{
 					position = enumerator.Current;
+					if ((uint)position >= (uint)count)
+					{
+						throw new CFviException(FviError.Failed, $"{"FVIL"}::{"DPNT_T_ARRAY"}::{"Sort"}");
+					}
 					item = pointer[0];
 					pointer3[position] = item;
 					pointer2 = pointer + 1;

@@ -657,10 +657,14 @@ namespace FVIL
                 while (enumerator.MoveNext())
                 {
                     position = enumerator.Current;
+                    if ((uint)position >= (uint)count)
+                    {
+                        throw new CFviException(11, "FVIL::FCOMPLEX_ARRAY::Sort");
+                    }
                     item = src[0];
                     // Writes by rank rather than in order, so the ranks must be a permutation of
                     // 0..Count-1; a duplicate rank leaves another slot untouched and an
-                    // out-of-range rank writes outside the result buffer.
+                    // out-of-range rank throws code 11.
                     dst[position] = item;
                     src = src + 1;
                 }

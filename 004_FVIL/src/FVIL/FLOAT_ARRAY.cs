@@ -449,6 +449,7 @@ namespace FVIL
 			braderio.FLOAT_PTR pintegerDestination = result.Address;
 			foreach (int order in ordinal)
 			{
+				if ((uint)order >= (uint)count) throw new CFviException(11, "FVIL::FLOAT_ARRAY::Sort");
 				// Scatter step: source element k goes to position ordinal[k], so ordinal holds
 				// each element's target rank, not a source index.
 				pintegerDestination[order] = pintegerSource[0];

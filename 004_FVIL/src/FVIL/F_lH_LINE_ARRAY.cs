@@ -590,8 +590,8 @@ namespace FVIL
 
         /// <summary>
         /// The ordinal gives, for each source element in turn, its destination index, not the index
-        /// of the element to take. Its length must equal Count. Duplicate or out-of-range positions
-        /// are not checked here and would overwrite or write outside the result.
+        /// of the element to take. Its length must equal Count. Duplicate positions overwrite each
+        /// other; an out-of-range position throws CtErr11.
         /// </summary>
         public virtual F_LH_LINE_ARRAY Sort(IEnumerable<Int32> ordinal)
         {
@@ -613,6 +613,10 @@ namespace FVIL
                 while (enumerator.MoveNext())
                 {
                     position = enumerator.Current;
+                    if ((uint)position >= (uint)count)
+                    {
+                        throw new CFviException(F_ERRCL.CtErr11, "FVIL::F_LH_LINE_ARRAY::Sort");
+                    }
                     // The source pointer advances once per ordinal entry, so the n-th ordinal
                     // value always places the n-th source element.
                     item = source[0];

@@ -672,6 +672,7 @@ namespace FVIL
 					{
 						int current = enumerator.Current;
 						int start = current;
+						if ((uint)start >= (uint)num) throw new CFviException(11, "FVIL::HCD_CIRCLE_T_ARRAY::Sort");
 						HCD_CIRCLE_T value = hCD_CIRCLE_T_PTR[0];
 						hCD_CIRCLE_T_PTR2[start] = value;
 						hCD_CIRCLE_T_PTR3 = hCD_CIRCLE_T_PTR + 1;

@@ -531,6 +531,10 @@ namespace FVIL
                 F_EDGE	value;
                 foreach (int index in ordinal)
                 {
+                    if ((uint)index >= (uint)n)
+                    {
+                        throw new CFviException(ResultCode.ERR_PARAMETER, "FVIL::Edge::CFviEdgeResultI32::Sort");
+                    }
                     value		= pSrc[0];
                     pDst[index]	= value;
                     pSrc		= pSrc + 1;

@@ -599,6 +599,8 @@ namespace FVIL
 
             foreach (var xi in ordinal)
             {
+                if ((uint)xi >= (uint)length) throw new CFviException(11, "FVIL::PNT_T_ARRAY::Sort");
+
                 PNT_T item = si[0];
 
                 /* di(PNT_T32) = item(PNT_T32) */

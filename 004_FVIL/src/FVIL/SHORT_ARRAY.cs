@@ -342,7 +342,7 @@ namespace FVIL
                     // Source item k is written to dest[ordinal[k]], which scatters items rather
                     // than gathering them. For example, with [3, 1, 2] and positions [2, 0, 1],
                     // the result is [1, 2, 3].
-                    position = en.Current; dest[position] = source[0]; next = source + 1; source = next;
+                    position = en.Current; if ((uint)position >= (uint)count) { throw new CFviException(11, "FVIL::SHORT_ARRAY::Sort"); } dest[position] = source[0]; next = source + 1; source = next;
                 }
             }
             return result;

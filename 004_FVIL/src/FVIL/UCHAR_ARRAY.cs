@@ -313,7 +313,7 @@ namespace FVIL
                 while (en.MoveNext())
                 {
                     // Items are scattered so that source item k goes to dest[ordinal[k]].
-                    position = en.Current; dest[position] = source[0]; next = source + 1; source = next;
+                    position = en.Current; if ((uint)position >= (uint)count) { throw new CFviException(11, "FVIL::UCHAR_ARRAY::Sort"); } dest[position] = source[0]; next = source + 1; source = next;
                 }
             }
             return result;

@@ -533,8 +533,9 @@ namespace FVIL
                 while (enumerator.MoveNext())
                 {
                     index = enumerator.Current;
+                    if ((uint)index >= (uint)i) { throw new CFviException(11, "FVIL::USHORT_ARRAY::Sort"); }
                     // Scatters by rank: element k goes to position ordinal[k]. Ranks must be a
-                    // permutation of 0 to Count-1; they are not bounds-checked here.
+                    // permutation of 0 to Count-1; an out-of-range rank throws error code 11.
                     item[index] = src[0];
                     next = src + 1;
                     src = next;

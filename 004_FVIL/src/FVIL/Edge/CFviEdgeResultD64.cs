@@ -338,6 +338,10 @@ public partial class CFviEdgeResultD64
         F_DEDGE item;
         F_DEDGE_PTR target;
         count = Count;
+        if ((object)src == this)
+        {
+            src = ToArray();
+        }
         added = Module1.eeh(src);
         // Storage is grown once up front from the source's element count, and items are then
         // written past the old end; the source must yield the same number of items on enumeration
@@ -650,7 +654,7 @@ public partial class CFviEdgeResultD64
         int position;
         F_DEDGE_PTR target;
         count = Module1.eeh(ordinal);
-        // The count check only guarantees one position per item; positions are not range-checked
+        // The count check only guarantees one position per item; each position is range-checked
         // before target[position] is written.
         if (Count != count)
         {
@@ -666,6 +670,10 @@ public partial class CFviEdgeResultD64
             while (positions.MoveNext())
             {
                 position = positions.Current;
+                if ((uint)position >= (uint)count)
+                {
+                    throw new CFviException(11, "FVIL::Edge::CFviEdgeResultD64::Sort");
+                }
                 item = source[0];
                 target[position] = item;
                 next = source + 1;

@@ -678,6 +678,7 @@ namespace FVIL.Enhance
 				while (e.MoveNext())
 				{
 					i = e.Current;
+					if ((uint)i >= (uint)n) throw new CFviException(FVIL.ErrorCode.CFVIL_ERROR_INDEXOUTOFRANGE, "FVIL::Enhance::CFviLUT::Sort");
 					// Element k is placed at position ordinal[k]. The ordinal is a destination
 					// rank list, as produced by Ordering, not a list of source indices.
 					r[i] = p[0];

@@ -624,6 +624,10 @@ namespace FVIL.FPM2
 				while (enumerator.MoveNext())
 				{
 					int index = enumerator.Current;
+					if ((uint)index >= (uint)count)
+					{
+						throw new CFviException(11, "FVIL::FPM2::CFviFPM2Result::Sort");
+					}
 					F_SEARCH_RESULT value = src[0];
 					// Source hit k is placed at position ordinal[k]. The ranks must be a
 					// permutation of 0..Count-1, or some slots are left unwritten.

@@ -794,6 +794,10 @@ namespace FVIL.GS2
       F_GS_RESULT_PTR _destination = _result.Address;
       foreach (Int32 _index in ordinal)
       {
+        if ((UInt32)_index >= (UInt32)_count)
+        {
+          throw new CFviException(11, "FVIL::GS2::CFviGS2Result::Sort");
+        }
         // An ordinal gives the destination position of each source item in turn; duplicate ranks
         // overwrite each other and leave gaps in the result.
         _destination[_index] = _source[0];
