@@ -410,6 +410,7 @@ namespace FVIL.Enhance
 			n = this.Count;
 			// The table is grown once to the old count plus the source count. The enumerator then
 			// writes past the old end, so the source must yield exactly that many items.
+			if ((object)src == (object)this) src = this.ToArray();
 			i = src._count();
 			this.Resize((uint)(i + n));
 			q = this.Address + n;
