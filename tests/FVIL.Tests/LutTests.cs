@@ -74,5 +74,27 @@ namespace FVIL.Tests
             convert.SrcImages[0] = new CFviImage(4, 2, ImageType.S16, 2);
             Assert.Equal(FVIL.ErrorCode.INVALID_SRC_IMAGETYPE, Assert.Throws<CFviException>(() => convert.Execute()).ErrorCode);
         }
+
+        // A per-channel converter read back from XML keeps usable tables, and converters compare
+        // by the contents of their tables.
+        [Fact]
+        public void LutConvertCHReadFromXmlMapsAndComparesByContent()
+        {
+            Func<Func<int, int>, CFviLUT> table = f => { var t = new CFviLUT(); t.AddRange(Enumerable.Range(0, 256).Select(f)); return t; };
+            var ch = new CFviLUTConvertCH { LUT = new[] { table(v => 255 - v) } };
+            Assert.True(ch.Equals(new CFviLUTConvertCH { LUT = new[] { table(v => 255 - v) } }));
+            Assert.False(ch.Equals(new CFviLUTConvertCH { LUT = new[] { table(v => 2 * v) } }));
+
+            var xs = new System.Xml.Serialization.XmlSerializer(typeof(CFviLUTConvertCH));
+            var sw = new System.IO.StringWriter();
+            xs.Serialize(sw, ch);
+            var back = (CFviLUTConvertCH)xs.Deserialize(new System.IO.StringReader(sw.ToString()));
+            var src = new CFviImage(4, 2, ImageType.UC8, 1);
+            src.SetPixelI32(0, 3, 1, 7);
+            back.SrcImages[0] = src;
+            back.DstImages[0] = new CFviImage(4, 2, ImageType.UC8, 1);
+            back.Execute();
+            Assert.Equal(248, back.DstImages[0].GetPixelI32(0, 3, 1));
+        }
     }
 }

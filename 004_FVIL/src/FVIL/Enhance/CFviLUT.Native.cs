@@ -59,6 +59,13 @@ namespace FVIL.Enhance
 			return this;
 		}
 
+		/// <summary>Equal when the items are equal one by one.</summary>
+		public override bool Equals(object @object)
+		{
+			if (!base.Equals(@object)) return false;
+			return System.Linq.Enumerable.SequenceEqual(this, (CFviLUT)@object);
+		}
+
 		/// <summary>Walks count items at an address.</summary>
 		internal class CLUTEnumerator : IEnumerator<int>
 		{

@@ -168,9 +168,9 @@ namespace FVIL.Enhance
 			try
 			{
 				o = (CFviLUTConvert)@object;
-				// LUTs compare by identity. Two converters holding equal but separate tables are
-				// unequal.
-				if (!ReferenceEquals(this.LUT, o.LUT)) return false;
+				// LUTs compare by content, so two converters holding equal but separate tables are
+				// equal.
+				if (!Equals(this.LUT, o.LUT)) return false;
 				return base.Equals(@object);
 			}
 			catch (Exception)

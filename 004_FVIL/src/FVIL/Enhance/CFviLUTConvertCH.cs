@@ -96,9 +96,9 @@ namespace FVIL.Enhance
 					this.LUT = i.ToArray();
 					for (j = 0; j < i.Count; j++)
 					{
-						// This disposes the very objects just stored by reference into m_LUT, so
-						// the stored channel tables are disposed immediately after assignment.
-						if (i[j] != (CFviLUT)null) i[j].Dispose();
+						// Only items dropped by the setter (beyond the slot count) are disposed;
+						// the tables stored by reference into m_LUT are kept alive.
+						if (j >= this.LUT.Length && i[j] != (CFviLUT)null) i[j].Dispose();
 						i[j] = null;
 					}
 					i.Clear();
@@ -254,11 +254,11 @@ namespace FVIL.Enhance
 			{
 				int i;
 				o = (CFviLUTConvertCH)@object;
-				// Lengths are always 16 for both, so the comparison rests on per-slot reference
-				// identity.
+				// Lengths are always 16 for both, so the comparison rests on per-slot content
+				// equality.
 				if (this.LUT.Length != o.LUT.Length) return false;
 				for (i = 0; i < this.LUT.Length; i++)
-					if (!ReferenceEquals(this.LUT[i], o.LUT[i])) return false;
+					if (!Equals(this.LUT[i], o.LUT[i])) return false;
 				return base.Equals(o);
 			}
 			catch (Exception)
