@@ -308,6 +308,10 @@ namespace FVIL
         {
             F_LH_LINE item;
             F_LH_LINE_PTR destination;
+            if (ReferenceEquals(src, this))
+            {
+                src = ToArray();
+            }
             int count = Count;
             int addCount = FviGlobals.Esize(src);
             Resize(addCount + count);
