@@ -388,7 +388,7 @@ namespace FVIL.GDI
 				rect.Right += half;
 			}
 			// A top or bottom grip sizes the radius from the height, and every grip involving left
-			// or right sizes it from the width. The centre is not changed here.
+			// or right sizes it from the width. The centre moves to the middle of the resized box.
 			if (!isLeft && !isRight)
 			{
 				Radius = rect.Height * 0.5;
@@ -397,6 +397,7 @@ namespace FVIL.GDI
 			{
 				Radius = rect.Width * 0.5;
 			}
+			Center = new CFviPoint((rect.Left + rect.Right) * 0.5, (rect.Top + rect.Bottom) * 0.5);
 			// The axis is reset so the rotation origin stays fixed in absolute coordinates while
 			// the angle is nonzero.
 			if (angle.Degree != 0)
