@@ -458,6 +458,7 @@ public override object Clone(){
 
 			this.AxisX	= axis_x;
 			this.AxisY	= axis_y;
+			this.Center	= new CFviPoint( ( clip.Left + clip.Right ) * 0.5, ( clip.Top + clip.Bottom ) * 0.5 );
 
 
 
