@@ -85,7 +85,7 @@ namespace FVIL
 
         /// <summary>
         /// AllocateOption is read before the items so that CopyFrom builds the array with that
-        /// option already set. An empty Item element leaves the current contents unchanged.
+        /// option already set. An empty Item element clears the current contents.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         protected virtual bool _ReadElement(System.Xml.XmlReader reader) {
@@ -95,6 +95,7 @@ namespace FVIL
             if ((reader.Name == "Item")) {
                 if (reader.IsEmptyElement) {
                     reader.ReadStartElement(reader.Name);
+                    Clear();
                 }
                 else {
                     reader.ReadStartElement(reader.Name);

@@ -58,10 +58,11 @@ namespace FVIL
 				base._ReadElement(reader);
 				if (reader.Name == "Item")
 				{
-					// An empty Item element is consumed without changing the points.
+					// An empty Item element is consumed and the points are cleared.
 					if (reader.IsEmptyElement)
 					{
 						reader.ReadStartElement(reader.Name);
+						Clear();
 					}
 					else
 					{

@@ -36,8 +36,8 @@ namespace FVIL
 
         /// <summary>
         /// Reads the AllocateOption value first, then an optional "Item" element whose children
-        /// become the array contents. An empty or missing "Item" element leaves the current
-        /// contents untouched.
+        /// become the array contents. An empty "Item" element clears the contents; a missing one
+        /// leaves them untouched.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         protected virtual bool _ReadElement([In] XmlReader reader)
@@ -51,6 +51,7 @@ namespace FVIL
                 if (reader.IsEmptyElement)
                 {
                     reader.ReadStartElement(reader.Name);
+                    Clear();
                 }
                 else
                 {

@@ -36,7 +36,7 @@ namespace FVIL
     
     /// <summary>
     /// AllocateOption is read first, matching the order WriteXml uses. When the Item element is
-    /// missing or empty the contents stay as they were.
+    /// missing the contents stay as they were; an empty one clears them.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     protected virtual bool _ReadElement(XmlReader reader)
@@ -48,6 +48,7 @@ namespace FVIL
       if (reader.Name == "Item") {
         if (reader.IsEmptyElement) {
           reader.ReadStartElement(reader.Name);
+          Clear();
         } else {
           reader.ReadStartElement(reader.Name);
           V_0 = new List<double>();

@@ -40,7 +40,7 @@ namespace FVIL
 		}
 		/// <summary>
 		/// Expects AllocateOption first, then an optional Item element whose children are points;
-		/// an empty Item leaves the current contents unchanged.
+		/// an empty Item clears the current contents.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
 		protected virtual bool _ReadElement(XmlReader reader)
@@ -53,6 +53,7 @@ namespace FVIL
 				if (reader.IsEmptyElement)
 				{
 					reader.ReadStartElement(reader.Name);
+					Clear();
 				}
 				else
 				{

@@ -76,6 +76,7 @@ namespace FVIL
                 else
                 {
                     reader.ReadStartElement(reader.Name);
+                    this.Clear();
                 }
             }
             return true;

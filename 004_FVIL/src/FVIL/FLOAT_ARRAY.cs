@@ -52,11 +52,11 @@ namespace FVIL
 
 			if (reader.Name == "Item")
 			{
-				// An empty Item element leaves the current contents untouched rather than clearing
-				// them.
+				// An empty Item element clears the current contents.
 				if (reader.IsEmptyElement)
 				{
 					reader.ReadStartElement(reader.Name);
+					Clear();
 				}
 				else
 				{

@@ -33,8 +33,8 @@ namespace FVIL
 
         /// <summary>
         /// Reads the AllocateOption element first and then an optional Item element holding the
-        /// elements. This is the same order WriteXml writes them in. An empty Item element leaves
-        /// the current contents untouched instead of clearing them.
+        /// elements. This is the same order WriteXml writes them in. An empty Item element clears
+        /// the current contents.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         protected virtual bool _ReadElement(XmlReader reader)
@@ -50,6 +50,7 @@ namespace FVIL
                 if (reader.IsEmptyElement)
                 {
                     reader.ReadStartElement(reader.Name);
+                    Clear();
                 }
                 else
                 {

@@ -89,11 +89,11 @@ namespace FVIL
                 // If there is no Item element, the current items are left as they are.
                 if (reader.Name == "Item")
                 {
-                    // An empty <Item/> only consumes the tag. CopyFrom is never called, so
-                    // existing items are not replaced.
+                    // An empty <Item/> consumes the tag and clears the existing items.
                     if (reader.IsEmptyElement)
                     {
                         reader.ReadStartElement(reader.Name);
+                        Clear();
                     }
                     else
                     {

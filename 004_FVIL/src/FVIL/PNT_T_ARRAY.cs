@@ -50,8 +50,8 @@ namespace FVIL
             int valueOfAllocateOption = (int) reader.ReadObject(nameOfAllocateOption, typeof(int));
             this.AllocateOption = valueOfAllocateOption;
 
-            // An empty "Item" element is consumed and the current contents are left untouched, not
-            // cleared. A missing "Item" element is skipped entirely.
+            // An empty "Item" element is consumed and the current contents are cleared. A missing
+            // "Item" element is skipped entirely.
             if (reader.Name == "Item")
             {
                 if (reader.IsEmptyElement == false)
@@ -83,6 +83,7 @@ namespace FVIL
                 else
                 {
                     reader.ReadStartElement(reader.Name);
+                    this.Clear();
                 }
             }
 

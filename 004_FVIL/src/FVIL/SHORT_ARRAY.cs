@@ -36,9 +36,8 @@ namespace FVIL
             string optionName = "AllocateOption"; allocateOption = (int)Module1.dqm(reader, optionName, typeof(int)); AllocateOption = allocateOption;
             if (reader.Name == "Item")
             {
-                // An empty Item element means no values follow. The array keeps whatever content
-                // it already had.
-                if (reader.IsEmptyElement) { reader.ReadStartElement(reader.Name); }
+                // An empty Item element means no values follow, so the array is cleared.
+                if (reader.IsEmptyElement) { reader.ReadStartElement(reader.Name); Clear(); }
                 else
                 {
                     reader.ReadStartElement(reader.Name); items = new List<short>();

@@ -32,8 +32,8 @@ namespace FVIL
             string optionName = "AllocateOption"; allocateOption = (int)Module1.dqm(reader, optionName, typeof(int)); AllocateOption = allocateOption;
             if (reader.Name == "Item")
             {
-                // An empty Item element leaves the current content unchanged.
-                if (reader.IsEmptyElement) { reader.ReadStartElement(reader.Name); }
+                // An empty Item element clears the current content.
+                if (reader.IsEmptyElement) { reader.ReadStartElement(reader.Name); Clear(); }
                 else
                 {
                     reader.ReadStartElement(reader.Name); items = new List<byte>();

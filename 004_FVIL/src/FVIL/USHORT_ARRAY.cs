@@ -52,11 +52,11 @@ namespace FVIL
             // applied.
             if (reader.Name == "Item")
             {
-                // An empty Item element is consumed without calling CopyFrom, so existing contents
-                // are kept rather than cleared.
+                // An empty Item element is consumed and the existing contents are cleared.
                 if (reader.IsEmptyElement)
                 {
                     reader.ReadStartElement(reader.Name);
+                    Clear();
                 }
                 else
                 {

@@ -56,10 +56,11 @@ namespace FVIL.Hough
             if (reader.Name == "Item")
             {
                 // An empty <Item/> holds no data: the start tag is consumed and the existing
-                // contents are left untouched.
+                // contents are cleared.
                 if (reader.IsEmptyElement)
                 {
                     reader.ReadStartElement(reader.Name);
+                    Clear();
                 }
                 else
                 {

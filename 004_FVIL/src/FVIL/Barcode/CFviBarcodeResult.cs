@@ -74,6 +74,7 @@ namespace FVIL.Barcode
 				if (reader.IsEmptyElement)
 				{
 					reader.ReadStartElement(reader.Name);
+					Clear();
 				}
 				else
 				{

@@ -54,13 +54,13 @@ namespace FVIL.Data
             string text2 = "Close";
             bool b = (bool)Module1.dqm(reader, text2, typeof(bool));
             Close = b;
-            // Without an Item element the current points are kept; with an empty Item the points
-            // are also kept, since CopyFrom is not called.
+            // Without an Item element the current points are kept; an empty Item clears them.
             if (reader.Name == "Item")
             {
                 if (reader.IsEmptyElement)
                 {
                     reader.ReadStartElement(reader.Name);
+                    Clear();
                 }
                 else
                 {

@@ -48,11 +48,11 @@ namespace FVIL.Data
 			AllocateOption = (int)ModuleFunctions.ReadXmlAttribute(reader, "AllocateOption", typeof(int));
 			if (reader.Name == "Item")
 			{
-				// An empty Item element is consumed without calling CopyFrom, so the region keeps
-				// whatever run lengths it already had.
+				// An empty Item element is consumed and the region is emptied of its run lengths.
 				if (reader.IsEmptyElement)
 				{
 					reader.ReadStartElement(reader.Name);
+					CopyFrom(new List<CFviRunLength>());
 				}
 				else
 				{

@@ -37,8 +37,8 @@ public partial class CFviEdgeResult : CFviDataObject, IEnumerable<CFviEdgeData>,
 	}
 
 	/// <summary>
-	/// AllocateOption is read unconditionally and must come first; an empty Item element leaves the
-	/// current contents unchanged.
+	/// AllocateOption is read unconditionally and must come first; an empty Item element clears the
+	/// current contents.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	protected virtual bool _ReadElement(XmlReader reader)
@@ -50,6 +50,7 @@ public partial class CFviEdgeResult : CFviDataObject, IEnumerable<CFviEdgeData>,
 			if (reader.IsEmptyElement)
 			{
 				reader.ReadStartElement(reader.Name);
+				Clear();
 			}
 			else
 			{

@@ -41,9 +41,9 @@ public partial class CFviEdgeResultD64
     }
 
     /// <summary>
-    /// Reads AllocateOption before the Item list, so XML must present them in that order. An empty
-    /// or childless Item element leaves the current contents unchanged; otherwise they are replaced
-    /// by the parsed items.
+    /// Reads AllocateOption before the Item list, so XML must present them in that order. The
+    /// current contents are replaced by the parsed items; an empty or childless Item element
+    /// leaves the list empty.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     virtual protected bool _ReadElement(XmlReader reader)
@@ -56,6 +56,7 @@ public partial class CFviEdgeResultD64
             if (reader.IsEmptyElement)
             {
                 reader.ReadStartElement(reader.Name);
+                Clear();
             }
             else
             {

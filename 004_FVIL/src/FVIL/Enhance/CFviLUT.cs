@@ -78,9 +78,9 @@ namespace FVIL.Enhance
 			{
 				if (reader.IsEmptyElement)
 				{
-					// An empty Item element leaves the current contents untouched rather than
-					// clearing them.
+					// An empty Item element clears the current contents.
 					reader.ReadStartElement(reader.Name);
+					Clear();
 				}
 				else
 				{

@@ -49,11 +49,11 @@ namespace FVIL.FPM2
 			this.AllocateOption = allocateOption;
 			if (reader.Name == "Item")
 			{
-				// An empty Item element means zero hits; the current contents are then left as
-				// they are instead of being replaced.
+				// An empty Item element means zero hits, so the current contents are cleared.
 				if (reader.IsEmptyElement)
 				{
 					reader.ReadStartElement(reader.Name);
+					Clear();
 				}
 				else
 				{

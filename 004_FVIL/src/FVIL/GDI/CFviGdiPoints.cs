@@ -59,10 +59,11 @@ namespace FVIL.GDI
 			// Only an element named Item carries points; any other element is left to the base
 			// reader and the method still returns true.
 			if(reader.Name=="Item"){
-				// An empty Item element means no points were written; it is consumed but CopyFrom
-				// is not called, so the current points are kept rather than cleared.
+				// An empty Item element means no points were written; it is consumed and the
+				// current points are cleared.
 				if(reader.IsEmptyElement){
 					reader.ReadStartElement(reader.Name);
+					Clear();
 				}else{
 					xpoints=new List<CFviPoint>();
 					reader.ReadStartElement(reader.Name);

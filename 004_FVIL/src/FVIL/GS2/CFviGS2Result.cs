@@ -76,9 +76,10 @@ namespace FVIL.GS2
       {
         if (reader.IsEmptyElement)
         {
-          // An empty <Item/> element is consumed without calling CopyFrom, so existing items are
-          // kept as well.
+          // An empty <Item/> element is consumed and the existing items are cleared, giving an
+          // empty list.
           reader.ReadStartElement(reader.Name);
+          Clear();
         }
         else
         {

@@ -57,11 +57,11 @@ namespace FVIL.GSearch
             if (reader.Name == "Item")
             {
                 // An empty result is written as a self-closing Item, so there is no end tag to
-                // read. Only the start element is consumed, and the existing contents stay as they
-                // were.
+                // read. Only the start element is consumed, and the existing contents are cleared.
                 if (reader.IsEmptyElement)
                 {
                     reader.ReadStartElement(reader.Name);
+                    Clear();
                 }
                 else
                 {

@@ -49,7 +49,7 @@ namespace FVIL.Hough
 
 		/// <summary>
 		/// Expects an AllocateOption element followed by an optional Item element, the same order
-		/// WriteXml emits; an empty Item element leaves the list untouched.
+		/// WriteXml emits; an empty Item element clears the list.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
 		protected virtual bool _ReadElement(XmlReader reader)
@@ -64,6 +64,7 @@ namespace FVIL.Hough
 				if(reader.IsEmptyElement==true)
 				{
 					reader.ReadStartElement(reader.Name);
+					Clear();
 				}
 				else
 				{

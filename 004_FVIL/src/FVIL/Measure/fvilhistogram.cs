@@ -70,11 +70,11 @@ namespace FVIL.Measure
       // If the element is not Item, nothing more is read, and the method still returns true.
       if (reader.Name == "Item")
       {
-        // An empty Item element is consumed without replacing the contents, so the existing values
-        // stay.
+        // An empty Item element is consumed and the existing values are cleared.
         if (reader.IsEmptyElement)
         {
           reader.ReadStartElement(reader.Name);
+          Clear();
         } // if
         else
         {
@@ -688,6 +688,7 @@ namespace FVIL.Measure
         if (reader.IsEmptyElement)
         {
           reader.ReadStartElement(reader.Name);
+          Clear();
         } // if
         else
         {
