@@ -184,6 +184,19 @@ namespace FVIL.Tests
             Assert.Equal(4, proj.Result[3].Count);
         }
 
+        // A projection result written to XML reads back whole: window, direction and items.
+        [Fact]
+        public void ProjectionResultRoundTripsThroughXml()
+        {
+            var proj = Run(new CFviProjection { Direction = FVIL.Measure.Direction.Y }, Image(6, 4, ImageType.UC8, (x, y) => 10 * y), null);
+            var xs = new System.Xml.Serialization.XmlSerializer(typeof(CFviProjectionResult));
+            var sw = new System.IO.StringWriter();
+            xs.Serialize(sw, proj.Result);
+            var back = (CFviProjectionResult)xs.Deserialize(new System.IO.StringReader(sw.ToString()));
+            Assert.Equal(FVIL.Measure.Direction.Y, back.Direction);
+            Assert.True(back.Equals(proj.Result));
+        }
+
         [Fact]
         public void HistogramOfATwoLevelImage()
         {

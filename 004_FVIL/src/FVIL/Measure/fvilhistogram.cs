@@ -676,14 +676,14 @@ namespace FVIL.Measure
       {
         // Window, Direction and Item are each handled only when the reader is on that element;
         // other names are skipped.
-        win = Module1.ems(reader);
+        win = Module1.ems(reader, "Window");
         Window = win;
       } // if
       // Direction
-      else if (reader.Name == "Direction")
+      if (reader.Name == "Direction")
         Direction = Module1.fim(reader);
       // Item
-      else if (reader.Name == "Item")
+      if (reader.Name == "Item")
       {
         if (reader.IsEmptyElement)
         {
@@ -709,7 +709,7 @@ namespace FVIL.Measure
           //--------------------------------
           reader.ReadEndElement();
         } // else
-      } // else if
+      } // if
       return true;
     }
 
