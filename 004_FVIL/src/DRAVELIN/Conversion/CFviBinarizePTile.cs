@@ -327,6 +327,7 @@ namespace DRAVELIN.Conversion
             {
                 // The contents are replaced item by item and the list object itself is kept. An
                 // empty source leaves the list empty.
+                if (object.ReferenceEquals(value, m_Thresholds)) return;
                 m_Thresholds.Clear();
                 foreach (int pair in value)
                 {

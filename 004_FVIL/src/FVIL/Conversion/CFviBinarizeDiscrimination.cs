@@ -294,6 +294,7 @@ namespace FVIL.Conversion
             // references taken from the getter stay live.
             set
             {
+            if (object.ReferenceEquals(value, m_Thresholds)) return;
             m_Thresholds.Clear();
             foreach(int item in value)
             {

@@ -319,6 +319,7 @@ unsafe {
             // Copies the contents into the existing list, so references from the getter stay live.
             set
             {
+            if (object.ReferenceEquals(value, m_Thresholds)) return;
             m_Thresholds.Clear();
             foreach(int item in value)
             {

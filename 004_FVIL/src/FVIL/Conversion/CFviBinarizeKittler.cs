@@ -287,6 +287,7 @@ namespace FVIL.Conversion
             // Replaces the contents of the existing list, so references from the getter stay live.
             set
             {
+            if (object.ReferenceEquals(value, m_Thresholds)) return;
             m_Thresholds.Clear();
             foreach(int item in value)
             {

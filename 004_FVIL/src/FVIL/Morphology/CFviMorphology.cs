@@ -232,6 +232,10 @@ namespace FVIL.Morphology
             // starts, after the list has already been cleared.
             set
             {
+                if (object.ReferenceEquals(value, m_StructureElements))
+                {
+                    return;
+                }
                 m_StructureElements.Clear();
                 foreach (var item in value)
                 {
