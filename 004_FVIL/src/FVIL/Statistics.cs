@@ -31,10 +31,11 @@ namespace FVIL
             {
                 Statistics pt = (Statistics)value;
                 // The field order is Count, Mean, Max, Min, Sigma, Sum, Variance. It must match
-                // the order ConvertFrom reads. Each number uses current-culture ToString.
+                // the order ConvertFrom reads. Each number uses invariant-culture ToString.
+                var inv = System.Globalization.CultureInfo.InvariantCulture;
                 return string.Format("{0},{1},{2},{3},{4},{5},{6}",
-                    pt.Count.ToString(), pt.Mean.ToString(), pt.Max.ToString(), pt.Min.ToString(),
-                    pt.Sigma.ToString(), pt.Sum.ToString(), pt.Variance.ToString()
+                    pt.Count.ToString(inv), pt.Mean.ToString(inv), pt.Max.ToString(inv), pt.Min.ToString(inv),
+                    pt.Sigma.ToString(inv), pt.Sum.ToString(inv), pt.Variance.ToString(inv)
                 );
             }
             return base.ConvertTo(context, culture, value, destinationType);
@@ -58,13 +59,14 @@ namespace FVIL
                 Statistics statistics = new Statistics();
                 // The parts are read in the same order ConvertTo writes them. Fewer than seven
                 // parts throws IndexOutOfRangeException.
-                statistics.Count = Int32.Parse(metrics[0]);
-                statistics.Mean = double.Parse(metrics[1]);
-                statistics.Max = double.Parse(metrics[2]);
-                statistics.Min = double.Parse(metrics[3]);
-                statistics.Sigma = double.Parse(metrics[4]);
-                statistics.Sum = double.Parse(metrics[5]);
-                statistics.Variance = double.Parse(metrics[6]);
+                var inv = System.Globalization.CultureInfo.InvariantCulture;
+                statistics.Count = Int32.Parse(metrics[0], inv);
+                statistics.Mean = double.Parse(metrics[1], inv);
+                statistics.Max = double.Parse(metrics[2], inv);
+                statistics.Min = double.Parse(metrics[3], inv);
+                statistics.Sigma = double.Parse(metrics[4], inv);
+                statistics.Sum = double.Parse(metrics[5], inv);
+                statistics.Variance = double.Parse(metrics[6], inv);
                 return statistics;
             }
             return base.ConvertFrom(context, culture, value);
