@@ -300,7 +300,7 @@ internal partial class Module1
     {
         // F_EDGE keeps magnitude as fixed point scaled by 16384; 0.00006103515625 is exactly
         // 1/16384, so a raw mag of 8192 becomes 0.5.
-        return F_DEDGE.init(src.x, src.y, src.q, src.mag * 0.00006103515625);
+        return F_DEDGE.init(src.x, src.y, src.q * System.Math.PI / 180.0, src.mag * 0.00006103515625);
     }
     internal static F_DEDGE fdh(DEDGE_T src)
     {
