@@ -103,6 +103,22 @@ namespace FVIL.Tests
             finally { waiter.Dispose(); other.Dispose(); }
         }
 
+        [Fact]
+        public void DisposingTheDioNodeClosesItsTestDialog()
+        {
+            var info = new DioInfo(DioKind.FIO01, 15, DioOption.Enable);
+            DioThread t = DioThread.Create(info);
+            var node = new FVIL.Parser.DeviceNodeDio(info, t);
+            var dialog = node.OpenTestDialog(null);
+            try
+            {
+                node.Dispose(); // as changing or disconnecting the device does
+                Assert.False(dialog.Visible);
+                Assert.Null(node.TestDialog);
+            }
+            finally { dialog.Dispose(); t.Dispose(); }
+        }
+
         // An FVC06 configuration and a list of three gray frames (levels 10, 20, 30).
         static GrabberInfo Fvc06(string dir, GrabOption option, int kind = 2)
         {
@@ -205,6 +221,55 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void SimulatorListNamedWithoutFolderIsLoaded()
+        {
+            GrabberInfo info = Fvc06(Dir("bare"), GrabOption.Enable);
+            string cwd = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Dir("bare"));
+            GrabberThread t = null;
+            try
+            {
+                info.SimulatorFile = "list.txt";
+                t = GrabberThread.Create(info);
+                var image = new CFviImage();
+                t.Validate(image);
+                ((IGrabImageSync)t).Grab(image);
+                Assert.Equal(10.0, image.GetPixelD64(0, 3, 3));
+            }
+            finally { Directory.SetCurrentDirectory(cwd); if (t != null) t.Dispose(); }
+        }
+
+        [Fact]
+        public void Rice001ContinuousGrabWaitsForTheFramesItStarted()
+        {
+            GrabberThread t = GrabberThread.Create(Fvc06(Dir("rice"), GrabOption.Enable, (int)Video.DeviceType.RICE001));
+            try
+            {
+                var images = new System.Collections.Generic.List<CFviImage>();
+                for (int i = 0; i < 3; i++) { var image = new CFviImage(); t.Validate(image); images.Add(image); }
+                var grab = (IContinuousGrab)t;
+                Thread.Sleep(100); // the continuous worker takes Start only once it runs
+                grab.Lock(images);
+                grab.Start(3);
+                grab.Wait();
+                Assert.Equal(new[] { 10.0, 20.0, 30.0 }, images.ConvertAll(i => i.GetPixelD64(0, 3, 3)));
+                grab.Unlock();
+            }
+            finally { t.Dispose(); }
+        }
+
+        [Fact]
+        public void Rice001GrabberThreadDisposedWhileRunningStops()
+        {
+            GrabberThread t = GrabberThread.Create(Fvc06(Dir("rice-run"), GrabOption.Enable, (int)Video.DeviceType.RICE001));
+            t.Start(0);
+            Thread.Sleep(100);
+            Assert.True(t.IsBusy);
+            t.Dispose();
+            Assert.Null(t.Thread);
+        }
+
+        [Fact]
         public void DirectShowConfigurationGrabsTheCamerasFrames()
         {
             var prm = new FVIL.DS.CFviGrabberParam();
@@ -234,6 +299,25 @@ namespace FVIL.Tests
                 Assert.True(done.WaitOne(3000));
             }
             finally { t.Dispose(); }
+        }
+
+        [Fact]
+        public void DirectShowAsyncGrabLeavesTheCallersImageAlive()
+        {
+            var prm = new FVIL.DS.CFviGrabberParam();
+            prm.FilterInfo.Name = "Stand-in Camera";
+            prm.FilterPinInfo.Name = "Capture";
+            string xml = Path.Combine(Path.GetTempPath(), "fvil-ds-async.xml");
+            prm.Save(xml);
+            GrabberThread t = GrabberThread.Create(new GrabberInfo(xml, 2));
+            var image = new CFviImage();
+            var grab = (IGrabImageASync)t;
+            grab.Lock(image);
+            grab.Start();
+            grab.Wait();
+            grab.Unlock();
+            t.Dispose();
+            Assert.NotEqual(IntPtr.Zero, image.Body);
         }
     }
 }

@@ -71,6 +71,15 @@ namespace FVIL.Tests
         }
 
         [Fact]
+        public void FocusingGraphShowsThePercentAtTheBestFocus()
+        {
+            var graph = new FVIL.Imaging.FocusingGraph();
+            graph.ConvertFrom(GrayImage(64, 1, (x, y) => 20), 0, 63, 0);                // no contrast: hidden
+            graph.ConvertFrom(GrayImage(64, 1, (x, y) => x < 32 ? 20 : 220), 0, 63, 0); // new best
+            Assert.True(graph.MaxDiffPercent.Enable);
+        }
+
+        [Fact]
         public void DPtoIPFollowsMagnificationAndScroll()
         {
             var display = new CFviDisplay();
@@ -114,6 +123,30 @@ namespace FVIL.Tests
             Paint(display, 400, 200).Dispose();
             Assert.InRange(text.GetClipRect().Width, width / 2 - 1, width / 2 + 1);
             Assert.Same(rect, overlay.GetFigure(display.IPtoDP(rect.St, ScalingMode.TopLeft)));
+        }
+
+        [Fact]
+        public void DraggingTheRightEdgeKeepsTheLeftEdge()
+        {
+            var figures = new CFviGdiFigure[] { new CFviGdiEllipse(new CFviEllipse(50, 50, 20, 10, 0)), new CFviGdiArc(new CFviEllipse(50, 50, 20, 10, 0)), new CFviGdiCircle(new CFviCircle(50, 50, 20)) };
+            foreach (CFviGdiFigure f in figures)
+            {
+                var press = new MouseInfo { GripPosition = f.CheckFocusMarkPosition(new CFviPoint(70, 50), 2), Origin = new CFviPoint(70, 50), Position = f.Position, Axis = f.Axis, Angle = f.Angle };
+                Assert.True(f.ModifyFigure(new CFviPoint(80, 50), press, new KeyboardInfo()));
+                CFviRectangle r = f.GetClipRect();
+                Assert.Equal(30.0, r.Left, 6);
+                Assert.Equal(80.0, r.Right, 6);
+            }
+        }
+
+        [Fact]
+        public void BottomAlignedTextEndsAtItsPosition()
+        {
+            var text = new CFviGdiString("Label") { Position = new CFviPoint(20, 30) };
+            text.VAlign = VTextAlign.Bottom;
+            CFviRectangle r = text.GetClipRect();
+            Assert.Equal(20.0, r.Left, 3);
+            Assert.Equal(30.0, r.Bottom, 3);
         }
 
         [Fact]

@@ -85,7 +85,7 @@ namespace FVIL
 
         /// <summary>
         /// AllocateOption is read before the items so that CopyFrom builds the array with that
-        /// option already set. An empty Item element leaves the current contents unchanged.
+        /// option already set. An empty Item element clears the current contents.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         protected virtual bool _ReadElement(System.Xml.XmlReader reader) {
@@ -95,6 +95,7 @@ namespace FVIL
             if ((reader.Name == "Item")) {
                 if (reader.IsEmptyElement) {
                     reader.ReadStartElement(reader.Name);
+                    Clear();
                 }
                 else {
                     reader.ReadStartElement(reader.Name);
@@ -316,6 +317,9 @@ namespace FVIL
         public virtual void AddRange(IEnumerable<uint> src) {
             IEnumerator<uint> enumerator;
             braderio.UINT_PTR bookmark, bookmark3;
+            if (object.ReferenceEquals(src, this)) {
+                src = this.ToArray();
+            }
             int count = this.Count, count2 = Module1.eeh(src);
             this.Resize(count2 + count);
             // The Address is read after Resize because resizing may move the native buffer.
@@ -531,9 +535,12 @@ namespace FVIL
             try {
                 while(enumerator.MoveNext()) {
                     int num0 = enumerator.Current;
-                    // Each destination index is written through the raw pointer with no bounds
-                    // check. An out-of-range or duplicate value in ordinal writes outside the
-                    // result or leaves slots at their initial content.
+                    if ((uint)num0 >= (uint)count) {
+                        throw new CFviException(11, "FVIL::UINT_ARRAY::Sort");
+                    }
+                    // Each destination index is written through the raw pointer after the range
+                    // check above. A duplicate value in ordinal leaves slots at their initial
+                    // content.
                     bookmark8[num0] = bookmark5[0];
                     bookmark2 = bookmark5 + 1;
                     bookmark5 = bookmark2;

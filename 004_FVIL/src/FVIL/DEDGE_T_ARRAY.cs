@@ -36,8 +36,8 @@ namespace FVIL
 
         /// <summary>
         /// Reads the AllocateOption value first, then an optional "Item" element whose children
-        /// become the array contents. An empty or missing "Item" element leaves the current
-        /// contents untouched.
+        /// become the array contents. An empty "Item" element clears the contents; a missing one
+        /// leaves them untouched.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         protected virtual bool _ReadElement([In] XmlReader reader)
@@ -51,6 +51,7 @@ namespace FVIL
                 if (reader.IsEmptyElement)
                 {
                     reader.ReadStartElement(reader.Name);
+                    Clear();
                 }
                 else
                 {
@@ -299,6 +300,7 @@ namespace FVIL
         /// </summary>
         public virtual void AddRange([In] IEnumerable<DEDGE_T> src)
         {
+            if (ReferenceEquals(src, this)) src = this.ToArray();
             int oldCount = this.Count;
             int num2 = Module1.eeh(src);
             this.Resize(num2 + oldCount);
@@ -524,6 +526,10 @@ namespace FVIL
             ptrPtr3 = array.Address;
             foreach (int num in ordinal)
             {
+                if ((uint)num >= (uint)num2)
+                {
+                    throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::Sort");
+                }
                 DEDGE_T local = ptrPtr[0];
                 ptrPtr3[num] = local;
                 ptrPtr = ptrPtr + 1;

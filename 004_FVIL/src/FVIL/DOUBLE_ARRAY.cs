@@ -36,7 +36,7 @@ namespace FVIL
     
     /// <summary>
     /// AllocateOption is read first, matching the order WriteXml uses. When the Item element is
-    /// missing or empty the contents stay as they were.
+    /// missing the contents stay as they were; an empty one clears them.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     protected virtual bool _ReadElement(XmlReader reader)
@@ -48,6 +48,7 @@ namespace FVIL
       if (reader.Name == "Item") {
         if (reader.IsEmptyElement) {
           reader.ReadStartElement(reader.Name);
+          Clear();
         } else {
           reader.ReadStartElement(reader.Name);
           V_0 = new List<double>();
@@ -281,6 +282,7 @@ namespace FVIL
     {
       DOUBLE_PTR V_0;
       DOUBLE_PTR V_1;
+      if (ReferenceEquals(src, this)) src = ToArray();
       int V_3 = Count;
       var V_4 = Module1.eeh(src);
       Resize(V_4 + V_3);
@@ -512,6 +514,7 @@ namespace FVIL
         while (enumerator.MoveNext())
         {
           V_3 = enumerator.Current;
+          if ((uint)V_3 >= (uint)V_7) throw new CFviException(11, "FVIL::DOUBLE_ARRAY::Sort");
           V_5[V_3] = V_1[0];
           V_0 = V_1 + 1;
           V_6 = V_0;

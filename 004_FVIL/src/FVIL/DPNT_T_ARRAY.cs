@@ -40,7 +40,7 @@ namespace FVIL
 		}
 		/// <summary>
 		/// Expects AllocateOption first, then an optional Item element whose children are points;
-		/// an empty Item leaves the current contents unchanged.
+		/// an empty Item clears the current contents.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
 		protected virtual bool _ReadElement(XmlReader reader)
@@ -53,6 +53,7 @@ namespace FVIL
 				if (reader.IsEmptyElement)
 				{
 					reader.ReadStartElement(reader.Name);
+					Clear();
 				}
 				else
 				{
@@ -286,6 +287,7 @@ namespace FVIL
 			System.Collections.Generic.IEnumerator<braderio.DPNT_T> enumerator;
 			braderio.DPNT_T item;
 			braderio.DPNT_T_PTR pointer;
+			if (ReferenceEquals(src, this)) src = ToArray();
 			int count = Count;
 			System.Int32 num = FVIL.EnumerableHelper.Count(src);
 			Resize(num + count);
@@ -553,6 +555,10 @@ namespace FVIL
 				while (enumerator.MoveNext())
 				{
 					position = enumerator.Current;
+					if ((uint)position >= (uint)count)
+					{
+						throw new CFviException(FviError.Failed, $"{"FVIL"}::{"DPNT_T_ARRAY"}::{"Sort"}");
+					}
 					item = pointer[0];
 					pointer3[position] = item;
 					pointer2 = pointer + 1;

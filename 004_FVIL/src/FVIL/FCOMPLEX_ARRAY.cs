@@ -76,6 +76,7 @@ namespace FVIL
                 else
                 {
                     reader.ReadStartElement(reader.Name);
+                    this.Clear();
                 }
             }
             return true;
@@ -345,6 +346,7 @@ namespace FVIL
             FCOMPLEX item;
             FCOMPLEX_PTR dst;
             int oldCount;
+            if (ReferenceEquals(src, this)) src = this.ToArray();
             oldCount = this.Count;
             // Source is counted before copying so the buffer can be grown once; the source is
             // enumerated twice, so it must yield the same items both times.
@@ -656,10 +658,14 @@ namespace FVIL
                 while (enumerator.MoveNext())
                 {
                     position = enumerator.Current;
+                    if ((uint)position >= (uint)count)
+                    {
+                        throw new CFviException(11, "FVIL::FCOMPLEX_ARRAY::Sort");
+                    }
                     item = src[0];
                     // Writes by rank rather than in order, so the ranks must be a permutation of
                     // 0..Count-1; a duplicate rank leaves another slot untouched and an
-                    // out-of-range rank writes outside the result buffer.
+                    // out-of-range rank throws code 11.
                     dst[position] = item;
                     src = src + 1;
                 }

@@ -52,11 +52,11 @@ namespace FVIL
 
 			if (reader.Name == "Item")
 			{
-				// An empty Item element leaves the current contents untouched rather than clearing
-				// them.
+				// An empty Item element clears the current contents.
 				if (reader.IsEmptyElement)
 				{
 					reader.ReadStartElement(reader.Name);
+					Clear();
 				}
 				else
 				{
@@ -279,6 +279,7 @@ namespace FVIL
 
         public virtual void AddRange(global::System.Collections.Generic.IEnumerable<float> src)
         {
+            if (ReferenceEquals(src, this)) src = ToArray();
             int iDes = Count;
             // src is enumerated twice, once to count and once to copy, so it must yield the same
             // items both times.
@@ -448,6 +449,7 @@ namespace FVIL
 			braderio.FLOAT_PTR pintegerDestination = result.Address;
 			foreach (int order in ordinal)
 			{
+				if ((uint)order >= (uint)count) throw new CFviException(11, "FVIL::FLOAT_ARRAY::Sort");
 				// Scatter step: source element k goes to position ordinal[k], so ordinal holds
 				// each element's target rank, not a source index.
 				pintegerDestination[order] = pintegerSource[0];

@@ -33,8 +33,8 @@ namespace FVIL
 
         /// <summary>
         /// Reads the AllocateOption element first and then an optional Item element holding the
-        /// elements. This is the same order WriteXml writes them in. An empty Item element leaves
-        /// the current contents untouched instead of clearing them.
+        /// elements. This is the same order WriteXml writes them in. An empty Item element clears
+        /// the current contents.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         protected virtual bool _ReadElement(XmlReader reader)
@@ -50,6 +50,7 @@ namespace FVIL
                 if (reader.IsEmptyElement)
                 {
                     reader.ReadStartElement(reader.Name);
+                    Clear();
                 }
                 else
                 {
@@ -308,6 +309,10 @@ namespace FVIL
         {
             F_LH_LINE item;
             F_LH_LINE_PTR destination;
+            if (ReferenceEquals(src, this))
+            {
+                src = ToArray();
+            }
             int count = Count;
             int addCount = FviGlobals.Esize(src);
             Resize(addCount + count);
@@ -590,8 +595,8 @@ namespace FVIL
 
         /// <summary>
         /// The ordinal gives, for each source element in turn, its destination index, not the index
-        /// of the element to take. Its length must equal Count. Duplicate or out-of-range positions
-        /// are not checked here and would overwrite or write outside the result.
+        /// of the element to take. Its length must equal Count. Duplicate positions overwrite each
+        /// other; an out-of-range position throws CtErr11.
         /// </summary>
         public virtual F_LH_LINE_ARRAY Sort(IEnumerable<Int32> ordinal)
         {
@@ -613,6 +618,10 @@ namespace FVIL
                 while (enumerator.MoveNext())
                 {
                     position = enumerator.Current;
+                    if ((uint)position >= (uint)count)
+                    {
+                        throw new CFviException(F_ERRCL.CtErr11, "FVIL::F_LH_LINE_ARRAY::Sort");
+                    }
                     // The source pointer advances once per ordinal entry, so the n-th ordinal
                     // value always places the n-th source element.
                     item = source[0];

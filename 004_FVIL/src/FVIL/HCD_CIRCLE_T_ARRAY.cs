@@ -46,6 +46,7 @@ namespace FVIL
 				if (reader.IsEmptyElement)
 				{
 					reader.ReadStartElement(reader.Name);
+					Clear();
 				}
 				else
 				{
@@ -293,6 +294,7 @@ namespace FVIL
 
 		public virtual void AddRange(IEnumerable<HCD_CIRCLE_T> src)
 		{
+			if (ReferenceEquals(src, this)) src = this.ToArray();
 			int count = this.Count;
 			// The source is counted before it is enumerated, so it must yield the same number of
 			// items both times or the resize and the writes will disagree.
@@ -671,6 +673,7 @@ namespace FVIL
 					{
 						int current = enumerator.Current;
 						int start = current;
+						if ((uint)start >= (uint)num) throw new CFviException(11, "FVIL::HCD_CIRCLE_T_ARRAY::Sort");
 						HCD_CIRCLE_T value = hCD_CIRCLE_T_PTR[0];
 						hCD_CIRCLE_T_PTR2[start] = value;
 						hCD_CIRCLE_T_PTR3 = hCD_CIRCLE_T_PTR + 1;

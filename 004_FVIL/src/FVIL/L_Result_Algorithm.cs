@@ -89,11 +89,11 @@ namespace FVIL
                 // If there is no Item element, the current items are left as they are.
                 if (reader.Name == "Item")
                 {
-                    // An empty <Item/> only consumes the tag. CopyFrom is never called, so
-                    // existing items are not replaced.
+                    // An empty <Item/> consumes the tag and clears the existing items.
                     if (reader.IsEmptyElement)
                     {
                         reader.ReadStartElement(reader.Name);
+                        Clear();
                     }
                     else
                     {
@@ -329,6 +329,7 @@ namespace FVIL
             /// </summary>
             public		virtual		void			AddRange(IEnumerable<F_EDGE> /* const */ src)
             {
+                if (ReferenceEquals(src, this)) src = this.ToArray();
                 var	index	= this.Count;
                 var	size	= src.GetSize().Int32;
                 this.Resize(size + index);
@@ -530,6 +531,10 @@ namespace FVIL
                 F_EDGE	value;
                 foreach (int index in ordinal)
                 {
+                    if ((uint)index >= (uint)n)
+                    {
+                        throw new CFviException(ResultCode.ERR_PARAMETER, "FVIL::Edge::CFviEdgeResultI32::Sort");
+                    }
                     value		= pSrc[0];
                     pDst[index]	= value;
                     pSrc		= pSrc + 1;

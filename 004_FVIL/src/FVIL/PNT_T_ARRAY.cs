@@ -50,8 +50,8 @@ namespace FVIL
             int valueOfAllocateOption = (int) reader.ReadObject(nameOfAllocateOption, typeof(int));
             this.AllocateOption = valueOfAllocateOption;
 
-            // An empty "Item" element is consumed and the current contents are left untouched, not
-            // cleared. A missing "Item" element is skipped entirely.
+            // An empty "Item" element is consumed and the current contents are cleared. A missing
+            // "Item" element is skipped entirely.
             if (reader.Name == "Item")
             {
                 if (reader.IsEmptyElement == false)
@@ -83,6 +83,7 @@ namespace FVIL
                 else
                 {
                     reader.ReadStartElement(reader.Name);
+                    this.Clear();
                 }
             }
 
@@ -331,6 +332,8 @@ namespace FVIL
 
         public virtual void AddRange(IEnumerable<PNT_T> src)
         {
+            if (ReferenceEquals(src, this)) src = this.ToArray();
+
             int count = this.Count;
 
             // Length() enumerates src once and the foreach enumerates it again. The source must
@@ -597,6 +600,8 @@ namespace FVIL
 
             foreach (var xi in ordinal)
             {
+                if ((uint)xi >= (uint)length) throw new CFviException(11, "FVIL::PNT_T_ARRAY::Sort");
+
                 PNT_T item = si[0];
 
                 /* di(PNT_T32) = item(PNT_T32) */

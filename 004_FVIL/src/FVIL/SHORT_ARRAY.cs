@@ -36,9 +36,8 @@ namespace FVIL
             string optionName = "AllocateOption"; allocateOption = (int)Module1.dqm(reader, optionName, typeof(int)); AllocateOption = allocateOption;
             if (reader.Name == "Item")
             {
-                // An empty Item element means no values follow. The array keeps whatever content
-                // it already had.
-                if (reader.IsEmptyElement) { reader.ReadStartElement(reader.Name); }
+                // An empty Item element means no values follow, so the array is cleared.
+                if (reader.IsEmptyElement) { reader.ReadStartElement(reader.Name); Clear(); }
                 else
                 {
                     reader.ReadStartElement(reader.Name); items = new List<short>();
@@ -195,6 +194,7 @@ namespace FVIL
             // The new items are counted before writing, so that one Resize covers them all.
             // Writing starts right after the existing items. The source is enumerated a second
             // time below, so it must yield the same number of items both times.
+            if (ReferenceEquals(src, this)) { src = ToArray(); }
             count = Count; short item; int added = Module1.eeh(src); Resize(added + count); dest = Address + count;
             using (IEnumerator<short> en = src.GetEnumerator())
             {
@@ -341,7 +341,7 @@ namespace FVIL
                     // Source item k is written to dest[ordinal[k]], which scatters items rather
                     // than gathering them. For example, with [3, 1, 2] and positions [2, 0, 1],
                     // the result is [1, 2, 3].
-                    position = en.Current; dest[position] = source[0]; next = source + 1; source = next;
+                    position = en.Current; if ((uint)position >= (uint)count) { throw new CFviException(11, "FVIL::SHORT_ARRAY::Sort"); } dest[position] = source[0]; next = source + 1; source = next;
                 }
             }
             return result;

@@ -32,8 +32,8 @@ namespace FVIL
             string optionName = "AllocateOption"; allocateOption = (int)Module1.dqm(reader, optionName, typeof(int)); AllocateOption = allocateOption;
             if (reader.Name == "Item")
             {
-                // An empty Item element leaves the current content unchanged.
-                if (reader.IsEmptyElement) { reader.ReadStartElement(reader.Name); }
+                // An empty Item element clears the current content.
+                if (reader.IsEmptyElement) { reader.ReadStartElement(reader.Name); Clear(); }
                 else
                 {
                     reader.ReadStartElement(reader.Name); items = new List<byte>();
@@ -173,6 +173,7 @@ namespace FVIL
             int count; braderio.UCHAR_PTR next, dest;
             // One Resize covers all the new items, and writing starts after the old end. The
             // source is enumerated twice, so its item count must stay stable.
+            if (ReferenceEquals(src, this)) { src = ToArray(); }
             count = Count; byte item; int added = Module1.eeh(src); Resize(added + count); dest = Address + count;
             using (IEnumerator<byte> en = src.GetEnumerator())
             {
@@ -312,7 +313,7 @@ namespace FVIL
                 while (en.MoveNext())
                 {
                     // Items are scattered so that source item k goes to dest[ordinal[k]].
-                    position = en.Current; dest[position] = source[0]; next = source + 1; source = next;
+                    position = en.Current; if ((uint)position >= (uint)count) { throw new CFviException(11, "FVIL::UCHAR_ARRAY::Sort"); } dest[position] = source[0]; next = source + 1; source = next;
                 }
             }
             return result;

@@ -52,11 +52,11 @@ namespace FVIL
             // applied.
             if (reader.Name == "Item")
             {
-                // An empty Item element is consumed without calling CopyFrom, so existing contents
-                // are kept rather than cleared.
+                // An empty Item element is consumed and the existing contents are cleared.
                 if (reader.IsEmptyElement)
                 {
                     reader.ReadStartElement(reader.Name);
+                    Clear();
                 }
                 else
                 {
@@ -277,6 +277,7 @@ namespace FVIL
             int c;
             System.UInt16 e;
             int i;
+            if (ReferenceEquals(src, this)) { src = ToArray(); }
             c = Count;
             // The source is counted once to resize and then enumerated again, so it must yield the
             // same items both times.
@@ -532,8 +533,9 @@ namespace FVIL
                 while (enumerator.MoveNext())
                 {
                     index = enumerator.Current;
+                    if ((uint)index >= (uint)i) { throw new CFviException(11, "FVIL::USHORT_ARRAY::Sort"); }
                     // Scatters by rank: element k goes to position ordinal[k]. Ranks must be a
-                    // permutation of 0 to Count-1; they are not bounds-checked here.
+                    // permutation of 0 to Count-1; an out-of-range rank throws error code 11.
                     item[index] = src[0];
                     next = src + 1;
                     src = next;

@@ -247,7 +247,13 @@ namespace FVIL.Imaging
 		}
 		~GrabberThreadDS()
 		{
-			this.Dispose();
+			try
+			{
+				this.Dispose();
+			}
+			catch(Exception)
+			{
+			}
 		}
 
 		/// <summary>
@@ -279,6 +285,7 @@ namespace FVIL.Imaging
 		}
 		public override void Dispose()
 		{
+			GC.SuppressFinalize(this);
 			DS.CFviGrabber cam = this.GetController();
 			// Removing a new delegate works because delegates compare equal by target and method.
 			if(cam != null) cam.FrameValid -= new DS.GrabberEventHandler(this.OnFrameValid);
@@ -374,7 +381,7 @@ namespace FVIL.Imaging
 			if(this.GetController().IsBusy) throw new CFviException(5, System.Reflection.MethodBase.GetCurrentMethod().Name);
 			DS.CFviGrabber controller = this.GetController();
 
-			controller.Images.Clear();
+			controller.Images = new List<CFviImage>();
 			controller.Images.Add(this.GrabImageASync_Buffer);
 			controller.Run(1);
 		}
@@ -483,12 +490,12 @@ namespace FVIL.Imaging
 		{
 			if(this.Controller == null) throw new CFviException(26, System.Reflection.MethodBase.GetCurrentMethod().Name);
 
-			// Format is "Name=arg1,arg2". Every command needs '=', even "Validate=", or temp[1]
-			// throws IndexOutOfRangeException. Parse errors propagate. An unknown name throws code
-			// 21. Setters return the assigned value.
+			// Format is "Name=arg1,arg2"; a command without '=', such as "Validate", gets no
+			// arguments. Parse errors propagate. An unknown name throws code 21. Setters return the
+			// assigned value.
 			string[] temp = command.Split(new char[] { '=' }, 2);
 			string name = temp[0];	// command name
-			string[] args = (temp[1]).Split(',');	// args
+			string[] args = (temp.Length > 1) ? (temp[1]).Split(',') : new string[0];	// args
 
 			switch(name)
 			{

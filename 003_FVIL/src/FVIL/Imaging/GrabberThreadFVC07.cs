@@ -52,7 +52,6 @@ namespace FVIL.Imaging
         ~GrabberThreadFVC07()
         {
             // The finalizer runs the full Dispose, which closes the controller and frees buffers.
-            // BufferFree throws if the grabber is still busy.
             Dispose();
         }
 
@@ -92,9 +91,9 @@ namespace FVIL.Imaging
                     GetController().Close();
             }
 
-            BufferFree();
-
             base.Dispose();
+
+            BufferFree();
         }
 
         protected virtual void BufferAlloc(int buffer_num)
@@ -285,9 +284,9 @@ namespace FVIL.Imaging
 
             String[] buf_cmd = command.Split(new char[] { '=' }, 2);
             String name = buf_cmd[0];
-            // A command with no '=' leaves only one element, so buf_cmd[1] throws. Missing or
-            // unparsable arguments also throw from indexing or Parse.
-            String[] arg = buf_cmd[1].Split(new char[] { ',' });
+            // A command with no '=' gets no arguments. Missing or unparsable arguments throw from
+            // indexing or Parse.
+            String[] arg = (buf_cmd.Length > 1) ? buf_cmd[1].Split(new char[] { ',' }) : new String[0];
 
             switch (name)
             {
@@ -419,8 +418,7 @@ namespace FVIL.Imaging
                         var obj = uint.Parse(arg[0]);
                         return GetController().ExTriggerSrcSel = obj;
                     }
-                // Action commands ignore their arguments, but an '=' is still needed to get past
-                // the split.
+                // Action commands ignore their arguments.
                 case "ForcedTrigger":
                     GetController().ForcedTrigger();
                     return null;

@@ -52,8 +52,7 @@ namespace FVIL.Imaging
 
         ~GrabberThreadFVC08()
         {
-            // The finalizer performs a full Dispose. BufferFree inside it throws if the grabber is
-            // still busy.
+            // The finalizer performs a full Dispose.
             Dispose();
         }
 
@@ -93,9 +92,9 @@ namespace FVIL.Imaging
                     GetController().Close();
             }
 
-            BufferFree();
-
             base.Dispose();
+
+            BufferFree();
         }
 
         protected virtual void BufferAlloc(int buffer_num)
@@ -282,9 +281,9 @@ namespace FVIL.Imaging
 
             String[] buf_cmd = command.Split(new char[] { '=' }, 2);
             String name = buf_cmd[0];
-            // Without an '=', buf_cmd[1] throws. Short or malformed argument lists throw from
+            // Without an '=' there are no arguments. Short or malformed argument lists throw from
             // indexing or Parse.
-            String[] arg = buf_cmd[1].Split(new char[] { ',' });
+            String[] arg = (buf_cmd.Length > 1) ? buf_cmd[1].Split(new char[] { ',' }) : new String[0];
 
             switch (name)
             {
@@ -426,7 +425,7 @@ namespace FVIL.Imaging
                         var obj = uint.Parse(arg[0]);
                         return GetController().ExTriggerSrcSel = obj;
                     }
-                // Action commands take no arguments but still need an '=' in the text.
+                // Action commands take no arguments.
                 case "ForcedTrigger":
                     GetController().ForcedTrigger();
                     return null;

@@ -78,9 +78,9 @@ namespace FVIL.Enhance
 			{
 				if (reader.IsEmptyElement)
 				{
-					// An empty Item element leaves the current contents untouched rather than
-					// clearing them.
+					// An empty Item element clears the current contents.
 					reader.ReadStartElement(reader.Name);
+					Clear();
 				}
 				else
 				{
@@ -410,6 +410,7 @@ namespace FVIL.Enhance
 			n = this.Count;
 			// The table is grown once to the old count plus the source count. The enumerator then
 			// writes past the old end, so the source must yield exactly that many items.
+			if ((object)src == (object)this) src = this.ToArray();
 			i = src._count();
 			this.Resize((uint)(i + n));
 			q = this.Address + n;
@@ -678,6 +679,7 @@ namespace FVIL.Enhance
 				while (e.MoveNext())
 				{
 					i = e.Current;
+					if ((uint)i >= (uint)n) throw new CFviException(FVIL.ErrorCode.CFVIL_ERROR_INDEXOUTOFRANGE, "FVIL::Enhance::CFviLUT::Sort");
 					// Element k is placed at position ordinal[k]. The ordinal is a destination
 					// rank list, as produced by Ordering, not a list of source indices.
 					r[i] = p[0];

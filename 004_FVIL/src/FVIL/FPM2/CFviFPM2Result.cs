@@ -49,11 +49,11 @@ namespace FVIL.FPM2
 			this.AllocateOption = allocateOption;
 			if (reader.Name == "Item")
 			{
-				// An empty Item element means zero hits; the current contents are then left as
-				// they are instead of being replaced.
+				// An empty Item element means zero hits, so the current contents are cleared.
 				if (reader.IsEmptyElement)
 				{
 					reader.ReadStartElement(reader.Name);
+					Clear();
 				}
 				else
 				{
@@ -290,6 +290,7 @@ namespace FVIL.FPM2
 
 		public virtual void AddRange(IEnumerable<F_SEARCH_RESULT> src)
 		{
+			if (ReferenceEquals(src, this)) src = this.ToArray();
 			int count = this.Count;
 			int addCount = Module1.eeh(src);
 			// The buffer grows before any writes, so the count of src must equal the number of
@@ -623,6 +624,10 @@ namespace FVIL.FPM2
 				while (enumerator.MoveNext())
 				{
 					int index = enumerator.Current;
+					if ((uint)index >= (uint)count)
+					{
+						throw new CFviException(11, "FVIL::FPM2::CFviFPM2Result::Sort");
+					}
 					F_SEARCH_RESULT value = src[0];
 					// Source hit k is placed at position ordinal[k]. The ranks must be a
 					// permutation of 0..Count-1, or some slots are left unwritten.

@@ -76,9 +76,10 @@ namespace FVIL.GS2
       {
         if (reader.IsEmptyElement)
         {
-          // An empty <Item/> element is consumed without calling CopyFrom, so existing items are
-          // kept as well.
+          // An empty <Item/> element is consumed and the existing items are cleared, giving an
+          // empty list.
           reader.ReadStartElement(reader.Name);
+          Clear();
         }
         else
         {
@@ -501,6 +502,7 @@ namespace FVIL.GS2
     public virtual void AddRange(IEnumerable<F_GS_RESULT> src)
     {
       F_GS_RESULT_PTR _address;
+      if (ReferenceEquals(src, this)) src = this.ToArray();
       Int32 _count = this.Count;
       Int32 _capacity = src.Count();
       // The total count is computed from the current count before Resize, because new items are
@@ -793,6 +795,10 @@ namespace FVIL.GS2
       F_GS_RESULT_PTR _destination = _result.Address;
       foreach (Int32 _index in ordinal)
       {
+        if ((UInt32)_index >= (UInt32)_count)
+        {
+          throw new CFviException(11, "FVIL::GS2::CFviGS2Result::Sort");
+        }
         // An ordinal gives the destination position of each source item in turn; duplicate ranks
         // overwrite each other and leave gaps in the result.
         _destination[_index] = _source[0];

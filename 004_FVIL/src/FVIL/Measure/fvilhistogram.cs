@@ -70,11 +70,11 @@ namespace FVIL.Measure
       // If the element is not Item, nothing more is read, and the method still returns true.
       if (reader.Name == "Item")
       {
-        // An empty Item element is consumed without replacing the contents, so the existing values
-        // stay.
+        // An empty Item element is consumed and the existing values are cleared.
         if (reader.IsEmptyElement)
         {
           reader.ReadStartElement(reader.Name);
+          Clear();
         } // if
         else
         {
@@ -676,18 +676,19 @@ namespace FVIL.Measure
       {
         // Window, Direction and Item are each handled only when the reader is on that element;
         // other names are skipped.
-        win = Module1.ems(reader);
+        win = Module1.ems(reader, "Window");
         Window = win;
       } // if
       // Direction
-      else if (reader.Name == "Direction")
+      if (reader.Name == "Direction")
         Direction = Module1.fim(reader);
       // Item
-      else if (reader.Name == "Item")
+      if (reader.Name == "Item")
       {
         if (reader.IsEmptyElement)
         {
           reader.ReadStartElement(reader.Name);
+          Clear();
         } // if
         else
         {
@@ -708,7 +709,7 @@ namespace FVIL.Measure
           //--------------------------------
           reader.ReadEndElement();
         } // else
-      } // else if
+      } // if
       return true;
     }
 
