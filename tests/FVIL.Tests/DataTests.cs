@@ -27,7 +27,7 @@ namespace FVIL.Tests
             return bmp;
         }
 
-        // Issue 4: the program's load handler path (LoadImageFile of a PNG into a new CFviImage).
+        // The program's load handler path (LoadImageFile of a PNG into a new CFviImage).
         [Fact]
         public void LoadImageFileReadsPngIntoImage()
         {
@@ -50,7 +50,7 @@ namespace FVIL.Tests
             }
         }
 
-        // Issue 8: a 3x3 system through CFviMatrix.solve; a singular matrix cannot be solved.
+        // A 3x3 system through CFviMatrix.solve; a singular matrix cannot be solved.
         [Fact]
         public void MatrixSolvesThreeByThreeAndRejectsSingular()
         {
@@ -67,7 +67,7 @@ namespace FVIL.Tests
             Assert.Equal(FVIL.ErrorCode.NOT_CALCULABLE, ex.ErrorCode);
         }
 
-        // Issue 8: every image type keeps a pixel written through CFviPixel; copies and clones
+        // Every image type keeps a pixel written through CFviPixel; copies and clones
         // compare equal until a pixel differs.
         [Fact]
         public void ImagesOfEachTypeHoldPixelsAndCompare()
@@ -88,7 +88,7 @@ namespace FVIL.Tests
             }
         }
 
-        // Issue 8: an image survives binary serialization with its pixels; XML keeps its size.
+        // An image survives binary serialization with its pixels; XML keeps its size.
         [Fact]
         public void ImageSerializesWithPixels()
         {
@@ -142,7 +142,7 @@ namespace FVIL.Tests
             return d;
         }
 
-        // Issue 9: gray 8-bit and RGB images go through every format and back (JPEG close), and
+        // Gray 8-bit and RGB images go through every format and back (JPEG close), and
         // CheckInfo reads what Load gives; 16-bit goes through PNG and RAW.
         [Fact]
         public void ImagesRoundTripThroughEachFormat()
@@ -170,7 +170,7 @@ namespace FVIL.Tests
                 }
         }
 
-        // Issue 9: UCHAR loads a colour file as three 8-bit channels.
+        // UCHAR loads a colour file as three 8-bit channels.
         [Fact]
         public void UcharModeSplitsColourIntoChannels()
         {
@@ -190,7 +190,7 @@ namespace FVIL.Tests
             }
         }
 
-        // Issue 9: the BMP top-down option reverses the lines; RAW keeps any type.
+        // The BMP top-down option reverses the lines; RAW keeps any type.
         [Fact]
         public void BmpTopDownScanReversesLines()
         {
@@ -209,7 +209,7 @@ namespace FVIL.Tests
             }
         }
 
-        // Issue 9: invalid options, unsupported types, missing and unreadable files throw their codes.
+        // Invalid options, unsupported types, missing and unreadable files throw their codes.
         [Fact]
         public void FileErrorsThrowTheirCodes()
         {
@@ -231,7 +231,7 @@ namespace FVIL.Tests
             }
         }
 
-        // Issue 8: an image converts to a Bitmap and back with its pixels.
+        // An image converts to a Bitmap and back with its pixels.
         [Fact]
         public void ImageConvertsToAndFromBitmap()
         {
@@ -248,7 +248,7 @@ namespace FVIL.Tests
             }
         }
 
-        // Issue 8: a pattern's mask takes and gives bits per pixel; a .pat file loads as a pattern.
+        // A pattern's mask takes and gives bits per pixel; a .pat file loads as a pattern.
         [Fact]
         public void PatternMaskBitsAndPatFiles()
         {
@@ -295,7 +295,7 @@ namespace FVIL.Tests
             Assert.Equal(0, kept.GetPixelI32(0, 1, 1));
         }
 
-        // Issue 8: DPNT_T_ARRAY sorts by x either way and survives XML and binary serialization.
+        // DPNT_T_ARRAY sorts by x either way and survives XML and binary serialization.
         [Fact]
         public void RectangleTextRoundTripsUnderACommaDecimalCulture()
         {

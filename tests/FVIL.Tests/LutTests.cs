@@ -37,7 +37,7 @@ namespace FVIL.Tests
                     Assert.Equal((x == 5 && y == 1) || (x == 2 && y == 0) ? 1 : 0, back.GetPixelI32(0, x, y));
         }
 
-        // Issue 12: LUTConvert maps every channel through one table, LUTConvertCH each channel
+        // LUTConvert maps every channel through one table, LUTConvertCH each channel
         // through its own; a table too short for the values and a source type a table cannot
         // index throw.
         [Fact]
