@@ -6,7 +6,7 @@ using braderio;
 
 internal unsafe partial class Module1
 {
-	// (from Module1.10.cs)
+	// (from Module1.IntPntArrays.cs)
     /// <summary>
     /// HCD_CIRCLE_T構造体の昇順比較メソッド
     /// ・xc
@@ -215,7 +215,7 @@ internal unsafe partial class Module1
         int val = ope2.y;
         return val.CompareTo(ope1.y);
     }
-	// (from Module1.5.cs)
+	// (from Module1.Edge.cs)
     /// <summary>
     /// Comparison pairs for sorting: the first of each pair sorts ascending and the second, which
     /// swaps its operands, sorts descending; they cover x, y, q (angle) and mag in that order.
@@ -324,7 +324,7 @@ internal unsafe partial class Module1
     internal static int gbx(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
         return ope2.image.CompareTo(ope1.image);
     }
-	// (from FVIL/Module1.cs)
+	// (from Module1.DpntDoubleArrays.cs)
   /// <summary>
   /// Comparison delegates for sorting points: frw orders by ascending X and frx by descending X,
   /// done by swapping the operands rather than negating the result.

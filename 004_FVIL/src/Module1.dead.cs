@@ -7,7 +7,7 @@ using braderio;
 
 internal unsafe partial class Module1
 {
-	// (from Module1.9.cs)
+	// (from Module1.DpntFloatArrays.cs)
     // operator=
     unsafe internal static FVCL.fq* fyr(FVCL.fq* a, FVCL.fq* ope) {
         // Assignment is passed on to the helper for the view type, so both sides are reinterpreted
@@ -30,7 +30,7 @@ internal unsafe partial class Module1
         gga(&(*((FVCL.oi*)a)), &(*((FVCL.oi*)ope)));
         return a;
     }
-	// (from Module1.12.cs)
+	// (from Module1.UShortUIntArrays.cs)
     internal static unsafe FVCL.fz* CopyFrom(FVCL.fz* obj, FVCL.fz* ope)
     {
         gsz((FVCL.ga*)obj, (FVCL.ga*)ope);
@@ -46,7 +46,7 @@ internal unsafe partial class Module1
         gxf((FVCL.ps*)obj, (FVCL.ps*)ope);
         return obj;
     }
-	// (from Module1.7.cs)
+	// (from Module1.BlobFpmGSearch.cs)
 	/// <summary>
 	/// Assignment goes through the dr copy with both pointers reinterpreted as dr, so dq must share
 	/// dr's layout at the copied fields.
@@ -56,8 +56,8 @@ internal unsafe partial class Module1
 		fmb((FVCL.dr*)self, (FVCL.dr*)ope);
 		return self;
 	}
-	// (from Module1.10.cs)
-	// (from Module1.10.cs)
+	// (from Module1.IntPntArrays.cs)
+	// (from Module1.IntPntArrays.cs)
     /// <summary>
     /// ディープコピー
     /// </summary>
@@ -84,7 +84,7 @@ internal unsafe partial class Module1
         fmb(((FVCL.dr*)(a)), ((FVCL.dr*)(ope)));
         return a;
     }
-	// (from Module1.2.cs)
+	// (from Module1.DataRecords.cs)
 	/// <summary>
 	/// Assignment delegates to the base record copy and returns self, so calls can be chained.
 	/// </summary>
@@ -123,7 +123,7 @@ internal unsafe partial class Module1
 		RETURN = self;
 		return RETURN;
 	}
-	// (from Module1.6.cs)
+	// (from Module1.FilterHoughMorphology.cs)
     internal static FVCL.co* fho(FVCL.co* obj, FVCL.co* ope)
     {
         // The copy runs on the same two pointers viewed as another type, and obj is returned so
@@ -131,7 +131,7 @@ internal unsafe partial class Module1
         erv((FVCL.cp*)obj, (FVCL.cp*)ope);
         return obj;
     }
-	// (from Module1.3.cs)
+	// (from Module1.Display.cs)
     internal static unsafe FVCL.mz* AssignList(FVCL.mz* list, FVCL.mz* ope)
     {
         // The list is reinterpreted as its owner type so the shared assignment routine can copy
@@ -139,13 +139,13 @@ internal unsafe partial class Module1
         evf((FVCL.mw*)list, (FVCL.mw*)ope);
         return list;
     }
-	// (from Module1.5.cs)
+	// (from Module1.Edge.cs)
     internal static unsafe du* faf(du* a, du* ope)
     {
         fbp((dv*)a, (dv*)ope);
         return a;
     }
-	// (from Module1.11.cs)
+	// (from Module1.UCharShortArrays.cs)
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool gmm(object src, PNT_T_ARRAY dst)
 	{
@@ -622,10 +622,10 @@ internal unsafe partial class Module1
 		goh((of*)a, (of*)ope);
 		return a;
 	}
-	// (from module1.8.cs)
+	// (from Module1.Fpm2CodeReaders.cs)
 internal static unsafe FVCL . lz* AssignEdgeArray ( FVCL . lz* a , FVCL . lz* ope ) { ftj ( ( FVCL . np *) a , ( FVCL . np *) ope );
 return a ; }
-	// (from FVIL/Module1.cs)
+	// (from Module1.DpntDoubleArrays.cs)
   /// <summary>
   /// Copies each CFviPoint into dst in enumeration order, starting at index 0, converting through
   /// frv. Returns false without touching dst when src is not a sequence of CFviPoint, so callers
@@ -852,7 +852,7 @@ return a ; }
     }
     return false;
   }
-	// (from Module1.5.cs)
+	// (from Module1.Edge.cs)
     internal static FVIL.ScanDirection fcf(SerializationInfo info, string name, FVIL.ScanDirection src)
     {
         return (FVIL.ScanDirection)info.GetValue(name, typeof(FVIL.ScanDirection));

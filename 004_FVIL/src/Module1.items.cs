@@ -13,7 +13,7 @@ using Object = System.Object;
 
 internal unsafe partial class Module1
 {
-	// (from Module1.cs)
+	// (from Module1.Polyline.cs)
 /// <summary>
 /// Counts items by walking the whole sequence, so a one-shot enumerable is used up; the enumerator
 /// is disposed even if iteration throws, and the count wraps past int.MaxValue instead of throwing.
@@ -41,7 +41,7 @@ finally
 	}
 return c;
 }
-	// (from Module1.2.cs)
+	// (from Module1.DataRecords.cs)
 	/// <summary>
 	/// Reads one bit, most significant bit first within each byte. For example, pos = 10 reads byte
 	/// 1 with mask 0x20. pos must be non-negative.
@@ -76,7 +76,7 @@ return c;
 		RETURN = (System.Double)(dqm(reader, name, typeof(System.Double)));
 		return RETURN;
 	}
-	// (from FVIL/Module1.cs)
+	// (from Module1.DpntDoubleArrays.cs)
   /// <summary>
   /// Reads one DOUBLE from the reader's current element. A new XmlSerializer is built on every
   /// call, and malformed content surfaces as the serializer's exception.
@@ -84,24 +84,24 @@ return c;
   internal static DOUBLE emz(XmlReader reader) {
     { System.Xml.Serialization.XmlSerializer u_literal = new System.Xml.Serialization.XmlSerializer(typeof(DOUBLE)); return (DOUBLE)u_literal.Deserialize(reader); }
   }
-	// (from Module1.11.cs)
+	// (from Module1.UCharShortArrays.cs)
 	internal static short gpo(XmlReader reader)
 	{
 		// Reads one element as a short through a serializer built for that type on every call.
 		return (short)new XmlSerializer(typeof(short)).Deserialize(reader);
 	}
-	// (from Module1.5.cs)
+	// (from Module1.Edge.cs)
     internal static byte esy(XmlReader reader)
     {
         return (byte)new XmlSerializer(typeof(byte)).Deserialize(reader);
     }
-	// (from Module1.9.cs)
+	// (from Module1.DpntFloatArrays.cs)
     // XMLからクラスを読み込む
     internal static braderio.FCOMPLEX geq(System.Xml.XmlReader reader) {
         var xs = new System.Xml.Serialization.XmlSerializer(typeof(braderio.FCOMPLEX));
         return (braderio.FCOMPLEX)xs.Deserialize(reader);
     }
-	// (from Module1.6.cs)
+	// (from Module1.FilterHoughMorphology.cs)
     internal static uint fht(XmlReader reader)
     { return (uint)new XmlSerializer(typeof(uint)).Deserialize(reader);}
 }

@@ -667,7 +667,6 @@ internal partial class Module1
     }
 
     #endregion
-	// (from Module1.9.cs)
     // 比較ルーチン Xで昇順
     internal static int fys(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
         // Comparison delegates for sorting lines; each descending routine swaps the operands
