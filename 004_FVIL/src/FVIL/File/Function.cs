@@ -3,7 +3,7 @@ using System;
 namespace FVIL.File
 {
 	// The form that loads into a given image; the forms that return a new image are in
-	// DRAVELIN/File/Function.cs.
+	// Function.LoadSave.cs.
 	public abstract partial class Function
 	{
 		/// <summary>Loads an image file into image in the given pixel mode.</summary>
