@@ -33,7 +33,7 @@ internal partial class Module1
 	/// the source count keep their old values.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exd(object src, CFviGdiPoints dst)
+	internal static bool CopyPointFToGdiPoints(object src, CFviGdiPoints dst)
 	{
 		if (src is IEnumerable<PointF> enumerable)
 		{
@@ -49,7 +49,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exe(object src, CFviGdiPoints dst)
+	internal static bool CopyBarcodeDataToGdiPoints(object src, CFviGdiPoints dst)
 	{
 		if (src is IEnumerable<CFviBarcodeData> enumerable)
 		{
@@ -65,7 +65,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exf(object src, CFviGdiPoints dst)
+	internal static bool CopyEdgeDataToGdiPoints(object src, CFviGdiPoints dst)
 	{
 		if (src is IEnumerable<CFviEdgeData> enumerable)
 		{
@@ -81,7 +81,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exg(object src, CFviGdiPoints dst)
+	internal static bool CopyBlobDataToGdiPoints(object src, CFviGdiPoints dst)
 	{
 		if (src is IEnumerable<CFviBlobData> enumerable)
 		{
@@ -97,7 +97,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exh(object src, CFviGdiPoints dst)
+	internal static bool CopyQrDataToGdiPoints(object src, CFviGdiPoints dst)
 	{
 		if (src is IEnumerable<CFviQRData> enumerable)
 		{
@@ -113,7 +113,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exi(object src, CFviGdiPoints dst)
+	internal static bool CopyDmDataToGdiPoints(object src, CFviGdiPoints dst)
 	{
 		if (src is IEnumerable<CFviDMData> enumerable)
 		{
@@ -129,7 +129,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exj(object src, CFviGdiPoints dst)
+	internal static bool CopyFpmDataToGdiPoints(object src, CFviGdiPoints dst)
 	{
 		if (src is IEnumerable<CFviFPMData> enumerable)
 		{
@@ -145,7 +145,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exk(object src, CFviGdiPoints dst)
+	internal static bool CopyFpm2DataToGdiPoints(object src, CFviGdiPoints dst)
 	{
 		if (src is IEnumerable<CFviFPM2Data> enumerable)
 		{
@@ -161,7 +161,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exl(object src, CFviGdiPoints dst)
+	internal static bool CopyGSearchDataToGdiPoints(object src, CFviGdiPoints dst)
 	{
 		if (src is IEnumerable<CFviGSearchData> enumerable)
 		{
@@ -177,7 +177,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exm(object src, CFviGdiPoints dst)
+	internal static bool CopyGs2DataToGdiPoints(object src, CFviGdiPoints dst)
 	{
 		if (src is IEnumerable<CFviGS2Data> enumerable)
 		{
@@ -194,9 +194,9 @@ internal partial class Module1
 
 	/// <summary>
 	/// Builds a point from the two doubles at offsets 24 and 28 of the native point, taken as x and
-	/// y. exy and eyy hold the same layout and must change with it.
+	/// y. GdiPolylineToFviPoint and GdiToFviPoint hold the same layout and must change with it.
 	/// </summary>
-	internal unsafe static CFviPoint exn(CFvPoint* src)
+	internal unsafe static CFviPoint GdiPointsToFviPoint(CFvPoint* src)
 	{
 		CFviPoint result = default(CFviPoint);
 		ref CFviPoint reference = ref result;
@@ -210,7 +210,7 @@ internal partial class Module1
 	/// Points are stored as given, with no conversion.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exq(object src, CFviGdiPolyline dst)
+	internal static bool CopyFviPointToGdiPolyline(object src, CFviGdiPolyline dst)
 	{
 		if (src is IEnumerable<CFviPoint> enumerable)
 		{
@@ -226,7 +226,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exr(object src, CFviGdiPolyline dst)
+	internal static bool CopyDPntToGdiPolyline(object src, CFviGdiPolyline dst)
 	{
 		if (src is IEnumerable<DPNT_T> enumerable)
 		{
@@ -242,7 +242,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exs(object src, CFviGdiPolyline dst)
+	internal static bool CopyPntToGdiPolyline(object src, CFviGdiPolyline dst)
 	{
 		if (src is IEnumerable<PNT_T> enumerable)
 		{
@@ -258,7 +258,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exu(object src, CFviGdiPolyline dst)
+	internal static bool CopyPointToGdiPolyline(object src, CFviGdiPolyline dst)
 	{
 		if (src is IEnumerable<Point> enumerable)
 		{
@@ -274,7 +274,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exv(object src, CFviGdiPolyline dst)
+	internal static bool CopyPointFToGdiPolyline(object src, CFviGdiPolyline dst)
 	{
 		if (src is IEnumerable<PointF> enumerable)
 		{
@@ -290,7 +290,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool exw(object src, CFviGdiPolyline dst)
+	internal static bool CopyEdgeDataToGdiPolyline(object src, CFviGdiPolyline dst)
 	{
 		if (src is IEnumerable<CFviEdgeData> enumerable)
 		{
@@ -305,7 +305,7 @@ internal partial class Module1
 		return false;
 	}
 
-	internal unsafe static CFviPoint exy(CFvPoint* src)
+	internal unsafe static CFviPoint GdiPolylineToFviPoint(CFvPoint* src)
 	{
 		CFviPoint result = default(CFviPoint);
 		ref CFviPoint reference = ref result;
@@ -319,87 +319,87 @@ internal partial class Module1
 	/// Each reader returns the value saved under name and ignores src. A missing name makes
 	/// GetValue throw, and a stored value of another type fails the cast.
 	/// </summary>
-	internal static TextAlign exz(SerializationInfo info, string name, TextAlign src)
+	internal static TextAlign GetTextAlign(SerializationInfo info, string name, TextAlign src)
 	{
 		return (TextAlign)info.GetValue(name, typeof(TextAlign));
 	}
 
-	internal static CFviGdiFont eya(SerializationInfo info, string name, CFviGdiFont src)
+	internal static CFviGdiFont GetGdiFont(SerializationInfo info, string name, CFviGdiFont src)
 	{
 		return (CFviGdiFont)info.GetValue(name, typeof(CFviGdiFont));
 	}
 
-	internal static BrushStyle eyb(SerializationInfo info, string name, BrushStyle src)
+	internal static BrushStyle GetBrushStyle(SerializationInfo info, string name, BrushStyle src)
 	{
 		return (BrushStyle)info.GetValue(name, typeof(BrushStyle));
 	}
 
-	internal static HatchStyle eyc(SerializationInfo info, string name, HatchStyle src)
+	internal static HatchStyle GetHatchStyle(SerializationInfo info, string name, HatchStyle src)
 	{
 		return (HatchStyle)info.GetValue(name, typeof(HatchStyle));
 	}
 
-	internal static int eyd(SerializationInfo info, string name, int src)
+	internal static int GetGdiInt32(SerializationInfo info, string name, int src)
 	{
 		return (int)info.GetValue(name, typeof(int));
 	}
 
-	internal static FontWeight eyf(SerializationInfo info, string name, FontWeight src)
+	internal static FontWeight GetFontWeight(SerializationInfo info, string name, FontWeight src)
 	{
 		return (FontWeight)info.GetValue(name, typeof(FontWeight));
 	}
 
-	internal static Charset eyg(SerializationInfo info, string name, Charset src)
+	internal static Charset GetCharset(SerializationInfo info, string name, Charset src)
 	{
 		return (Charset)info.GetValue(name, typeof(Charset));
 	}
 
-	internal static OutPrecision eyh(SerializationInfo info, string name, OutPrecision src)
+	internal static OutPrecision GetOutPrecision(SerializationInfo info, string name, OutPrecision src)
 	{
 		return (OutPrecision)info.GetValue(name, typeof(OutPrecision));
 	}
 
-	internal static ClipPrecision eyi(SerializationInfo info, string name, ClipPrecision src)
+	internal static ClipPrecision GetClipPrecision(SerializationInfo info, string name, ClipPrecision src)
 	{
 		return (ClipPrecision)info.GetValue(name, typeof(ClipPrecision));
 	}
 
-	internal static FontQuality eyj(SerializationInfo info, string name, FontQuality src)
+	internal static FontQuality GetFontQuality(SerializationInfo info, string name, FontQuality src)
 	{
 		return (FontQuality)info.GetValue(name, typeof(FontQuality));
 	}
 
-	internal static FontPitch eyk(SerializationInfo info, string name, FontPitch src)
+	internal static FontPitch GetFontPitch(SerializationInfo info, string name, FontPitch src)
 	{
 		return (FontPitch)info.GetValue(name, typeof(FontPitch));
 	}
 
-	internal static PenStyle eyl(SerializationInfo info, string name, PenStyle src)
+	internal static PenStyle GetPenStyle(SerializationInfo info, string name, PenStyle src)
 	{
 		return (PenStyle)info.GetValue(name, typeof(PenStyle));
 	}
 
-	internal static uint eym(SerializationInfo info, string name, uint src)
+	internal static uint GetUInt32(SerializationInfo info, string name, uint src)
 	{
 		return (uint)info.GetValue(name, typeof(uint));
 	}
 
-	internal static CFviGdiLineSegment eyn(SerializationInfo info, string name, CFviGdiLineSegment src)
+	internal static CFviGdiLineSegment GetGdiLineSegment(SerializationInfo info, string name, CFviGdiLineSegment src)
 	{
 		return (CFviGdiLineSegment)info.GetValue(name, typeof(CFviGdiLineSegment));
 	}
 
-	internal static List<CFviGdiLineSegment> eyo(SerializationInfo info, string name, List<CFviGdiLineSegment> src)
+	internal static List<CFviGdiLineSegment> GetGdiLineSegmentList(SerializationInfo info, string name, List<CFviGdiLineSegment> src)
 	{
 		return (List<CFviGdiLineSegment>)info.GetValue(name, typeof(List<CFviGdiLineSegment>));
 	}
 
-	internal static List<CFviGdiPolyline> eyp(SerializationInfo info, string name, List<CFviGdiPolyline> src)
+	internal static List<CFviGdiPolyline> GetGdiPolylineList(SerializationInfo info, string name, List<CFviGdiPolyline> src)
 	{
 		return (List<CFviGdiPolyline>)info.GetValue(name, typeof(List<CFviGdiPolyline>));
 	}
 
-	internal static CFviGdiString eyq(SerializationInfo info, string name, CFviGdiString src)
+	internal static CFviGdiString GetGdiString(SerializationInfo info, string name, CFviGdiString src)
 	{
 		return (CFviGdiString)info.GetValue(name, typeof(CFviGdiString));
 	}
@@ -408,7 +408,7 @@ internal partial class Module1
 	/// A positive shift moves bits right and a negative shift moves them left, e.g. src 16 with
 	/// shift 2 gives 4 and with shift -2 gives 64.
 	/// </summary>
-	internal unsafe static void eyr(long* dst, long src, int shift)
+	internal unsafe static void ShiftBits(long* dst, long src, int shift)
 	{
 		if (shift > 0)
 		{
@@ -424,32 +424,32 @@ internal partial class Module1
 		}
 	}
 
-	internal static MaskBit eys(SerializationInfo info, string name, MaskBit src)
+	internal static MaskBit GetMaskBit(SerializationInfo info, string name, MaskBit src)
 	{
 		return (MaskBit)info.GetValue(name, typeof(MaskBit));
 	}
 
-	internal static MaskCursorMode eyt(SerializationInfo info, string name, MaskCursorMode src)
+	internal static MaskCursorMode GetMaskCursorMode(SerializationInfo info, string name, MaskCursorMode src)
 	{
 		return (MaskCursorMode)info.GetValue(name, typeof(MaskCursorMode));
 	}
 
-	internal static CFviGdiRectangle eyu(SerializationInfo info, string name, CFviGdiRectangle src)
+	internal static CFviGdiRectangle GetGdiRectangle(SerializationInfo info, string name, CFviGdiRectangle src)
 	{
 		return (CFviGdiRectangle)info.GetValue(name, typeof(CFviGdiRectangle));
 	}
 
-	internal static CFviGdiPoint eyv(SerializationInfo info, string name, CFviGdiPoint src)
+	internal static CFviGdiPoint GetGdiPoint(SerializationInfo info, string name, CFviGdiPoint src)
 	{
 		return (CFviGdiPoint)info.GetValue(name, typeof(CFviGdiPoint));
 	}
 
-	internal static CenterMarkPosition eyw(SerializationInfo info, string name, CenterMarkPosition src)
+	internal static CenterMarkPosition GetCenterMarkPosition(SerializationInfo info, string name, CenterMarkPosition src)
 	{
 		return (CenterMarkPosition)info.GetValue(name, typeof(CenterMarkPosition));
 	}
 
-	internal static CFviGdiImage eyx(SerializationInfo info, string name, CFviGdiImage src)
+	internal static CFviGdiImage GetGdiImage(SerializationInfo info, string name, CFviGdiImage src)
 	{
 		return (CFviGdiImage)info.GetValue(name, typeof(CFviGdiImage));
 	}
@@ -457,7 +457,7 @@ internal partial class Module1
 	/// <summary>
 	/// The angle value comes from the native call hgk, not from a direct memory read.
 	/// </summary>
-	internal unsafe static CFviAngle eyy(CFvAngle* src)
+	internal unsafe static CFviAngle GdiToFviAngle(CFvAngle* src)
 	{
 		CFviAngle result = default(CFviAngle);
 		ref CFviAngle reference = ref result;
@@ -466,7 +466,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static CFviPoint eyy(CFvPoint* src)
+	internal unsafe static CFviPoint GdiToFviPoint(CFvPoint* src)
 	{
 		CFviPoint result = default(CFviPoint);
 		ref CFviPoint reference = ref result;
@@ -479,7 +479,7 @@ internal partial class Module1
 	/// <summary>
 	/// The three doubles at offsets 20, 28 and 40 are passed to the line constructor in that order.
 	/// </summary>
-	internal unsafe static CFviLine eyy(CFvLine* src)
+	internal unsafe static CFviLine GdiToFviLine(CFvLine* src)
 	{
 		CFviLine result = default(CFviLine);
 		ref CFviLine reference = ref result;
@@ -490,7 +490,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static CFviMatrix eze(SerializationInfo info, string name, CFviMatrix src)
+	internal static CFviMatrix GetMatrix(SerializationInfo info, string name, CFviMatrix src)
 	{
 		return (CFviMatrix)info.GetValue(name, typeof(CFviMatrix));
 	}
@@ -500,7 +500,7 @@ internal partial class Module1
 	/// one appends copies of value, and an equal size leaves it unchanged. A count of 5 resized to
 	/// 8 with value 0 gains three zeros.
 	/// </summary>
-	internal static void ezf(List<int> target, int size, int value)
+	internal static void ResizeList(List<int> target, int size, int value)
 	{
 		// A negative size throws CFviException code 11 before the list is touched.
 		if (size < 0)
@@ -536,7 +536,7 @@ internal partial class Module1
 	/// compare true.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ezg(IEnumerable<int> _ope1, IEnumerable<int> _ope2)
+	internal static bool ItemsEqual(IEnumerable<int> _ope1, IEnumerable<int> _ope2)
 	{
 		// Copying both sequences first lets any enumerable be compared by index and enumerates
 		// each one only once.
@@ -571,12 +571,12 @@ internal partial class Module1
 		return true;
 	}
 
-	internal static FVIL.Filter.BorderMode ezh(SerializationInfo info, string name, FVIL.Filter.BorderMode src)
+	internal static FVIL.Filter.BorderMode GetBorderMode(SerializationInfo info, string name, FVIL.Filter.BorderMode src)
 	{
 		return (FVIL.Filter.BorderMode)info.GetValue(name, typeof(FVIL.Filter.BorderMode));
 	}
 
-	internal static ushort ezi(SerializationInfo info, string name, ushort src)
+	internal static ushort GetUInt16(SerializationInfo info, string name, ushort src)
 	{
 		return (ushort)info.GetValue(name, typeof(ushort));
 	}
@@ -585,9 +585,9 @@ internal partial class Module1
 	/// The arrays are passed on as sequences; a null array throws when the list is built from it.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ezj(double[] _ope1, double[] _ope2)
+	internal static bool ItemsEqual(double[] _ope1, double[] _ope2)
 	{
-		return ezj((IEnumerable<double>)_ope1, (IEnumerable<double>)_ope2);
+		return ItemsEqual((IEnumerable<double>)_ope1, (IEnumerable<double>)_ope2);
 	}
 
 	/// <summary>
@@ -595,7 +595,7 @@ internal partial class Module1
 	/// makes the result false.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ezj(IEnumerable<double> _ope1, IEnumerable<double> _ope2)
+	internal static bool ItemsEqual(IEnumerable<double> _ope1, IEnumerable<double> _ope2)
 	{
 		List<double> list = new List<double>(_ope1);
 		List<double> list2 = new List<double>(_ope2);
@@ -626,12 +626,12 @@ internal partial class Module1
 		return true;
 	}
 
-	internal static double[] emy(SerializationInfo info, string name, double[] src)
+	internal static double[] GetDoubleArray(SerializationInfo info, string name, double[] src)
 	{
 		return (double[])info.GetValue(name, typeof(double[]));
 	}
 
-	internal static CFviGConvParam ezk(SerializationInfo info, string name, CFviGConvParam src)
+	internal static CFviGConvParam GetGConvParam(SerializationInfo info, string name, CFviGConvParam src)
 	{
 		return (CFviGConvParam)info.GetValue(name, typeof(CFviGConvParam));
 	}
@@ -641,7 +641,7 @@ internal partial class Module1
 	/// so the count never wraps below zero; otherwise it takes one off that count and returns true.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool ezv(gf* state)
+	internal unsafe static bool DecrementCount(gf* state)
 	{
 		if (*(void**)((byte*)state + 32) == null)
 		{
@@ -659,7 +659,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool ezx(gf* state)
+	internal unsafe static bool Reallocate(gf* state)
 	{
 		if (*(void**)((byte*)state + 32) != null)
 		{
@@ -685,7 +685,7 @@ internal partial class Module1
 		return true;
 	}
 
-	internal unsafe static int fad(du* data)
+	internal unsafe static int GetTypeId(du* data)
 	{
 		return 30;
 	}

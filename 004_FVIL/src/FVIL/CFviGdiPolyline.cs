@@ -247,12 +247,12 @@ namespace FVIL
 					// chain then stops at the first helper that returns true.
 					cc = Module1.eeh((IEnumerable)@object);
 					Resize(cc);
-					if (!(Module1.exq(@object, this) ||
-					      Module1.exr(@object, this) ||
-					      Module1.exs(@object, this) ||
-					      Module1.exu(@object, this) ||
-					      Module1.exv(@object, this) ||
-					      Module1.exw(@object, this)))
+					if (!(Module1.CopyFviPointToGdiPolyline(@object, this) ||
+					      Module1.CopyDPntToGdiPolyline(@object, this) ||
+					      Module1.CopyPntToGdiPolyline(@object, this) ||
+					      Module1.CopyPointToGdiPolyline(@object, this) ||
+					      Module1.CopyPointFToGdiPolyline(@object, this) ||
+					      Module1.CopyEdgeDataToGdiPolyline(@object, this)))
 					{
 						// When no helper accepts the element type, the base copy gets the object,
 						// with the polyline already resized.
