@@ -663,9 +663,9 @@ internal partial class Module1
 	{
 		if (*(void**)((byte*)state + 32) != null)
 		{
-			fal(state);
+			Release(state);
 		}
-		// A count of zero at offset 24 skips the request, leaves offset 32 as fal left it, and
+		// A count of zero at offset 24 skips the request, leaves offset 32 as Release left it, and
 		// still reports success.
 		uint num = (uint)(*(int*)((byte*)state + 24));
 		if (num != 0)

@@ -21,7 +21,7 @@ using braderio;
 internal partial class Module1
 {
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fae(du* a, int id, void** val)
+    internal static unsafe bool TryGetObject(du* a, int id, void** val)
     {
         // Only property id 30 is answered; every other id returns false and leaves val untouched.
         if (30 != id)
@@ -31,7 +31,7 @@ internal partial class Module1
         *val = a;
         return true;
     }
-    internal static unsafe void fal(gf* a)
+    internal static unsafe void Release(gf* a)
     {
         // Offset 28 holds the palette pointer, 12 the entry count and 16 a second count; the byte
         // at 40 marks the buffer as attached, meaning it is not owned here.
@@ -48,7 +48,7 @@ internal partial class Module1
         *(sbyte*)((long)a + 40L) = 0;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fam(gf* a, braderio.RGBQUAD* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+    internal static unsafe bool SetBuffer(gf* a, braderio.RGBQUAD* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
     {
         // A null address is accepted only with a zero count, which leaves the palette empty; a
         // null address with entries is refused before anything is released.
@@ -58,42 +58,42 @@ internal partial class Module1
         }
         // The old buffer must be released before its pointer is overwritten, or an owned buffer
         // would leak.
-        fal(a);
+        Release(a);
         *(void**)((long)a + 32L) = adrs;
         *(int*)((long)a + 16L) = unchecked((int)count);
         *(bool*)((long)a + 40L) = is_attach;
         return true;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool fap(gf* a)
+    internal static unsafe bool IsAttach(gf* a)
     {
         return *(byte*)((long)a + 40L) != 0;
     }
-    internal static unsafe void fap(gf* a, [MarshalAs(UnmanagedType.U1)] bool value)
+    internal static unsafe void SetAttach(gf* a, [MarshalAs(UnmanagedType.U1)] bool value)
     {
         *(bool*)((long)a + 40L) = value;
     }
-    internal static unsafe dz* fbd(dv* a)
+    internal static unsafe dz* GetArray(dv* a)
     {
         return *(dz**)((long)a + 16L);
     }
-    internal static unsafe dz* kps(dv* a)
+    internal static unsafe dz* GetArrayConst(dv* a)
     {
         return *(dz**)((long)a + 16L);
     }
-    internal static unsafe dz* fbl(dw* a)
+    internal static unsafe dz* GetArray(dw* a)
     {
         return *(dz**)((long)a + 16L);
     }
-    internal static unsafe uint fbm(dw* a)
+    internal static unsafe uint GetArraySize(dw* a)
     {
         return (uint)(*(int*)((long)a + 24L));
     }
-    internal static unsafe uint fbs(dz* a)
+    internal static unsafe uint GetSpecifiedCount(dz* a)
     {
         return (uint)(*(int*)((long)a + 16L));
     }
-    internal static unsafe uint fbt(dz* a)
+    internal static unsafe uint GetValidCount(dz* a)
     {
         // Returns the count minus one, clamped at zero, so an empty count of 0 gives 0 rather than
         // wrapping to uint.MaxValue.
@@ -109,30 +109,30 @@ internal partial class Module1
         }
         return (uint)result;
     }
-    internal static unsafe uint fbu(dz* a)
+    internal static unsafe uint GetArraySize(dz* a)
     {
         return (uint)(*(int*)((long)a + 20L));
     }
-    internal static unsafe uint fbv(dz* a, uint uiIncrease)
+    internal static unsafe uint SetIncrease(dz* a, uint uiIncrease)
     {
         *(int*)((long)a + 28L) = unchecked((int)uiIncrease);
         return uiIncrease;
     }
-    internal static unsafe uint fbw(dz* a)
+    internal static unsafe uint GetIncrease(dz* a)
     {
         return (uint)(*(int*)((long)a + 28L));
     }
-    internal static GConvShape fbz(XmlReader reader, string name)
+    internal static GConvShape ReadGConvShape(XmlReader reader, string name)
     {
         return (GConvShape)dqm(reader, name, typeof(GConvShape));
     }
-    internal static unsafe CFviPoint fca(CFvPoint* src)
+    internal static unsafe CFviPoint GConvToFviPoint(CFvPoint* src)
     {
         // The point's X and Y are read as doubles at offsets 24 and 28 of the native point.
         CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
         return result;
     }
-    internal static unsafe CFviAngle fca(CFvAngle* src)
+    internal static unsafe CFviAngle GConvToFviAngle(CFvAngle* src)
     {
         // The native angle value is taken through the exported accessor rather than read from a
         // fixed offset.
@@ -142,7 +142,7 @@ internal partial class Module1
     /// <summary>
     /// The src argument is ignored; the value always comes from the stored entry with that name.
     /// </summary>
-    internal static DetectMode fcc(SerializationInfo info, string name, DetectMode src)
+    internal static DetectMode GetDetectMode(SerializationInfo info, string name, DetectMode src)
     {
         return (DetectMode)info.GetValue(name, typeof(DetectMode));
     }
@@ -150,7 +150,7 @@ internal partial class Module1
     /// Copies start and end points, angle and centre from fixed offsets in the native rectangle;
     /// the size fields are not copied.
     /// </summary>
-    internal static unsafe CFviRectangle fcd(CFvRectangle* src)
+    internal static unsafe CFviRectangle EdgeToFviRectangle(CFvRectangle* src)
     {
         CFviRectangle result = default(CFviRectangle);
         CFviAngle tmp;
@@ -169,7 +169,7 @@ internal partial class Module1
         result.Center = tmp3;
         return result;
     }
-    internal static Direction fcg(SerializationInfo info, string name, Direction src)
+    internal static Direction GetEdgeDirection(SerializationInfo info, string name, Direction src)
     {
         return (Direction)info.GetValue(name, typeof(Direction));
     }
@@ -177,7 +177,7 @@ internal partial class Module1
     /// Copies only the start and end points; other native fields of the segment are not carried
     /// over.
     /// </summary>
-    internal static unsafe CFviLineSegment fch(CFvLineSegment* src)
+    internal static unsafe CFviLineSegment EdgeToFviLineSegment(CFvLineSegment* src)
     {
         CFviPoint tmp;
         CFviPoint tmp2;
@@ -188,32 +188,32 @@ internal partial class Module1
         result.Ed = tmp;
         return result;
     }
-    internal static CFviLineSegment fcj(SerializationInfo info, string name, CFviLineSegment src)
+    internal static CFviLineSegment GetLineSegment(SerializationInfo info, string name, CFviLineSegment src)
     {
         return (CFviLineSegment)info.GetValue(name, typeof(CFviLineSegment));
     }
-    internal static CFviEdgeFilter fck(SerializationInfo info, string name, CFviEdgeFilter src)
+    internal static CFviEdgeFilter GetEdgeFilter(SerializationInfo info, string name, CFviEdgeFilter src)
     {
         return (CFviEdgeFilter)info.GetValue(name, typeof(CFviEdgeFilter));
     }
-    internal static unsafe CFviPoint fcl(CFvPoint* src)
+    internal static unsafe CFviPoint EdgeFilterToFviPoint(CFvPoint* src)
     {
         CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
         return result;
     }
-    internal static unsafe CFviAngle fcl(CFvAngle* src)
+    internal static unsafe CFviAngle EdgeFilterToFviAngle(CFvAngle* src)
     {
         CFviAngle result = new CFviAngle(hgk(src));
         return result;
     }
-    internal static ObjectColor fcn(SerializationInfo info, string name, ObjectColor src)
+    internal static ObjectColor GetEdgeObjectColor(SerializationInfo info, string name, ObjectColor src)
     {
         return (ObjectColor)info.GetValue(name, typeof(ObjectColor));
     }
     /// <summary>
     /// Centre X, Y and radius are read from consecutive doubles starting at offset 40.
     /// </summary>
-    internal static unsafe CFviCircle fco(CFvCircle* src)
+    internal static unsafe CFviCircle EdgeToFviCircle(CFvCircle* src)
     {
         CFviCircle result = default(CFviCircle);
         result.X = *(double*)((long)src + 32);
@@ -221,23 +221,23 @@ internal partial class Module1
         result.Radius = *(double*)((long)src + 48);
         return result;
     }
-    internal static CFviCircle fcq(SerializationInfo info, string name, CFviCircle src)
+    internal static CFviCircle GetCircle(SerializationInfo info, string name, CFviCircle src)
     {
         return (CFviCircle)info.GetValue(name, typeof(CFviCircle));
     }
-    internal static FVIL.Edge.ScanDirection fcr(SerializationInfo info, string name, FVIL.Edge.ScanDirection src)
+    internal static FVIL.Edge.ScanDirection GetScanDirection(SerializationInfo info, string name, FVIL.Edge.ScanDirection src)
     {
         return (FVIL.Edge.ScanDirection)info.GetValue(name, typeof(FVIL.Edge.ScanDirection));
     }
-    internal static SaveMode fcs(SerializationInfo info, string name, SaveMode src)
+    internal static SaveMode GetSaveMode(SerializationInfo info, string name, SaveMode src)
     {
         return (SaveMode)info.GetValue(name, typeof(SaveMode));
     }
-    internal static MagMode fct(SerializationInfo info, string name, MagMode src)
+    internal static MagMode GetMagMode(SerializationInfo info, string name, MagMode src)
     {
         return (MagMode)info.GetValue(name, typeof(MagMode));
     }
-    internal static CFviDataObject fcu(SerializationInfo info, string name, CFviDataObject src)
+    internal static CFviDataObject GetDataObject(SerializationInfo info, string name, CFviDataObject src)
     {
         return (CFviDataObject)info.GetValue(name, typeof(CFviDataObject));
     }
@@ -245,25 +245,25 @@ internal partial class Module1
     /// Reinterprets the managed wrapper's Body handle as the native image; the pointer is valid
     /// only while src holds that body.
     /// </summary>
-    internal static unsafe CFvImage* fcv(CFviObject src)
+    internal static unsafe CFvImage* EdgeImageBody(CFviObject src)
     {
         IntPtr body = src.Body;
         return (CFvImage*)((void*)body);
     }
-    internal static unsafe CFvDataObject* fcw(CFviObject src)
+    internal static unsafe CFvDataObject* DataObjectBody(CFviObject src)
     {
         IntPtr body = src.Body;
         return (CFvDataObject*)((void*)body);
     }
-    internal static DRAVELIN.Edge.CFviEdge2DCorrelationParam fcx(SerializationInfo info, string name, DRAVELIN.Edge.CFviEdge2DCorrelationParam src)
+    internal static DRAVELIN.Edge.CFviEdge2DCorrelationParam GetEdge2DCorrelationParam(SerializationInfo info, string name, DRAVELIN.Edge.CFviEdge2DCorrelationParam src)
     {
         return (DRAVELIN.Edge.CFviEdge2DCorrelationParam)info.GetValue(name, typeof(DRAVELIN.Edge.CFviEdge2DCorrelationParam));
     }
-    internal static DRAVELIN.Edge.CFviEdge2DSobelParam fcy(SerializationInfo info, string name, DRAVELIN.Edge.CFviEdge2DSobelParam src)
+    internal static DRAVELIN.Edge.CFviEdge2DSobelParam GetEdge2DSobelParam(SerializationInfo info, string name, DRAVELIN.Edge.CFviEdge2DSobelParam src)
     {
         return (DRAVELIN.Edge.CFviEdge2DSobelParam)info.GetValue(name, typeof(DRAVELIN.Edge.CFviEdge2DSobelParam));
     }
-    internal static CFviEdgeResult fcz(CFviEdgeResult src, CFviEdgeResult dst)
+    internal static CFviEdgeResult CopyEdgeResult(CFviEdgeResult src, CFviEdgeResult dst)
     {
         // A null source gives null even when dst is supplied, so dst is then left as it was.
         if (src == null)
@@ -278,77 +278,77 @@ internal partial class Module1
         }
         return (CFviEdgeResult)((IFviCopyable)dst).CopyFrom(src);
     }
-    internal static unsafe CFviAngle fda(CFvAngle* src)
+    internal static unsafe CFviAngle EdgeResultToFviAngle(CFvAngle* src)
     {
         CFviAngle result = new CFviAngle(hgk(src));
         return result;
     }
-    internal static unsafe CFviPoint fda(CFvPoint* src)
+    internal static unsafe CFviPoint EdgeResultToFviPoint(CFvPoint* src)
     {
         CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
         return result;
     }
-    internal static CFviEdgeData[] fdc(SerializationInfo info, string name)
+    internal static CFviEdgeData[] GetEdgeDataArray(SerializationInfo info, string name)
     {
         return (CFviEdgeData[])info.GetValue(name, typeof(CFviEdgeData[]));
     }
-    internal static CFviEdgeData fdd(XmlReader reader)
+    internal static CFviEdgeData DeserializeEdgeData(XmlReader reader)
     {
         return (CFviEdgeData)new XmlSerializer(typeof(CFviEdgeData)).Deserialize(reader);
     }
-    internal static F_DEDGE fdh(F_EDGE src)
+    internal static F_DEDGE ToFDedge(F_EDGE src)
     {
         // F_EDGE keeps magnitude as fixed point scaled by 16384; 0.00006103515625 is exactly
         // 1/16384, so a raw mag of 8192 becomes 0.5.
         return F_DEDGE.init(src.x, src.y, src.q * System.Math.PI / 180.0, src.mag * 0.00006103515625);
     }
-    internal static F_DEDGE fdh(DEDGE_T src)
+    internal static F_DEDGE ToFDedge(DEDGE_T src)
     {
         // Inputs without a magnitude get 0.0, and plain points also get angle 0.0, so sorting
         // mixed sources by q or mag treats them as the weakest or lowest.
         return F_DEDGE.init(src.x, src.y, src.q, 0.0);
     }
-    internal static F_DEDGE fdh(DPNT_T src)
+    internal static F_DEDGE ToFDedge(DPNT_T src)
     {
         return F_DEDGE.init(src.x, src.y, 0.0, 0.0);
     }
-    internal static F_DEDGE fdh(PNT_T src)
+    internal static F_DEDGE ToFDedge(PNT_T src)
     {
         return F_DEDGE.init(src.x, src.y, 0.0, 0.0);
     }
-    internal static F_DEDGE fdh(Point src)
+    internal static F_DEDGE ToFDedge(Point src)
     {
         return F_DEDGE.init((double)src.X, (double)src.Y, 0.0, 0.0);
     }
-    internal static F_DEDGE fdh(PointF src)
+    internal static F_DEDGE ToFDedge(PointF src)
     {
         return F_DEDGE.init((double)src.X, (double)src.Y, 0.0, 0.0);
     }
-    internal static F_DEDGE fdh(CFviPoint src)
+    internal static F_DEDGE ToFDedge(CFviPoint src)
     {
         return F_DEDGE.init(src.X, src.Y, 0.0, 0.0);
     }
-    internal static F_DEDGE fdh(CFviEdgeData src)
+    internal static F_DEDGE ToFDedge(CFviEdgeData src)
     {
         return src.ToF_DEDGE();
     }
-    internal static unsafe nq* fdt(nq* a, nq* ope)
+    internal static unsafe nq* Assign(nq* a, nq* ope)
     {
         *(void**)((long)a + 16L) = *(void**)((long)ope + 16L);
         *(int*)((long)a + 24L) = *(int*)((long)ope + 24L);
         return a;
     }
-    internal static F_DEDGE fdu(XmlReader reader)
+    internal static F_DEDGE DeserializeFDEdge(XmlReader reader)
     {
         return (F_DEDGE)new XmlSerializer(typeof(F_DEDGE)).Deserialize(reader);
     }
-    internal static unsafe CFvObject* fdv(CFviObject src)
+    internal static unsafe CFvObject* EdgeD64NativeObjectBody(CFviObject src)
     {
         IntPtr body = src.Body;
         return (CFvObject*)((void*)body);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fdw(object src, CFviEdgeResultD64 dst)
+    internal static bool CopyFDEdgeToEdgeResultD64(object src, CFviEdgeResultD64 dst)
     {
         // Each filler tries one element type and returns false on a mismatch so the caller can try
         // the next; dst is then left unchanged.
@@ -369,14 +369,14 @@ internal partial class Module1
         return false;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fdx(object src, CFviEdgeResultD64 dst)
+    internal static bool CopyFEdgeToEdgeResultD64(object src, CFviEdgeResultD64 dst)
     {
         if (src is IEnumerable<F_EDGE>)
         {
             int num = 0;
             foreach (F_EDGE f_EDGE in (IEnumerable<F_EDGE>)src)
             {
-                F_DEDGE f_DEDGE = Module1.fdh(f_EDGE);
+                F_DEDGE f_DEDGE = Module1.ToFDedge(f_EDGE);
                 int num2 = num;
                 num = num2 + 1;
                 dst[num2] = f_DEDGE;
@@ -386,14 +386,14 @@ internal partial class Module1
         return false;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fdy(object src, CFviEdgeResultD64 dst)
+    internal static bool CopyDEdgeToEdgeResultD64(object src, CFviEdgeResultD64 dst)
     {
         if (src is IEnumerable<DEDGE_T>)
         {
             int num = 0;
             foreach (DEDGE_T dedge_T in (IEnumerable<DEDGE_T>)src)
             {
-                F_DEDGE f_DEDGE = Module1.fdh(dedge_T);
+                F_DEDGE f_DEDGE = Module1.ToFDedge(dedge_T);
                 int num2 = num;
                 num = num2 + 1;
                 dst[num2] = f_DEDGE;
@@ -403,14 +403,14 @@ internal partial class Module1
         return false;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fdz(object src, CFviEdgeResultD64 dst)
+    internal static bool CopyDPntToEdgeResultD64(object src, CFviEdgeResultD64 dst)
     {
         if (src is IEnumerable<DPNT_T>)
         {
             int num = 0;
             foreach (DPNT_T dpnt_T in (IEnumerable<DPNT_T>)src)
             {
-                F_DEDGE f_DEDGE = Module1.fdh(dpnt_T);
+                F_DEDGE f_DEDGE = Module1.ToFDedge(dpnt_T);
                 int num2 = num;
                 num = num2 + 1;
                 dst[num2] = f_DEDGE;
@@ -420,14 +420,14 @@ internal partial class Module1
         return false;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fea(object src, CFviEdgeResultD64 dst)
+    internal static bool CopyPntToEdgeResultD64(object src, CFviEdgeResultD64 dst)
     {
         if (src is IEnumerable<PNT_T>)
         {
             int num = 0;
             foreach (PNT_T pnt_T in (IEnumerable<PNT_T>)src)
             {
-                F_DEDGE f_DEDGE = Module1.fdh(pnt_T);
+                F_DEDGE f_DEDGE = Module1.ToFDedge(pnt_T);
                 int num2 = num;
                 num = num2 + 1;
                 dst[num2] = f_DEDGE;
@@ -437,14 +437,14 @@ internal partial class Module1
         return false;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool feb(object src, CFviEdgeResultD64 dst)
+    internal static bool CopyPointToEdgeResultD64(object src, CFviEdgeResultD64 dst)
     {
         if (src is IEnumerable<Point>)
         {
             int num = 0;
             foreach (Point value in (IEnumerable<Point>)src)
             {
-                F_DEDGE f_DEDGE = Module1.fdh(value);
+                F_DEDGE f_DEDGE = Module1.ToFDedge(value);
                 int num2 = num;
                 num = num2 + 1;
                 dst[num2] = f_DEDGE;
@@ -454,14 +454,14 @@ internal partial class Module1
         return false;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fec(object src, CFviEdgeResultD64 dst)
+    internal static bool CopyPointFToEdgeResultD64(object src, CFviEdgeResultD64 dst)
     {
         if (src is IEnumerable<PointF>)
         {
             int num = 0;
             foreach (PointF value in (IEnumerable<PointF>)src)
             {
-                F_DEDGE f_DEDGE = Module1.fdh(value);
+                F_DEDGE f_DEDGE = Module1.ToFDedge(value);
                 int num2 = num;
                 num = num2 + 1;
                 dst[num2] = f_DEDGE;
@@ -471,14 +471,14 @@ internal partial class Module1
         return false;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fed(object src, CFviEdgeResultD64 dst)
+    internal static bool CopyFviPointToEdgeResultD64(object src, CFviEdgeResultD64 dst)
     {
         if (src is IEnumerable<CFviPoint>)
         {
             int num = 0;
             foreach (CFviPoint cfviPoint in (IEnumerable<CFviPoint>)src)
             {
-                F_DEDGE f_DEDGE = Module1.fdh(cfviPoint);
+                F_DEDGE f_DEDGE = Module1.ToFDedge(cfviPoint);
                 int num2 = num;
                 num = num2 + 1;
                 dst[num2] = f_DEDGE;
@@ -488,14 +488,14 @@ internal partial class Module1
         return false;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fee(object src, CFviEdgeResultD64 dst)
+    internal static bool CopyEdgeDataToEdgeResultD64(object src, CFviEdgeResultD64 dst)
     {
         if (src is IEnumerable<CFviEdgeData>)
         {
             int num = 0;
             foreach (CFviEdgeData src2 in (IEnumerable<CFviEdgeData>)src)
             {
-                F_DEDGE f_DEDGE = Module1.fdh(src2);
+                F_DEDGE f_DEDGE = Module1.ToFDedge(src2);
                 int num2 = num;
                 num = num2 + 1;
                 dst[num2] = f_DEDGE;
@@ -504,54 +504,54 @@ internal partial class Module1
         }
         return false;
     }
-    internal static F_EDGE fei(F_DEDGE src)
+    internal static F_EDGE ToFEdge(F_DEDGE src)
     {
         // Reverse of the F_EDGE to F_DEDGE conversion: the angle goes from radians to degrees and
         // magnitude is scaled by 16384 and rounded, e.g. q = π/2 gives 90 and mag 0.5 gives 8192.
         return F_EDGE.init(FVIL.Math.Round(src.x), FVIL.Math.Round(src.y), FVIL.Math.Round(FVIL.Math.RadToDeg(src.q)), FVIL.Math.Round(src.mag * 16384.0));
     }
-    internal static F_EDGE fei(DEDGE_T src)
+    internal static F_EDGE ToFEdge(DEDGE_T src)
     {
         // Unlike F_DEDGE, this converts the angle from radians to whole degrees; rounding loses
         // the fractional part.
         return F_EDGE.init(FVIL.Math.Round(src.x), FVIL.Math.Round(src.y), FVIL.Math.Round(FVIL.Math.RadToDeg(src.q)), 0);
     }
-    internal static F_EDGE fei(DPNT_T src)
+    internal static F_EDGE ToFEdge(DPNT_T src)
     {
         return F_EDGE.init(FVIL.Math.Round(src.x), FVIL.Math.Round(src.y), 0, 0);
     }
-    internal static F_EDGE fei(PNT_T src)
+    internal static F_EDGE ToFEdge(PNT_T src)
     {
         // Integer sources are copied as is; only floating-point sources are rounded.
         return F_EDGE.init(src.x, src.y, 0, 0);
     }
-    internal static F_EDGE fei(Point src)
+    internal static F_EDGE ToFEdge(Point src)
     {
         return F_EDGE.init(src.X, src.Y, 0, 0);
     }
-    internal static F_EDGE fei(PointF src)
+    internal static F_EDGE ToFEdge(PointF src)
     {
         return F_EDGE.init(FVIL.Math.Round(src.X), FVIL.Math.Round(src.Y), 0, 0);
     }
-    internal static F_EDGE fei(CFviPoint src)
+    internal static F_EDGE ToFEdge(CFviPoint src)
     {
         return F_EDGE.init(FVIL.Math.Round(src.X), FVIL.Math.Round(src.Y), 0, 0);
     }
-    internal static F_EDGE fei(CFviEdgeData src)
+    internal static F_EDGE ToFEdge(CFviEdgeData src)
     {
         return src.ToF_EDGE();
     }
-    internal static F_EDGE fej(XmlReader reader)
+    internal static F_EDGE DeserializeFEdge(XmlReader reader)
     {
         return (F_EDGE)new XmlSerializer(typeof(F_EDGE)).Deserialize(reader);
     }
-    internal static unsafe CFvObject* fek(CFviObject src)
+    internal static unsafe CFvObject* EdgeI32NativeObjectBody(CFviObject src)
     {
         IntPtr body = src.Body;
         return (CFvObject*)((void*)body);
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fel(object src, CFviEdgeResultI32 dst)
+    internal static bool CopyFEdgeToEdgeResultI32(object src, CFviEdgeResultI32 dst)
     {
         if (src is IEnumerable<F_EDGE>)
         {
@@ -567,16 +567,16 @@ internal partial class Module1
         return false;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fem(object src, CFviEdgeResultI32 dst)
+    internal static bool CopyFDEdgeToEdgeResultI32(object src, CFviEdgeResultI32 dst)
     {
         if (src is IEnumerable<F_DEDGE>)
         {
             int num = 0;
             foreach (F_DEDGE src2 in (IEnumerable<F_DEDGE>)src)
             {
-                // Each F_DEDGE is rounded and rescaled through fei, so fractional coordinates and
+                // Each F_DEDGE is rounded and rescaled through ToFEdge, so fractional coordinates and
                 // angles are lost in the I32 result.
-                F_EDGE f_EDGE = Module1.fei(src2);
+                F_EDGE f_EDGE = Module1.ToFEdge(src2);
                 int num2 = num;
                 num = num2 + 1;
                 dst[num2] = f_EDGE;

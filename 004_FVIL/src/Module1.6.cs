@@ -27,7 +27,7 @@ internal unsafe partial class Module1
             // Elements go to dst in enumeration order starting at index 0; dst must already have
             // room for every element, since nothing here sizes it.
             foreach (DEDGE_T e in (IEnumerable<DEDGE_T>)src)
-                dst[i++] = fei(e);
+                dst[i++] = ToFEdge(e);
             return true;
         }
         return false;
@@ -41,7 +41,7 @@ internal unsafe partial class Module1
         {
             int i = 0;
             foreach (DPNT_T e in (IEnumerable<DPNT_T>)src)
-                dst[i++] = fei(e);
+                dst[i++] = ToFEdge(e);
             return true;
         }
         return false;
@@ -55,7 +55,7 @@ internal unsafe partial class Module1
         {
             int i = 0;
             foreach (PNT_T e in (IEnumerable<PNT_T>)src)
-                dst[i++] = fei(e);
+                dst[i++] = ToFEdge(e);
             return true;
         }
         return false;
@@ -69,7 +69,7 @@ internal unsafe partial class Module1
         {
             int i = 0;
             foreach (Point e in (IEnumerable<Point>)src)
-                dst[i++] = fei(e);
+                dst[i++] = ToFEdge(e);
             return true;
         }
         return false;
@@ -83,7 +83,7 @@ internal unsafe partial class Module1
         {
             int i = 0;
             foreach (PointF e in (IEnumerable<PointF>)src)
-                dst[i++] = fei(e);
+                dst[i++] = ToFEdge(e);
             return true;
         }
         return false;
@@ -97,7 +97,7 @@ internal unsafe partial class Module1
         {
             int i = 0;
             foreach (CFviPoint e in (IEnumerable<CFviPoint>)src)
-                dst[i++] = fei(e);
+                dst[i++] = ToFEdge(e);
             return true;
         }
         return false;
@@ -111,7 +111,7 @@ internal unsafe partial class Module1
         {
             int i = 0;
             foreach (CFviEdgeData e in (IEnumerable<CFviEdgeData>)src)
-                dst[i++] = fei(e);
+                dst[i++] = ToFEdge(e);
             return true;
         }
         return false;

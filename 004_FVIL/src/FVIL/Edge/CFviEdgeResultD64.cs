@@ -66,11 +66,11 @@ public partial class CFviEdgeResultD64
                 items = new List<F_DEDGE>();
                 if (!(reader.NodeType == XmlNodeType.EndElement))
                 {
-                    // Each fdu call must advance the reader past one item, or this loop never
+                    // Each DeserializeFDEdge call must advance the reader past one item, or this loop never
                     // ends.
                     while (true)
                     {
-                        item = Module1.fdu(reader);
+                        item = Module1.DeserializeFDEdge(reader);
                         items.Add(item);
                         if (reader.NodeType == XmlNodeType.EndElement)
                         {

@@ -293,7 +293,7 @@ namespace FVIL.Edge
 			{
 				// Returns a managed copy of the native rectangle; edits to it do not reach the
 				// detector.
-				return Module1.fcd(Module1.iet((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer()));
+				return Module1.EdgeToFviRectangle(Module1.iet((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer()));
 			}
 			set
 			{
@@ -940,7 +940,7 @@ namespace FVIL.Edge
 			{
 				// Returns a managed copy built from the native scan line; changing the returned
 				// value does not change the detector.
-				return Module1.fch(Module1.ifg((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer()));
+				return Module1.EdgeToFviLineSegment(Module1.ifg((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer()));
 			}
 			set
 			{
