@@ -15,7 +15,7 @@ using FVIL.Edge;
 internal unsafe partial class Module1
 {
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fen(object src,
+    internal static bool CopyDEdgeToEdgeResultI32(object src,
                              CFviEdgeResultI32      dst)
     {
         // Only a sequence of exactly this element type is accepted; for anything else, null
@@ -34,7 +34,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool feo(object src,
+    internal static bool CopyDPntToEdgeResultI32(object src,
                              CFviEdgeResultI32      dst)
     {
         if (src is IEnumerable<DPNT_T>)
@@ -48,7 +48,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fep(object src,
+    internal static bool CopyPntToEdgeResultI32(object src,
                              CFviEdgeResultI32      dst)
     {
         if (src is IEnumerable<PNT_T>)
@@ -62,7 +62,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool feq(object src,
+    internal static bool CopyPointToEdgeResultI32(object src,
                              CFviEdgeResultI32      dst)
     {
         if (src is IEnumerable<Point>)
@@ -76,7 +76,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fer(object src,
+    internal static bool CopyPointFToEdgeResultI32(object src,
                              CFviEdgeResultI32      dst)
     {
         if (src is IEnumerable<PointF>)
@@ -90,7 +90,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fes(object src,
+    internal static bool CopyFviPointToEdgeResultI32(object src,
                              CFviEdgeResultI32      dst)
     {
         if (src is IEnumerable<CFviPoint>)
@@ -104,7 +104,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fet(object src,
+    internal static bool CopyEdgeDataToEdgeResultI32(object src,
                              CFviEdgeResultI32      dst)
     {
         if (src is IEnumerable<CFviEdgeData>)
@@ -121,67 +121,67 @@ internal unsafe partial class Module1
     /// Reads the named value from serialized data and casts it; src is ignored, and a missing name
     /// makes GetValue throw.
     /// </summary>
-    internal static FVIL.Filter.CFviFilterKernel feu(SerializationInfo info, string name, FVIL.Filter.CFviFilterKernel src)
+    internal static FVIL.Filter.CFviFilterKernel GetFilterKernel(SerializationInfo info, string name, FVIL.Filter.CFviFilterKernel src)
     { return (FVIL.Filter.CFviFilterKernel)info.GetValue(name, typeof(FVIL.Filter.CFviFilterKernel)); }
 
-    internal static FVIL.Filter.BFilterColor fev(SerializationInfo info, string name, FVIL.Filter.BFilterColor src)
+    internal static FVIL.Filter.BFilterColor GetBFilterColor(SerializationInfo info, string name, FVIL.Filter.BFilterColor src)
     { return (FVIL.Filter.BFilterColor)info.GetValue(name, typeof(FVIL.Filter.BFilterColor)); }
 
-    internal static FVIL.Filter.BFilterDirect few(SerializationInfo info, string name, FVIL.Filter.BFilterDirect src)
+    internal static FVIL.Filter.BFilterDirect GetBFilterDirect(SerializationInfo info, string name, FVIL.Filter.BFilterDirect src)
     { return (FVIL.Filter.BFilterDirect)info.GetValue(name, typeof(FVIL.Filter.BFilterDirect)); }
 
-    internal static FVIL.Filter.CannyEdgeThresholdMode fex(SerializationInfo info, string name, FVIL.Filter.CannyEdgeThresholdMode src)
+    internal static FVIL.Filter.CannyEdgeThresholdMode GetCannyEdgeThresholdMode(SerializationInfo info, string name, FVIL.Filter.CannyEdgeThresholdMode src)
     { return (FVIL.Filter.CannyEdgeThresholdMode)info.GetValue(name, typeof(FVIL.Filter.CannyEdgeThresholdMode)); }
 
-    internal static FVIL.Filter.DistanceTransformMode fey(SerializationInfo info, string name, FVIL.Filter.DistanceTransformMode src)
+    internal static FVIL.Filter.DistanceTransformMode GetDistanceTransformMode(SerializationInfo info, string name, FVIL.Filter.DistanceTransformMode src)
     { return (FVIL.Filter.DistanceTransformMode)info.GetValue(name, typeof(FVIL.Filter.DistanceTransformMode)); }
 
-    internal static FVIL.Filter.ProcMode fez(SerializationInfo info, string name, FVIL.Filter.ProcMode src)
+    internal static FVIL.Filter.ProcMode GetFilterProcMode(SerializationInfo info, string name, FVIL.Filter.ProcMode src)
     { return (FVIL.Filter.ProcMode)info.GetValue(name, typeof(FVIL.Filter.ProcMode)); }
 
-    internal static FVIL.Filter.DerivativeDirection ffa(SerializationInfo info, string name, FVIL.Filter.DerivativeDirection src)
+    internal static FVIL.Filter.DerivativeDirection GetDerivativeDirection(SerializationInfo info, string name, FVIL.Filter.DerivativeDirection src)
     { return (FVIL.Filter.DerivativeDirection)info.GetValue(name, typeof(FVIL.Filter.DerivativeDirection)); }
 
-    internal static FVIL.Filter.KirschCalcMode ffb(SerializationInfo info, string name, FVIL.Filter.KirschCalcMode src)
+    internal static FVIL.Filter.KirschCalcMode GetKirschCalcMode(SerializationInfo info, string name, FVIL.Filter.KirschCalcMode src)
     { return (FVIL.Filter.KirschCalcMode)info.GetValue(name, typeof(FVIL.Filter.KirschCalcMode)); }
 
-    internal static FVIL.Filter.MatrixType ffc(SerializationInfo info, string name, FVIL.Filter.MatrixType src)
+    internal static FVIL.Filter.MatrixType GetMatrixType(SerializationInfo info, string name, FVIL.Filter.MatrixType src)
     { return (FVIL.Filter.MatrixType)info.GetValue(name, typeof(FVIL.Filter.MatrixType)); }
 
-    internal static FVIL.Filter.MedianMxNBorderMode ffd(SerializationInfo info, string name, FVIL.Filter.MedianMxNBorderMode src)
+    internal static FVIL.Filter.MedianMxNBorderMode GetMedianMxNBorderMode(SerializationInfo info, string name, FVIL.Filter.MedianMxNBorderMode src)
     { return (FVIL.Filter.MedianMxNBorderMode)info.GetValue(name, typeof(FVIL.Filter.MedianMxNBorderMode)); }
 
-    internal static FVIL.Filter.PrewittCalcMode ffe(SerializationInfo info, string name, FVIL.Filter.PrewittCalcMode src)
+    internal static FVIL.Filter.PrewittCalcMode GetPrewittCalcMode(SerializationInfo info, string name, FVIL.Filter.PrewittCalcMode src)
     { return (FVIL.Filter.PrewittCalcMode)info.GetValue(name, typeof(FVIL.Filter.PrewittCalcMode)); }
 
-    internal static FVIL.Filter.RobinsonCalcMode fff(SerializationInfo info, string name, FVIL.Filter.RobinsonCalcMode src)
+    internal static FVIL.Filter.RobinsonCalcMode GetRobinsonCalcMode(SerializationInfo info, string name, FVIL.Filter.RobinsonCalcMode src)
     { return (FVIL.Filter.RobinsonCalcMode)info.GetValue(name, typeof(FVIL.Filter.RobinsonCalcMode)); }
 
-    internal static FVIL.Filter.SobelCalcMode ffg(SerializationInfo info, string name, FVIL.Filter.SobelCalcMode src)
+    internal static FVIL.Filter.SobelCalcMode GetSobelCalcMode(SerializationInfo info, string name, FVIL.Filter.SobelCalcMode src)
     { return (FVIL.Filter.SobelCalcMode)info.GetValue(name, typeof(FVIL.Filter.SobelCalcMode)); }
 
-    internal static FVIL.Filter.ObjectColor ffh(SerializationInfo info, string name, FVIL.Filter.ObjectColor src)
+    internal static FVIL.Filter.ObjectColor GetFilterObjectColor(SerializationInfo info, string name, FVIL.Filter.ObjectColor src)
     { return (FVIL.Filter.ObjectColor)info.GetValue(name, typeof(FVIL.Filter.ObjectColor)); }
 
-    internal static FVIL.Filter.LineMode ffi(SerializationInfo info, string name, FVIL.Filter.LineMode src)
+    internal static FVIL.Filter.LineMode GetLineMode(SerializationInfo info, string name, FVIL.Filter.LineMode src)
     { return (FVIL.Filter.LineMode)info.GetValue(name, typeof(FVIL.Filter.LineMode)); }
 
-    internal static FVIL.Filter.ThinningMode ffj(SerializationInfo info, string name, FVIL.Filter.ThinningMode src)
+    internal static FVIL.Filter.ThinningMode GetThinningMode(SerializationInfo info, string name, FVIL.Filter.ThinningMode src)
     { return (FVIL.Filter.ThinningMode)info.GetValue(name, typeof(FVIL.Filter.ThinningMode)); }
 
     /// <summary>
     /// Reads the named Point through dqm and casts the result.
     /// </summary>
-    internal static Point ffk(XmlReader reader, string name)
+    internal static Point ReadPoint(XmlReader reader, string name)
     { return (Point)dqm(reader, name, typeof(Point)); }
 
-    internal static FVIL.GeoTrans.SamplingMode ffl(SerializationInfo info, string name, FVIL.GeoTrans.SamplingMode src)
+    internal static FVIL.GeoTrans.SamplingMode GetGeoTransSamplingMode(SerializationInfo info, string name, FVIL.GeoTrans.SamplingMode src)
     { return (FVIL.GeoTrans.SamplingMode)info.GetValue(name, typeof(FVIL.GeoTrans.SamplingMode)); }
 
-    internal static FVIL.GeoTrans.MirrorDirection ffm(SerializationInfo info, string name, FVIL.GeoTrans.MirrorDirection src)
+    internal static FVIL.GeoTrans.MirrorDirection GetMirrorDirection(SerializationInfo info, string name, FVIL.GeoTrans.MirrorDirection src)
     { return (FVIL.GeoTrans.MirrorDirection)info.GetValue(name, typeof(FVIL.GeoTrans.MirrorDirection)); }
 
-    internal static CFviPoint ffn(FVCL.Data.CFvPoint* src)
+    internal static CFviPoint GeoTransToFviPoint(FVCL.Data.CFvPoint* src)
     {
         // The two coordinates are read as doubles at byte offsets 24 and 28 of the native point,
         // so this depends on that exact native layout.
@@ -189,19 +189,19 @@ internal unsafe partial class Module1
         return ret;
     }
 
-    internal static CFviAngle ffn(FVCL.Data.CFvAngle* src)
+    internal static CFviAngle GeoTransToFviAngle(FVCL.Data.CFvAngle* src)
     {
         CFviAngle ret = new CFviAngle(hgk(src));
         return ret;
     }
 
-    internal static CFviPoint ffq(FVCL.Data.CFvPoint* src)
+    internal static CFviPoint MatrixToFviPoint(FVCL.Data.CFvPoint* src)
     {
         CFviPoint ret = new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
         return ret;
     }
 
-    internal static CFviLine ffq(FVCL.Data.CFvLine* src)
+    internal static CFviLine MatrixToFviLine(FVCL.Data.CFvLine* src)
     {
         // The three line values are read as doubles at offsets 20, 28 and 40, in the order the
         // constructor takes them.
@@ -209,7 +209,7 @@ internal unsafe partial class Module1
         return ret;
     }
 
-    internal static CFviLineSegment ffq(FVCL.Data.CFvLineSegment* src)
+    internal static CFviLineSegment MatrixToFviLineSegment(FVCL.Data.CFvLineSegment* src)
     {
         CFviLineSegment ret = default(CFviLineSegment);
         // Start and end points lie at offsets 40/40 and 64/72 of the native segment; the bytes
@@ -219,7 +219,7 @@ internal unsafe partial class Module1
         return ret;
     }
 
-    internal static FVCL.Data.CFvMatrix* fft(CFviObject src)
+    internal static FVCL.Data.CFvMatrix* MatrixBody(CFviObject src)
     {
         // Returns the native object behind Body as a typed pointer; it is only valid while src
         // keeps that object alive.
@@ -227,25 +227,25 @@ internal unsafe partial class Module1
         return (FVCL.Data.CFvMatrix*)_src.ToPointer();
     }
 
-    internal static FVCL.Hough.CFvLineHoughParam* ffu(CFviObject src)
+    internal static FVCL.Hough.CFvLineHoughParam* LineHoughParamBody(CFviObject src)
     {
         IntPtr   _src = src.Body;
         return (FVCL.Hough.CFvLineHoughParam*)_src.ToPointer();
     }
 
-    internal static FVCL.Hough.CFvCircleHoughParam* ffv(CFviObject src)
+    internal static FVCL.Hough.CFvCircleHoughParam* CircleHoughParamBody(CFviObject src)
     {
         IntPtr   _src = src.Body;
         return (FVCL.Hough.CFvCircleHoughParam*)_src.ToPointer();
     }
 
-    internal static FVIL.Hough.CFviLineHoughParam ffw(SerializationInfo info, string name, FVIL.Hough.CFviLineHoughParam src)
+    internal static FVIL.Hough.CFviLineHoughParam GetLineHoughParam(SerializationInfo info, string name, FVIL.Hough.CFviLineHoughParam src)
     { return (FVIL.Hough.CFviLineHoughParam)info.GetValue(name, typeof(FVIL.Hough.CFviLineHoughParam)); }
 
-    internal static DRAVELIN.Hough.RefineFlag ffx(SerializationInfo info, string name, DRAVELIN.Hough.RefineFlag src)
+    internal static DRAVELIN.Hough.RefineFlag GetRefineFlag(SerializationInfo info, string name, DRAVELIN.Hough.RefineFlag src)
     { return (DRAVELIN.Hough.RefineFlag)info.GetValue(name, typeof(DRAVELIN.Hough.RefineFlag)); }
 
-    internal static FVIL.Hough.CFviLineHoughResult ffy(FVIL.Hough.CFviLineHoughResult src, FVIL.Hough.CFviLineHoughResult dst)
+    internal static FVIL.Hough.CFviLineHoughResult CopyLineHoughResult(FVIL.Hough.CFviLineHoughResult src, FVIL.Hough.CFviLineHoughResult dst)
     {
         // A null source gives null whatever dst is; a null dst gets a clone, otherwise dst is
         // filled in place and the CopyFrom result is returned.
@@ -256,16 +256,16 @@ internal unsafe partial class Module1
         return (FVIL.Hough.CFviLineHoughResult)((IFviCopyable)dst).CopyFrom(src);
     }
 
-    internal static DRAVELIN.Hough.ContinueOption ffz(SerializationInfo info, string name, DRAVELIN.Hough.ContinueOption src)
+    internal static DRAVELIN.Hough.ContinueOption GetHoughContinueOption(SerializationInfo info, string name, DRAVELIN.Hough.ContinueOption src)
     { return (DRAVELIN.Hough.ContinueOption)info.GetValue(name, typeof(DRAVELIN.Hough.ContinueOption)); }
 
-    internal static CFviAngle fga(FVCL.Data.CFvAngle* src)
+    internal static CFviAngle LineHoughToFviAngle(FVCL.Data.CFvAngle* src)
     {
         CFviAngle ret = new CFviAngle(hgk(src));
         return ret;
     }
 
-    internal static CFviRectangle fga(FVCL.Data.CFvRectangle* src)
+    internal static CFviRectangle LineHoughToFviRectangle(FVCL.Data.CFvRectangle* src)
     {
         CFviRectangle ret = default(CFviRectangle);
         ret.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
@@ -278,20 +278,20 @@ internal unsafe partial class Module1
         return ret;
     }
 
-    internal static FVIL.Hough.CFviLineHoughData[] fgc(SerializationInfo info, string name)
+    internal static FVIL.Hough.CFviLineHoughData[] GetLineHoughDataArray(SerializationInfo info, string name)
     { return (FVIL.Hough.CFviLineHoughData[])info.GetValue(name, typeof(FVIL.Hough.CFviLineHoughData[])); }
 
     /// <summary>
     /// A new XmlSerializer is built on each call, and the read starts at the reader's current
     /// position.
     /// </summary>
-    internal static FVIL.Hough.CFviLineHoughData fgd(XmlReader reader)
+    internal static FVIL.Hough.CFviLineHoughData DeserializeLineHoughData(XmlReader reader)
     { return (FVIL.Hough.CFviLineHoughData)new XmlSerializer(typeof(FVIL.Hough.CFviLineHoughData)).Deserialize(reader);}
 
-    internal static FVIL.Hough.CFviCircleHoughParam fge(SerializationInfo info, string name, FVIL.Hough.CFviCircleHoughParam src)
+    internal static FVIL.Hough.CFviCircleHoughParam GetCircleHoughParam(SerializationInfo info, string name, FVIL.Hough.CFviCircleHoughParam src)
     { return (FVIL.Hough.CFviCircleHoughParam)info.GetValue(name, typeof(FVIL.Hough.CFviCircleHoughParam)); }
 
-    internal static FVIL.Hough.CFviCircleHoughResult fgf(FVIL.Hough.CFviCircleHoughResult src, FVIL.Hough.CFviCircleHoughResult dst)
+    internal static FVIL.Hough.CFviCircleHoughResult CopyCircleHoughResult(FVIL.Hough.CFviCircleHoughResult src, FVIL.Hough.CFviCircleHoughResult dst)
     {
         if (src == (FVIL.Hough.CFviCircleHoughResult)null)
             return null;
@@ -300,22 +300,22 @@ internal unsafe partial class Module1
         return (FVIL.Hough.CFviCircleHoughResult)((IFviCopyable)dst).CopyFrom(src);
     }
 
-    internal static DRAVELIN.Hough.ObjectColor fgg(SerializationInfo info, string name, DRAVELIN.Hough.ObjectColor src)
+    internal static DRAVELIN.Hough.ObjectColor GetHoughObjectColor(SerializationInfo info, string name, DRAVELIN.Hough.ObjectColor src)
     { return (DRAVELIN.Hough.ObjectColor)info.GetValue(name, typeof(DRAVELIN.Hough.ObjectColor)); }
 
-    internal static FVIL.Hough.CFviCircleHoughData[] fgh(SerializationInfo info, string name)
+    internal static FVIL.Hough.CFviCircleHoughData[] GetCircleHoughDataArray(SerializationInfo info, string name)
     { return (FVIL.Hough.CFviCircleHoughData[])info.GetValue(name, typeof(FVIL.Hough.CFviCircleHoughData[])); }
 
-    internal static FVIL.Hough.CFviCircleHoughData fgi(XmlReader reader)
+    internal static FVIL.Hough.CFviCircleHoughData DeserializeCircleHoughData(XmlReader reader)
     { return (FVIL.Hough.CFviCircleHoughData)new XmlSerializer(typeof(FVIL.Hough.CFviCircleHoughData)).Deserialize(reader);}
 
-    internal static CFviLine fgk(FVCL.Data.CFvLine* src)
+    internal static CFviLine CircleHoughToFviLine(FVCL.Data.CFvLine* src)
     {
         CFviLine ret = new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
         return ret;
     }
 
-    internal static CFviCircle fgk(FVCL.Data.CFvCircle* src)
+    internal static CFviCircle CircleHoughToFviCircle(FVCL.Data.CFvCircle* src)
     {
         CFviCircle ret = default(CFviCircle);
         // Center and radius are doubles at offsets 40, 40 and 48 of the native circle.
@@ -325,7 +325,7 @@ internal unsafe partial class Module1
         return ret;
     }
 
-    internal static CFviEllipse fgk(FVCL.Data.CFvEllipse* src)
+    internal static CFviEllipse CircleHoughToFviEllipse(FVCL.Data.CFvEllipse* src)
     {
         CFviEllipse ret = default(CFviEllipse);
         ret.X = *(double*)((byte*)src + 32);
@@ -337,7 +337,7 @@ internal unsafe partial class Module1
         return ret;
     }
 
-    internal static void fgl(List<FVIL.Morphology.CFviStructureElement> target, int size, FVIL.Morphology.CFviStructureElement value)
+    internal static void ResizeList(List<FVIL.Morphology.CFviStructureElement> target, int size, FVIL.Morphology.CFviStructureElement value)
     {
         // A negative size is rejected; a smaller size drops the tail, a larger size appends value
         // repeatedly, so every new slot holds the same reference.
@@ -352,7 +352,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fgm(IEnumerable<FVIL.Morphology.CFviStructureElement> _ope1, IEnumerable<FVIL.Morphology.CFviStructureElement> _ope2)
+    internal static bool ItemsEqual(IEnumerable<FVIL.Morphology.CFviStructureElement> _ope1, IEnumerable<FVIL.Morphology.CFviStructureElement> _ope2)
     {
         // Both sequences are copied into lists once, so each is enumerated only a single time.
         List<FVIL.Morphology.CFviStructureElement> _mine = new List<FVIL.Morphology.CFviStructureElement>(_ope1);
@@ -369,40 +369,40 @@ internal unsafe partial class Module1
         return true;
     }
 
-    internal static List<FVIL.Morphology.CFviStructureElement> fgn(SerializationInfo info, string name, List<FVIL.Morphology.CFviStructureElement> src)
+    internal static List<FVIL.Morphology.CFviStructureElement> GetStructureElementList(SerializationInfo info, string name, List<FVIL.Morphology.CFviStructureElement> src)
     { return (List<FVIL.Morphology.CFviStructureElement>)info.GetValue(name, typeof(List<FVIL.Morphology.CFviStructureElement>)); }
 
-    internal static DRAVELIN.Morphology.Mode fgo(SerializationInfo info, string name, DRAVELIN.Morphology.Mode src)
+    internal static DRAVELIN.Morphology.Mode GetMorphologyMode(SerializationInfo info, string name, DRAVELIN.Morphology.Mode src)
     { return (DRAVELIN.Morphology.Mode)info.GetValue(name, typeof(DRAVELIN.Morphology.Mode)); }
 
-    internal static FVCL.Data.CFvImage* fgp(CFviImage src)
+    internal static FVCL.Data.CFvImage* MorphologyImageBody(CFviImage src)
     {
         IntPtr _src = src.Body;
         return (FVCL.Data.CFvImage*)_src.ToPointer();
     }
 
-    internal static FVCL.Morphology.CFvStructureElement* fgp(FVIL.Morphology.CFviStructureElement src)
+    internal static FVCL.Morphology.CFvStructureElement* StructureElementBody(FVIL.Morphology.CFviStructureElement src)
     {
         IntPtr _src = src.Body;
         return (FVCL.Morphology.CFvStructureElement*)_src.ToPointer();
     }
 
-    internal static DRAVELIN.Morphology.PairedSE fgq(SerializationInfo info, string name, DRAVELIN.Morphology.PairedSE src)
+    internal static DRAVELIN.Morphology.PairedSE GetPairedSE(SerializationInfo info, string name, DRAVELIN.Morphology.PairedSE src)
     { return (DRAVELIN.Morphology.PairedSE)info.GetValue(name, typeof(DRAVELIN.Morphology.PairedSE)); }
 
-    internal static CFviPoint fgs(FVCL.Data.CFvPoint* src)
+    internal static CFviPoint MorphologyToFviPoint(FVCL.Data.CFvPoint* src)
     {
         CFviPoint ret = new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
         return ret;
     }
 
-    internal static CFviLine fgs(FVCL.Data.CFvLine* src)
+    internal static CFviLine MorphologyToFviLine(FVCL.Data.CFvLine* src)
     {
         CFviLine ret = new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
         return ret;
     }
 
-    internal static CFviCircle fgs(FVCL.Data.CFvCircle* src)
+    internal static CFviCircle MorphologyToFviCircle(FVCL.Data.CFvCircle* src)
     {
         CFviCircle ret = default(CFviCircle);
         ret.X = *(double*)((byte*)src + 32);
@@ -411,7 +411,7 @@ internal unsafe partial class Module1
         return ret;
     }
 
-    internal static CFviEllipse fgs(FVCL.Data.CFvEllipse* src)
+    internal static CFviEllipse MorphologyToFviEllipse(FVCL.Data.CFvEllipse* src)
     {
         CFviEllipse ret = default(CFviEllipse);
         ret.X = *(double*)((byte*)src + 32);
@@ -423,12 +423,12 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fha(FVCL.nz* buffer)
+    internal static bool Reallocate(FVCL.nz* buffer)
     {
         // A nonzero word at offset 32 means a block is already held; it is released first so
         // reallocating never leaks the old block.
         if (*(void**)((byte*)buffer + 32) != null)
-            fhb(buffer);
+            Release(buffer);
         // The word at offset 24 is the requested count; when it is zero no block is allocated and
         // offset 32 stays zero from the release above.
         uint count = (uint)*(int*)((byte*)buffer + 24);
@@ -450,7 +450,7 @@ internal unsafe partial class Module1
         return true;
     }
 
-    internal static void fhb(FVCL.nz* buffer)
+    internal static void Release(FVCL.nz* buffer)
     {
         // The pointer at offset 32 is freed only when nonzero, so calling this on a buffer that
         // holds nothing just clears the two counters.
@@ -465,7 +465,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fhf(FVCL.nz* buffer)
+    internal static bool DecrementCount(FVCL.nz* buffer)
     {
         // Fails when no block is held at offset 32, and also when the count at offset 16 is
         // already zero, so that counter never goes below zero.
@@ -479,16 +479,16 @@ internal unsafe partial class Module1
         return true;
     }
 
-    internal static int fhm(FVCL.co* obj)
+    internal static int GetTypeId(FVCL.co* obj)
     {
-        // Always reports id 10, the only id fhn accepts.
+        // Always reports id 10, the only id TryGetObject accepts.
         return 10;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool fhn(FVCL.co* obj, int id, void** val)
+    internal static bool TryGetObject(FVCL.co* obj, int id, void** val)
     {
-        // Only id 10, the value that fhm reports, is accepted; any other id leaves val unwritten
+        // Only id 10, the value that GetTypeId reports, is accepted; any other id leaves val unwritten
         // and returns false.
         if (10 != id)
             return false;
@@ -497,10 +497,10 @@ internal unsafe partial class Module1
     }
 
 
-    internal static FVIL.Measure.CFviHistogramResult fhq(SerializationInfo info, string name, FVIL.Measure.CFviHistogramResult src)
+    internal static FVIL.Measure.CFviHistogramResult GetHistogramResult(SerializationInfo info, string name, FVIL.Measure.CFviHistogramResult src)
     { return (FVIL.Measure.CFviHistogramResult)info.GetValue(name, typeof(FVIL.Measure.CFviHistogramResult)); }
 
-    internal static FVIL.Measure.CFviHistogramResult fhr(FVIL.Measure.CFviHistogramResult src, FVIL.Measure.CFviHistogramResult dst)
+    internal static FVIL.Measure.CFviHistogramResult CopyHistogramResult(FVIL.Measure.CFviHistogramResult src, FVIL.Measure.CFviHistogramResult dst)
     {
         if (src == (FVIL.Measure.CFviHistogramResult)null)
             return null;
@@ -509,17 +509,17 @@ internal unsafe partial class Module1
         return (FVIL.Measure.CFviHistogramResult)((IFviCopyable)dst).CopyFrom(src);
     }
 
-    internal static uint[] fhs(SerializationInfo info, string name)
+    internal static uint[] GetUInt32Array(SerializationInfo info, string name)
     { return (uint[])info.GetValue(name, typeof(uint[])); }
 
 
-    internal static FVIL.Measure.Direction fhu(SerializationInfo info, string name, FVIL.Measure.Direction src)
+    internal static FVIL.Measure.Direction GetMeasureDirection(SerializationInfo info, string name, FVIL.Measure.Direction src)
     { return (FVIL.Measure.Direction)info.GetValue(name, typeof(FVIL.Measure.Direction)); }
 
-    internal static FVIL.Measure.CFviProjectionResult fhv(SerializationInfo info, string name, FVIL.Measure.CFviProjectionResult src)
+    internal static FVIL.Measure.CFviProjectionResult GetProjectionResult(SerializationInfo info, string name, FVIL.Measure.CFviProjectionResult src)
     { return (FVIL.Measure.CFviProjectionResult)info.GetValue(name, typeof(FVIL.Measure.CFviProjectionResult)); }
 
-    internal static FVIL.Measure.CFviProjectionResult fhw(FVIL.Measure.CFviProjectionResult src, FVIL.Measure.CFviProjectionResult dst)
+    internal static FVIL.Measure.CFviProjectionResult CopyProjectionResult(FVIL.Measure.CFviProjectionResult src, FVIL.Measure.CFviProjectionResult dst)
     {
         if (src == (FVIL.Measure.CFviProjectionResult)null)
             return null;
@@ -528,7 +528,7 @@ internal unsafe partial class Module1
         return (FVIL.Measure.CFviProjectionResult)((IFviCopyable)dst).CopyFrom(src);
     }
 
-    internal static CFviRectangle fhx(FVCL.Data.CFvRectangle* src)
+    internal static CFviRectangle MeasureToFviRectangle(FVCL.Data.CFvRectangle* src)
     {
         CFviRectangle ret = default(CFviRectangle);
         ret.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));

@@ -228,7 +228,7 @@ namespace FVIL.Hough {
 			get {
 				// Each read builds a new rectangle from the native input region; changing the
 				// returned object has no effect on the parameters.
-				return Module1.fhx(Module1.CFvLineHoughParam_GetInputRegion(Body.ToPointer()));
+				return Module1.MeasureToFviRectangle(Module1.CFvLineHoughParam_GetInputRegion(Body.ToPointer()));
 			}
 			set {
 				FVCL.Data.CFvRectangle* r = Module1.CFvLineHoughParam_GetInputRegion(Body.ToPointer());

@@ -416,7 +416,7 @@ namespace FVIL.Measure
       CFviHistogram _object = (CFviHistogram)@object;
       // The result is copied through a helper that receives the current Result, so this object's
       // result need not be replaced by a shared reference.
-      Result = Module1.fhr(_object.Result, Result);
+      Result = Module1.CopyHistogramResult(_object.Result, Result);
       Channel = _object.Channel;
       return this;
     }
@@ -832,7 +832,7 @@ namespace FVIL.Measure
       get
       {
         byte* _this = (byte*)Body;
-        return Module1.fhx(&((FVCL.Measure.CFvProjectionResult*)_this)->Window);
+        return Module1.MeasureToFviRectangle(&((FVCL.Measure.CFvProjectionResult*)_this)->Window);
       }
       set
       {
