@@ -387,9 +387,9 @@ public partial class CFviBlob : CFviImageParser
         {
             FVIL.Blob.CFviBlob local;
             local = ((FVIL.Blob.CFviBlob)@object);
-            // The result is built by fmr from the source result together with the current one, not
+            // The result is built by CopyBlobResult from the source result together with the current one, not
             // by copying the reference.
-            this.Result = Module1.fmr(local.Result, this.Result);
+            this.Result = Module1.CopyBlobResult(local.Result, this.Result);
             // The Param setter copies values into the parameter object this instance already owns,
             // so the two instances never share one.
             this.Param = local.Param;

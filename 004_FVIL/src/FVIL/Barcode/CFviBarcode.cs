@@ -97,7 +97,7 @@ namespace FVIL.Barcode
       this.WindowSize = _object.WindowSize;
       // The result is rebuilt from the source's result, with this object's existing result passed
       // in as the second argument, and whatever comes back is stored.
-      this.Result = Module1.fkf(_object.Result, this.Result);
+      this.Result = Module1.CopyBarcodeResult(_object.Result, this.Result);
       return this;
     }
     /// <summary>比較関数。</summary>

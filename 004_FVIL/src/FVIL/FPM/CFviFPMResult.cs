@@ -82,13 +82,13 @@ namespace FVIL.FPM
 				{
 					reader.ReadStartElement( reader.Name );
 					items = new List<CFviFPMData>();
-					// Reads items until the closing Item tag; each fnx call must consume exactly
+					// Reads items until the closing Item tag; each DeserializeFpmData call must consume exactly
 					// one item element or the loop never ends.
 					if ( reader.NodeType != System.Xml.XmlNodeType.EndElement )
 					{
 						do
 						{
-							items.Add( Module1.fnx( reader ) );
+							items.Add( Module1.DeserializeFpmData( reader ) );
 						} while ( reader.NodeType != System.Xml.XmlNodeType.EndElement );
 					}
 					// Contents are replaced in one call after all items are parsed, so a failure

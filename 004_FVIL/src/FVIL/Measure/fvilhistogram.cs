@@ -681,7 +681,7 @@ namespace FVIL.Measure
       } // if
       // Direction
       if (reader.Name == "Direction")
-        Direction = Module1.fim(reader);
+        Direction = Module1.DeserializeMeasureDirection(reader);
       // Item
       if (reader.Name == "Item")
       {
@@ -700,7 +700,7 @@ namespace FVIL.Measure
           if (reader.NodeType != XmlNodeType.EndElement)
           {
             do
-              container.Add(Module1.fin(reader));
+              container.Add(Module1.DeserializeStatistics(reader));
             while (reader.NodeType != XmlNodeType.EndElement);
           } // if
 
