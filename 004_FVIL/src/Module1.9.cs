@@ -9,7 +9,7 @@ internal partial class Module1
     #region DPNT
 
     // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviQRDataのコレクション)
-    internal static bool fwc(Object src, FVIL.DPNT_T_ARRAY dst) {
+    internal static bool CopyQrDataToDPntArray(Object src, FVIL.DPNT_T_ARRAY dst) {
         // Only collections of this exact item type are copied; anything else returns false with
         // dst left as it was. dst must already hold at least as many items as the source, because
         // the index is never checked against its size.
@@ -25,7 +25,7 @@ internal partial class Module1
     }
 
     // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviDMDataのコレクション)
-    internal static bool fwd(Object src, FVIL.DPNT_T_ARRAY dst) {
+    internal static bool CopyDmDataToDPntArray(Object src, FVIL.DPNT_T_ARRAY dst) {
         if (typeof(IEnumerable<FVIL.DM.CFviDMData>).IsInstanceOfType(src)) {
             var it = (IEnumerable<FVIL.DM.CFviDMData>)src;
             int idx = 0;
@@ -36,7 +36,7 @@ internal partial class Module1
     }
 
     // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviFPMDataのコレクション)
-    internal static bool fwe(Object src, FVIL.DPNT_T_ARRAY dst) {
+    internal static bool CopyFpmDataToDPntArray(Object src, FVIL.DPNT_T_ARRAY dst) {
         if (typeof(IEnumerable<FVIL.FPM.CFviFPMData>).IsInstanceOfType(src)) {
             var it = (IEnumerable<FVIL.FPM.CFviFPMData>)src;
             int idx = 0;
@@ -47,7 +47,7 @@ internal partial class Module1
     }
 
     // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviFPM2Dataのコレクション)
-    internal static bool fwf(Object src, FVIL.DPNT_T_ARRAY dst) {
+    internal static bool CopyFpm2DataToDPntArray(Object src, FVIL.DPNT_T_ARRAY dst) {
         if (typeof(IEnumerable<FVIL.FPM2.CFviFPM2Data>).IsInstanceOfType(src)) {
             var it = (IEnumerable<FVIL.FPM2.CFviFPM2Data>)src;
             int idx = 0;
@@ -58,7 +58,7 @@ internal partial class Module1
     }
 
     // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviGSearchDataのコレクション)
-    internal static bool fwg(Object src, FVIL.DPNT_T_ARRAY dst) {
+    internal static bool CopyGSearchDataToDPntArray(Object src, FVIL.DPNT_T_ARRAY dst) {
         if (typeof(IEnumerable<FVIL.GSearch.CFviGSearchData>).IsInstanceOfType(src)) {
             var it = (IEnumerable<FVIL.GSearch.CFviGSearchData>)src;
             int idx = 0;
@@ -69,7 +69,7 @@ internal partial class Module1
     }
 
     // DPNT_T_ARRAY配列にコレクションの内容を渡す (CFviGS2Dataのコレクション)
-    internal static bool fwh(Object src, FVIL.DPNT_T_ARRAY dst) {
+    internal static bool CopyGs2DataToDPntArray(Object src, FVIL.DPNT_T_ARRAY dst) {
         if (typeof(IEnumerable<FVIL.GS2.CFviGS2Data>).IsInstanceOfType(src)) {
             var it = (IEnumerable<FVIL.GS2.CFviGS2Data>)src;
             int idx = 0;
@@ -80,7 +80,7 @@ internal partial class Module1
     }
 
     // DPNT_T_ARRAYオブジェクトにMoveNextメソッド
-    unsafe internal static bool fwo(FVCL.gj* a) {
+    unsafe internal static bool DecrementCount(FVCL.gj* a) {
         // An empty buffer, or one already stepped to zero, ends the iteration without touching
         // count.
         if (((*a).adrs == null)) return false;
@@ -91,10 +91,10 @@ internal partial class Module1
     }
 
     // DPNT_T_ARRAYオブジェクトのResetメソッド
-    unsafe internal static bool fwq(FVCL.gj* a) {
+    unsafe internal static bool Reallocate(FVCL.gj* a) {
         // Any existing buffer is released first, so calling Reset twice does not leak the earlier
         // allocation.
-        if ((*a).adrs != null) fyi(a);
+        if ((*a).adrs != null) Release(a);
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
             // hcz receives the item count and the item size, 16 bytes per element here; for
@@ -110,25 +110,25 @@ internal partial class Module1
     }
 
     // 増分値をセット
-    unsafe internal static UInt32 fww(FVCL.ft* a, UInt32 uiIncrease) {
+    unsafe internal static UInt32 SetIncrease(FVCL.ft* a, UInt32 uiIncrease) {
         (*a).uiIncrease = (int)(uiIncrease);
         return uiIncrease;
     }
 
     // 増分値を取得
-    unsafe internal static UInt32 fwx(FVCL.ft* a) {
+    unsafe internal static UInt32 GetIncrease(FVCL.ft* a) {
         return (UInt32)((*a).uiIncrease);
     }
 
     // GetClassIDメソッド
-    unsafe internal static int fxb(FVCL.fq* a) {
+    unsafe internal static int GetTypeId(FVCL.fq* a) {
         // Every array type in this file reports the same class id, 30, which matches the only id
         // its GetInterface accepts.
         return 30;
     }
 
     // GetInterfaceメソッド
-    unsafe internal static bool fxc(FVCL.fq* a, int id, void** val) {
+    unsafe internal static bool TryGetObject(FVCL.fq* a, int id, void** val) {
         // Only interface id 30 is answered, and the object returns itself as that interface; any
         // other id leaves val untouched.
         if ((30 != id)) return false;
@@ -137,7 +137,7 @@ internal partial class Module1
     }
 
     // GetCount メソッド
-    unsafe internal static UInt32 fxh(FVCL.ft* a) {
+    unsafe internal static UInt32 GetValidCount(FVCL.ft* a) {
         UInt32 count = (UInt32)((*a).count);
         // The count is one past the last readable index while stepping, so one is taken off, with
         // zero clamped so the unsigned result cannot wrap to the maximum value.
@@ -145,32 +145,32 @@ internal partial class Module1
     }
 
     // &演算子
-    unsafe internal static FVCL.ft* fxn(FVCL.fr* a) {
+    unsafe internal static FVCL.ft* GetArray(FVCL.fr* a) {
         return (FVCL.ft*)((*a).v);
     }
 
     // &演算子
-    unsafe internal static FVCL.ft* kqn(FVCL.fr* a) {
+    unsafe internal static FVCL.ft* GetArrayConst(FVCL.fr* a) {
         return (FVCL.ft*)((*a).v);
     }
 
     // &演算子
-    unsafe internal static FVCL.ft* fxu(FVCL.fs* a) {
+    unsafe internal static FVCL.ft* GetArray(FVCL.fs* a) {
         return (FVCL.ft*)((*a).v);
     }
 
     // GetActualCount メソッド
-    unsafe internal static UInt32 fxv(FVCL.fs* a) {
+    unsafe internal static UInt32 GetArraySize(FVCL.fs* a) {
         return (UInt32)((*a).actual_count);
     }
 
     // IsAttachメソッド
-    unsafe internal static bool fyf(FVCL.gj* a) {
+    unsafe internal static bool IsAttach(FVCL.gj* a) {
         return ((*a).attach != 0);
     }
 
     // DPNT_T_ARRAYのメモリ解放
-    unsafe internal static void fyi(FVCL.gj* a) {
+    unsafe internal static void Release(FVCL.gj* a) {
         // Memory is released only when it was allocated here; an attached buffer belongs to its
         // caller and is never passed to hed, yet every field is still reset so the array ends
         // empty and detached.
@@ -183,13 +183,13 @@ internal partial class Module1
     }
 
     // パブリックメモリを付け替える
-    unsafe internal static bool fxz(FVCL.gj* a, DPNT_T* adrs, UInt32 count, bool is_attach) {
+    unsafe internal static bool SetBuffer(FVCL.gj* a, DPNT_T* adrs, UInt32 count, bool is_attach) {
         // A null address is accepted only with a zero count, so an attached array never claims
         // items it cannot reach.
         if (adrs == null && (count != 0)) return false;
         // The previous buffer is released before the new address is stored; without this step
         // owned memory would be lost when it is replaced.
-        fyi(a);
+        Release(a);
         (*a).adrs = adrs;
         (*a).count = (int)(count);
         (*a).attach = (sbyte)((is_attach ? 1 : 0));
@@ -197,17 +197,17 @@ internal partial class Module1
     }
 
     // AttachAdrs内部変数
-    unsafe internal static void fyf(FVCL.gj* a, bool value) {
+    unsafe internal static void SetAttach(FVCL.gj* a, bool value) {
         (*a).attach = (sbyte)((value ? 1 : 0));
     }
 
     // GetActualCount メソッド
-    unsafe internal static UInt32 fyo(FVCL.ft* a) {
+    unsafe internal static UInt32 GetArraySize(FVCL.ft* a) {
         return (UInt32)((*a).actual_count);
     }
 
     // GetCount メソッド
-    unsafe internal static UInt32 fyp(FVCL.ft* a) {
+    unsafe internal static UInt32 GetSpecifiedCount(FVCL.ft* a) {
         return (UInt32)((*a).count);
     }
 
@@ -227,12 +227,12 @@ internal partial class Module1
     #region F_LH_LINE
 
     // GetClassIDメソッド
-    unsafe internal static int fzc(FVCL.mc* a) {
+    unsafe internal static int GetTypeId(FVCL.mc* a) {
         return 30;
     }
 
     // GetInterfaceメソッド
-    unsafe internal static bool fzd(FVCL.mc* a, int id, void** val) {
+    unsafe internal static bool TryGetObject(FVCL.mc* a, int id, void** val) {
         if ((30 != id)) return false;
         (*val) = a;
         return true;
@@ -240,21 +240,21 @@ internal partial class Module1
 
 
     // &演算子
-    unsafe internal static FVCL.pa* fzx(FVCL.oy* a) {
+    unsafe internal static FVCL.pa* GetArray(FVCL.oy* a) {
         return (FVCL.pa*)((*a).v);
     }
 
     // &演算子
-    unsafe internal static FVCL.pa* kqu(FVCL.oy* a) {
+    unsafe internal static FVCL.pa* GetArrayConst(FVCL.oy* a) {
         return (FVCL.pa*)((*a).v);
     }
 
     // F_LH_LINE_ARRAYパブリックメモリを付け替える
-    unsafe internal static bool gap(FVCL.pb* a, F_LH_LINE* adrs, UInt32 count, bool is_attach) {
+    unsafe internal static bool SetBuffer(FVCL.pb* a, F_LH_LINE* adrs, UInt32 count, bool is_attach) {
         // The same rule as the other attach routines: null is allowed only for an empty array, and
         // the old buffer is released first.
         if (adrs == null && (count != 0)) return false;
-        gat(a);
+        Release(a);
         (*a).adrs = adrs;
         (*a).count = (int)(count);
         (*a).attach = (sbyte)((is_attach ? 1 : 0));
@@ -262,18 +262,18 @@ internal partial class Module1
     }
 
     // AttachAdrs内部変数
-    unsafe internal static void gar(FVCL.pb* a, bool value) {
+    unsafe internal static void SetAttach(FVCL.pb* a, bool value) {
         (*a).attach = (sbyte)((value ? 1 : 0));
     }
 
     // IsAttachメソッド
-    unsafe internal static bool gar(FVCL.pb* a) {
+    unsafe internal static bool IsAttach(FVCL.pb* a) {
         return ((*a).attach != 0);
     }
 
     // F_LH_LINE_ARRAYのメモリを用意する
-    unsafe internal static bool gas(FVCL.pb* a) {
-        if ((*a).adrs != null) gat(a);
+    unsafe internal static bool Reallocate(FVCL.pb* a) {
+        if ((*a).adrs != null) Release(a);
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
             // Line elements take 40 bytes each, so 5 lines request 200 bytes.
@@ -286,9 +286,9 @@ internal partial class Module1
     }
 
     // F_LH_LINE_ARRAYのメモリ解放
-    unsafe internal static void gat(FVCL.pb* a) {
+    unsafe internal static void Release(FVCL.pb* a) {
         void* adrs = (*a).adrs;
-        // An attached line buffer is never freed here; only memory allocated by gas is passed to
+        // An attached line buffer is never freed here; only memory allocated by Reallocate is passed to
         // hed.
         if (adrs != null && (*a).attach == 0) hed(adrs);
         (*a).adrs = null;
@@ -298,7 +298,7 @@ internal partial class Module1
     }
 
     // MoveNextメソッド
-    unsafe internal static bool gay(FVCL.pb* a) {
+    unsafe internal static bool DecrementCount(FVCL.pb* a) {
         // Stepping stops at a null buffer or when count reaches zero, so count never goes below
         // zero.
         if (((*a).adrs == null)) return false;
@@ -309,51 +309,51 @@ internal partial class Module1
     }
 
     // GetCount メソッド
-    unsafe internal static UInt32 gbe(FVCL.pa* a) {
+    unsafe internal static UInt32 GetSpecifiedCount(FVCL.pa* a) {
         return (UInt32)((*a).count);
     }
 
     // GetCount メソッド
-    unsafe internal static UInt32 gbf(FVCL.pa* a) {
+    unsafe internal static UInt32 GetValidCount(FVCL.pa* a) {
         UInt32 count = (UInt32)((*a).count);
         return ((count == 0) ? (UInt32)(0) : (UInt32)((count - 1)));
     }
 
     // GetActualCount メソッド
-    unsafe internal static UInt32 gbg(FVCL.pa* a) {
+    unsafe internal static UInt32 GetArraySize(FVCL.pa* a) {
         return (UInt32)((*a).actual_count);
     }
 
     // 増分値をセット
-    unsafe internal static UInt32 gbh(FVCL.pa* a, UInt32 uiIncrease) {
+    unsafe internal static UInt32 SetIncrease(FVCL.pa* a, UInt32 uiIncrease) {
         (*a).uiIncrease = (int)(uiIncrease);
         return uiIncrease;
     }
 
     // 増分値を取得
-    unsafe internal static UInt32 gbi(FVCL.pa* a) {
+    unsafe internal static UInt32 GetIncrease(FVCL.pa* a) {
         return (UInt32)((*a).uiIncrease);
     }
 
     // &演算子
-    unsafe internal static FVCL.pa* gbl(FVCL.oz* a) {
+    unsafe internal static FVCL.pa* GetArray(FVCL.oz* a) {
         return (FVCL.pa*)((*a).v);
     }
 
     // GetActualCount メソッド
-    unsafe internal static UInt32 gbm(FVCL.oz* a) {
+    unsafe internal static UInt32 GetArraySize(FVCL.oz* a) {
         return (UInt32)((*a).actual_count);
     }
 
     // F_LH_LINE_ARRAY::operator=
-    unsafe internal static FVCL.oz* gbr(FVCL.oz* a, FVCL.oz* ope) {
+    unsafe internal static FVCL.oz* Assign(FVCL.oz* a, FVCL.oz* ope) {
         (*a).v = (*ope).v;
         (*a).actual_count = (*ope).actual_count;
         return a;
     }
 
     // XMLからクラスを読み込む
-    internal static braderio.F_LH_LINE gbs(System.Xml.XmlReader reader) {
+    internal static braderio.F_LH_LINE DeserializeLhLine(System.Xml.XmlReader reader) {
         // A new serializer is built for each call; the reader must be positioned on the element
         // for one line.
         var xs = new System.Xml.Serialization.XmlSerializer(typeof(braderio.F_LH_LINE));
@@ -361,7 +361,7 @@ internal partial class Module1
     }
 
     // F_LH_LINE_ARRAY配列にコレクションの内容を渡す
-    internal static bool gbt(Object src, FVIL.F_LH_LINE_ARRAY dst) {
+    internal static bool CopyToLhLineArray(Object src, FVIL.F_LH_LINE_ARRAY dst) {
         if (typeof(IEnumerable<braderio.F_LH_LINE>).IsInstanceOfType(src)) {
             var it = (IEnumerable<braderio.F_LH_LINE>)src;
             int idx = 0;
@@ -385,12 +385,12 @@ internal partial class Module1
     #region FCOMPLEX_ARRAY
 
     // GetClassIDメソッド
-    unsafe internal static int gca(FVCL.kc* a) {
+    unsafe internal static int GetTypeId(FVCL.kc* a) {
         return 30;
     }
 
     // GetInterfaceメソッド
-    unsafe internal static bool gcb(FVCL.kc* a, int id, void** val) {
+    unsafe internal static bool TryGetObject(FVCL.kc* a, int id, void** val) {
         if ((30 != id)) return false;
         (*val) = a;
         return true;
@@ -398,19 +398,19 @@ internal partial class Module1
 
 
     // &演算子
-    unsafe internal static FVCL.pe* gcv(FVCL.pc* a) {
+    unsafe internal static FVCL.pe* GetArray(FVCL.pc* a) {
         return (FVCL.pe*)((*a).v);
     }
 
     // &演算子
-    unsafe internal static FVCL.pe* krb(FVCL.pc* a) {
+    unsafe internal static FVCL.pe* GetArrayConst(FVCL.pc* a) {
         return (FVCL.pe*)((*a).v);
     }
 
     // FCOMPLEX_ARRAYパブリックメモリを付け替える
-    unsafe internal static bool gdn(FVCL.pf* a, FCOMPLEX* adrs, UInt32 count, bool is_attach) {
+    unsafe internal static bool SetBuffer(FVCL.pf* a, FCOMPLEX* adrs, UInt32 count, bool is_attach) {
         if (adrs == null && (count != 0)) return false;
-        gdr(a);
+        Release(a);
         (*a).adrs = adrs;
         (*a).count = (int)(count);
         (*a).attach = (sbyte)((is_attach ? 1 : 0));
@@ -418,18 +418,18 @@ internal partial class Module1
     }
 
     // AttachAdrs内部変数
-    unsafe internal static void gdp(FVCL.pf* a, bool value) {
+    unsafe internal static void SetAttach(FVCL.pf* a, bool value) {
         (*a).attach = (sbyte)((value ? 1 : 0));
     }
 
     // IsAttachメソッド
-    unsafe internal static bool gdp(FVCL.pf* a) {
+    unsafe internal static bool IsAttach(FVCL.pf* a) {
         return ((*a).attach != 0);
     }
 
     // FCOMPLEX_ARRAYのメモリを用意する
-    unsafe internal static bool gdq(FVCL.pf* a) {
-        if ((*a).adrs != null) gdr(a);
+    unsafe internal static bool Reallocate(FVCL.pf* a) {
+        if ((*a).adrs != null) Release(a);
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
             // Complex elements take 16 bytes each, so 8 values request 128 bytes.
@@ -442,7 +442,7 @@ internal partial class Module1
     }
 
     // FCOMPLEX_ARRAYのメモリ解放
-    unsafe internal static void gdr(FVCL.pf* a) {
+    unsafe internal static void Release(FVCL.pf* a) {
         void* adrs = (*a).adrs;
         // Only owned memory is freed; an attached complex buffer stays with whoever supplied it.
         if (adrs != null && (*a).attach == 0) hed(adrs);
@@ -453,7 +453,7 @@ internal partial class Module1
     }
 
     // MoveNextメソッド
-    unsafe internal static bool gdw(FVCL.pf* a) {
+    unsafe internal static bool DecrementCount(FVCL.pf* a) {
         if (((*a).adrs == null)) return false;
         UInt32 count = (UInt32)((*a).count);
         if ((count == 0)) return false;
@@ -462,44 +462,44 @@ internal partial class Module1
     }
 
     // GetCount メソッド
-    unsafe internal static UInt32 gec(FVCL.pe* a) {
+    unsafe internal static UInt32 GetSpecifiedCount(FVCL.pe* a) {
         return (UInt32)((*a).count);
     }
 
     // GetCount メソッド
-    unsafe internal static UInt32 ged(FVCL.pe* a) {
+    unsafe internal static UInt32 GetValidCount(FVCL.pe* a) {
         UInt32 count = (UInt32)((*a).count);
         return ((count == 0) ? (UInt32)(0) : (UInt32)((count - 1)));
     }
 
     // GetActualCount メソッド
-    unsafe internal static UInt32 gee(FVCL.pe* a) {
+    unsafe internal static UInt32 GetArraySize(FVCL.pe* a) {
         return (UInt32)((*a).actual_count);
     }
 
     // 増分値をセット
-    unsafe internal static UInt32 gef(FVCL.pe* a, UInt32 uiIncrease) {
+    unsafe internal static UInt32 SetIncrease(FVCL.pe* a, UInt32 uiIncrease) {
         (*a).uiIncrease = (int)(uiIncrease);
         return uiIncrease;
     }
 
     // 増分値を取得
-    unsafe internal static UInt32 geg(FVCL.pe* a) {
+    unsafe internal static UInt32 GetIncrease(FVCL.pe* a) {
         return (UInt32)((*a).uiIncrease);
     }
 
     // &演算子
-    unsafe internal static FVCL.pe* gej(FVCL.pd* a) {
+    unsafe internal static FVCL.pe* GetArray(FVCL.pd* a) {
         return (FVCL.pe*)((*a).v);
     }
 
     // GetActualCount メソッド
-    unsafe internal static UInt32 gek(FVCL.pd* a) {
+    unsafe internal static UInt32 GetArraySize(FVCL.pd* a) {
         return (UInt32)((*a).actual_count);
     }
 
     // FCOMPLEX_ARRAY::operator=
-    unsafe internal static FVCL.pd* gep(FVCL.pd* a, FVCL.pd* ope) {
+    unsafe internal static FVCL.pd* Assign(FVCL.pd* a, FVCL.pd* ope) {
         (*a).v = (*ope).v;
         (*a).actual_count = (*ope).actual_count;
         return a;
@@ -507,7 +507,7 @@ internal partial class Module1
 
 
     // FCOMPLEX_ARRAY配列にコレクションの内容を渡す
-    internal static bool ger(Object src, FVIL.FCOMPLEX_ARRAY dst) {
+    internal static bool CopyToComplexArray(Object src, FVIL.FCOMPLEX_ARRAY dst) {
         if (typeof(IEnumerable<braderio.FCOMPLEX>).IsInstanceOfType(src)) {
             var it = (IEnumerable<braderio.FCOMPLEX>)src;
             int idx = 0;
@@ -522,12 +522,12 @@ internal partial class Module1
     #region FLOAT_ARRAY
 
     // GetClassIDメソッド
-    unsafe internal static int gev(FVCL.pi* a) {
+    unsafe internal static int GetTypeId(FVCL.pi* a) {
         return 30;
     }
 
     // GetInterfaceメソッド
-    unsafe internal static bool gew(FVCL.pi* a, int id, void** val) {
+    unsafe internal static bool TryGetObject(FVCL.pi* a, int id, void** val) {
         if ((30 != id)) return false;
         (*val) = a;
         return true;
@@ -535,19 +535,19 @@ internal partial class Module1
 
 
     // &演算子
-    unsafe internal static FVCL.ok* gfq(FVCL.oi* a) {
+    unsafe internal static FVCL.ok* GetArray(FVCL.oi* a) {
         return (FVCL.ok*)((*a).v);
     }
 
     // &演算子
-    unsafe internal static FVCL.ok* kri(FVCL.oi* a) {
+    unsafe internal static FVCL.ok* GetArrayConst(FVCL.oi* a) {
         return (FVCL.ok*)((*a).v);
     }
 
     // FLOAT_ARRAYパブリックメモリを付け替える
-    unsafe internal static bool ggi(FVCL.pj* a, float* adrs, UInt32 count, bool is_attach) {
+    unsafe internal static bool SetBuffer(FVCL.pj* a, float* adrs, UInt32 count, bool is_attach) {
         if (adrs == null && (count != 0)) return false;
-        ggm(a);
+        Release(a);
         (*a).adrs = adrs;
         (*a).count = (int)(count);
         (*a).attach = (sbyte)((is_attach ? 1 : 0));
@@ -555,18 +555,18 @@ internal partial class Module1
     }
 
     // AttachAdrs内部変数
-    unsafe internal static void ggk(FVCL.pj* a, bool value) {
+    unsafe internal static void SetAttach(FVCL.pj* a, bool value) {
         (*a).attach = (sbyte)((value ? 1 : 0));
     }
 
     // IsAttachメソッド
-    unsafe internal static bool ggk(FVCL.pj* a) {
+    unsafe internal static bool IsAttach(FVCL.pj* a) {
         return ((*a).attach != 0);
     }
 
     // FLOAT_ARRAYのメモリを用意する
-    unsafe internal static bool ggl(FVCL.pj* a) {
-        if ((*a).adrs != null) ggm(a);
+    unsafe internal static bool Reallocate(FVCL.pj* a) {
+        if ((*a).adrs != null) Release(a);
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
             // Float elements take 4 bytes each, so 100 values request 400 bytes.
@@ -579,7 +579,7 @@ internal partial class Module1
     }
 
     // FLOAT_ARRAYのメモリ解放
-    unsafe internal static void ggm(FVCL.pj* a) {
+    unsafe internal static void Release(FVCL.pj* a) {
         void* adrs = (*a).adrs;
         // Attached float memory is never freed here, but the fields are cleared in either case.
         if (adrs != null && (*a).attach == 0) hed(adrs);
@@ -590,7 +590,7 @@ internal partial class Module1
     }
 
     // MoveNextメソッド
-    unsafe internal static bool ggr(FVCL.pj* a) {
+    unsafe internal static bool DecrementCount(FVCL.pj* a) {
         if (((*a).adrs == null)) return false;
         UInt32 count = (UInt32)((*a).count);
         if ((count == 0)) return false;
@@ -599,51 +599,51 @@ internal partial class Module1
     }
 
     // GetCount メソッド
-    unsafe internal static UInt32 ggx(FVCL.ok* a) {
+    unsafe internal static UInt32 GetSpecifiedCount(FVCL.ok* a) {
         return (UInt32)((*a).count);
     }
 
     // GetCount メソッド
-    unsafe internal static UInt32 ggy(FVCL.ok* a) {
+    unsafe internal static UInt32 GetValidCount(FVCL.ok* a) {
         UInt32 count = (UInt32)((*a).count);
         return ((count == 0) ? (UInt32)(0) : (UInt32)((count - 1)));
     }
 
     // GetActualCount メソッド
-    unsafe internal static UInt32 ggz(FVCL.ok* a) {
+    unsafe internal static UInt32 GetArraySize(FVCL.ok* a) {
         return (UInt32)((*a).actual_count);
     }
 
     // 増分値をセット
-    unsafe internal static UInt32 gha(FVCL.ok* a, UInt32 uiIncrease) {
+    unsafe internal static UInt32 SetIncrease(FVCL.ok* a, UInt32 uiIncrease) {
         (*a).uiIncrease = (int)(uiIncrease);
         return uiIncrease;
     }
 
     // 増分値を取得
-    unsafe internal static UInt32 ghb(FVCL.ok* a) {
+    unsafe internal static UInt32 GetIncrease(FVCL.ok* a) {
         return (UInt32)((*a).uiIncrease);
     }
 
     // &演算子
-    unsafe internal static FVCL.ok* ghc(FVCL.oj* a) {
+    unsafe internal static FVCL.ok* GetArray(FVCL.oj* a) {
         return (FVCL.ok*)((*a).v);
     }
 
     // GetActualCount メソッド
-    unsafe internal static UInt32 ghd(FVCL.oj* a) {
+    unsafe internal static UInt32 GetArraySize(FVCL.oj* a) {
         return (UInt32)((*a).actual_count);
     }
 
     // XMLから値を読み込む
-    internal static float ghh(System.Xml.XmlReader reader) {
+    internal static float DeserializeFloat(System.Xml.XmlReader reader) {
         // The reader must be positioned on a single float element.
         var xs = new System.Xml.Serialization.XmlSerializer(typeof(float));
         return (float)xs.Deserialize(reader);
     }
 
     // FLOAT_ARRAY配列にコレクションの内容を渡す (Float型)
-    internal static bool ghi(Object src, FVIL.FLOAT_ARRAY dst) {
+    internal static bool CopySingleToFloatArray(Object src, FVIL.FLOAT_ARRAY dst) {
         if (typeof(IEnumerable<Single>).IsInstanceOfType(src)) {
             var it = (IEnumerable<Single>)src;
             int idx = 0;
@@ -654,7 +654,7 @@ internal partial class Module1
     }
 
     // FLOAT_ARRAY配列にコレクションの内容を渡す (UInt16型)
-    internal static bool ghj(Object src, FVIL.FLOAT_ARRAY dst) {
+    internal static bool CopyUInt16ToFloatArray(Object src, FVIL.FLOAT_ARRAY dst) {
         if (typeof(IEnumerable<UInt16>).IsInstanceOfType(src)) {
             var it = (IEnumerable<UInt16>)src;
             int idx = 0;
@@ -669,46 +669,46 @@ internal partial class Module1
     #endregion
 	// (from Module1.9.cs)
     // 比較ルーチン Xで昇順
-    internal static int fys(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+    internal static int CompareHoughLineByAAscending(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
         // Comparison delegates for sorting lines; each descending routine swaps the operands
         // instead of negating the result, which keeps it correct for every value CompareTo
         // returns.
         return ope1.a.CompareTo(ope2.a);
     }
     // 比較ルーチン Xで降順
-    internal static int fyt(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+    internal static int CompareHoughLineByADescending(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
         return ope2.a.CompareTo(ope1.a);
     }
     // 比較ルーチン Yで昇順
-    internal static int fyu(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+    internal static int CompareHoughLineByBAscending(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
         return ope1.b.CompareTo(ope2.b);
     }
     // 比較ルーチン Yで降順
-    internal static int fyv(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+    internal static int CompareHoughLineByBDescending(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
         return ope2.b.CompareTo(ope1.b);
     }
     // 比較ルーチン Zで昇順
-    internal static int fyw(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+    internal static int CompareHoughLineByCAscending(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
         return ope1.c.CompareTo(ope2.c);
     }
     // 比較ルーチン Zで降順
-    internal static int fyx(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+    internal static int CompareHoughLineByCDescending(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
         return ope2.c.CompareTo(ope1.c);
     }
     // 比較ルーチン q昇順
-    internal static int fsa(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+    internal static int CompareHoughLineByQAscending(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
         return ope1.q.CompareTo(ope2.q);
     }
     // 比較ルーチン q降順
-    internal static int fsb(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+    internal static int CompareHoughLineByQDescending(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
         return ope2.q.CompareTo(ope1.q);
     }
     // 比較ルーチン score昇順
-    internal static int fyy(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+    internal static int CompareHoughLineByScoreAscending(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
         return ope1.score.CompareTo(ope2.score);
     }
     // 比較ルーチン score降順
-    internal static int fyz(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
+    internal static int CompareHoughLineByScoreDescending(braderio.F_LH_LINE ope1, braderio.F_LH_LINE ope2) {
         return ope2.score.CompareTo(ope1.score);
     }
 }
