@@ -37,16 +37,16 @@ internal partial class Module1
 
 
 	/// <summary>
-	/// Reports the single interface id that gnd answers to; the two must stay equal, since gnd
+	/// Reports the single interface id that TryGetObject answers to; the two must stay equal, since TryGetObject
 	/// accepts only 30.
 	/// </summary>
-	internal unsafe static int gnc(ma* a)
+	internal unsafe static int GetTypeId(ma* a)
 	{
 		return 30;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool gnd(ma* a, int id, void** val)
+	internal unsafe static bool TryGetObject(ma* a, int id, void** val)
 	{
 		var result = default(bool);
 		if (id == 30)
@@ -62,19 +62,19 @@ internal partial class Module1
 	}
 
 
-	internal unsafe static oh* gnx(of* a)
+	internal unsafe static oh* GetArray(of* a)
 	{
-		// Reads the pointer stored at byte offset 16 of the of structure; krw reads the same slot.
+		// Reads the pointer stored at byte offset 16 of the of structure; GetArrayConst reads the same slot.
 		return *(oh**)((byte*)a + 16);
 	}
 
-	internal unsafe static oh* krw(of* a)
+	internal unsafe static oh* GetArrayConst(of* a)
 	{
 		return *(oh**)((byte*)a + 16);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool gop(pp* a, short* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+	internal unsafe static bool SetBuffer(pp* a, short* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
 	{
 		if ((IntPtr)adrs == IntPtr.Zero && count != 0)
 		{
@@ -82,31 +82,31 @@ internal partial class Module1
 		}
 		// The current buffer is released first, so a buffer that was owned is freed rather than
 		// leaked when it is replaced.
-		got(a);
+		Release(a);
 		*(short**)((byte*)a + 32) = adrs;
 		*(uint*)((byte*)a + 16) = count;
 		*(bool*)((byte*)a + 40) = is_attach;
 		return true;
 	}
 
-	internal unsafe static void gor(pp* a, [MarshalAs(UnmanagedType.U1)] bool value)
+	internal unsafe static void SetAttach(pp* a, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
 		*(bool*)((byte*)a + 40) = value;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool gor(pp* a)
+	internal unsafe static bool IsAttach(pp* a)
 	{
 		return *((byte*)a + 40) != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool gos(pp* a)
+	internal unsafe static bool Reallocate(pp* a)
 	{
-		// Any existing buffer is released first; got frees it only if it was not attached.
+		// Any existing buffer is released first; Release frees it only if it was not attached.
 		if ((IntPtr)(*(short**)((byte*)a + 32)) != IntPtr.Zero)
 		{
-			got(a);
+			Release(a);
 		}
 		// The element count to allocate is read from offset 24. With zero, no allocation happens
 		// and the pointer stays null.
@@ -127,7 +127,7 @@ internal partial class Module1
 		return true;
 	}
 
-	internal unsafe static void got(pp* a)
+	internal unsafe static void Release(pp* a)
 	{
 		// Memory is freed through hed only when the pointer is set and the attach flag is clear;
 		// attached memory is just forgotten.
@@ -145,7 +145,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool goy(pp* a)
+	internal unsafe static bool DecrementCount(pp* a)
 	{
 		var result = default(bool);
 		// Shrinks the count at offset 16 by one. It does nothing and returns false when there is
@@ -170,7 +170,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static uint gpe(oh* a)
+	internal unsafe static uint GetSpecifiedCount(oh* a)
 	{
 		return *(uint*)((byte*)a + 16);
 	}
@@ -179,7 +179,7 @@ internal partial class Module1
 	/// Returns the count at offset 16 minus one, clamped at zero: a count of 5 gives 4, and a count
 	/// of 0 gives 0 instead of wrapping to uint.MaxValue.
 	/// </summary>
-	internal unsafe static uint gpf(oh* a)
+	internal unsafe static uint GetValidCount(oh* a)
 	{
 		var result = default(uint);
 		uint num = *(uint*)((byte*)a + 16);
@@ -194,7 +194,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static uint gpg(oh* a)
+	internal unsafe static uint GetArraySize(oh* a)
 	{
 		return *(uint*)((byte*)a + 20);
 	}
@@ -202,30 +202,30 @@ internal partial class Module1
 	/// <summary>
 	/// Stores the new increase value at offset 28 and returns the value it was given.
 	/// </summary>
-	internal unsafe static uint gph(oh* a, uint uiIncrease)
+	internal unsafe static uint SetIncrease(oh* a, uint uiIncrease)
 	{
 		*(uint*)((byte*)a + 28) = uiIncrease;
 		return uiIncrease;
 	}
 
-	internal unsafe static uint gpi(oh* a)
+	internal unsafe static uint GetIncrease(oh* a)
 	{
 		return *(uint*)((byte*)a + 28);
 	}
 
-	internal unsafe static oh* gpj(og* a)
+	internal unsafe static oh* GetArray(og* a)
 	{
 		return *(oh**)((byte*)a + 16);
 	}
 
-	internal unsafe static uint gpk(og* a)
+	internal unsafe static uint GetArraySize(og* a)
 	{
 		return *(uint*)((byte*)a + 24);
 	}
 
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gpp(object src, SHORT_ARRAY dst)
+	internal static bool CopyDoubleToShortArray(object src, SHORT_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<double>)
@@ -260,7 +260,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gpq(object src, SHORT_ARRAY dst)
+	internal static bool CopySingleToShortArray(object src, SHORT_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<float>)
@@ -295,7 +295,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gpr(object src, SHORT_ARRAY dst)
+	internal static bool CopyUInt16ToShortArray(object src, SHORT_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<ushort>)
@@ -330,7 +330,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gps(object src, SHORT_ARRAY dst)
+	internal static bool CopyInt16ToShortArray(object src, SHORT_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<short>)
@@ -365,7 +365,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gpt(object src, SHORT_ARRAY dst)
+	internal static bool CopyUInt32ToShortArray(object src, SHORT_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<uint>)
@@ -400,7 +400,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gpu(object src, SHORT_ARRAY dst)
+	internal static bool CopyInt32ToShortArray(object src, SHORT_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<int>)
@@ -435,7 +435,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gpv(object src, SHORT_ARRAY dst)
+	internal static bool CopyByteToShortArray(object src, SHORT_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<byte>)
@@ -470,7 +470,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gpw(object src, SHORT_ARRAY dst)
+	internal static bool CopySByteToShortArray(object src, SHORT_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<sbyte>)
@@ -505,7 +505,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gpx(object src, UCHAR_ARRAY dst)
+	internal static bool CopyDoubleToUCharArray(object src, UCHAR_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<double>)
@@ -540,7 +540,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gpy(object src, UCHAR_ARRAY dst)
+	internal static bool CopySingleToUCharArray(object src, UCHAR_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<float>)
@@ -575,7 +575,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gpz(object src, UCHAR_ARRAY dst)
+	internal static bool CopyUInt16ToUCharArray(object src, UCHAR_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<ushort>)
@@ -610,7 +610,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gqa(object src, UCHAR_ARRAY dst)
+	internal static bool CopyInt16ToUCharArray(object src, UCHAR_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<short>)
@@ -645,7 +645,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gqb(object src, UCHAR_ARRAY dst)
+	internal static bool CopyUInt32ToUCharArray(object src, UCHAR_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<uint>)
@@ -680,7 +680,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gqc(object src, UCHAR_ARRAY dst)
+	internal static bool CopyInt32ToUCharArray(object src, UCHAR_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<int>)
@@ -715,7 +715,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gqd(object src, UCHAR_ARRAY dst)
+	internal static bool CopyByteToUCharArray(object src, UCHAR_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<byte>)
@@ -750,7 +750,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool gqe(object src, UCHAR_ARRAY dst)
+	internal static bool CopySByteToUCharArray(object src, UCHAR_ARRAY dst)
 	{
 		int result;
 		if (src is IEnumerable<sbyte>)
