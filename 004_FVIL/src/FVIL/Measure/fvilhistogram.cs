@@ -416,7 +416,7 @@ namespace FVIL.Measure
       CFviHistogram _object = (CFviHistogram)@object;
       // The result is copied through a helper that receives the current Result, so this object's
       // result need not be replaced by a shared reference.
-      Result = Module1.fhr(_object.Result, Result);
+      Result = Module1.CopyHistogramResult(_object.Result, Result);
       Channel = _object.Channel;
       return this;
     }
@@ -681,7 +681,7 @@ namespace FVIL.Measure
       } // if
       // Direction
       if (reader.Name == "Direction")
-        Direction = Module1.fim(reader);
+        Direction = Module1.DeserializeMeasureDirection(reader);
       // Item
       if (reader.Name == "Item")
       {
@@ -700,7 +700,7 @@ namespace FVIL.Measure
           if (reader.NodeType != XmlNodeType.EndElement)
           {
             do
-              container.Add(Module1.fin(reader));
+              container.Add(Module1.DeserializeStatistics(reader));
             while (reader.NodeType != XmlNodeType.EndElement);
           } // if
 
@@ -832,7 +832,7 @@ namespace FVIL.Measure
       get
       {
         byte* _this = (byte*)Body;
-        return Module1.fhx(&((FVCL.Measure.CFvProjectionResult*)_this)->Window);
+        return Module1.MeasureToFviRectangle(&((FVCL.Measure.CFvProjectionResult*)_this)->Window);
       }
       set
       {
