@@ -168,7 +168,7 @@ throw new CFviException(21, "FVIL::Filter::CFviBFilter::Validate");
 }
 public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
 {
-return Module1.ijf((FVCL.Data.CFvImage*)((IntPtr)(src.Body)).ToPointer());
+return Module1.CheckBFilterSource((FVCL.Data.CFvImage*)((IntPtr)(src.Body)).ToPointer());
 }
 [HandleProcessCorruptedStateExceptions]
 protected override void Dispose(Boolean A_0)

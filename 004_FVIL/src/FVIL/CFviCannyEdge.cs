@@ -174,7 +174,7 @@ throw new CFviException(ex.ErrorCode, "FVIL::Filter::CFviCannyEdge::Validate");
 public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
 {
 // The return value is the native module's result for this source image, passed through unchanged.
-return Module1.ijv((FVCL.Data.CFvImage*)src._fvcl());
+return Module1.CheckCannyEdgeSource((FVCL.Data.CFvImage*)src._fvcl());
 }
 [Category("Parameter")]
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.ThresholdMode")]
@@ -182,11 +182,11 @@ public unsafe virtual CannyEdgeThresholdMode ThresholdMode
 {
 // None of the parameters have a managed backing field. Each get and set goes straight to the
 // native body, so the value is always the current native state.
-get { return (CannyEdgeThresholdMode)Module1.iju((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return (CannyEdgeThresholdMode)Module1.GetThresholdMode((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
 set {
 // The native setter returns false when it rejects the value. That rejection becomes CFviException
 // code 11, and the previous value is left as the native side holds it.
-if (!Module1.ijt((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), (int)value))
+if (!Module1.SetThresholdMode((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), (int)value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::ThresholdMode::set");
 }
 }
@@ -194,9 +194,9 @@ throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::ThresholdMode::set");
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.RatioThresholdL")]
 public unsafe virtual double RatioThresholdL
 {
-get { return Module1.ijs((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetRatioThresholdL((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
 set {
-if (!Module1.ijr((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetRatioThresholdL((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::RatioThresholdL::set");
 }
 }
@@ -204,9 +204,9 @@ throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::RatioThresholdL::set")
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.RatioThresholdH")]
 public unsafe virtual double RatioThresholdH
 {
-get { return Module1.ijq((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetRatioThresholdH((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
 set {
-if (!Module1.ijp((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetRatioThresholdH((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::RatioThresholdH::set");
 }
 }
@@ -214,9 +214,9 @@ throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::RatioThresholdH::set")
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.MagThresholdL")]
 public unsafe virtual double MagThresholdL
 {
-get { return Module1.ijo((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetMagThresholdL((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
 set {
-if (!Module1.ijn((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetMagThresholdL((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MagThresholdL::set");
 }
 }
@@ -224,9 +224,9 @@ throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MagThresholdL::set");
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.MagThresholdH")]
 public unsafe virtual double MagThresholdH
 {
-get { return Module1.ijm((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetMagThresholdH((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
 set {
-if (!Module1.ijl((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetMagThresholdH((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MagThresholdH::set");
 }
 }
@@ -234,9 +234,9 @@ throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MagThresholdH::set");
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.Sigma")]
 public unsafe virtual double Sigma
 {
-get { return Module1.ijk((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetSigma((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
 set {
-if (!Module1.ijj((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetSigma((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::Sigma::set");
 }
 }
@@ -248,9 +248,9 @@ throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::Sigma::set");
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.MinLength")]
 public unsafe virtual uint MinLength
 {
-get { return Module1.iji((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetMinLength((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
 set {
-if (!Module1.ijh((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetMinLength((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MinLength::set");
 }
 }

@@ -145,7 +145,7 @@ throw new CFviException(ex.ErrorCode, "FVIL::Filter::CFviDistanceTransform::Vali
 }
 public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
 {
-return Module1.ijz(src._fvcl());
+return Module1.CheckDistanceTransformSource(src._fvcl());
 }
 [Category("Parameter")]
 [CFviDescription("P:FVIL.Filter.CFviDistanceTransform.Mode")]
@@ -153,10 +153,10 @@ public unsafe virtual DistanceTransformMode Mode
 {
 // Mode is read from the native body and cast to the enum. An integer outside the enum's declared
 // members passes through the cast unchanged.
-get { return (DistanceTransformMode)Module1.ijy((FVCL.Filter.CFvDistanceTransform*)((IntPtr)(this.Body)).ToPointer()); }
+get { return (DistanceTransformMode)Module1.GetMode((FVCL.Filter.CFvDistanceTransform*)((IntPtr)(this.Body)).ToPointer()); }
 set {
 // A value the native side rejects raises code 11 instead of being ignored.
-if (!Module1.ijx((FVCL.Filter.CFvDistanceTransform*)((IntPtr)(this.Body)).ToPointer(), (int)value))
+if (!Module1.SetMode((FVCL.Filter.CFvDistanceTransform*)((IntPtr)(this.Body)).ToPointer(), (int)value))
 throw new CFviException(11, "FVIL::Filter::CFviDistanceTransform::Mode::set");
 }
 }

@@ -247,7 +247,7 @@ namespace DRAVELIN
             /// </summary>
             public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
             {
-                return Module1.inu(src._fvcl());
+                return Module1.CheckStegerFilterSource(src._fvcl());
             }
 
             [CFviDescription("P:DRAVELIN.Filter.CFviStegerFilter.Sigma")]
@@ -256,13 +256,13 @@ namespace DRAVELIN
             {
                 get
                 {
-                    return Module1.ins((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer());
+                    return Module1.GetSigma((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer());
                 }
                 // A false return from the native setter means the value was rejected and the
                 // stored value is left unknown here; this surfaces as error code 11.
                 set
                 {
-                    if (Module1.inr((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer(), value))
+                    if (Module1.SetSigma((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer(), value))
                     {
                         return;
                     }
@@ -276,11 +276,11 @@ namespace DRAVELIN
             {
                 get
                 {
-                    return Module1.inq((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer());
+                    return Module1.GetThreshold((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer());
                 }
                 set
                 {
-                    if (Module1.inp((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer(), value))
+                    if (Module1.SetThreshold((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer(), value))
                     {
                         return;
                     }
@@ -296,13 +296,13 @@ namespace DRAVELIN
                 // still comes back unchanged.
                 get
                 {
-                    return (LineMode)Module1.ino((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer());
+                    return (LineMode)Module1.GetLineMode((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer());
                 }
                 set
                 {
                     // The enum goes to the native side as its underlying Int32; if that value is
                     // refused, error code 11 is thrown.
-                    if (!Module1.inn((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer(), (Int32)value))
+                    if (!Module1.SetLineMode((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer(), (Int32)value))
                     {
                         throw new CFviException(11, "DRAVELIN::Filter::CFviStegerFilter::LineMode::set");
                     }

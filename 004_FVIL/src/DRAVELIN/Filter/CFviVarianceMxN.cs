@@ -241,7 +241,7 @@ namespace DRAVELIN
             /// </summary>
             public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
             {
-                return Module1.ioc((FVCL.Data.CFvImage*)((IntPtr)src.Body).ToPointer());
+                return Module1.CheckVarianceMxNSource((FVCL.Data.CFvImage*)((IntPtr)src.Body).ToPointer());
             }
 
             [HandleProcessCorruptedStateExceptions]

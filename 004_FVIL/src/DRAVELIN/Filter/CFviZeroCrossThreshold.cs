@@ -242,7 +242,7 @@ namespace DRAVELIN
             /// </summary>
             public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
             {
-                return Module1.ioi((FVCL.Data.CFvImage*)((IntPtr)src.Body).ToPointer());
+                return Module1.CheckZeroCrossThresholdSource((FVCL.Data.CFvImage*)((IntPtr)src.Body).ToPointer());
             }
 
             /// <summary>
@@ -250,7 +250,7 @@ namespace DRAVELIN
             /// </summary>
             public static unsafe int CheckValidityDst(FVIL.Data.CFviImage dst)
             {
-                return Module1.ioh((FVCL.Data.CFvImage*)((IntPtr)dst.Body).ToPointer());
+                return Module1.CheckZeroCrossThresholdDestination((FVCL.Data.CFvImage*)((IntPtr)dst.Body).ToPointer());
             }
 
             [HandleProcessCorruptedStateExceptions]

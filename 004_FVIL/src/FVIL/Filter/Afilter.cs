@@ -250,7 +250,7 @@ namespace FVIL.Filter
             {
                 IntPtr t_src;
                 t_src = (IntPtr)(src.Body);
-                return Module1.iiq((FVCL.Data.CFvImage*)(t_src).ToPointer());
+                return Module1.CheckAddNoiseUniformSource((FVCL.Data.CFvImage*)(t_src).ToPointer());
             }
         }
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
@@ -398,7 +398,7 @@ namespace FVIL.Filter
                     t_body = (IntPtr)(Body);
                     // The native integer is cast to the enum without a range check, so a value
                     // outside the defined names passes through unchanged.
-                    return (FVIL.Filter.BorderMode)Module1.ion((FVCL.Filter.CFvFilter*)(t_body).ToPointer());
+                    return (FVIL.Filter.BorderMode)Module1.GetBorderMode((FVCL.Filter.CFvFilter*)(t_body).ToPointer());
                 }
             }
             set
@@ -409,7 +409,7 @@ namespace FVIL.Filter
                     t_body = (IntPtr)(Body);
                     // The native setter returns false for a value it refuses; that becomes
                     // exception code 11 and the mode is not reported as changed.
-                    if (!Module1.iom((FVCL.Filter.CFvFilter*)(t_body).ToPointer(), (int)value)) throw new FVIL.CFviException(11, "FVIL::Filter::CFviFilter::BorderMode::set");
+                    if (!Module1.SetBorderMode((FVCL.Filter.CFvFilter*)(t_body).ToPointer(), (int)value)) throw new FVIL.CFviException(11, "FVIL::Filter::CFviFilter::BorderMode::set");
                 }
             }
         }
@@ -423,7 +423,7 @@ namespace FVIL.Filter
                 {
                     IntPtr t_body;
                     t_body = (IntPtr)(Body);
-                    return Module1.iol((FVCL.Filter.CFvFilter*)(t_body).ToPointer());
+                    return Module1.GetBorderValue((FVCL.Filter.CFvFilter*)(t_body).ToPointer());
                 }
             }
             set
@@ -433,7 +433,7 @@ namespace FVIL.Filter
                     IntPtr t_body;
                     t_body = (IntPtr)(Body);
                     // A refused border value raises code 11, in the same way as BorderMode.
-                    if (!Module1.iok((FVCL.Filter.CFvFilter*)(t_body).ToPointer(), value)) throw new FVIL.CFviException(11, "FVIL::Filter::CFviFilter::BorderValue::set");
+                    if (!Module1.SetBorderValue((FVCL.Filter.CFvFilter*)(t_body).ToPointer(), value)) throw new FVIL.CFviException(11, "FVIL::Filter::CFviFilter::BorderValue::set");
                 }
             }
         }
@@ -682,7 +682,7 @@ namespace FVIL.Filter
             {
                 IntPtr t_src;
                 t_src = (IntPtr)(src.Body);
-                return Module1.iit((FVCL.Data.CFvImage*)(t_src).ToPointer());
+                return Module1.CheckAnyCrossSource((FVCL.Data.CFvImage*)(t_src).ToPointer());
             }
         }
         /// <summary>
@@ -695,7 +695,7 @@ namespace FVIL.Filter
             {
                 IntPtr t_dst;
                 t_dst = (IntPtr)(dst.Body);
-                return Module1.iis((FVCL.Data.CFvImage*)(t_dst).ToPointer());
+                return Module1.CheckAnyCrossDestination((FVCL.Data.CFvImage*)(t_dst).ToPointer());
             }
         }
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
@@ -938,7 +938,7 @@ namespace FVIL.Filter
             {
                 IntPtr t_src;
                 t_src = (IntPtr)(src.Body);
-                return Module1.iiw((FVCL.Data.CFvImage*)(t_src).ToPointer());
+                return Module1.CheckAnyCrossThresholdSource((FVCL.Data.CFvImage*)(t_src).ToPointer());
             }
         }
         /// <summary>
@@ -950,7 +950,7 @@ namespace FVIL.Filter
             {
                 IntPtr t_dst;
                 t_dst = (IntPtr)(dst.Body);
-                return Module1.iiv((FVCL.Data.CFvImage*)(t_dst).ToPointer());
+                return Module1.CheckAnyCrossThresholdDestination((FVCL.Data.CFvImage*)(t_dst).ToPointer());
             }
         }
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]

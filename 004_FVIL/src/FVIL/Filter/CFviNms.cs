@@ -257,7 +257,7 @@ namespace FVIL.Filter
             CFviImage src)
         {
             {
-                return Module1.imh((FVCL.Data.CFvImage*)src.Body.ToPointer());
+                return Module1.CheckNmsSource((FVCL.Data.CFvImage*)src.Body.ToPointer());
             }
         }
         #endregion
@@ -269,7 +269,7 @@ namespace FVIL.Filter
             CFviImage dst)
         {
             {
-                return Module1.img((FVCL.Data.CFvImage*)dst.Body.ToPointer());
+                return Module1.CheckNmsDestination((FVCL.Data.CFvImage*)dst.Body.ToPointer());
             }
         }
         #endregion

@@ -265,7 +265,7 @@ namespace FVIL.Filter
             CFviImage src)
         {
             {
-                return Module1.imk((FVCL.Data.CFvImage*)src.Body.ToPointer());
+                return Module1.CheckNmsCannySource((FVCL.Data.CFvImage*)src.Body.ToPointer());
             }
         }
         #endregion
@@ -277,7 +277,7 @@ namespace FVIL.Filter
             CFviImage dst)
         {
             {
-                return Module1.imj((FVCL.Data.CFvImage*)dst.Body.ToPointer());
+                return Module1.CheckNmsCannyDestination((FVCL.Data.CFvImage*)dst.Body.ToPointer());
             }
         }
         #endregion

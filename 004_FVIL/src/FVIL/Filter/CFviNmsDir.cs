@@ -247,7 +247,7 @@ namespace FVIL.Filter
             CFviImage src)
         {
             {
-                return Module1.imn((FVCL.Data.CFvImage*)src.Body.ToPointer());
+                return Module1.CheckNmsDirSource((FVCL.Data.CFvImage*)src.Body.ToPointer());
             }
         }
         #endregion
@@ -259,7 +259,7 @@ namespace FVIL.Filter
             CFviImage dst)
         {
             {
-                return Module1.imm((FVCL.Data.CFvImage*)dst.Body.ToPointer());
+                return Module1.CheckNmsDirDestination((FVCL.Data.CFvImage*)dst.Body.ToPointer());
             }
         }
         #endregion

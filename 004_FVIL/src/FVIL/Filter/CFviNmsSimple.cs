@@ -253,7 +253,7 @@ namespace FVIL.Filter
             {
                 // Native error code for a candidate source image. There is no destination check
                 // for this filter.
-                return Module1.imp((FVCL.Data.CFvImage*)src.Body.ToPointer());
+                return Module1.CheckNmsSimpleSource((FVCL.Data.CFvImage*)src.Body.ToPointer());
             }
         }
         #endregion

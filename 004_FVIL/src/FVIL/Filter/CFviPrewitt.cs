@@ -250,7 +250,7 @@ namespace FVIL.Filter
             CFviImage src)
         {
             {
-                return Module1.imr((FVCL.Data.CFvImage*)src.Body.ToPointer());
+                return Module1.CheckPrewittSource((FVCL.Data.CFvImage*)src.Body.ToPointer());
             }
         }
         #endregion

@@ -273,7 +273,7 @@ namespace FVIL.Filter
         {
             // Native error code for a candidate source image, using the image's own native
             // pointer.
-            return Module1.imv(src._fvcl());
+            return Module1.CheckRankFilterSource(src._fvcl());
         }
         #endregion
         #region 各プロパティ操作
@@ -290,13 +290,13 @@ namespace FVIL.Filter
             {
                 // Read straight from the native body, so the value always reflects the native
                 // state.
-                return Module1.imu((FVCL.Filter.CFvRankFilter*)Body.ToPointer());
+                return Module1.GetRank((FVCL.Filter.CFvRankFilter*)Body.ToPointer());
             }
             set 
             {
                 // The native setter reports rejection by returning false, and that is raised as
                 // code 11. A value typed outside the 1 to 9 list reaches this check.
-                if (!Module1.imt((FVCL.Filter.CFvRankFilter*)Body.ToPointer(), value))
+                if (!Module1.SetRank((FVCL.Filter.CFvRankFilter*)Body.ToPointer(), value))
                     throw new CFviException( 11, "FVIL::Filter::CFviRankFilter::Rank::set");
             }
         }

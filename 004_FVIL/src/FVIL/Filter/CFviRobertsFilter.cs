@@ -208,7 +208,7 @@ namespace FVIL.Filter
     /// returns its status code.
     /// </summary>
     public static unsafe int CheckValidity( FVIL.Data.CFviImage src ) =>
-      Module1.imx( src._fvcl() );
+      Module1.CheckRobertsFilterSource( src._fvcl() );
     
     
     /// <summary>

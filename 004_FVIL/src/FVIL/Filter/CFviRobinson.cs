@@ -207,7 +207,7 @@ namespace FVIL.Filter
     //-----CheckValidity-----
     
     public static unsafe int CheckValidity( FVIL.Data.CFviImage src ) =>
-      Module1.imz( src._fvcl() );
+      Module1.CheckRobinsonSource( src._fvcl() );
     
     
     /// <summary>

@@ -198,7 +198,7 @@ namespace FVIL.Filter
     //-----CheckValidity-----
     
     public static unsafe int CheckValidity( FVIL.Data.CFviImage src ) =>
-      Module1.inb( ( CFvImage * ) src.Body.ToPointer() );
+      Module1.CheckSharpSource( ( CFvImage * ) src.Body.ToPointer() );
     
     
     /// <summary>

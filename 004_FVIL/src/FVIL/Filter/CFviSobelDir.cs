@@ -196,7 +196,7 @@ namespace FVIL.Filter
     //-----CheckValidity-----
     
     public static unsafe int CheckValidity( FVIL.Data.CFviImage src ) =>
-      Module1.ind( ( CFvImage * ) src.Body.ToPointer() );
+      Module1.CheckSobelDirSource( ( CFvImage * ) src.Body.ToPointer() );
     
     
     

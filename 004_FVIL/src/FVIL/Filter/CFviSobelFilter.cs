@@ -196,7 +196,7 @@ namespace FVIL.Filter
     /// Returns the native validity status for the given image as this filter's source.
     /// </summary>
     public static unsafe int CheckValidity( FVIL.Data.CFviImage src ) =>
-      Module1.inh( src._fvcl() );
+      Module1.CheckSobelFilterSource( src._fvcl() );
     
     
     #region CalcMode プロパティ
@@ -211,14 +211,14 @@ namespace FVIL.Filter
       get
       {
         // Reads the mode from the native object each time; nothing is cached in managed state.
-        return (SobelCalcMode)Module1.ing( this._fvcl() );
+        return (SobelCalcMode)Module1.GetCalcMode( this._fvcl() );
       }
       set
       {
         bool stat;
         // The native setter reports rejection by returning false, which is turned into error code
         // 11. The previous mode is whatever the native side kept.
-        stat = Module1.inf( this._fvcl(), (int) value );
+        stat = Module1.SetCalcMode( this._fvcl(), (int) value );
         if ( !stat ) {
           throw new CFviException( 11, "FVIL::Filter::CFviSobelFilter::CalcMode::set" );
         }

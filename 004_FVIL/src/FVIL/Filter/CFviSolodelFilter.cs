@@ -197,7 +197,7 @@ namespace FVIL.Filter
     /// Returns the native validity status for the given image as this filter's source.
     /// </summary>
     public static unsafe int CheckValidity( FVIL.Data.CFviImage src ) =>
-      Module1.inl( src._fvcl() );
+      Module1.CheckSolodelFilterSource( src._fvcl() );
     
     
     #region ObjectColor プロパティ
@@ -212,14 +212,14 @@ namespace FVIL.Filter
       get
       {
         // Always read live from the native object rather than from a managed field.
-        return (ObjectColor)Module1.ink( this._fvcl() );
+        return (ObjectColor)Module1.GetObjectColor( this._fvcl() );
       }
       set
       {
         bool stat;
         // A false return means the native side refused the value. It is reported as error code 11,
         // with no managed state to roll back.
-        stat = Module1.inj( this._fvcl(), (int) value );
+        stat = Module1.SetObjectColor( this._fvcl(), (int) value );
         if ( !stat ) {
           throw new CFviException( 11, "FVIL::Filter::CFviSolodelFilter::ObjectColor::set" );
         }
