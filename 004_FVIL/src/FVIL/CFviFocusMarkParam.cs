@@ -84,7 +84,7 @@ namespace FVIL
 				this.BkMode = tmp_0;
 				// The Brush and Pen setters copy values into the existing embedded wrappers rather
 				// than replacing them.
-				this.Brush = Module1.esz(reader, "Brush");
+				this.Brush = Module1.ReadBrush(reader, "Brush");
 				this.Pen = Module1.dqu(reader, "Pen");
 				element_name_6 = "Size";
 				tmp_12 = (int)Module1.dqm(reader, element_name_6, typeof(int));

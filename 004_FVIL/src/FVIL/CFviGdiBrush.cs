@@ -167,7 +167,7 @@ namespace FVIL
 				if ((style != FVIL.GDI.BrushStyle.Pattern && style != FVIL.GDI.BrushStyle.DIBPattern))
 				{
 					void* ret = Body.ToPointer();
-					if (!Module1.hww((FVCL.GDI.CFvGdiBrush*)ret, (uint)this.m_Hatch))
+					if (!Module1.SetHatch((FVCL.GDI.CFvGdiBrush*)ret, (uint)this.m_Hatch))
 					{
 						throw new CFviException(CFviError.FVIERROR_ERROR_OCCURED, "FVIL::GDI::CFviGdiBrush::SaveToBody");
 					}
@@ -175,7 +175,7 @@ namespace FVIL
 				else
 				{
                     IntPtr brush_param_8 = this.PatternHandle;
-					if (!Module1.hww((FVCL.GDI.CFvGdiBrush*)Body.ToPointer(), brush_param_8.ToPointer()))
+					if (!Module1.SetPattern((FVCL.GDI.CFvGdiBrush*)Body.ToPointer(), brush_param_8.ToPointer()))
 					{
 						throw new CFviException(CFviError.FVIERROR_ERROR_OCCURED, "FVIL::GDI::CFviGdiBrush::SaveToBody");
 					}
@@ -190,7 +190,7 @@ namespace FVIL
 				if ((style != FVIL.GDI.BrushStyle.Pattern && style != FVIL.GDI.BrushStyle.DIBPattern))
 				{
 					void* ret = Body.ToPointer();
-					uint hatch_0 = Module1.hwv((FVCL.GDI.CFvGdiBrush*)ret);
+					uint hatch_0 = Module1.GetHatch((FVCL.GDI.CFvGdiBrush*)ret);
 					FVIL.GDI.HatchStyle tmp = (FVIL.GDI.HatchStyle)((int)hatch_0);
 					// A native hatch value outside HatchStyle is ignored and the managed Hatch
 					// keeps its old value, so the setter never throws here.
@@ -213,7 +213,7 @@ namespace FVIL
 					// Style is read from native memory on every access, so it always matches the
 					// body.
 					void* ret = Body.ToPointer();
-					uint brush_0 = Module1.hwu((FVCL.GDI.CFvGdiBrush*)ret);
+					uint brush_0 = Module1.GetStyle((FVCL.GDI.CFvGdiBrush*)ret);
 					return (FVIL.GDI.BrushStyle)((int)brush_0);
 				}
 				set
@@ -224,7 +224,7 @@ namespace FVIL
 						throw new CFviException(CFviError.FVIERROR_ERROR_OCCURED, "FVIL::GDI::CFviGdiBrush::Style::set", String.Format("style({0}) is not defined.", value));
 					}
 					void* ret = Body.ToPointer();
-					Module1.hwt((FVCL.GDI.CFvGdiBrush*)ret, (uint)value);
+					Module1.SetStyle((FVCL.GDI.CFvGdiBrush*)ret, (uint)value);
 				}
 			}
 
@@ -238,7 +238,7 @@ namespace FVIL
 				get
 				{
 					void* ret = Body.ToPointer();
-					uint object_0 = Module1.hws((FVCL.GDI.CFvGdiBrush*)ret);
+					uint object_0 = Module1.GetColor((FVCL.GDI.CFvGdiBrush*)ret);
 					// The native value is packed as 0x00BBGGRR; for example 0x00336699 gives
 					// R=0x99, G=0x66, B=0x33. Alpha is always 255 and never stored.
 					return System.Drawing.Color.FromArgb((int)((byte)object_0), (int)((byte)(object_0 >> 8)), (int)((byte)(object_0 >> 16)));
@@ -250,7 +250,7 @@ namespace FVIL
 					// byte; the alpha of the given colour is dropped.
 					uint object_4 = (uint)value.B << 8;
 					uint object_3 = (value.G | object_4) << 8;
-					Module1.hwr((FVCL.GDI.CFvGdiBrush*)ret, value.R | object_3);
+					Module1.SetColor((FVCL.GDI.CFvGdiBrush*)ret, value.R | object_3);
 				}
 			}
 

@@ -510,7 +510,7 @@ namespace FVIL
 					unsafe
 					{
 						var body = Body;
-						return Module1.hux((CFvGdiLineSegment*)body.ToPointer());
+						return Module1.GetWidth((CFvGdiLineSegment*)body.ToPointer());
 					}
 				}
 			}
@@ -524,7 +524,7 @@ namespace FVIL
 					unsafe
 					{
 						var body = Body;
-						return Module1.huw((CFvGdiLineSegment*)body.ToPointer());
+						return Module1.GetHeight((CFvGdiLineSegment*)body.ToPointer());
 					}
 				}
 			}

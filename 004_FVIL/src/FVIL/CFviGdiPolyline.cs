@@ -503,7 +503,7 @@ namespace FVIL
 					unsafe
 					{
 						var body = Body;
-						return Module1.hvs((CFvGdiPolyline*)body.ToPointer());
+						return Module1.GetCount((CFvGdiPolyline*)body.ToPointer());
 					}
 				}
 			}
@@ -518,7 +518,7 @@ namespace FVIL
 					unsafe
 					{
 						var body = Body;
-						return Module1.hvp((CFvGdiPolyline*)body.ToPointer());
+						return Module1.GetClose((CFvGdiPolyline*)body.ToPointer());
 					}
 				}
 				[param: MarshalAs(UnmanagedType.U1)]
@@ -527,7 +527,7 @@ namespace FVIL
 					unsafe
 					{
 						var body = Body;
-						Module1.hvo((CFvGdiPolyline*)body.ToPointer(), value);
+						Module1.SetClose((CFvGdiPolyline*)body.ToPointer(), value);
 					}
 				}
 			}
@@ -542,7 +542,7 @@ namespace FVIL
 					unsafe
 					{
 						var body = Body;
-						return Module1.hvn((CFvGdiPolyline*)body.ToPointer());
+						return Module1.GetFillEnable((CFvGdiPolyline*)body.ToPointer());
 					}
 				}
 				[param: MarshalAs(UnmanagedType.U1)]
@@ -551,7 +551,7 @@ namespace FVIL
 					unsafe
 					{
 						var body = Body;
-						Module1.hvm((CFvGdiPolyline*)body.ToPointer(), value);
+						Module1.SetFillEnable((CFvGdiPolyline*)body.ToPointer(), value);
 					}
 				}
 			}
@@ -565,7 +565,7 @@ namespace FVIL
 					unsafe
 					{
 						var body = Body;
-						uint gg = Module1.hvl((CFvGdiPolyline*)body.ToPointer());
+						uint gg = Module1.GetFillColor((CFvGdiPolyline*)body.ToPointer());
 						// The native value is packed as 0x00BBGGRR with red in the low byte. Alpha
 						// always reads back as 255, and the fill transparency is kept in
 						// FillAlpha.
@@ -582,7 +582,7 @@ namespace FVIL
 						// is dropped.
 						var ll = ((uint)value.B << 8);
 						var kk = (value.G | ll) << 8;
-						Module1.hvk((CFvGdiPolyline*)body.ToPointer(), value.R | kk);
+						Module1.SetFillColor((CFvGdiPolyline*)body.ToPointer(), value.R | kk);
 					}
 				}
 			}
@@ -596,7 +596,7 @@ namespace FVIL
 					unsafe
 					{
 						var body = Body;
-						return Module1.hvj((CFvGdiPolyline*)body.ToPointer());
+						return Module1.GetFillAlpha((CFvGdiPolyline*)body.ToPointer());
 					}
 				}
 				set
@@ -604,7 +604,7 @@ namespace FVIL
 					unsafe
 					{
 						var body = Body;
-						Module1.hvi((CFvGdiPolyline*)body.ToPointer(), value);
+						Module1.SetFillAlpha((CFvGdiPolyline*)body.ToPointer(), value);
 					}
 				}
 			}
@@ -615,7 +615,7 @@ namespace FVIL
 				{
 					var body = Body;
 					// A false return from the native resize becomes error code 1.
-					if (!Module1.hvt((CFvGdiPolyline*)body.ToPointer(), size))
+					if (!Module1.ResizePolyline((CFvGdiPolyline*)body.ToPointer(), size))
 					{
 						throw new CFviException(1, "FVIL::GDI::CFviGdiPolyline::Resize");
 					}
@@ -629,7 +629,7 @@ namespace FVIL
 					var body = Body;
 					// The same native resize to 0. Its result is ignored, so Clear never throws
 					// for a failed resize.
-					Module1.hvt((CFvGdiPolyline*)body.ToPointer(), 0);
+					Module1.ResizePolyline((CFvGdiPolyline*)body.ToPointer(), 0);
 				}
 			}
 

@@ -92,7 +92,7 @@ namespace FVIL.GDI
 			this.Text = "";
 			// The font wraps the font inside the native string body. DenyDisposeBody stops the
 			// wrapper from freeing memory owned by that body.
-			CFviGdiFont cfviGdiFont = new CFviGdiFont(new IntPtr(Module1.hwq(this._fvcl())));
+			CFviGdiFont cfviGdiFont = new CFviGdiFont(new IntPtr(Module1.GetFont(this._fvcl())));
 			this.m_Font = cfviGdiFont;
 			cfviGdiFont.DenyDisposeBody = true;
 		}
@@ -235,7 +235,7 @@ namespace FVIL.GDI
 			base.LoadFromBody();
 			// The text is reloaded from the native body together with the font, so both match the
 			// native state.
-			this.Text = new string(Module1.hwn(this._fvcl()));
+			this.Text = new string(Module1.GetText(this._fvcl()));
 			this.Font.LoadFromBody();
 		}
 
@@ -474,7 +474,7 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return new string(Module1.hwn((CFvGdiStringW*)this.Body.ToPointer()));
+				return new string(Module1.GetText((CFvGdiStringW*)this.Body.ToPointer()));
 			}
 			set
 			{
@@ -488,7 +488,7 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				uint num = Module1.hwm((CFvGdiStringW*)this.Body.ToPointer());
+				uint num = Module1.GetColor((CFvGdiStringW*)this.Body.ToPointer());
 				// Red is the low byte, then green, then blue, matching the packing in the setter.
 				// The alpha of the result is always 255.
 				return Color.FromArgb((byte)num, (int)(byte)(num >> 8), (byte)(num >> 16));
@@ -497,7 +497,7 @@ namespace FVIL.GDI
 			{
 				// Packs colour as 0x00BBGGRR with red in the low byte. For example, R=1, G=2, B=3
 				// gives 0x030201. The getter unpacks in the same order, and alpha is not stored.
-				Module1.hwl((CFvGdiStringW*)this.Body.ToPointer(), (uint)value.R + ((uint)value.G + ((uint)value.B << 8) << 8));
+				Module1.SetColor((CFvGdiStringW*)this.Body.ToPointer(), (uint)value.R + ((uint)value.G + ((uint)value.B << 8) << 8));
 			}
 		}
 
@@ -507,11 +507,11 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return (TextAlign)Module1.hwk((CFvGdiStringW*)this.Body.ToPointer());
+				return (TextAlign)Module1.GetAlign((CFvGdiStringW*)this.Body.ToPointer());
 			}
 			set
 			{
-				Module1.hwj((CFvGdiStringW*)this.Body.ToPointer(), (uint)value);
+				Module1.SetAlign((CFvGdiStringW*)this.Body.ToPointer(), (uint)value);
 			}
 		}
 
@@ -521,11 +521,11 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return (VTextAlign)Module1.hwk((CFvGdiStringW*)this.Body.ToPointer());
+				return (VTextAlign)Module1.GetAlign((CFvGdiStringW*)this.Body.ToPointer());
 			}
 			set
 			{
-				Module1.hwj((CFvGdiStringW*)this.Body.ToPointer(), (uint)value);
+				Module1.SetAlign((CFvGdiStringW*)this.Body.ToPointer(), (uint)value);
 			}
 		}
 
@@ -549,14 +549,14 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				CFviGdiFont cfviGdiFont = new CFviGdiFont(new IntPtr((void*)Module1.hwi()));
+				CFviGdiFont cfviGdiFont = new CFviGdiFont(new IntPtr((void*)Module1.GetDefaultFont()));
 				// The default font is owned by the native side, so this wrapper must not free it.
 				cfviGdiFont.DenyDisposeBody = true;
 				return cfviGdiFont;
 			}
 			set
 			{
-				Module1.hwh(value._fvcl());
+				Module1.SetDefaultFont(value._fvcl());
 			}
 		}
 
@@ -567,12 +567,12 @@ namespace FVIL.GDI
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return Module1.hwg((CFvGdiStringW*)this.Body.ToPointer());
+				return Module1.GetScaling((CFvGdiStringW*)this.Body.ToPointer());
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				Module1.hwf((CFvGdiStringW*)this.Body.ToPointer(), value);
+				Module1.SetScaling((CFvGdiStringW*)this.Body.ToPointer(), value);
 			}
 		}
 

@@ -25,7 +25,7 @@ namespace FVCL.GDI
 			p->Width = width; p->Height = height;
 			return true;
 		}
-		internal static int fvcxFvsrndL(double v) { return global::Module1.hcl(v); }
+		internal static int fvcxFvsrndL(double v) { return global::Module1.RoundToInt(v); }
 	}
 }
 

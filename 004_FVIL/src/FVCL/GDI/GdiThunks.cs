@@ -85,48 +85,48 @@ internal unsafe partial class Module1
 	}
 
 	// pen
-	internal static uint hxg(CFvGdiPen* p) { return p->Style; }
-	internal static void hxf(CFvGdiPen* p, uint v) { p->Style = v; }
-	internal static uint hxe(CFvGdiPen* p) { return p->Color; }
-	internal static void hxd(CFvGdiPen* p, uint v) { p->Color = v; }
-	internal static uint hxc(CFvGdiPen* p) { return p->Width; }
-	internal static void hxb(CFvGdiPen* p, uint v) { p->Width = v; }
+	internal static uint GetStyle(CFvGdiPen* p) { return p->Style; }
+	internal static void SetStyle(CFvGdiPen* p, uint v) { p->Style = v; }
+	internal static uint GetColor(CFvGdiPen* p) { return p->Color; }
+	internal static void SetColor(CFvGdiPen* p, uint v) { p->Color = v; }
+	internal static uint GetWidth(CFvGdiPen* p) { return p->Width; }
+	internal static void SetWidth(CFvGdiPen* p, uint v) { p->Width = v; }
 
 	// brush
-	internal static bool hww(CFvGdiBrush* p, uint hatch) { p->Hatch = hatch; return true; }
-	internal static bool hww(CFvGdiBrush* p, void* pattern) { p->Pattern = pattern; return true; }
-	internal static uint hwv(CFvGdiBrush* p) { return p->Hatch; }
-	internal static uint hwu(CFvGdiBrush* p) { return p->Style; }
-	internal static void hwt(CFvGdiBrush* p, uint v) { p->Style = v; }
-	internal static uint hws(CFvGdiBrush* p) { return p->Color; }
-	internal static void hwr(CFvGdiBrush* p, uint v) { p->Color = v; }
+	internal static bool SetHatch(CFvGdiBrush* p, uint hatch) { p->Hatch = hatch; return true; }
+	internal static bool SetPattern(CFvGdiBrush* p, void* pattern) { p->Pattern = pattern; return true; }
+	internal static uint GetHatch(CFvGdiBrush* p) { return p->Hatch; }
+	internal static uint GetStyle(CFvGdiBrush* p) { return p->Style; }
+	internal static void SetStyle(CFvGdiBrush* p, uint v) { p->Style = v; }
+	internal static uint GetColor(CFvGdiBrush* p) { return p->Color; }
+	internal static void SetColor(CFvGdiBrush* p, uint v) { p->Color = v; }
 
 	// figure
-	internal static CFvGdiPen* hrk(CFvGdiFigure* f) { return GdiFigureInit(f)->Pen; }
-	internal static CFvGdiBrush* hrj(CFvGdiFigure* f) { return GdiFigureInit(f)->Brush; }
-	internal static CFvFocusMarkParam* hri(CFvGdiFigure* f) { return GdiFigureInit(f)->FocusMark; }
-	internal static FVCL.Data.CFvPoint* hrh(CFvGdiFigure* f) { return &f->Axis; }
-	internal static double hrf(CFvGdiFigure* f) { return f->Angle; }
-	internal static void hre(CFvGdiFigure* f, double degree) { f->Angle = degree; }
-	internal static bool hrd(CFvGdiFigure* f) { return f->Enable != 0; }
-	internal static void hrc(CFvGdiFigure* f, bool v) { f->Enable = v ? 1 : 0; }
-	internal static bool hrb(CFvGdiFigure* f) { return f->Select != 0; }
-	internal static void hra(CFvGdiFigure* f, bool v) { f->Select = v ? 1 : 0; }
-	internal static int hqz(CFvGdiFigure* f) { return f->BkMode; }
-	internal static void hqy(CFvGdiFigure* f, int v) { f->BkMode = v; }
-	internal static uint hqx(CFvGdiFigure* f) { return f->BkColor; }
-	internal static void hqw(CFvGdiFigure* f, uint v) { f->BkColor = v; }
-	internal static CFvGdiPen* hqv() { GdiDefaults(); return s_DefaultPen; }
-	internal static void hqu(CFvGdiPen* p) { GdiDefaults(); *s_DefaultPen = *p; }
-	internal static CFvGdiBrush* hqt() { GdiDefaults(); return s_DefaultBrush; }
-	internal static void hqs(CFvGdiBrush* p) { GdiDefaults(); *s_DefaultBrush = *p; }
-	internal static CFvFocusMarkParam* hqr() { GdiDefaults(); return s_DefaultFocusMark; }
-	internal static void hqq(CFvFocusMarkParam* p) { GdiDefaults(); *s_DefaultFocusMark = *p; }
-	internal static bool hqp(CFvGdiFigure* f) { return f->AxisVisible != 0; }
-	internal static void hqo(CFvGdiFigure* f, bool v) { f->AxisVisible = v ? 1 : 0; }
+	internal static CFvGdiPen* GetPen(CFvGdiFigure* f) { return GdiFigureInit(f)->Pen; }
+	internal static CFvGdiBrush* GetBrush(CFvGdiFigure* f) { return GdiFigureInit(f)->Brush; }
+	internal static CFvFocusMarkParam* GetFocusMark(CFvGdiFigure* f) { return GdiFigureInit(f)->FocusMark; }
+	internal static FVCL.Data.CFvPoint* GetAxis(CFvGdiFigure* f) { return &f->Axis; }
+	internal static double GetAngle(CFvGdiFigure* f) { return f->Angle; }
+	internal static void SetAngle(CFvGdiFigure* f, double degree) { f->Angle = degree; }
+	internal static bool GetEnable(CFvGdiFigure* f) { return f->Enable != 0; }
+	internal static void SetEnable(CFvGdiFigure* f, bool v) { f->Enable = v ? 1 : 0; }
+	internal static bool GetSelect(CFvGdiFigure* f) { return f->Select != 0; }
+	internal static void SetSelect(CFvGdiFigure* f, bool v) { f->Select = v ? 1 : 0; }
+	internal static int GetBkMode(CFvGdiFigure* f) { return f->BkMode; }
+	internal static void SetBkMode(CFvGdiFigure* f, int v) { f->BkMode = v; }
+	internal static uint GetBkColor(CFvGdiFigure* f) { return f->BkColor; }
+	internal static void SetBkColor(CFvGdiFigure* f, uint v) { f->BkColor = v; }
+	internal static CFvGdiPen* GetDefaultPen() { GdiDefaults(); return s_DefaultPen; }
+	internal static void SetDefaultPen(CFvGdiPen* p) { GdiDefaults(); *s_DefaultPen = *p; }
+	internal static CFvGdiBrush* GetDefaultBrush() { GdiDefaults(); return s_DefaultBrush; }
+	internal static void SetDefaultBrush(CFvGdiBrush* p) { GdiDefaults(); *s_DefaultBrush = *p; }
+	internal static CFvFocusMarkParam* GetDefaultFocusMark() { GdiDefaults(); return s_DefaultFocusMark; }
+	internal static void SetDefaultFocusMark(CFvFocusMarkParam* p) { GdiDefaults(); *s_DefaultFocusMark = *p; }
+	internal static bool GetAxisVisible(CFvGdiFigure* f) { return f->AxisVisible != 0; }
+	internal static void SetAxisVisible(CFvGdiFigure* f, bool v) { f->AxisVisible = v ? 1 : 0; }
 
 	// string
-	internal static CFvGdiFontW* hwq(CFvGdiStringW* s)
+	internal static CFvGdiFontW* GetFont(CFvGdiStringW* s)
 	{
 		if (s->Font.Height == 0 && s->Font.FaceName[0] == '\0')
 		{
@@ -138,7 +138,7 @@ internal unsafe partial class Module1
 		}
 		return &s->Font;
 	}
-	internal static char* hwn(CFvGdiStringW* s) { return s->Text == null ? (char*)s_EmptyText : s->Text; }
+	internal static char* GetText(CFvGdiStringW* s) { return s->Text == null ? (char*)s_EmptyText : s->Text; }
 	static readonly IntPtr s_EmptyText = Marshal.AllocHGlobal(2);
 	internal static void GdiStringSetText(CFvGdiStringW* s, string text)
 	{
@@ -155,22 +155,22 @@ internal unsafe partial class Module1
 		s->Text = null;
 		GdiFigureRelease(body);
 	}
-	internal static uint hwm(CFvGdiStringW* s) { return s->Color; }
-	internal static void hwl(CFvGdiStringW* s, uint v) { s->Color = v; }
-	internal static uint hwk(CFvGdiStringW* s) { return s->Align; }
-	internal static void hwj(CFvGdiStringW* s, uint v) { s->Align = v; }
-	internal static CFvGdiFontW* hwi() { GdiDefaults(); return s_DefaultFont; }
-	internal static void hwh(CFvGdiFontW* f) { GdiDefaults(); *s_DefaultFont = *f; }
-	internal static bool hwg(CFvGdiStringW* s) { return s->Scaling != 0; }
-	internal static void hwf(CFvGdiStringW* s, bool v) { s->Scaling = v ? 1 : 0; }
+	internal static uint GetColor(CFvGdiStringW* s) { return s->Color; }
+	internal static void SetColor(CFvGdiStringW* s, uint v) { s->Color = v; }
+	internal static uint GetAlign(CFvGdiStringW* s) { return s->Align; }
+	internal static void SetAlign(CFvGdiStringW* s, uint v) { s->Align = v; }
+	internal static CFvGdiFontW* GetDefaultFont() { GdiDefaults(); return s_DefaultFont; }
+	internal static void SetDefaultFont(CFvGdiFontW* f) { GdiDefaults(); *s_DefaultFont = *f; }
+	internal static bool GetScaling(CFvGdiStringW* s) { return s->Scaling != 0; }
+	internal static void SetScaling(CFvGdiStringW* s, bool v) { s->Scaling = v ? 1 : 0; }
 
 	// line segment
-	internal static double hux(CFvGdiLineSegment* p) { return p->Ed.X - p->St.X; }
-	internal static double huw(CFvGdiLineSegment* p) { return p->Ed.Y - p->St.Y; }
+	internal static double GetWidth(CFvGdiLineSegment* p) { return p->Ed.X - p->St.X; }
+	internal static double GetHeight(CFvGdiLineSegment* p) { return p->Ed.Y - p->St.Y; }
 
 	// polyline
-	internal static int hvs(CFvGdiPolyline* p) { return p->Count; }
-	internal static bool hvt(CFvGdiPolyline* p, int size)
+	internal static int GetCount(CFvGdiPolyline* p) { return p->Count; }
+	internal static bool ResizePolyline(CFvGdiPolyline* p, int size)
 	{
 		if (size < 0) return false;
 		if (size > p->Capacity)
@@ -195,29 +195,29 @@ internal unsafe partial class Module1
 		p->Points = null; p->Count = 0; p->Capacity = 0;
 		GdiFigureRelease(body);
 	}
-	internal static bool hvp(CFvGdiPolyline* p) { return p->Close != 0; }
-	internal static void hvo(CFvGdiPolyline* p, bool v) { p->Close = v ? 1 : 0; }
-	internal static bool hvn(CFvGdiPolyline* p) { return p->FillEnable != 0; }
-	internal static void hvm(CFvGdiPolyline* p, bool v) { p->FillEnable = v ? 1 : 0; }
-	internal static uint hvl(CFvGdiPolyline* p) { return p->FillColor; }
-	internal static void hvk(CFvGdiPolyline* p, uint v) { p->FillColor = v; }
-	internal static byte hvj(CFvGdiPolyline* p) { return p->FillAlpha; }
-	internal static void hvi(CFvGdiPolyline* p, byte v) { p->FillAlpha = v; }
+	internal static bool GetClose(CFvGdiPolyline* p) { return p->Close != 0; }
+	internal static void SetClose(CFvGdiPolyline* p, bool v) { p->Close = v ? 1 : 0; }
+	internal static bool GetFillEnable(CFvGdiPolyline* p) { return p->FillEnable != 0; }
+	internal static void SetFillEnable(CFvGdiPolyline* p, bool v) { p->FillEnable = v ? 1 : 0; }
+	internal static uint GetFillColor(CFvGdiPolyline* p) { return p->FillColor; }
+	internal static void SetFillColor(CFvGdiPolyline* p, uint v) { p->FillColor = v; }
+	internal static byte GetFillAlpha(CFvGdiPolyline* p) { return p->FillAlpha; }
+	internal static void SetFillAlpha(CFvGdiPolyline* p, byte v) { p->FillAlpha = v; }
 
 	// rectangle
-	internal static double hwe(CFvGdiRectangle* p) { return p->Ed.X - p->St.X; }
-	internal static double hwd(CFvGdiRectangle* p) { return p->Ed.Y - p->St.Y; }
-	internal static bool hwc(CFvGdiRectangle* p) { return p->FillEnable != 0; }
-	internal static void hwb(CFvGdiRectangle* p, bool v) { p->FillEnable = v ? 1 : 0; }
-	internal static uint hwa(CFvGdiRectangle* p) { return p->FillColor; }
-	internal static void hvz(CFvGdiRectangle* p, uint v) { p->FillColor = v; }
-	internal static byte hvy(CFvGdiRectangle* p) { return p->FillAlpha; }
-	internal static void hvx(CFvGdiRectangle* p, byte v) { p->FillAlpha = v; }
-	internal static bool hvv(CFvGdiRectangle* p, int w, int h)
+	internal static double GetWidth(CFvGdiRectangle* p) { return p->Ed.X - p->St.X; }
+	internal static double GetHeight(CFvGdiRectangle* p) { return p->Ed.Y - p->St.Y; }
+	internal static bool GetFillEnable(CFvGdiRectangle* p) { return p->FillEnable != 0; }
+	internal static void SetFillEnable(CFvGdiRectangle* p, bool v) { p->FillEnable = v ? 1 : 0; }
+	internal static uint GetFillColor(CFvGdiRectangle* p) { return p->FillColor; }
+	internal static void SetFillColor(CFvGdiRectangle* p, uint v) { p->FillColor = v; }
+	internal static byte GetFillAlpha(CFvGdiRectangle* p) { return p->FillAlpha; }
+	internal static void SetFillAlpha(CFvGdiRectangle* p, byte v) { p->FillAlpha = v; }
+	internal static bool SetRoundSize(CFvGdiRectangle* p, int w, int h)
 	{
 		if (w < 0 || h < 0) return false;
 		p->RoundW = w; p->RoundH = h;
 		return true;
 	}
-	internal static int hcl(double v) { return (int)System.Math.Round(v, MidpointRounding.AwayFromZero); }
+	internal static int RoundToInt(double v) { return (int)System.Math.Round(v, MidpointRounding.AwayFromZero); }
 }

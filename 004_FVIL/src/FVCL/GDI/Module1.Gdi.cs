@@ -15,13 +15,13 @@ using FVIL.GDI;
 /// </summary>
 internal partial class Module1
 {
-	internal static CFviGdiBrush esz(XmlReader reader, string name)
+	internal static CFviGdiBrush ReadBrush(XmlReader reader, string name)
 	{
 		return (CFviGdiBrush)dqm(reader, name, typeof(CFviGdiBrush));
 	}
 
 	/// <summary>Copy of a figure; a cluster's member figures are copied too.</summary>
-	internal static CFviGdiFigure eto(CFviGdiFigure src)
+	internal static CFviGdiFigure CopyFigure(CFviGdiFigure src)
 	{
 		if (src == null) return null;
 		CFviGdiFigure copy = (CFviGdiFigure)src.Clone();
@@ -29,13 +29,13 @@ internal partial class Module1
 		{
 			CFviGdiCluster s = (CFviGdiCluster)src, d = (CFviGdiCluster)copy;
 			for (int i = 0; i < s.Figures.Count; i++)
-				d.Figures[i] = eto(s.Figures[i]);
+				d.Figures[i] = CopyFigure(s.Figures[i]);
 		}
 		return copy;
 	}
 
-	internal static unsafe FVCL.Data.CFvAngle* hrz(FVCL.GDI.CFvGdiArc* p) { return &p->St; }
-	internal static unsafe FVCL.Data.CFvAngle* hrw(FVCL.GDI.CFvGdiArc* p) { return &p->Ed; }
+	internal static unsafe FVCL.Data.CFvAngle* GetArcStAngle(FVCL.GDI.CFvGdiArc* p) { return &p->St; }
+	internal static unsafe FVCL.Data.CFvAngle* GetArcEdAngle(FVCL.GDI.CFvGdiArc* p) { return &p->Ed; }
 }
 
 namespace FVIL

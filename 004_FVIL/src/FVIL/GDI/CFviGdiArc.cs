@@ -364,12 +364,12 @@ namespace FVIL.GDI {
         [Category("Parameters 2")]
         public virtual unsafe CFviAngle ArcStAngle {
             set {
-                Module1.hrz(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())))->Radian = value.Radian;
+                Module1.GetArcStAngle(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())))->Radian = value.Radian;
             }
             get {
                 CFviAngle retval;
                 FVCL.Data.CFvAngle* angle;
-                angle = Module1.hrz(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())));
+                angle = Module1.GetArcStAngle(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())));
                 retval = new CFviAngle(Module1.hgk(angle));
                 return retval;
             }
@@ -378,12 +378,12 @@ namespace FVIL.GDI {
         [Category("Parameters 2")]
         public virtual unsafe CFviAngle ArcEdAngle {
             set {
-                Module1.hrw(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())))->Radian = value.Radian;
+                Module1.GetArcEdAngle(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())))->Radian = value.Radian;
             }
             get {
                 CFviAngle retval;
                 FVCL.Data.CFvAngle* angle;
-                angle = Module1.hrw(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())));
+                angle = Module1.GetArcEdAngle(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())));
                 retval = new CFviAngle(Module1.hgk(angle));
                 return retval;
             }

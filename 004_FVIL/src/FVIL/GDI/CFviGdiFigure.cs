@@ -48,19 +48,19 @@ namespace FVIL.GDI
 			FVCL.GDI.CFvGdiFigure* figure1;
 			IntPtr body1 = Body;
 			figure1 = (FVCL.GDI.CFvGdiFigure*)((void*)body1);
-			penBody = new IntPtr((void*)Module1.hrk(figure1));
+			penBody = new IntPtr((void*)Module1.GetPen(figure1));
 			pen = new CFviGdiPen(penBody);
 			m_Pen = pen;
 			pen.DenyDisposeBody = true;
 			IntPtr body2 = Body;
 			figure2 = (FVCL.GDI.CFvGdiFigure*)((void*)body2);
-			brushBody = new IntPtr((void*)Module1.hrj(figure2));
+			brushBody = new IntPtr((void*)Module1.GetBrush(figure2));
 			brush = new CFviGdiBrush(brushBody);
 			m_Brush = brush;
 			brush.DenyDisposeBody = true;
 			IntPtr body3 = Body;
 			figure3 = (FVCL.GDI.CFvGdiFigure*)((void*)body3);
-			focusMarkBody = new IntPtr((void*)Module1.hri(figure3));
+			focusMarkBody = new IntPtr((void*)Module1.GetFocusMark(figure3));
 			focusMarkParam = new CFviFocusMarkParam(focusMarkBody);
 			m_FocusMarkParam = focusMarkParam;
 			focusMarkParam.DenyDisposeBody = true;
@@ -408,14 +408,14 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				FVCL.Data.CFvPoint* reference = Module1.hrh((FVCL.GDI.CFvGdiFigure*)((void*)Body));
+				FVCL.Data.CFvPoint* reference = Module1.GetAxis((FVCL.GDI.CFvGdiFigure*)((void*)Body));
 				// The X and Y doubles are read at byte offsets 16 and 24 of the native point
 				// object.
 				return new CFviPoint(*(double*)((byte*)reference + 16), *(double*)((byte*)reference + 24));
 			}
 			set
 			{
-				FVCL.Data.CFvPoint* reference = Module1.hrh((FVCL.GDI.CFvGdiFigure*)((void*)Body));
+				FVCL.Data.CFvPoint* reference = Module1.GetAxis((FVCL.GDI.CFvGdiFigure*)((void*)Body));
 				reference->X = value.X;
 				reference->Y = value.Y;
 			}
@@ -427,11 +427,11 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return CFviAngle.FromDegree(Module1.hrf((FVCL.GDI.CFvGdiFigure*)((void*)Body)));
+				return CFviAngle.FromDegree(Module1.GetAngle((FVCL.GDI.CFvGdiFigure*)((void*)Body)));
 			}
 			set
 			{
-				Module1.hre((FVCL.GDI.CFvGdiFigure*)((void*)Body), value.Degree);
+				Module1.SetAngle((FVCL.GDI.CFvGdiFigure*)((void*)Body), value.Degree);
 			}
 		}
 
@@ -442,12 +442,12 @@ namespace FVIL.GDI
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return Module1.hrd((FVCL.GDI.CFvGdiFigure*)((void*)Body));
+				return Module1.GetEnable((FVCL.GDI.CFvGdiFigure*)((void*)Body));
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				Module1.hrc((FVCL.GDI.CFvGdiFigure*)((void*)Body), value);
+				Module1.SetEnable((FVCL.GDI.CFvGdiFigure*)((void*)Body), value);
 			}
 		}
 
@@ -458,12 +458,12 @@ namespace FVIL.GDI
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return Module1.hrb((FVCL.GDI.CFvGdiFigure*)((void*)Body));
+				return Module1.GetSelect((FVCL.GDI.CFvGdiFigure*)((void*)Body));
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				Module1.hra((FVCL.GDI.CFvGdiFigure*)((void*)Body), value);
+				Module1.SetSelect((FVCL.GDI.CFvGdiFigure*)((void*)Body), value);
 			}
 		}
 
@@ -473,7 +473,7 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return (BkMode)Module1.hqz((FVCL.GDI.CFvGdiFigure*)((void*)Body));
+				return (BkMode)Module1.GetBkMode((FVCL.GDI.CFvGdiFigure*)((void*)Body));
 			}
 			set
 			{
@@ -483,7 +483,7 @@ namespace FVIL.GDI
 				{
 					throw new CFviException(11, "FVIL::GDI::CFviGdiFigure::BkMode::set", string.Format("value({0}) is not defined.", value));
 				}
-				Module1.hqy((FVCL.GDI.CFvGdiFigure*)((void*)Body), (int)value);
+				Module1.SetBkMode((FVCL.GDI.CFvGdiFigure*)((void*)Body), (int)value);
 			}
 		}
 
@@ -494,7 +494,7 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				uint color = Module1.hqx((FVCL.GDI.CFvGdiFigure*)((void*)Body));
+				uint color = Module1.GetBkColor((FVCL.GDI.CFvGdiFigure*)((void*)Body));
 				// The native colour is packed as 0x00BBGGRR: the low byte is red, the next byte
 				// green and the third blue. For example, 0x00FF8040 gives R=0x40, G=0x80, B=0xFF.
 				return Color.FromArgb((byte)color, unchecked((byte)((ushort)color >> 8)), unchecked((byte)(color >> 16)));
@@ -505,7 +505,7 @@ namespace FVIL.GDI
 				// Packs the colour back into the 0x00BBGGRR layout: (G | B<<8) << 8 puts green in
 				// bits 8-15 and blue in bits 16-23. Alpha is dropped, so a colour read back always
 				// has alpha 255.
-				Module1.hqw((FVCL.GDI.CFvGdiFigure*)((void*)Body), (uint)value.R | ((uint)value.G | blue) << 8);
+				Module1.SetBkColor((FVCL.GDI.CFvGdiFigure*)((void*)Body), (uint)value.R | ((uint)value.G | blue) << 8);
 			}
 		}
 
@@ -533,7 +533,7 @@ namespace FVIL.GDI
 			{
 				CFviGdiPen pen;
 				IntPtr body;
-				IntPtr pointer = (IntPtr)((void*)Module1.hqv());
+				IntPtr pointer = (IntPtr)((void*)Module1.GetDefaultPen());
 				body = pointer;
 				pen = new CFviGdiPen(body);
 				pen.DenyDisposeBody = true;
@@ -543,7 +543,7 @@ namespace FVIL.GDI
 			{
 				// A null value throws here, because value is dereferenced to get its native
 				// object.
-				Module1.hqu(value._fvcl());
+				Module1.SetDefaultPen(value._fvcl());
 			}
 		}
 
@@ -567,7 +567,7 @@ namespace FVIL.GDI
 			{
 				CFviGdiBrush brush;
 				IntPtr body;
-				IntPtr pointer = (IntPtr)((void*)Module1.hqt());
+				IntPtr pointer = (IntPtr)((void*)Module1.GetDefaultBrush());
 				body = pointer;
 				brush = new CFviGdiBrush(body);
 				brush.DenyDisposeBody = true;
@@ -575,7 +575,7 @@ namespace FVIL.GDI
 			}
 			set
 			{
-				Module1.hqs(value._fvcl());
+				Module1.SetDefaultBrush(value._fvcl());
 			}
 		}
 
@@ -599,7 +599,7 @@ namespace FVIL.GDI
 			{
 				CFviFocusMarkParam focusMarkParam;
 				IntPtr body;
-				IntPtr pointer = (IntPtr)((void*)Module1.hqr());
+				IntPtr pointer = (IntPtr)((void*)Module1.GetDefaultFocusMark());
 				body = pointer;
 				focusMarkParam = new CFviFocusMarkParam(body);
 				focusMarkParam.DenyDisposeBody = true;
@@ -607,7 +607,7 @@ namespace FVIL.GDI
 			}
 			set
 			{
-				Module1.hqq(value._fvcl());
+				Module1.SetDefaultFocusMark(value._fvcl());
 			}
 		}
 
@@ -618,12 +618,12 @@ namespace FVIL.GDI
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return Module1.hqp((FVCL.GDI.CFvGdiFigure*)((void*)Body));
+				return Module1.GetAxisVisible((FVCL.GDI.CFvGdiFigure*)((void*)Body));
 			}
 			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
-				Module1.hqo((FVCL.GDI.CFvGdiFigure*)((void*)Body), value);
+				Module1.SetAxisVisible((FVCL.GDI.CFvGdiFigure*)((void*)Body), value);
 			}
 		}
 

@@ -244,7 +244,7 @@ namespace FVIL.GDI
         {
             get
             {
-                unsafe { return (PenStyle)Module1.hxg((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer()); }
+                unsafe { return (PenStyle)Module1.GetStyle((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer()); }
             }
             set
             {
@@ -257,7 +257,7 @@ namespace FVIL.GDI
 
                 // The enum is widened to UInt32 for the native call, so the getter casts the
                 // stored value back to PenStyle.
-                unsafe { Module1.hxf((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer(), (UInt32)value); }
+                unsafe { Module1.SetStyle((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer(), (UInt32)value); }
             }
         }
 
@@ -269,7 +269,7 @@ namespace FVIL.GDI
                 // to Declare
                 UInt32 GdiColor;
 
-                unsafe { GdiColor = Module1.hxe((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer()); }
+                unsafe { GdiColor = Module1.GetColor((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer()); }
                 // The native value stores red in the low byte, then green, then blue; the top byte
                 // is ignored and alpha comes back as 255. For example 0x00FF8040 reads as R=0x40,
                 // G=0x80, B=0xFF.
@@ -281,7 +281,7 @@ namespace FVIL.GDI
                 {
                     // Packs the colour as blue<<16 | green<<8 | red, the reverse of the getter, so
                     // alpha is dropped. For example R=0x40, G=0x80, B=0xFF packs to 0x00FF8040.
-                    Module1.hxd((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer(), 
+                    Module1.SetColor((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer(), 
                         (UInt32)((Int32)((Int32)((Int32)((Int32)((Int32)(value.B)<<8)
                             | (Int32)(value.G))<<8) | (Int32)(value.R))));
                 }
@@ -293,13 +293,13 @@ namespace FVIL.GDI
         {
             get
             {
-                unsafe { return Module1.hxc((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer()); }
+                unsafe { return Module1.GetWidth((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer()); }
             }
             set
             {                
                 // Width is unsigned, so a negative width cannot be passed; any upper limit is left
                 // to the native call.
-                unsafe { Module1.hxb((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer(), value);}
+                unsafe { Module1.SetWidth((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer(), value);}
             }
         }
 

@@ -489,20 +489,20 @@ namespace FVIL.GDI
         /// <include file='FVIL/def.xml' path='//API/property[@name="CFviGdiRectangle.Width"]/*'/>
         [Category("Parameters 3")]
         [CFviDescription("P:FVIL.GDI.CFviGdiRectangle.Width")]
-        virtual public double Width => Module1.hwe((fvcli.CFvGdiRectangle*)Body.ToPointer());
+        virtual public double Width => Module1.GetWidth((fvcli.CFvGdiRectangle*)Body.ToPointer());
         /// <include file='FVIL/def.xml' path='//API/property[@name="CFviGdiRectangle.Height"]/*'/>
         [Category("Parameters 3")]
         [CFviDescription("P:FVIL.GDI.CFviGdiRectangle.Height")]
-        virtual public double Height => Module1.hwd((fvcli.CFvGdiRectangle*)Body.ToPointer());
+        virtual public double Height => Module1.GetHeight((fvcli.CFvGdiRectangle*)Body.ToPointer());
         /// <include file='FVIL/def.xml' path='//API/property[@name="CFviGdiRectangle.FillEnable"]/*'/>
         [Category("Visualization")]
         [CFviDescription("P:FVIL.GDI.CFviGdiRectangle.FillEnable")]
         virtual public bool FillEnable
         {
             [return: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-            get => Module1.hwc((fvcli.CFvGdiRectangle*)Body.ToPointer());
+            get => Module1.GetFillEnable((fvcli.CFvGdiRectangle*)Body.ToPointer());
             [param: MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-            set => Module1.hwb((fvcli.CFvGdiRectangle*)Body.ToPointer(), value);
+            set => Module1.SetFillEnable((fvcli.CFvGdiRectangle*)Body.ToPointer(), value);
         }
         /// <include file='FVIL/def.xml' path='//API/property[@name="CFviGdiRectangle.FillColor"]/*'/>
         [CFviDescription("P:FVIL.GDI.CFviGdiRectangle.FillColor")]
@@ -511,7 +511,7 @@ namespace FVIL.GDI
         {
             get
             {
-                uint color = Module1.hwa((fvcli.CFvGdiRectangle*)Body.ToPointer());
+                uint color = Module1.GetFillColor((fvcli.CFvGdiRectangle*)Body.ToPointer());
                 // The native colour is packed with red in the low byte, green next and blue above
                 // it, so red 0x10, green 0x20, blue 0x30 reads back from 0x302010. Alpha is always
                 // returned as 0xff here; transparency is kept separately in FillAlpha.
@@ -528,7 +528,7 @@ namespace FVIL.GDI
                 uint red_00 = ((uint)(value.B)) << 8;
                 uint blue_red = ((uint)(value.G) | red_00) << 8;
                 uint color = ((uint)(value.R) | blue_red);
-                Module1.hvz((fvcli.CFvGdiRectangle*)body, color);
+                Module1.SetFillColor((fvcli.CFvGdiRectangle*)body, color);
             }
         }
         /// <include file='FVIL/def.xml' path='//API/property[@name="CFviGdiRectangle.FillAlpha"]/*'/>
@@ -536,8 +536,8 @@ namespace FVIL.GDI
         [CFviDescription("P:FVIL.GDI.CFviGdiRectangle.FillAlpha")]
         virtual public byte FillAlpha
         {
-            get { return Module1.hvy((fvcli.CFvGdiRectangle*)Body.ToPointer()); }
-            set { Module1.hvx((fvcli.CFvGdiRectangle*)Body.ToPointer(), value); }
+            get { return Module1.GetFillAlpha((fvcli.CFvGdiRectangle*)Body.ToPointer()); }
+            set { Module1.SetFillAlpha((fvcli.CFvGdiRectangle*)Body.ToPointer(), value); }
         }
         /// <include file='FVIL/def.xml' path='//API/property[@name="CFviGdiRectangle.RoundSize"]/*'/>
         [Category("Visualization")]
@@ -553,7 +553,7 @@ namespace FVIL.GDI
             {
                 // A size the native side rejects throws error code 11, and the stored corner size
                 // is then left as the native call left it.
-                if (!Module1.hvv((fvcli.CFvGdiRectangle*)Body.ToPointer(), value.Width, value.Height))
+                if (!Module1.SetRoundSize((fvcli.CFvGdiRectangle*)Body.ToPointer(), value.Width, value.Height))
                     throw new CFviException(11, "FVIL::GDI::CFviGdiRectangle::RoundSize::set");
             }
         }
@@ -610,10 +610,10 @@ namespace FVIL.GDI
         /// <include file='FVIL/def.xml' path='//API/overload[@name="CFviGdiRectangle.ToRectangle"]/*'/>
         virtual public Rectangle ToRectangle()
         {
-            // Each double is converted to an integer by hcl before the Rectangle is built; the
+            // Each double is converted to an integer by RoundToInt before the Rectangle is built; the
             // float version keeps fractions but loses precision past float range.
             Rectangle ret =new Rectangle(
-                Module1.hcl(X), Module1.hcl(Y), Module1.hcl(Width), Module1.hcl(Height));
+                Module1.RoundToInt(X), Module1.RoundToInt(Y), Module1.RoundToInt(Width), Module1.RoundToInt(Height));
 
             return ret;
         }

@@ -343,7 +343,7 @@ namespace FVIL.GDI
                 case CopyMode.Deep:
                     dst.Figures.Clear();
                     foreach (var figure in src.Figures)
-                        dst.Figures.Add(Module1.eto(figure));
+                        dst.Figures.Add(Module1.CopyFigure(figure));
                     break;
             }
             return dst;

@@ -27,7 +27,7 @@ namespace FVIL.GDI
 
 	public partial class CFviGdiFont
 	{
-		public unsafe CFviGdiFont() : this(Record.New<R.CFvGdiFontW>()) { *_fvcl() = *Module1.hwi(); ((CFvObject*)Body)->ClassId = Record.ClassId<R.CFvGdiFontW>(); }
+		public unsafe CFviGdiFont() : this(Record.New<R.CFvGdiFontW>()) { *_fvcl() = *Module1.GetDefaultFont(); ((CFvObject*)Body)->ClassId = Record.ClassId<R.CFvGdiFontW>(); }
 	}
 
 	public partial class CFviFocusMarkParam
@@ -36,7 +36,7 @@ namespace FVIL.GDI
 		{
 			R.CFvFocusMarkParam* p = (R.CFvFocusMarkParam*)Body;
 			CFvObject h = p->Header;
-			*p = *Module1.hqr();
+			*p = *Module1.GetDefaultFocusMark();
 			p->Header = h;
 		}
 	}
