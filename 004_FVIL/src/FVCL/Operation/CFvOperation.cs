@@ -173,59 +173,59 @@ namespace FVCL.Operation
 /// <summary>Thunks of the operation records.</summary>
 internal unsafe partial class Module1
 {
-	internal static int iyw(FVCL.Data.CFvImage* src1, FVCL.Data.CFvImage* src2) => FVCL.Operation.Operations.Check2(src1, src2, false);
-	internal static void iyv(FVCL.Operation.CFvAddOperation* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
-	internal static int iyz(FVCL.Data.CFvImage* src1, FVCL.Data.CFvImage* src2) => FVCL.Operation.Operations.Check2(src1, src2, false);
-	internal static void iyy(FVCL.Operation.CFvDiffOperation* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
-	internal static int izc(FVCL.Data.CFvImage* src1, FVCL.Data.CFvImage* src2) => FVCL.Operation.Operations.Check2(src1, src2, false);
-	internal static void izb(FVCL.Operation.CFvDivOperation* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
-	internal static int jak(FVCL.Data.CFvImage* src1, FVCL.Data.CFvImage* src2) => FVCL.Operation.Operations.Check2(src1, src2, false);
-	internal static bool jaj(FVCL.Operation.CFvMaskOperation* p) => p->ClearBackMode != 0;
-	internal static bool jai(FVCL.Operation.CFvMaskOperation* p, bool v) { p->ClearBackMode = v ? 1 : 0; return true; }
-	internal static int iwv(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
-	internal static double iwu(FVCL.Operation.CFvAddScalar* p) => p->Value;
-	internal static bool iwt(FVCL.Operation.CFvAddScalar* p, double v) { if (!(true)) return false; p->Value = v; return true; }
-	internal static void iws(FVCL.Operation.CFvAddScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
-	internal static int ixa(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
-	internal static double iwz(FVCL.Operation.CFvDiffScalar* p) => p->Value;
-	internal static bool iwy(FVCL.Operation.CFvDiffScalar* p, double v) { if (!(true)) return false; p->Value = v; return true; }
-	internal static void iwx(FVCL.Operation.CFvDiffScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
-	internal static int ixh(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
-	internal static double ixg(FVCL.Operation.CFvDivScalar* p) => p->Value;
-	internal static bool ixf(FVCL.Operation.CFvDivScalar* p, double v) { if (!(v != 0)) return false; p->Value = v; return true; }
-	internal static void ixc(FVCL.Operation.CFvDivScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
-	internal static bool ixe(FVCL.Operation.CFvDivScalar* p) => p->SwapOrder != 0;
-	internal static bool ixd(FVCL.Operation.CFvDivScalar* p, bool v) { p->SwapOrder = v ? 1 : 0; return true; }
-	internal static int ixm(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
-	internal static double ixl(FVCL.Operation.CFvMaxScalar* p) => p->Value;
-	internal static bool ixk(FVCL.Operation.CFvMaxScalar* p, double v) { if (!(true)) return false; p->Value = v; return true; }
-	internal static void ixj(FVCL.Operation.CFvMaxScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
-	internal static int ixr(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
-	internal static double ixq(FVCL.Operation.CFvMinScalar* p) => p->Value;
-	internal static bool ixp(FVCL.Operation.CFvMinScalar* p, double v) { if (!(true)) return false; p->Value = v; return true; }
-	internal static void ixo(FVCL.Operation.CFvMinScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
-	internal static int ixw(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
-	internal static double ixv(FVCL.Operation.CFvMulScalar* p) => p->Value;
-	internal static bool ixu(FVCL.Operation.CFvMulScalar* p, double v) { if (!(true)) return false; p->Value = v; return true; }
-	internal static void ixt(FVCL.Operation.CFvMulScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
-	internal static int iyd(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
-	internal static double iyc(FVCL.Operation.CFvSubScalar* p) => p->Value;
-	internal static bool iyb(FVCL.Operation.CFvSubScalar* p, double v) { if (!(true)) return false; p->Value = v; return true; }
-	internal static void ixy(FVCL.Operation.CFvSubScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
-	internal static bool iya(FVCL.Operation.CFvSubScalar* p) => p->SwapOrder != 0;
-	internal static bool ixz(FVCL.Operation.CFvSubScalar* p, bool v) { p->SwapOrder = v ? 1 : 0; return true; }
-	internal static int iyh(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, true);
-	internal static uint iyg(FVCL.Operation.CFvAndScalar* p) => p->Value;
-	internal static bool iyf(FVCL.Operation.CFvAndScalar* p, uint v) { if (!(true)) return false; p->Value = v; return true; }
-	internal static int iyl(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, true);
-	internal static uint iyk(FVCL.Operation.CFvNandScalar* p) => p->Value;
-	internal static bool iyj(FVCL.Operation.CFvNandScalar* p, uint v) { if (!(true)) return false; p->Value = v; return true; }
-	internal static int iyp(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, true);
-	internal static uint iyo(FVCL.Operation.CFvOrScalar* p) => p->Value;
-	internal static bool iyn(FVCL.Operation.CFvOrScalar* p, uint v) { if (!(true)) return false; p->Value = v; return true; }
-	internal static int iyt(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, true);
-	internal static uint iys(FVCL.Operation.CFvXorScalar* p) => p->Value;
-	internal static bool iyr(FVCL.Operation.CFvXorScalar* p, uint v) { if (!(true)) return false; p->Value = v; return true; }
+	internal static int CheckAddOperationSources(FVCL.Data.CFvImage* src1, FVCL.Data.CFvImage* src2) => FVCL.Operation.Operations.Check2(src1, src2, false);
+	internal static void SetMask(FVCL.Operation.CFvAddOperation* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
+	internal static int CheckDiffOperationSources(FVCL.Data.CFvImage* src1, FVCL.Data.CFvImage* src2) => FVCL.Operation.Operations.Check2(src1, src2, false);
+	internal static void SetMask(FVCL.Operation.CFvDiffOperation* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
+	internal static int CheckDivOperationSources(FVCL.Data.CFvImage* src1, FVCL.Data.CFvImage* src2) => FVCL.Operation.Operations.Check2(src1, src2, false);
+	internal static void SetMask(FVCL.Operation.CFvDivOperation* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
+	internal static int CheckMaskOperationSources(FVCL.Data.CFvImage* src1, FVCL.Data.CFvImage* src2) => FVCL.Operation.Operations.Check2(src1, src2, false);
+	internal static bool GetClearBackMode(FVCL.Operation.CFvMaskOperation* p) => p->ClearBackMode != 0;
+	internal static bool SetClearBackMode(FVCL.Operation.CFvMaskOperation* p, bool v) { p->ClearBackMode = v ? 1 : 0; return true; }
+	internal static int CheckAddScalarSource(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
+	internal static double GetValue(FVCL.Operation.CFvAddScalar* p) => p->Value;
+	internal static bool SetValue(FVCL.Operation.CFvAddScalar* p, double v) { if (!(true)) return false; p->Value = v; return true; }
+	internal static void SetMask(FVCL.Operation.CFvAddScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
+	internal static int CheckDiffScalarSource(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
+	internal static double GetValue(FVCL.Operation.CFvDiffScalar* p) => p->Value;
+	internal static bool SetValue(FVCL.Operation.CFvDiffScalar* p, double v) { if (!(true)) return false; p->Value = v; return true; }
+	internal static void SetMask(FVCL.Operation.CFvDiffScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
+	internal static int CheckDivScalarSource(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
+	internal static double GetValue(FVCL.Operation.CFvDivScalar* p) => p->Value;
+	internal static bool SetValue(FVCL.Operation.CFvDivScalar* p, double v) { if (!(v != 0)) return false; p->Value = v; return true; }
+	internal static void SetMask(FVCL.Operation.CFvDivScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
+	internal static bool GetSwapOrder(FVCL.Operation.CFvDivScalar* p) => p->SwapOrder != 0;
+	internal static bool SetSwapOrder(FVCL.Operation.CFvDivScalar* p, bool v) { p->SwapOrder = v ? 1 : 0; return true; }
+	internal static int CheckMaxScalarSource(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
+	internal static double GetValue(FVCL.Operation.CFvMaxScalar* p) => p->Value;
+	internal static bool SetValue(FVCL.Operation.CFvMaxScalar* p, double v) { if (!(true)) return false; p->Value = v; return true; }
+	internal static void SetMask(FVCL.Operation.CFvMaxScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
+	internal static int CheckMinScalarSource(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
+	internal static double GetValue(FVCL.Operation.CFvMinScalar* p) => p->Value;
+	internal static bool SetValue(FVCL.Operation.CFvMinScalar* p, double v) { if (!(true)) return false; p->Value = v; return true; }
+	internal static void SetMask(FVCL.Operation.CFvMinScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
+	internal static int CheckMulScalarSource(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
+	internal static double GetValue(FVCL.Operation.CFvMulScalar* p) => p->Value;
+	internal static bool SetValue(FVCL.Operation.CFvMulScalar* p, double v) { if (!(true)) return false; p->Value = v; return true; }
+	internal static void SetMask(FVCL.Operation.CFvMulScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
+	internal static int CheckSubScalarSource(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, false);
+	internal static double GetValue(FVCL.Operation.CFvSubScalar* p) => p->Value;
+	internal static bool SetValue(FVCL.Operation.CFvSubScalar* p, double v) { if (!(true)) return false; p->Value = v; return true; }
+	internal static void SetMask(FVCL.Operation.CFvSubScalar* p, FVCL.CFvDataObject* mask) { p->Mask = (IntPtr)mask; }
+	internal static bool GetSwapOrder(FVCL.Operation.CFvSubScalar* p) => p->SwapOrder != 0;
+	internal static bool SetSwapOrder(FVCL.Operation.CFvSubScalar* p, bool v) { p->SwapOrder = v ? 1 : 0; return true; }
+	internal static int CheckAndScalarSource(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, true);
+	internal static uint GetValue(FVCL.Operation.CFvAndScalar* p) => p->Value;
+	internal static bool SetValue(FVCL.Operation.CFvAndScalar* p, uint v) { if (!(true)) return false; p->Value = v; return true; }
+	internal static int CheckNandScalarSource(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, true);
+	internal static uint GetValue(FVCL.Operation.CFvNandScalar* p) => p->Value;
+	internal static bool SetValue(FVCL.Operation.CFvNandScalar* p, uint v) { if (!(true)) return false; p->Value = v; return true; }
+	internal static int CheckOrScalarSource(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, true);
+	internal static uint GetValue(FVCL.Operation.CFvOrScalar* p) => p->Value;
+	internal static bool SetValue(FVCL.Operation.CFvOrScalar* p, uint v) { if (!(true)) return false; p->Value = v; return true; }
+	internal static int CheckXorScalarSource(FVCL.Data.CFvImage* src) => FVCL.Operation.Operations.Check1(src, true);
+	internal static uint GetValue(FVCL.Operation.CFvXorScalar* p) => p->Value;
+	internal static bool SetValue(FVCL.Operation.CFvXorScalar* p, uint v) { if (!(true)) return false; p->Value = v; return true; }
 }
 
 internal static unsafe partial class NativeMethods

@@ -189,7 +189,7 @@ namespace FVIL.Operation
 
 		public unsafe static int CheckValidity(CFviImage src1, CFviImage src2)
 		{
-			return Module1.iyw(src1._fvcl(), src2._fvcl());
+			return Module1.CheckAddOperationSources(src1._fvcl(), src2._fvcl());
 		}
 
 		[CFviDescription("P:FVIL.Operation.CFviAddOperation.Mask")]
@@ -207,11 +207,11 @@ namespace FVIL.Operation
 				// dereferencing value.
 				if (object.ReferenceEquals(value, null))
 				{
-					Module1.iyv((CFvAddOperation*)((void*)Body), null);
+					Module1.SetMask((CFvAddOperation*)((void*)Body), null);
 				}
 				else
 				{
-					Module1.iyv((CFvAddOperation*)((void*)Body), value._fvcl());
+					Module1.SetMask((CFvAddOperation*)((void*)Body), value._fvcl());
 				}
 			}
 		}

@@ -183,7 +183,7 @@ namespace FVIL.Operation
 		/// </summary>
 		public static int CheckValidity ( CFviImage src )
 		{
-			return Module1.iyh( src._fvcl() );
+			return Module1.CheckAndScalarSource( src._fvcl() );
 		}
         #endregion
 
@@ -200,13 +200,13 @@ namespace FVIL.Operation
 			get
 			{
 				FVCL.Operation.CFvAndScalar* body = (FVCL.Operation.CFvAndScalar*)Body;
-				return Module1.iyg(body);
+				return Module1.GetValue(body);
 			}
 			// A value the native side refuses becomes CFviException code 11.
 			set
 			{
 				FVCL.Operation.CFvAndScalar* body = (FVCL.Operation.CFvAndScalar*)Body;
-                if ( ! Module1.iyf( body, value ) )
+                if ( ! Module1.SetValue( body, value ) )
 				{
 					throw new CFviException ( 11, "FVIL::Operation::CFviAndScalar::Value::set" );
 				}

@@ -197,7 +197,7 @@ namespace FVIL.Operation
     /// </summary>
     public static unsafe Int32 CheckValidity(CFviImage src1, CFviImage src2)
     {
-      return Module1.jak(src1._fvcl(), src2._fvcl());
+      return Module1.CheckMaskOperationSources(src1._fvcl(), src2._fvcl());
     }
 
     //--------------------------------------------------------------------------
@@ -211,13 +211,13 @@ namespace FVIL.Operation
       get
       {
         byte* position = (byte*)Body;
-        return Module1.jaj((FVCL.Operation.CFvMaskOperation*)position);
+        return Module1.GetClearBackMode((FVCL.Operation.CFvMaskOperation*)position);
       }
       set
       {
         byte* position = (byte*)Body;
         // The native setter signals rejection by returning false, which surfaces as error code 11.
-        if (!Module1.jai((FVCL.Operation.CFvMaskOperation*)position, value))
+        if (!Module1.SetClearBackMode((FVCL.Operation.CFvMaskOperation*)position, value))
           throw new CFviException(11, "FVIL::Operation::CFviMaskOperation::ClearBackMode::set");
       }
     }

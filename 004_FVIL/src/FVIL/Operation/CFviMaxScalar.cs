@@ -211,7 +211,7 @@ namespace FVIL.Operation
 		/// </summary>
 		public static int CheckValidity ( CFviImage src )
 		{
-			return Module1.ixm( src._fvcl() );
+			return Module1.CheckMaxScalarSource( src._fvcl() );
 		}
         #endregion
 
@@ -224,14 +224,14 @@ namespace FVIL.Operation
 			get
 			{
 				FVCL.Operation.CFvMaxScalar* body = (FVCL.Operation.CFvMaxScalar*)Body;
-				return Module1.ixl(body);
+				return Module1.GetValue(body);
 			}
 			// The native setter returns false for a value it rejects. That is turned into
 			// CFviException code 11, and the stored value is then whatever the native side kept.
 			set
 			{
 				FVCL.Operation.CFvMaxScalar* body = (FVCL.Operation.CFvMaxScalar*)Body;
-                if ( ! Module1.ixk( body, value ) )
+                if ( ! Module1.SetValue( body, value ) )
 				{
 					throw new CFviException ( 11, "FVIL::Operation::CFviMaxScalar::Value::set" );
 				}
@@ -255,12 +255,12 @@ namespace FVIL.Operation
 				if ( object.ReferenceEquals(value,null) )
                 {
 					FVCL.Operation.CFvMaxScalar* body = (FVCL.Operation.CFvMaxScalar*)Body;
-					Module1.ixj( body, null );
+					Module1.SetMask( body, null );
 				}
 				else
                 {
                     FVCL.Operation.CFvMaxScalar* body = (FVCL.Operation.CFvMaxScalar*)Body;
-                    Module1.ixj( body, value._fvcl() );
+                    Module1.SetMask( body, value._fvcl() );
 				}
 			}
         }

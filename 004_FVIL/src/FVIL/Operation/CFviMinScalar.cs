@@ -195,7 +195,7 @@ namespace FVIL.Operation
 		/// </summary>
 		public static int CheckValidity ( CFviImage src )
 		{
-			return Module1.ixr( src._fvcl() );
+			return Module1.CheckMinScalarSource( src._fvcl() );
 		}
         #endregion
 
@@ -208,14 +208,14 @@ namespace FVIL.Operation
 			get
 			{
 				FVCL.Operation.CFvMinScalar* body = (FVCL.Operation.CFvMinScalar*)Body;
-				return Module1.ixq(body);
+				return Module1.GetValue(body);
 			}
 			// A false result from the native setter means the value was refused, and it becomes
 			// error code 11.
 			set
 			{
 				FVCL.Operation.CFvMinScalar* body = (FVCL.Operation.CFvMinScalar*)Body;
-                if ( ! Module1.ixp( body, value ) )
+                if ( ! Module1.SetValue( body, value ) )
 				{
 					throw new CFviException ( 11, "FVIL::Operation::CFviMinScalar::Value::set" );
 				}
@@ -238,12 +238,12 @@ namespace FVIL.Operation
 				if ( object.ReferenceEquals(value,null) )
                 {
 					FVCL.Operation.CFvMinScalar* body = (FVCL.Operation.CFvMinScalar*)Body;
-					Module1.ixo( body, null );
+					Module1.SetMask( body, null );
 				}
 				else
                 {
                     FVCL.Operation.CFvMinScalar* body = (FVCL.Operation.CFvMinScalar*)Body;
-                    Module1.ixo( body, value._fvcl() );
+                    Module1.SetMask( body, value._fvcl() );
 				}
 			}
         }

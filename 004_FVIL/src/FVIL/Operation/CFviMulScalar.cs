@@ -194,7 +194,7 @@ namespace FVIL.Operation
 		/// </summary>
 		public static int CheckValidity ( CFviImage src )
 		{
-			return Module1.ixw( src._fvcl() );
+			return Module1.CheckMulScalarSource( src._fvcl() );
 		}
         #endregion
 
@@ -207,13 +207,13 @@ namespace FVIL.Operation
 			get
 			{
 				FVCL.Operation.CFvMulScalar* body = (FVCL.Operation.CFvMulScalar*)Body;
-				return Module1.ixv(body);
+				return Module1.GetValue(body);
 			}
 			// Rejection by the native setter surfaces as CFviException code 11.
 			set
 			{
 				FVCL.Operation.CFvMulScalar* body = (FVCL.Operation.CFvMulScalar*)Body;
-                if ( ! Module1.ixu( body, value ) )
+                if ( ! Module1.SetValue( body, value ) )
 				{
 					throw new CFviException ( 11, "FVIL::Operation::CFviMulScalar::Value::set" );
 				}
@@ -236,12 +236,12 @@ namespace FVIL.Operation
 				if ( object.ReferenceEquals(value,null) )
                 {
 					FVCL.Operation.CFvMulScalar* body = (FVCL.Operation.CFvMulScalar*)Body;
-					Module1.ixt( body, null );
+					Module1.SetMask( body, null );
 				}
 				else
                 {
                     FVCL.Operation.CFvMulScalar* body = (FVCL.Operation.CFvMulScalar*)Body;
-                    Module1.ixt( body, value._fvcl() );
+                    Module1.SetMask( body, value._fvcl() );
 				}
 			}
         }

@@ -190,7 +190,7 @@ namespace FVIL.Operation
 
 		public unsafe static int CheckValidity(CFviImage src)
 		{
-			return Module1.iyl(src._fvcl());
+			return Module1.CheckNandScalarSource(src._fvcl());
 		}
 
 		[CFviDescription("P:FVIL.Operation.CFviNandScalar.Value")]
@@ -199,13 +199,13 @@ namespace FVIL.Operation
 		{
 			get
 			{
-				return Module1.iyk((CFvNandScalar*)((void*)Body));
+				return Module1.GetValue((CFvNandScalar*)((void*)Body));
 			}
 			set
 			{
 				// A false return from the native setter means the value was rejected, reported as
 				// error code 11.
-				if (!Module1.iyj((CFvNandScalar*)((void*)Body), value))
+				if (!Module1.SetValue((CFvNandScalar*)((void*)Body), value))
 				{
 					throw new CFviException(11, "FVIL::Operation::CFviNandScalar::Value::set");
 				}

@@ -188,7 +188,7 @@ namespace FVIL.Operation
 
 		public unsafe static int CheckValidity(CFviImage src)
 		{
-			return Module1.iyp(src._fvcl());
+			return Module1.CheckOrScalarSource(src._fvcl());
 		}
 
 		[CFviDescription("P:FVIL.Operation.CFviOrScalar.Value")]
@@ -197,13 +197,13 @@ namespace FVIL.Operation
 		{
 			get
 			{
-				return Module1.iyo((CFvOrScalar*)((void*)Body));
+				return Module1.GetValue((CFvOrScalar*)((void*)Body));
 			}
 			set
 			{
 				// A false return from the native setter means the value was rejected, reported as
 				// error code 11.
-				if (!Module1.iyn((CFvOrScalar*)((void*)Body), value))
+				if (!Module1.SetValue((CFvOrScalar*)((void*)Body), value))
 				{
 					throw new CFviException(11, "FVIL::Operation::CFviOrScalar::Value::set");
 				}

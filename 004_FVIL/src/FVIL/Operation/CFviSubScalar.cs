@@ -200,7 +200,7 @@ namespace FVIL.Operation
 		/// </summary>
 		public static int CheckValidity ( CFviImage src )
 		{
-			return Module1.iyd( src._fvcl() );
+			return Module1.CheckSubScalarSource( src._fvcl() );
 		}
         #endregion
 
@@ -213,13 +213,13 @@ namespace FVIL.Operation
 			get
 			{
 				FVCL.Operation.CFvSubScalar* body = (FVCL.Operation.CFvSubScalar*)Body;
-				return Module1.iyc(body);
+				return Module1.GetValue(body);
 			}
 			// A value refused by the native side raises code 11.
 			set
 			{
 				FVCL.Operation.CFvSubScalar* body = (FVCL.Operation.CFvSubScalar*)Body;
-                if ( ! Module1.iyb( body, value ) )
+                if ( ! Module1.SetValue( body, value ) )
 				{
 					throw new CFviException ( 11, "FVIL::Operation::CFviSubScalar::Value::set" );
 				}
@@ -234,14 +234,14 @@ namespace FVIL.Operation
 			get
 			{
 				FVCL.Operation.CFvSubScalar* body = (FVCL.Operation.CFvSubScalar*)Body;
-				return Module1.iya(body);
+				return Module1.GetSwapOrder(body);
 			}
             // The bool is marshalled as one byte in both the getter and the setter.
             [param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
 				FVCL.Operation.CFvSubScalar* body = (FVCL.Operation.CFvSubScalar*)Body;
-                if ( ! Module1.ixz( body, value ) )
+                if ( ! Module1.SetSwapOrder( body, value ) )
 				{
 					throw new CFviException ( 11, "FVIL::Operation::CFviSubScalar::SwapOrder::set" );
 				}
@@ -264,12 +264,12 @@ namespace FVIL.Operation
 				if ( object.ReferenceEquals(value,null) )
                 {
 					FVCL.Operation.CFvSubScalar* body = (FVCL.Operation.CFvSubScalar*)Body;
-					Module1.ixy( body, null );
+					Module1.SetMask( body, null );
 				}
 				else
                 {
                     FVCL.Operation.CFvSubScalar* body = (FVCL.Operation.CFvSubScalar*)Body;
-                    Module1.ixy( body, value._fvcl() );
+                    Module1.SetMask( body, value._fvcl() );
 				}
 			}
         }

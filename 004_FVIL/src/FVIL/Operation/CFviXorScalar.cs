@@ -188,7 +188,7 @@ namespace FVIL.Operation
 
 		public unsafe static int CheckValidity(CFviImage src)
 		{
-			return Module1.iyt(src._fvcl());
+			return Module1.CheckXorScalarSource(src._fvcl());
 		}
 
 		[CFviDescription("P:FVIL.Operation.CFviXorScalar.Value")]
@@ -197,13 +197,13 @@ namespace FVIL.Operation
 		{
 			get
 			{
-				return Module1.iys((CFvXorScalar*)((void*)Body));
+				return Module1.GetValue((CFvXorScalar*)((void*)Body));
 			}
 			set
 			{
 				// A false return from the native setter means the value was rejected, reported as
 				// error code 11.
-				if (!Module1.iyr((CFvXorScalar*)((void*)Body), value))
+				if (!Module1.SetValue((CFvXorScalar*)((void*)Body), value))
 				{
 					throw new CFviException(11, "FVIL::Operation::CFviXorScalar::Value::set");
 				}

@@ -189,7 +189,7 @@ public partial class CFviAddScalar : CFviOperation
 
 	public static unsafe int CheckValidity(global::FVIL.Data.CFviImage src)
 	{
-		return Module1.iwv(src._fvcl());
+		return Module1.CheckAddScalarSource(src._fvcl());
 	}
 
 	[CFviDescription("P:FVIL.Operation.CFviAddScalar.Value")]
@@ -199,13 +199,13 @@ public partial class CFviAddScalar : CFviOperation
 		get
 		{
 			IntPtr body = base.Body;
-			return Module1.iwu((global::FVCL.Operation.CFvAddScalar*)body.ToPointer());
+			return Module1.GetValue((global::FVCL.Operation.CFvAddScalar*)body.ToPointer());
 		}
 		set
 		{
 			IntPtr body = base.Body;
 			// The native setter rejects some values, and a rejected value raises error 11.
-			if (!Module1.iwt((global::FVCL.Operation.CFvAddScalar*)body.ToPointer(), value))
+			if (!Module1.SetValue((global::FVCL.Operation.CFvAddScalar*)body.ToPointer(), value))
 			{
 				throw new CFviException(11, "FVIL::Operation::CFviAddScalar::Value::set");
 			}
@@ -229,12 +229,12 @@ public partial class CFviAddScalar : CFviOperation
 			{
 				IntPtr body = base.Body;
 				// A null mask clears the native mask, so the operation runs over the whole image.
-				Module1.iws((global::FVCL.Operation.CFvAddScalar*)body.ToPointer(), null);
+				Module1.SetMask((global::FVCL.Operation.CFvAddScalar*)body.ToPointer(), null);
 			}
 			else
 			{
 				IntPtr body = base.Body;
-				Module1.iws((global::FVCL.Operation.CFvAddScalar*)body.ToPointer(), value._fvcl());
+				Module1.SetMask((global::FVCL.Operation.CFvAddScalar*)body.ToPointer(), value._fvcl());
 			}
 		}
 	}

@@ -189,7 +189,7 @@ public partial class CFviDiffScalar : CFviOperation
 
 	public static unsafe int CheckValidity(global::FVIL.Data.CFviImage src)
 	{
-		return Module1.ixa(src._fvcl());
+		return Module1.CheckDiffScalarSource(src._fvcl());
 	}
 
 	[CFviDescription("P:FVIL.Operation.CFviDiffScalar.Value")]
@@ -199,14 +199,14 @@ public partial class CFviDiffScalar : CFviOperation
 		get
 		{
 			IntPtr body = base.Body;
-			return Module1.iwz((global::FVCL.Operation.CFvDiffScalar*)body.ToPointer());
+			return Module1.GetValue((global::FVCL.Operation.CFvDiffScalar*)body.ToPointer());
 		}
 		set
 		{
 			IntPtr body = base.Body;
 			// A value the native side rejects raises error 11, and the previous setting is kept as
 			// the native side returns it.
-			if (!Module1.iwy((global::FVCL.Operation.CFvDiffScalar*)body.ToPointer(), value))
+			if (!Module1.SetValue((global::FVCL.Operation.CFvDiffScalar*)body.ToPointer(), value))
 			{
 				throw new CFviException(11, "FVIL::Operation::CFviDiffScalar::Value::set");
 			}
@@ -230,12 +230,12 @@ public partial class CFviDiffScalar : CFviOperation
 			{
 				IntPtr body = base.Body;
 				// Passing null removes the native mask, so every pixel is processed.
-				Module1.iwx((global::FVCL.Operation.CFvDiffScalar*)body.ToPointer(), null);
+				Module1.SetMask((global::FVCL.Operation.CFvDiffScalar*)body.ToPointer(), null);
 			}
 			else
 			{
 				IntPtr body = base.Body;
-				Module1.iwx((global::FVCL.Operation.CFvDiffScalar*)body.ToPointer(), value._fvcl());
+				Module1.SetMask((global::FVCL.Operation.CFvDiffScalar*)body.ToPointer(), value._fvcl());
 			}
 		}
 	}

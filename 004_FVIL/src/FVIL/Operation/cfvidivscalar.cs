@@ -196,7 +196,7 @@ public partial class CFviDivScalar : CFviOperation
 
 	public static unsafe int CheckValidity(global::FVIL.Data.CFviImage src)
 	{
-		return Module1.ixh(src._fvcl());
+		return Module1.CheckDivScalarSource(src._fvcl());
 	}
 
 	[CFviDescription("P:FVIL.Operation.CFviDivScalar.Value")]
@@ -206,13 +206,13 @@ public partial class CFviDivScalar : CFviOperation
 		get
 		{
 			IntPtr body = base.Body;
-			return Module1.ixg((global::FVCL.Operation.CFvDivScalar*)body.ToPointer());
+			return Module1.GetValue((global::FVCL.Operation.CFvDivScalar*)body.ToPointer());
 		}
 		set
 		{
 			IntPtr body = base.Body;
 			// The native setter can reject a value, and a rejected value raises error 11.
-			if (!Module1.ixf((global::FVCL.Operation.CFvDivScalar*)body.ToPointer(), value))
+			if (!Module1.SetValue((global::FVCL.Operation.CFvDivScalar*)body.ToPointer(), value))
 			{
 				throw new CFviException(11, "FVIL::Operation::CFviDivScalar::Value::set");
 			}
@@ -227,7 +227,7 @@ public partial class CFviDivScalar : CFviOperation
 		get
 		{
 			IntPtr body = base.Body;
-			return Module1.ixe((global::FVCL.Operation.CFvDivScalar*)body.ToPointer());
+			return Module1.GetSwapOrder((global::FVCL.Operation.CFvDivScalar*)body.ToPointer());
 		}
 		[param: MarshalAs(UnmanagedType.U1)]
 		set
@@ -235,7 +235,7 @@ public partial class CFviDivScalar : CFviOperation
 			IntPtr body = base.Body;
 			// The native side reports whether the new order was accepted, and a rejection raises
 			// error 11.
-			if (!Module1.ixd((global::FVCL.Operation.CFvDivScalar*)body.ToPointer(), value))
+			if (!Module1.SetSwapOrder((global::FVCL.Operation.CFvDivScalar*)body.ToPointer(), value))
 			{
 				throw new CFviException(11, "FVIL::Operation::CFviDivScalar::SwapOrder::set");
 			}
@@ -259,12 +259,12 @@ public partial class CFviDivScalar : CFviOperation
 			{
 				IntPtr body = base.Body;
 				// A null mask clears the native mask, so the whole image is processed.
-				Module1.ixc((global::FVCL.Operation.CFvDivScalar*)body.ToPointer(), null);
+				Module1.SetMask((global::FVCL.Operation.CFvDivScalar*)body.ToPointer(), null);
 			}
 			else
 			{
 				IntPtr body = base.Body;
-				Module1.ixc((global::FVCL.Operation.CFvDivScalar*)body.ToPointer(), value._fvcl());
+				Module1.SetMask((global::FVCL.Operation.CFvDivScalar*)body.ToPointer(), value._fvcl());
 			}
 		}
 	}
