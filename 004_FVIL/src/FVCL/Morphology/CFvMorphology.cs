@@ -130,23 +130,23 @@ namespace FVCL.Morphology
 
 		static Morphologies()
 		{
-			Record.Register<CFvErosion>(execute: b => Se(b, ERODE, Module1.iwg));
-			Record.Register<CFvDilation>(execute: b => Se(b, DILATE, Module1.iwe));
-			Record.Register<CFvOpening>(execute: b => Se(b, OPEN, Module1.iwk));
-			Record.Register<CFvClosing>(execute: b => Se(b, CLOSE, Module1.iwc));
-			Record.Register<CFvTopHat>(execute: b => Se(b, TOPHAT, Module1.iwq));
-			Record.Register<CFvBottomHat>(execute: b => Se(b, BOTHAT, Module1.iwa));
-			Record.Register<CFvHitOrMiss>(execute: b => Pair(b, HMT, Module1.iwi));
-			Record.Register<CFvThinning>(execute: b => Pair(b, THIN, Module1.iwo));
-			Record.Register<CFvThickening>(execute: b => Pair(b, THICK, Module1.iwm));
-			Record.Register<CFvErosion3x3>(execute: b => Square(b, ERODE, Module1.ivq));
+			Record.Register<CFvErosion>(execute: b => Se(b, ERODE, Module1.CheckErosionSource));
+			Record.Register<CFvDilation>(execute: b => Se(b, DILATE, Module1.CheckDilationSource));
+			Record.Register<CFvOpening>(execute: b => Se(b, OPEN, Module1.CheckOpeningSource));
+			Record.Register<CFvClosing>(execute: b => Se(b, CLOSE, Module1.CheckClosingSource));
+			Record.Register<CFvTopHat>(execute: b => Se(b, TOPHAT, Module1.CheckTopHatSource));
+			Record.Register<CFvBottomHat>(execute: b => Se(b, BOTHAT, Module1.CheckBottomHatSource));
+			Record.Register<CFvHitOrMiss>(execute: b => Pair(b, HMT, Module1.CheckHitOrMissSource));
+			Record.Register<CFvThinning>(execute: b => Pair(b, THIN, Module1.CheckThinningSource));
+			Record.Register<CFvThickening>(execute: b => Pair(b, THICK, Module1.CheckThickeningSource));
+			Record.Register<CFvErosion3x3>(execute: b => Square(b, ERODE, Module1.CheckErosion3x3Source));
 			Record.Register<CFvDilation3x3>(execute: b => Square(b, DILATE, i => NativeMethods.Dilation3x3CheckValidity((IntPtr)i)));
-			Record.Register<CFvOpening3x3>(execute: b => Square(b, OPEN, Module1.ivs));
+			Record.Register<CFvOpening3x3>(execute: b => Square(b, OPEN, Module1.CheckOpening3x3Source));
 			Record.Register<CFvClosing3x3>(execute: b => Square(b, CLOSE, i => NativeMethods.Closing3x3CheckValidity((IntPtr)i)));
-			Record.Register<CFvTopHat3x3>(execute: b => Square(b, TOPHAT, Module1.ivu));
+			Record.Register<CFvTopHat3x3>(execute: b => Square(b, TOPHAT, Module1.CheckTopHat3x3Source));
 			Record.Register<CFvBottomHat3x3>(execute: b => Square(b, BOTHAT, i => NativeMethods.BottomHat3x3CheckValidity((IntPtr)i)));
-			Record.Register<CFvThinningPre>(execute: b => Golay(b, THIN, Module1.ivy));
-			Record.Register<CFvThickeningPre>(execute: b => Golay(b, THICK, Module1.ivw));
+			Record.Register<CFvThinningPre>(execute: b => Golay(b, THIN, Module1.CheckThinningPreSource));
+			Record.Register<CFvThickeningPre>(execute: b => Golay(b, THICK, Module1.CheckThickeningPreSource));
 		}
 
 		internal delegate int ImageCheck(Data.CFvImage* image);
@@ -280,20 +280,20 @@ namespace FVCL.Morphology
 /// <summary>Thunks of the morphology records.</summary>
 internal unsafe partial class Module1
 {
-	internal static int iwg(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int iwe(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int iwk(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int iwc(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int iwq(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int iwa(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int iwi(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int iwo(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int iwm(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int ivq(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int ivs(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int ivu(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int ivy(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
-	internal static int ivw(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckErosionSource(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckDilationSource(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckOpeningSource(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckClosingSource(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckTopHatSource(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckBottomHatSource(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckHitOrMissSource(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckThinningSource(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckThickeningSource(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckErosion3x3Source(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckOpening3x3Source(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckTopHat3x3Source(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckThinningPreSource(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
+	internal static int CheckThickeningPreSource(FVCL.Data.CFvImage* src) => FVCL.Morphology.Morphologies.Check(src);
 }
 
 internal static unsafe partial class NativeMethods

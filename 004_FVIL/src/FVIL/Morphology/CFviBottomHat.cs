@@ -210,7 +210,7 @@ namespace FVIL.Morphology
         {
             // Static check of a source image alone, needing no filter instance; returns the native
             // status code.
-            return Module1.iwa(src._fvcl());
+            return Module1.CheckBottomHatSource(src._fvcl());
 
         }
 

@@ -223,7 +223,7 @@ namespace FVIL.Morphology
         {
             // Static check of a source image alone, needing no filter instance; returns the native
             // status code.
-            return Module1.ivy(src._fvcl());
+            return Module1.CheckThinningPreSource(src._fvcl());
 
         }
 

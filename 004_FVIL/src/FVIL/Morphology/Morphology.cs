@@ -184,7 +184,7 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
     /// status code. Passing a null image fails when src._fvcl() is called.
     /// </summary>
     public static unsafe int CheckValidity(FVIL.Data.CFviImage src) { unsafe {
-        return (Module1.iwc(src._fvcl()));
+        return (Module1.CheckClosingSource(src._fvcl()));
     }
     }
 
@@ -378,7 +378,7 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
     /// Returns the engine's status for using this image as a dilation source.
     /// </summary>
     public static unsafe int CheckValidity(FVIL.Data.CFviImage src) { unsafe {
-        return (Module1.iwe(src._fvcl()));
+        return (Module1.CheckDilationSource(src._fvcl()));
     }
     }
 
@@ -556,7 +556,7 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
     /// Returns the engine's status for using this image as an erosion source.
     /// </summary>
     public static unsafe int CheckValidity(FVIL.Data.CFviImage src) { unsafe {
-        return (Module1.iwg(src._fvcl()));
+        return (Module1.CheckErosionSource(src._fvcl()));
     }
     }
 
@@ -768,7 +768,7 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
     public static unsafe int CheckValidity(FVIL.Data.CFviImage src) { unsafe {
         // The native image is taken directly from src.Body rather than through src._fvcl(). A null
         // src still fails at the member access.
-        return (Module1.iwi((FVCL.Data.CFvImage*)src.Body.ToPointer()));
+        return (Module1.CheckHitOrMissSource((FVCL.Data.CFvImage*)src.Body.ToPointer()));
     }
     }
 
@@ -941,7 +941,7 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
     /// Returns the engine's status for using this image as an opening source.
     /// </summary>
     public static unsafe int CheckValidity(FVIL.Data.CFviImage src) { unsafe {
-        return (Module1.iwk(src._fvcl()));
+        return (Module1.CheckOpeningSource(src._fvcl()));
     }
     }
 
@@ -1144,7 +1144,7 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
     public static unsafe int CheckValidity(FVIL.Data.CFviImage src) { unsafe {
         // The native image is read directly from src.Body, and this returns the engine's status
         // code.
-        return (Module1.iwm((FVCL.Data.CFvImage*)src.Body.ToPointer()));
+        return (Module1.CheckThickeningSource((FVCL.Data.CFvImage*)src.Body.ToPointer()));
     }
     }
 

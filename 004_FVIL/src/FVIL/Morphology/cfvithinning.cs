@@ -204,7 +204,7 @@ public partial class CFviThinning : CFviMorphology
 	public static unsafe int CheckValidity(global::FVIL.Data.CFviImage src)
 	{
 		IntPtr body = src.Body;
-		return Module1.iwo((global::FVCL.Data.CFvImage*)body.ToPointer());
+		return Module1.CheckThinningSource((global::FVCL.Data.CFvImage*)body.ToPointer());
 	}
 
 	[HandleProcessCorruptedStateExceptions]

@@ -178,7 +178,7 @@ public partial class CFviTopHat : CFviMorphology
 
 	public static unsafe int CheckValidity(global::FVIL.Data.CFviImage src)
 	{
-		return Module1.iwq(src._fvcl());
+		return Module1.CheckTopHatSource(src._fvcl());
 	}
 
 	internal unsafe global::FVCL.Morphology.CFvTopHat* _fvcl()
