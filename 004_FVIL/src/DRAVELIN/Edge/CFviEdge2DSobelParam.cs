@@ -161,7 +161,7 @@ namespace DRAVELIN.Edge
 			{
 				unsafe
 				{
-					return Module1.ihq((FVCL.Edge.CFvEdge2DSobelParam*)this.Body.ToPointer());
+					return Module1.GetEdgeThreshold((FVCL.Edge.CFvEdge2DSobelParam*)this.Body.ToPointer());
 				}
 			}
 			// The setter throws CFviException code 11 when the native layer rejects the value. The
@@ -170,7 +170,7 @@ namespace DRAVELIN.Edge
 			{
 				unsafe
 				{
-					if (!Module1.ihp((FVCL.Edge.CFvEdge2DSobelParam*)this.Body.ToPointer(), value))
+					if (!Module1.SetEdgeThreshold((FVCL.Edge.CFvEdge2DSobelParam*)this.Body.ToPointer(), value))
 					{
 						throw new CFviException(11, "DRAVELIN::Edge::CFviEdge2DSobelParam::EdgeThreshold::set");
 					}
@@ -185,14 +185,14 @@ namespace DRAVELIN.Edge
 			{
 				unsafe
 				{
-					return Module1.iho((FVCL.Edge.CFvEdge2DSobelParam*)this.Body.ToPointer());
+					return Module1.GetNmsLength((FVCL.Edge.CFvEdge2DSobelParam*)this.Body.ToPointer());
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					if (!Module1.ihn((FVCL.Edge.CFvEdge2DSobelParam*)this.Body.ToPointer(), value))
+					if (!Module1.SetNmsLength((FVCL.Edge.CFvEdge2DSobelParam*)this.Body.ToPointer(), value))
 					{
 						throw new CFviException(11, "DRAVELIN::Edge::CFviEdge2DSobelParam::NmsLength::set");
 					}

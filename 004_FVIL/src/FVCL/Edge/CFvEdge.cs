@@ -478,60 +478,60 @@ namespace FVIL.Edge
 /// <summary>Thunks of CFviLineEdge.</summary>
 internal unsafe partial class Module1
 {
-	internal static int ifh(FVCL.Data.CFvImage* src) { return FVCL.Edge.Ed.CheckSrc(src); }
-	internal static bool ifb(FVCL.Edge.CFvLineEdge* p, int value)
+	internal static int CheckLineEdgeSource(FVCL.Data.CFvImage* src) { return FVCL.Edge.Ed.CheckSrc(src); }
+	internal static bool SetLineWidth(FVCL.Edge.CFvLineEdge* p, int value)
 	{
 		if (value < 1) return false;
 		p->LineWidth = value;
 		return true;
 	}
-	internal static int ifc(FVCL.Edge.CFvLineEdge* p) { return p->LineWidth; }
-	internal static bool ifd(FVCL.Edge.CFvLineEdge* p, int value)
+	internal static int GetLineWidth(FVCL.Edge.CFvLineEdge* p) { return p->LineWidth; }
+	internal static bool SetThreshold(FVCL.Edge.CFvLineEdge* p, int value)
 	{
 		if (value < 0) return false;
 		p->Threshold = value;
 		return true;
 	}
-	internal static int ife(FVCL.Edge.CFvLineEdge* p) { return p->Threshold; }
-	internal static bool iez(FVCL.Edge.CFvLineEdge* p, int value)
+	internal static int GetThreshold(FVCL.Edge.CFvLineEdge* p) { return p->Threshold; }
+	internal static bool SetAround(FVCL.Edge.CFvLineEdge* p, int value)
 	{
 		if (value < 1) return false;
 		p->Around = value;
 		return true;
 	}
-	internal static int ifa(FVCL.Edge.CFvLineEdge* p) { return p->Around; }
-	internal static bool iex(FVCL.Edge.CFvLineEdge* p, int value)
+	internal static int GetAround(FVCL.Edge.CFvLineEdge* p) { return p->Around; }
+	internal static bool SetStep(FVCL.Edge.CFvLineEdge* p, int value)
 	{
 		if (value < 1) return false;
 		p->Step = value;
 		return true;
 	}
-	internal static int iey(FVCL.Edge.CFvLineEdge* p) { return p->Step; }
-	internal static FVCL.Data.CFvLineSegment* ifg(FVCL.Edge.CFvLineEdge* p) { return &p->ScanLine; }
-	internal static FVCL.Edge.CFvEdgeFilter* ifj(FVCL.Edge.CFvLineEdge* p) { return &p->Filter; }
+	internal static int GetStep(FVCL.Edge.CFvLineEdge* p) { return p->Step; }
+	internal static FVCL.Data.CFvLineSegment* GetScanLine(FVCL.Edge.CFvLineEdge* p) { return &p->ScanLine; }
+	internal static FVCL.Edge.CFvEdgeFilter* GetFilter(FVCL.Edge.CFvLineEdge* p) { return &p->Filter; }
 
-	internal static int ieu(FVCL.Data.CFvImage* src) { return FVCL.Edge.Ed.CheckSrc(src); }
+	internal static int CheckBoxEdgeSource(FVCL.Data.CFvImage* src) { return FVCL.Edge.Ed.CheckSrc(src); }
 	/// <summary>Revision of the edge tools.</summary>
-	internal static int iew() { return 1; }
-	internal static FVCL.Data.CFvRectangle* iet(FVCL.Edge.CFvBoxEdge* p) { return &p->Box; }
-	internal static int ier(FVCL.Edge.CFvBoxEdge* p) { return p->Number; }
-	internal static bool ieq(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 1) return false; p->Number = value; return true; }
-	internal static int iep(FVCL.Edge.CFvBoxEdge* p) { return p->ScanDirection; }
-	internal static bool ieo(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0 || value > 3) return false; p->ScanDirection = value; return true; }
-	internal static int ien(FVCL.Edge.CFvBoxEdge* p) { return p->Threshold; }
-	internal static bool iem(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0) return false; p->Threshold = value; return true; }
-	internal static int iel(FVCL.Edge.CFvBoxEdge* p) { return p->LineWidth; }
-	internal static bool iek(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 1) return false; p->LineWidth = value; return true; }
-	internal static int iej(FVCL.Edge.CFvBoxEdge* p) { return p->EdgeDirection; }
-	internal static bool iei(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0 || value > 2) return false; p->EdgeDirection = value; return true; }
-	internal static int ieh(FVCL.Edge.CFvBoxEdge* p) { return p->Len; }
-	internal static bool ieg(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 1) return false; p->Len = value; return true; }
-	internal static int ief(FVCL.Edge.CFvBoxEdge* p) { return p->Foot; }
-	internal static bool iee(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0) return false; p->Foot = value; return true; }
-	internal static int ied(FVCL.Edge.CFvBoxEdge* p) { return p->Around; }
-	internal static bool iec(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 1) return false; p->Around = value; return true; }
-	internal static int ieb(FVCL.Edge.CFvBoxEdge* p) { return p->MaxThreshold; }
-	internal static bool iea(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0) return false; p->MaxThreshold = value; return true; }
+	internal static int GetBoxEdgeRevision() { return 1; }
+	internal static FVCL.Data.CFvRectangle* GetBox(FVCL.Edge.CFvBoxEdge* p) { return &p->Box; }
+	internal static int GetNumber(FVCL.Edge.CFvBoxEdge* p) { return p->Number; }
+	internal static bool SetNumber(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 1) return false; p->Number = value; return true; }
+	internal static int GetScanDirection(FVCL.Edge.CFvBoxEdge* p) { return p->ScanDirection; }
+	internal static bool SetScanDirection(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0 || value > 3) return false; p->ScanDirection = value; return true; }
+	internal static int GetThreshold(FVCL.Edge.CFvBoxEdge* p) { return p->Threshold; }
+	internal static bool SetThreshold(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0) return false; p->Threshold = value; return true; }
+	internal static int GetLineWidth(FVCL.Edge.CFvBoxEdge* p) { return p->LineWidth; }
+	internal static bool SetLineWidth(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 1) return false; p->LineWidth = value; return true; }
+	internal static int GetEdgeDirection(FVCL.Edge.CFvBoxEdge* p) { return p->EdgeDirection; }
+	internal static bool SetEdgeDirection(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0 || value > 2) return false; p->EdgeDirection = value; return true; }
+	internal static int GetLen(FVCL.Edge.CFvBoxEdge* p) { return p->Len; }
+	internal static bool SetLen(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 1) return false; p->Len = value; return true; }
+	internal static int GetFoot(FVCL.Edge.CFvBoxEdge* p) { return p->Foot; }
+	internal static bool SetFoot(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0) return false; p->Foot = value; return true; }
+	internal static int GetAround(FVCL.Edge.CFvBoxEdge* p) { return p->Around; }
+	internal static bool SetAround(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 1) return false; p->Around = value; return true; }
+	internal static int GetMaxThreshold(FVCL.Edge.CFvBoxEdge* p) { return p->MaxThreshold; }
+	internal static bool SetMaxThreshold(FVCL.Edge.CFvBoxEdge* p, int value) { if (value < 0) return false; p->MaxThreshold = value; return true; }
 }
 
 /// <summary>Thunks of CFviEdgeData.</summary>

@@ -201,9 +201,9 @@ namespace FVCL.Edge
 /// <summary>Thunks of CFviEdge2DSobelParam and CFviEdge2D.</summary>
 internal unsafe partial class Module1
 {
-	internal static int ihq(FVCL.Edge.CFvEdge2DSobelParam* p) { return p->EdgeThreshold; }
-	internal static bool ihp(FVCL.Edge.CFvEdge2DSobelParam* p, int value) { if (value < 0) return false; p->EdgeThreshold = value; return true; }
-	internal static int iho(FVCL.Edge.CFvEdge2DSobelParam* p) { return p->NmsLength; }
-	internal static bool ihn(FVCL.Edge.CFvEdge2DSobelParam* p, int value) { if (value < 1) return false; p->NmsLength = value; return true; }
+	internal static int GetEdgeThreshold(FVCL.Edge.CFvEdge2DSobelParam* p) { return p->EdgeThreshold; }
+	internal static bool SetEdgeThreshold(FVCL.Edge.CFvEdge2DSobelParam* p, int value) { if (value < 0) return false; p->EdgeThreshold = value; return true; }
+	internal static int GetNmsLength(FVCL.Edge.CFvEdge2DSobelParam* p) { return p->NmsLength; }
+	internal static bool SetNmsLength(FVCL.Edge.CFvEdge2DSobelParam* p, int value) { if (value < 1) return false; p->NmsLength = value; return true; }
 	internal static int CFvEdge2D_CheckValidity(FVCL.Data.CFvImage* src) { return FVCL.Edge.Ed.CheckSrc(src); }
 }

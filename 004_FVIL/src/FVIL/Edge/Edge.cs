@@ -28,7 +28,7 @@ namespace FVIL.Edge
 
 		public static int Revision()
 		{
-			return Module1.iew();
+			return Module1.GetBoxEdgeRevision();
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -282,7 +282,7 @@ namespace FVIL.Edge
 		/// </summary>
 		public unsafe static int CheckValidity(CFviImage src)
 		{
-			return Module1.ieu(src._fvcl());
+			return Module1.CheckBoxEdgeSource(src._fvcl());
 		}
 
 		[CFviDescription("P:FVIL.Edge.CFviBoxEdge.Box")]
@@ -293,11 +293,11 @@ namespace FVIL.Edge
 			{
 				// Returns a managed copy of the native rectangle; edits to it do not reach the
 				// detector.
-				return Module1.EdgeToFviRectangle(Module1.iet((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer()));
+				return Module1.EdgeToFviRectangle(Module1.GetBox((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer()));
 			}
 			set
 			{
-				FVCL.Data.CFvRectangle* box = Module1.iet((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
+				FVCL.Data.CFvRectangle* box = Module1.GetBox((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
 				box->St.X = value.St.X; box->St.Y = value.St.Y;
 				box->Ed.X = value.Ed.X; box->Ed.Y = value.Ed.Y;
 				box->Angle.Radian = value.Angle.Radian;
@@ -311,14 +311,14 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return Module1.ier((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
+				return Module1.GetNumber((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
 			}
 			set
 			{
 				// The native setter returns false when it rejects the value. The old value then
 				// stays in place, and the rejection is reported as error code 11 with the member
 				// path.
-				if (!Module1.ieq((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
+				if (!Module1.SetNumber((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::Number::set");
 				}
@@ -331,11 +331,11 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return (ScanDirection)Module1.iep((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
+				return (ScanDirection)Module1.GetScanDirection((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
 			}
 			set
 			{
-				if (!Module1.ieo((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), (int)value))
+				if (!Module1.SetScanDirection((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), (int)value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::ScanDirection::set");
 				}
@@ -348,11 +348,11 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return Module1.ien((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
+				return Module1.GetThreshold((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
 			}
 			set
 			{
-				if (!Module1.iem((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
+				if (!Module1.SetThreshold((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::Threshold::set");
 				}
@@ -365,11 +365,11 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return Module1.iel((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
+				return Module1.GetLineWidth((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
 			}
 			set
 			{
-				if (!Module1.iek((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
+				if (!Module1.SetLineWidth((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::LineWidth::set");
 				}
@@ -382,11 +382,11 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return (Direction)Module1.iej((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
+				return (Direction)Module1.GetEdgeDirection((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
 			}
 			set
 			{
-				if (!Module1.iei((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), (int)value))
+				if (!Module1.SetEdgeDirection((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), (int)value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::EdgeDirection::set");
 				}
@@ -399,11 +399,11 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return Module1.ieh((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
+				return Module1.GetLen((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
 			}
 			set
 			{
-				if (!Module1.ieg((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
+				if (!Module1.SetLen((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::Len::set");
 				}
@@ -416,11 +416,11 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return Module1.ief((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
+				return Module1.GetFoot((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
 			}
 			set
 			{
-				if (!Module1.iee((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
+				if (!Module1.SetFoot((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::Foot::set");
 				}
@@ -433,11 +433,11 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return Module1.ied((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
+				return Module1.GetAround((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
 			}
 			set
 			{
-				if (!Module1.iec((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
+				if (!Module1.SetAround((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::Around::set");
 				}
@@ -450,11 +450,11 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return Module1.ieb((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
+				return Module1.GetMaxThreshold((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer());
 			}
 			set
 			{
-				if (!Module1.iea((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
+				if (!Module1.SetMaxThreshold((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::MaxThreshold::set");
 				}
@@ -723,7 +723,7 @@ namespace FVIL.Edge
 			// The filter is not a separate allocation: it is a view onto the edge filter held
 			// inside this line edge's native object, so changes to it act on this detector
 			// directly.
-			IntPtr body = new IntPtr((void*)Module1.ifj((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer()));
+			IntPtr body = new IntPtr((void*)Module1.GetFilter((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer()));
 			CFviEdgeFilter cFviEdgeFilter = new CFviEdgeFilter(body);
 			this.m_Filter = cFviEdgeFilter;
 			// The filter wraps memory owned by the line edge's native body, so it must never free
@@ -929,7 +929,7 @@ namespace FVIL.Edge
 
 		public unsafe static int CheckValidity(CFviImage src)
 		{
-			return Module1.ifh(src._fvcl());
+			return Module1.CheckLineEdgeSource(src._fvcl());
 		}
 
 		[CFviDescription("P:FVIL.Edge.CFviLineEdge.ScanLine")]
@@ -940,11 +940,11 @@ namespace FVIL.Edge
 			{
 				// Returns a managed copy built from the native scan line; changing the returned
 				// value does not change the detector.
-				return Module1.EdgeToFviLineSegment(Module1.ifg((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer()));
+				return Module1.EdgeToFviLineSegment(Module1.GetScanLine((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer()));
 			}
 			set
 			{
-				FVCL.Data.CFvLineSegment* seg = Module1.ifg((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer());
+				FVCL.Data.CFvLineSegment* seg = Module1.GetScanLine((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer());
 				seg->St.X = value.St.X; seg->St.Y = value.St.Y;
 				seg->Ed.X = value.Ed.X; seg->Ed.Y = value.Ed.Y;
 			}
@@ -956,11 +956,11 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return Module1.ife((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer());
+				return Module1.GetThreshold((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer());
 			}
 			set
 			{
-				if (!Module1.ifd((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer(), value))
+				if (!Module1.SetThreshold((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer(), value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviLineEdge::Threshold::set");
 				}
@@ -973,11 +973,11 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return Module1.ifc((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer());
+				return Module1.GetLineWidth((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer());
 			}
 			set
 			{
-				if (!Module1.ifb((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer(), value))
+				if (!Module1.SetLineWidth((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer(), value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviLineEdge::LineWidth::set");
 				}
@@ -1008,11 +1008,11 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return Module1.ifa((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer());
+				return Module1.GetAround((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer());
 			}
 			set
 			{
-				if (!Module1.iez((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer(), value))
+				if (!Module1.SetAround((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer(), value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviLineEdge::Around::set");
 				}
@@ -1025,11 +1025,11 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				return Module1.iey((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer());
+				return Module1.GetStep((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer());
 			}
 			set
 			{
-				if (!Module1.iex((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer(), value))
+				if (!Module1.SetStep((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer(), value))
 				{
 					throw new CFviException(11, "FVIL::Edge::CFviLineEdge::Step::set");
 				}
