@@ -208,11 +208,11 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return Module1.jjt((FVCL.FPM.CFvFPMParam*)Body);
+            return Module1.GetCount((FVCL.FPM.CFvFPMParam*)Body);
         }
         set
         {
-            if (!Module1.jjs((FVCL.FPM.CFvFPMParam*)Body, value))
+            if (!Module1.SetCount((FVCL.FPM.CFvFPMParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::FPM::CFviFPMParam::Count::set");
             }
@@ -226,7 +226,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         {
             FVIL.Data.CFviAngle local;
             FVCL.Data.CFvAngle* local2;
-            local2 = Module1.jjr((FVCL.FPM.CFvFPMParam*)Body);
+            local2 = Module1.GetAngleMin((FVCL.FPM.CFvFPMParam*)Body);
             // Every read wraps the angle from hgk in a new object, so changing the returned angle
             // does not change this parameter until it is assigned back.
             local = new FVIL.Data.CFviAngle(Module1.hgk(local2));
@@ -235,7 +235,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         set
         {
             // A null value throws on the call to _fvcl before the native setter runs.
-            if (!Module1.jjq((FVCL.FPM.CFvFPMParam*)Body, value))
+            if (!Module1.SetAngleMin((FVCL.FPM.CFvFPMParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::FPM::CFviFPMParam::AngleMin::set");
             }
@@ -248,13 +248,13 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         get
         {
             FVCL.Data.CFvAngle* local2;
-            local2 = Module1.jjp((FVCL.FPM.CFvFPMParam*)Body);
+            local2 = Module1.GetAngleMax((FVCL.FPM.CFvFPMParam*)Body);
             var local = new FVIL.Data.CFviAngle(Module1.hgk(local2));
             return local;
         }
         set
         {
-            if (!Module1.jjo((FVCL.FPM.CFvFPMParam*)Body, value))
+            if (!Module1.SetAngleMax((FVCL.FPM.CFvFPMParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::FPM::CFviFPMParam::AngleMax::set");
             }
@@ -266,13 +266,13 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return Module1.jjn((FVCL.FPM.CFvFPMParam*)Body);
+            return Module1.GetScaleMin((FVCL.FPM.CFvFPMParam*)Body);
         }
         set
         {
             // The native setter returns false when it rejects the value, and the property turns
             // this into error code 11 and leaves the stored value as it was.
-            if (!Module1.jjm((FVCL.FPM.CFvFPMParam*)Body, value))
+            if (!Module1.SetScaleMin((FVCL.FPM.CFvFPMParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::FPM::CFviFPMParam::ScaleMin::set");
             }
@@ -284,11 +284,11 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return Module1.jjl((FVCL.FPM.CFvFPMParam*)Body);
+            return Module1.GetScaleMax((FVCL.FPM.CFvFPMParam*)Body);
         }
         set
         {
-            if (!Module1.jjk((FVCL.FPM.CFvFPMParam*)Body, value))
+            if (!Module1.SetScaleMax((FVCL.FPM.CFvFPMParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::FPM::CFviFPMParam::ScaleMax::set");
             }
@@ -300,11 +300,11 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return Module1.jjj((FVCL.FPM.CFvFPMParam*)Body);
+            return Module1.GetCompressionLevel((FVCL.FPM.CFvFPMParam*)Body);
         }
         set
         {
-            if (!Module1.jji((FVCL.FPM.CFvFPMParam*)Body, value))
+            if (!Module1.SetCompressionLevel((FVCL.FPM.CFvFPMParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::FPM::CFviFPMParam::CompressionLevel::set");
             }
@@ -316,11 +316,11 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return Module1.jjh((FVCL.FPM.CFvFPMParam*)Body);
+            return Module1.GetErrorRange((FVCL.FPM.CFvFPMParam*)Body);
         }
         set
         {
-            if (!Module1.jjg((FVCL.FPM.CFvFPMParam*)Body, value))
+            if (!Module1.SetErrorRange((FVCL.FPM.CFvFPMParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::FPM::CFviFPMParam::ErrorRange::set");
             }
@@ -332,11 +332,11 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return Module1.jjf((FVCL.FPM.CFvFPMParam*)Body);
+            return Module1.GetScoreThresholdL((FVCL.FPM.CFvFPMParam*)Body);
         }
         set
         {
-            if (!Module1.jje((FVCL.FPM.CFvFPMParam*)Body, value))
+            if (!Module1.SetScoreThresholdL((FVCL.FPM.CFvFPMParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::FPM::CFviFPMParam::ScoreThresholdL::set");
             }
@@ -348,11 +348,11 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return Module1.jjd((FVCL.FPM.CFvFPMParam*)Body);
+            return Module1.GetScoreThresholdH((FVCL.FPM.CFvFPMParam*)Body);
         }
         set
         {
-            if (!Module1.jjc((FVCL.FPM.CFvFPMParam*)Body, value))
+            if (!Module1.SetScoreThresholdH((FVCL.FPM.CFvFPMParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::FPM::CFviFPMParam::ScoreThresholdH::set");
             }

@@ -389,32 +389,32 @@ internal static unsafe partial class NativeMethods
 /// <summary>Thunks of CFviFPMParam and CFviFPMData.</summary>
 internal unsafe partial class Module1
 {
-	internal static int jjt(FVCL.FPM.CFvFPMParam* p) { return p->Count; }
-	internal static bool jjs(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 1) return false; p->Count = v; return true; }
-	internal static FVCL.Data.CFvAngle* jjr(FVCL.FPM.CFvFPMParam* p) { return &p->AngleMin; }
-	internal static bool jjq(FVCL.FPM.CFvFPMParam* p, FVIL.Data.CFviAngle v) { if (v.Degree < -180 || v.Degree > 180) return false; p->AngleMin.Radian = v.Radian; return true; }
-	internal static FVCL.Data.CFvAngle* jjp(FVCL.FPM.CFvFPMParam* p) { return &p->AngleMax; }
-	internal static bool jjo(FVCL.FPM.CFvFPMParam* p, FVIL.Data.CFviAngle v) { if (v.Degree < -180 || v.Degree > 180) return false; p->AngleMax.Radian = v.Radian; return true; }
-	internal static int jjn(FVCL.FPM.CFvFPMParam* p) { return p->ScaleMin; }
-	internal static bool jjm(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 10 || v > 1000) return false; p->ScaleMin = v; return true; }
-	internal static int jjl(FVCL.FPM.CFvFPMParam* p) { return p->ScaleMax; }
-	internal static bool jjk(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 10 || v > 1000) return false; p->ScaleMax = v; return true; }
-	internal static int jjj(FVCL.FPM.CFvFPMParam* p) { return p->CompressionLevel; }
-	internal static bool jji(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 0 || v > 4) return false; p->CompressionLevel = v; return true; }
-	internal static int jjh(FVCL.FPM.CFvFPMParam* p) { return p->ErrorRange; }
-	internal static bool jjg(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 0) return false; p->ErrorRange = v; return true; }
-	internal static int jjf(FVCL.FPM.CFvFPMParam* p) { return p->ScoreThresholdL; }
-	internal static bool jje(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 0 || v > 100) return false; p->ScoreThresholdL = v; return true; }
-	internal static int jjd(FVCL.FPM.CFvFPMParam* p) { return p->ScoreThresholdH; }
-	internal static bool jjc(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 0 || v > 100) return false; p->ScoreThresholdH = v; return true; }
-	internal static uint jlu(FVCL.FPM.CFvFPMResult* r) { return (uint)r->Count; }
+	internal static int GetCount(FVCL.FPM.CFvFPMParam* p) { return p->Count; }
+	internal static bool SetCount(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 1) return false; p->Count = v; return true; }
+	internal static FVCL.Data.CFvAngle* GetAngleMin(FVCL.FPM.CFvFPMParam* p) { return &p->AngleMin; }
+	internal static bool SetAngleMin(FVCL.FPM.CFvFPMParam* p, FVIL.Data.CFviAngle v) { if (v.Degree < -180 || v.Degree > 180) return false; p->AngleMin.Radian = v.Radian; return true; }
+	internal static FVCL.Data.CFvAngle* GetAngleMax(FVCL.FPM.CFvFPMParam* p) { return &p->AngleMax; }
+	internal static bool SetAngleMax(FVCL.FPM.CFvFPMParam* p, FVIL.Data.CFviAngle v) { if (v.Degree < -180 || v.Degree > 180) return false; p->AngleMax.Radian = v.Radian; return true; }
+	internal static int GetScaleMin(FVCL.FPM.CFvFPMParam* p) { return p->ScaleMin; }
+	internal static bool SetScaleMin(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 10 || v > 1000) return false; p->ScaleMin = v; return true; }
+	internal static int GetScaleMax(FVCL.FPM.CFvFPMParam* p) { return p->ScaleMax; }
+	internal static bool SetScaleMax(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 10 || v > 1000) return false; p->ScaleMax = v; return true; }
+	internal static int GetCompressionLevel(FVCL.FPM.CFvFPMParam* p) { return p->CompressionLevel; }
+	internal static bool SetCompressionLevel(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 0 || v > 4) return false; p->CompressionLevel = v; return true; }
+	internal static int GetErrorRange(FVCL.FPM.CFvFPMParam* p) { return p->ErrorRange; }
+	internal static bool SetErrorRange(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 0) return false; p->ErrorRange = v; return true; }
+	internal static int GetScoreThresholdL(FVCL.FPM.CFvFPMParam* p) { return p->ScoreThresholdL; }
+	internal static bool SetScoreThresholdL(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 0 || v > 100) return false; p->ScoreThresholdL = v; return true; }
+	internal static int GetScoreThresholdH(FVCL.FPM.CFvFPMParam* p) { return p->ScoreThresholdH; }
+	internal static bool SetScoreThresholdH(FVCL.FPM.CFvFPMParam* p, int v) { if (v < 0 || v > 100) return false; p->ScoreThresholdH = v; return true; }
+	internal static uint GetCount(FVCL.FPM.CFvFPMResult* r) { return (uint)r->Count; }
 
-	internal static FVCL.Data.CFvPoint* jls(FVCL.FPM.CFvFPMData* p) { return &p->Position; }
-	internal static FVCL.Data.CFvPoint* jlq(FVCL.FPM.CFvFPMData* p) { return &p->CenterMark; }
-	internal static FVCL.Data.CFvPoint* jlo(FVCL.FPM.CFvFPMData* p) { return &p->TransferAmount; }
-	internal static FVCL.Data.CFvAngle* jlm(FVCL.FPM.CFvFPMData* p) { return &p->Angle; }
-	internal static double jlk(FVCL.FPM.CFvFPMData* p) { return p->Scale; }
-	internal static bool jlj(FVCL.FPM.CFvFPMData* p, double v) { if (!(v > 0)) return false; p->Scale = v; return true; }
-	internal static int jli(FVCL.FPM.CFvFPMData* p) { return p->Score; }
-	internal static bool jlh(FVCL.FPM.CFvFPMData* p, int v) { if (v < 0 || v > 100) return false; p->Score = v; return true; }
+	internal static FVCL.Data.CFvPoint* GetPosition(FVCL.FPM.CFvFPMData* p) { return &p->Position; }
+	internal static FVCL.Data.CFvPoint* GetCenterMark(FVCL.FPM.CFvFPMData* p) { return &p->CenterMark; }
+	internal static FVCL.Data.CFvPoint* GetTransferAmount(FVCL.FPM.CFvFPMData* p) { return &p->TransferAmount; }
+	internal static FVCL.Data.CFvAngle* GetAngle(FVCL.FPM.CFvFPMData* p) { return &p->Angle; }
+	internal static double GetScale(FVCL.FPM.CFvFPMData* p) { return p->Scale; }
+	internal static bool SetScale(FVCL.FPM.CFvFPMData* p, double v) { if (!(v > 0)) return false; p->Scale = v; return true; }
+	internal static int GetScore(FVCL.FPM.CFvFPMData* p) { return p->Score; }
+	internal static bool SetScore(FVCL.FPM.CFvFPMData* p, int v) { if (v < 0 || v > 100) return false; p->Score = v; return true; }
 }

@@ -527,10 +527,10 @@ namespace FVIL.FPM2
 /// <summary>Thunks of CFviFPM2Data and the FPM2 result comparers.</summary>
 internal unsafe partial class Module1
 {
-	internal static FVCL.Data.CFvPoint* jnu(FVCL.FPM2.CFvFPM2Data* p) { return &p->Position; }
-	internal static FVCL.Data.CFvAngle* jns(FVCL.FPM2.CFvFPM2Data* p) { return &p->Angle; }
-	internal static double jnq(FVCL.FPM2.CFvFPM2Data* p) { return p->Scale; }
-	internal static bool jnp(FVCL.FPM2.CFvFPM2Data* p, double v) { if (!(v > 0)) return false; p->Scale = v; return true; }
-	internal static int jno(FVCL.FPM2.CFvFPM2Data* p) { return p->Score; }
-	internal static bool jnn(FVCL.FPM2.CFvFPM2Data* p, int v) { if (v < 0 || v > 100) return false; p->Score = v; return true; }
+	internal static FVCL.Data.CFvPoint* GetPosition(FVCL.FPM2.CFvFPM2Data* p) { return &p->Position; }
+	internal static FVCL.Data.CFvAngle* GetAngle(FVCL.FPM2.CFvFPM2Data* p) { return &p->Angle; }
+	internal static double GetScale(FVCL.FPM2.CFvFPM2Data* p) { return p->Scale; }
+	internal static bool SetScale(FVCL.FPM2.CFvFPM2Data* p, double v) { if (!(v > 0)) return false; p->Scale = v; return true; }
+	internal static int GetScore(FVCL.FPM2.CFvFPM2Data* p) { return p->Score; }
+	internal static bool SetScore(FVCL.FPM2.CFvFPM2Data* p, int v) { if (v < 0 || v > 100) return false; p->Score = v; return true; }
 }

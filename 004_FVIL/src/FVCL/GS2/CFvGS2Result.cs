@@ -71,7 +71,7 @@ namespace FVCL.GS2
 /// <summary>Thunks of CFviGS2Data.</summary>
 internal unsafe partial class Module1
 {
-	internal static FVCL.Data.CFvPoint* jtg(FVCL.GS2.CFvGS2Data* p) { return &p->Position; }
-	internal static int jte(FVCL.GS2.CFvGS2Data* p) { return p->Score; }
-	internal static bool jtd(FVCL.GS2.CFvGS2Data* p, int v) { if (v < 0 || v > 10000) return false; p->Score = v; return true; }
+	internal static FVCL.Data.CFvPoint* GetPosition(FVCL.GS2.CFvGS2Data* p) { return &p->Position; }
+	internal static int GetScore(FVCL.GS2.CFvGS2Data* p) { return p->Score; }
+	internal static bool SetScore(FVCL.GS2.CFvGS2Data* p, int v) { if (v < 0 || v > 10000) return false; p->Score = v; return true; }
 }

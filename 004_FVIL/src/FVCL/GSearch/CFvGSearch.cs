@@ -188,7 +188,7 @@ internal static unsafe class FvGSearchResult
 /// <summary>Thunks of CFviGSearchData.</summary>
 internal unsafe partial class Module1
 {
-	internal static FVCL.Data.CFvPoint* jme(FVCL.GSearch.CFvGSearchData* p) { return &p->Position; }
-	internal static int jmc(FVCL.GSearch.CFvGSearchData* p) { return p->Score; }
-	internal static bool jmb(FVCL.GSearch.CFvGSearchData* p, int v) { if (v < 0 || v > 10000) return false; p->Score = v; return true; }
+	internal static FVCL.Data.CFvPoint* GetPosition(FVCL.GSearch.CFvGSearchData* p) { return &p->Position; }
+	internal static int GetScore(FVCL.GSearch.CFvGSearchData* p) { return p->Score; }
+	internal static bool SetScore(FVCL.GSearch.CFvGSearchData* p, int v) { if (v < 0 || v > 10000) return false; p->Score = v; return true; }
 }

@@ -213,7 +213,7 @@ namespace FVIL.FPM
 					FVCL.Data.CFvPoint* _point;
 					FVIL.Data.CFviPoint rv;
 					
-					_point = Module1.jls((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
+					_point = Module1.GetPosition((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
 					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
 				}
@@ -221,7 +221,7 @@ namespace FVIL.FPM
 			set{
 				unsafe
 				{
-					FVCL.Data.CFvPoint* _point = Module1.jls((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
+					FVCL.Data.CFvPoint* _point = Module1.GetPosition((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
 					_point->X = value.X;
 					_point->Y = value.Y;
 				}
@@ -237,7 +237,7 @@ namespace FVIL.FPM
 					FVCL.Data.CFvPoint* _point;
 					FVIL.Data.CFviPoint rv;
 					
-					_point = Module1.jlq((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
+					_point = Module1.GetCenterMark((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
 					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
 				}
@@ -245,7 +245,7 @@ namespace FVIL.FPM
 			set{
 				unsafe
 				{
-					FVCL.Data.CFvPoint* _point = Module1.jlq((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
+					FVCL.Data.CFvPoint* _point = Module1.GetCenterMark((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
 					_point->X = value.X;
 					_point->Y = value.Y;
 				}
@@ -261,7 +261,7 @@ namespace FVIL.FPM
 					FVCL.Data.CFvPoint* _point;
 					FVIL.Data.CFviPoint rv;
 					
-					_point = Module1.jlo((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
+					_point = Module1.GetTransferAmount((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
 					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
 				}
@@ -269,7 +269,7 @@ namespace FVIL.FPM
 			set{
 				unsafe
 				{
-					FVCL.Data.CFvPoint* _point = Module1.jlo((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
+					FVCL.Data.CFvPoint* _point = Module1.GetTransferAmount((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
 					_point->X = value.X;
 					_point->Y = value.Y;
 				}
@@ -285,7 +285,7 @@ namespace FVIL.FPM
 					FVIL.Data.CFviAngle rv;
 					FVCL.Data.CFvAngle* _angle;
 					
-					_angle = Module1.jlm((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
+					_angle = Module1.GetAngle((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
 					rv = new FVIL.Data.CFviAngle(Module1.hgk(_angle));
 					return rv;
 				}
@@ -293,7 +293,7 @@ namespace FVIL.FPM
 			set{
 				unsafe
 				{
-					Module1.jlm((FVCL.FPM.CFvFPMData*)(Body.ToPointer()))->Radian = value.Radian;
+					Module1.GetAngle((FVCL.FPM.CFvFPMData*)(Body.ToPointer()))->Radian = value.Radian;
 				}
 			}
 		}
@@ -304,13 +304,13 @@ namespace FVIL.FPM
 			get {
 				unsafe
 				{
-					return Module1.jlk((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
+					return Module1.GetScale((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
 				}
 			}
 			set {
 				unsafe
 				{
-					if (!Module1.jlj((FVCL.FPM.CFvFPMData*)(Body.ToPointer()), value))
+					if (!Module1.SetScale((FVCL.FPM.CFvFPMData*)(Body.ToPointer()), value))
 					{
 						throw (new CFviException(11, "DRAVELIN::FPM::CFviFPMData::Scale::set"));
 					}
@@ -324,13 +324,13 @@ namespace FVIL.FPM
 			get {
 				unsafe
 				{
-					return Module1.jli((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
+					return Module1.GetScore((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
 				}
 			}
 			set {
 				unsafe
 				{
-					if (!Module1.jlh((FVCL.FPM.CFvFPMData*)(Body.ToPointer()), value))
+					if (!Module1.SetScore((FVCL.FPM.CFvFPMData*)(Body.ToPointer()), value))
 					{
 						throw (new CFviException(11, "DRAVELIN::FPM::CFviFPMData::Score::set"));
 					}

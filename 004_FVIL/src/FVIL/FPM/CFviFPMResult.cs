@@ -217,7 +217,7 @@ namespace FVIL.FPM
 		public virtual unsafe int Count
 		{
 			get{
-					return ( int ) Module1.jlu( ( FVCL.FPM.CFvFPMResult* ) Body.ToPointer() );
+					return ( int ) Module1.GetCount( ( FVCL.FPM.CFvFPMResult* ) Body.ToPointer() );
 					
 			}
 		}

@@ -220,7 +220,7 @@ namespace FVIL.FPM2
 					FVCL.Data.CFvPoint* _point;
 					FVIL.Data.CFviPoint rv;
 					
-					_point = Module1.jnu((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
+					_point = Module1.GetPosition((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
 					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
 				}
@@ -228,7 +228,7 @@ namespace FVIL.FPM2
 			set {
 				unsafe
 				{
-					FVCL.Data.CFvPoint* _point = Module1.jnu((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
+					FVCL.Data.CFvPoint* _point = Module1.GetPosition((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
 					_point->X = value.X;
 					_point->Y = value.Y;
 				}
@@ -244,7 +244,7 @@ namespace FVIL.FPM2
 					FVIL.Data.CFviAngle rv;
 					FVCL.Data.CFvAngle* _angle;
 					
-					_angle = Module1.jns((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
+					_angle = Module1.GetAngle((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
 					rv = new FVIL.Data.CFviAngle(Module1.hgk(_angle));
 					return rv;
 				}
@@ -252,7 +252,7 @@ namespace FVIL.FPM2
 			set {
 				unsafe
 				{
-					Module1.jns((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()))->Radian = value.Radian;
+					Module1.GetAngle((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()))->Radian = value.Radian;
 				}
 			}
 		}
@@ -263,13 +263,13 @@ namespace FVIL.FPM2
 			get {
 				unsafe
 				{
-					return Module1.jnq((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
+					return Module1.GetScale((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
 				}
 			}
 			set {
 				unsafe
 				{
-					if (!Module1.jnp((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()), value))
+					if (!Module1.SetScale((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()), value))
 					{
 						throw (new CFviException(11, "DRAVELIN::FPM2::CFviFPM2Data::Scale::set"));
 					}
@@ -283,13 +283,13 @@ namespace FVIL.FPM2
 			get {
 				unsafe
 				{
-					return Module1.jno((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
+					return Module1.GetScore((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
 				}
 			}
 			set {
 				unsafe
 				{
-					if (!Module1.jnn((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()), value))
+					if (!Module1.SetScore((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()), value))
 					{
 						throw (new CFviException(11, "DRAVELIN::FPM2::CFviFPM2Data::Score::set"));
 					}

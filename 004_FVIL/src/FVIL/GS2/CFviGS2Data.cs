@@ -200,7 +200,7 @@ namespace FVIL.GS2
 					FVCL.Data.CFvPoint* _point;
 					FVIL.Data.CFviPoint rv;
 					
-					_point = Module1.jtg((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()));
+					_point = Module1.GetPosition((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()));
 					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
 				}
@@ -208,7 +208,7 @@ namespace FVIL.GS2
 			set {
 				unsafe
 				{
-					FVCL.Data.CFvPoint* _point = Module1.jtg((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()));
+					FVCL.Data.CFvPoint* _point = Module1.GetPosition((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()));
 					_point->X = value.X;
 					_point->Y = value.Y;
 				}
@@ -221,13 +221,13 @@ namespace FVIL.GS2
 			get {
 				unsafe
 				{
-					return Module1.jte((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()));
+					return Module1.GetScore((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()));
 				}
 			}
 			set {
 				unsafe
 				{
-					if (!Module1.jtd((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()), value))
+					if (!Module1.SetScore((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()), value))
 					{
 						throw (new CFviException(11, "DRAVELIN::GS2::CFviGS2Data::Score::set"));
 					}

@@ -190,7 +190,7 @@ namespace FVIL.GSearch
 					FVCL.Data.CFvPoint* _point;
 					FVIL.Data.CFviPoint rv;
 					
-					_point = Module1.jme((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()));
+					_point = Module1.GetPosition((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()));
 					rv = new FVIL.Data.CFviPoint(*((double*)((byte*)_point + 16)), *((double*)((byte*)_point + 24)));
 					return rv;
 				}
@@ -198,7 +198,7 @@ namespace FVIL.GSearch
 			set {
 				unsafe
 				{
-					FVCL.Data.CFvPoint* _point = Module1.jme((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()));
+					FVCL.Data.CFvPoint* _point = Module1.GetPosition((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()));
 					_point->X = value.X;
 					_point->Y = value.Y;
 				}
@@ -212,13 +212,13 @@ namespace FVIL.GSearch
 			get {
 				unsafe
 				{
-					return Module1.jmc((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()));
+					return Module1.GetScore((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()));
 				}
 			}
 			set {
 				unsafe
 				{
-					if (!Module1.jmb((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()), value))
+					if (!Module1.SetScore((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()), value))
 					{
 						throw (new CFviException(11, "DRAVELIN::GSearch::CFviGSearchData::Score::set"));
 					}
