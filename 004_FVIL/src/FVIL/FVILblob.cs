@@ -190,13 +190,13 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return Module1.jij((FVCL.Blob.CFvBlobParam*)Body);
+            return Module1.GetMaxRuns((FVCL.Blob.CFvBlobParam*)Body);
         }
         set
         {
             // The native setter returns false when it rejects the value, and the property reports
             // this as error code 11.
-            if (!Module1.jii((FVCL.Blob.CFvBlobParam*)Body, value))
+            if (!Module1.SetMaxRuns((FVCL.Blob.CFvBlobParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::Blob::CFviBlobParam::MaxRuns::set");
             }
@@ -208,11 +208,11 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return Module1.jih((FVCL.Blob.CFvBlobParam*)Body);
+            return Module1.GetMaxBlobs((FVCL.Blob.CFvBlobParam*)Body);
         }
         set
         {
-            if (!Module1.jig((FVCL.Blob.CFvBlobParam*)Body, value))
+            if (!Module1.SetMaxBlobs((FVCL.Blob.CFvBlobParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::Blob::CFviBlobParam::MaxBlobs::set");
             }
@@ -224,11 +224,11 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return Module1.jif((FVCL.Blob.CFvBlobParam*)Body);
+            return Module1.GetMaxRows((FVCL.Blob.CFvBlobParam*)Body);
         }
         set
         {
-            if (!Module1.jie((FVCL.Blob.CFvBlobParam*)Body, value))
+            if (!Module1.SetMaxRows((FVCL.Blob.CFvBlobParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::Blob::CFviBlobParam::MaxRows::set");
             }
@@ -240,13 +240,13 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return (ObjectColor)Module1.jid((FVCL.Blob.CFvBlobParam*)Body);
+            return (ObjectColor)Module1.GetColorMode((FVCL.Blob.CFvBlobParam*)Body);
         }
         set
         {
             // The enum goes to the native side as its Int32 value, and the getter casts it back
             // without checking range.
-            if (!Module1.jic((FVCL.Blob.CFvBlobParam*)Body, (Int32)value))
+            if (!Module1.SetColorMode((FVCL.Blob.CFvBlobParam*)Body, (Int32)value))
             {
                 throw new CFviException(11, "FVIL::Blob::CFviBlobParam::ColorMode::set");
             }
@@ -258,11 +258,11 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return (Neighborhood)Module1.jib((FVCL.Blob.CFvBlobParam*)Body);
+            return (Neighborhood)Module1.GetNeighborhood((FVCL.Blob.CFvBlobParam*)Body);
         }
         set
         {
-            if (!Module1.jia((FVCL.Blob.CFvBlobParam*)Body, (UInt32)value))
+            if (!Module1.SetNeighborhood((FVCL.Blob.CFvBlobParam*)Body, (UInt32)value))
             {
                 throw new CFviException(11, "FVIL::Blob::CFviBlobParam::Neighborhood::set");
             }
@@ -274,13 +274,13 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            return (FeatureFlag)Module1.jhz((FVCL.Blob.CFvBlobParam*)Body);
+            return (FeatureFlag)Module1.GetPrecalcFeatures((FVCL.Blob.CFvBlobParam*)Body);
         }
         set
         {
             // The flags go to the native side as a 64-bit value, so every bit of FeatureFlag
             // reaches the native setting.
-            if (!Module1.jhy((FVCL.Blob.CFvBlobParam*)Body, (UInt64)value))
+            if (!Module1.SetPrecalcFeatures((FVCL.Blob.CFvBlobParam*)Body, (UInt64)value))
             {
                 throw new CFviException(11, "FVIL::Blob::CFviBlobParam::PrecalcFeatures::set");
             }
@@ -294,12 +294,12 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
         [return: MarshalAs(UnmanagedType.U1)]
         get
         {
-            return Module1.jhx((FVCL.Blob.CFvBlobParam*)Body);
+            return Module1.GetKeepResultsAfterOverflow((FVCL.Blob.CFvBlobParam*)Body);
         }
         [param: MarshalAs(UnmanagedType.U1)]
         set
         {
-            if (!Module1.jhw((FVCL.Blob.CFvBlobParam*)Body, value))
+            if (!Module1.SetKeepResultsAfterOverflow((FVCL.Blob.CFvBlobParam*)Body, value))
             {
                 throw new CFviException(11, "FVIL::Blob::CFviBlobParam::KeepResultsAfterOverflow::set");
             }
@@ -521,7 +521,7 @@ public partial class CFviBlob : CFviImageParser
     /// </summary>
     public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
     {
-        return Module1.jes(src._fvcl());
+        return Module1.CheckBlobSource(src._fvcl());
     }
     [ReadOnlyAttribute(true)]
     [CategoryAttribute("OUT")]

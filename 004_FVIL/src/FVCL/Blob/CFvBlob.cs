@@ -191,55 +191,55 @@ namespace FVCL.Blob
 /// <summary>Thunks of CFviBlob, CFviBlobParam, CFviBlobResult and CFviBlobFilterRange.</summary>
 internal unsafe partial class Module1
 {
-	internal static int jes(FVCL.Data.CFvImage* src) { return FVCL.Blob.Bl.CheckSrc(src); }
+	internal static int CheckBlobSource(FVCL.Data.CFvImage* src) { return FVCL.Blob.Bl.CheckSrc(src); }
 
-	internal static uint jij(FVCL.Blob.CFvBlobParam* p) { return p->MaxRuns; }
-	internal static bool jii(FVCL.Blob.CFvBlobParam* p, uint value) { p->MaxRuns = value; return true; }
-	internal static uint jih(FVCL.Blob.CFvBlobParam* p) { return p->MaxBlobs; }
-	internal static bool jig(FVCL.Blob.CFvBlobParam* p, uint value) { p->MaxBlobs = value; return true; }
-	internal static int jif(FVCL.Blob.CFvBlobParam* p) { return p->MaxRows; }
-	internal static bool jie(FVCL.Blob.CFvBlobParam* p, int value)
+	internal static uint GetMaxRuns(FVCL.Blob.CFvBlobParam* p) { return p->MaxRuns; }
+	internal static bool SetMaxRuns(FVCL.Blob.CFvBlobParam* p, uint value) { p->MaxRuns = value; return true; }
+	internal static uint GetMaxBlobs(FVCL.Blob.CFvBlobParam* p) { return p->MaxBlobs; }
+	internal static bool SetMaxBlobs(FVCL.Blob.CFvBlobParam* p, uint value) { p->MaxBlobs = value; return true; }
+	internal static int GetMaxRows(FVCL.Blob.CFvBlobParam* p) { return p->MaxRows; }
+	internal static bool SetMaxRows(FVCL.Blob.CFvBlobParam* p, int value)
 	{
 		if (value < 0) return false;
 		p->MaxRows = value;
 		return true;
 	}
-	internal static int jid(FVCL.Blob.CFvBlobParam* p) { return p->ColorMode; }
-	internal static bool jic(FVCL.Blob.CFvBlobParam* p, int value)
+	internal static int GetColorMode(FVCL.Blob.CFvBlobParam* p) { return p->ColorMode; }
+	internal static bool SetColorMode(FVCL.Blob.CFvBlobParam* p, int value)
 	{
 		if (value < 0 || value > 2) return false;
 		p->ColorMode = value;
 		return true;
 	}
-	internal static uint jib(FVCL.Blob.CFvBlobParam* p) { return p->Neighborhood; }
-	internal static bool jia(FVCL.Blob.CFvBlobParam* p, uint value)
+	internal static uint GetNeighborhood(FVCL.Blob.CFvBlobParam* p) { return p->Neighborhood; }
+	internal static bool SetNeighborhood(FVCL.Blob.CFvBlobParam* p, uint value)
 	{
 		if (value != 4 && value != 8) return false;
 		p->Neighborhood = value;
 		return true;
 	}
-	internal static ulong jhz(FVCL.Blob.CFvBlobParam* p) { return p->PrecalcFeatures; }
-	internal static bool jhy(FVCL.Blob.CFvBlobParam* p, ulong value) { p->PrecalcFeatures = value; return true; }
-	internal static bool jhx(FVCL.Blob.CFvBlobParam* p) { return p->KeepResultsAfterOverflow != 0; }
-	internal static bool jhw(FVCL.Blob.CFvBlobParam* p, bool value) { p->KeepResultsAfterOverflow = value ? 1 : 0; return true; }
+	internal static ulong GetPrecalcFeatures(FVCL.Blob.CFvBlobParam* p) { return p->PrecalcFeatures; }
+	internal static bool SetPrecalcFeatures(FVCL.Blob.CFvBlobParam* p, ulong value) { p->PrecalcFeatures = value; return true; }
+	internal static bool GetKeepResultsAfterOverflow(FVCL.Blob.CFvBlobParam* p) { return p->KeepResultsAfterOverflow != 0; }
+	internal static bool SetKeepResultsAfterOverflow(FVCL.Blob.CFvBlobParam* p, bool value) { p->KeepResultsAfterOverflow = value ? 1 : 0; return true; }
 
-	internal static int jhq(FVCL.Blob.CFvBlobFilterRange* p) { return p->Type; }
-	internal static bool jhp(FVCL.Blob.CFvBlobFilterRange* p, int value)
+	internal static int GetFeatureType(FVCL.Blob.CFvBlobFilterRange* p) { return p->Type; }
+	internal static bool SetFeatureType(FVCL.Blob.CFvBlobFilterRange* p, int value)
 	{
 		if (value < 0) return false;
 		p->Type = value;
 		return true;
 	}
-	internal static double jho(FVCL.Blob.CFvBlobFilterRange* p) { return p->Min; }
-	internal static bool jhn(FVCL.Blob.CFvBlobFilterRange* p, double value) { p->Min = value; return true; }
-	internal static double jhm(FVCL.Blob.CFvBlobFilterRange* p) { return p->Max; }
-	internal static bool jhl(FVCL.Blob.CFvBlobFilterRange* p, double value) { p->Max = value; return true; }
+	internal static double GetMin(FVCL.Blob.CFvBlobFilterRange* p) { return p->Min; }
+	internal static bool SetMin(FVCL.Blob.CFvBlobFilterRange* p, double value) { p->Min = value; return true; }
+	internal static double GetMax(FVCL.Blob.CFvBlobFilterRange* p) { return p->Max; }
+	internal static bool SetMax(FVCL.Blob.CFvBlobFilterRange* p, double value) { p->Max = value; return true; }
 
 	/// <summary>Tree navigation: back sibling, next sibling, child, parent of blob blobno.</summary>
-	internal static bool jgz(FVCL.Blob.CFvBlobResult* r, uint blobno, FVCL.Blob.CFvBlobData* dst) { return FVCL.Blob.Bl.Link(r, blobno, 3, dst); }
-	internal static bool jha(FVCL.Blob.CFvBlobResult* r, uint blobno, FVCL.Blob.CFvBlobData* dst) { return FVCL.Blob.Bl.Link(r, blobno, 2, dst); }
-	internal static bool jhc(FVCL.Blob.CFvBlobResult* r, uint blobno, FVCL.Blob.CFvBlobData* dst) { return FVCL.Blob.Bl.Link(r, blobno, 1, dst); }
-	internal static bool jhd(FVCL.Blob.CFvBlobResult* r, uint blobno, FVCL.Blob.CFvBlobData* dst) { return FVCL.Blob.Bl.Link(r, blobno, 0, dst); }
+	internal static bool GetBackSiblingData(FVCL.Blob.CFvBlobResult* r, uint blobno, FVCL.Blob.CFvBlobData* dst) { return FVCL.Blob.Bl.Link(r, blobno, 3, dst); }
+	internal static bool GetNextSiblingData(FVCL.Blob.CFvBlobResult* r, uint blobno, FVCL.Blob.CFvBlobData* dst) { return FVCL.Blob.Bl.Link(r, blobno, 2, dst); }
+	internal static bool GetChildData(FVCL.Blob.CFvBlobResult* r, uint blobno, FVCL.Blob.CFvBlobData* dst) { return FVCL.Blob.Bl.Link(r, blobno, 1, dst); }
+	internal static bool GetParentData(FVCL.Blob.CFvBlobResult* r, uint blobno, FVCL.Blob.CFvBlobData* dst) { return FVCL.Blob.Bl.Link(r, blobno, 0, dst); }
 }
 
 /// <summary>Thunks of CFviBlobData.</summary>

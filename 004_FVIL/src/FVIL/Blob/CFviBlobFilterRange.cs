@@ -226,13 +226,13 @@ namespace FVIL.Blob
 		{
 			get
 			{
-				return (FeatureType)Module1.jhq(_fvcl());
+				return (FeatureType)Module1.GetFeatureType(_fvcl());
 			}
 			set
 			{
 				// The native setter returns false on rejection; this surfaces as CFviException
 				// with code 11, and the stored value is not changed by this method.
-				if(!Module1.jhp(_fvcl(), (Int32)value)){
+				if(!Module1.SetFeatureType(_fvcl(), (Int32)value)){
 					throw new CFviException(11 ,"FVIL::Blob::CFviBlobFilterRange::Type::set");
 				}
 			}
@@ -245,11 +245,11 @@ namespace FVIL.Blob
 		{
 			get
 			{
-				return Module1.jho(_fvcl());
+				return Module1.GetMin(_fvcl());
 			}
 			set
 			{
-				if(!Module1.jhn(_fvcl(), value)){
+				if(!Module1.SetMin(_fvcl(), value)){
 					throw new CFviException(11 ,"FVIL::Blob::CFviBlobFilterRange::Min::set");
 				}
 			}
@@ -262,11 +262,11 @@ namespace FVIL.Blob
 		{
 			get
 			{
-				return Module1.jhm(_fvcl());
+				return Module1.GetMax(_fvcl());
 			}
 			set
 			{
-				if(!Module1.jhl(_fvcl(), value)){
+				if(!Module1.SetMax(_fvcl(), value)){
 					throw new CFviException(11 ,"FVIL::Blob::CFviBlobFilterRange::Max::set");
 				}
 			}

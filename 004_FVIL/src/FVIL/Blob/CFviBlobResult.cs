@@ -177,7 +177,7 @@ namespace FVIL.Blob
             IntPtr body0;
             IntPtr body1 = ret.Body;
             body = this.Body;
-            if (!Module1.jhd(((FVCL.Blob.CFvBlobResult*)body.ToPointer()), blobno, ((FVCL.Blob.CFvBlobData*)body1.ToPointer())))
+            if (!Module1.GetParentData(((FVCL.Blob.CFvBlobResult*)body.ToPointer()), blobno, ((FVCL.Blob.CFvBlobData*)body1.ToPointer())))
             {
                 body0 = this.Body;
                 throw new CFviException(Module1.hfg(((FVCL.CFvObject*)body0.ToPointer())), "FVIL::Blob::CFviBlobResult::GetParentData");
@@ -193,7 +193,7 @@ namespace FVIL.Blob
             IntPtr body0;
             IntPtr body1 = ret.Body;
             body = this.Body;
-            if (!Module1.jhc(((FVCL.Blob.CFvBlobResult*)body.ToPointer()), blobno, ((FVCL.Blob.CFvBlobData*)body1.ToPointer())))
+            if (!Module1.GetChildData(((FVCL.Blob.CFvBlobResult*)body.ToPointer()), blobno, ((FVCL.Blob.CFvBlobData*)body1.ToPointer())))
             {
                 body0 = this.Body;
                 throw new CFviException(Module1.hfg(((FVCL.CFvObject*)body0.ToPointer())), "FVIL::Blob::CFviBlobResult::GetChildData");
@@ -209,7 +209,7 @@ namespace FVIL.Blob
             IntPtr body0;
             IntPtr body1 = ret.Body;
             body = this.Body;
-            if (!Module1.jha(((FVCL.Blob.CFvBlobResult*)body.ToPointer()), blobno, ((FVCL.Blob.CFvBlobData*)body1.ToPointer())))
+            if (!Module1.GetNextSiblingData(((FVCL.Blob.CFvBlobResult*)body.ToPointer()), blobno, ((FVCL.Blob.CFvBlobData*)body1.ToPointer())))
             {
                 body0 = this.Body;
                 throw new CFviException(Module1.hfg(((FVCL.CFvObject*)body0.ToPointer())), "FVIL::Blob::CFviBlobResult::GetNextSiblingData");
@@ -225,7 +225,7 @@ namespace FVIL.Blob
             IntPtr body0;
             IntPtr body1 = ret.Body;
             body = this.Body;
-            if (!Module1.jgz(((FVCL.Blob.CFvBlobResult*)body.ToPointer()), blobno, ((FVCL.Blob.CFvBlobData*)body1.ToPointer())))
+            if (!Module1.GetBackSiblingData(((FVCL.Blob.CFvBlobResult*)body.ToPointer()), blobno, ((FVCL.Blob.CFvBlobData*)body1.ToPointer())))
             {
                 body0 = this.Body;
                 throw new CFviException(Module1.hfg(((FVCL.CFvObject*)body0.ToPointer())), "FVIL::Blob::CFviBlobResult::GetBackSiblingData");
