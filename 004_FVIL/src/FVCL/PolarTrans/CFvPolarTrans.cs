@@ -124,63 +124,63 @@ namespace FVCL.PolarTrans
 /// <summary>Thunks of CFviPolarTrans, CFviPolarTransParam and PolarTrans.Function.</summary>
 internal unsafe partial class Module1
 {
-	internal static int jcu(FVCL.Data.CFvImage* src) { return FVCL.GeoTrans.Geo.CheckSrc(src); }
-	internal static bool jco(FVCL.PolarTrans.CFvPolarTrans* p, int value)
+	internal static int CheckPolarTransSource(FVCL.Data.CFvImage* src) { return FVCL.GeoTrans.Geo.CheckSrc(src); }
+	internal static bool SetSamplingMode(FVCL.PolarTrans.CFvPolarTrans* p, int value)
 	{
 		if (!FVCL.GeoTrans.Geo.SamplingOk(value)) return false;
 		p->SamplingMode = value;
 		return true;
 	}
-	internal static int jcp(FVCL.PolarTrans.CFvPolarTrans* p) { return p->SamplingMode; }
-	internal static bool jcq(FVCL.PolarTrans.CFvPolarTrans* p, bool value) { p->ClearBackMode = value ? 1 : 0; return true; }
-	internal static bool jcr(FVCL.PolarTrans.CFvPolarTrans* p) { return p->ClearBackMode != 0; }
-	internal static bool jcs(FVCL.PolarTrans.CFvPolarTrans* p, bool value) { p->Invert = value ? 1 : 0; return true; }
-	internal static bool jct(FVCL.PolarTrans.CFvPolarTrans* p) { return p->Invert != 0; }
-	internal static FVCL.PolarTrans.CFvPolarTransParam* jcw(FVCL.PolarTrans.CFvPolarTrans* p) { return &p->Param; }
-	internal static int jcx(FVCL.Data.CFvImage* src, FVCL.Data.CFvImage* dst, FVCL.PolarTrans.CFvPolarTransParam* param, bool invert, bool clearback, int sampling)
+	internal static int GetSamplingMode(FVCL.PolarTrans.CFvPolarTrans* p) { return p->SamplingMode; }
+	internal static bool SetClearBackMode(FVCL.PolarTrans.CFvPolarTrans* p, bool value) { p->ClearBackMode = value ? 1 : 0; return true; }
+	internal static bool GetClearBackMode(FVCL.PolarTrans.CFvPolarTrans* p) { return p->ClearBackMode != 0; }
+	internal static bool SetInvert(FVCL.PolarTrans.CFvPolarTrans* p, bool value) { p->Invert = value ? 1 : 0; return true; }
+	internal static bool GetInvert(FVCL.PolarTrans.CFvPolarTrans* p) { return p->Invert != 0; }
+	internal static FVCL.PolarTrans.CFvPolarTransParam* GetParam(FVCL.PolarTrans.CFvPolarTrans* p) { return &p->Param; }
+	internal static int PolarTransform(FVCL.Data.CFvImage* src, FVCL.Data.CFvImage* dst, FVCL.PolarTrans.CFvPolarTransParam* param, bool invert, bool clearback, int sampling)
 	{
 		return FVCL.PolarTrans.Geo2.Transform(src, dst, param, invert, clearback, sampling);
 	}
 
-	internal static bool jcy(FVCL.PolarTrans.CFvPolarTransParam* p, int value)
+	internal static bool SetCoordinateMode(FVCL.PolarTrans.CFvPolarTransParam* p, int value)
 	{
 		if (value < 1 || value > 4) return false;
 		p->CoordinateMode = value;
 		return true;
 	}
-	internal static int jcz(FVCL.PolarTrans.CFvPolarTransParam* p) { return p->CoordinateMode; }
-	internal static bool jde(FVCL.PolarTrans.CFvPolarTransParam* p, double value)
+	internal static int GetCoordinateMode(FVCL.PolarTrans.CFvPolarTransParam* p) { return p->CoordinateMode; }
+	internal static bool SetRadius(FVCL.PolarTrans.CFvPolarTransParam* p, double value)
 	{
 		if (value < 0) return false;
 		p->Radius = value;
 		return true;
 	}
-	internal static double jdf(FVCL.PolarTrans.CFvPolarTransParam* p) { return p->Radius; }
-	internal static bool jdi(FVCL.PolarTrans.CFvPolarTransParam* p, double value)
+	internal static double GetRadius(FVCL.PolarTrans.CFvPolarTransParam* p) { return p->Radius; }
+	internal static bool SetHeight(FVCL.PolarTrans.CFvPolarTransParam* p, double value)
 	{
 		if (!(value >= 1)) return false;
 		p->Height = value;
 		return true;
 	}
-	internal static double jdj(FVCL.PolarTrans.CFvPolarTransParam* p) { return p->Height; }
-	internal static bool jdk(FVCL.PolarTrans.CFvPolarTransParam* p, double value)
+	internal static double GetHeight(FVCL.PolarTrans.CFvPolarTransParam* p) { return p->Height; }
+	internal static bool SetWidth(FVCL.PolarTrans.CFvPolarTransParam* p, double value)
 	{
 		if (!(value >= 1)) return false;
 		p->Width = value;
 		return true;
 	}
-	internal static double jdl(FVCL.PolarTrans.CFvPolarTransParam* p) { return p->Width; }
-	internal static FVCL.Data.CFvAngle* jdb(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->RangeAngle; }
-	internal static bool jda(FVCL.PolarTrans.CFvPolarTransParam* p, double degree)
+	internal static double GetWidth(FVCL.PolarTrans.CFvPolarTransParam* p) { return p->Width; }
+	internal static FVCL.Data.CFvAngle* GetRangeAngle(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->RangeAngle; }
+	internal static bool SetRangeAngle(FVCL.PolarTrans.CFvPolarTransParam* p, double degree)
 	{
 		if (degree == 0 || Math.Abs(degree) > 360) return false;
 		FVCL.Vals.SetDegree(&p->RangeAngle, degree);
 		return true;
 	}
-	internal static FVCL.Data.CFvAngle* jdd(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->StartAngle; }
-	internal static bool jdc(FVCL.PolarTrans.CFvPolarTransParam* p, double degree) { FVCL.Vals.SetDegree(&p->StartAngle, degree); return true; }
-	internal static FVCL.Data.CFvPoint* jdh(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->OriginOut; }
-	internal static bool jdg(FVCL.PolarTrans.CFvPolarTransParam* p, double x, double y) { p->OriginOut.X = x; p->OriginOut.Y = y; return true; }
-	internal static FVCL.Data.CFvPoint* jdn(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->OriginIn; }
-	internal static bool jdm(FVCL.PolarTrans.CFvPolarTransParam* p, double x, double y) { p->OriginIn.X = x; p->OriginIn.Y = y; return true; }
+	internal static FVCL.Data.CFvAngle* GetStartAngle(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->StartAngle; }
+	internal static bool SetStartAngle(FVCL.PolarTrans.CFvPolarTransParam* p, double degree) { FVCL.Vals.SetDegree(&p->StartAngle, degree); return true; }
+	internal static FVCL.Data.CFvPoint* GetOriginOut(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->OriginOut; }
+	internal static bool SetOriginOut(FVCL.PolarTrans.CFvPolarTransParam* p, double x, double y) { p->OriginOut.X = x; p->OriginOut.Y = y; return true; }
+	internal static FVCL.Data.CFvPoint* GetOriginIn(FVCL.PolarTrans.CFvPolarTransParam* p) { return &p->OriginIn; }
+	internal static bool SetOriginIn(FVCL.PolarTrans.CFvPolarTransParam* p, double x, double y) { p->OriginIn.X = x; p->OriginIn.Y = y; return true; }
 }

@@ -43,7 +43,7 @@ namespace FVIL.PolarTrans
       ResizeDstImages(DstImageCount);
       // The parameter object points into this filter's own native body rather than owning a
       // separate allocation.
-      m_Param = new CFviPolarTransParam(new IntPtr(Module1.jcw((FVCL.PolarTrans.CFvPolarTrans*)Body.ToPointer())));
+      m_Param = new CFviPolarTransParam(new IntPtr(Module1.GetParam((FVCL.PolarTrans.CFvPolarTrans*)Body.ToPointer())));
       // Marks the parameter wrapper so that disposing it leaves alone the memory that belongs to
       // the filter.
       m_Param.DenyDisposeBody = true;
@@ -215,7 +215,7 @@ namespace FVIL.PolarTrans
     /// で指定するフィルタ関数を使用することで展開が可能となります。
     /// </remarks>
     public static unsafe int CheckValidity(CFviImage src)
-    { return Module1.jcu(src._fvcl()); }
+    { return Module1.CheckPolarTransSource(src._fvcl()); }
   #endregion
   #endregion
   #region Properties.
@@ -238,9 +238,9 @@ namespace FVIL.PolarTrans
     public virtual bool Invert
     {
       [return: MarshalAs(UnmanagedType.U1)]
-      get { unsafe {return Module1.jct(_fvcl());} }
+      get { unsafe {return Module1.GetInvert(_fvcl());} }
       [param: MarshalAs(UnmanagedType.U1)]
-      set { unsafe {if (!Module1.jcs(_fvcl(), value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTrans::Invert::set");}} }
+      set { unsafe {if (!Module1.SetInvert(_fvcl(), value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTrans::Invert::set");}} }
     }
   /// <summary>切り出し矩形の角度が90度を超える場合に、背景を黒で塗りつぶすかどうかを指定します。</summary>
     [Category("Parameter")]
@@ -248,17 +248,17 @@ namespace FVIL.PolarTrans
     public virtual bool ClearBackMode
     {
       [return: MarshalAs(UnmanagedType.U1)]
-      get { unsafe {return Module1.jcr(_fvcl());} }
+      get { unsafe {return Module1.GetClearBackMode(_fvcl());} }
       [param: MarshalAs(UnmanagedType.U1)]
-      set { unsafe {if (!Module1.jcq(_fvcl(), value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTrans::ClearBackMode::set");}} }
+      set { unsafe {if (!Module1.SetClearBackMode(_fvcl(), value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTrans::ClearBackMode::set");}} }
     }
   /// <summary>サンプリング方法。</summary>
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTrans.SamplingMode")]
     public virtual SamplingMode SamplingMode
     {
-      get { unsafe {return (SamplingMode)Module1.jcp(_fvcl());} }
-      set { unsafe {if (!Module1.jco(_fvcl(), (int)value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTrans::SamplingMode::set");}} }
+      get { unsafe {return (SamplingMode)Module1.GetSamplingMode(_fvcl());} }
+      set { unsafe {if (!Module1.SetSamplingMode(_fvcl(), (int)value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTrans::SamplingMode::set");}} }
     }
   #endregion
   #region Attributes

@@ -20,7 +20,7 @@ namespace FVIL.PolarTrans
     int ret;
     // A new empty destination image is created on every call; the caller owns it.
     CFviImage dst = new CFviImage();
-    ret = Module1.jcx(src._fvcl(), dst._fvcl(), param._fvcl(), invert, clearback, (int)sampling_mode);
+    ret = Module1.PolarTransform(src._fvcl(), dst._fvcl(), param._fvcl(), invert, clearback, (int)sampling_mode);
     // Any non-zero native status is raised as CFviException carrying that status as its error
     // code, and dst is then dropped.
     if (ret != 0) {throw new CFviException(ret, "FVIL::PolarTrans::Function::Transform");}
