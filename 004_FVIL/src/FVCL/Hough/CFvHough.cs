@@ -493,33 +493,33 @@ internal unsafe partial class Module1
 	internal static bool CFvLineHoughParam_SetVoteWidth(void* p, int value) { if (value < 1) return false; ((FVCL.Hough.CFvLineHoughParam*)p)->VoteWidth = value; return true; }
 	internal static int CFvLineHoughParam_GetRegionR(void* p) { return ((FVCL.Hough.CFvLineHoughParam*)p)->RegionR; }
 	internal static bool CFvLineHoughParam_SetRegionR(void* p, int value) { if (value < 0) return false; ((FVCL.Hough.CFvLineHoughParam*)p)->RegionR = value; return true; }
-	internal static int isy(FVCL.Data.CFvImage* src) { return FVCL.Edge.Ed.CheckSrc(src); }
-	internal static int ita(FVCL.Hough.CFvLineHoughSobelEdge* p) { return p->ContinueOption; }
-	internal static bool isz(FVCL.Hough.CFvLineHoughSobelEdge* p, int value) { if (value < 0 || value > 1) return false; p->ContinueOption = value; return true; }
-	internal static int itc(FVCL.Hough.CFvLineHoughSobelEdge* p) { return p->BorderMode; }
-	internal static bool itb(FVCL.Hough.CFvLineHoughSobelEdge* p, int value) { if (value < 0) return false; p->BorderMode = value; return true; }
-	internal static FVCL.Edge.CFvEdge2DSobelParam* ite(FVCL.Hough.CFvLineHoughSobelEdge* p) { return &p->ParamEdge; }
+	internal static int CheckLineHoughSobelEdgeSource(FVCL.Data.CFvImage* src) { return FVCL.Edge.Ed.CheckSrc(src); }
+	internal static int GetContinueOption(FVCL.Hough.CFvLineHoughSobelEdge* p) { return p->ContinueOption; }
+	internal static bool SetContinueOption(FVCL.Hough.CFvLineHoughSobelEdge* p, int value) { if (value < 0 || value > 1) return false; p->ContinueOption = value; return true; }
+	internal static int GetBorderMode(FVCL.Hough.CFvLineHoughSobelEdge* p) { return p->BorderMode; }
+	internal static bool SetBorderMode(FVCL.Hough.CFvLineHoughSobelEdge* p, int value) { if (value < 0) return false; p->BorderMode = value; return true; }
+	internal static FVCL.Edge.CFvEdge2DSobelParam* GetParamEdge(FVCL.Hough.CFvLineHoughSobelEdge* p) { return &p->ParamEdge; }
 	internal static int CFvLineHoughParam_GetRegionQ(void* p) { return ((FVCL.Hough.CFvLineHoughParam*)p)->RegionQ; }
 	internal static bool CFvLineHoughParam_SetRegionQ(void* p, int value) { if (value < 0) return false; ((FVCL.Hough.CFvLineHoughParam*)p)->RegionQ = value; return true; }
 
-	internal static double iug(FVCL.Hough.CFvCircleHoughParam* p) { return p->Resolution; }
-	internal static bool iuf(FVCL.Hough.CFvCircleHoughParam* p, double value) { if (!(value > 0)) return false; p->Resolution = value; return true; }
-	internal static double iue(FVCL.Hough.CFvCircleHoughParam* p) { return p->RadiusMin; }
-	internal static bool iud(FVCL.Hough.CFvCircleHoughParam* p, double value) { if (!(value > 0)) return false; p->RadiusMin = value; return true; }
-	internal static double iuc(FVCL.Hough.CFvCircleHoughParam* p) { return p->RadiusMax; }
-	internal static bool iub(FVCL.Hough.CFvCircleHoughParam* p, double value) { if (!(value > 0)) return false; p->RadiusMax = value; return true; }
-	internal static int iua(FVCL.Hough.CFvCircleHoughParam* p) { return p->QRange; }
-	internal static bool itz(FVCL.Hough.CFvCircleHoughParam* p, int value) { if (value < 0) return false; p->QRange = value; return true; }
-	internal static int ity(FVCL.Hough.CFvCircleHoughParam* p) { return p->EdgePercent; }
-	internal static bool itx(FVCL.Hough.CFvCircleHoughParam* p, int value) { if (value < 0 || value > 100) return false; p->EdgePercent = value; return true; }
-	internal static int itw(FVCL.Hough.CFvCircleHoughParam* p) { return p->MinScore; }
-	internal static bool itv(FVCL.Hough.CFvCircleHoughParam* p, int value) { if (value < 0) return false; p->MinScore = value; return true; }
-	internal static int itu(FVCL.Hough.CFvCircleHoughParam* p) { return p->ObjectColor; }
-	internal static bool itt(FVCL.Hough.CFvCircleHoughParam* p, int value) { if (value < 0 || value > 2) return false; p->ObjectColor = value; return true; }
-	internal static int its(FVCL.Hough.CFvCircleHoughParam* p) { return p->MergeCenter; }
-	internal static bool itr(FVCL.Hough.CFvCircleHoughParam* p, int value) { if (value < 0) return false; p->MergeCenter = value; return true; }
-	internal static int itq(FVCL.Hough.CFvCircleHoughParam* p) { return p->MergeRadius; }
-	internal static bool itp(FVCL.Hough.CFvCircleHoughParam* p, int value) { if (value < 0) return false; p->MergeRadius = value; return true; }
+	internal static double GetResolution(FVCL.Hough.CFvCircleHoughParam* p) { return p->Resolution; }
+	internal static bool SetResolution(FVCL.Hough.CFvCircleHoughParam* p, double value) { if (!(value > 0)) return false; p->Resolution = value; return true; }
+	internal static double GetRadiusMin(FVCL.Hough.CFvCircleHoughParam* p) { return p->RadiusMin; }
+	internal static bool SetRadiusMin(FVCL.Hough.CFvCircleHoughParam* p, double value) { if (!(value > 0)) return false; p->RadiusMin = value; return true; }
+	internal static double GetRadiusMax(FVCL.Hough.CFvCircleHoughParam* p) { return p->RadiusMax; }
+	internal static bool SetRadiusMax(FVCL.Hough.CFvCircleHoughParam* p, double value) { if (!(value > 0)) return false; p->RadiusMax = value; return true; }
+	internal static int GetQRange(FVCL.Hough.CFvCircleHoughParam* p) { return p->QRange; }
+	internal static bool SetQRange(FVCL.Hough.CFvCircleHoughParam* p, int value) { if (value < 0) return false; p->QRange = value; return true; }
+	internal static int GetEdgePercent(FVCL.Hough.CFvCircleHoughParam* p) { return p->EdgePercent; }
+	internal static bool SetEdgePercent(FVCL.Hough.CFvCircleHoughParam* p, int value) { if (value < 0 || value > 100) return false; p->EdgePercent = value; return true; }
+	internal static int GetMinScore(FVCL.Hough.CFvCircleHoughParam* p) { return p->MinScore; }
+	internal static bool SetMinScore(FVCL.Hough.CFvCircleHoughParam* p, int value) { if (value < 0) return false; p->MinScore = value; return true; }
+	internal static int GetObjectColor(FVCL.Hough.CFvCircleHoughParam* p) { return p->ObjectColor; }
+	internal static bool SetObjectColor(FVCL.Hough.CFvCircleHoughParam* p, int value) { if (value < 0 || value > 2) return false; p->ObjectColor = value; return true; }
+	internal static int GetMergeCenter(FVCL.Hough.CFvCircleHoughParam* p) { return p->MergeCenter; }
+	internal static bool SetMergeCenter(FVCL.Hough.CFvCircleHoughParam* p, int value) { if (value < 0) return false; p->MergeCenter = value; return true; }
+	internal static int GetMergeRadius(FVCL.Hough.CFvCircleHoughParam* p) { return p->MergeRadius; }
+	internal static bool SetMergeRadius(FVCL.Hough.CFvCircleHoughParam* p, int value) { if (value < 0) return false; p->MergeRadius = value; return true; }
 }
 
 /// <summary>Thunks of the line Hough tools.</summary>

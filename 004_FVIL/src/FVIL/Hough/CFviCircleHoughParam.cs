@@ -201,14 +201,14 @@ namespace FVIL.Hough
 			{
 				unsafe
 				{
-					return Module1.iug((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
+					return Module1.GetResolution((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					if (!Module1.iuf((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
+					if (!Module1.SetResolution((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
 						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::Resolution::set");
 					}
@@ -223,14 +223,14 @@ namespace FVIL.Hough
 			{
 				unsafe
 				{
-					return Module1.iue((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
+					return Module1.GetRadiusMin((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					if (!Module1.iud((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
+					if (!Module1.SetRadiusMin((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
 						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::RadiusMin::set");
 					}
@@ -245,14 +245,14 @@ namespace FVIL.Hough
 			{
 				unsafe
 				{
-					return Module1.iuc((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
+					return Module1.GetRadiusMax((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					if (!Module1.iub((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
+					if (!Module1.SetRadiusMax((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
 						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::RadiusMax::set");
 					}
@@ -267,14 +267,14 @@ namespace FVIL.Hough
 			{
 				unsafe
 				{
-					return Module1.iua((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
+					return Module1.GetQRange((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					if (!Module1.itz((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
+					if (!Module1.SetQRange((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
 						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::QRange::set");
 					}
@@ -289,14 +289,14 @@ namespace FVIL.Hough
 			{
 				unsafe
 				{
-					return Module1.ity((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
+					return Module1.GetEdgePercent((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					if (!Module1.itx((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
+					if (!Module1.SetEdgePercent((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
 						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::EdgePercent::set");
 					}
@@ -311,14 +311,14 @@ namespace FVIL.Hough
 			{
 				unsafe
 				{
-					return Module1.itw((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
+					return Module1.GetMinScore((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					if (!Module1.itv((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
+					if (!Module1.SetMinScore((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
 						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::MinScore::set");
 					}
@@ -337,14 +337,14 @@ namespace FVIL.Hough
 			{
 				unsafe
 				{
-					return (ObjectColor)Module1.itu((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
+					return (ObjectColor)Module1.GetObjectColor((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					if (!Module1.itt((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), (int)value))
+					if (!Module1.SetObjectColor((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), (int)value))
 					{
 						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::ObjectColor::set");
 					}
@@ -359,14 +359,14 @@ namespace FVIL.Hough
 			{
 				unsafe
 				{
-					return Module1.its((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
+					return Module1.GetMergeCenter((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					if (!Module1.itr((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
+					if (!Module1.SetMergeCenter((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
 						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::MergeCenter::set");
 					}
@@ -381,14 +381,14 @@ namespace FVIL.Hough
 			{
 				unsafe
 				{
-					return Module1.itq((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
+					return Module1.GetMergeRadius((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer());
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					if (!Module1.itp((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
+					if (!Module1.SetMergeRadius((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
 						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::MergeRadius::set");
 					}

@@ -32,7 +32,7 @@ namespace FVIL.Hough
 		{
 			base.ResizeSrcImages(1);
 			base.ResizeDstImages(0);
-			IntPtr body = new IntPtr(Module1.ite((FVCL.Hough.CFvLineHoughSobelEdge*)Body.ToPointer()));
+			IntPtr body = new IntPtr(Module1.GetParamEdge((FVCL.Hough.CFvLineHoughSobelEdge*)Body.ToPointer()));
 			DRAVELIN.Edge.CFviEdge2DSobelParam cFviEdge2DSobelParam = new DRAVELIN.Edge.CFviEdge2DSobelParam(body);
 			this.m_ParamEdge = cFviEdge2DSobelParam;
 			cFviEdge2DSobelParam.DenyDisposeBody = true;
@@ -183,14 +183,14 @@ namespace FVIL.Hough
 			{
 				unsafe
 				{
-					return (BorderMode)Module1.itc((FVCL.Hough.CFvLineHoughSobelEdge*)this.Body.ToPointer());
+					return (BorderMode)Module1.GetBorderMode((FVCL.Hough.CFvLineHoughSobelEdge*)this.Body.ToPointer());
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					if (!Module1.itb((FVCL.Hough.CFvLineHoughSobelEdge*)this.Body.ToPointer(), (int)value))
+					if (!Module1.SetBorderMode((FVCL.Hough.CFvLineHoughSobelEdge*)this.Body.ToPointer(), (int)value))
 					{
 						throw new CFviException(11, "DRAVELIN::Hough::CFviLineHoughSobelEdge::BorderMode::set");
 					}
@@ -205,14 +205,14 @@ namespace FVIL.Hough
 			{
 				unsafe
 				{
-					return (ContinueOption)Module1.ita((FVCL.Hough.CFvLineHoughSobelEdge*)this.Body.ToPointer());
+					return (ContinueOption)Module1.GetContinueOption((FVCL.Hough.CFvLineHoughSobelEdge*)this.Body.ToPointer());
 				}
 			}
 			set
 			{
 				unsafe
 				{
-					if (!Module1.isz((FVCL.Hough.CFvLineHoughSobelEdge*)this.Body.ToPointer(), (int)value))
+					if (!Module1.SetContinueOption((FVCL.Hough.CFvLineHoughSobelEdge*)this.Body.ToPointer(), (int)value))
 					{
 						throw new CFviException(11, "DRAVELIN::Hough::CFviLineHoughSobelEdge::ContinueOption::set");
 					}
@@ -291,7 +291,7 @@ namespace FVIL.Hough
 		{
 			unsafe
 			{
-				return Module1.isy(src._fvcl());
+				return Module1.CheckLineHoughSobelEdgeSource(src._fvcl());
 			}
 		}
 
