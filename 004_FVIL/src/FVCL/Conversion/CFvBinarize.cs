@@ -230,17 +230,17 @@ internal static unsafe partial class NativeMethods
 
 internal unsafe partial class Module1
 {
-	internal static int iay(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
-	internal static int iba(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
-	internal static int ibc(FVCL.Data.CFvImage* src) => FVCL.Conversion.Binarizations.CheckUS16(src);
-	internal static int iax(FVCL.Conversion.CFvBinarizeShiftAverage* p) => p->AreaHorzSize;
-	internal static bool iaw(FVCL.Conversion.CFvBinarizeShiftAverage* p, int v) { if (v < 1) return false; p->AreaHorzSize = v; return true; }
-	internal static int iav(FVCL.Conversion.CFvBinarizeShiftAverage* p) => p->AreaVertSize;
-	internal static bool iau(FVCL.Conversion.CFvBinarizeShiftAverage* p, int v) { if (v < 1) return false; p->AreaVertSize = v; return true; }
-	internal static int iat(FVCL.Conversion.CFvBinarizeShiftAverage* p) => p->Offset;
-	internal static bool ias(FVCL.Conversion.CFvBinarizeShiftAverage* p, int v) { p->Offset = v; return true; }
-	internal static int iar(FVCL.Conversion.CFvBinarizeShiftAverage* p) => p->BorderMode;
-	internal static bool iaq(FVCL.Conversion.CFvBinarizeShiftAverage* p, int v) { if (v < 0 || v > 6) return false; p->BorderMode = v; return true; }
-	internal static double iap(FVCL.Conversion.CFvBinarizeShiftAverage* p) => p->BorderValue;
-	internal static bool iao(FVCL.Conversion.CFvBinarizeShiftAverage* p, double v) { p->BorderValue = v; return true; }
+	internal static int CheckBinarizeShiftAverageSource(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
+	internal static int CheckHysteresisRLESource(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
+	internal static int CheckHysteresisStackUS16Source(FVCL.Data.CFvImage* src) => FVCL.Conversion.Binarizations.CheckUS16(src);
+	internal static int GetAreaHorzSize(FVCL.Conversion.CFvBinarizeShiftAverage* p) => p->AreaHorzSize;
+	internal static bool SetAreaHorzSize(FVCL.Conversion.CFvBinarizeShiftAverage* p, int v) { if (v < 1) return false; p->AreaHorzSize = v; return true; }
+	internal static int GetAreaVertSize(FVCL.Conversion.CFvBinarizeShiftAverage* p) => p->AreaVertSize;
+	internal static bool SetAreaVertSize(FVCL.Conversion.CFvBinarizeShiftAverage* p, int v) { if (v < 1) return false; p->AreaVertSize = v; return true; }
+	internal static int GetOffset(FVCL.Conversion.CFvBinarizeShiftAverage* p) => p->Offset;
+	internal static bool SetOffset(FVCL.Conversion.CFvBinarizeShiftAverage* p, int v) { p->Offset = v; return true; }
+	internal static int GetBorderMode(FVCL.Conversion.CFvBinarizeShiftAverage* p) => p->BorderMode;
+	internal static bool SetBorderMode(FVCL.Conversion.CFvBinarizeShiftAverage* p, int v) { if (v < 0 || v > 6) return false; p->BorderMode = v; return true; }
+	internal static double GetBorderValue(FVCL.Conversion.CFvBinarizeShiftAverage* p) => p->BorderValue;
+	internal static bool SetBorderValue(FVCL.Conversion.CFvBinarizeShiftAverage* p, double v) { p->BorderValue = v; return true; }
 }

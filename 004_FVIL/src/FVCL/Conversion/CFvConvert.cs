@@ -27,16 +27,16 @@ namespace FVCL.Conversion
 	{
 		static Conversions()
 		{
-			Record.Register<CFvGrayScale>(execute: b => { var r = (CFvGrayScale*)b; return One(&r->Parser, Module1.icj, (s, d) => api.fnFIE_gray_scale(s, d, r->CoefficientRed, r->CoefficientGreen, r->CoefficientBlue)); });
-			Record.Register<CFvTypeConvert>(execute: b => { var r = (CFvTypeConvert*)b; return One(&r->Parser, Module1.icx, (s, d) => api.fnFIE_type_convert(s, d, r->CoefficientRed, r->CoefficientGreen, r->CoefficientBlue), true); });
-			Record.Register<CFvPack>(execute: b => One(&((CFvPack*)b)->Parser, Module1.ibo, api.fnFIE_pack));
-			Record.Register<CFvUnpack>(execute: b => One(&((CFvUnpack*)b)->Parser, Module1.ibs, api.fnFIE_unpack));
-			Record.Register<CFvTrueColor>(execute: b => One(&((CFvTrueColor*)b)->Parser, Module1.icp, api.fnFIE_true_color));
-			Record.Register<CFvPseudoColor>(execute: b => One(&((CFvPseudoColor*)b)->Parser, Module1.icl, api.fnFIE_pseudo_color));
-			Record.Register<CFvColorConvert>(execute: b => One(&((CFvColorConvert*)b)->Parser, Module1.ibu, api.fnFIE_rgb_to_hsv));
-			Record.Register<CFvConvertHSVtoGray>(execute: b => { var r = (CFvConvertHSVtoGray*)b; return One(&r->Parser, Module1.ibw, (s, d) => api.fnFIE_hsv_to_gray(s, d, r->HueBase, r->HueRange, r->SaturationL, r->SaturationH)); });
-			Record.Register<CFvShrink>(execute: b => { var r = (CFvShrink*)b; return One(&r->Parser, Module1.icn, (s, d) => api.fnFIE_shrink(s, d, r->Magnification)); });
-			Record.Register<CFvCopyBorder>(execute: b => { var r = (CFvCopyBorder*)b; return One(&r->Parser, Module1.iby, (s, d) => api.fnFIE_copy_border(s, d, r->BorderLeft, r->BorderTop, r->BorderMode, r->BorderValue)); });
+			Record.Register<CFvGrayScale>(execute: b => { var r = (CFvGrayScale*)b; return One(&r->Parser, Module1.CheckGrayScaleSource, (s, d) => api.fnFIE_gray_scale(s, d, r->CoefficientRed, r->CoefficientGreen, r->CoefficientBlue)); });
+			Record.Register<CFvTypeConvert>(execute: b => { var r = (CFvTypeConvert*)b; return One(&r->Parser, Module1.CheckTypeConvertSource, (s, d) => api.fnFIE_type_convert(s, d, r->CoefficientRed, r->CoefficientGreen, r->CoefficientBlue), true); });
+			Record.Register<CFvPack>(execute: b => One(&((CFvPack*)b)->Parser, Module1.CheckPackSource, api.fnFIE_pack));
+			Record.Register<CFvUnpack>(execute: b => One(&((CFvUnpack*)b)->Parser, Module1.CheckUnpackSource, api.fnFIE_unpack));
+			Record.Register<CFvTrueColor>(execute: b => One(&((CFvTrueColor*)b)->Parser, Module1.CheckTrueColorSource, api.fnFIE_true_color));
+			Record.Register<CFvPseudoColor>(execute: b => One(&((CFvPseudoColor*)b)->Parser, Module1.CheckPseudoColorSource, api.fnFIE_pseudo_color));
+			Record.Register<CFvColorConvert>(execute: b => One(&((CFvColorConvert*)b)->Parser, Module1.CheckColorConvertSource, api.fnFIE_rgb_to_hsv));
+			Record.Register<CFvConvertHSVtoGray>(execute: b => { var r = (CFvConvertHSVtoGray*)b; return One(&r->Parser, Module1.CheckConvertHSVtoGraySource, (s, d) => api.fnFIE_hsv_to_gray(s, d, r->HueBase, r->HueRange, r->SaturationL, r->SaturationH)); });
+			Record.Register<CFvShrink>(execute: b => { var r = (CFvShrink*)b; return One(&r->Parser, Module1.CheckShrinkSource, (s, d) => api.fnFIE_shrink(s, d, r->Magnification)); });
+			Record.Register<CFvCopyBorder>(execute: b => { var r = (CFvCopyBorder*)b; return One(&r->Parser, Module1.CheckCopyBorderSource, (s, d) => api.fnFIE_copy_border(s, d, r->BorderLeft, r->BorderTop, r->BorderMode, r->BorderValue)); });
 			Record.Register<CFvSplit>(execute: b => Split((CFvSplit*)b));
 			Record.Register<CFvCombine>(execute: b => Combine((CFvCombine*)b));
 			Record.Register<CFvGenerateChessboard>(execute: b => { var r = (CFvGenerateChessboard*)b; return Generate(&r->Parser, ChessboardFcn.CheckValidity, d => api.fnFIE_chessboard(d, r->StepX, r->StepY, r->ShiftX, r->ShiftY)); });
@@ -118,7 +118,7 @@ namespace FVCL.Conversion
 		{
 			CFvImageParser* p = &r->Parser;
 			Data.CFvImage* src = Proc.Src(p, 0);
-			int st = src == null ? (int)FVIL.ErrorCode.HAVE_NOT_IMAGE : Module1.ibq(src);
+			int st = src == null ? (int)FVIL.ErrorCode.HAVE_NOT_IMAGE : Module1.CheckSplitSource(src);
 			if (st != 0) return Proc.Done(p, st);
 			FHANDLE s = Proc.Fie(src);
 			int t = api.fnFIE_img_get_type(s);
@@ -141,7 +141,7 @@ namespace FVCL.Conversion
 			{
 				Data.CFvImage* src = Proc.Src(p, i);
 				if (src == null) continue;
-				int st = Module1.ibe(src);
+				int st = Module1.CheckCombineSource(src);
 				if (st != 0) return Proc.Done(p, st);
 				s.Add(Proc.Fie(src));
 			}
@@ -192,30 +192,30 @@ internal unsafe partial class Module1
 	}
 
 	// Source checks.
-	internal static int icj(FVCL.Data.CFvImage* src) => ConvAny(src);
-	internal static int icx(FVCL.Data.CFvImage* src) => ConvAny(src);
-	internal static int ibo(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
-	internal static int ibs(FVCL.Data.CFvImage* src) => ConvColor(src);
-	internal static int icp(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
-	internal static int icl(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
-	internal static int ibu(FVCL.Data.CFvImage* src) => ConvColor(src);
-	internal static int ibw(FVCL.Data.CFvImage* src) => ConvColor(src);
-	internal static int icn(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
-	internal static int iby(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
-	internal static int ibq(FVCL.Data.CFvImage* src) => ConvAny(src);
-	internal static int ibe(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
+	internal static int CheckGrayScaleSource(FVCL.Data.CFvImage* src) => ConvAny(src);
+	internal static int CheckTypeConvertSource(FVCL.Data.CFvImage* src) => ConvAny(src);
+	internal static int CheckPackSource(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
+	internal static int CheckUnpackSource(FVCL.Data.CFvImage* src) => ConvColor(src);
+	internal static int CheckTrueColorSource(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
+	internal static int CheckPseudoColorSource(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
+	internal static int CheckColorConvertSource(FVCL.Data.CFvImage* src) => ConvColor(src);
+	internal static int CheckConvertHSVtoGraySource(FVCL.Data.CFvImage* src) => ConvColor(src);
+	internal static int CheckShrinkSource(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
+	internal static int CheckCopyBorderSource(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
+	internal static int CheckSplitSource(FVCL.Data.CFvImage* src) => ConvAny(src);
+	internal static int CheckCombineSource(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
 
 	// Colour coefficients: gray = R * red + G * green + B * blue.
-	internal static double ici(FVCL.Conversion.CFvGrayScale* p) => p->CoefficientRed;
-	internal static bool ich(FVCL.Conversion.CFvGrayScale* p, double v) { if (v < 0) return false; p->CoefficientRed = v; return true; }
-	internal static double icg(FVCL.Conversion.CFvGrayScale* p) => p->CoefficientGreen;
-	internal static bool icf(FVCL.Conversion.CFvGrayScale* p, double v) { if (v < 0) return false; p->CoefficientGreen = v; return true; }
-	internal static double ice(FVCL.Conversion.CFvGrayScale* p) => p->CoefficientBlue;
-	internal static bool icd(FVCL.Conversion.CFvGrayScale* p, double v) { if (v < 0) return false; p->CoefficientBlue = v; return true; }
-	internal static double icw(FVCL.Conversion.CFvTypeConvert* p) => p->CoefficientRed;
-	internal static bool icv(FVCL.Conversion.CFvTypeConvert* p, double v) { if (v < 0) return false; p->CoefficientRed = v; return true; }
-	internal static double icu(FVCL.Conversion.CFvTypeConvert* p) => p->CoefficientGreen;
-	internal static bool ict(FVCL.Conversion.CFvTypeConvert* p, double v) { if (v < 0) return false; p->CoefficientGreen = v; return true; }
-	internal static double ics(FVCL.Conversion.CFvTypeConvert* p) => p->CoefficientBlue;
-	internal static bool icr(FVCL.Conversion.CFvTypeConvert* p, double v) { if (v < 0) return false; p->CoefficientBlue = v; return true; }
+	internal static double GetCoefficientRed(FVCL.Conversion.CFvGrayScale* p) => p->CoefficientRed;
+	internal static bool SetCoefficientRed(FVCL.Conversion.CFvGrayScale* p, double v) { if (v < 0) return false; p->CoefficientRed = v; return true; }
+	internal static double GetCoefficientGreen(FVCL.Conversion.CFvGrayScale* p) => p->CoefficientGreen;
+	internal static bool SetCoefficientGreen(FVCL.Conversion.CFvGrayScale* p, double v) { if (v < 0) return false; p->CoefficientGreen = v; return true; }
+	internal static double GetCoefficientBlue(FVCL.Conversion.CFvGrayScale* p) => p->CoefficientBlue;
+	internal static bool SetCoefficientBlue(FVCL.Conversion.CFvGrayScale* p, double v) { if (v < 0) return false; p->CoefficientBlue = v; return true; }
+	internal static double GetCoefficientRed(FVCL.Conversion.CFvTypeConvert* p) => p->CoefficientRed;
+	internal static bool SetCoefficientRed(FVCL.Conversion.CFvTypeConvert* p, double v) { if (v < 0) return false; p->CoefficientRed = v; return true; }
+	internal static double GetCoefficientGreen(FVCL.Conversion.CFvTypeConvert* p) => p->CoefficientGreen;
+	internal static bool SetCoefficientGreen(FVCL.Conversion.CFvTypeConvert* p, double v) { if (v < 0) return false; p->CoefficientGreen = v; return true; }
+	internal static double GetCoefficientBlue(FVCL.Conversion.CFvTypeConvert* p) => p->CoefficientBlue;
+	internal static bool SetCoefficientBlue(FVCL.Conversion.CFvTypeConvert* p, double v) { if (v < 0) return false; p->CoefficientBlue = v; return true; }
 }

@@ -61,7 +61,7 @@ namespace FVCL.Conversion
 			{
 				var r = (CFvEnhance*)b;
 				CFvImageParser* p = &r->Parser;
-				int st = Proc.Check(p, 1, 1, s => Module1.ica((Data.CFvImage*)s));
+				int st = Proc.Check(p, 1, 1, s => Module1.CheckEnhanceSource((Data.CFvImage*)s));
 				if (st != 0) return Proc.Done(p, st);
 				var table = new double[256];
 				for (int i = 0; i < 256; i++) table[i] = r->Param.Table[i];
@@ -82,26 +82,26 @@ namespace FVCL.Conversion
 
 internal unsafe partial class Module1
 {
-	internal static int ica(FVCL.Data.CFvImage* src)
+	internal static int CheckEnhanceSource(FVCL.Data.CFvImage* src)
 	{
 		if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
 		return FVCL.Proc.Type(src) == (int)braderio.f_imgtype.F_IMG_UC8 ? 0 : (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 	}
-	internal static void* icc(FVCL.Conversion.CFvEnhance* p) => &p->Param;
-	internal static int idg(FVCL.Conversion.CFvGConvParam* p) => p->Shape;
-	internal static bool idf(FVCL.Conversion.CFvGConvParam* p, int v)
+	internal static void* GetParam(FVCL.Conversion.CFvEnhance* p) => &p->Param;
+	internal static int GetShape(FVCL.Conversion.CFvGConvParam* p) => p->Shape;
+	internal static bool SetShape(FVCL.Conversion.CFvGConvParam* p, int v)
 	{
 		if (!Enum.IsDefined(typeof(FVIL.Conversion.GConvShape), v)) return false;
 		p->Shape = v; FVCL.Conversion.CFvGConvParam.Make(p); return true;
 	}
-	internal static int ide(FVCL.Conversion.CFvGConvParam* p) => p->Aparam;
-	internal static bool idd(FVCL.Conversion.CFvGConvParam* p, int v)
+	internal static int GetAparam(FVCL.Conversion.CFvGConvParam* p) => p->Aparam;
+	internal static bool SetAparam(FVCL.Conversion.CFvGConvParam* p, int v)
 	{
 		if (v < 0 || v > 255) return false;
 		p->Aparam = v; FVCL.Conversion.CFvGConvParam.Make(p); return true;
 	}
-	internal static int idc(FVCL.Conversion.CFvGConvParam* p) => p->Bparam;
-	internal static bool idb(FVCL.Conversion.CFvGConvParam* p, int v)
+	internal static int GetBparam(FVCL.Conversion.CFvGConvParam* p) => p->Bparam;
+	internal static bool SetBparam(FVCL.Conversion.CFvGConvParam* p, int v)
 	{
 		if (v < 0 || v > 255) return false;
 		p->Bparam = v; FVCL.Conversion.CFvGConvParam.Make(p); return true;

@@ -22,7 +22,7 @@ namespace FVCL.Conversion
 				// a one-channel BIN destination takes the mask of the in-range pixels
 				Data.CFvImage* d = Proc.Dst(p, 0);
 				bool mask = d != null && Proc.Type(d) == (int)f_imgtype.F_IMG_BIN && api.fnFIE_img_get_channels(Proc.Fie(d)) == 1;
-				int st = Proc.Check(p, 1, mask ? 0 : 1, s => Module1.ibi((Data.CFvImage*)s));
+				int st = Proc.Check(p, 1, mask ? 0 : 1, s => Module1.CheckExtractSource((Data.CFvImage*)s));
 				if (st != 0) return Proc.Done(p, st);
 				double[] lo = new double[16], hi = new double[16];
 				for (int i = 0; i < 16; i++) { lo[i] = r->Low[i]; hi[i] = r->High[i]; }
@@ -42,11 +42,11 @@ namespace FVCL.Conversion
 
 internal unsafe partial class Module1
 {
-	internal static int ibi(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
-	internal static void ibm(FVCL.Conversion.CFvExtract* p, uint channel, double value) { if (channel < 16) p->Low[channel] = value; }
-	internal static void ibl(FVCL.Conversion.CFvExtract* p, uint channel, double value) { if (channel < 16) p->High[channel] = value; }
-	internal static double ibk(FVCL.Conversion.CFvExtract* p, uint channel) => channel < 16 ? p->Low[channel] : 0;
-	internal static double ibj(FVCL.Conversion.CFvExtract* p, uint channel) => channel < 16 ? p->High[channel] : 0;
-	internal static bool ibh(FVCL.Conversion.CFvExtract* p) => p->ClearBackMode != 0;
-	internal static bool ibg(FVCL.Conversion.CFvExtract* p, bool value) { p->ClearBackMode = value ? 1 : 0; return true; }
+	internal static int CheckExtractSource(FVCL.Data.CFvImage* src) => FVCL.Proc.CheckScalar(src);
+	internal static void SetThresholdL(FVCL.Conversion.CFvExtract* p, uint channel, double value) { if (channel < 16) p->Low[channel] = value; }
+	internal static void SetThresholdH(FVCL.Conversion.CFvExtract* p, uint channel, double value) { if (channel < 16) p->High[channel] = value; }
+	internal static double GetThresholdL(FVCL.Conversion.CFvExtract* p, uint channel) => channel < 16 ? p->Low[channel] : 0;
+	internal static double GetThresholdH(FVCL.Conversion.CFvExtract* p, uint channel) => channel < 16 ? p->High[channel] : 0;
+	internal static bool GetClearBackMode(FVCL.Conversion.CFvExtract* p) => p->ClearBackMode != 0;
+	internal static bool SetClearBackMode(FVCL.Conversion.CFvExtract* p, bool value) { p->ClearBackMode = value ? 1 : 0; return true; }
 }

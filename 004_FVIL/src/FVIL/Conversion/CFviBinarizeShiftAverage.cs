@@ -165,20 +165,20 @@ public  override void Validate() {
 static public unsafe Int32 CheckValidity(  CFviImage src ) {
 	// Checks only whether the source image suits this filter and returns the native result code
 	// unchanged.
-	return Module1.iay( src._fvcl() );
+	return Module1.CheckBinarizeShiftAverageSource( src._fvcl() );
 }
 [CFviDescription( "P:FVIL.Conversion.CFviBinarizeShiftAverage.AreaHorzSize" )]
 [Category("Parameter")]
 virtual public unsafe int AreaHorzSize {
 get {
 	IntPtr body = Body;
-	return Module1.iax( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() ) );
+	return Module1.GetAreaHorzSize( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() ) );
 }
 set {
 	IntPtr body = Body;
 	// The native setter returns false for a value it does not accept; the stored value is then
 	// left as the native side keeps it.
-	if(	Module1.iaw( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,value	) == false  ) {
+	if(	Module1.SetAreaHorzSize( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,value	) == false  ) {
 		throw new CFviException(  FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::AreaHorzSize::set"  );
 	}
 }
@@ -189,11 +189,11 @@ set {
 virtual public unsafe int AreaVertSize {
 get {
 	IntPtr body = Body;
-	return Module1.iav( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() ) );
+	return Module1.GetAreaVertSize( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() ) );
 }
 set {
 	IntPtr body = Body;
-	if(	Module1.iau( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,value	) == false  ) {
+	if(	Module1.SetAreaVertSize( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,value	) == false  ) {
 		throw new CFviException(  FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::AreaVertSize::set"  );
 	}
 }
@@ -204,11 +204,11 @@ set {
 virtual public unsafe int Offset {
 get {
 	IntPtr body = Body;
-	return Module1.iat( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() ) );
+	return Module1.GetOffset( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() ) );
 }
 set {
 	IntPtr body = Body;
-	if(	Module1.ias( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,value	) == false  ) {
+	if(	Module1.SetOffset( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,value	) == false  ) {
 		throw new CFviException(  FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::Offset::set"  );
 	}
 }
@@ -219,13 +219,13 @@ set {
 virtual public unsafe BorderMode BorderMode {
 get {
 	IntPtr body = Body;
-	return (BorderMode)Module1.iar( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() ) );
+	return (BorderMode)Module1.GetBorderMode( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() ) );
 }
 set {
 	IntPtr body = Body;
 	// The enum travels as its Int32 value, so only values the native side recognises pass the
 	// check.
-	if(	Module1.iaq( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,(Int32)(value)	) == false  ) {
+	if(	Module1.SetBorderMode( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,(Int32)(value)	) == false  ) {
 		throw new CFviException(  FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::BorderMode::set"  );
 	}
 }
@@ -236,11 +236,11 @@ set {
 virtual public unsafe double BorderValue {
 get {
 	IntPtr body = Body;
-	return Module1.iap( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() ) );
+	return Module1.GetBorderValue( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() ) );
 }
 set {
 	IntPtr body = Body;
-	if(	Module1.iao( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,value	) == false  ) {
+	if(	Module1.SetBorderValue( (FVCL.Conversion.CFvBinarizeShiftAverage*)( body.ToPointer() )  ,value	) == false  ) {
 		throw new CFviException(  FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeShiftAverage::BorderValue::set"  );
 	}
 }

@@ -142,7 +142,7 @@ public  override void Validate() {
 
 static public unsafe Int32 CheckValidity(  CFviImage src ) {
 	// Returns the native verdict on whether the source image suits combining.
-	return Module1.ibe( src._fvcl() );
+	return Module1.CheckCombineSource( src._fvcl() );
 }
 internal unsafe FVCL.Conversion.CFvCombine* _fvcl() {
 	IntPtr body = Body;

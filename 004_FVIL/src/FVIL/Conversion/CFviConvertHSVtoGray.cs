@@ -212,7 +212,7 @@ namespace FVIL.Conversion
 
     static public unsafe int CheckValidity( CFviImage src )
     {
-      return Module1.ibw( (FVCL.Data.CFvImage*)src.Body );
+      return Module1.CheckConvertHSVtoGraySource( (FVCL.Data.CFvImage*)src.Body );
     }
 
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

@@ -30,7 +30,7 @@ namespace FVIL.Conversion
       CFviGConvParam param;
       {
         // The parameter body comes from the enhance body itself, so Param must not free it.
-        IntPtr T_body = new IntPtr( Module1.icc( _fvcl() ) );
+        IntPtr T_body = new IntPtr( Module1.GetParam( _fvcl() ) );
         param = new CFviGConvParam( T_body );
       }
       m_Param = param;
@@ -186,7 +186,7 @@ namespace FVIL.Conversion
 
     static public unsafe int CheckValidity( CFviImage src )
     {
-      return Module1.ica( src._fvcl() );
+      return Module1.CheckEnhanceSource( src._fvcl() );
     }
 
     [System.ComponentModel.Category( "Parameter" )]

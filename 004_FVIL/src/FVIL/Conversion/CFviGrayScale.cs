@@ -282,7 +282,7 @@ namespace FVIL.Conversion
             // Checks only the source image, without any instance, so it can run before a
             // conversion object exists. The meaning of the returned code is defined by the native
             // call.
-            return Module1.icj(src._fvcl());
+            return Module1.CheckGrayScaleSource(src._fvcl());
         }
 
         #endregion Methods
@@ -300,7 +300,7 @@ namespace FVIL.Conversion
             {
                 // Reads straight from the native body on every access. No managed copy is kept, so
                 // the body must still be alive.
-                return Module1.ici((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer());
+                return Module1.GetCoefficientRed((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer());
             }
             set
             {
@@ -308,7 +308,7 @@ namespace FVIL.Conversion
                 {
                     // The native setter reports rejection by returning false. That is turned into
                     // error 11, and the stored value is left to the native side.
-                    if (Module1.ich((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer(), value) == false)
+                    if (Module1.SetCoefficientRed((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer(), value) == false)
                         throw new FVIL.CFviException(11, "FVIL::Conversion::CFviGrayScale::CoefficientRed::set");
                 }
             }
@@ -323,13 +323,13 @@ namespace FVIL.Conversion
         {
             get
             {
-                return Module1.icg((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer());
+                return Module1.GetCoefficientGreen((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer());
             }
             set
             {
                 unsafe
                 {
-                    if (Module1.icf((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer(), value) == false)
+                    if (Module1.SetCoefficientGreen((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer(), value) == false)
                         throw new FVIL.CFviException(11, "FVIL::Conversion::CFviGrayScale::CoefficientGreen::set");
                 }
             }
@@ -344,13 +344,13 @@ namespace FVIL.Conversion
         {
             get
             {
-                return Module1.ice((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer());
+                return Module1.GetCoefficientBlue((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer());
             }
             set
             {
                 unsafe
                 {
-                    if (Module1.icd((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer(), value) == false)
+                    if (Module1.SetCoefficientBlue((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer(), value) == false)
                         throw new FVIL.CFviException(11, "FVIL::Conversion::CFviGrayScale::CoefficientBlue::set");
                 }
             }

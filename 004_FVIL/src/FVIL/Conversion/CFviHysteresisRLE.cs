@@ -148,7 +148,7 @@ public  override void Validate() {
 static public unsafe Int32 CheckValidity(  CFviImage src ) {
 	IntPtr body = src.Body;
 	// Passes the image body pointer straight to the native check; the image must hold a live body.
-	return Module1.iba( (FVCL.Data.CFvImage*)( body.ToPointer() ) );
+	return Module1.CheckHysteresisRLESource( (FVCL.Data.CFvImage*)( body.ToPointer() ) );
 }
 
 [HandleProcessCorruptedStateExceptions]

@@ -141,7 +141,7 @@ public  override void Validate() {
 static public unsafe Int32 CheckValidity(  CFviImage src ) {
 	IntPtr body = src.Body;
 	// The result code from the native check is returned as is.
-	return Module1.ibc( (FVCL.Data.CFvImage*)( body.ToPointer() ) );
+	return Module1.CheckHysteresisStackUS16Source( (FVCL.Data.CFvImage*)( body.ToPointer() ) );
 }
 
 [HandleProcessCorruptedStateExceptions]

@@ -271,7 +271,7 @@ namespace FVIL.Conversion
         public static unsafe Int32 CheckValidity(Data.CFviImage src)
         {
             // A static check on the source image alone, needing no instance.
-            return Module1.icn(src._fvcl());
+            return Module1.CheckShrinkSource(src._fvcl());
         }
 
         #endregion Methods

@@ -270,7 +270,7 @@ namespace FVIL.Conversion
         public static unsafe Int32 CheckValidity(Data.CFviImage src)
         {
             // A static check on the source image alone, needing no instance.
-            return Module1.icx(src._fvcl());
+            return Module1.CheckTypeConvertSource(src._fvcl());
         }
 
         #endregion Methods
@@ -287,14 +287,14 @@ namespace FVIL.Conversion
             get
             {
                 // Reads from the native body on every access, so the body must still be alive.
-                return Module1.icw((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer());
+                return Module1.GetCoefficientRed((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer());
             }
             set
             {
                 unsafe
                 {
                     // The native setter's false return becomes error 11.
-                    if (Module1.icv((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer(), value) == false)
+                    if (Module1.SetCoefficientRed((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer(), value) == false)
                         throw new FVIL.CFviException(11, "FVIL::Conversion::CFviTypeConvert::CoefficientRed::set");
                 }
             }
@@ -309,13 +309,13 @@ namespace FVIL.Conversion
         {
             get
             {
-                return Module1.icu((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer());
+                return Module1.GetCoefficientGreen((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer());
             }
             set
             {
                 unsafe
                 {
-                    if (Module1.ict((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer(), value) == false)
+                    if (Module1.SetCoefficientGreen((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer(), value) == false)
                         throw new FVIL.CFviException(11, "FVIL::Conversion::CFviTypeConvert::CoefficientGreen::set");
                 }
             }
@@ -330,13 +330,13 @@ namespace FVIL.Conversion
         {
             get
             {
-                return Module1.ics((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer());
+                return Module1.GetCoefficientBlue((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer());
             }
             set
             {
                 unsafe
                 {
-                    if (Module1.icr((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer(), value) == false)
+                    if (Module1.SetCoefficientBlue((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer(), value) == false)
                         throw new FVIL.CFviException(11, "FVIL::Conversion::CFviTypeConvert::CoefficientBlue::set");
                 }
             }

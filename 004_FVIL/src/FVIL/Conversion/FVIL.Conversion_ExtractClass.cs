@@ -198,7 +198,7 @@ namespace FVIL.Conversion
             {
                 do
                 {
-                    Module1.ibm(this._fvcl(), (uint)num1, this.ThresholdL[num1]);
+                    Module1.SetThresholdL(this._fvcl(), (uint)num1, this.ThresholdL[num1]);
                     num1++;
                 }
                 while (num1 < this.ThresholdL.Length);
@@ -208,7 +208,7 @@ namespace FVIL.Conversion
             {
                 do
                 {
-                    Module1.ibl(this._fvcl(), (uint)num2, this.ThresholdH[num2]);
+                    Module1.SetThresholdH(this._fvcl(), (uint)num2, this.ThresholdH[num2]);
                     num2++;
                 }
                 while (num2 < this.ThresholdH.Length);
@@ -230,7 +230,7 @@ namespace FVIL.Conversion
                 do
                 {
                     CFvExtract* rextractPtr2 = this._fvcl();
-                    this.ThresholdL[num1] = Module1.ibk(rextractPtr2, (uint)num1);
+                    this.ThresholdL[num1] = Module1.GetThresholdL(rextractPtr2, (uint)num1);
                     num1++;
                 }
                 while (num1 < this.ThresholdL.Length);
@@ -241,7 +241,7 @@ namespace FVIL.Conversion
                 do
                 {
                     CFvExtract* rextractPtr3 = this._fvcl();
-                    this.ThresholdH[num2] = Module1.ibj(rextractPtr3, (uint)num2);
+                    this.ThresholdH[num2] = Module1.GetThresholdH(rextractPtr3, (uint)num2);
                     num2++;
                 }
                 while (num2 < this.ThresholdH.Length);
@@ -306,7 +306,7 @@ namespace FVIL.Conversion
         {
             // The source image's native pointer is passed straight through; the returned int is
             // the native result code, unchanged.
-            return Module1.ibi(src._fvcl());
+            return Module1.CheckExtractSource(src._fvcl());
         }
 
         /// <summary>
@@ -393,14 +393,14 @@ namespace FVIL.Conversion
             {
                 // The mode lives only in the native body and has no managed field, so it is read
                 // back on every access.
-                return Module1.ibh(this._fvcl());
+                return Module1.GetClearBackMode(this._fvcl());
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
                 // When the native setter reports failure, error code 11 is thrown and the value is
                 // not taken.
-                if (!Module1.ibg(this._fvcl(), value))
+                if (!Module1.SetClearBackMode(this._fvcl(), value))
                 {
                     throw new CFviException(11, "FVIL::Conversion::CFviExtract::ClearBackMode::set");
                 }

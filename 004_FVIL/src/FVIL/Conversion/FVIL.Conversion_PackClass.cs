@@ -220,7 +220,7 @@ namespace FVIL.Conversion
         public static int CheckValidity(CFviImage src)
         {
             // The native result code for the source image is returned unchanged.
-            return Module1.ibo(src._fvcl());
+            return Module1.CheckPackSource(src._fvcl());
         }
         
         internal CFvPack* _fvcl()

@@ -221,7 +221,7 @@ namespace FVIL.Conversion
         public static int CheckValidity(CFviImage src)
         {
             // The native result code for the source image is returned unchanged.
-            return Module1.ibq(src._fvcl());
+            return Module1.CheckSplitSource(src._fvcl());
         }
         
         internal CFvSplit* _fvcl()

@@ -246,7 +246,7 @@ namespace FVIL.Conversion
     /// </summary>
     static public unsafe int CheckValidity( CFviImage src )
     {
-      return Module1.iby( (FVCL.Data.CFvImage*)src.Body );
+      return Module1.CheckCopyBorderSource( (FVCL.Data.CFvImage*)src.Body );
     }
 
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

@@ -143,13 +143,13 @@ namespace FVIL.Conversion
     {
       get
       {
-        return (GConvShape)Module1.idg( (FVCL.Conversion.CFvGConvParam*)Body );
+        return (GConvShape)Module1.GetShape( (FVCL.Conversion.CFvGConvParam*)Body );
       }
       set
       {
         // The native setter rejects undefined shapes; a rejection becomes error 11 naming the
         // value.
-        if( !Module1.idf( (FVCL.Conversion.CFvGConvParam*)Body, (int)value ) )
+        if( !Module1.SetShape( (FVCL.Conversion.CFvGConvParam*)Body, (int)value ) )
           throw new CFviException( 11, "FVIL::Conversion::CFviGConvParam::Shape::set", String.Format( "value({0}) is not defined", value ) );
       }
     }
@@ -160,12 +160,12 @@ namespace FVIL.Conversion
     {
       get
       {
-        return Module1.ide( (FVCL.Conversion.CFvGConvParam*)Body );
+        return Module1.GetAparam( (FVCL.Conversion.CFvGConvParam*)Body );
       }
       set
       {
         // Accepted range is 0 to 255; an out-of-range value raises error 11.
-        if( !Module1.idd( (FVCL.Conversion.CFvGConvParam*)Body, value ) )
+        if( !Module1.SetAparam( (FVCL.Conversion.CFvGConvParam*)Body, value ) )
           throw new CFviException( 11, "FVIL::Conversion::CFviGConvParam::Aparam::set", String.Format( "value={0} (0~255)", value ) );
       }
     }
@@ -176,12 +176,12 @@ namespace FVIL.Conversion
     {
       get
       {
-        return Module1.idc( (FVCL.Conversion.CFvGConvParam*)Body );
+        return Module1.GetBparam( (FVCL.Conversion.CFvGConvParam*)Body );
       }
       set
       {
         // Same 0 to 255 range as Aparam, with error 11 on rejection.
-        if( !Module1.idb( (FVCL.Conversion.CFvGConvParam*)Body, value ) )
+        if( !Module1.SetBparam( (FVCL.Conversion.CFvGConvParam*)Body, value ) )
           throw new CFviException( 11, "FVIL::Conversion::CFviGConvParam::Bparam::set", String.Format( "value={0} (0~255)", value ) );
       }
     }
