@@ -38,7 +38,7 @@ namespace FVCL.Barcode
 		static int Execute(CFvBarcode* p)
 		{
 			Data.CFvImage* src = Proc.Src(&p->Parser, 0);
-			int st = global::Module1.jeb(src);
+			int st = global::Module1.CheckCodeImage(src);
 			if (st != 0) return Proc.Done(&p->Parser, st);
 			if (p->Result == null) return Proc.Done(&p->Parser, (int)FVIL.ErrorCode.HAVE_NOT_RESULT);
 			CFvBarcodeResult.Clear(p->Result);
@@ -166,22 +166,22 @@ namespace FVCL.Barcode
 /// <summary>Thunks of CFviBarcode (parameters).</summary>
 internal unsafe partial class Module1
 {
-	internal static int jea(FVCL.Barcode.CFvBarcode* p) { return p->Count; }
-	internal static bool jdz(FVCL.Barcode.CFvBarcode* p, int v) { if (v < 1) return false; p->Count = v; return true; }
-	internal static int jdy(FVCL.Barcode.CFvBarcode* p) { return p->Types; }
-	internal static bool jdx(FVCL.Barcode.CFvBarcode* p, int v)
+	internal static int GetCount(FVCL.Barcode.CFvBarcode* p) { return p->Count; }
+	internal static bool SetCount(FVCL.Barcode.CFvBarcode* p, int v) { if (v < 1) return false; p->Count = v; return true; }
+	internal static int GetTypes(FVCL.Barcode.CFvBarcode* p) { return p->Types; }
+	internal static bool SetTypes(FVCL.Barcode.CFvBarcode* p, int v)
 	{
 		if (v == 0 || (v & ~(int)f_barcode_type.F_BARCODE_ALL) != 0) return false;
 		p->Types = v; return true;
 	}
-	internal static bool jdw(FVCL.Barcode.CFvBarcode* p) { return p->CheckDigit != 0; }
-	internal static bool jdv(FVCL.Barcode.CFvBarcode* p, bool v) { p->CheckDigit = v ? 1 : 0; return true; }
-	internal static bool jdu(FVCL.Barcode.CFvBarcode* p) { return p->Duplicate != 0; }
-	internal static bool jdt(FVCL.Barcode.CFvBarcode* p, bool v) { p->Duplicate = v ? 1 : 0; return true; }
-	internal static double jds(FVCL.Barcode.CFvBarcode* p) { return p->Timeout; }
-	internal static bool jdr(FVCL.Barcode.CFvBarcode* p, double v) { if (v < 0) return false; p->Timeout = v; return true; }
-	internal static int jdq(FVCL.Barcode.CFvBarcode* p) { return p->WindowSize; }
-	internal static bool jdp(FVCL.Barcode.CFvBarcode* p, int v) { if (v < 1 || v > 100) return false; p->WindowSize = v; return true; }
+	internal static bool GetCheckDigit(FVCL.Barcode.CFvBarcode* p) { return p->CheckDigit != 0; }
+	internal static bool SetCheckDigit(FVCL.Barcode.CFvBarcode* p, bool v) { p->CheckDigit = v ? 1 : 0; return true; }
+	internal static bool GetDuplicate(FVCL.Barcode.CFvBarcode* p) { return p->Duplicate != 0; }
+	internal static bool SetDuplicate(FVCL.Barcode.CFvBarcode* p, bool v) { p->Duplicate = v ? 1 : 0; return true; }
+	internal static double GetTimeout(FVCL.Barcode.CFvBarcode* p) { return p->Timeout; }
+	internal static bool SetTimeout(FVCL.Barcode.CFvBarcode* p, double v) { if (v < 0) return false; p->Timeout = v; return true; }
+	internal static int GetWindowSize(FVCL.Barcode.CFvBarcode* p) { return p->WindowSize; }
+	internal static bool SetWindowSize(FVCL.Barcode.CFvBarcode* p, int v) { if (v < 1 || v > 100) return false; p->WindowSize = v; return true; }
 }
 
 /// <summary>Thunks of CFviBarcodeData.</summary>

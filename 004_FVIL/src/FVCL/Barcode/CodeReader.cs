@@ -150,7 +150,7 @@ namespace FVCL.Barcode
 internal unsafe partial class Module1
 {
 	/// <summary>0 when the image can be read (a scalar or RGB image), else an FVIL error code.</summary>
-	internal static int jeb(FVCL.Data.CFvImage* src)
+	internal static int CheckCodeImage(FVCL.Data.CFvImage* src)
 	{
 		if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 		int t = FVCL.Proc.Type(src);

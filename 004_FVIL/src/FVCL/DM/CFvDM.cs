@@ -82,7 +82,7 @@ namespace FVCL.DM
 			return Record.New<CFvDM>();
 		}
 
-		public static int CheckValidity(Data.CFvImage* src) { return global::Module1.jeb(src); }
+		public static int CheckValidity(Data.CFvImage* src) { return global::Module1.CheckCodeImage(src); }
 	}
 }
 

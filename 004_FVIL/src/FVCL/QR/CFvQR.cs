@@ -168,7 +168,7 @@ namespace FVIL
 /// <summary>Thunks of the QR reader.</summary>
 internal static unsafe partial class NativeModule
 {
-	internal static int CheckQRValidity(FVCL.Data.CFvImage* src) { return global::Module1.jeb(src); }
+	internal static int CheckQRValidity(FVCL.Data.CFvImage* src) { return global::Module1.CheckCodeImage(src); }
 	internal static double GetQRDefaultTimeout() { return FVCL.QR.CFvQRParam.DefaultTimeout; }
 	internal static bool SetQRDefaultTimeout(double v) { if (v < 0) return false; FVCL.QR.CFvQRParam.DefaultTimeout = v; return true; }
 	internal static FVIL.QR.CFviQRResult CopyQRResult(FVIL.QR.CFviQRResult src, FVIL.QR.CFviQRResult dst)

@@ -203,7 +203,7 @@ namespace FVIL.Barcode
   #region Functions.
     /// <summary>フィルタで実行可能な画像かチェックします。</summary>
     public static unsafe int CheckValidity(CFviImage src)
-    { return Module1.jeb(src._fvcl()); }
+    { return Module1.CheckCodeImage(src._fvcl()); }
   #endregion
   #endregion
   #region Properties.
@@ -218,8 +218,8 @@ namespace FVIL.Barcode
     [CFviDescription("P:FVIL.Barcode.CFviBarcode.Count")]
     public virtual int Count
     {
-      get { unsafe {return Module1.jea(_fvcl());} }
-      set { unsafe {if (!Module1.jdz(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::Count::set");}} }
+      get { unsafe {return Module1.GetCount(_fvcl());} }
+      set { unsafe {if (!Module1.SetCount(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::Count::set");}} }
     }
 
   /// <summary>認識するバーコードの種類。</summary>
@@ -229,8 +229,8 @@ namespace FVIL.Barcode
     {
       // Types is passed to native code as an int; BarcodeType values can be combined only if the
       // enum is declared as bit flags.
-      get { unsafe {return (BarcodeType)Module1.jdy(_fvcl());} }
-      set { unsafe {if (!Module1.jdx(_fvcl(), (int)value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::Types::set");}} }
+      get { unsafe {return (BarcodeType)Module1.GetTypes(_fvcl());} }
+      set { unsafe {if (!Module1.SetTypes(_fvcl(), (int)value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::Types::set");}} }
     }
 
   /// <summary>チェックデジットを行うかどうかを指定します。</summary>
@@ -239,9 +239,9 @@ namespace FVIL.Barcode
     public virtual bool CheckDigit
     {
       [return: MarshalAs(UnmanagedType.U1)]
-      get { unsafe {return Module1.jdw(_fvcl());} }
+      get { unsafe {return Module1.GetCheckDigit(_fvcl());} }
       [param: MarshalAs(UnmanagedType.U1)]
-      set { unsafe {if (!Module1.jdv(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::CheckDigit::set");}} }
+      set { unsafe {if (!Module1.SetCheckDigit(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::CheckDigit::set");}} }
     }
 
   /// <summary>バーコードの重複を許すかどうかを指定します。</summary>
@@ -250,9 +250,9 @@ namespace FVIL.Barcode
     public virtual bool Duplicate
     {
       [return: MarshalAs(UnmanagedType.U1)]
-      get { unsafe {return Module1.jdu(_fvcl());} }
+      get { unsafe {return Module1.GetDuplicate(_fvcl());} }
       [param: MarshalAs(UnmanagedType.U1)]
-      set { unsafe {if (!Module1.jdt(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::Duplicate::set");}} }
+      set { unsafe {if (!Module1.SetDuplicate(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::Duplicate::set");}} }
     }
 
   /// <summary>タイムアウト時間。</summary>
@@ -261,8 +261,8 @@ namespace FVIL.Barcode
     public virtual double Timeout
     {
       // The timeout unit is whatever the native reader uses; it is passed through unchanged.
-      get { unsafe {return Module1.jds(_fvcl());} }
-      set { unsafe {if (!Module1.jdr(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::Timeout::set");}} }
+      get { unsafe {return Module1.GetTimeout(_fvcl());} }
+      set { unsafe {if (!Module1.SetTimeout(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::Timeout::set");}} }
     }
 
   /// <summary>ウィンドウ率。</summary>
@@ -270,8 +270,8 @@ namespace FVIL.Barcode
     [CFviDescription("P:FVIL.Barcode.CFviBarcode.WindowSize")]
     public virtual int WindowSize
     {
-      get { unsafe {return Module1.jdq(_fvcl());} }
-      set { unsafe {if (!Module1.jdp(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::WindowSize::set");}} }
+      get { unsafe {return Module1.GetWindowSize(_fvcl());} }
+      set { unsafe {if (!Module1.SetWindowSize(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::WindowSize::set");}} }
     }
   #endregion
   #region Attributes
