@@ -62,7 +62,7 @@ namespace FVIL
                     // call.
                     while (reader.NodeType != XmlNodeType.EndElement)
                     {
-                        item = Module1.fuq(reader);
+                        item = Module1.DeserializeDedgeT(reader);
                         local.Add(item);
                     }
                     this.CopyFrom(local);

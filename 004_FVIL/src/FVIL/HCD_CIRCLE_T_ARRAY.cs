@@ -60,7 +60,7 @@ namespace FVIL
 						{
 							// Each call must advance the reader past one item, otherwise this loop
 							// never reaches the closing element.
-							HCD_CIRCLE_T value = Module1.gkn(reader);
+							HCD_CIRCLE_T value = Module1.DeserializeHcdCircleT(reader);
 							list.Add(value);
 						}
 						while (reader.NodeType != XmlNodeType.EndElement);

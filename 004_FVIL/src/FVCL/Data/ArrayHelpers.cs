@@ -135,6 +135,6 @@ namespace FVIL
 // Item readers of the arrays' XML.
 internal partial class Module1
 {
-	internal static DEDGE_T fuq(XmlReader reader) => (DEDGE_T)new XmlSerializer(typeof(DEDGE_T)).Deserialize(reader);
-	internal static HCD_CIRCLE_T gkn(XmlReader reader) => (HCD_CIRCLE_T)new XmlSerializer(typeof(HCD_CIRCLE_T)).Deserialize(reader);
+	internal static DEDGE_T DeserializeDedgeT(XmlReader reader) => (DEDGE_T)new XmlSerializer(typeof(DEDGE_T)).Deserialize(reader);
+	internal static HCD_CIRCLE_T DeserializeHcdCircleT(XmlReader reader) => (HCD_CIRCLE_T)new XmlSerializer(typeof(HCD_CIRCLE_T)).Deserialize(reader);
 }

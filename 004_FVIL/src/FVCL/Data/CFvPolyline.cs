@@ -24,7 +24,7 @@ namespace FVCL.Data
 
 		static CFvPolyline()
 		{
-			Record.Register<CFvPolyline>(release: body => Module1.hct((CFvPolyline*)body, 0));
+			Record.Register<CFvPolyline>(release: body => Module1.ResizePolyline((CFvPolyline*)body, 0));
 		}
 	}
 }
@@ -38,7 +38,7 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>Sets the number of points (kept points stay, new ones are (0,0)); 0 frees them.</summary>
-	internal static bool hct(FVCL.Data.CFvPolyline* p, uint size)
+	internal static bool ResizePolyline(FVCL.Data.CFvPolyline* p, uint size)
 	{
 		if (size > int.MaxValue / sizeof(CFviPoint)) return false;
 		int n = (int)size;
@@ -59,7 +59,7 @@ internal unsafe partial class Module1
 		return true;
 	}
 
-	internal static uint hcs(FVCL.Data.CFvPolyline* p) => (uint)p->Count;
+	internal static uint GetCount(FVCL.Data.CFvPolyline* p) => (uint)p->Count;
 
 	internal static CFviPoint* PolylinePoint(FVCL.Data.CFvPolyline* p, int index) => p->Points + index;
 }

@@ -85,12 +85,12 @@ internal static unsafe partial class FviCLmaster
 internal unsafe partial class Module1
 {
 	// CFviImageFileRaw.TopDownScan
-	internal static bool hod(FVCL.File.CFvImageFileRaw* p) => p->TopDownScan != 0;
-	internal static bool hoc(FVCL.File.CFvImageFileRaw* p, bool value) { p->TopDownScan = value ? 1 : 0; return true; }
+	internal static bool GetTopDownScan(FVCL.File.CFvImageFileRaw* p) => p->TopDownScan != 0;
+	internal static bool SetTopDownScan(FVCL.File.CFvImageFileRaw* p, bool value) { p->TopDownScan = value ? 1 : 0; return true; }
 
 	// CFviImageFileTiff.CompressionMode
-	internal static int hok(FVCL.File.CFvImageFileTiff* p) => p->CompressionMode;
-	internal static bool hoj(FVCL.File.CFvImageFileTiff* p, int value)
+	internal static int GetCompressionMode(FVCL.File.CFvImageFileTiff* p) => p->CompressionMode;
+	internal static bool SetCompressionMode(FVCL.File.CFvImageFileTiff* p, int value)
 	{
 		if (!Enum.IsDefined(typeof(FVIL.File.TiffCompressionMode), value)) return false;
 		p->CompressionMode = value;
@@ -98,8 +98,8 @@ internal unsafe partial class Module1
 	}
 
 	// CFviImageFileTiff.CompressionLevel (0..9)
-	internal static int hoi(FVCL.File.CFvImageFileTiff* p) => p->CompressionLevel;
-	internal static bool hoh(FVCL.File.CFvImageFileTiff* p, int value)
+	internal static int GetCompressionLevel(FVCL.File.CFvImageFileTiff* p) => p->CompressionLevel;
+	internal static bool SetCompressionLevel(FVCL.File.CFvImageFileTiff* p, int value)
 	{
 		if (value < 0 || value > 9) return false;
 		p->CompressionLevel = value;
@@ -107,8 +107,8 @@ internal unsafe partial class Module1
 	}
 
 	// CFviImageFileTiff.Quality (0..100)
-	internal static int hog(FVCL.File.CFvImageFileTiff* p) => p->Quality;
-	internal static bool hof(FVCL.File.CFvImageFileTiff* p, int value)
+	internal static int GetQuality(FVCL.File.CFvImageFileTiff* p) => p->Quality;
+	internal static bool SetQuality(FVCL.File.CFvImageFileTiff* p, int value)
 	{
 		if (value < 0 || value > 100) return false;
 		p->Quality = value;

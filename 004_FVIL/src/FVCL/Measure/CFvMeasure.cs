@@ -193,7 +193,7 @@ namespace FVCL.Measure
 			CFvImageParser* p = (CFvImageParser*)body;
 			CFvHistogram* r = (CFvHistogram*)body;
 			Data.CFvImage* src = Proc.Src(p, 0);
-			int st = Module1.jav(src);
+			int st = Module1.CheckHistogramSource(src);
 			if (st == 0) st = CheckChannel(src, r->Channel);
 			if (st == 0 && r->Result == null) st = FVIL.ErrorCode.HAVE_NOT_RESULT;
 			if (st != 0) return Proc.Done(p, st);
@@ -214,13 +214,13 @@ namespace FVCL.Measure
 internal unsafe partial class Module1
 {
 	/// <summary>Histogram sources: BIN, UC8, S16 or US16.</summary>
-	internal static int jav(FVCL.Data.CFvImage* src)
+	internal static int CheckHistogramSource(FVCL.Data.CFvImage* src)
 	{
 		if (src == null || NativeMethods.GetFIE(src) == IntPtr.Zero) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 		int t = braderio.api.fnFIE_img_get_type(FVCL.Proc.Fie(src));
 		return t >= 1 && t <= 4 ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 	}
-	internal static uint jau(FVCL.Measure.CFvHistogram* p) { return p->Channel; }
-	internal static bool jat(FVCL.Measure.CFvHistogram* p, uint value) { p->Channel = value; return true; }
-	internal static void jas(FVCL.Measure.CFvHistogram* p, FVCL.Measure.CFvHistogramResult* result) { p->Result = result; }
+	internal static uint GetChannel(FVCL.Measure.CFvHistogram* p) { return p->Channel; }
+	internal static bool SetChannel(FVCL.Measure.CFvHistogram* p, uint value) { p->Channel = value; return true; }
+	internal static void SetResult(FVCL.Measure.CFvHistogram* p, FVCL.Measure.CFvHistogramResult* result) { p->Result = result; }
 }

@@ -48,7 +48,7 @@ namespace FVCL.Paint
 
 		static CFvPaintPolyline()
 		{
-			Record.Register<CFvPaintPolyline>(release: body => global::Module1.hct(&((CFvPaintPolyline*)body)->Figure, 0));
+			Record.Register<CFvPaintPolyline>(release: body => global::Module1.ResizePolyline(&((CFvPaintPolyline*)body)->Figure, 0));
 		}
 
 		internal static IntPtr New()

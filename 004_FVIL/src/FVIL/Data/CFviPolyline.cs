@@ -294,7 +294,7 @@ namespace FVIL.Data
         /// </summary>
         public virtual unsafe void Resize(int size)
         {
-            if (!Module1.hct((FVCL.Data.CFvPolyline*)((IntPtr)Body).ToPointer(), (uint)size))
+            if (!Module1.ResizePolyline((FVCL.Data.CFvPolyline*)((IntPtr)Body).ToPointer(), (uint)size))
             {
                 throw new CFviException(1, "FVIL::Data::CFviPolyline::Resize");
             }
@@ -305,7 +305,7 @@ namespace FVIL.Data
         /// </summary>
         public virtual unsafe void Clear()
         {
-            Module1.hct((FVCL.Data.CFvPolyline*)((IntPtr)Body).ToPointer(), 0u);
+            Module1.ResizePolyline((FVCL.Data.CFvPolyline*)((IntPtr)Body).ToPointer(), 0u);
         }
 
         [Category("Parameter")]
@@ -316,7 +316,7 @@ namespace FVIL.Data
         {
             get
             {
-                return (int)Module1.hcs((FVCL.Data.CFvPolyline*)((IntPtr)Body).ToPointer());
+                return (int)Module1.GetCount((FVCL.Data.CFvPolyline*)((IntPtr)Body).ToPointer());
             }
         }
 

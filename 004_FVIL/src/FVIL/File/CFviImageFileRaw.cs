@@ -118,12 +118,12 @@ namespace FVIL.File
             get {
                 // The value lives in the native body, not in a managed field, so it is always read
                 // fresh and copies share nothing.
-                return Module1.hod((FVCL.File.CFvImageFileRaw*) Body);
+                return Module1.GetTopDownScan((FVCL.File.CFvImageFileRaw*) Body);
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set {
                 // A false return from the native setter is turned into error code 11.
-                if (!Module1.hoc((FVCL.File.CFvImageFileRaw*) Body, value))
+                if (!Module1.SetTopDownScan((FVCL.File.CFvImageFileRaw*) Body, value))
                     throw new CFviException(11, @"FVIL::File::CFviImageFileRaw::TopDownScan::set");
             }
         }

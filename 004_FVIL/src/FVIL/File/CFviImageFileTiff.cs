@@ -129,12 +129,12 @@ namespace FVIL.File
             get {
                 // The native int is cast straight to the enum with no range check, so an unknown
                 // code comes back as an undefined enum value.
-                return (TiffCompressionMode) Module1.hok((FVCL.File.CFvImageFileTiff*) Body);
+                return (TiffCompressionMode) Module1.GetCompressionMode((FVCL.File.CFvImageFileTiff*) Body);
             }
             set {
                 // Each setter reports failure as a false return, and this maps it to error code
                 // 11.
-                if (!Module1.hoj((FVCL.File.CFvImageFileTiff*) Body, (int) value))
+                if (!Module1.SetCompressionMode((FVCL.File.CFvImageFileTiff*) Body, (int) value))
                     throw new CFviException(11, @"FVIL::File::CFviImageFileTiff::CompressionMode::set");
             }
         }
@@ -143,12 +143,12 @@ namespace FVIL.File
         public virtual unsafe int CompressionLevel
         {
             get {
-                return Module1.hoi((FVCL.File.CFvImageFileTiff*) Body);
+                return Module1.GetCompressionLevel((FVCL.File.CFvImageFileTiff*) Body);
             }
             set {
                 // Accepted ranges are decided by the native side; a rejected value throws and
                 // leaves the old setting.
-                if (!Module1.hoh((FVCL.File.CFvImageFileTiff*) Body, value))
+                if (!Module1.SetCompressionLevel((FVCL.File.CFvImageFileTiff*) Body, value))
                     throw new CFviException(11, @"FVIL::File::CFviImageFileTiff::CompressionLevel::set");
             }
         }
@@ -157,11 +157,11 @@ namespace FVIL.File
         public virtual unsafe int Quality
         {
             get {
-                return Module1.hog((FVCL.File.CFvImageFileTiff*) Body);
+                return Module1.GetQuality((FVCL.File.CFvImageFileTiff*) Body);
             }
             set {
                 // Quality is checked by the native setter the same way as the level.
-                if (!Module1.hof((FVCL.File.CFvImageFileTiff*) Body, value))
+                if (!Module1.SetQuality((FVCL.File.CFvImageFileTiff*) Body, value))
                     throw new CFviException(11, @"FVIL::File::CFviImageFileTiff::Quality::set");
             }
         }

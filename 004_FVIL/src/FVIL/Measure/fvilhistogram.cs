@@ -509,7 +509,7 @@ namespace FVIL.Measure
 
     public static unsafe int CheckValidity(CFviImage src)
     {
-      return Module1.jav(src._fvcl());
+      return Module1.CheckHistogramSource(src._fvcl());
     }
 
     //--------------------------------------------------------------------------
@@ -523,13 +523,13 @@ namespace FVIL.Measure
       get
       {
         byte* _this = (byte*)Body;
-        return Module1.jau((FVCL.Measure.CFvHistogram*)_this);
+        return Module1.GetChannel((FVCL.Measure.CFvHistogram*)_this);
       }
       set
       {
         byte* _this = (byte*)Body;
         // A channel the native object rejects throws code 11, and the old channel stays in effect.
-        if (!Module1.jat((FVCL.Measure.CFvHistogram*)_this, value))
+        if (!Module1.SetChannel((FVCL.Measure.CFvHistogram*)_this, value))
           throw new CFviException(11, "FVIL::Measure::CFviHistogram::Channel::set");
       }
     }
@@ -553,9 +553,9 @@ namespace FVIL.Measure
         m_Result = value;
         byte* _this = (byte*)Body;
         if (ReferenceEquals(value, null))
-          Module1.jas((FVCL.Measure.CFvHistogram*)_this, null);
+          Module1.SetResult((FVCL.Measure.CFvHistogram*)_this, null);
         else
-          Module1.jas((FVCL.Measure.CFvHistogram*)_this, value._fvcl());
+          Module1.SetResult((FVCL.Measure.CFvHistogram*)_this, value._fvcl());
       }
     }
 
