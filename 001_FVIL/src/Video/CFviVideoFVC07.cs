@@ -30,7 +30,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 			throw new CFviException(11, "FVIL::Video::CFviVideoFVC07::OtherInfo");
 		}
 		// mode, no and data go to the native call unchanged; no range check is done here.
-		if (!Module1.auf(video._fvcl(), mode, no, data))
+		if (!Module1.SetOtherInfo(video._fvcl(), mode, no, data))
 		{
 			throw new CFviException(Module1.hfg((CFvObject*)(void*)video._fvcl()), "FVIL::Video::CFviVideoFVC07::OtherInfo");
 		}
@@ -43,7 +43,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 			throw new CFviException(11, "FVIL::Video::CFviVideoFVC07::MaskLineNum");
 		}
 		// time goes to the native call unchanged; a false return is turned into an exception.
-		if (!Module1.aud(video._fvcl(), time))
+		if (!Module1.SetMaskLineNum(video._fvcl(), time))
 		{
 			throw new CFviException(Module1.hfg((CFvObject*)(void*)video._fvcl()), "FVIL::Video::CFviVideoFVC07::MaskLineNum");
 		}
@@ -56,7 +56,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 			throw new CFviException(11, "FVIL::Video::CFviVideoFVC07::EventMask");
 		}
 		// mask goes to the native call as is; a false return is turned into an exception.
-		if (!Module1.aub(video._fvcl(), mask))
+		if (!Module1.SetEventMask(video._fvcl(), mask))
 		{
 			throw new CFviException(Module1.hfg((CFvObject*)(void*)video._fvcl()), "FVIL::Video::CFviVideoFVC07::EventMask");
 		}
@@ -69,7 +69,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 			throw new CFviException(11, "FVIL::Video::CFviVideoFVC07::SetLineNum");
 		}
 		// line goes to the native call unchanged; a false return is turned into an exception.
-		if (!Module1.atx(video._fvcl(), line))
+		if (!Module1.SetLineNum(video._fvcl(), line))
 		{
 			throw new CFviException(Module1.hfg((CFvObject*)(void*)video._fvcl()), "FVIL::Video::CFviVideoFVC07::SetLineNum");
 		}

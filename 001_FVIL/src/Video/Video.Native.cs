@@ -13,13 +13,13 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>OtherInfo(mode, no, data)</summary>
-	internal static bool auf(FVCL.Video.CFvVideoFVC07* p, uint mode, uint no, uint data) { return _video_call(p); }
+	internal static bool SetOtherInfo(FVCL.Video.CFvVideoFVC07* p, uint mode, uint no, uint data) { return _video_call(p); }
 	/// <summary>MaskLineNum(time)</summary>
-	internal static bool aud(FVCL.Video.CFvVideoFVC07* p, uint time) { return _video_call(p); }
+	internal static bool SetMaskLineNum(FVCL.Video.CFvVideoFVC07* p, uint time) { return _video_call(p); }
 	/// <summary>EventMask(mask)</summary>
-	internal static bool aub(FVCL.Video.CFvVideoFVC07* p, uint mask) { return _video_call(p); }
+	internal static bool SetEventMask(FVCL.Video.CFvVideoFVC07* p, uint mask) { return _video_call(p); }
 	/// <summary>SetLineNum(line)</summary>
-	internal static bool atx(FVCL.Video.CFvVideoFVC07* p, uint line) { return _video_call(p); }
+	internal static bool SetLineNum(FVCL.Video.CFvVideoFVC07* p, uint line) { return _video_call(p); }
 }
 
 internal static unsafe partial class NativeMethods
