@@ -17,7 +17,7 @@ namespace FVIL
     using System.Xml.Serialization;
 
     [Serializable]
-    public partial class DEDGE_T_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<DEDGE_T>, IFviCopyable, kz
+    public partial class DEDGE_T_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<DEDGE_T>, IFviCopyable, IDedgeArray
     {
         /// <summary>
         /// Reinterprets the native handle held in Body as the native array structure; only

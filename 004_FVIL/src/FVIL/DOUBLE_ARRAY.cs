@@ -17,7 +17,7 @@ namespace FVIL
   using braderio;
   
   [Serializable]
-  public partial class DOUBLE_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<double>, IFviCopyable, je
+  public partial class DOUBLE_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<double>, IFviCopyable, IDoubleArray
   {
     internal unsafe fu* _fvcl()
     {

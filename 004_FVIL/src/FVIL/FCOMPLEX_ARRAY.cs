@@ -15,7 +15,7 @@ using System.Collections.Generic;
 namespace FVIL
 {
     [Serializable] 
-    public partial class FCOMPLEX_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<FCOMPLEX>, IFviCopyable, jg
+    public partial class FCOMPLEX_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<FCOMPLEX>, IFviCopyable, IFComplexArray
     {
         internal unsafe kc* _fvcl() {
             return (kc*)(this.Body).ToPointer();

@@ -19,7 +19,7 @@ using System.Xml.Serialization;
 namespace FVIL
 {
 	[Serializable]
-	public partial class HCD_CIRCLE_T_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<HCD_CIRCLE_T>, IFviCopyable, lp
+	public partial class HCD_CIRCLE_T_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<HCD_CIRCLE_T>, IFviCopyable, IHcdCircleArray
 	{
 		internal unsafe md* _fvcl()
 		{

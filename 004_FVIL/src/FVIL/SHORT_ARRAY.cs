@@ -16,7 +16,7 @@ using System.Xml.Serialization;
 namespace FVIL
 {
     [Serializable]
-    public partial class SHORT_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<short>, IFviCopyable, lb
+    public partial class SHORT_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<short>, IFviCopyable, IShortArray
     {
         /// <summary>
         /// Reinterprets the native handle held in Body as a pointer to the native object that this

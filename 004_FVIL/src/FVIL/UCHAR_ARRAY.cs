@@ -16,7 +16,7 @@ using System.Xml.Serialization;
 namespace FVIL
 {
     [Serializable]
-    public partial class UCHAR_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<byte>, IFviCopyable, ld
+    public partial class UCHAR_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<byte>, IFviCopyable, IUCharArray
     {
         internal unsafe kg* _fvcl() { System.IntPtr pointer = Body; return (kg*)pointer.ToPointer(); }
         internal void _Constructor() { }
@@ -112,11 +112,11 @@ namespace FVIL
         }
         public virtual IEnumerator GetEnumerator()
         {
-            return new le(Address, Count);
+            return new UCharArrayEnumerator(Address, Count);
         }
         public virtual IEnumerator<byte> GetEnumeratorExplicit()
         {
-            return new le(Address, Count);
+            return new UCharArrayEnumerator(Address, Count);
         }
         IEnumerator<byte> IEnumerable<byte>.GetEnumerator()
         {

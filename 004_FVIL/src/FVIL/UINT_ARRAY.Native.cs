@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 namespace FVIL
 {
 	// The per-array interface of UINT_ARRAY (the IFviArray role).
-	public interface lf : IFviArray { }
+	public interface IUIntArray : IFviArray { }
 
 	// Constructors and the record thunks of the array.
 	public unsafe partial class UINT_ARRAY

@@ -71,7 +71,7 @@ namespace FVIL
     }
 
     [Serializable]
-    public partial class UINT_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<uint>, IFviCopyable, lf {
+    public partial class UINT_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<uint>, IFviCopyable, IUIntArray {
         internal unsafe FVCL.fz* _fvcl() {
             return (FVCL.fz*)(void*)this.Body;
         }

@@ -112,13 +112,13 @@ namespace FVIL
 	}
 
 	/// <summary>Enumerator of UCHAR_ARRAY.</summary>
-	internal class le : IEnumerator<byte>
+	internal class UCharArrayEnumerator : IEnumerator<byte>
 	{
 		UCHAR_PTR m_Body;
 		int m_Length;
 		int m_Index = -1;
 
-		public le(UCHAR_PTR body, int length)
+		public UCharArrayEnumerator(UCHAR_PTR body, int length)
 		{
 			m_Body = body;
 			m_Length = length;

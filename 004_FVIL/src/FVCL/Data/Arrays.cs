@@ -29,13 +29,13 @@ namespace FVCL
 namespace FVIL
 {
 	// The per-array interfaces (the IFviArray role).
-	public interface ld : IFviArray { }           // UCHAR_ARRAY
-	public interface lb : IFviArray { }           // SHORT_ARRAY
+	public interface IUCharArray : IFviArray { } // UCHAR_ARRAY
+	public interface IShortArray : IFviArray { } // SHORT_ARRAY
 	public interface IUShortArray : IFviArray { } // USHORT_ARRAY
-	public interface je : IFviArray { }           // DOUBLE_ARRAY
-	public interface jg : IFviArray { }           // FCOMPLEX_ARRAY
-	public interface kz : IFviArray { }           // DEDGE_T_ARRAY
-	public interface lp : IFviArray { }           // HCD_CIRCLE_T_ARRAY
+	public interface IDoubleArray : IFviArray { } // DOUBLE_ARRAY
+	public interface IFComplexArray : IFviArray { } // FCOMPLEX_ARRAY
+	public interface IDedgeArray : IFviArray { } // DEDGE_T_ARRAY
+	public interface IHcdCircleArray : IFviArray { } // HCD_CIRCLE_T_ARRAY
 }
 
 /// <summary>Thunks of the array records: allocation, size and buffer.</summary>

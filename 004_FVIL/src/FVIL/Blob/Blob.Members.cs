@@ -216,7 +216,7 @@ namespace FVIL.Blob
 			return new CFviBlobList(Handle, numbers);
 		}
 
-		unsafe void kdj()
+		unsafe void ReleaseResult()
 		{
 			FVCL.Blob.Bl.ReleaseResult(_fvcl());
 		}

@@ -279,7 +279,7 @@ namespace FVIL.Blob
                 {
                     // Releases this class's native resources; the finally runs base disposal even
                     // if that throws.
-                    this.kdj();
+                    this.ReleaseResult();
                 }
                 finally
                 {
