@@ -31,7 +31,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Type id for this record kind. It must match the id accepted by efa.
 	/// </summary>
-	internal static int eez(FVCL.kg* self)
+	internal static int eez(FVCL.CFvUCHAR_ARRAY* self)
 	{
 		int RETURN;
 		RETURN = 30;
@@ -42,7 +42,7 @@ internal unsafe partial class Module1
 	/// val is left unchanged.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool efa(FVCL.kg* self, int id, void** val)
+	internal static bool efa(FVCL.CFvUCHAR_ARRAY* self, int id, void** val)
 	{
 		bool RETURN = default;
 		if (30 != id)
@@ -554,14 +554,14 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Type id 30, matched by eks.
 	/// </summary>
-	internal static int ekr(FVCL.fv* self)
+	internal static int ekr(FVCL.CFvPNT_T_ARRAY* self)
 	{
 		int RETURN;
 		RETURN = 30;
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eks(FVCL.fv* self, int id, void** val)
+	internal static bool eks(FVCL.CFvPNT_T_ARRAY* self, int id, void** val)
 	{
 		bool RETURN = default;
 		if (30 != id)
@@ -1120,14 +1120,14 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Type id 30, matched by eqk.
 	/// </summary>
-	internal static int eqj(FVCL.fu* self)
+	internal static int eqj(FVCL.CFvDOUBLE_ARRAY* self)
 	{
 		int RETURN;
 		RETURN = 30;
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eqk(FVCL.fu* self, int id, void** val)
+	internal static bool eqk(FVCL.CFvDOUBLE_ARRAY* self, int id, void** val)
 	{
 		bool RETURN = default;
 		if (30 != id)

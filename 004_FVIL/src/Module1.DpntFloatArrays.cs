@@ -250,7 +250,7 @@ internal partial class Module1
     }
 
     // F_LH_LINE_ARRAYパブリックメモリを付け替える
-    unsafe internal static bool SetBuffer(FVCL.pb* a, F_LH_LINE* adrs, UInt32 count, bool is_attach) {
+    unsafe internal static bool SetBuffer(FVCL.CFvF_LH_LINE_ARRAY* a, F_LH_LINE* adrs, UInt32 count, bool is_attach) {
         // The same rule as the other attach routines: null is allowed only for an empty array, and
         // the old buffer is released first.
         if (adrs == null && (count != 0)) return false;
@@ -262,17 +262,17 @@ internal partial class Module1
     }
 
     // AttachAdrs内部変数
-    unsafe internal static void SetAttach(FVCL.pb* a, bool value) {
+    unsafe internal static void SetAttach(FVCL.CFvF_LH_LINE_ARRAY* a, bool value) {
         (*a).attach = (sbyte)((value ? 1 : 0));
     }
 
     // IsAttachメソッド
-    unsafe internal static bool IsAttach(FVCL.pb* a) {
+    unsafe internal static bool IsAttach(FVCL.CFvF_LH_LINE_ARRAY* a) {
         return ((*a).attach != 0);
     }
 
     // F_LH_LINE_ARRAYのメモリを用意する
-    unsafe internal static bool Reallocate(FVCL.pb* a) {
+    unsafe internal static bool Reallocate(FVCL.CFvF_LH_LINE_ARRAY* a) {
         if ((*a).adrs != null) Release(a);
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
@@ -286,7 +286,7 @@ internal partial class Module1
     }
 
     // F_LH_LINE_ARRAYのメモリ解放
-    unsafe internal static void Release(FVCL.pb* a) {
+    unsafe internal static void Release(FVCL.CFvF_LH_LINE_ARRAY* a) {
         void* adrs = (*a).adrs;
         // An attached line buffer is never freed here; only memory allocated by Reallocate is passed to
         // hed.
@@ -298,7 +298,7 @@ internal partial class Module1
     }
 
     // MoveNextメソッド
-    unsafe internal static bool DecrementCount(FVCL.pb* a) {
+    unsafe internal static bool DecrementCount(FVCL.CFvF_LH_LINE_ARRAY* a) {
         // Stepping stops at a null buffer or when count reaches zero, so count never goes below
         // zero.
         if (((*a).adrs == null)) return false;
@@ -385,12 +385,12 @@ internal partial class Module1
     #region FCOMPLEX_ARRAY
 
     // GetClassIDメソッド
-    unsafe internal static int GetTypeId(FVCL.kc* a) {
+    unsafe internal static int GetTypeId(FVCL.CFvFCOMPLEX_ARRAY* a) {
         return 30;
     }
 
     // GetInterfaceメソッド
-    unsafe internal static bool TryGetObject(FVCL.kc* a, int id, void** val) {
+    unsafe internal static bool TryGetObject(FVCL.CFvFCOMPLEX_ARRAY* a, int id, void** val) {
         if ((30 != id)) return false;
         (*val) = a;
         return true;

@@ -31,7 +31,7 @@ internal partial class Module1
         *val = a;
         return true;
     }
-    internal static unsafe void Release(gf* a)
+    internal static unsafe void Release(CFvRGBQUAD_ARRAY* a)
     {
         // Offset 28 holds the palette pointer, 12 the entry count and 16 a second count; the byte
         // at 40 marks the buffer as attached, meaning it is not owned here.
@@ -48,7 +48,7 @@ internal partial class Module1
         *(sbyte*)((long)a + 40L) = 0;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool SetBuffer(gf* a, braderio.RGBQUAD* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+    internal static unsafe bool SetBuffer(CFvRGBQUAD_ARRAY* a, braderio.RGBQUAD* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
     {
         // A null address is accepted only with a zero count, which leaves the palette empty; a
         // null address with entries is refused before anything is released.
@@ -65,11 +65,11 @@ internal partial class Module1
         return true;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsAttach(gf* a)
+    internal static unsafe bool IsAttach(CFvRGBQUAD_ARRAY* a)
     {
         return *(byte*)((long)a + 40L) != 0;
     }
-    internal static unsafe void SetAttach(gf* a, [MarshalAs(UnmanagedType.U1)] bool value)
+    internal static unsafe void SetAttach(CFvRGBQUAD_ARRAY* a, [MarshalAs(UnmanagedType.U1)] bool value)
     {
         *(bool*)((long)a + 40L) = value;
     }

@@ -303,13 +303,13 @@ internal static int CompareEdgeByQDescending ( braderio . DEDGE_T ope1 , braderi
 /// <summary>
 /// The value 30 must match the id tested in TryGetEdgeArray. If the two differ, every lookup fails.
 /// </summary>
-internal static unsafe int GetEdgeArrayTypeId ( FVCL . lz* a ) { return 30 ; }
+internal static unsafe int GetEdgeArrayTypeId ( FVCL . CFvDEDGE_T_ARRAY* a ) { return 30 ; }
 /// <summary>
 /// For a matching id the array pointer itself is written into val. For any other id val is left
 /// unwritten, so the caller must not read it.
 /// </summary>
-[return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool TryGetEdgeArray ( FVCL . lz* a , int id , void** val ) { if ( 30 != id ) return false ;
-*( FVCL . lz **) val = a ;
+[return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool TryGetEdgeArray ( FVCL . CFvDEDGE_T_ARRAY* a , int id , void** val ) { if ( 30 != id ) return false ;
+*( FVCL . CFvDEDGE_T_ARRAY **) val = a ;
 return true ; }
 /// <summary>
 /// The data pointer is read from offset 16 of the object. The read-only variant below reads the

@@ -641,7 +641,7 @@ internal partial class Module1
 	/// so the count never wraps below zero; otherwise it takes one off that count and returns true.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool DecrementCount(gf* state)
+	internal unsafe static bool DecrementCount(CFvRGBQUAD_ARRAY* state)
 	{
 		if (*(void**)((byte*)state + 32) == null)
 		{
@@ -659,7 +659,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool Reallocate(gf* state)
+	internal unsafe static bool Reallocate(CFvRGBQUAD_ARRAY* state)
 	{
 		if (*(void**)((byte*)state + 32) != null)
 		{

@@ -246,7 +246,7 @@ internal partial class Module1
     /// <summary>
     /// オブジェクト識別子取得
     /// </summary>
-    unsafe internal static int GetTypeId(FVCL.md* a)
+    unsafe internal static int GetTypeId(FVCL.CFvHCD_CIRCLE_T_ARRAY* a)
     {
         // The identifier is the fixed value 30 and does not depend on a. TryGetObject accepts only
         // this same value.
@@ -261,7 +261,7 @@ internal partial class Module1
     /// <param name="val">オブジェクトのアドレスが格納される変数アドレス</param>
     /// <returns>取得の成否</returns>
     [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
-    unsafe internal static bool TryGetObject(FVCL.md* a, int id, void** val)
+    unsafe internal static bool TryGetObject(FVCL.CFvHCD_CIRCLE_T_ARRAY* a, int id, void** val)
     {
         // Any identifier other than 30 is rejected, and in that case val is not written.
         if ((30 != id))
@@ -917,7 +917,7 @@ internal partial class Module1
     /// <param name="a">自構造体アドレス</param>
     /// <returns>成功:true</returns>
     [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
-    unsafe internal static bool DecrementCount(FVCL.gg* a)
+    unsafe internal static bool DecrementCount(FVCL.CFvINT_ARRAY* a)
     {
         // Same rule as for FVCL.pn: with no buffer the call returns false and nothing changes.
         if (((*((void**)(((byte*)(a)) + 32)))
@@ -941,7 +941,7 @@ internal partial class Module1
     /// <param name="a">自構造体アドレス</param>
     /// <returns>結果</returns>
     [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
-    unsafe internal static bool Reallocate(FVCL.gg* a)
+    unsafe internal static bool Reallocate(FVCL.CFvINT_ARRAY* a)
     {
         // Releasing first clears the attached flag, so the block allocated next is owned by this
         // structure.
@@ -1002,7 +1002,7 @@ internal partial class Module1
     /// データ配列を解放対象外とするかの取得
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
-    unsafe internal static bool IsAttach(FVCL.gg* a)
+    unsafe internal static bool IsAttach(FVCL.CFvINT_ARRAY* a)
     {
         // Any nonzero byte at offset 40 counts as attached.
         return ((*(((byte*)(a)) + 40)) != 0);
@@ -1011,7 +1011,7 @@ internal partial class Module1
     /// <summary>
     /// 保有データ配列解放
     /// </summary>
-    unsafe internal static void Release(FVCL.gg* a)
+    unsafe internal static void Release(FVCL.CFvINT_ARRAY* a)
     {
         // The flag is read before it is cleared below, so an attached buffer is never freed here.
         void* buffer = (*((void**)(((byte*)(a)) + 32)));
@@ -1036,7 +1036,7 @@ internal partial class Module1
     /// <param name="is_attach">指定したデータ配列を解放対象外とするかの指定</param>
     /// <returns>指定の成否</returns>
     [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)]
-    unsafe internal static bool SetBuffer(FVCL.gg* a, int* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+    unsafe internal static bool SetBuffer(FVCL.CFvINT_ARRAY* a, int* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
     {
         // A null address is allowed only with a count of 0. Otherwise the call is refused and the
         // current buffer is kept.
@@ -1059,7 +1059,7 @@ internal partial class Module1
     /// <summary>
     /// データ配列を解放対象外とするかの指定
     /// </summary>
-    unsafe internal static void SetAttach(FVCL.gg* a, [MarshalAs(UnmanagedType.U1)] bool value)
+    unsafe internal static void SetAttach(FVCL.CFvINT_ARRAY* a, [MarshalAs(UnmanagedType.U1)] bool value)
     {
         (*((bool*)(((byte*)(a)) + 40))) = value;
     }

@@ -40,13 +40,13 @@ internal partial class Module1
 	/// Reports the single interface id that TryGetObject answers to; the two must stay equal, since TryGetObject
 	/// accepts only 30.
 	/// </summary>
-	internal unsafe static int GetTypeId(ma* a)
+	internal unsafe static int GetTypeId(CFvSHORT_ARRAY* a)
 	{
 		return 30;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool TryGetObject(ma* a, int id, void** val)
+	internal unsafe static bool TryGetObject(CFvSHORT_ARRAY* a, int id, void** val)
 	{
 		var result = default(bool);
 		if (id == 30)

@@ -195,7 +195,7 @@ internal partial class Module1
         return (uint)*(int*)((byte*)container + 28);
     }
 
-    internal static unsafe int GetTypeId(FVCL.fz* obj)
+    internal static unsafe int GetTypeId(FVCL.CFvUINT_ARRAY* obj)
     {
         return 30;
     }
@@ -203,7 +203,7 @@ internal partial class Module1
     /// <summary>
     /// Succeeds only for the id 30 that GetTypeId reports, and then writes obj itself into val.
     /// </summary>
-    internal static unsafe bool QueryType(FVCL.fz* obj, int id, void** val)
+    internal static unsafe bool QueryType(FVCL.CFvUINT_ARRAY* obj, int id, void** val)
     {
         if (30 != id)
         {
@@ -300,12 +300,12 @@ internal partial class Module1
         return (uint)*(int*)((byte*)container + 16);
     }
 
-    internal static unsafe int GetTypeId(FVCL.mb* obj)
+    internal static unsafe int GetTypeId(FVCL.CFvUSHORT_ARRAY* obj)
     {
         return 30;
     }
 
-    internal static unsafe bool QueryType(FVCL.mb* obj, int id, void** val)
+    internal static unsafe bool QueryType(FVCL.CFvUSHORT_ARRAY* obj, int id, void** val)
     {
         if (30 != id)
         {
@@ -596,7 +596,7 @@ internal partial class Module1
     /// <summary>
     /// char variant of Attach; the same null and count rule and the same ownership rule apply.
     /// </summary>
-    internal static unsafe bool Attach(FVCL.pu* array, char* adrs, uint count, bool is_attach)
+    internal static unsafe bool Attach(FVCL.CFvCHAR_ARRAY* array, char* adrs, uint count, bool is_attach)
     {
         if (adrs == null && count != 0u)
         {
@@ -609,17 +609,17 @@ internal partial class Module1
         return true;
     }
 
-    internal static unsafe void SetAttached(FVCL.pu* array, bool value)
+    internal static unsafe void SetAttached(FVCL.CFvCHAR_ARRAY* array, bool value)
     {
         *(bool*)((byte*)array + 40) = value;
     }
 
-    internal static unsafe bool IsAttached(FVCL.pu* array)
+    internal static unsafe bool IsAttached(FVCL.CFvCHAR_ARRAY* array)
     {
         return *((byte*)array + 40) != 0;
     }
 
-    internal static unsafe bool Allocate(FVCL.pu* array)
+    internal static unsafe bool Allocate(FVCL.CFvCHAR_ARRAY* array)
     {
         if (*(void**)((byte*)array + 32) != null)
         {
@@ -640,7 +640,7 @@ internal partial class Module1
         return true;
     }
 
-    internal static unsafe void Release(FVCL.pu* array)
+    internal static unsafe void Release(FVCL.CFvCHAR_ARRAY* array)
     {
         void* buffer = *(void**)((byte*)array + 32);
         if (buffer != null && *((byte*)array + 40) == 0)
@@ -653,7 +653,7 @@ internal partial class Module1
         *(sbyte*)((byte*)array + 40) = 0;
     }
 
-    internal static unsafe bool RemoveLast(FVCL.pu* array)
+    internal static unsafe bool RemoveLast(FVCL.CFvCHAR_ARRAY* array)
     {
         if (*(void**)((byte*)array + 32) == null)
         {

@@ -21,7 +21,7 @@ internal unsafe partial class Module1
         return a;
     }
     // operator=
-    unsafe internal static FVCL.kc* gcc(FVCL.kc* a, FVCL.kc* ope) {
+    unsafe internal static FVCL.CFvFCOMPLEX_ARRAY* gcc(FVCL.CFvFCOMPLEX_ARRAY* a, FVCL.CFvFCOMPLEX_ARRAY* ope) {
         gdf(&(*((FVCL.pc*)a)), &(*((FVCL.pc*)ope)));
         return a;
     }
@@ -31,12 +31,12 @@ internal unsafe partial class Module1
         return a;
     }
 	// (from Module1.UShortUIntArrays.cs)
-    internal static unsafe FVCL.fz* CopyFrom(FVCL.fz* obj, FVCL.fz* ope)
+    internal static unsafe FVCL.CFvUINT_ARRAY* CopyFrom(FVCL.CFvUINT_ARRAY* obj, FVCL.CFvUINT_ARRAY* ope)
     {
         gsz((FVCL.ga*)obj, (FVCL.ga*)ope);
         return obj;
     }
-    internal static unsafe FVCL.mb* CopyFrom(FVCL.mb* obj, FVCL.mb* ope)
+    internal static unsafe FVCL.CFvUSHORT_ARRAY* CopyFrom(FVCL.CFvUSHORT_ARRAY* obj, FVCL.CFvUSHORT_ARRAY* ope)
     {
         gui((FVCL.oc*)obj, (FVCL.oc*)ope);
         return obj;
@@ -64,7 +64,7 @@ internal unsafe partial class Module1
     /// <param name="a">自構造体アドレス</param>
     /// <param name="ope">コピー対象構造体アドレス</param>
     /// <returns>自構造体アドレス</returns>
-    unsafe internal static FVCL.md* Assign(FVCL.md* a, FVCL.md* ope)
+    unsafe internal static FVCL.CFvHCD_CIRCLE_T_ARRAY* Assign(FVCL.CFvHCD_CIRCLE_T_ARRAY* a, FVCL.CFvHCD_CIRCLE_T_ARRAY* ope)
     {
         // The copy itself is done by gjc, with both addresses reinterpreted as FVCL.pk*. Assign
         // returns a so that calls can be chained.
@@ -88,9 +88,9 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Assignment delegates to the base record copy and returns self, so calls can be chained.
 	/// </summary>
-	internal static FVCL.kg* efb(FVCL.kg* self, FVCL.kg* ope)
+	internal static FVCL.CFvUCHAR_ARRAY* efb(FVCL.CFvUCHAR_ARRAY* self, FVCL.CFvUCHAR_ARRAY* ope)
 	{
-		FVCL.kg* RETURN = default;
+		FVCL.CFvUCHAR_ARRAY* RETURN = default;
 		eko((FVCL.eh*)(self), (FVCL.eh*)(ope));
 		RETURN = self;
 		return RETURN;
@@ -102,9 +102,9 @@ internal unsafe partial class Module1
 		RETURN = self;
 		return RETURN;
 	}
-	internal static FVCL.fv* ekt(FVCL.fv* self, FVCL.fv* ope)
+	internal static FVCL.CFvPNT_T_ARRAY* ekt(FVCL.CFvPNT_T_ARRAY* self, FVCL.CFvPNT_T_ARRAY* ope)
 	{
-		FVCL.fv* RETURN = default;
+		FVCL.CFvPNT_T_ARRAY* RETURN = default;
 		emd((FVCL.fw*)(self), (FVCL.fw*)(ope));
 		RETURN = self;
 		return RETURN;
@@ -116,9 +116,9 @@ internal unsafe partial class Module1
 		RETURN = self;
 		return RETURN;
 	}
-	internal static FVCL.fu* eql(FVCL.fu* self, FVCL.fu* ope)
+	internal static FVCL.CFvDOUBLE_ARRAY* eql(FVCL.CFvDOUBLE_ARRAY* self, FVCL.CFvDOUBLE_ARRAY* ope)
 	{
-		FVCL.fu* RETURN = default;
+		FVCL.CFvDOUBLE_ARRAY* RETURN = default;
 		erv((FVCL.cp*)(self), (FVCL.cp*)(ope));
 		RETURN = self;
 		return RETURN;
@@ -615,7 +615,7 @@ internal unsafe partial class Module1
 		}
 		return (byte)result != 0;
 	}
-	internal unsafe static ma* gne(ma* a, ma* ope)
+	internal unsafe static CFvSHORT_ARRAY* gne(CFvSHORT_ARRAY* a, CFvSHORT_ARRAY* ope)
 	{
 		// Delegates to goh on the same pointers reinterpreted as of*, then returns a so the call
 		// can be chained like an assignment operator.
@@ -623,7 +623,7 @@ internal unsafe partial class Module1
 		return a;
 	}
 	// (from Module1.Fpm2CodeReaders.cs)
-internal static unsafe FVCL . lz* AssignEdgeArray ( FVCL . lz* a , FVCL . lz* ope ) { ftj ( ( FVCL . np *) a , ( FVCL . np *) ope );
+internal static unsafe FVCL . CFvDEDGE_T_ARRAY* AssignEdgeArray ( FVCL . CFvDEDGE_T_ARRAY* a , FVCL . CFvDEDGE_T_ARRAY* ope ) { ftj ( ( FVCL . np *) a , ( FVCL . np *) ope );
 return a ; }
 	// (from Module1.DpntDoubleArrays.cs)
   /// <summary>

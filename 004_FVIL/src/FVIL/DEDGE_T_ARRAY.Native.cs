@@ -9,7 +9,7 @@ namespace FVIL
 	// Constructors and the record thunks of the array.
 	public unsafe partial class DEDGE_T_ARRAY
 	{
-		public DEDGE_T_ARRAY() : base(ArrayBody.New<FVCL.lz>())
+		public DEDGE_T_ARRAY() : base(ArrayBody.New<FVCL.CFvDEDGE_T_ARRAY>())
 		{
 		}
 

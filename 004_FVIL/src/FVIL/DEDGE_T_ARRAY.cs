@@ -23,7 +23,7 @@ namespace FVIL
         /// Reinterprets the native handle held in Body as the native array structure; only
         /// meaningful while Body is non-zero.
         /// </summary>
-        internal unsafe lz* _fvcl() => (lz*)Body.ToPointer();
+        internal unsafe CFvDEDGE_T_ARRAY* _fvcl() => (CFvDEDGE_T_ARRAY*)Body.ToPointer();
 
         internal void _Constructor()
         {

@@ -9,7 +9,7 @@ namespace FVIL
 	// Constructors and the record thunks of the array.
 	public unsafe partial class DOUBLE_ARRAY
 	{
-		public DOUBLE_ARRAY() : base(ArrayBody.New<FVCL.fu>())
+		public DOUBLE_ARRAY() : base(ArrayBody.New<FVCL.CFvDOUBLE_ARRAY>())
 		{
 		}
 

@@ -19,9 +19,9 @@ namespace FVIL
   [Serializable]
   public partial class DOUBLE_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<double>, IFviCopyable, IDoubleArray
   {
-    internal unsafe fu* _fvcl()
+    internal unsafe CFvDOUBLE_ARRAY* _fvcl()
     {
-      return (fu*) Body.ToPointer();
+      return (CFvDOUBLE_ARRAY*) Body.ToPointer();
     }
     
     internal void _Constructor()

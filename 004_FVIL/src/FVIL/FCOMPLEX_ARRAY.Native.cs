@@ -9,7 +9,7 @@ namespace FVIL
 	// Constructors and the record thunks of the array.
 	public unsafe partial class FCOMPLEX_ARRAY
 	{
-		public FCOMPLEX_ARRAY() : base(ArrayBody.New<FVCL.kc>())
+		public FCOMPLEX_ARRAY() : base(ArrayBody.New<FVCL.CFvFCOMPLEX_ARRAY>())
 		{
 		}
 

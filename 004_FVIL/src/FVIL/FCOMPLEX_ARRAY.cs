@@ -17,8 +17,8 @@ namespace FVIL
     [Serializable] 
     public partial class FCOMPLEX_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<FCOMPLEX>, IFviCopyable, IFComplexArray
     {
-        internal unsafe kc* _fvcl() {
-            return (kc*)(this.Body).ToPointer();
+        internal unsafe CFvFCOMPLEX_ARRAY* _fvcl() {
+            return (CFvFCOMPLEX_ARRAY*)(this.Body).ToPointer();
         }
 
         internal void _Constructor()

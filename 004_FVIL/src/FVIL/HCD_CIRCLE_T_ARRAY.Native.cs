@@ -9,7 +9,7 @@ namespace FVIL
 	// Constructors and the record thunks of the array.
 	public unsafe partial class HCD_CIRCLE_T_ARRAY
 	{
-		public HCD_CIRCLE_T_ARRAY() : base(ArrayBody.New<FVCL.md>())
+		public HCD_CIRCLE_T_ARRAY() : base(ArrayBody.New<FVCL.CFvHCD_CIRCLE_T_ARRAY>())
 		{
 		}
 

@@ -21,10 +21,10 @@ namespace FVIL
 	[Serializable]
 	public partial class HCD_CIRCLE_T_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<HCD_CIRCLE_T>, IFviCopyable, IHcdCircleArray
 	{
-		internal unsafe md* _fvcl()
+		internal unsafe CFvHCD_CIRCLE_T_ARRAY* _fvcl()
 		{
 			IntPtr intPtr = this.Body;
-			return (md*)((void*)intPtr);
+			return (CFvHCD_CIRCLE_T_ARRAY*)((void*)intPtr);
 		}
 
 		internal void _Constructor()

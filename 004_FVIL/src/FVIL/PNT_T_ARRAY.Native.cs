@@ -9,7 +9,7 @@ namespace FVIL
 	// Constructors and the record thunks of the array.
 	public unsafe partial class PNT_T_ARRAY
 	{
-		public PNT_T_ARRAY() : base(ArrayBody.New<FVCL.fv>())
+		public PNT_T_ARRAY() : base(ArrayBody.New<FVCL.CFvPNT_T_ARRAY>())
 		{
 		}
 

@@ -17,9 +17,9 @@ namespace FVIL
     [Serializable]
     public partial class PNT_T_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<PNT_T>, IFviCopyable, IFviArray
     {
-        unsafe internal FVCL.fv* _fvcl()
+        unsafe internal FVCL.CFvPNT_T_ARRAY* _fvcl()
         {
-            return ((FVCL.fv*) this.Body.ToPointer());
+            return ((FVCL.CFvPNT_T_ARRAY*) this.Body.ToPointer());
         }
 
         /******************************************

@@ -9,7 +9,7 @@ namespace FVIL
 	// Constructors and the record thunks of the array.
 	public unsafe partial class SHORT_ARRAY
 	{
-		public SHORT_ARRAY() : base(ArrayBody.New<FVCL.ma>())
+		public SHORT_ARRAY() : base(ArrayBody.New<FVCL.CFvSHORT_ARRAY>())
 		{
 		}
 

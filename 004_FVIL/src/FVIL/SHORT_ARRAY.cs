@@ -22,7 +22,7 @@ namespace FVIL
         /// Reinterprets the native handle held in Body as a pointer to the native object that this
         /// wrapper manages.
         /// </summary>
-        internal unsafe ma* _fvcl() { System.IntPtr pointer = Body; return (ma*)pointer.ToPointer(); }
+        internal unsafe CFvSHORT_ARRAY* _fvcl() { System.IntPtr pointer = Body; return (CFvSHORT_ARRAY*)pointer.ToPointer(); }
         internal void _Constructor() { }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public SHORT_ARRAY(System.IntPtr body) : base(body) { }

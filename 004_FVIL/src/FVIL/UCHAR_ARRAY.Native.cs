@@ -9,7 +9,7 @@ namespace FVIL
 	// Constructors and the record thunks of the array.
 	public unsafe partial class UCHAR_ARRAY
 	{
-		public UCHAR_ARRAY() : base(ArrayBody.New<FVCL.kg>())
+		public UCHAR_ARRAY() : base(ArrayBody.New<FVCL.CFvUCHAR_ARRAY>())
 		{
 		}
 

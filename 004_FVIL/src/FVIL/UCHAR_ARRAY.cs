@@ -18,7 +18,7 @@ namespace FVIL
     [Serializable]
     public partial class UCHAR_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<byte>, IFviCopyable, IUCharArray
     {
-        internal unsafe kg* _fvcl() { System.IntPtr pointer = Body; return (kg*)pointer.ToPointer(); }
+        internal unsafe CFvUCHAR_ARRAY* _fvcl() { System.IntPtr pointer = Body; return (CFvUCHAR_ARRAY*)pointer.ToPointer(); }
         internal void _Constructor() { }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public UCHAR_ARRAY(System.IntPtr body) : base(body) { }

@@ -12,7 +12,7 @@ namespace FVIL
 	// Constructors and the record thunks of the array.
 	public unsafe partial class UINT_ARRAY
 	{
-		public UINT_ARRAY() : base(ArrayBody.New<FVCL.fz>())
+		public UINT_ARRAY() : base(ArrayBody.New<FVCL.CFvUINT_ARRAY>())
 		{
 		}
 

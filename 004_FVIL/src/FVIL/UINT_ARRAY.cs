@@ -72,8 +72,8 @@ namespace FVIL
 
     [Serializable]
     public partial class UINT_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<uint>, IFviCopyable, IUIntArray {
-        internal unsafe FVCL.fz* _fvcl() {
-            return (FVCL.fz*)(void*)this.Body;
+        internal unsafe FVCL.CFvUINT_ARRAY* _fvcl() {
+            return (FVCL.CFvUINT_ARRAY*)(void*)this.Body;
         }
 
         internal void _Constructor() {

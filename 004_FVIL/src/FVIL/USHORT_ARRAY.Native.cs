@@ -9,7 +9,7 @@ namespace FVIL
 	// Constructors and the record thunks of the array.
 	public unsafe partial class USHORT_ARRAY
 	{
-		public USHORT_ARRAY() : base(ArrayBody.New<FVCL.mb>())
+		public USHORT_ARRAY() : base(ArrayBody.New<FVCL.CFvUSHORT_ARRAY>())
 		{
 		}
 

@@ -29,7 +29,7 @@ namespace FVIL
         /// Exposes the native body as a pointer to its layout; valid only while Body is non-zero
         /// and not disposed.
         /// </summary>
-        unsafe internal FVCL.mb* _fvcl() { return (FVCL.mb*)Body.ToPointer(); }
+        unsafe internal FVCL.CFvUSHORT_ARRAY* _fvcl() { return (FVCL.CFvUSHORT_ARRAY*)Body.ToPointer(); }
         internal void _Constructor() { }
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]

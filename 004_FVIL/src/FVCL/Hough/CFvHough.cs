@@ -383,7 +383,7 @@ namespace FVCL.Hough
 			{
 				ArrayBody.Resize((IntPtr)(&ein), edges.Count, sizeof(DEDGE_T));
 				for (int i = 0; i < edges.Count; i++) ((DEDGE_T*)ein.Array.Adrs)[i] = DEDGE_T.init(edges[i].x, edges[i].y, edges[i].q);
-				st = FunctionEx.CircleHough((lz*)&ein, &ch->Param, (md*)&cout, ch->RefineFlag != 0);
+				st = FunctionEx.CircleHough((CFvDEDGE_T_ARRAY*)&ein, &ch->Param, (CFvHCD_CIRCLE_T_ARRAY*)&cout, ch->RefineFlag != 0);
 				if (st != 0) return Proc.Done(p, st);
 				CFvCircleHoughResult.Resize(ch->Result, cout.Array.Count);
 				for (int i = 0; i < cout.Array.Count; i++)
@@ -429,7 +429,7 @@ namespace FVCL.Hough
 		/// circumference that voted (percent), kept from max(EdgePercent, MinScore). With refine
 		/// each circle is refitted (least squares) to the edges within QRange of it.
 		/// </summary>
-		public static int CircleHough(lz* edges, CFvCircleHoughParam* param, md* circles, bool refine)
+		public static int CircleHough(CFvDEDGE_T_ARRAY* edges, CFvCircleHoughParam* param, CFvHCD_CIRCLE_T_ARRAY* circles, bool refine)
 		{
 			if (edges == null || param == null || circles == null) return FVIL.ErrorCode.INVALID_PARAMETER;
 			CFvArray* e = (CFvArray*)edges;
