@@ -500,27 +500,27 @@ namespace FVIL.FPM2
 		}
 	}
 
-	/// <summary>Thunks of the area-score (vi14*) and essential (vi9*) parameters.</summary>
+	/// <summary>Thunks of the area-score and essential parameters.</summary>
 	internal static unsafe class CFvExtension
 	{
-		internal static double vi14a_get(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->ErrorRangeTx; }
-		internal static bool vi14b_set(FVCL.FPM2.CFvFPM2ParamAreaScore* p, double v) { if (v < 0) return false; p->ErrorRangeTx = v; return true; }
-		internal static double vi14c_get(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->ErrorRangeTy; }
-		internal static bool vi14d_set(FVCL.FPM2.CFvFPM2ParamAreaScore* p, double v) { if (v < 0) return false; p->ErrorRangeTy = v; return true; }
-		internal static double vi14e_get(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->ErrorRangeTq; }
-		internal static bool vi14f_set(FVCL.FPM2.CFvFPM2ParamAreaScore* p, double v) { if (v < 0) return false; p->ErrorRangeTq = v; return true; }
-		internal static double vi14g_get(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->ErrorRangeTs; }
-		internal static bool vi14h_set(FVCL.FPM2.CFvFPM2ParamAreaScore* p, double v) { if (v < 0) return false; p->ErrorRangeTs = v; return true; }
-		internal static int vi14i_get(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->ErrorRange; }
-		internal static bool vi14j_set(FVCL.FPM2.CFvFPM2ParamAreaScore* p, int v) { if (v < 0) return false; p->ErrorRange = v; return true; }
-		internal static double vi14k_get(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->NoiseWeight; }
-		internal static bool vi14l_set(FVCL.FPM2.CFvFPM2ParamAreaScore* p, double v) { if (v < 0) return false; p->NoiseWeight = v; return true; }
-		internal static int vi14m_get(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->ScoreThreshold; }
-		internal static bool vi14n_set(FVCL.FPM2.CFvFPM2ParamAreaScore* p, int v) { if (v < 0 || v > 100) return false; p->ScoreThreshold = v; return true; }
-		internal static int vi9a_get(FVCL.FPM2.CFvFPM2ParamEssential* p) { return p->ErrorRange; }
-		internal static bool vi9b_set(FVCL.FPM2.CFvFPM2ParamEssential* p, int v) { if (v < 0) return false; p->ErrorRange = v; return true; }
-		internal static int vi9c_get(FVCL.FPM2.CFvFPM2ParamEssential* p) { return p->ScoreThreshold; }
-		internal static bool vi9d_set(FVCL.FPM2.CFvFPM2ParamEssential* p, int v) { if (v < 0 || v > 100) return false; p->ScoreThreshold = v; return true; }
+		internal static double GetErrorRangeTx(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->ErrorRangeTx; }
+		internal static bool SetErrorRangeTx(FVCL.FPM2.CFvFPM2ParamAreaScore* p, double v) { if (v < 0) return false; p->ErrorRangeTx = v; return true; }
+		internal static double GetErrorRangeTy(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->ErrorRangeTy; }
+		internal static bool SetErrorRangeTy(FVCL.FPM2.CFvFPM2ParamAreaScore* p, double v) { if (v < 0) return false; p->ErrorRangeTy = v; return true; }
+		internal static double GetErrorRangeTq(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->ErrorRangeTq; }
+		internal static bool SetErrorRangeTq(FVCL.FPM2.CFvFPM2ParamAreaScore* p, double v) { if (v < 0) return false; p->ErrorRangeTq = v; return true; }
+		internal static double GetErrorRangeTs(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->ErrorRangeTs; }
+		internal static bool SetErrorRangeTs(FVCL.FPM2.CFvFPM2ParamAreaScore* p, double v) { if (v < 0) return false; p->ErrorRangeTs = v; return true; }
+		internal static int GetErrorRange(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->ErrorRange; }
+		internal static bool SetErrorRange(FVCL.FPM2.CFvFPM2ParamAreaScore* p, int v) { if (v < 0) return false; p->ErrorRange = v; return true; }
+		internal static double GetNoiseWeight(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->NoiseWeight; }
+		internal static bool SetNoiseWeight(FVCL.FPM2.CFvFPM2ParamAreaScore* p, double v) { if (v < 0) return false; p->NoiseWeight = v; return true; }
+		internal static int GetScoreThreshold(FVCL.FPM2.CFvFPM2ParamAreaScore* p) { return p->ScoreThreshold; }
+		internal static bool SetScoreThreshold(FVCL.FPM2.CFvFPM2ParamAreaScore* p, int v) { if (v < 0 || v > 100) return false; p->ScoreThreshold = v; return true; }
+		internal static int GetErrorRange(FVCL.FPM2.CFvFPM2ParamEssential* p) { return p->ErrorRange; }
+		internal static bool SetErrorRange(FVCL.FPM2.CFvFPM2ParamEssential* p, int v) { if (v < 0) return false; p->ErrorRange = v; return true; }
+		internal static int GetScoreThreshold(FVCL.FPM2.CFvFPM2ParamEssential* p) { return p->ScoreThreshold; }
+		internal static bool SetScoreThreshold(FVCL.FPM2.CFvFPM2ParamEssential* p, int v) { if (v < 0 || v > 100) return false; p->ScoreThreshold = v; return true; }
 	}
 }
 

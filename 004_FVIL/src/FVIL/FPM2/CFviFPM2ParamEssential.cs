@@ -176,7 +176,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamEssential* fvcl = (CFvFPM2ParamEssential*)Body.ToPointer();
-                    int er = CFvExtension.vi9a_get(fvcl);
+                    int er = CFvExtension.GetErrorRange(fvcl);
                     return er;
                 }
             }
@@ -187,7 +187,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamEssential* fvcl = (CFvFPM2ParamEssential*)Body.ToPointer();
-                    Boolean ret = CFvExtension.vi9b_set(fvcl, value);
+                    Boolean ret = CFvExtension.SetErrorRange(fvcl, value);
                     if (ret == false)
                         throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2ParamEssential::ErrorRange::set");
                 }
@@ -206,7 +206,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamEssential* fvcl = (CFvFPM2ParamEssential*)Body.ToPointer();
-                    int st = CFvExtension.vi9c_get(fvcl);
+                    int st = CFvExtension.GetScoreThreshold(fvcl);
                     return st;
                 }
             }
@@ -217,7 +217,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamEssential* fvcl = (CFvFPM2ParamEssential*)Body.ToPointer();
-                    Boolean ret = CFvExtension.vi9d_set(fvcl, value);
+                    Boolean ret = CFvExtension.SetScoreThreshold(fvcl, value);
                     if (ret == false)
                         throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2ParamEssential::ScoreThreshold::set");
                 }

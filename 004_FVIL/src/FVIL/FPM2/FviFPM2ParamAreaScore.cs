@@ -210,7 +210,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    double ery = CFvExtension.vi14a_get(fvcl);
+                    double ery = CFvExtension.GetErrorRangeTx(fvcl);
                     return ery;
                 }
             }
@@ -222,7 +222,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    Boolean ret = CFvExtension.vi14b_set(fvcl, value);
+                    Boolean ret = CFvExtension.SetErrorRangeTx(fvcl, value);
                     if (ret == false)
                         throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2ParamAreaScore::ErrorRangeTx::set");
                 }
@@ -239,7 +239,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    double erx = CFvExtension.vi14c_get(fvcl);
+                    double erx = CFvExtension.GetErrorRangeTy(fvcl);
                     return erx;
                 }
             }
@@ -248,7 +248,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    Boolean ret = CFvExtension.vi14d_set(fvcl, value);
+                    Boolean ret = CFvExtension.SetErrorRangeTy(fvcl, value);
                     if (ret == false)
                         throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2ParamAreaScore::ErrorRangeTy::set");
                 }
@@ -265,7 +265,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    double erq = CFvExtension.vi14e_get(fvcl);
+                    double erq = CFvExtension.GetErrorRangeTq(fvcl);
                     return erq;
                 }
             }
@@ -274,7 +274,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    Boolean ret = CFvExtension.vi14f_set(fvcl, value);
+                    Boolean ret = CFvExtension.SetErrorRangeTq(fvcl, value);
                     if (ret == false)
                         throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2ParamAreaScore::ErrorRangeTq::set");
                 }
@@ -291,7 +291,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    double ers = CFvExtension.vi14g_get(fvcl);
+                    double ers = CFvExtension.GetErrorRangeTs(fvcl);
                     return ers;
                 }
             }
@@ -300,7 +300,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    Boolean ret = CFvExtension.vi14h_set(fvcl, value);
+                    Boolean ret = CFvExtension.SetErrorRangeTs(fvcl, value);
                     if (ret == false)
                         throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2ParamAreaScore::ErrorRangeTs::set");
                 }
@@ -317,7 +317,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    int er = CFvExtension.vi14i_get(fvcl);
+                    int er = CFvExtension.GetErrorRange(fvcl);
                     return er;
                 }
             }
@@ -326,7 +326,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    Boolean ret = CFvExtension.vi14j_set(fvcl, value);
+                    Boolean ret = CFvExtension.SetErrorRange(fvcl, value);
                     if (ret == false)
                         throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2ParamAreaScore::ErrorRange::set");
                 }
@@ -343,7 +343,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    double nw = CFvExtension.vi14k_get(fvcl);
+                    double nw = CFvExtension.GetNoiseWeight(fvcl);
                     return nw;
                 }
             }
@@ -354,7 +354,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    Boolean ret = CFvExtension.vi14l_set(fvcl, value);
+                    Boolean ret = CFvExtension.SetNoiseWeight(fvcl, value);
                     if (ret == false)
                         throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2ParamAreaScore::NoiseWeight::set");
                 }
@@ -372,7 +372,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    int st = CFvExtension.vi14m_get(fvcl);
+                    int st = CFvExtension.GetScoreThreshold(fvcl);
                     return st;
                 }
             }
@@ -381,7 +381,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    Boolean ret = CFvExtension.vi14n_set(fvcl, value);
+                    Boolean ret = CFvExtension.SetScoreThreshold(fvcl, value);
                     if (ret == false)
                         throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2ParamAreaScore::ScoreThreshold::set");
                 }
