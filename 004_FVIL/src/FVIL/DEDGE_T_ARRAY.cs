@@ -17,13 +17,13 @@ namespace FVIL
     using System.Xml.Serialization;
 
     [Serializable]
-    public partial class DEDGE_T_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<DEDGE_T>, IFviCopyable, kz
+    public partial class DEDGE_T_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<DEDGE_T>, IFviCopyable, IDedgeArray
     {
         /// <summary>
         /// Reinterprets the native handle held in Body as the native array structure; only
         /// meaningful while Body is non-zero.
         /// </summary>
-        internal unsafe lz* _fvcl() => (lz*)Body.ToPointer();
+        internal unsafe CFvDEDGE_T_ARRAY* _fvcl() => (CFvDEDGE_T_ARRAY*)Body.ToPointer();
 
         internal void _Constructor()
         {
@@ -62,7 +62,7 @@ namespace FVIL
                     // call.
                     while (reader.NodeType != XmlNodeType.EndElement)
                     {
-                        item = Module1.fuq(reader);
+                        item = Module1.DeserializeDedgeT(reader);
                         local.Add(item);
                     }
                     this.CopyFrom(local);

@@ -17,11 +17,11 @@ namespace FVIL
   using braderio;
   
   [Serializable]
-  public partial class DOUBLE_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<double>, IFviCopyable, je
+  public partial class DOUBLE_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<double>, IFviCopyable, IDoubleArray
   {
-    internal unsafe fu* _fvcl()
+    internal unsafe CFvDOUBLE_ARRAY* _fvcl()
     {
-      return (fu*) Body.ToPointer();
+      return (CFvDOUBLE_ARRAY*) Body.ToPointer();
     }
     
     internal void _Constructor()

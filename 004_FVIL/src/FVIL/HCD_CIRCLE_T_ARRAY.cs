@@ -19,12 +19,12 @@ using System.Xml.Serialization;
 namespace FVIL
 {
 	[Serializable]
-	public partial class HCD_CIRCLE_T_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<HCD_CIRCLE_T>, IFviCopyable, lp
+	public partial class HCD_CIRCLE_T_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<HCD_CIRCLE_T>, IFviCopyable, IHcdCircleArray
 	{
-		internal unsafe md* _fvcl()
+		internal unsafe CFvHCD_CIRCLE_T_ARRAY* _fvcl()
 		{
 			IntPtr intPtr = this.Body;
-			return (md*)((void*)intPtr);
+			return (CFvHCD_CIRCLE_T_ARRAY*)((void*)intPtr);
 		}
 
 		internal void _Constructor()
@@ -60,7 +60,7 @@ namespace FVIL
 						{
 							// Each call must advance the reader past one item, otherwise this loop
 							// never reaches the closing element.
-							HCD_CIRCLE_T value = Module1.gkn(reader);
+							HCD_CIRCLE_T value = Module1.DeserializeHcdCircleT(reader);
 							list.Add(value);
 						}
 						while (reader.NodeType != XmlNodeType.EndElement);

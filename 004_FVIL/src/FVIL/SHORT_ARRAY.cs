@@ -16,13 +16,13 @@ using System.Xml.Serialization;
 namespace FVIL
 {
     [Serializable]
-    public partial class SHORT_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<short>, IFviCopyable, lb
+    public partial class SHORT_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<short>, IFviCopyable, IShortArray
     {
         /// <summary>
         /// Reinterprets the native handle held in Body as a pointer to the native object that this
         /// wrapper manages.
         /// </summary>
-        internal unsafe ma* _fvcl() { System.IntPtr pointer = Body; return (ma*)pointer.ToPointer(); }
+        internal unsafe CFvSHORT_ARRAY* _fvcl() { System.IntPtr pointer = Body; return (CFvSHORT_ARRAY*)pointer.ToPointer(); }
         internal void _Constructor() { }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         public SHORT_ARRAY(System.IntPtr body) : base(body) { }

@@ -7,12 +7,12 @@ using System.Xml.Serialization;
 namespace FVIL
 {
 	// The per-array interface of UINT_ARRAY (the IFviArray role).
-	public interface lf : IFviArray { }
+	public interface IUIntArray : IFviArray { }
 
 	// Constructors and the record thunks of the array.
 	public unsafe partial class UINT_ARRAY
 	{
-		public UINT_ARRAY() : base(ArrayBody.New<FVCL.fz>())
+		public UINT_ARRAY() : base(ArrayBody.New<FVCL.CFvUINT_ARRAY>())
 		{
 		}
 

@@ -71,9 +71,9 @@ namespace FVIL
     }
 
     [Serializable]
-    public partial class UINT_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<uint>, IFviCopyable, lf {
-        internal unsafe FVCL.fz* _fvcl() {
-            return (FVCL.fz*)(void*)this.Body;
+    public partial class UINT_ARRAY : CFviObject, ICloneable, ISerializable, IXmlSerializable, IEnumerable<uint>, IFviCopyable, IUIntArray {
+        internal unsafe FVCL.CFvUINT_ARRAY* _fvcl() {
+            return (FVCL.CFvUINT_ARRAY*)(void*)this.Body;
         }
 
         internal void _Constructor() {

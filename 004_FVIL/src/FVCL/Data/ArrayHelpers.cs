@@ -112,13 +112,13 @@ namespace FVIL
 	}
 
 	/// <summary>Enumerator of UCHAR_ARRAY.</summary>
-	internal class le : IEnumerator<byte>
+	internal class UCharArrayEnumerator : IEnumerator<byte>
 	{
 		UCHAR_PTR m_Body;
 		int m_Length;
 		int m_Index = -1;
 
-		public le(UCHAR_PTR body, int length)
+		public UCharArrayEnumerator(UCHAR_PTR body, int length)
 		{
 			m_Body = body;
 			m_Length = length;
@@ -135,6 +135,6 @@ namespace FVIL
 // Item readers of the arrays' XML.
 internal partial class Module1
 {
-	internal static DEDGE_T fuq(XmlReader reader) => (DEDGE_T)new XmlSerializer(typeof(DEDGE_T)).Deserialize(reader);
-	internal static HCD_CIRCLE_T gkn(XmlReader reader) => (HCD_CIRCLE_T)new XmlSerializer(typeof(HCD_CIRCLE_T)).Deserialize(reader);
+	internal static DEDGE_T DeserializeDedgeT(XmlReader reader) => (DEDGE_T)new XmlSerializer(typeof(DEDGE_T)).Deserialize(reader);
+	internal static HCD_CIRCLE_T DeserializeHcdCircleT(XmlReader reader) => (HCD_CIRCLE_T)new XmlSerializer(typeof(HCD_CIRCLE_T)).Deserialize(reader);
 }
