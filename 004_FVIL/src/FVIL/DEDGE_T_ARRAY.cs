@@ -448,25 +448,25 @@ namespace FVIL
             {
                 if (ascending)
                 {
-                    return this.Ordering(new Comparison<DEDGE_T>(Module1.frw));
+                    return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByXAscending));
                 }
-                return this.Ordering(new Comparison<DEDGE_T>(Module1.frx));
+                return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByXDescending));
             }
             if (key == "y")
             {
                 if (ascending)
                 {
-                    return this.Ordering(new Comparison<DEDGE_T>(Module1.fry));
+                    return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByYAscending));
                 }
-                return this.Ordering(new Comparison<DEDGE_T>(Module1.frz));
+                return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByYDescending));
             }
             if (key == "q")
             {
                 if (ascending)
                 {
-                    return this.Ordering(new Comparison<DEDGE_T>(Module1.fsa));
+                    return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByQAscending));
                 }
-                return this.Ordering(new Comparison<DEDGE_T>(Module1.fsb));
+                return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByQDescending));
             }
             throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::Ordering");
         }
@@ -543,25 +543,25 @@ namespace FVIL
             {
                 if (ascending)
                 {
-                    return this.Sort(new Comparison<DEDGE_T>(Module1.frw));
+                    return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByXAscending));
                 }
-                return this.Sort(new Comparison<DEDGE_T>(Module1.frx));
+                return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByXDescending));
             }
             if (key == "y")
             {
                 if (ascending)
                 {
-                    return this.Sort(new Comparison<DEDGE_T>(Module1.fry));
+                    return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByYAscending));
                 }
-                return this.Sort(new Comparison<DEDGE_T>(Module1.frz));
+                return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByYDescending));
             }
             if (key == "q")
             {
                 if (ascending)
                 {
-                    return this.Sort(new Comparison<DEDGE_T>(Module1.fsa));
+                    return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByQAscending));
                 }
-                return this.Sort(new Comparison<DEDGE_T>(Module1.fsb));
+                return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByQDescending));
             }
             throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::Sort");
         }

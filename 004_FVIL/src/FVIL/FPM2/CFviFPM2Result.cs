@@ -65,7 +65,7 @@ namespace FVIL.FPM2
 					{
 						for (;;)
 						{
-							F_SEARCH_RESULT item = Module1.fpm(reader);
+							F_SEARCH_RESULT item = Module1.DeserializeSearchResult(reader);
 							list.Add(item);
 							if (reader.NodeType == XmlNodeType.EndElement)
 							{
@@ -488,11 +488,11 @@ namespace FVIL.FPM2
 				List<int> result;
 				if (ascending)
 				{
-					result = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.fpc));
+					result = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByXAscending));
 				}
 				else
 				{
-					result = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.fpd));
+					result = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByXDescending));
 				}
 				return result;
 			}
@@ -501,11 +501,11 @@ namespace FVIL.FPM2
 				List<int> result2;
 				if (ascending)
 				{
-					result2 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.fpe));
+					result2 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByYAscending));
 				}
 				else
 				{
-					result2 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.fpf));
+					result2 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByYDescending));
 				}
 				return result2;
 			}
@@ -514,11 +514,11 @@ namespace FVIL.FPM2
 				List<int> result3;
 				if (ascending)
 				{
-					result3 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.fpg));
+					result3 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByScoreAscending));
 				}
 				else
 				{
-					result3 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.fph));
+					result3 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByScoreDescending));
 				}
 				return result3;
 			}
@@ -527,11 +527,11 @@ namespace FVIL.FPM2
 				List<int> result4;
 				if (ascending)
 				{
-					result4 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.fpi));
+					result4 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchBySAscending));
 				}
 				else
 				{
-					result4 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.fpj));
+					result4 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchBySDescending));
 				}
 				return result4;
 			}
@@ -540,11 +540,11 @@ namespace FVIL.FPM2
 				List<int> result5;
 				if (ascending)
 				{
-					result5 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.fpk));
+					result5 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByQAscending));
 				}
 				else
 				{
-					result5 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.fpl));
+					result5 = this.Ordering(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByQDescending));
 				}
 				return result5;
 			}
@@ -645,11 +645,11 @@ namespace FVIL.FPM2
 				CFviFPM2Result result;
 				if (ascending)
 				{
-					result = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.fpc));
+					result = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByXAscending));
 				}
 				else
 				{
-					result = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.fpd));
+					result = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByXDescending));
 				}
 				return result;
 			}
@@ -658,11 +658,11 @@ namespace FVIL.FPM2
 				CFviFPM2Result result2;
 				if (ascending)
 				{
-					result2 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.fpe));
+					result2 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByYAscending));
 				}
 				else
 				{
-					result2 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.fpf));
+					result2 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByYDescending));
 				}
 				return result2;
 			}
@@ -671,11 +671,11 @@ namespace FVIL.FPM2
 				CFviFPM2Result result3;
 				if (ascending)
 				{
-					result3 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.fpg));
+					result3 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByScoreAscending));
 				}
 				else
 				{
-					result3 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.fph));
+					result3 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByScoreDescending));
 				}
 				return result3;
 			}
@@ -684,11 +684,11 @@ namespace FVIL.FPM2
 				CFviFPM2Result result4;
 				if (ascending)
 				{
-					result4 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.fpi));
+					result4 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchBySAscending));
 				}
 				else
 				{
-					result4 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.fpj));
+					result4 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchBySDescending));
 				}
 				return result4;
 			}
@@ -697,11 +697,11 @@ namespace FVIL.FPM2
 				CFviFPM2Result result5;
 				if (ascending)
 				{
-					result5 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.fpk));
+					result5 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByQAscending));
 				}
 				else
 				{
-					result5 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.fpl));
+					result5 = this.Sort(new Comparison<F_SEARCH_RESULT>(Module1.CompareSearchByQDescending));
 				}
 				return result5;
 			}
