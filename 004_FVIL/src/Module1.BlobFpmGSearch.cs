@@ -140,7 +140,7 @@ internal partial class Module1
 		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
 		result.AxisX = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
 		result.AxisY = *(double*)((void*)((byte*)src + 56L/(sizeof(byte))));
-		cFviAngle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*) ((byte*)src + 64L/(sizeof(byte)))));
+		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L/(sizeof(byte)))));
 		result.Angle = cFviAngle;
 		return result;
 		
@@ -229,7 +229,7 @@ internal partial class Module1
 		result.St = cFviPoint3;
 		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L/(sizeof(byte))), *(double*)((byte*)src + 72L/(sizeof(byte))));
 		result.Ed = cFviPoint2;
-		cFviAngle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*) ((byte*)src + 80L/(sizeof(byte)))));
+		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L/(sizeof(byte)))));
 		result.Angle = cFviAngle;
 		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L/(sizeof(byte))), *(double*)((byte*)src + 128L/(sizeof(byte))));
 		result.Center = cFviPoint;
@@ -350,7 +350,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviAngle PolarTransToFviAngle(FVCL.Data.CFvAngle* src)
 	{
-		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(hgk(src));
+		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(GetDegrees(src));
 		return result;
 	}
 
@@ -416,7 +416,7 @@ internal partial class Module1
 			{
 				num3 = 4294967295u;
 			}
-			ptr = hbs(num3);
+			ptr = Malloc(num3);
 			*(void**)((byte*)self + 32L/(sizeof(byte))) = ptr;
 			// On a failed allocation the slot at 32 already holds null and the count at 20 is left
 			// at the zero set by the release step.
@@ -438,7 +438,7 @@ internal partial class Module1
 		void* num = *(void**)((byte*)self + 32L/(sizeof(byte)));
 		if (num != null)
 		{
-			hed((void*)num);
+			Free((void*)num);
 			*(void**)((byte*)self + 32L/(sizeof(byte))) = null;
 		}
 		*(int*)((byte*)self + 16L/(sizeof(byte))) = 0;
@@ -617,7 +617,7 @@ internal partial class Module1
 		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
 		result.AxisX = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
 		result.AxisY = *(double*)((void*)((byte*)src + 56L/(sizeof(byte))));
-		cFviAngle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*) ((byte*)src + 64L/(sizeof(byte)))));
+		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L/(sizeof(byte)))));
 		result.Angle = cFviAngle;
 		return result;
 		
@@ -653,7 +653,7 @@ internal partial class Module1
 		result.St = cFviPoint3;
 		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L/(sizeof(byte))), *(double*)((byte*)src + 72L/(sizeof(byte))));
 		result.Ed = cFviPoint2;
-		cFviAngle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*) ((byte*)src + 80L/(sizeof(byte)))));
+		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L/(sizeof(byte)))));
 		result.Angle = cFviAngle;
 		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L/(sizeof(byte))), *(double*)((byte*)src + 128L/(sizeof(byte))));
 		result.Center = cFviPoint;
@@ -804,7 +804,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviAngle FpmToFviAngle(FVCL.Data.CFvAngle* src)
 	{
-		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(hgk(src));
+		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(GetDegrees(src));
 		return result;
 	}
 
@@ -816,7 +816,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviAngle FpmDataToFviAngle(FVCL.Data.CFvAngle* src)
 	{
-		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(hgk(src));
+		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(GetDegrees(src));
 		return result;
 	}
 
@@ -865,7 +865,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviAngle GSearchResultToFviAngle(FVCL.Data.CFvAngle* src)
 	{
-		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(hgk(src));
+		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(GetDegrees(src));
 		return result;
 	}
 

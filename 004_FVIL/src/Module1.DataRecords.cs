@@ -142,7 +142,7 @@ internal unsafe partial class Module1
 		{
 			// A null result is written to the buffer field before the check. A failed call
 			// therefore leaves the record with no buffer and a capacity of zero.
-			adrs = hcz(adrs_, 1u);
+			adrs = Calloc(adrs_, 1u);
 			*(void**)(p + NativeBufferOffset) = adrs;
 			if (null == adrs)
 			{
@@ -164,7 +164,7 @@ internal unsafe partial class Module1
 		void* adrs = *(void**)(p + NativeBufferOffset);
 		if (null != adrs && 0 == *(p + NativeAttachedOffset))
 		{
-			hed(adrs);
+			Free(adrs);
 		}
 		*(void**)(p + NativeBufferOffset) = null;
 		*(int*)(p + NativeCountOffset) = 0;
@@ -224,7 +224,7 @@ internal unsafe partial class Module1
 			}
 			// On failure the buffer field is stored as null, and the method returns before
 			// capacity is updated.
-			adrs = hbs(size);
+			adrs = Malloc(size);
 			*(void**)(p + NativeBufferOffset) = adrs;
 			if (null == adrs)
 			{
@@ -247,7 +247,7 @@ internal unsafe partial class Module1
 		adrs = *(void**)(p + NativeBufferOffset);
 		if (null != adrs)
 		{
-			hed(adrs);
+			Free(adrs);
 			*(void**)(p + NativeBufferOffset) = null;
 		}
 		*(int*)(p + NativeCountOffset) = 0;
@@ -482,7 +482,7 @@ internal unsafe partial class Module1
 		adrs_ = (uint)*(int*)(p + NativeReservedOffset);
 		if (0u != adrs_)
 		{
-			adrs = hcz(adrs_, 8u);
+			adrs = Calloc(adrs_, 8u);
 			*(void**)(p + NativeBufferOffset) = adrs;
 			if (null == adrs)
 			{
@@ -582,7 +582,7 @@ internal unsafe partial class Module1
 		void* adrs = *(void**)(p + NativeBufferOffset);
 		if (null != adrs && 0 == *(p + NativeAttachedOffset))
 		{
-			hed(adrs);
+			Free(adrs);
 		}
 		*(void**)(p + NativeBufferOffset) = null;
 		*(int*)(p + NativeCountOffset) = 0;
@@ -704,7 +704,7 @@ internal unsafe partial class Module1
 		RETURN.St = St;
 		Ed = new FVIL.Data.CFviPoint(*(double*)(p + 64), *(double*)(p + 72));
 		RETURN.Ed = Ed;
-		Angle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*)(p + 80)));
+		Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)(p + 80)));
 		RETURN.Angle = Angle;
 		Center = new FVIL.Data.CFviPoint(*(double*)(p + 120), *(double*)(p + 128));
 		RETURN.Center = Center;
@@ -915,7 +915,7 @@ internal unsafe partial class Module1
 		RETURN.Y = *(double*)(p + 40);
 		RETURN.AxisX = *(double*)(p + 48);
 		RETURN.AxisY = *(double*)(p + 56);
-		Angle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*)(p + 64)));
+		Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)(p + 64)));
 		RETURN.Angle = Angle;
 		return RETURN;
 	}
@@ -931,7 +931,7 @@ internal unsafe partial class Module1
 		RETURN.St = St;
 		Ed = new FVIL.Data.CFviPoint(*(double*)(p + 64), *(double*)(p + 72));
 		RETURN.Ed = Ed;
-		Angle = new FVIL.Data.CFviAngle(hgk((FVCL.Data.CFvAngle*)(p + 80)));
+		Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)(p + 80)));
 		RETURN.Angle = Angle;
 		Center = new FVIL.Data.CFviPoint(*(double*)(p + 120), *(double*)(p + 128));
 		RETURN.Center = Center;
@@ -1105,7 +1105,7 @@ internal unsafe partial class Module1
 		adrs_ = (uint)*(int*)(p + NativeReservedOffset);
 		if (0u != adrs_)
 		{
-			adrs = hcz(adrs_, 8u);
+			adrs = Calloc(adrs_, 8u);
 			*(void**)(p + NativeBufferOffset) = adrs;
 			if (null == adrs)
 			{
@@ -1145,7 +1145,7 @@ internal unsafe partial class Module1
 		void* adrs = *(void**)(p + NativeBufferOffset);
 		if (null != adrs && 0 == *(p + NativeAttachedOffset))
 		{
-			hed(adrs);
+			Free(adrs);
 		}
 		*(void**)(p + NativeBufferOffset) = null;
 		*(int*)(p + NativeCountOffset) = 0;

@@ -303,9 +303,9 @@ internal partial class Module1
         CFviRectangle rect = default(CFviRectangle);
         rect.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
         rect.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
-        // The pointer handed to hgk must address the embedded angle itself, which is
+        // The pointer handed to GetDegrees must address the embedded angle itself, which is
         // why the offset is added before the cast.
-        rect.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        rect.Angle = new CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)((byte*)src + 80)));
         rect.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
         return rect;
     }
@@ -320,7 +320,7 @@ internal partial class Module1
         CFviRectangle rect = default(CFviRectangle);
         rect.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
         rect.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
-        rect.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        rect.Angle = new CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)((byte*)src + 80)));
         rect.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
         return rect;
     }
@@ -330,7 +330,7 @@ internal partial class Module1
         CFviRectangle rect = default(CFviRectangle);
         rect.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
         rect.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
-        rect.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        rect.Angle = new CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)((byte*)src + 80)));
         rect.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
         return rect;
     }
@@ -346,7 +346,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CFviAngle FromNativeE(FVCL.Data.CFvAngle* src)
     {
-        return new CFviAngle(hgk(src));
+        return new CFviAngle(GetDegrees(src));
     }
 
     internal static unsafe CFviPoint FromNativeE(FVCL.Data.CFvPoint* src)
@@ -356,7 +356,7 @@ internal partial class Module1
 
     internal static unsafe CFviAngle FromNativeF(FVCL.Data.CFvAngle* src)
     {
-        return new CFviAngle(hgk(src));
+        return new CFviAngle(GetDegrees(src));
     }
 
     internal static unsafe CFviPoint FromNativeF(FVCL.Data.CFvPoint* src)
@@ -371,7 +371,7 @@ internal partial class Module1
 
     internal static unsafe CFviAngle FromNativeH(FVCL.Data.CFvAngle* src)
     {
-        return new CFviAngle(hgk(src));
+        return new CFviAngle(GetDegrees(src));
     }
 
     internal static unsafe CFviPoint FromNativeH(FVCL.Data.CFvPoint* src)

@@ -97,9 +97,9 @@ internal partial class Module1
         if ((*a).adrs != null) Release(a);
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
-            // hcz receives the item count and the item size, 16 bytes per element here; for
+            // Calloc receives the item count and the item size, 16 bytes per element here; for
             // example, 10 items request 160 bytes.
-            void* adrs = hcz(alloc_count, 16);
+            void* adrs = Calloc(alloc_count, 16);
             (*a).adrs = adrs;
             // The address field is already overwritten with null on failure, so the array is left
             // empty rather than pointing at freed memory.
@@ -172,10 +172,10 @@ internal partial class Module1
     // DPNT_T_ARRAYのメモリ解放
     unsafe internal static void Release(FVCL.gj* a) {
         // Memory is released only when it was allocated here; an attached buffer belongs to its
-        // caller and is never passed to hed, yet every field is still reset so the array ends
+        // caller and is never passed to Free, yet every field is still reset so the array ends
         // empty and detached.
         void* adrs = (*a).adrs;
-        if (adrs != null && (*a).attach == 0) hed(adrs);
+        if (adrs != null && (*a).attach == 0) Free(adrs);
         (*a).adrs = null;
         (*a).count = 0;
         (*a).actual_count = 0;
@@ -277,7 +277,7 @@ internal partial class Module1
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
             // Line elements take 40 bytes each, so 5 lines request 200 bytes.
-            void* adrs = hcz(alloc_count, 40);
+            void* adrs = Calloc(alloc_count, 40);
             (*a).adrs = adrs;
             if (adrs == null) return false;
         }
@@ -289,8 +289,8 @@ internal partial class Module1
     unsafe internal static void Release(FVCL.CFvF_LH_LINE_ARRAY* a) {
         void* adrs = (*a).adrs;
         // An attached line buffer is never freed here; only memory allocated by Reallocate is passed to
-        // hed.
-        if (adrs != null && (*a).attach == 0) hed(adrs);
+        // Free.
+        if (adrs != null && (*a).attach == 0) Free(adrs);
         (*a).adrs = null;
         (*a).count = 0;
         (*a).actual_count = 0;
@@ -433,7 +433,7 @@ internal partial class Module1
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
             // Complex elements take 16 bytes each, so 8 values request 128 bytes.
-            void* adrs = hcz(alloc_count, 16);
+            void* adrs = Calloc(alloc_count, 16);
             (*a).adrs = adrs;
             if (adrs == null) return false;
         }
@@ -445,7 +445,7 @@ internal partial class Module1
     unsafe internal static void Release(FVCL.pf* a) {
         void* adrs = (*a).adrs;
         // Only owned memory is freed; an attached complex buffer stays with whoever supplied it.
-        if (adrs != null && (*a).attach == 0) hed(adrs);
+        if (adrs != null && (*a).attach == 0) Free(adrs);
         (*a).adrs = null;
         (*a).count = 0;
         (*a).actual_count = 0;
@@ -570,7 +570,7 @@ internal partial class Module1
         UInt32 alloc_count = (UInt32)((*a).alloc_count);
         if ((alloc_count != 0)) {
             // Float elements take 4 bytes each, so 100 values request 400 bytes.
-            void* adrs = hcz(alloc_count, 4);
+            void* adrs = Calloc(alloc_count, 4);
             (*a).adrs = adrs;
             if (adrs == null) return false;
         }
@@ -582,7 +582,7 @@ internal partial class Module1
     unsafe internal static void Release(FVCL.pj* a) {
         void* adrs = (*a).adrs;
         // Attached float memory is never freed here, but the fields are cleared in either case.
-        if (adrs != null && (*a).attach == 0) hed(adrs);
+        if (adrs != null && (*a).attach == 0) Free(adrs);
         (*a).adrs = null;
         (*a).count = 0;
         (*a).actual_count = 0;

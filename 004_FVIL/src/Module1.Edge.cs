@@ -40,7 +40,7 @@ internal partial class Module1
         // buffer belongs to the caller and must not be released here.
         if (num != null && *(byte*)((long)a + 40L) == 0)
         {
-            hed((void*)num);
+            Free((void*)num);
         }
         *(void**)((long)a + 32L) = null;
         *(int*)((long)a + 16L) = 0;
@@ -136,7 +136,7 @@ internal partial class Module1
     {
         // The native angle value is taken through the exported accessor rather than read from a
         // fixed offset.
-        CFviAngle result = new CFviAngle(hgk(src));
+        CFviAngle result = new CFviAngle(GetDegrees(src));
         return result;
     }
     /// <summary>
@@ -163,7 +163,7 @@ internal partial class Module1
         result.Ed = tmp2;
         // The angle lives inside the rectangle at offset 80 and is read through the same accessor
         // as a standalone angle.
-        tmp = new CFviAngle(hgk((CFvAngle*)((long)src + 80)));
+        tmp = new CFviAngle(GetDegrees((CFvAngle*)((long)src + 80)));
         result.Angle = tmp;
         tmp3 = new CFviPoint(*(double*)((long)src + 120), *(double*)((long)src + 128));
         result.Center = tmp3;
@@ -203,7 +203,7 @@ internal partial class Module1
     }
     internal static unsafe CFviAngle EdgeFilterToFviAngle(CFvAngle* src)
     {
-        CFviAngle result = new CFviAngle(hgk(src));
+        CFviAngle result = new CFviAngle(GetDegrees(src));
         return result;
     }
     internal static ObjectColor GetEdgeObjectColor(SerializationInfo info, string name, ObjectColor src)
@@ -280,7 +280,7 @@ internal partial class Module1
     }
     internal static unsafe CFviAngle EdgeResultToFviAngle(CFvAngle* src)
     {
-        CFviAngle result = new CFviAngle(hgk(src));
+        CFviAngle result = new CFviAngle(GetDegrees(src));
         return result;
     }
     internal static unsafe CFviPoint EdgeResultToFviPoint(CFvPoint* src)

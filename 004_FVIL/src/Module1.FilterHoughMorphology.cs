@@ -191,7 +191,7 @@ internal unsafe partial class Module1
 
     internal static CFviAngle GeoTransToFviAngle(FVCL.Data.CFvAngle* src)
     {
-        CFviAngle ret = new CFviAngle(hgk(src));
+        CFviAngle ret = new CFviAngle(GetDegrees(src));
         return ret;
     }
 
@@ -261,7 +261,7 @@ internal unsafe partial class Module1
 
     internal static CFviAngle LineHoughToFviAngle(FVCL.Data.CFvAngle* src)
     {
-        CFviAngle ret = new CFviAngle(hgk(src));
+        CFviAngle ret = new CFviAngle(GetDegrees(src));
         return ret;
     }
 
@@ -270,9 +270,9 @@ internal unsafe partial class Module1
         CFviRectangle ret = default(CFviRectangle);
         ret.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
         ret.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
-        // The angle is an embedded native angle object at offset 80, so it is read through hgk
+        // The angle is an embedded native angle object at offset 80, so it is read through GetDegrees
         // instead of as a raw double.
-        ret.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        ret.Angle = new CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)((byte*)src + 80)));
         // The center is read from offsets 120 and 128, after the embedded angle.
         ret.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
         return ret;
@@ -333,7 +333,7 @@ internal unsafe partial class Module1
         ret.AxisX = *(double*)((byte*)src + 48);
         ret.AxisY = *(double*)((byte*)src + 56);
         // The ellipse angle is an embedded native angle at offset 64, after the two axis lengths.
-        ret.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 64)));
+        ret.Angle = new CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)((byte*)src + 64)));
         return ret;
     }
 
@@ -418,7 +418,7 @@ internal unsafe partial class Module1
         ret.Y = *(double*)((byte*)src + 40);
         ret.AxisX = *(double*)((byte*)src + 48);
         ret.AxisY = *(double*)((byte*)src + 56);
-        ret.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 64)));
+        ret.Angle = new CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)((byte*)src + 64)));
         return ret;
     }
 
@@ -439,7 +439,7 @@ internal unsafe partial class Module1
             // saturates to uint.MaxValue and lets the allocator fail rather than get a
             // wrapped-around small size.
             uint bytes = (count <= 536870911u) ? count << 3 : uint.MaxValue;
-            void* data = hbs(bytes);
+            void* data = Malloc(bytes);
             *(void**)((byte*)buffer + 32) = data;
             if (data == null)
                 return false;
@@ -457,7 +457,7 @@ internal unsafe partial class Module1
         void* data = *(void**)((byte*)buffer + 32);
         if (data != null)
         {
-            hed((void*)data);
+            Free((void*)data);
             *(void**)((byte*)buffer + 32) = null;
         }
         *(int*)((byte*)buffer + 16) = 0;
@@ -533,7 +533,7 @@ internal unsafe partial class Module1
         CFviRectangle ret = default(CFviRectangle);
         ret.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
         ret.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
-        ret.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        ret.Angle = new CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)((byte*)src + 80)));
         ret.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
         return ret;
     }

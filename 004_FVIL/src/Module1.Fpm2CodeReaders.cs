@@ -13,7 +13,7 @@ FVIL . Data . CFviPoint dst = new FVIL . Data . CFviPoint ( *( double *) (( byte
  return dst ;
 }
 internal static unsafe FVIL . Data . CFviAngle Fpm2ToFviAngle ( FVCL . Data . CFvAngle* src ) {
-FVIL . Data . CFviAngle dst = new FVIL . Data . CFviAngle (hgk ( src ));
+FVIL . Data . CFviAngle dst = new FVIL . Data . CFviAngle (GetDegrees ( src ));
  return dst ;
 }
 internal static unsafe FVIL . Data . CFviRectangle Fpm2ToFviRectangle ( FVCL . Data . CFvRectangle* src ) {
@@ -23,8 +23,8 @@ FVIL . Data . CFviRectangle dst = new FVIL . Data . CFviRectangle ();
  // native rectangle do not reach dst.
  dst . St = new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 32 ) , *( double *) (( byte *) src + 40 ) );
  dst . Ed = new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 64 ) , *( double *) (( byte *) src + 72 ) );
- // The angle is converted through the native hgk call rather than read as a raw field.
- dst . Angle = new FVIL . Data . CFviAngle (hgk (( FVCL . Data . CFvAngle *) (( byte *) src + 80 )));
+ // The angle is converted through the native GetDegrees call rather than read as a raw field.
+ dst . Angle = new FVIL . Data . CFviAngle (GetDegrees (( FVCL . Data . CFvAngle *) (( byte *) src + 80 )));
  dst . Center = new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 120 ) , *( double *) (( byte *) src + 128 ) );
  return dst ;
 }
@@ -67,7 +67,7 @@ internal static FVIL . FPM2 . CFviFPM2Result CopyFpm2Result ( FVIL . FPM2 . CFvi
  return ( FVIL . FPM2 . CFviFPM2Result ) ((FVIL . IFviCopyable)(dst)).CopyFrom (src); 
 }
 internal static unsafe FVIL . Data . CFviAngle Fpm2ResultToFviAngle ( FVCL . Data . CFvAngle* src ) {
-FVIL . Data . CFviAngle dst = new FVIL . Data . CFviAngle (hgk ( src ));
+FVIL . Data . CFviAngle dst = new FVIL . Data . CFviAngle (GetDegrees ( src ));
  return dst ;
 }
 internal static FVIL . FPM2 . Polarity GetPolarity ( SerializationInfo info , string name , FVIL . FPM2 . Polarity src ) {return ( FVIL . FPM2 . Polarity ) info . GetValue ( name , typeof ( FVIL . FPM2 . Polarity ) );
@@ -134,10 +134,10 @@ FVIL . Data . CFviEllipse dst = new FVIL . Data . CFviEllipse ();
  dst . X = *( double *) (( byte *) src + 32 ) ;
  dst . Y = *( double *) (( byte *) src + 40 ) ;
  // The axes are at 48 and 56. The rotation angle is an embedded angle object at offset 64 and is
- // converted through hgk.
+ // converted through GetDegrees.
  dst . AxisX = *( double *) (( byte *) src + 48 ) ;
  dst . AxisY = *( double *) (( byte *) src + 56 ) ;
- dst . Angle = new FVIL . Data . CFviAngle (hgk (( FVCL . Data . CFvAngle *) (( byte *) src + 64 )));
+ dst . Angle = new FVIL . Data . CFviAngle (GetDegrees (( FVCL . Data . CFvAngle *) (( byte *) src + 64 )));
  return dst ;
 }
 internal static FVIL . DPNT_T_ARRAY GetDpntArray ( SerializationInfo info , string name , FVIL . DPNT_T_ARRAY src ) {return ( FVIL . DPNT_T_ARRAY ) info . GetValue ( name , typeof ( FVIL . DPNT_T_ARRAY ) );
@@ -341,7 +341,7 @@ UInt32 capacity = *( UInt32 *) (( byte *) a + 24 );
 // With a capacity of zero nothing is allocated. The pointer stays null, the capacity becomes 0,
 // and the call still returns true.
 if ( capacity != 0 ) {
- void* pData = hcz ( capacity , 24 );
+ void* pData = Calloc ( capacity , 24 );
 *( void **) (( byte *) a + 32 ) = pData;
 // On allocation failure the null pointer has already been stored, and the capacity at offset 20 is
 // left untouched. Callers must treat false as "no buffer".
@@ -353,7 +353,7 @@ internal static unsafe void ReleaseEdgeBuffer ( FVCL . nt* a ) { void* pData_ = 
 // A block is freed only when the attach flag at offset 40 is zero, so attached caller memory
 // survives a release. The pointer, count, capacity and flag are then reset even when nothing was
 // freed.
-if ( pData_ != null ) { if ( *( byte *) (( byte *) a + 40 ) == 0 ) { hed (pData_); }}
+if ( pData_ != null ) { if ( *( byte *) (( byte *) a + 40 ) == 0 ) { Free (pData_); }}
 *( void **) (( byte *) a + 32 ) = null;
 *( UInt32 *) (( byte *) a + 16 ) = 0;
 *( UInt32 *) (( byte *) a + 20 ) = 0;

@@ -455,13 +455,13 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The angle value comes from the native call hgk, not from a direct memory read.
+	/// The angle value comes from the native call GetDegrees, not from a direct memory read.
 	/// </summary>
 	internal unsafe static CFviAngle GdiToFviAngle(CFvAngle* src)
 	{
 		CFviAngle result = default(CFviAngle);
 		ref CFviAngle reference = ref result;
-		double angle = hgk(src);
+		double angle = GetDegrees(src);
 		reference = new CFviAngle(angle);
 		return result;
 	}
@@ -672,7 +672,7 @@ internal partial class Module1
 		{
 			// Asks for num elements of 4 bytes each, e.g. a count of 10 requests room for 40
 			// bytes.
-			void* buffer = hcz(num, 4u);
+			void* buffer = Calloc(num, 4u);
 			*(void**)((byte*)state + 32) = buffer;
 			// On a failed request the null pointer is already stored and offset 20 keeps its old
 			// value.

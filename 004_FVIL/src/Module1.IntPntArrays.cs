@@ -365,7 +365,7 @@ internal partial class Module1
         {
             // Requests uiMaxCount elements of 32 bytes each. For example, a capacity of 10 asks
             // for 320 bytes.
-            p = hcz(uiMaxCount, 32);
+            p = Calloc(uiMaxCount, 32);
             (*((void**)(((byte*)(a)) + 32))) = p;
             // The pointer is stored before this null check, so a failed allocation leaves the
             // stored pointer at null. The size at offset 20 then keeps the 0 set by Release.
@@ -393,7 +393,7 @@ internal partial class Module1
         {
             // Only a nonzero buffer that is not attached is freed. An attached buffer belongs to
             // whoever supplied it.
-            hed(((void*)(buffer)));
+            Free(((void*)(buffer)));
         }
         (*((void**)(((byte*)(a)) + 32))) = null;
         (*((int*)(((byte*)(a)) + 16))) = 0;
@@ -956,7 +956,7 @@ internal partial class Module1
         {
             // Elements are 4 bytes each here, against 32 in the FVCL.pn overload. For example, a
             // capacity of 10 requests 40 bytes.
-            p = hcz(uiMaxCount, 4);
+            p = Calloc(uiMaxCount, 4);
             (*((void**)(((byte*)(a)) + 32))) = p;
             // The pointer is stored before this check, so a failed allocation leaves null at offset
             // 32 and the size stays 0.
@@ -1018,8 +1018,8 @@ internal partial class Module1
         if (((buffer != null)
                     && ((*(((byte*)(a)) + 40)) == 0)))
         {
-            // Only an owned buffer, meaning nonzero and not attached, is passed to hed.
-            hed(((void*)(buffer)));
+            // Only an owned buffer, meaning nonzero and not attached, is passed to Free.
+            Free(((void*)(buffer)));
         }
         (*((void**)(((byte*)(a)) + 32))) = null;
         (*((int*)(((byte*)(a)) + 16))) = 0;

@@ -114,7 +114,7 @@ internal partial class Module1
 		if (num != 0)
 		{
 			// Each element is 2 bytes (a short), so 5 elements request 5 × 2 = 10 bytes.
-			void* ptr = hcz(num, 2);
+			void* ptr = Calloc(num, 2);
 			*(short**)((byte*)a + 32) = (short*)ptr;
 			if (ptr == null)
 			{
@@ -129,14 +129,14 @@ internal partial class Module1
 
 	internal unsafe static void Release(pp* a)
 	{
-		// Memory is freed through hed only when the pointer is set and the attach flag is clear;
+		// Memory is freed through Free only when the pointer is set and the attach flag is clear;
 		// attached memory is just forgotten.
 		void* ptr = *(void**)((byte*)a + 32);
 		if ((IntPtr)ptr != IntPtr.Zero && *((byte*)a + 40) == 0)
 		{
 			// After this call the buffer pointer is null, both counts at offsets 20 and 20 are
 			// zero, and the attach flag is cleared, whether or not anything was freed.
-			hed(ptr);
+			Free(ptr);
 		}
 		*(void**)((byte*)a + 32) = null;
 		*(uint*)((byte*)a + 16) = 0;

@@ -173,7 +173,7 @@ internal partial class Module1
             // Allocates size elements of 4 bytes each, zero-filled. The pointer is stored before
             // the null check, so on failure offset 32 holds null and capacity is left at 0 by the
             // earlier Release.
-            void* buffer = hcz(size, 4u);
+            void* buffer = Calloc(size, 4u);
             *(void**)((byte*)array + 32) = buffer;
             if (buffer == null)
             {
@@ -258,7 +258,7 @@ internal partial class Module1
         void* buffer = *(void**)((byte*)array + 32);
         if (buffer != null && *((byte*)array + 40) == 0)
         {
-            hed((void*)buffer);
+            Free((void*)buffer);
         }
         *(void**)((byte*)array + 32) = null;
         *(int*)((byte*)array + 16) = 0;
@@ -361,7 +361,7 @@ internal partial class Module1
         if (size != 0u)
         {
             // Element size is 2 bytes for this type.
-            void* buffer = hcz(size, 2u);
+            void* buffer = Calloc(size, 2u);
             *(void**)((byte*)array + 32) = buffer;
             if (buffer == null)
             {
@@ -377,7 +377,7 @@ internal partial class Module1
         void* buffer = *(void**)((byte*)array + 32);
         if (buffer != null && *((byte*)array + 40) == 0)
         {
-            hed((void*)buffer);
+            Free((void*)buffer);
         }
         *(void**)((byte*)array + 32) = null;
         *(int*)((byte*)array + 16) = 0;
@@ -629,7 +629,7 @@ internal partial class Module1
         if (size != 0u)
         {
             // Element size is 2 bytes, which matches the size of a C# char.
-            void* buffer = hcz(size, 2u);
+            void* buffer = Calloc(size, 2u);
             *(void**)((byte*)array + 32) = buffer;
             if (buffer == null)
             {
@@ -645,7 +645,7 @@ internal partial class Module1
         void* buffer = *(void**)((byte*)array + 32);
         if (buffer != null && *((byte*)array + 40) == 0)
         {
-            hed((void*)buffer);
+            Free((void*)buffer);
         }
         *(void**)((byte*)array + 32) = null;
         *(int*)((byte*)array + 16) = 0;

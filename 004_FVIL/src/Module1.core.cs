@@ -5,30 +5,30 @@ using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
-	internal static int hfg(FVCL.CFvObject* a)
+	internal static int GetErrorCode(FVCL.CFvObject* a)
 	{
 		return a->ErrorCode;
 	}
-	internal static void jum(FVCL.CFvObject* a, int value)
+	internal static void SetErrorCode(FVCL.CFvObject* a, int value)
 	{
 		a->ErrorCode = value;
 	}
-	internal static int jul(FVCL.CFvObject* a)
+	internal static int GetAllocateOption(FVCL.CFvObject* a)
 	{
 		return a->AllocateOption;
 	}
 	/// <summary>Valid options are 0 and 1; false leaves the record unchanged.</summary>
-	internal static bool juk(FVCL.CFvObject* a, int value)
+	internal static bool SetAllocateOption(FVCL.CFvObject* a, int value)
 	{
 		if (value != 0 && value != 1) return false;
 		a->AllocateOption = value;
 		return true;
 	}
-	internal static int juj()
+	internal static int GetDefaultAllocateOption()
 	{
 		return FVCL.Record.DefaultAllocateOption;
 	}
-	internal static bool jui(int value)
+	internal static bool SetDefaultAllocateOption(int value)
 	{
 		if (value != 0 && value != 1) return false;
 		FVCL.Record.DefaultAllocateOption = value;
@@ -36,11 +36,11 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>calloc: count * size zeroed bytes; null when that size cannot be had.</summary>
-	internal static void* hcz(uint count, uint size)
+	internal static void* Calloc(uint count, uint size)
 	{
 		ulong bytes = (ulong)count * size;
 		if (bytes > uint.MaxValue) return null;
-		void* p = hbs((uint)bytes);
+		void* p = Malloc((uint)bytes);
 		if (p != null)
 		{
 			byte* b = (byte*)p;
@@ -49,7 +49,7 @@ internal unsafe partial class Module1
 		return p;
 	}
 	/// <summary>malloc: size bytes; null when they cannot be had.</summary>
-	internal static void* hbs(uint size)
+	internal static void* Malloc(uint size)
 	{
 		try
 		{
@@ -60,8 +60,8 @@ internal unsafe partial class Module1
 			return null;
 		}
 	}
-	/// <summary>free: a block from hcz or hbs (null is ignored).</summary>
-	internal static void hed(void* block)
+	/// <summary>free: a block from Calloc or Malloc (null is ignored).</summary>
+	internal static void Free(void* block)
 	{
 		if (block != null) Marshal.FreeHGlobal((IntPtr)block);
 	}

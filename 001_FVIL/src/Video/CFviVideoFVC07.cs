@@ -32,7 +32,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 		// mode, no and data go to the native call unchanged; no range check is done here.
 		if (!Module1.SetOtherInfo(video._fvcl(), mode, no, data))
 		{
-			throw new CFviException(Module1.hfg((CFvObject*)(void*)video._fvcl()), "FVIL::Video::CFviVideoFVC07::OtherInfo");
+			throw new CFviException(Module1.GetErrorCode((CFvObject*)(void*)video._fvcl()), "FVIL::Video::CFviVideoFVC07::OtherInfo");
 		}
 	}
 
@@ -45,7 +45,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 		// time goes to the native call unchanged; a false return is turned into an exception.
 		if (!Module1.SetMaskLineNum(video._fvcl(), time))
 		{
-			throw new CFviException(Module1.hfg((CFvObject*)(void*)video._fvcl()), "FVIL::Video::CFviVideoFVC07::MaskLineNum");
+			throw new CFviException(Module1.GetErrorCode((CFvObject*)(void*)video._fvcl()), "FVIL::Video::CFviVideoFVC07::MaskLineNum");
 		}
 	}
 
@@ -58,7 +58,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 		// mask goes to the native call as is; a false return is turned into an exception.
 		if (!Module1.SetEventMask(video._fvcl(), mask))
 		{
-			throw new CFviException(Module1.hfg((CFvObject*)(void*)video._fvcl()), "FVIL::Video::CFviVideoFVC07::EventMask");
+			throw new CFviException(Module1.GetErrorCode((CFvObject*)(void*)video._fvcl()), "FVIL::Video::CFviVideoFVC07::EventMask");
 		}
 	}
 
@@ -71,7 +71,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 		// line goes to the native call unchanged; a false return is turned into an exception.
 		if (!Module1.SetLineNum(video._fvcl(), line))
 		{
-			throw new CFviException(Module1.hfg((CFvObject*)(void*)video._fvcl()), "FVIL::Video::CFviVideoFVC07::SetLineNum");
+			throw new CFviException(Module1.GetErrorCode((CFvObject*)(void*)video._fvcl()), "FVIL::Video::CFviVideoFVC07::SetLineNum");
 		}
 	}
 

@@ -227,9 +227,9 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
             FVIL.Data.CFviAngle local;
             FVCL.Data.CFvAngle* local2;
             local2 = Module1.GetAngleMin((FVCL.FPM.CFvFPMParam*)Body);
-            // Every read wraps the angle from hgk in a new object, so changing the returned angle
+            // Every read wraps the angle from GetDegrees in a new object, so changing the returned angle
             // does not change this parameter until it is assigned back.
-            local = new FVIL.Data.CFviAngle(Module1.hgk(local2));
+            local = new FVIL.Data.CFviAngle(Module1.GetDegrees(local2));
             return local;
         }
         set
@@ -249,7 +249,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         {
             FVCL.Data.CFvAngle* local2;
             local2 = Module1.GetAngleMax((FVCL.FPM.CFvFPMParam*)Body);
-            var local = new FVIL.Data.CFviAngle(Module1.hgk(local2));
+            var local = new FVIL.Data.CFviAngle(Module1.GetDegrees(local2));
             return local;
         }
         set

@@ -356,11 +356,11 @@ namespace FVIL
             {
                 // Reads the error code from the native object; Body must point to a live object,
                 // since no null or disposed check is made here.
-                unsafe { return Module1.hfg((FVCL.CFvObject*)this.Body.ToPointer()); }
+                unsafe { return Module1.GetErrorCode((FVCL.CFvObject*)this.Body.ToPointer()); }
             }
             set
             {
-                unsafe { Module1.jum((FVCL.CFvObject*)this.Body.ToPointer(), value);}
+                unsafe { Module1.SetErrorCode((FVCL.CFvObject*)this.Body.ToPointer(), value);}
             }
         }
 
@@ -371,7 +371,7 @@ namespace FVIL
         {
             get
             {
-                unsafe { return Module1.jul((FVCL.CFvObject*)this.Body.ToPointer()); }
+                unsafe { return Module1.GetAllocateOption((FVCL.CFvObject*)this.Body.ToPointer()); }
             }
             set
             {
@@ -379,7 +379,7 @@ namespace FVIL
                 {
                     // The native setter reports a rejected value by returning false, which becomes
                     // error 11. The message shows that only 0 and 1 are accepted.
-                    if (Module1.juk((FVCL.CFvObject*)this.Body.ToPointer(), value) == false) 
+                    if (Module1.SetAllocateOption((FVCL.CFvObject*)this.Body.ToPointer(), value) == false) 
                     {
                         // !!! 引数が不正です
                         throw new CFviException(11, "FVIL::CFviObject::AllocateOption::set", "value!=0 && value!=1");
@@ -392,13 +392,13 @@ namespace FVIL
         {
             get
             {
-                return Module1.juj();
+                return Module1.GetDefaultAllocateOption();
             }
             set
             {
                 // The default option is kept on the native side with no managed copy; a rejected
                 // value throws error 11 and leaves the default unchanged.
-                if (Module1.jui(value) == false) 
+                if (Module1.SetDefaultAllocateOption(value) == false) 
                 {
                     // !!! 引数が不正です
                     throw new CFviException(11, "FVIL::CFviObject::DefaultAllocateOption::set", "value!=0 && value!=1");

@@ -180,7 +180,7 @@ namespace FVIL.Blob
             if (!Module1.GetParentData(((FVCL.Blob.CFvBlobResult*)body.ToPointer()), blobno, ((FVCL.Blob.CFvBlobData*)body1.ToPointer())))
             {
                 body0 = this.Body;
-                throw new CFviException(Module1.hfg(((FVCL.CFvObject*)body0.ToPointer())), "FVIL::Blob::CFviBlobResult::GetParentData");
+                throw new CFviException(Module1.GetErrorCode(((FVCL.CFvObject*)body0.ToPointer())), "FVIL::Blob::CFviBlobResult::GetParentData");
             }
             return ret;
         }
@@ -196,7 +196,7 @@ namespace FVIL.Blob
             if (!Module1.GetChildData(((FVCL.Blob.CFvBlobResult*)body.ToPointer()), blobno, ((FVCL.Blob.CFvBlobData*)body1.ToPointer())))
             {
                 body0 = this.Body;
-                throw new CFviException(Module1.hfg(((FVCL.CFvObject*)body0.ToPointer())), "FVIL::Blob::CFviBlobResult::GetChildData");
+                throw new CFviException(Module1.GetErrorCode(((FVCL.CFvObject*)body0.ToPointer())), "FVIL::Blob::CFviBlobResult::GetChildData");
             }
             return ret;
         }
@@ -212,7 +212,7 @@ namespace FVIL.Blob
             if (!Module1.GetNextSiblingData(((FVCL.Blob.CFvBlobResult*)body.ToPointer()), blobno, ((FVCL.Blob.CFvBlobData*)body1.ToPointer())))
             {
                 body0 = this.Body;
-                throw new CFviException(Module1.hfg(((FVCL.CFvObject*)body0.ToPointer())), "FVIL::Blob::CFviBlobResult::GetNextSiblingData");
+                throw new CFviException(Module1.GetErrorCode(((FVCL.CFvObject*)body0.ToPointer())), "FVIL::Blob::CFviBlobResult::GetNextSiblingData");
             }
             return ret;
         }
@@ -228,7 +228,7 @@ namespace FVIL.Blob
             if (!Module1.GetBackSiblingData(((FVCL.Blob.CFvBlobResult*)body.ToPointer()), blobno, ((FVCL.Blob.CFvBlobData*)body1.ToPointer())))
             {
                 body0 = this.Body;
-                throw new CFviException(Module1.hfg(((FVCL.CFvObject*)body0.ToPointer())), "FVIL::Blob::CFviBlobResult::GetBackSiblingData");
+                throw new CFviException(Module1.GetErrorCode(((FVCL.CFvObject*)body0.ToPointer())), "FVIL::Blob::CFviBlobResult::GetBackSiblingData");
             }
             return ret;
         }

@@ -286,7 +286,7 @@ namespace FVIL.FPM
 					FVCL.Data.CFvAngle* _angle;
 					
 					_angle = Module1.GetAngle((FVCL.FPM.CFvFPMData*)(Body.ToPointer()));
-					rv = new FVIL.Data.CFviAngle(Module1.hgk(_angle));
+					rv = new FVIL.Data.CFviAngle(Module1.GetDegrees(_angle));
 					return rv;
 				}
 			}

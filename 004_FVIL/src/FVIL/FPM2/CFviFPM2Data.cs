@@ -245,7 +245,7 @@ namespace FVIL.FPM2
 					FVCL.Data.CFvAngle* _angle;
 					
 					_angle = Module1.GetAngle((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()));
-					rv = new FVIL.Data.CFviAngle(Module1.hgk(_angle));
+					rv = new FVIL.Data.CFviAngle(Module1.GetDegrees(_angle));
 					return rv;
 				}
 			}

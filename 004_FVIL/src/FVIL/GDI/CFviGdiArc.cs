@@ -370,7 +370,7 @@ namespace FVIL.GDI {
                 CFviAngle retval;
                 FVCL.Data.CFvAngle* angle;
                 angle = Module1.GetArcStAngle(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())));
-                retval = new CFviAngle(Module1.hgk(angle));
+                retval = new CFviAngle(Module1.GetDegrees(angle));
                 return retval;
             }
         }
@@ -384,7 +384,7 @@ namespace FVIL.GDI {
                 CFviAngle retval;
                 FVCL.Data.CFvAngle* angle;
                 angle = Module1.GetArcEdAngle(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())));
-                retval = new CFviAngle(Module1.hgk(angle));
+                retval = new CFviAngle(Module1.GetDegrees(angle));
                 return retval;
             }
         }

@@ -253,7 +253,7 @@ namespace FVIL.Hough {
 				ptr = Module1.CFvLineHoughParam_GetSearchStart(Body.ToPointer());
 				// The angle is read in radians from native memory on every access; the returned
 				// CFviAngle is a separate copy.
-				angle = new FVIL.Data.CFviAngle { Radian = Module1.hgk(ptr) };
+				angle = new FVIL.Data.CFviAngle { Radian = Module1.GetDegrees(ptr) };
 				return angle;
 			}	set { Module1.CFvLineHoughParam_GetSearchStart(Body.ToPointer())->Radian = value.Radian; }
 		}
@@ -272,7 +272,7 @@ namespace FVIL.Hough {
 				FVIL.Data.CFviAngle angle;
 				FVCL.Data.CFvAngle* ptr;
 				ptr = Module1.CFvLineHoughParam_GetSearchEnd(Body.ToPointer());
-				angle = new FVIL.Data.CFviAngle { Radian = Module1.hgk(ptr) };
+				angle = new FVIL.Data.CFviAngle { Radian = Module1.GetDegrees(ptr) };
 				return angle;
 			}	set { Module1.CFvLineHoughParam_GetSearchEnd(Body.ToPointer())->Radian = value.Radian; }
 		}

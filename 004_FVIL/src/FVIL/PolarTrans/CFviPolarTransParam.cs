@@ -222,13 +222,13 @@ namespace FVIL.PolarTrans
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.StartAngle")]
     public virtual CFviAngle StartAngle
-    { get { unsafe {FVCL.Data.CFvAngle* body = Module1.GetStartAngle(_fvcl()); return new CFviAngle { Radian = Module1.hgk(body) };} }
+    { get { unsafe {FVCL.Data.CFvAngle* body = Module1.GetStartAngle(_fvcl()); return new CFviAngle { Radian = Module1.GetDegrees(body) };} }
       set { unsafe {if (!Module1.SetStartAngle(_fvcl(), value.Degree)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::StartAngle::set");}} } }
   /// <summary>切り出し矩形が中心に対してx軸の正の方向となす角度を格納するメンバです。</summary>
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.RangeAngle")]
     public virtual CFviAngle RangeAngle
-    { get { unsafe {FVCL.Data.CFvAngle* body = Module1.GetRangeAngle(_fvcl()); return new CFviAngle { Radian = Module1.hgk(body) };} }
+    { get { unsafe {FVCL.Data.CFvAngle* body = Module1.GetRangeAngle(_fvcl()); return new CFviAngle { Radian = Module1.GetDegrees(body) };} }
       set { unsafe {if (!Module1.SetRangeAngle(_fvcl(), value.Degree)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::RangeAngle::set");}} } }
   /// <summary>変換先画像の座標系出力モード</summary>
     [Category("Parameter")]
