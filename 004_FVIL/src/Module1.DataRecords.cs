@@ -423,24 +423,24 @@ internal unsafe partial class Module1
 			}
 	}
 	/// <summary>
-	/// Reads a named XML value through dqm and casts it to the image type enum.
+	/// Reads a named XML value through ReadXmlElement and casts it to the image type enum.
 	/// </summary>
 	internal static FVIL.ImageType eiv(System.Xml.XmlReader reader, System.String name)
 	{
 		FVIL.ImageType RETURN = default;
-		RETURN = (FVIL.ImageType)(dqm(reader, name, typeof(FVIL.ImageType)));
+		RETURN = (FVIL.ImageType)(ReadXmlElement(reader, name, typeof(FVIL.ImageType)));
 		return RETURN;
 	}
 	internal static FVIL.ImageInfo eiw(System.Xml.XmlReader reader, System.String name)
 	{
 		FVIL.ImageInfo RETURN = default;
-		RETURN = (FVIL.ImageInfo)(dqm(reader, name, typeof(FVIL.ImageInfo)));
+		RETURN = (FVIL.ImageInfo)(ReadXmlElement(reader, name, typeof(FVIL.ImageInfo)));
 		return RETURN;
 	}
 	internal static System.Drawing.Rectangle eix(System.Xml.XmlReader reader, System.String name)
 	{
 		System.Drawing.Rectangle RETURN = default;
-		RETURN = (System.Drawing.Rectangle)(dqm(reader, name, typeof(System.Drawing.Rectangle)));
+		RETURN = (System.Drawing.Rectangle)(ReadXmlElement(reader, name, typeof(System.Drawing.Rectangle)));
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -725,13 +725,13 @@ internal unsafe partial class Module1
 	internal static FVIL.Data.CFviRectangle ems(System.Xml.XmlReader reader, System.String name)
 	{
 		FVIL.Data.CFviRectangle RETURN = default;
-		RETURN = (FVIL.Data.CFviRectangle)(dqm(reader, name, typeof(FVIL.Data.CFviRectangle)));
+		RETURN = (FVIL.Data.CFviRectangle)(ReadXmlElement(reader, name, typeof(FVIL.Data.CFviRectangle)));
 		return RETURN;
 	}
 	internal static FVIL.Data.CFviPoint eem(System.Xml.XmlReader reader, System.String name)
 	{
 		FVIL.Data.CFviPoint RETURN = default;
-		RETURN = (FVIL.Data.CFviPoint)(dqm(reader, name, typeof(FVIL.Data.CFviPoint)));
+		RETURN = (FVIL.Data.CFviPoint)(ReadXmlElement(reader, name, typeof(FVIL.Data.CFviPoint)));
 		return RETURN;
 	}
 	/// <summary>
@@ -745,7 +745,7 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	/// <summary>
-	/// 32-bit word counterpart of emv, matching the layout emu reads.
+	/// 32-bit word counterpart of SetBit, matching the layout emu reads.
 	/// </summary>
 	internal static void emw(uint* adrs, int pos, uint value)
 	{

@@ -229,57 +229,57 @@ internal partial class Module1
 
     #region XMLデータの読み込み
     /// <summary>
-    /// Every XML reader delegates to dqm with the target type and casts the result, so a value of
+    /// Every XML reader delegates to ReadXmlElement with the target type and casts the result, so a value of
     /// the wrong type fails at the cast with InvalidCastException.
     /// </summary>
     internal static byte ReadXmlByte(XmlReader reader, string name)
     {
-        return (byte)dqm(reader, name, typeof(byte));
+        return (byte)ReadXmlElement(reader, name, typeof(byte));
     }
 
     internal static CFviGdiBrush ReadXmlBrush(XmlReader reader, string name)
     {
-        return (CFviGdiBrush)dqm(reader, name, typeof(CFviGdiBrush));
+        return (CFviGdiBrush)ReadXmlElement(reader, name, typeof(CFviGdiBrush));
     }
 
     internal static System.Drawing.Size ReadXmlSize(XmlReader reader, string name)
     {
-        return (System.Drawing.Size)dqm(reader, name, typeof(System.Drawing.Size));
+        return (System.Drawing.Size)ReadXmlElement(reader, name, typeof(System.Drawing.Size));
     }
 
     internal static BackBufferMode ReadXmlBackBufferMode(XmlReader reader, string name)
     {
-        return (BackBufferMode)dqm(reader, name, typeof(BackBufferMode));
+        return (BackBufferMode)ReadXmlElement(reader, name, typeof(BackBufferMode));
     }
 
     internal static FVIL.PixelMode ReadXmlPixelMode(XmlReader reader, string name)
     {
-        return (FVIL.PixelMode)dqm(reader, name, typeof(FVIL.PixelMode));
+        return (FVIL.PixelMode)ReadXmlElement(reader, name, typeof(FVIL.PixelMode));
     }
 
     internal static CFviDrawPatternModify ReadXmlDrawPatternModify(XmlReader reader, string name)
     {
-        return (CFviDrawPatternModify)dqm(reader, name, typeof(CFviDrawPatternModify));
+        return (CFviDrawPatternModify)ReadXmlElement(reader, name, typeof(CFviDrawPatternModify));
     }
 
     internal static CFviDrawPatternRegist ReadXmlDrawPatternRegist(XmlReader reader, string name)
     {
-        return (CFviDrawPatternRegist)dqm(reader, name, typeof(CFviDrawPatternRegist));
+        return (CFviDrawPatternRegist)ReadXmlElement(reader, name, typeof(CFviDrawPatternRegist));
     }
 
     internal static CFviDrawAscope ReadXmlDrawAscope(XmlReader reader, string name)
     {
-        return (CFviDrawAscope)dqm(reader, name, typeof(CFviDrawAscope));
+        return (CFviDrawAscope)ReadXmlElement(reader, name, typeof(CFviDrawAscope));
     }
 
     internal static CFviDrawProcarea ReadXmlDrawProcarea(XmlReader reader, string name)
     {
-        return (CFviDrawProcarea)dqm(reader, name, typeof(CFviDrawProcarea));
+        return (CFviDrawProcarea)ReadXmlElement(reader, name, typeof(CFviDrawProcarea));
     }
 
     internal static CFviDrawGrid ReadXmlDrawGrid(XmlReader reader, string name)
     {
-        return (CFviDrawGrid)dqm(reader, name, typeof(CFviDrawGrid));
+        return (CFviDrawGrid)ReadXmlElement(reader, name, typeof(CFviDrawGrid));
     }
     #endregion
 

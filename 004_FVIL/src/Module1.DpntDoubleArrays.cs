@@ -332,7 +332,7 @@ partial class Module1{
     return src.Position.ToDPNT_T();
   }
   /// <summary>
-  /// Reads one DPNT_T from XML, building a new serializer per call like emz.
+  /// Reads one DPNT_T from XML, building a new serializer per call like DeserializeDouble.
   /// </summary>
   internal static DPNT_T fvo(XmlReader reader) {
     { System.Xml.Serialization.XmlSerializer u_literal = new System.Xml.Serialization.XmlSerializer(typeof(DPNT_T)); return (DPNT_T)u_literal.Deserialize(reader); }

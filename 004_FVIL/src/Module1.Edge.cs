@@ -124,7 +124,7 @@ internal partial class Module1
     }
     internal static GConvShape ReadGConvShape(XmlReader reader, string name)
     {
-        return (GConvShape)dqm(reader, name, typeof(GConvShape));
+        return (GConvShape)ReadXmlElement(reader, name, typeof(GConvShape));
     }
     internal static unsafe CFviPoint GConvToFviPoint(CFvPoint* src)
     {

@@ -170,10 +170,10 @@ internal unsafe partial class Module1
     { return (FVIL.Filter.ThinningMode)info.GetValue(name, typeof(FVIL.Filter.ThinningMode)); }
 
     /// <summary>
-    /// Reads the named Point through dqm and casts the result.
+    /// Reads the named Point through ReadXmlElement and casts the result.
     /// </summary>
     internal static Point ReadPoint(XmlReader reader, string name)
-    { return (Point)dqm(reader, name, typeof(Point)); }
+    { return (Point)ReadXmlElement(reader, name, typeof(Point)); }
 
     internal static FVIL.GeoTrans.SamplingMode GetGeoTransSamplingMode(SerializationInfo info, string name, FVIL.GeoTrans.SamplingMode src)
     { return (FVIL.GeoTrans.SamplingMode)info.GetValue(name, typeof(FVIL.GeoTrans.SamplingMode)); }

@@ -53,9 +53,9 @@ internal static FVIL . FPM2 . CFviFPM2ParamAreaScore GetFpm2ParamAreaScore ( Ser
 internal static FVIL . FPM2 . CFviFPM2ParamEssential GetFpm2ParamEssential ( SerializationInfo info , string name , FVIL . FPM2 . CFviFPM2ParamEssential src ) {return ( FVIL . FPM2 . CFviFPM2ParamEssential ) info . GetValue ( name , typeof ( FVIL . FPM2 . CFviFPM2ParamEssential ) );
 }
 /// <summary>
-/// The conversion goes through dqm with the enum type, and the result is cast to Polarity.
+/// The conversion goes through ReadXmlElement with the enum type, and the result is cast to Polarity.
 /// </summary>
-internal static FVIL . FPM2 . Polarity ReadPolarity ( XmlReader reader , string name ) {return ( FVIL . FPM2 . Polarity ) dqm ( reader , name , typeof ( FVIL . FPM2 . Polarity ) );
+internal static FVIL . FPM2 . Polarity ReadPolarity ( XmlReader reader , string name ) {return ( FVIL . FPM2 . Polarity ) ReadXmlElement ( reader , name , typeof ( FVIL . FPM2 . Polarity ) );
 }
 /// <summary>
 /// A null source gives null whatever dst is. A null destination gives a new clone of src. Otherwise

@@ -29,7 +29,7 @@ internal partial class Module1
 {
 internal static int dqo(XmlReader reader, string name)
 {
-return (int)Module1.dqm(reader, name, typeof(int));
+return (int)Module1.ReadXmlElement(reader, name, typeof(int));
 }
 internal static CFviGdiPen dqp(SerializationInfo info, string name, CFviGdiPen src)
 {
@@ -53,19 +53,19 @@ return (BkMode)info.GetValue(name, typeof(BkMode));
 }
 internal static CFviGdiPen dqu(XmlReader reader, string name)
 {
-return (CFviGdiPen)Module1.dqm(reader, name, typeof(CFviGdiPen));
+return (CFviGdiPen)Module1.ReadXmlElement(reader, name, typeof(CFviGdiPen));
 }
 internal static string dqv(XmlReader reader, string name)
 {
-return (string)Module1.dqm(reader, name, typeof(string));
+return (string)Module1.ReadXmlElement(reader, name, typeof(string));
 }
 internal static Color dqw(XmlReader reader, string name)
 {
-return (Color)dqm(reader, name, typeof(Color));
+return (Color)ReadXmlElement(reader, name, typeof(Color));
 }
 internal static BkMode dqx(XmlReader reader, string name)
 {
-return (BkMode)dqm(reader, name, typeof(BkMode));
+return (BkMode)ReadXmlElement(reader, name, typeof(BkMode));
 }
 internal static unsafe CFviLine dxl(CFvLine* src)
 {
@@ -90,7 +90,7 @@ return (bool)info.GetValue(name, typeof(bool));
 [return: MarshalAs(UnmanagedType.U1)]
 internal static bool eel(XmlReader reader, string name)
 {
-return (bool)Module1.dqm(reader, name, typeof(bool));
+return (bool)Module1.ReadXmlElement(reader, name, typeof(bool));
 }
 /// <summary>
 /// Deserializes a bare CFviPoint at the reader's position, with no wrapping element named by the

@@ -18,7 +18,7 @@ internal unsafe partial class Module1
 /// Counts items by walking the whole sequence, so a one-shot enumerable is used up; the enumerator
 /// is disposed even if iteration throws, and the count wraps past int.MaxValue instead of throwing.
 /// </summary>
-internal static unsafe int32_t eeh(IEnumerable src)
+internal static unsafe int32_t CountItems(IEnumerable src)
 {
 IEnumerator e;
 int32_t c = 0;
@@ -46,17 +46,17 @@ return c;
 	/// Reads one bit, most significant bit first within each byte. For example, pos = 10 reads byte
 	/// 1 with mask 0x20. pos must be non-negative.
 	/// </summary>
-	internal static byte emt(byte* adrs, int pos)
+	internal static byte GetBit(byte* adrs, int pos)
 	{
 		byte RETURN = default;
 		RETURN = (byte)((0 == ((1 << (7 - (pos & 7))) & *(adrs + ((uint)pos >> 3)))) ? 0 : 1);
 		return RETURN;
 	}
 	/// <summary>
-	/// Writes one bit in the same MSB-first byte layout that emt reads. Only the addressed bit
+	/// Writes one bit in the same MSB-first byte layout that GetBit reads. Only the addressed bit
 	/// changes.
 	/// </summary>
-	internal static void emv(byte* adrs, int pos, byte value)
+	internal static void SetBit(byte* adrs, int pos, byte value)
 	{
 		byte mp;
 		mp = (byte)(1u << (7 - (pos & 7)));
@@ -70,10 +70,10 @@ return c;
 			*adrs &= (byte)(~mp);
 		}
 	}
-	internal static System.Double emz(System.Xml.XmlReader reader, System.String name)
+	internal static System.Double ReadXmlDouble(System.Xml.XmlReader reader, System.String name)
 	{
 		System.Double RETURN = default;
-		RETURN = (System.Double)(dqm(reader, name, typeof(System.Double)));
+		RETURN = (System.Double)(ReadXmlElement(reader, name, typeof(System.Double)));
 		return RETURN;
 	}
 	// (from Module1.DpntDoubleArrays.cs)
@@ -81,27 +81,27 @@ return c;
   /// Reads one DOUBLE from the reader's current element. A new XmlSerializer is built on every
   /// call, and malformed content surfaces as the serializer's exception.
   /// </summary>
-  internal static DOUBLE emz(XmlReader reader) {
+  internal static DOUBLE DeserializeDouble(XmlReader reader) {
     { System.Xml.Serialization.XmlSerializer u_literal = new System.Xml.Serialization.XmlSerializer(typeof(DOUBLE)); return (DOUBLE)u_literal.Deserialize(reader); }
   }
 	// (from Module1.UCharShortArrays.cs)
-	internal static short gpo(XmlReader reader)
+	internal static short DeserializeShort(XmlReader reader)
 	{
 		// Reads one element as a short through a serializer built for that type on every call.
 		return (short)new XmlSerializer(typeof(short)).Deserialize(reader);
 	}
 	// (from Module1.Edge.cs)
-    internal static byte esy(XmlReader reader)
+    internal static byte DeserializeByte(XmlReader reader)
     {
         return (byte)new XmlSerializer(typeof(byte)).Deserialize(reader);
     }
 	// (from Module1.DpntFloatArrays.cs)
     // XMLからクラスを読み込む
-    internal static braderio.FCOMPLEX geq(System.Xml.XmlReader reader) {
+    internal static braderio.FCOMPLEX DeserializeComplex(System.Xml.XmlReader reader) {
         var xs = new System.Xml.Serialization.XmlSerializer(typeof(braderio.FCOMPLEX));
         return (braderio.FCOMPLEX)xs.Deserialize(reader);
     }
 	// (from Module1.FilterHoughMorphology.cs)
-    internal static uint fht(XmlReader reader)
+    internal static uint DeserializeUInt(XmlReader reader)
     { return (uint)new XmlSerializer(typeof(uint)).Deserialize(reader);}
 }

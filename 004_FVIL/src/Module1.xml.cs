@@ -7,7 +7,7 @@ using Object = System.Object;
 
 internal partial class Module1
 {
-internal static void dql(System.Runtime.Serialization.SerializationInfo info, string name, object src)
+internal static void AddValue(System.Runtime.Serialization.SerializationInfo info, string name, object src)
 {
 info.AddValue(name, src);
 }
@@ -17,7 +17,7 @@ info.AddValue(name, src);
 /// elements, and anything else goes through XmlSerializer. The reader must sit on the element; it
 /// is left past its end tag.
 /// </summary>
-internal static object dqm(System.Xml.XmlReader reader, string name, Type type)
+internal static object ReadXmlElement(System.Xml.XmlReader reader, string name, Type type)
 {
 	int a;
 	string b;
@@ -77,13 +77,13 @@ internal static object dqm(System.Xml.XmlReader reader, string name, Type type)
 						// emits; each must be 0 to 255 or Color.FromArgb throws.
 						reader.ReadStartElement(name);
 						k = "A";
-						int v = (int)dqm(reader, k, typeof(int));
+						int v = (int)ReadXmlElement(reader, k, typeof(int));
 						i = "R";
-						e = (int)dqm(reader, i, typeof(int));
+						e = (int)ReadXmlElement(reader, i, typeof(int));
 						d = "G";
-						c = (int)dqm(reader, d, typeof(int));
+						c = (int)ReadXmlElement(reader, d, typeof(int));
 						b = "B";
-						a = (int)dqm(reader, b, typeof(int));
+						a = (int)ReadXmlElement(reader, b, typeof(int));
 						Object x = Color.FromArgb(v, e, c, a);
 						reader.ReadEndElement();
 						return x;
@@ -100,7 +100,7 @@ internal static object dqm(System.Xml.XmlReader reader, string name, Type type)
 		}
 	}
 }
-internal static void dqn(XmlWriter writer, Object src, XmlSerializer xs, XmlSerializerNamespaces ns)
+internal static void Serialize(XmlWriter writer, Object src, XmlSerializer xs, XmlSerializerNamespaces ns)
 {
 if (ns == null)
 	{
@@ -120,7 +120,7 @@ xs.Serialize(writer, src, ns);
 /// Writes src as one element named name in the format the reader method expects; src must not be
 /// null, since its type is queried first.
 /// </summary>
-internal static void dqn(XmlWriter writer, string name, Object src)
+internal static void WriteXmlElement(XmlWriter writer, string name, Object src)
 {
 if (src.GetType().IsEnum)
 	{
@@ -161,10 +161,10 @@ else
 					writer.WriteStartElement(name);
 					// Each channel is a byte and goes through the primitive branch, giving four
 					// child elements A, R, G, B.
-					Module1.dqn(writer, "A", o.A);
-					Module1.dqn(writer, "R", o.R);
-					Module1.dqn(writer, "G", o.G);
-					Module1.dqn(writer, "B", o.B);
+					Module1.WriteXmlElement(writer, "A", o.A);
+					Module1.WriteXmlElement(writer, "R", o.R);
+					Module1.WriteXmlElement(writer, "G", o.G);
+					Module1.WriteXmlElement(writer, "B", o.B);
 					writer.WriteEndElement();
 					}
 				else
@@ -172,7 +172,7 @@ else
 					writer.WriteStartElement(name);
 					// Other types are wrapped in an element named name and serialized inside it,
 					// matching the reader's start element, Deserialize and end element sequence.
-					Module1.dqn(writer, src, null, null);
+					Module1.Serialize(writer, src, null, null);
 					writer.WriteEndElement();
 				}
 			}

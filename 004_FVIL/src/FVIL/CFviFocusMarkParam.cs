@@ -80,17 +80,17 @@ namespace FVIL
 				string element_name_7 = "BkMode";
 				// Elements are read in a fixed order: BkMode, Brush, Pen, Size, AllocateOption. It
 				// must match the order WriteXml writes them.
-				FVIL.GDI.BkMode tmp_0 = (FVIL.GDI.BkMode)Module1.dqm(reader, element_name_7, typeof(FVIL.GDI.BkMode));
+				FVIL.GDI.BkMode tmp_0 = (FVIL.GDI.BkMode)Module1.ReadXmlElement(reader, element_name_7, typeof(FVIL.GDI.BkMode));
 				this.BkMode = tmp_0;
 				// The Brush and Pen setters copy values into the existing embedded wrappers rather
 				// than replacing them.
 				this.Brush = Module1.ReadBrush(reader, "Brush");
 				this.Pen = Module1.dqu(reader, "Pen");
 				element_name_6 = "Size";
-				tmp_12 = (int)Module1.dqm(reader, element_name_6, typeof(int));
+				tmp_12 = (int)Module1.ReadXmlElement(reader, element_name_6, typeof(int));
 				this.Size = tmp_12;
 				element_name = "AllocateOption";
-				tmp = (int)Module1.dqm(reader, element_name, typeof(int));
+				tmp = (int)Module1.ReadXmlElement(reader, element_name, typeof(int));
 				this.AllocateOption = tmp;
 				return true;
 			}
@@ -138,17 +138,17 @@ namespace FVIL
                 object tmp_28;
                 object tmp_29;
 				BkMode_tmp_20 = this.BkMode;
-				Module1.dqn(writer, "BkMode", BkMode_tmp_20);
+				Module1.WriteXmlElement(writer, "BkMode", BkMode_tmp_20);
 				FVIL.GDI.CFviGdiBrush serial_param_1 = this.Brush;
 				tmp_29 = serial_param_1;
-				Module1.dqn(writer, "Brush", tmp_29);
+				Module1.WriteXmlElement(writer, "Brush", tmp_29);
 				FVIL.GDI.CFviGdiPen serial_param_0 = this.Pen;
 				tmp_28 = serial_param_0;
-				Module1.dqn(writer, "Pen", tmp_28);
+				Module1.WriteXmlElement(writer, "Pen", tmp_28);
 				int tmp_30 = this.Size;
-				Module1.dqn(writer, "Size", tmp_30);
+				Module1.WriteXmlElement(writer, "Size", tmp_30);
 				int tmp_31 = this.AllocateOption;
-				Module1.dqn(writer, "AllocateOption", tmp_31);
+				Module1.WriteXmlElement(writer, "AllocateOption", tmp_31);
 			}
 				
 			// XMLスキーマをが必要なときは、このメソッドを上書きすること。

@@ -134,7 +134,7 @@ namespace FVIL
 					{
 						var it = aa.Current;
 						CFviPoint value = it;
-						Module1.dqn(writer, value, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+						Module1.Serialize(writer, value, (XmlSerializer)null, (XmlSerializerNamespaces)null);
 					}
 				}
 				finally
@@ -245,7 +245,7 @@ namespace FVIL
 				{
 					// For any enumerable, the target is sized to the element count first. The
 					// chain then stops at the first helper that returns true.
-					cc = Module1.eeh((IEnumerable)@object);
+					cc = Module1.CountItems((IEnumerable)@object);
 					Resize(cc);
 					if (!(Module1.CopyFviPointToGdiPolyline(@object, this) ||
 					      Module1.CopyDPntToGdiPolyline(@object, this) ||

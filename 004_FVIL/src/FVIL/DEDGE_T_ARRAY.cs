@@ -44,7 +44,7 @@ namespace FVIL
         {
             List<DEDGE_T> local;
             DEDGE_T item;
-            int num = (int) Module1.dqm(reader, "AllocateOption", typeof(int));
+            int num = (int) Module1.ReadXmlElement(reader, "AllocateOption", typeof(int));
             this.AllocateOption = num;
             if (reader.Name == "Item")
             {
@@ -104,7 +104,7 @@ namespace FVIL
         {
             DEDGE_T item;
             IEnumerator<DEDGE_T> enumerator;
-            Module1.dqn(writer, "AllocateOption", (object) this.AllocateOption);
+            Module1.WriteXmlElement(writer, "AllocateOption", (object) this.AllocateOption);
             writer.WriteStartElement("Item");
             enumerator = ((IEnumerable<DEDGE_T>) this).GetEnumerator();
             try
@@ -112,7 +112,7 @@ namespace FVIL
                 while (enumerator.MoveNext())
                 {
                     item = enumerator.Current;
-                    Module1.dqn(writer, (object) item, (XmlSerializer) null, (XmlSerializerNamespaces) null);
+                    Module1.Serialize(writer, (object) item, (XmlSerializer) null, (XmlSerializerNamespaces) null);
                 }
             }
             finally
@@ -302,7 +302,7 @@ namespace FVIL
         {
             if (ReferenceEquals(src, this)) src = this.ToArray();
             int oldCount = this.Count;
-            int num2 = Module1.eeh(src);
+            int num2 = Module1.CountItems(src);
             this.Resize(num2 + oldCount);
             DEDGE_T_PTR ptrPtr = this.Address + oldCount;
             foreach (DEDGE_T local in src)
@@ -394,7 +394,7 @@ namespace FVIL
         {
             DEDGE_T_ARRAY array;
             DEDGE_T_PTR ptrPtr2;
-            int num2 = Module1.eeh(indexes);
+            int num2 = Module1.CountItems(indexes);
             array = new DEDGE_T_ARRAY();
             array.Resize(num2);
             ptrPtr2 = array.Address;
@@ -515,7 +515,7 @@ namespace FVIL
             DEDGE_T_ARRAY array;
             DEDGE_T_PTR ptrPtr;
             DEDGE_T_PTR ptrPtr3;
-            int num2 = Module1.eeh(ordinal);
+            int num2 = Module1.CountItems(ordinal);
             if (this.Count != num2)
             {
                 throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::Sort");

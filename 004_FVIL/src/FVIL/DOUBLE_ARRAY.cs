@@ -43,7 +43,7 @@ namespace FVIL
     {
       List<double> V_0;
       string V_1 = "AllocateOption";
-      int V_2 = (int)Module1.dqm(reader, V_1, typeof(int));
+      int V_2 = (int)Module1.ReadXmlElement(reader, V_1, typeof(int));
       AllocateOption = V_2;
       if (reader.Name == "Item") {
         if (reader.IsEmptyElement) {
@@ -56,7 +56,7 @@ namespace FVIL
             do {
               // Reads values until the closing Item tag, and the list is then copied into native
               // memory in one step.
-              V_0.Add(Module1.emz(reader));
+              V_0.Add(Module1.DeserializeDouble(reader));
             } while (reader.NodeType != XmlNodeType.EndElement);
           }
           CopyFrom(V_0);
@@ -91,14 +91,14 @@ namespace FVIL
     /// </summary>
     public virtual void WriteXml(XmlWriter writer)
     {
-      Module1.dqn(writer, "AllocateOption", (object)AllocateOption);
+      Module1.WriteXmlElement(writer, "AllocateOption", (object)AllocateOption);
       writer.WriteStartElement("Item");
       using (var enumerator = ((IEnumerable<double>)this).GetEnumerator())
       {
         while (enumerator.MoveNext())
         {
           var v = enumerator.Current;
-          Module1.dqn(writer, (object)v, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+          Module1.Serialize(writer, (object)v, (XmlSerializer)null, (XmlSerializerNamespaces)null);
         }
       }
       writer.WriteEndElement();
@@ -284,7 +284,7 @@ namespace FVIL
       DOUBLE_PTR V_1;
       if (ReferenceEquals(src, this)) src = ToArray();
       int V_3 = Count;
-      var V_4 = Module1.eeh(src);
+      var V_4 = Module1.CountItems(src);
       Resize(V_4 + V_3);
       V_1 = (Address + V_3);
       using (var enumerator = src.GetEnumerator())
@@ -386,7 +386,7 @@ namespace FVIL
     {
       DOUBLE_PTR V_0;
       DOUBLE_PTR V_1;
-      var V_4 = Module1.eeh(indexes);
+      var V_4 = Module1.CountItems(indexes);
       var V_5 = new DOUBLE_ARRAY();
       V_5.Resize(V_4);
       V_1 = V_5.Address;
@@ -500,7 +500,7 @@ namespace FVIL
       int V_3;
       DOUBLE_PTR V_5;
       DOUBLE_PTR V_6;
-      var V_7 = Module1.eeh(ordinal);
+      var V_7 = Module1.CountItems(ordinal);
       // A length mismatch throws before anything is written.
       if ((Count != V_7)) {
         throw new CFviException(11, "FVIL::DOUBLE_ARRAY::Sort");

@@ -47,7 +47,7 @@ namespace FVIL
             var optionName = "AllocateOption";
             // AllocateOption is read and applied before the items so the option is in effect when
             // CopyFrom allocates them.
-            option = (int)Module1.dqm(reader, optionName, typeof(int));
+            option = (int)Module1.ReadXmlElement(reader, optionName, typeof(int));
             {
                 AllocateOption = option;
             }
@@ -64,7 +64,7 @@ namespace FVIL
                     {
                         do
                         {
-                            item = Module1.geq(reader);
+                            item = Module1.DeserializeComplex(reader);
                             items.Add(item);
                         } while (reader.NodeType != System.Xml.XmlNodeType.EndElement);
                     }
@@ -118,7 +118,7 @@ namespace FVIL
         public virtual void WriteXml(System.Xml.XmlWriter writer)
         {
             // AllocateOption is written before Item, matching the order _ReadElement expects.
-            Module1.dqn(writer, "AllocateOption", (object)this.AllocateOption);
+            Module1.WriteXmlElement(writer, "AllocateOption", (object)this.AllocateOption);
             writer.WriteStartElement("Item");
             System.Collections.Generic.IEnumerator<FCOMPLEX> enumerator = ((System.Collections.Generic.IEnumerable<FCOMPLEX>)this).GetEnumerator();
             try
@@ -126,7 +126,7 @@ namespace FVIL
                 while (enumerator.MoveNext())
                 {
                     FCOMPLEX item = enumerator.Current;
-                    Module1.dqn(writer, (object)item, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+                    Module1.Serialize(writer, (object)item, (XmlSerializer)null, (XmlSerializerNamespaces)null);
                 }
             }
             finally

@@ -39,7 +39,7 @@ namespace FVIL
 		[return: MarshalAs(UnmanagedType.U1)]
 		protected virtual bool _ReadElement(XmlReader reader)
 		{
-			int num = (int)Module1.dqm(reader, "AllocateOption", typeof(int));
+			int num = (int)Module1.ReadXmlElement(reader, "AllocateOption", typeof(int));
 			this.AllocateOption = num;
 			if (reader.Name == "Item")
 			{
@@ -96,7 +96,7 @@ namespace FVIL
 		{
 			// Writes the same element order that _ReadElement expects: AllocateOption first, then
 			// Item.
-			Module1.dqn(writer, "AllocateOption", (object)this.AllocateOption);
+			Module1.WriteXmlElement(writer, "AllocateOption", (object)this.AllocateOption);
 			writer.WriteStartElement("Item");
 			IEnumerator<HCD_CIRCLE_T> enumerator = ((IEnumerable<HCD_CIRCLE_T>)this).GetEnumerator();
 			try
@@ -104,7 +104,7 @@ namespace FVIL
 				while (enumerator.MoveNext())
 				{
 					HCD_CIRCLE_T current = enumerator.Current;
-					Module1.dqn(writer, (object)current, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+					Module1.Serialize(writer, (object)current, (XmlSerializer)null, (XmlSerializerNamespaces)null);
 				}
 			}
 			finally
@@ -298,7 +298,7 @@ namespace FVIL
 			int count = this.Count;
 			// The source is counted before it is enumerated, so it must yield the same number of
 			// items both times or the resize and the writes will disagree.
-			int num = Module1.eeh(src);
+			int num = Module1.CountItems(src);
 			this.Resize(num + count);
 			// Resize can reallocate, so the write position is taken from Address after resizing
 			// and not before.
@@ -387,7 +387,7 @@ namespace FVIL
 
 		public virtual HCD_CIRCLE_T_ARRAY GetRange(IEnumerable<int> indexes)
 		{
-			int num = Module1.eeh(indexes);
+			int num = Module1.CountItems(indexes);
 			HCD_CIRCLE_T_ARRAY hCD_CIRCLE_T_ARRAY = new HCD_CIRCLE_T_ARRAY();
 			// Indexes may repeat or come in any order; each is checked by the indexer, which
 			// throws error code 11 when it is out of range.
@@ -658,7 +658,7 @@ namespace FVIL
 		/// </summary>
 		public virtual HCD_CIRCLE_T_ARRAY Sort(IEnumerable<int> ordinal)
 		{
-			int num = Module1.eeh(ordinal);
+			int num = Module1.CountItems(ordinal);
 			if (this.Count == num)
 			{
 				HCD_CIRCLE_T_ARRAY hCD_CIRCLE_T_ARRAY = new HCD_CIRCLE_T_ARRAY();

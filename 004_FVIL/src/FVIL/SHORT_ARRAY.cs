@@ -33,7 +33,7 @@ namespace FVIL
             int allocateOption; List<short> items;
             // AllocateOption is read and applied before the items, so the copy below runs under
             // the restored allocation setting.
-            string optionName = "AllocateOption"; allocateOption = (int)Module1.dqm(reader, optionName, typeof(int)); AllocateOption = allocateOption;
+            string optionName = "AllocateOption"; allocateOption = (int)Module1.ReadXmlElement(reader, optionName, typeof(int)); AllocateOption = allocateOption;
             if (reader.Name == "Item")
             {
                 // An empty Item element means no values follow, so the array is cleared.
@@ -45,7 +45,7 @@ namespace FVIL
                     {
                         // Each helper call consumes one value node and advances the reader. The
                         // loop ends at the closing Item tag.
-                        do { items.Add(Module1.gpo(reader)); } while (reader.NodeType != System.Xml.XmlNodeType.EndElement);
+                        do { items.Add(Module1.DeserializeShort(reader)); } while (reader.NodeType != System.Xml.XmlNodeType.EndElement);
                     }
                     // The whole list is copied into native memory in one step, then the closing
                     // Item tag is consumed so ReadXml finds its own end tag next.
@@ -73,10 +73,10 @@ namespace FVIL
         {
             // The write order is AllocateOption first, then the Item list. _ReadElement expects
             // exactly this order.
-            Module1.dqn(writer, "AllocateOption", AllocateOption); writer.WriteStartElement("Item");
+            Module1.WriteXmlElement(writer, "AllocateOption", AllocateOption); writer.WriteStartElement("Item");
             foreach (short item in this)
             {
-                Module1.dqn(writer, item, null, null);
+                Module1.Serialize(writer, item, null, null);
             }
             writer.WriteEndElement();
         }
@@ -195,7 +195,7 @@ namespace FVIL
             // Writing starts right after the existing items. The source is enumerated a second
             // time below, so it must yield the same number of items both times.
             if (ReferenceEquals(src, this)) { src = ToArray(); }
-            count = Count; short item; int added = Module1.eeh(src); Resize(added + count); dest = Address + count;
+            count = Count; short item; int added = Module1.CountItems(src); Resize(added + count); dest = Address + count;
             using (IEnumerator<short> en = src.GetEnumerator())
             {
                 while (en.MoveNext()) { item = en.Current; dest[0] = item; next = dest + 1; dest = next; }
@@ -246,7 +246,7 @@ namespace FVIL
             SHORT_ARRAY result; braderio.SHORT_PTR next, dest; int index;
             // The result has one slot per index, in the order given. Repeated indexes copy the
             // same item more than once. An index out of range throws through the indexer.
-            int count = Module1.eeh(indexes); result = new SHORT_ARRAY(); result.Resize(count);
+            int count = Module1.CountItems(indexes); result = new SHORT_ARRAY(); result.Resize(count);
             dest = result.Address;
             using (IEnumerator<int> en = indexes.GetEnumerator())
             {
@@ -330,7 +330,7 @@ namespace FVIL
         public virtual SHORT_ARRAY Sort(IEnumerable<int> ordinal)
         {
             SHORT_ARRAY result; int position; braderio.SHORT_PTR next, dest, source;
-            int count = Module1.eeh(ordinal);
+            int count = Module1.CountItems(ordinal);
             // There must be exactly one target position per item. Any other count throws error 11.
             if (Count != count) { throw new CFviException(11, "FVIL::SHORT_ARRAY::Sort"); }
             result = new SHORT_ARRAY(); result.Resize(count); source = Address; dest = result.Address;

@@ -29,7 +29,7 @@ namespace FVIL
             int allocateOption; List<byte> items;
             // AllocateOption is applied before the items, so the copy below uses the restored
             // allocation setting.
-            string optionName = "AllocateOption"; allocateOption = (int)Module1.dqm(reader, optionName, typeof(int)); AllocateOption = allocateOption;
+            string optionName = "AllocateOption"; allocateOption = (int)Module1.ReadXmlElement(reader, optionName, typeof(int)); AllocateOption = allocateOption;
             if (reader.Name == "Item")
             {
                 // An empty Item element clears the current content.
@@ -39,7 +39,7 @@ namespace FVIL
                     reader.ReadStartElement(reader.Name); items = new List<byte>();
                     if (reader.NodeType != System.Xml.XmlNodeType.EndElement)
                     {
-                        do { items.Add(Module1.esy(reader)); } while (reader.NodeType != System.Xml.XmlNodeType.EndElement);
+                        do { items.Add(Module1.DeserializeByte(reader)); } while (reader.NodeType != System.Xml.XmlNodeType.EndElement);
                     }
                     // All values read are copied into native memory at once. The end tag is then
                     // consumed so ReadXml can close the outer element.
@@ -64,10 +64,10 @@ namespace FVIL
         {
             // This write order must match the order _ReadElement reads in: AllocateOption first,
             // then Item.
-            Module1.dqn(writer, "AllocateOption", AllocateOption); writer.WriteStartElement("Item");
+            Module1.WriteXmlElement(writer, "AllocateOption", AllocateOption); writer.WriteStartElement("Item");
             foreach (byte item in this)
             {
-                Module1.dqn(writer, item, null, null);
+                Module1.Serialize(writer, item, null, null);
             }
             writer.WriteEndElement();
         }
@@ -174,7 +174,7 @@ namespace FVIL
             // One Resize covers all the new items, and writing starts after the old end. The
             // source is enumerated twice, so its item count must stay stable.
             if (ReferenceEquals(src, this)) { src = ToArray(); }
-            count = Count; byte item; int added = Module1.eeh(src); Resize(added + count); dest = Address + count;
+            count = Count; byte item; int added = Module1.CountItems(src); Resize(added + count); dest = Address + count;
             using (IEnumerator<byte> en = src.GetEnumerator())
             {
                 while (en.MoveNext()) { item = en.Current; dest[0] = item; next = dest + 1; dest = next; }
@@ -223,7 +223,7 @@ namespace FVIL
             UCHAR_ARRAY result; braderio.UCHAR_PTR next, dest; int index;
             // The result follows the order of the indexes given. Duplicate indexes repeat items.
             // Out-of-range indexes throw through the indexer.
-            int count = Module1.eeh(indexes); result = new UCHAR_ARRAY(); result.Resize(count);
+            int count = Module1.CountItems(indexes); result = new UCHAR_ARRAY(); result.Resize(count);
             dest = result.Address;
             using (IEnumerator<int> en = indexes.GetEnumerator())
             {
@@ -304,7 +304,7 @@ namespace FVIL
         public virtual UCHAR_ARRAY Sort(IEnumerable<int> ordinal)
         {
             UCHAR_ARRAY result; int position; braderio.UCHAR_PTR next, dest, source;
-            int count = Module1.eeh(ordinal);
+            int count = Module1.CountItems(ordinal);
             // Exactly one position per item is required. Any other count throws error 11.
             if (Count != count) { throw new CFviException(11, "FVIL::UCHAR_ARRAY::Sort"); }
             result = new UCHAR_ARRAY(); result.Resize(count); source = Address; dest = result.Address;

@@ -90,7 +90,7 @@ namespace FVIL
         [return: MarshalAs(UnmanagedType.U1)]
         protected virtual bool _ReadElement(System.Xml.XmlReader reader) {
             List<uint> list;
-            int num2 = (int)Module1.dqm(reader, "AllocateOption", typeof(int));
+            int num2 = (int)Module1.ReadXmlElement(reader, "AllocateOption", typeof(int));
             this.AllocateOption = num2;
             if ((reader.Name == "Item")) {
                 if (reader.IsEmptyElement) {
@@ -105,7 +105,7 @@ namespace FVIL
                         do {
                             // Each call consumes one value element. The loop stops at Item's end
                             // tag, which ReadEndElement then consumes.
-                            list.Add(Module1.fht(reader));
+                            list.Add(Module1.DeserializeUInt(reader));
                         } while ((reader.NodeType != System.Xml.XmlNodeType.EndElement));
                     }
                     this.CopyFrom(list);
@@ -134,13 +134,13 @@ namespace FVIL
         /// per value inside Item.
         /// </summary>
         public virtual void WriteXml(System.Xml.XmlWriter writer) {
-            Module1.dqn(writer, "AllocateOption", this.AllocateOption);
+            Module1.WriteXmlElement(writer, "AllocateOption", this.AllocateOption);
             writer.WriteStartElement("Item");
             IEnumerator<uint> enumerator = ((IEnumerable<uint>)this).GetEnumerator();
             try {
                 while (enumerator.MoveNext()) {
                     uint item = enumerator.Current;
-                    Module1.dqn(writer, item, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+                    Module1.Serialize(writer, item, (XmlSerializer)null, (XmlSerializerNamespaces)null);
                 }
             }
             finally {
@@ -311,7 +311,7 @@ namespace FVIL
 
         /// <summary>
         /// Grows first and then writes the new items through a pointer starting at the old end.
-        /// Module1.eeh(src) must equal the number of items the enumerator yields, otherwise writes
+        /// Module1.CountItems(src) must equal the number of items the enumerator yields, otherwise writes
         /// run past the resized buffer.
         /// </summary>
         public virtual void AddRange(IEnumerable<uint> src) {
@@ -320,7 +320,7 @@ namespace FVIL
             if (object.ReferenceEquals(src, this)) {
                 src = this.ToArray();
             }
-            int count = this.Count, count2 = Module1.eeh(src);
+            int count = this.Count, count2 = Module1.CountItems(src);
             this.Resize(count2 + count);
             // The Address is read after Resize because resizing may move the native buffer.
             bookmark3 = this.Address + count;
@@ -399,7 +399,7 @@ namespace FVIL
             UINT_ARRAY nf_REF_REF;
             braderio.UINT_PTR bookmark2, bookmark5;
             int num0;
-            int num1 = Module1.eeh(indexes);
+            int num1 = Module1.CountItems(indexes);
             nf_REF_REF = new UINT_ARRAY();
             // The result must be sized to the index count before writing, because items are
             // written through a raw pointer.
@@ -521,7 +521,7 @@ namespace FVIL
             IEnumerator<int> enumerator;
             UINT_ARRAY returnValue;
             braderio.UINT_PTR bookmark2, bookmark5, bookmark8;
-            int count = Module1.eeh(ordinal);
+            int count = Module1.CountItems(ordinal);
             // The ordinal count must equal Count so that each source element has exactly one
             // destination.
             if (this.Count != count) {

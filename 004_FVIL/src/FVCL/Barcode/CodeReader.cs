@@ -164,7 +164,7 @@ namespace FVIL
 	/// <summary>XML writing of the code reader results.</summary>
 	internal static class CodeXml
 	{
-		internal static void _WriteValue(this System.Xml.XmlWriter writer, string name, object value) { Module1.dqn(writer, name, value); }
-		internal static void _WriteValue(this System.Xml.XmlWriter writer, object value, System.Xml.Serialization.XmlSerializer xs, System.Xml.Serialization.XmlSerializerNamespaces ns) { Module1.dqn(writer, value, xs, ns); }
+		internal static void _WriteValue(this System.Xml.XmlWriter writer, string name, object value) { Module1.WriteXmlElement(writer, name, value); }
+		internal static void _WriteValue(this System.Xml.XmlWriter writer, object value, System.Xml.Serialization.XmlSerializer xs, System.Xml.Serialization.XmlSerializerNamespaces ns) { Module1.Serialize(writer, value, xs, ns); }
 	}
 }

@@ -78,26 +78,26 @@ namespace FVIL
 	{
 		public static PNT_T ReadPNT_T(this XmlReader reader) => (PNT_T)new XmlSerializer(typeof(PNT_T)).Deserialize(reader);
 		public static ushort ReadUInt16Item(this XmlReader reader) => (ushort)new XmlSerializer(typeof(ushort)).Deserialize(reader);
-		public static void WriteElementObject(this XmlWriter writer, string name, object value) => Module1.dqn(writer, name, value);
-		public static void WriteElementObject(this XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) => Module1.dqn(writer, value, xs, ns);
+		public static void WriteElementObject(this XmlWriter writer, string name, object value) => Module1.WriteXmlElement(writer, name, value);
+		public static void WriteElementObject(this XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) => Module1.Serialize(writer, value, xs, ns);
 	}
 
 	/// <summary>XML helpers of FLOAT_ARRAY.</summary>
 	internal static class CFvUtility
 	{
-		internal static object GetVersion(XmlReader reader, string name, Type type) => Module1.dqm(reader, name, type);
+		internal static object GetVersion(XmlReader reader, string name, Type type) => Module1.ReadXmlElement(reader, name, type);
 		internal static object DeserializeSimple(XmlReader reader, Type type) => new XmlSerializer(type).Deserialize(reader);
-		internal static void SerializeSimple(XmlWriter writer, string name, object value) => Module1.dqn(writer, name, value);
-		internal static void SerializeSimple(XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) => Module1.dqn(writer, value, xs, ns);
+		internal static void SerializeSimple(XmlWriter writer, string name, object value) => Module1.WriteXmlElement(writer, name, value);
+		internal static void SerializeSimple(XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) => Module1.Serialize(writer, value, xs, ns);
 	}
 
 	/// <summary>Helpers of F_LH_LINE_ARRAY: XML items, counting and the comparers of each field.</summary>
 	internal static class FviGlobals
 	{
-		internal static object rd_Element(XmlReader reader, string name, Type type) => Module1.dqm(reader, name, type);
+		internal static object rd_Element(XmlReader reader, string name, Type type) => Module1.ReadXmlElement(reader, name, type);
 		internal static F_LH_LINE _rd_F_LH_LINE(XmlReader reader) => (F_LH_LINE)new XmlSerializer(typeof(F_LH_LINE)).Deserialize(reader);
-		internal static void wr_Element(XmlWriter writer, string name, object value) => Module1.dqn(writer, name, value);
-		internal static void wr_Element(XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) => Module1.dqn(writer, value, xs, ns);
+		internal static void wr_Element(XmlWriter writer, string name, object value) => Module1.WriteXmlElement(writer, name, value);
+		internal static void wr_Element(XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) => Module1.Serialize(writer, value, xs, ns);
 		internal static int Esize<T>(IEnumerable<T> src) => EnumerableHelper.Count(src);
 		internal static int _comp_a_up(F_LH_LINE l, F_LH_LINE r) => l.a.CompareTo(r.a);
 		internal static int _comp_a_dn(F_LH_LINE l, F_LH_LINE r) => r.a.CompareTo(l.a);

@@ -303,8 +303,8 @@ internal static unsafe partial class ModuleFunctions
 		return new List<PNT_T>(hull).GetRange(0, k - 1);
 	}
 
-	internal static object ReadXmlAttribute(XmlReader reader, string name, Type type) => Module1.dqm(reader, name, type);
+	internal static object ReadXmlAttribute(XmlReader reader, string name, Type type) => Module1.ReadXmlElement(reader, name, type);
 	internal static CFviRunLength ReadRunLength(XmlReader reader) => (CFviRunLength)new XmlSerializer(typeof(CFviRunLength)).Deserialize(reader);
-	internal static void WriteXmlValue(XmlWriter writer, string name, object value) => Module1.dqn(writer, name, value);
-	internal static void WriteXmlValue(XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) => Module1.dqn(writer, value, xs, ns);
+	internal static void WriteXmlValue(XmlWriter writer, string name, object value) => Module1.WriteXmlElement(writer, name, value);
+	internal static void WriteXmlValue(XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) => Module1.Serialize(writer, value, xs, ns);
 }

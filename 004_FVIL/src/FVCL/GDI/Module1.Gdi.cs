@@ -17,7 +17,7 @@ internal partial class Module1
 {
 	internal static CFviGdiBrush ReadBrush(XmlReader reader, string name)
 	{
-		return (CFviGdiBrush)dqm(reader, name, typeof(CFviGdiBrush));
+		return (CFviGdiBrush)ReadXmlElement(reader, name, typeof(CFviGdiBrush));
 	}
 
 	/// <summary>Copy of a figure; a cluster's member figures are copied too.</summary>
@@ -43,8 +43,8 @@ namespace FVIL
 	/// <summary>XmlReader/XmlWriter extensions of the GDI classes.</summary>
 	internal static class GdiXmlExtensions
 	{
-		public static T ReadElement<T>(this XmlReader reader, string name) { return (T)Module1.dqm(reader, name, typeof(T)); }
-		public static void WriteElement<T>(this XmlWriter writer, string name, T value) { Module1.dqn(writer, name, value); }
+		public static T ReadElement<T>(this XmlReader reader, string name) { return (T)Module1.ReadXmlElement(reader, name, typeof(T)); }
+		public static void WriteElement<T>(this XmlWriter writer, string name, T value) { Module1.WriteXmlElement(writer, name, value); }
 		public static CFviGdiBrush ReadGdiBrush(this XmlReader reader, string name) { return reader.ReadElement<CFviGdiBrush>(name); }
 		public static CFviDrawGrid ReadDrawGrid(this XmlReader reader, string name) { return reader.ReadElement<CFviDrawGrid>(name); }
 		public static CFviDrawProcarea ReadDrawProcarea(this XmlReader reader, string name) { return reader.ReadElement<CFviDrawProcarea>(name); }

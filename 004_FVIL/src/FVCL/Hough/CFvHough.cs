@@ -531,9 +531,9 @@ internal static unsafe partial class FviModule
 		if (dst == null) return (FVIL.Hough.CFviLineHoughResult)src.Clone();
 		return (FVIL.Hough.CFviLineHoughResult)dst.CopyFrom(src);
 	}
-	internal static object ReadXmlElement(System.Xml.XmlReader reader, string name, Type type) { return Module1.dqm(reader, name, type); }
-	internal static void WriteXmlElement(System.Xml.XmlWriter writer, string name, object value) { Module1.dqn(writer, name, value); }
-	internal static void WriteXmlElement(System.Xml.XmlWriter writer, object value, System.Xml.Serialization.XmlSerializer xs, System.Xml.Serialization.XmlSerializerNamespaces ns) { Module1.dqn(writer, value, xs, ns); }
+	internal static object ReadXmlElement(System.Xml.XmlReader reader, string name, Type type) { return Module1.ReadXmlElement(reader, name, type); }
+	internal static void WriteXmlElement(System.Xml.XmlWriter writer, string name, object value) { Module1.WriteXmlElement(writer, name, value); }
+	internal static void WriteXmlElement(System.Xml.XmlWriter writer, object value, System.Xml.Serialization.XmlSerializer xs, System.Xml.Serialization.XmlSerializerNamespaces ns) { Module1.Serialize(writer, value, xs, ns); }
 	internal static FVIL.Hough.CFviLineHoughData ReadLineHoughData(System.Xml.XmlReader reader)
 	{
 		return (FVIL.Hough.CFviLineHoughData)new System.Xml.Serialization.XmlSerializer(typeof(FVIL.Hough.CFviLineHoughData)).Deserialize(reader);

@@ -25,7 +25,7 @@ namespace FVIL.Barcode
 
 	public partial class CFviBarcodeResult
 	{
-		static object _ReadValue(XmlReader reader, string name, Type type) { return Module1.dqm(reader, name, type); }
+		static object _ReadValue(XmlReader reader, string name, Type type) { return Module1.ReadXmlElement(reader, name, type); }
 	}
 }
 

@@ -48,7 +48,7 @@ namespace FVIL.Blob
         {
             Int32 value;
             String name = "AllocateOption";
-            value = (Int32)Module1.dqm(reader, name, typeof(Int32));
+            value = (Int32)Module1.ReadXmlElement(reader, name, typeof(Int32));
             this.AllocateOption = value;
             return true;
         }
@@ -72,7 +72,7 @@ namespace FVIL.Blob
 
         public virtual void WriteXml(XmlWriter writer)
         {
-            Module1.dqn(writer, "AllocateOption", this.AllocateOption);
+            Module1.WriteXmlElement(writer, "AllocateOption", this.AllocateOption);
         }
 
         public virtual XmlSchema GetSchema()

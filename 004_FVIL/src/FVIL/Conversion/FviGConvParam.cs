@@ -45,13 +45,13 @@ namespace FVIL.Conversion
     [return: MarshalAs( UnmanagedType.U1 )]
     protected virtual bool _ReadElement( XmlReader reader )
     {
-      int Data_aparam = (int)Module1.dqm( reader, "AllocateOption", typeof( int ) );
+      int Data_aparam = (int)Module1.ReadXmlElement( reader, "AllocateOption", typeof( int ) );
       AllocateOption = Data_aparam;
-      GConvShape Data_shape = (GConvShape)Module1.dqm( reader, "Shape", typeof( GConvShape ) );
+      GConvShape Data_shape = (GConvShape)Module1.ReadXmlElement( reader, "Shape", typeof( GConvShape ) );
       Shape = Data_shape;
-      int Data_aparam2 = (int)Module1.dqm( reader, "Aparam", typeof( int ) );
+      int Data_aparam2 = (int)Module1.ReadXmlElement( reader, "Aparam", typeof( int ) );
       Aparam = Data_aparam2;
-      int Data_bparam = (int)Module1.dqm( reader, "Bparam", typeof( int ) );
+      int Data_bparam = (int)Module1.ReadXmlElement( reader, "Bparam", typeof( int ) );
       Bparam = Data_bparam;
       // The table is optional; without an Item element the current table contents are kept.
       if( reader.Name == "Item" )
@@ -68,7 +68,7 @@ namespace FVIL.Conversion
           if( reader.NodeType != XmlNodeType.EndElement )
             do
             {
-              Membeqr_data.Add( Module1.esy( reader ) );
+              Membeqr_data.Add( Module1.DeserializeByte( reader ) );
             }
             while( reader.NodeType != XmlNodeType.EndElement );
           CopyFrom( Membeqr_data );
@@ -105,14 +105,14 @@ namespace FVIL.Conversion
     /// </summary>
     public virtual void WriteXml( XmlWriter writer )
     {
-      Module1.dqn( writer, "AllocateOption", AllocateOption );
-      Module1.dqn( writer, "Shape", Shape );
-      Module1.dqn( writer, "Aparam", Aparam );
-      Module1.dqn( writer, "Bparam", Bparam );
+      Module1.WriteXmlElement( writer, "AllocateOption", AllocateOption );
+      Module1.WriteXmlElement( writer, "Shape", Shape );
+      Module1.WriteXmlElement( writer, "Aparam", Aparam );
+      Module1.WriteXmlElement( writer, "Bparam", Bparam );
       writer.WriteStartElement( "Item" );
       foreach( byte i in this )
       {
-        Module1.dqn( writer, (Object)i, (XmlSerializer)null, (XmlSerializerNamespaces)null );
+        Module1.Serialize( writer, (Object)i, (XmlSerializer)null, (XmlSerializerNamespaces)null );
       }
       writer.WriteEndElement();
     }

@@ -46,7 +46,7 @@ namespace FVIL.DM
 	{
 		public CFviDMResult() : base(FVCL.DM.CFvDMResult.New()) { _Constructor(); }
 
-		static object _ReadValue(System.Xml.XmlReader reader, string name, Type type) { return Module1.dqm(reader, name, type); }
+		static object _ReadValue(System.Xml.XmlReader reader, string name, Type type) { return Module1.ReadXmlElement(reader, name, type); }
 
 		internal unsafe FVCL.QR.CFvQRResult* _qr() { return (FVCL.QR.CFvQRResult*)_fvcl(); }
 

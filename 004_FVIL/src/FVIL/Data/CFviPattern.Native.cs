@@ -176,7 +176,7 @@ namespace FVIL
 	// Rectangle and point readers of the pattern's XML (the formats WriteElement writes).
 	internal static partial class XmlSerializerHelper
 	{
-		public static FVIL.Data.CFviRectangle ReadRectangleElement(this System.Xml.XmlReader reader, string name) => (FVIL.Data.CFviRectangle)Module1.dqm(reader, name, typeof(FVIL.Data.CFviRectangle));
-		public static FVIL.Data.CFviPoint ReadPointElement(this System.Xml.XmlReader reader, string name) => (FVIL.Data.CFviPoint)Module1.dqm(reader, name, typeof(FVIL.Data.CFviPoint));
+		public static FVIL.Data.CFviRectangle ReadRectangleElement(this System.Xml.XmlReader reader, string name) => (FVIL.Data.CFviRectangle)Module1.ReadXmlElement(reader, name, typeof(FVIL.Data.CFviRectangle));
+		public static FVIL.Data.CFviPoint ReadPointElement(this System.Xml.XmlReader reader, string name) => (FVIL.Data.CFviPoint)Module1.ReadXmlElement(reader, name, typeof(FVIL.Data.CFviPoint));
 	}
 }

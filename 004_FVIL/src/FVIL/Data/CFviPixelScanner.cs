@@ -474,8 +474,8 @@ namespace FVIL.Data
                         if (this.BinaryFormat == BinaryFormat.ByteOrder)
                         {
                             // Byte-order binary goes through the line start rather than lpAdrs,
-                            // because emt takes the line base and the absolute x.
-                            val = (uint)Module1.emt((byte*)this._GetImageAdrs(0, y), x);
+                            // because GetBit takes the line base and the absolute x.
+                            val = (uint)Module1.GetBit((byte*)this._GetImageAdrs(0, y), x);
                         }
                         else
                         {
@@ -555,7 +555,7 @@ namespace FVIL.Data
                     case ImageType.BIN:
                         if (this.BinaryFormat == BinaryFormat.ByteOrder)
                         {
-                            Module1.emv((byte*)this._GetImageAdrs(0, y), x, (byte)((value == 0) ? 0 : 1));
+                            Module1.SetBit((byte*)this._GetImageAdrs(0, y), x, (byte)((value == 0) ? 0 : 1));
                         }
                         else
                         {
@@ -652,7 +652,7 @@ namespace FVIL.Data
                         //ビット位置を算出
                         if (this.BinaryFormat == BinaryFormat.ByteOrder)
                         {
-                            val = Module1.emt((byte*)this._GetImageAdrs(0, y), x);
+                            val = Module1.GetBit((byte*)this._GetImageAdrs(0, y), x);
                         }
                         else
                         {
@@ -722,7 +722,7 @@ namespace FVIL.Data
                     case ImageType.BIN:
                         if (this.BinaryFormat == BinaryFormat.ByteOrder)
                         {
-                            Module1.emv((byte*)this._GetImageAdrs(0, y), x, (byte)((value == 0L) ? 0 : 1));
+                            Module1.SetBit((byte*)this._GetImageAdrs(0, y), x, (byte)((value == 0L) ? 0 : 1));
                         }
                         else
                         {
@@ -814,7 +814,7 @@ namespace FVIL.Data
                         //ビット位置を算出
                         if (this.BinaryFormat == BinaryFormat.ByteOrder)
                         {
-                            val = Module1.emt((byte*)this._GetImageAdrs(0, y), x);
+                            val = Module1.GetBit((byte*)this._GetImageAdrs(0, y), x);
                         }
                         else
                         {
@@ -880,7 +880,7 @@ namespace FVIL.Data
                     case ImageType.BIN:
                         if (this.BinaryFormat == BinaryFormat.ByteOrder)
                         {
-                            Module1.emv((byte*)this._GetImageAdrs(0, y), x, (byte)((value == 0d) ? 0 : 1));
+                            Module1.SetBit((byte*)this._GetImageAdrs(0, y), x, (byte)((value == 0d) ? 0 : 1));
                         }
                         else
                         {
@@ -972,7 +972,7 @@ namespace FVIL.Data
                         //ビット位置を算出
                         if (this.BinaryFormat == BinaryFormat.ByteOrder)
                         {
-                            val = Module1.emt((byte*)this._GetImageAdrs(0, y), x);
+                            val = Module1.GetBit((byte*)this._GetImageAdrs(0, y), x);
                         }
                         else
                         {
@@ -1045,7 +1045,7 @@ namespace FVIL.Data
                             // In a binary image, any colour with a nonzero R, G or B becomes 1.
                             // Alpha is ignored.
                             int idx = ((r == 0) && (g == 0) && (b == 0)) ? 0 : 1;
-                            Module1.emv((byte*)this._GetImageAdrs(0, y), x, (byte)idx);
+                            Module1.SetBit((byte*)this._GetImageAdrs(0, y), x, (byte)idx);
                         }
                         else
                         {
@@ -1135,7 +1135,7 @@ namespace FVIL.Data
                         //ビット位置を算出
                         if (this.BinaryFormat == BinaryFormat.ByteOrder)
                         {
-                            gray = Module1.emt((byte*)this._GetImageAdrs(0, y), x);
+                            gray = Module1.GetBit((byte*)this._GetImageAdrs(0, y), x);
                         }
                         else
                         {

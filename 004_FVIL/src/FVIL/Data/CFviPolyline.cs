@@ -49,10 +49,10 @@ namespace FVIL.Data
         protected virtual bool _ReadElement(XmlReader reader)
         {
             string text = "AllocateOption";
-            int num = (int)Module1.dqm(reader, text, typeof(int));
+            int num = (int)Module1.ReadXmlElement(reader, text, typeof(int));
             AllocateOption = num;
             string text2 = "Close";
-            bool b = (bool)Module1.dqm(reader, text2, typeof(bool));
+            bool b = (bool)Module1.ReadXmlElement(reader, text2, typeof(bool));
             Close = b;
             // Without an Item element the current points are kept; an empty Item clears them.
             if (reader.Name == "Item")
@@ -110,8 +110,8 @@ namespace FVIL.Data
         {
             // Written in the order _ReadElement expects: AllocateOption, Close, then Item with one
             // child per point.
-            Module1.dqn(writer, "AllocateOption", (object)AllocateOption);
-            Module1.dqn(writer, "Close", (object)Close);
+            Module1.WriteXmlElement(writer, "AllocateOption", (object)AllocateOption);
+            Module1.WriteXmlElement(writer, "Close", (object)Close);
             writer.WriteStartElement("Item");
             IEnumerator<CFviPoint> enumerator = ((IEnumerable<CFviPoint>)this).GetEnumerator();
             try
@@ -120,7 +120,7 @@ namespace FVIL.Data
                 {
                     CFviPoint current = enumerator.Current;
                     CFviPoint o = current;
-                    Module1.dqn(writer, (object)o, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+                    Module1.Serialize(writer, (object)o, (XmlSerializer)null, (XmlSerializerNamespaces)null);
                 }
             }
             finally
@@ -201,7 +201,7 @@ namespace FVIL.Data
                 {
                     // Any other enumerable is sized from its element count, then each converter is
                     // tried in turn; the first one that accepts the source ends the copy.
-                    int num2 = Module1.eeh((IEnumerable)@object);
+                    int num2 = Module1.CountItems((IEnumerable)@object);
                     Resize(num2);
                     if (Module1.een(@object, this) || Module1.eeo(@object, this) || Module1.eep(@object, this) || Module1.eeq(@object, this) || Module1.eer(@object, this) || Module1.ees(@object, this))
                     {

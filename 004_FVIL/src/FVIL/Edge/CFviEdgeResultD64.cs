@@ -49,7 +49,7 @@ public partial class CFviEdgeResultD64
     virtual protected bool _ReadElement(XmlReader reader)
     {
         int allocateOption;
-        allocateOption = (int)Module1.dqm(reader, "AllocateOption", typeof(int));
+        allocateOption = (int)Module1.ReadXmlElement(reader, "AllocateOption", typeof(int));
         this.AllocateOption = allocateOption;
         if (reader.Name == "Item")
         {
@@ -109,7 +109,7 @@ public partial class CFviEdgeResultD64
     /// </summary>
     virtual public void WriteXml(XmlWriter writer)
     {
-        Module1.dqn(writer, "AllocateOption", this.AllocateOption);
+        Module1.WriteXmlElement(writer, "AllocateOption", this.AllocateOption);
         writer.WriteStartElement("Item");
         IEnumerator<F_DEDGE> items = ((IEnumerable<F_DEDGE>)this).GetEnumerator();
         try
@@ -118,7 +118,7 @@ public partial class CFviEdgeResultD64
             {
                 F_DEDGE item;
                 item = items.Current;
-                Module1.dqn(writer, item, null, null);
+                Module1.Serialize(writer, item, null, null);
             }
         }
         finally
@@ -343,7 +343,7 @@ public partial class CFviEdgeResultD64
         {
             src = ToArray();
         }
-        added = Module1.eeh(src);
+        added = Module1.CountItems(src);
         // Storage is grown once up front from the source's element count, and items are then
         // written past the old end; the source must yield the same number of items on enumeration
         // as was counted.
@@ -456,7 +456,7 @@ public partial class CFviEdgeResultD64
         F_DEDGE_PTR next, target;
         F_DEDGE item;
         int position;
-        count = Module1.eeh(indexes);
+        count = Module1.CountItems(indexes);
         result = new CFviEdgeResultD64();
         result.Resize(count);
         target = result.Address;
@@ -654,7 +654,7 @@ public partial class CFviEdgeResultD64
         F_DEDGE item;
         int position;
         F_DEDGE_PTR target;
-        count = Module1.eeh(ordinal);
+        count = Module1.CountItems(ordinal);
         // The count check only guarantees one position per item; each position is range-checked
         // before target[position] is written.
         if (Count != count)

@@ -74,10 +74,10 @@ namespace FVIL
 		public static object Read(XmlReader reader, Type type) { return new XmlSerializer(type).Deserialize(reader); }
 
 		/// <summary>Element name holding value.</summary>
-		public static void Write(this XmlWriter writer, string name, object value) { Module1.dqn(writer, name, value); }
+		public static void Write(this XmlWriter writer, string name, object value) { Module1.WriteXmlElement(writer, name, value); }
 
 		/// <summary>One serialized item.</summary>
-		public static void Write(this XmlWriter writer, object item) { Module1.dqn(writer, item, null, null); }
+		public static void Write(this XmlWriter writer, object item) { Module1.Serialize(writer, item, null, null); }
 
 		public static ItemCount GetSize<T>(this IEnumerable<T> items)
 		{

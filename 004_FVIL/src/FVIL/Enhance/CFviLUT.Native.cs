@@ -86,10 +86,10 @@ namespace FVIL.Enhance
 			public void Dispose() { }
 		}
 
-		static object _get_xmltext(XmlReader reader, string name, Type type) => global::Module1.dqm(reader, name, type);
+		static object _get_xmltext(XmlReader reader, string name, Type type) => global::Module1.ReadXmlElement(reader, name, type);
 		static object _get_xmltext(XmlReader reader) => new XmlSerializer(typeof(int)).Deserialize(reader);
-		static void _set_xmltext(XmlWriter writer, string name, object value) => global::Module1.dqn(writer, name, value);
-		static void _set_xmltext(XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) => global::Module1.dqn(writer, value, xs, ns);
+		static void _set_xmltext(XmlWriter writer, string name, object value) => global::Module1.WriteXmlElement(writer, name, value);
+		static void _set_xmltext(XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) => global::Module1.Serialize(writer, value, xs, ns);
 	}
 
 	public partial class CFviLUTConvert
@@ -103,10 +103,10 @@ namespace FVIL.Enhance
 		/// <summary>A new object with its own record (no tables yet).</summary>
 		public CFviLUTConvertCH() : this(FVCL.Enhance.LutRecords.Create<FVCL.Enhance.CFvLUTConvertCH>()) { }
 
-		static object _get_xmltext(XmlReader reader, string name, Type type) => global::Module1.dqm(reader, name, type);
+		static object _get_xmltext(XmlReader reader, string name, Type type) => global::Module1.ReadXmlElement(reader, name, type);
 		static object _get_xmlobject(XmlReader reader) => new XmlSerializer(typeof(CFviLUT)).Deserialize(reader);
-		static void _set_xmltext(XmlWriter writer, string name, object value) => global::Module1.dqn(writer, name, value);
-		static void _set_xmltext(XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) => global::Module1.dqn(writer, value, xs, ns);
+		static void _set_xmltext(XmlWriter writer, string name, object value) => global::Module1.WriteXmlElement(writer, name, value);
+		static void _set_xmltext(XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) => global::Module1.Serialize(writer, value, xs, ns);
 	}
 }
 

@@ -68,7 +68,7 @@ namespace FVIL.FPM
 			List<CFviFPMData> items;
 			elementName = "AllocateOption";
 			// AllocateOption must come first in the XML, ahead of the Item element.
-			allocateOption = ( int ) Module1.dqm( reader , elementName , typeof( int ) );
+			allocateOption = ( int ) Module1.ReadXmlElement( reader , elementName , typeof( int ) );
 			AllocateOption = allocateOption;
 			if ( reader.Name == "Item" )
 			{
@@ -125,7 +125,7 @@ namespace FVIL.FPM
 		public virtual void WriteXml( XmlWriter writer )
 		{
 			// Element order must match _ReadElement: AllocateOption, then Item.
-			Module1.dqn( writer , "AllocateOption" , AllocateOption );
+			Module1.WriteXmlElement( writer , "AllocateOption" , AllocateOption );
 			writer.WriteStartElement( "Item" );
 			IEnumerator<CFviFPMData> enumerator = ((IEnumerable<CFviFPMData>)this).GetEnumerator();
 			try
@@ -133,7 +133,7 @@ namespace FVIL.FPM
 				while ( enumerator.MoveNext() )
 				{
 					CFviFPMData value = enumerator.Current;
-					Module1.dqn( writer , value , ( XmlSerializer )null , ( XmlSerializerNamespaces )null );
+					Module1.Serialize( writer , value , ( XmlSerializer )null , ( XmlSerializerNamespaces )null );
 				}
 			}
 			finally

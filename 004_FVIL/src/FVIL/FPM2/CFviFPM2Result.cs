@@ -45,7 +45,7 @@ namespace FVIL.FPM2
 			string text = "AllocateOption";
 			// AllocateOption must be read first because WriteXml writes it ahead of the Item
 			// element.
-			int allocateOption = (int)Module1.dqm(reader, text, typeof(int));
+			int allocateOption = (int)Module1.ReadXmlElement(reader, text, typeof(int));
 			this.AllocateOption = allocateOption;
 			if (reader.Name == "Item")
 			{
@@ -105,14 +105,14 @@ namespace FVIL.FPM2
 		public virtual void WriteXml(XmlWriter writer)
 		{
 			string text = "AllocateOption";
-			Module1.dqn(writer, text, this.AllocateOption);
+			Module1.WriteXmlElement(writer, text, this.AllocateOption);
 			writer.WriteStartElement("Item");
 			using (IEnumerator<F_SEARCH_RESULT> enumerator = ((IEnumerable<F_SEARCH_RESULT>)this).GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
 					F_SEARCH_RESULT value = enumerator.Current;
-					Module1.dqn(writer, value, null, null);
+					Module1.Serialize(writer, value, null, null);
 				}
 			}
 			writer.WriteEndElement();
@@ -292,7 +292,7 @@ namespace FVIL.FPM2
 		{
 			if (ReferenceEquals(src, this)) src = this.ToArray();
 			int count = this.Count;
-			int addCount = Module1.eeh(src);
+			int addCount = Module1.CountItems(src);
 			// The buffer grows before any writes, so the count of src must equal the number of
 			// items it later yields.
 			this.Resize(addCount + count);
@@ -370,7 +370,7 @@ namespace FVIL.FPM2
 
 		public virtual CFviFPM2Result GetRange(IEnumerable<int> indexes)
 		{
-			int count = Module1.eeh(indexes);
+			int count = Module1.CountItems(indexes);
 			CFviFPM2Result result = new CFviFPM2Result();
 			// Each index is checked by the indexer, so an out-of-range index throws part way
 			// through the copy.
@@ -609,7 +609,7 @@ namespace FVIL.FPM2
 
 		public virtual CFviFPM2Result Sort(IEnumerable<int> ordinal)
 		{
-			int count = Module1.eeh(ordinal);
+			int count = Module1.CountItems(ordinal);
 			// The ordinal list must hold exactly one rank per hit.
 			if (this.Count != count)
 			{

@@ -211,7 +211,7 @@ namespace FVIL.FPM2
 		/// <summary>Reads the elements WriteXml writes, in its order.</summary>
 		protected virtual bool _ReadElement(System.Xml.XmlReader reader)
 		{
-			Func<string, Type, object> rd = (n, t) => Module1.dqm(reader, n, t);
+			Func<string, Type, object> rd = (n, t) => Module1.ReadXmlElement(reader, n, t);
 			AllocateOption = (int)rd("AllocateOption", typeof(int));
 			EnableEssential = (bool)rd("EnableEssential", typeof(bool));
 			EnableAreaScore = (bool)rd("EnableAreaScore", typeof(bool));

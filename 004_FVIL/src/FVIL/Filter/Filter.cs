@@ -75,7 +75,7 @@ namespace FVIL.Filter {
                 // The XML elements are read in the same fixed order WriteXml writes them:
                 // AllocateOption, Resize (Rows, Columns), Denom, Anchor, Item. Reordering either
                 // side breaks the round trip.
-                int AllocateOption_tmp_local4_ret = ((int)(Module1.dqm(reader, "AllocateOption", typeof(int))));
+                int AllocateOption_tmp_local4_ret = ((int)(Module1.ReadXmlElement(reader, "AllocateOption", typeof(int))));
                 int AllocateOption_tmp_local4 = AllocateOption_tmp_local4_ret
                 ;                AllocateOption = AllocateOption_tmp_local4;
             }
@@ -84,10 +84,10 @@ namespace FVIL.Filter {
             // kernel keeps its current size.
             if ((reader.NodeType == System.Xml.XmlNodeType.Element)) {
                 {
-                    int Rows_tmp_local5_ret = ((int)(Module1.dqm(reader, "Rows", typeof(int))));
+                    int Rows_tmp_local5_ret = ((int)(Module1.ReadXmlElement(reader, "Rows", typeof(int))));
                     int Rows_tmp_local5 = Rows_tmp_local5_ret
                     ;                    {
-                        int Columns_tmp_local6_ret = ((int)(Module1.dqm(reader, "Columns", typeof(int))));
+                        int Columns_tmp_local6_ret = ((int)(Module1.ReadXmlElement(reader, "Columns", typeof(int))));
                         int Columns_tmp_local6 = Columns_tmp_local6_ret;
                         Resize(Rows_tmp_local5, Columns_tmp_local6);
                     }
@@ -97,12 +97,12 @@ namespace FVIL.Filter {
                 reader.ReadEndElement();
             }
             {
-                double Denom_tmp_local7_ret = ((double)(Module1.dqm(reader, "Denom", typeof(double))));
+                double Denom_tmp_local7_ret = ((double)(Module1.ReadXmlElement(reader, "Denom", typeof(double))));
                 double Denom_tmp_local7 = Denom_tmp_local7_ret
                 ;                Denom = Denom_tmp_local7;
             }
             {
-                System.Drawing.Point Anchor_tmp_local8 = (System.Drawing.Point)Module1.dqm(reader, "Anchor", typeof(System.Drawing.Point));
+                System.Drawing.Point Anchor_tmp_local8 = (System.Drawing.Point)Module1.ReadXmlElement(reader, "Anchor", typeof(System.Drawing.Point));
                 Anchor = Anchor_tmp_local8;
             }
             // Item is optional. When present and not empty, it must hold exactly Rows row
@@ -122,7 +122,7 @@ namespace FVIL.Filter {
                         reader.ReadStartElement("row");
                         for (int x = 0; (x < columns); x++) {
                             {
-                                double item_tmp_local9 = ((double)(Module1.dqm(reader, "col", typeof(double))));
+                                double item_tmp_local9 = ((double)(Module1.ReadXmlElement(reader, "col", typeof(double))));
                                 this[y, x] = item_tmp_local9;
                             }
                         }
@@ -167,19 +167,19 @@ namespace FVIL.Filter {
         }
 
         public virtual void WriteXml(System.Xml.XmlWriter writer) {
-            Module1.dqn(writer, "AllocateOption", (object)this.AllocateOption);
+            Module1.WriteXmlElement(writer, "AllocateOption", (object)this.AllocateOption);
             writer.WriteStartElement("Resize");
             {
-                Module1.dqn(writer, "Rows", (object)this.Rows);
+                Module1.WriteXmlElement(writer, "Rows", (object)this.Rows);
             }
             {
-                Module1.dqn(writer, "Columns", (object)this.Columns);
+                Module1.WriteXmlElement(writer, "Columns", (object)this.Columns);
             }
             writer.WriteEndElement();
-            Module1.dqn(writer, "Denom", (object)this.Denom);
+            Module1.WriteXmlElement(writer, "Denom", (object)this.Denom);
             {
                 System.Drawing.Point tmp_Anchor = Anchor;
-                Module1.dqn(writer, "Anchor", (object)tmp_Anchor);
+                Module1.WriteXmlElement(writer, "Anchor", (object)tmp_Anchor);
             }
             // One Item element holds one row element per kernel row, with one col element per
             // cell, in row-major order. _ReadElement expects exactly this shape.
@@ -190,7 +190,7 @@ namespace FVIL.Filter {
                     for (int col = 0; (col < this.Columns); col = (col + 1)) {
                         {
                             double tmp_col = this[row, col];
-                            Module1.dqn(writer, "col", (object)tmp_col)
+                            Module1.WriteXmlElement(writer, "col", (object)tmp_col)
                             ;                        }
                     }
                     writer.WriteEndElement();

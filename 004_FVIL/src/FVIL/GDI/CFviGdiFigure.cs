@@ -125,7 +125,7 @@ namespace FVIL.GDI
 				}
 				if (property.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length <= 0 && reader.Name == property.Name)
 				{
-					object value = Module1.dqm(reader, property.Name, property.PropertyType);
+					object value = Module1.ReadXmlElement(reader, property.Name, property.PropertyType);
 					property.SetValue(this, value, null);
 				}
 			}
@@ -152,7 +152,7 @@ namespace FVIL.GDI
 				if (property.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length <= 0)
 				{
 					object value = property.GetValue(this, null);
-					Module1.dqn(writer, property.Name, value);
+					Module1.WriteXmlElement(writer, property.Name, value);
 				}
 			}
 		}

@@ -101,7 +101,7 @@ namespace FVIL.GDI
             PropertyInfo PI;
             // Each public writable property without XmlIgnore is matched against the reader's
             // current element name. The reader is never advanced inside this loop, so elements are
-            // read only as far as Module1.dqm moves the reader.
+            // read only as far as Module1.ReadXmlElement moves the reader.
             for (int i=0; i<PIs.Length; ++i)
             {
                 // 情報
@@ -120,7 +120,7 @@ namespace FVIL.GDI
                 if (reader.Name == PI.Name)
                 {
                     // 書き込むべき情報
-                    Object Value = Module1.dqm(reader, PI.Name, PI.PropertyType);
+                    Object Value = Module1.ReadXmlElement(reader, PI.Name, PI.PropertyType);
 
                     // 格納
                     PI.SetValue(this, Value, null);
@@ -164,7 +164,7 @@ namespace FVIL.GDI
                 Object Value = PI.GetValue(this, null);
 
                 // 書き込み
-                Module1.dqn(writer, PI.Name, Value);
+                Module1.WriteXmlElement(writer, PI.Name, Value);
             }
         }
 

@@ -139,7 +139,7 @@ namespace FVIL.GDI
                         {
                             if (reader.Name == __prop_info__.Name)
                             {
-                                var __prop_value__ = Module1.dqm(reader, __prop_info__.Name, __prop_info__.PropertyType);
+                                var __prop_value__ = Module1.ReadXmlElement(reader, __prop_info__.Name, __prop_info__.PropertyType);
                                 __prop_info__.SetValue((object) this, __prop_value__, null);
                             }
                         }
@@ -165,7 +165,7 @@ namespace FVIL.GDI
                         if (0 >= __attr_ignore__.Length)
                         {
                             var __prop_value__ = __prop_info__.GetValue((object) this, null);
-                            Module1.dqn(writer, __prop_info__.Name, __prop_value__);
+                            Module1.WriteXmlElement(writer, __prop_info__.Name, __prop_value__);
                         }
                     }
                 }

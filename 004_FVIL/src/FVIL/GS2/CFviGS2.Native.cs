@@ -9,7 +9,7 @@ namespace FVIL.GS2
 	/// <summary>XML reading of the search results.</summary>
 	internal static class XmlFvRStream
 	{
-		internal static object FrReadElement(System.Xml.XmlReader reader, string name, Type type) { return Module1.dqm(reader, name, type); }
+		internal static object FrReadElement(System.Xml.XmlReader reader, string name, Type type) { return Module1.ReadXmlElement(reader, name, type); }
 		internal static F_GS_RESULT FrReadElement(System.Xml.XmlReader reader)
 		{
 			return (F_GS_RESULT)new System.Xml.Serialization.XmlSerializer(typeof(F_GS_RESULT)).Deserialize(reader);
@@ -19,8 +19,8 @@ namespace FVIL.GS2
 	/// <summary>XML writing of the search results.</summary>
 	internal static class XmlFvWStream
 	{
-		internal static void FrWriteElement(System.Xml.XmlWriter writer, string name, object value) { Module1.dqn(writer, name, value); }
-		internal static void FrWriteElement(System.Xml.XmlWriter writer, object value, System.Xml.Serialization.XmlSerializer xs, System.Xml.Serialization.XmlSerializerNamespaces ns) { Module1.dqn(writer, value, xs, ns); }
+		internal static void FrWriteElement(System.Xml.XmlWriter writer, string name, object value) { Module1.WriteXmlElement(writer, name, value); }
+		internal static void FrWriteElement(System.Xml.XmlWriter writer, object value, System.Xml.Serialization.XmlSerializer xs, System.Xml.Serialization.XmlSerializerNamespaces ns) { Module1.Serialize(writer, value, xs, ns); }
 	}
 
 

@@ -127,9 +127,9 @@ namespace FVIL.GSearch
 	/// <summary>XML helpers of the grey search results.</summary>
 	internal static class FviXmlHelper
 	{
-		internal static object ReadElement(XmlReader reader, string name, Type type) { return Module1.dqm(reader, name, type); }
+		internal static object ReadElement(XmlReader reader, string name, Type type) { return Module1.ReadXmlElement(reader, name, type); }
 		internal static CFviGSearchData ReadGSearchData(XmlReader reader) { return (CFviGSearchData)new XmlSerializer(typeof(CFviGSearchData)).Deserialize(reader); }
-		internal static void WriteElement(XmlWriter writer, string name, object value) { Module1.dqn(writer, name, value); }
-		internal static void WriteElement(XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) { Module1.dqn(writer, value, xs, ns); }
+		internal static void WriteElement(XmlWriter writer, string name, object value) { Module1.WriteXmlElement(writer, name, value); }
+		internal static void WriteElement(XmlWriter writer, object value, XmlSerializer xs, XmlSerializerNamespaces ns) { Module1.Serialize(writer, value, xs, ns); }
 	}
 }

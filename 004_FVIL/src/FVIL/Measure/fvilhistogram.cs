@@ -64,7 +64,7 @@ namespace FVIL.Measure
     protected virtual bool _ReadElement(XmlReader reader)
     {
       // AllocateOption is read before Item, matching the element order WriteXml emits.
-      int allocate = (int)Module1.dqm(reader, "AllocateOption", typeof(int));
+      int allocate = (int)Module1.ReadXmlElement(reader, "AllocateOption", typeof(int));
       AllocateOption = allocate;
 
       // If the element is not Item, nothing more is read, and the method still returns true.
@@ -88,7 +88,7 @@ namespace FVIL.Measure
             // Each helper call reads one value and advances the reader, so the loop ends at the
             // closing Item tag.
             do
-              container.Add(Module1.fht(reader));
+              container.Add(Module1.DeserializeUInt(reader));
             while (reader.NodeType != XmlNodeType.EndElement);
           } // if
 
@@ -130,12 +130,12 @@ namespace FVIL.Measure
 
     public virtual void WriteXml(XmlWriter writer)
     {
-      Module1.dqn(writer, "AllocateOption", AllocateOption);
+      Module1.WriteXmlElement(writer, "AllocateOption", AllocateOption);
 
       writer.WriteStartElement("Item");
       // Each count is written as its own child element, in index order.
       foreach (uint _element in this)
-        Module1.dqn(writer, _element, null, null);
+        Module1.Serialize(writer, _element, null, null);
       writer.WriteEndElement();
     }
 
@@ -669,7 +669,7 @@ namespace FVIL.Measure
       int Allocate;
       Data.CFviRectangle win;
       // AllocateOption
-      Allocate = (int)Module1.dqm(reader, "AllocateOption", typeof(int));
+      Allocate = (int)Module1.ReadXmlElement(reader, "AllocateOption", typeof(int));
       AllocateOption = Allocate;
       // Window
       if (reader.Name == "Window")
@@ -742,14 +742,14 @@ namespace FVIL.Measure
     public virtual void WriteXml(XmlWriter writer)
     {
       // The elements are written in the same order the reader checks for them.
-      Module1.dqn(writer, "AllocateOption", AllocateOption);
+      Module1.WriteXmlElement(writer, "AllocateOption", AllocateOption);
       Data.CFviRectangle win = Window;
-      Module1.dqn(writer, "Window", win);
-      Module1.dqn(writer, "Direction", Direction);
+      Module1.WriteXmlElement(writer, "Window", win);
+      Module1.WriteXmlElement(writer, "Direction", Direction);
 
       writer.WriteStartElement("Item");
       foreach (Statistics _element in this)
-        Module1.dqn(writer, _element, null, null);
+        Module1.Serialize(writer, _element, null, null);
       writer.WriteEndElement();
     }
 

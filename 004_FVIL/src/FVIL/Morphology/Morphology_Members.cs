@@ -283,17 +283,17 @@ namespace FVIL.Morphology
 
 		internal static object _ReadFvilValue(this System.Xml.XmlReader reader, string name, Type type)
 		{
-			return Module1.dqm(reader, name, type);
+			return Module1.ReadXmlElement(reader, name, type);
 		}
 
 		internal static System.Drawing.Point _PNT32(this System.Xml.XmlReader reader, string name)
 		{
-			return (System.Drawing.Point)Module1.dqm(reader, name, typeof(System.Drawing.Point));
+			return (System.Drawing.Point)Module1.ReadXmlElement(reader, name, typeof(System.Drawing.Point));
 		}
 
 		internal static void _WriteFvilValue(this System.Xml.XmlWriter writer, string name, object value)
 		{
-			Module1.dqn(writer, name, value);
+			Module1.WriteXmlElement(writer, name, value);
 		}
 	}
 }

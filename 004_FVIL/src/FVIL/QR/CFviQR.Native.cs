@@ -115,7 +115,7 @@ namespace FVIL.QR
 	{
 		public CFviQRResult() : base(FVCL.QR.CFvQRResult.New()) { _Constructor(); }
 
-		static object _ReadValue(System.Xml.XmlReader reader, string name, Type type) { return Module1.dqm(reader, name, type); }
+		static object _ReadValue(System.Xml.XmlReader reader, string name, Type type) { return Module1.ReadXmlElement(reader, name, type); }
 
 		/// <summary>The engine's result object of the last run.</summary>
 		public virtual unsafe FHANDLE Handle { get { return new FHANDLE(_fvcl()->Handle); } }
