@@ -220,44 +220,44 @@ internal unsafe partial class Module1
     /// Comparison pairs for sorting: the first of each pair sorts ascending and the second, which
     /// swaps its operands, sorts descending; they cover x, y, q (angle) and mag in that order.
     /// </summary>
-    internal static int fdi(F_DEDGE ope1, F_DEDGE ope2)
+    internal static int CompareFDedgeByXAscending(F_DEDGE ope1, F_DEDGE ope2)
     {
         double num = ope1.x;
         // double.CompareTo orders NaN before every number, so edges with a NaN coordinate collect
         // at the start of an ascending sort.
         return num.CompareTo(ope2.x);
     }
-    internal static int fdj(F_DEDGE ope1, F_DEDGE ope2)
+    internal static int CompareFDedgeByXDescending(F_DEDGE ope1, F_DEDGE ope2)
     {
         double num = ope2.x;
         return num.CompareTo(ope1.x);
     }
-    internal static int fdk(F_DEDGE ope1, F_DEDGE ope2)
+    internal static int CompareFDedgeByYAscending(F_DEDGE ope1, F_DEDGE ope2)
     {
         double num = ope1.y;
         return num.CompareTo(ope2.y);
     }
-    internal static int fdl(F_DEDGE ope1, F_DEDGE ope2)
+    internal static int CompareFDedgeByYDescending(F_DEDGE ope1, F_DEDGE ope2)
     {
         double num = ope2.y;
         return num.CompareTo(ope1.y);
     }
-    internal static int fdm(F_DEDGE ope1, F_DEDGE ope2)
+    internal static int CompareFDedgeByQAscending(F_DEDGE ope1, F_DEDGE ope2)
     {
         double num = ope1.q;
         return num.CompareTo(ope2.q);
     }
-    internal static int fdn(F_DEDGE ope1, F_DEDGE ope2)
+    internal static int CompareFDedgeByQDescending(F_DEDGE ope1, F_DEDGE ope2)
     {
         double num = ope2.q;
         return num.CompareTo(ope1.q);
     }
-    internal static int fdo(F_DEDGE ope1, F_DEDGE ope2)
+    internal static int CompareFDedgeByMagAscending(F_DEDGE ope1, F_DEDGE ope2)
     {
         double mag = ope1.mag;
         return mag.CompareTo(ope2.mag);
     }
-    internal static int fdp(F_DEDGE ope1, F_DEDGE ope2)
+    internal static int CompareFDedgeByMagDescending(F_DEDGE ope1, F_DEDGE ope2)
     {
         double mag = ope2.mag;
         return mag.CompareTo(ope1.mag);
@@ -266,90 +266,93 @@ internal unsafe partial class Module1
     /// Integer twins of the F_DEDGE comparers, with the same ascending/descending pairing by x, y,
     /// q and mag.
     /// </summary>
-    internal static int fdi(F_EDGE ope1, F_EDGE ope2)
+    internal static int CompareFEdgeByXAscending(F_EDGE ope1, F_EDGE ope2)
     {
         int num = ope1.x;
         return num.CompareTo(ope2.x);
     }
-    internal static int fdj(F_EDGE ope1, F_EDGE ope2)
+    internal static int CompareFEdgeByXDescending(F_EDGE ope1, F_EDGE ope2)
     {
         int num = ope2.x;
         return num.CompareTo(ope1.x);
     }
-    internal static int fdk(F_EDGE ope1, F_EDGE ope2)
+    internal static int CompareFEdgeByYAscending(F_EDGE ope1, F_EDGE ope2)
     {
         int num = ope1.y;
         return num.CompareTo(ope2.y);
     }
-    internal static int fdl(F_EDGE ope1, F_EDGE ope2)
+    internal static int CompareFEdgeByYDescending(F_EDGE ope1, F_EDGE ope2)
     {
         int num = ope2.y;
         return num.CompareTo(ope1.y);
     }
-    internal static int fdm(F_EDGE ope1, F_EDGE ope2)
+    internal static int CompareFEdgeByQAscending(F_EDGE ope1, F_EDGE ope2)
     {
         int num = ope1.q;
         return num.CompareTo(ope2.q);
     }
-    internal static int fdn(F_EDGE ope1, F_EDGE ope2)
+    internal static int CompareFEdgeByQDescending(F_EDGE ope1, F_EDGE ope2)
     {
         int num = ope2.q;
         return num.CompareTo(ope1.q);
     }
-    internal static int fdo(F_EDGE ope1, F_EDGE ope2)
+    internal static int CompareFEdgeByMagAscending(F_EDGE ope1, F_EDGE ope2)
     {
         int mag = ope1.mag;
         return mag.CompareTo(ope2.mag);
     }
-    internal static int fdp(F_EDGE ope1, F_EDGE ope2)
+    internal static int CompareFEdgeByMagDescending(F_EDGE ope1, F_EDGE ope2)
     {
         int mag = ope2.mag;
         return mag.CompareTo(ope1.mag);
     }
     // 比較ルーチン realで昇順
-    internal static int gbu(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
+    internal static int CompareComplexByRealAscending(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
         // Sorting complex values by the real or imaginary part; descending order comes from
         // swapping the operands.
         return ope1.real.CompareTo(ope2.real);
     }
     // 比較ルーチン realで降順
-    internal static int gbv(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
+    internal static int CompareComplexByRealDescending(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
         return ope2.real.CompareTo(ope1.real);
     }
     // 比較ルーチン imageで昇順
-    internal static int gbw(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
+    internal static int CompareComplexByImageAscending(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
         return ope1.image.CompareTo(ope2.image);
     }
     // 比較ルーチン imageで降順
-    internal static int gbx(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
+    internal static int CompareComplexByImageDescending(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {
         return ope2.image.CompareTo(ope1.image);
     }
 	// (from Module1.DpntDoubleArrays.cs)
   /// <summary>
-  /// Comparison delegates for sorting points: frw orders by ascending X and frx by descending X,
-  /// done by swapping the operands rather than negating the result.
+  /// Comparison delegates for sorting points: CompareDpntByXAscending orders by ascending X and
+  /// CompareDpntByXDescending by descending X, done by swapping the operands rather than negating
+  /// the result.
   /// </summary>
-  internal static int frw(DPNT_T ope1, DPNT_T ope2) {
+  internal static int CompareDpntByXAscending(DPNT_T ope1, DPNT_T ope2) {
     return (ope1.x).CompareTo((ope2.x));
   }
-  internal static int frx(DPNT_T ope1, DPNT_T ope2) {
+  internal static int CompareDpntByXDescending(DPNT_T ope1, DPNT_T ope2) {
     return (ope2.x).CompareTo((ope1.x));
   }
   /// <summary>
-  /// fry orders by ascending Y and frz by descending Y. Points with equal keys compare as 0, and
-  /// List.Sort is not stable, so their relative order is not kept.
+  /// CompareDpntByYAscending orders by ascending Y and CompareDpntByYDescending by descending Y.
+  /// Points with equal keys compare as 0, and List.Sort is not stable, so their relative order is
+  /// not kept.
   /// </summary>
-  internal static int fry(DPNT_T ope1, DPNT_T ope2) {
+  internal static int CompareDpntByYAscending(DPNT_T ope1, DPNT_T ope2) {
     return (ope1.y).CompareTo((ope2.y));
   }
-  internal static int frz(DPNT_T ope1, DPNT_T ope2) {
+  internal static int CompareDpntByYDescending(DPNT_T ope1, DPNT_T ope2) {
     return (ope2.y).CompareTo((ope1.y));
   }
-	// DEDGE_T_ARRAY sorts under the names of the DPNT_T (x, y) and F_LH_LINE (q) comparers.
-	internal static int frw(DEDGE_T ope1, DEDGE_T ope2) { return ope1.x.CompareTo(ope2.x); }
-	internal static int frx(DEDGE_T ope1, DEDGE_T ope2) { return ope2.x.CompareTo(ope1.x); }
-	internal static int fry(DEDGE_T ope1, DEDGE_T ope2) { return ope1.y.CompareTo(ope2.y); }
-	internal static int frz(DEDGE_T ope1, DEDGE_T ope2) { return ope2.y.CompareTo(ope1.y); }
-	internal static int fsa(DEDGE_T ope1, DEDGE_T ope2) { return ope1.q.CompareTo(ope2.q); }
-	internal static int fsb(DEDGE_T ope1, DEDGE_T ope2) { return ope2.q.CompareTo(ope1.q); }
+	// DEDGE_T comparers by x, y and q; DEDGE_T_ARRAY sorts with the same comparers of
+	// Module1.Fpm2CodeReaders.cs (CompareEdgeBy*).
+	internal static int CompareDedgeByXAscending(DEDGE_T ope1, DEDGE_T ope2) { return ope1.x.CompareTo(ope2.x); }
+	internal static int CompareDedgeByXDescending(DEDGE_T ope1, DEDGE_T ope2) { return ope2.x.CompareTo(ope1.x); }
+	internal static int CompareDedgeByYAscending(DEDGE_T ope1, DEDGE_T ope2) { return ope1.y.CompareTo(ope2.y); }
+	internal static int CompareDedgeByYDescending(DEDGE_T ope1, DEDGE_T ope2) { return ope2.y.CompareTo(ope1.y); }
+	internal static int CompareDedgeByQAscending(DEDGE_T ope1, DEDGE_T ope2) { return ope1.q.CompareTo(ope2.q); }
+	internal static int CompareDedgeByQDescending(DEDGE_T ope1, DEDGE_T ope2) { return ope2.q.CompareTo(ope1.q); }
 }

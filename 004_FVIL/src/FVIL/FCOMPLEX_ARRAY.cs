@@ -533,12 +533,12 @@ namespace FVIL
             {
                 if (ascending)
                 {
-                    var result = this.Ordering(new System.Comparison<FCOMPLEX>(Module1.gbu));
+                    var result = this.Ordering(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByRealAscending));
                     return result;
                 }
                 else
                 {
-                    var result = this.Ordering(new System.Comparison<FCOMPLEX>(Module1.gbv));
+                    var result = this.Ordering(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByRealDescending));
                     return result;
                 }
             }
@@ -546,12 +546,12 @@ namespace FVIL
             {
                 if (ascending)
                 {
-                    var result = this.Ordering(new System.Comparison<FCOMPLEX>(Module1.gbw));
+                    var result = this.Ordering(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageAscending));
                     return result;
                 }
                 else
                 {
-                    var result = this.Ordering(new System.Comparison<FCOMPLEX>(Module1.gbx));
+                    var result = this.Ordering(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageDescending));
                     return result;
                 }
             }
@@ -688,12 +688,12 @@ namespace FVIL
             {
                 if (ascending)
                 {
-                    var result = this.Sort(new System.Comparison<FCOMPLEX>(Module1.gbu));
+                    var result = this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByRealAscending));
                     return result;
                 }
                 else
                 {
-                    var result = this.Sort(new System.Comparison<FCOMPLEX>(Module1.gbv));
+                    var result = this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByRealDescending));
                     return result;
                 }
             }
@@ -701,12 +701,12 @@ namespace FVIL
             {
                 if (ascending)
                 {
-                    var result = this.Sort(new System.Comparison<FCOMPLEX>(Module1.gbw));
+                    var result = this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageAscending));
                     return result;
                 }
                 else
                 {
-                    var result = this.Sort(new System.Comparison<FCOMPLEX>(Module1.gbx));
+                    var result = this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageDescending));
                     return result;
                 }
             }

@@ -521,11 +521,11 @@ public partial class CFviEdgeResultD64
             List<int> order;
             if (ascending)
             {
-                order = Ordering(Module1.fdi);
+                order = Ordering(Module1.CompareFDedgeByXAscending);
             }
             else
             {
-                order = Ordering(Module1.fdj);
+                order = Ordering(Module1.CompareFDedgeByXDescending);
             }
             return order;
         }
@@ -534,11 +534,11 @@ public partial class CFviEdgeResultD64
             List<int> order;
             if (ascending)
             {
-                order = Ordering(Module1.fdk);
+                order = Ordering(Module1.CompareFDedgeByYAscending);
             }
             else
             {
-                order = Ordering(Module1.fdl);
+                order = Ordering(Module1.CompareFDedgeByYDescending);
             }
             return order;
         }
@@ -547,11 +547,11 @@ public partial class CFviEdgeResultD64
             List<int> order;
             if (ascending)
             {
-                order = Ordering(Module1.fdm);
+                order = Ordering(Module1.CompareFDedgeByQAscending);
             }
             else
             {
-                order = Ordering(Module1.fdn);
+                order = Ordering(Module1.CompareFDedgeByQDescending);
             }
             return order;
         }
@@ -560,11 +560,11 @@ public partial class CFviEdgeResultD64
             List<int> order;
             if (ascending)
             {
-                order = Ordering(Module1.fdo);
+                order = Ordering(Module1.CompareFDedgeByMagAscending);
             }
             else
             {
-                order = Ordering(Module1.fdp);
+                order = Ordering(Module1.CompareFDedgeByMagDescending);
             }
             return order;
         }
@@ -698,11 +698,11 @@ public partial class CFviEdgeResultD64
             CFviEdgeResultD64 sorted;
             if (ascending)
             {
-                sorted = Sort(Module1.fdi);
+                sorted = Sort(Module1.CompareFDedgeByXAscending);
             }
             else
             {
-                sorted = Sort(Module1.fdj);
+                sorted = Sort(Module1.CompareFDedgeByXDescending);
             }
             return sorted;
         }
@@ -711,11 +711,11 @@ public partial class CFviEdgeResultD64
             CFviEdgeResultD64 sorted;
             if (ascending)
             {
-                sorted = Sort(Module1.fdk);
+                sorted = Sort(Module1.CompareFDedgeByYAscending);
             }
             else
             {
-                sorted = Sort(Module1.fdl);
+                sorted = Sort(Module1.CompareFDedgeByYDescending);
             }
             return sorted;
         }
@@ -724,11 +724,11 @@ public partial class CFviEdgeResultD64
             CFviEdgeResultD64 sorted;
             if (ascending)
             {
-                sorted = Sort(Module1.fdm);
+                sorted = Sort(Module1.CompareFDedgeByQAscending);
             }
             else
             {
-                sorted = Sort(Module1.fdn);
+                sorted = Sort(Module1.CompareFDedgeByQDescending);
             }
             return sorted;
         }
@@ -737,11 +737,11 @@ public partial class CFviEdgeResultD64
             CFviEdgeResultD64 sorted;
             if (ascending)
             {
-                sorted = Sort(Module1.fdo);
+                sorted = Sort(Module1.CompareFDedgeByMagAscending);
             }
             else
             {
-                sorted = Sort(Module1.fdp);
+                sorted = Sort(Module1.CompareFDedgeByMagDescending);
             }
             return sorted;
         }
