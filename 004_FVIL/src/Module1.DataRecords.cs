@@ -728,7 +728,7 @@ internal unsafe partial class Module1
 		RETURN = (FVIL.Data.CFviRectangle)(ReadXmlElement(reader, name, typeof(FVIL.Data.CFviRectangle)));
 		return RETURN;
 	}
-	internal static FVIL.Data.CFviPoint eem(System.Xml.XmlReader reader, System.String name)
+	internal static FVIL.Data.CFviPoint ReadXmlPoint(System.Xml.XmlReader reader, System.String name)
 	{
 		FVIL.Data.CFviPoint RETURN = default;
 		RETURN = (FVIL.Data.CFviPoint)(ReadXmlElement(reader, name, typeof(FVIL.Data.CFviPoint)));

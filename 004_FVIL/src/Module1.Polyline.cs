@@ -27,47 +27,47 @@ using System.Collections.Generic;
 
 internal partial class Module1
 {
-internal static int dqo(XmlReader reader, string name)
+internal static int ReadXmlInt32(XmlReader reader, string name)
 {
 return (int)Module1.ReadXmlElement(reader, name, typeof(int));
 }
-internal static CFviGdiPen dqp(SerializationInfo info, string name, CFviGdiPen src)
+internal static CFviGdiPen GetPen(SerializationInfo info, string name, CFviGdiPen src)
 {
 return (CFviGdiPen)info.GetValue(name, typeof(CFviGdiPen));
 }
-internal static string dqq(SerializationInfo info, string name, string src)
+internal static string GetString(SerializationInfo info, string name, string src)
 {
 return (string)info.GetValue(name, typeof(string));
 }
-internal static int dqr(SerializationInfo info, string name, int src)
+internal static int GetInt32(SerializationInfo info, string name, int src)
 {
 return (int)info.GetValue(name, typeof(int));
 }
-internal static Color dqs(SerializationInfo info, string name, Color src)
+internal static Color GetColor(SerializationInfo info, string name, Color src)
 {
 return (Color)info.GetValue(name, typeof(Color));
 }
-internal static BkMode dqt(SerializationInfo info, string name, BkMode src)
+internal static BkMode GetBkMode(SerializationInfo info, string name, BkMode src)
 {
 return (BkMode)info.GetValue(name, typeof(BkMode));
 }
-internal static CFviGdiPen dqu(XmlReader reader, string name)
+internal static CFviGdiPen ReadXmlPen(XmlReader reader, string name)
 {
 return (CFviGdiPen)Module1.ReadXmlElement(reader, name, typeof(CFviGdiPen));
 }
-internal static string dqv(XmlReader reader, string name)
+internal static string ReadXmlString(XmlReader reader, string name)
 {
 return (string)Module1.ReadXmlElement(reader, name, typeof(string));
 }
-internal static Color dqw(XmlReader reader, string name)
+internal static Color ReadXmlColor(XmlReader reader, string name)
 {
 return (Color)ReadXmlElement(reader, name, typeof(Color));
 }
-internal static BkMode dqx(XmlReader reader, string name)
+internal static BkMode ReadXmlBkMode(XmlReader reader, string name)
 {
 return (BkMode)ReadXmlElement(reader, name, typeof(BkMode));
 }
-internal static unsafe CFviLine dxl(CFvLine* src)
+internal static unsafe CFviLine FromNative(CFvLine* src)
 {
 // Builds a line from the three doubles at offsets 16, 24 and 32 of the native object, passed in
 // that order.
@@ -83,12 +83,12 @@ CFviPoint value = new CFviPoint(*(double*)((uint8_t*)src + 16), *(double*)((uint
 return value;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool eek(SerializationInfo info, string name, [MarshalAs(UnmanagedType.U1)] bool src)
+internal static bool GetBoolean(SerializationInfo info, string name, [MarshalAs(UnmanagedType.U1)] bool src)
 {
 return (bool)info.GetValue(name, typeof(bool));
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool eel(XmlReader reader, string name)
+internal static bool ReadXmlBoolean(XmlReader reader, string name)
 {
 return (bool)Module1.ReadXmlElement(reader, name, typeof(bool));
 }
@@ -96,12 +96,12 @@ return (bool)Module1.ReadXmlElement(reader, name, typeof(bool));
 /// Deserializes a bare CFviPoint at the reader's position, with no wrapping element named by the
 /// caller.
 /// </summary>
-internal static CFviPoint eem(XmlReader reader)
+internal static CFviPoint DeserializePoint(XmlReader reader)
 {
 return (CFviPoint)new XmlSerializer(typeof(CFviPoint)).Deserialize(reader);
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool een(Object src, CFviPolyline dst)
+internal static bool CopyFviPointToPolyline(Object src, CFviPolyline dst)
 {
 if (typeof(IEnumerable<CFviPoint>).IsInstanceOfType(src))
 	{
@@ -131,7 +131,7 @@ if (typeof(IEnumerable<CFviPoint>).IsInstanceOfType(src))
 return false;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool eeo(Object src, CFviPolyline dst)
+internal static bool CopyDPntToPolyline(Object src, CFviPolyline dst)
 {
 if (typeof(IEnumerable<DPNT_T>).IsInstanceOfType(src))
 	{
@@ -163,7 +163,7 @@ if (typeof(IEnumerable<DPNT_T>).IsInstanceOfType(src))
 return false;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool eep(Object src, CFviPolyline dst)
+internal static bool CopyPntToPolyline(Object src, CFviPolyline dst)
 {
 if (typeof(IEnumerable<PNT_T>).IsInstanceOfType(src))
 	{
@@ -195,7 +195,7 @@ if (typeof(IEnumerable<PNT_T>).IsInstanceOfType(src))
 return false;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool eeq(Object src, CFviPolyline dst)
+internal static bool CopyPointToPolyline(Object src, CFviPolyline dst)
 {
 if (typeof(IEnumerable<Point>).IsInstanceOfType(src))
 	{
@@ -227,7 +227,7 @@ if (typeof(IEnumerable<Point>).IsInstanceOfType(src))
 return false;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool eer(Object src, CFviPolyline dst)
+internal static bool CopyPointFToPolyline(Object src, CFviPolyline dst)
 {
 if (typeof(IEnumerable<PointF>).IsInstanceOfType(src))
 	{
@@ -259,7 +259,7 @@ if (typeof(IEnumerable<PointF>).IsInstanceOfType(src))
 return false;
 }
 [return: MarshalAs(UnmanagedType.U1)]
-internal static bool ees(Object src, CFviPolyline dst)
+internal static bool CopyEdgeDataToPolyline(Object src, CFviPolyline dst)
 {
 if (typeof(IEnumerable<CFviEdgeData>).IsInstanceOfType(src))
 	{

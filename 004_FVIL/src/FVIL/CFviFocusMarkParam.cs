@@ -85,7 +85,7 @@ namespace FVIL
 				// The Brush and Pen setters copy values into the existing embedded wrappers rather
 				// than replacing them.
 				this.Brush = Module1.ReadBrush(reader, "Brush");
-				this.Pen = Module1.dqu(reader, "Pen");
+				this.Pen = Module1.ReadXmlPen(reader, "Pen");
 				element_name_6 = "Size";
 				tmp_12 = (int)Module1.ReadXmlElement(reader, element_name_6, typeof(int));
 				this.Size = tmp_12;

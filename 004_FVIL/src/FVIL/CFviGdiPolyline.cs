@@ -74,7 +74,7 @@ namespace FVIL
 						{
 							do
 							{
-								CFviPoint it = Module1.eem(reader);
+								CFviPoint it = Module1.DeserializePoint(reader);
 								buffer.Add(it);
 							} while (reader.NodeType != XmlNodeType.EndElement);
 						}

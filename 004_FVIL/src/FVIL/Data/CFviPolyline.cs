@@ -66,13 +66,13 @@ namespace FVIL.Data
                 {
                     reader.ReadStartElement(reader.Name);
                     List<CFviPoint> list = new List<CFviPoint>();
-                    // Points are read until the closing Item tag; each eem call is expected to
+                    // Points are read until the closing Item tag; each DeserializePoint call is expected to
                     // consume one point element, otherwise this loop would not advance.
                     if (reader.NodeType != XmlNodeType.EndElement)
                     {
                         do
                         {
-                            CFviPoint cFviPoint = Module1.eem(reader);
+                            CFviPoint cFviPoint = Module1.DeserializePoint(reader);
                             list.Add(cFviPoint);
                         }
                         while (reader.NodeType != XmlNodeType.EndElement);
@@ -203,7 +203,7 @@ namespace FVIL.Data
                     // tried in turn; the first one that accepts the source ends the copy.
                     int num2 = Module1.CountItems((IEnumerable)@object);
                     Resize(num2);
-                    if (Module1.een(@object, this) || Module1.eeo(@object, this) || Module1.eep(@object, this) || Module1.eeq(@object, this) || Module1.eer(@object, this) || Module1.ees(@object, this))
+                    if (Module1.CopyFviPointToPolyline(@object, this) || Module1.CopyDPntToPolyline(@object, this) || Module1.CopyPntToPolyline(@object, this) || Module1.CopyPointToPolyline(@object, this) || Module1.CopyPointFToPolyline(@object, this) || Module1.CopyEdgeDataToPolyline(@object, this))
                     {
                         return this;
                     }

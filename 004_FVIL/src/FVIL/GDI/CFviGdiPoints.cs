@@ -70,10 +70,10 @@ namespace FVIL.GDI
 					// Guards against a start tag followed directly by its end tag, where the
 					// do-while would otherwise try to read one point from the end element.
 					if(reader.NodeType!=XmlNodeType.EndElement){
-						// Each call to Module1.eem is expected to advance the reader past one
+						// Each call to Module1.DeserializePoint is expected to advance the reader past one
 						// point, otherwise this loop never reaches the end element.
 						do{
-							xpoint=Module1.eem(reader);
+							xpoint=Module1.DeserializePoint(reader);
 							xpoints.Add(xpoint);
 						}while( reader.NodeType!=XmlNodeType.EndElement);
 					}
