@@ -36,10 +36,10 @@ using braderio;
 partial class Module1{
   /// <summary>
   /// Copies DOUBLE values unchanged into dst from index 0. Returns false for any other element
-  /// type, so an IEnumerable of float must go through fvb, since the type test matches the exact
-  /// element type only.
+  /// type, so an IEnumerable of float must go through CopySingleToDoubleArray, since the type test
+  /// matches the exact element type only.
   /// </summary>
-  internal static bool fva(object src, DOUBLE_ARRAY dst) {
+  internal static bool CopyDoubleToDoubleArray(object src, DOUBLE_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<DOUBLE>) {
       System.Collections.Generic.IEnumerable<DOUBLE> srcv = (System.Collections.Generic.IEnumerable<DOUBLE>)src;
       int dstp = 0;
@@ -69,7 +69,7 @@ partial class Module1{
   /// <summary>
   /// Float values widen to double exactly, so no precision is lost in the copy.
   /// </summary>
-  internal static bool fvb(object src, DOUBLE_ARRAY dst) {
+  internal static bool CopySingleToDoubleArray(object src, DOUBLE_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<System.Single>) {
       System.Collections.Generic.IEnumerable<System.Single> srcv = (System.Collections.Generic.IEnumerable<System.Single>)src;
       int dstp = 0;
@@ -101,7 +101,7 @@ partial class Module1{
   /// never round. Each returns false when the element type differs, and dst must be sized to the
   /// source count beforehand.
   /// </summary>
-  internal static bool fvc(object src, DOUBLE_ARRAY dst) {
+  internal static bool CopyUInt16ToDoubleArray(object src, DOUBLE_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<System.UInt16>) {
       System.Collections.Generic.IEnumerable<System.UInt16> srcv = (System.Collections.Generic.IEnumerable<System.UInt16>)src;
       int dstp = 0;
@@ -128,7 +128,7 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fvd(object src, DOUBLE_ARRAY dst) {
+  internal static bool CopyInt16ToDoubleArray(object src, DOUBLE_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<System.Int16>) {
       System.Collections.Generic.IEnumerable<System.Int16> srcv = (System.Collections.Generic.IEnumerable<System.Int16>)src;
       int dstp = 0;
@@ -155,7 +155,7 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fve(object src, DOUBLE_ARRAY dst) {
+  internal static bool CopyUInt32ToDoubleArray(object src, DOUBLE_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<System.UInt32>) {
       System.Collections.Generic.IEnumerable<System.UInt32> srcv = (System.Collections.Generic.IEnumerable<System.UInt32>)src;
       int dstp = 0;
@@ -182,7 +182,7 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fvf(object src, DOUBLE_ARRAY dst) {
+  internal static bool CopyInt32ToDoubleArray(object src, DOUBLE_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<System.Int32>) {
       System.Collections.Generic.IEnumerable<System.Int32> srcv = (System.Collections.Generic.IEnumerable<System.Int32>)src;
       int dstp = 0;
@@ -209,7 +209,7 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fvg(object src, DOUBLE_ARRAY dst) {
+  internal static bool CopyByteToDoubleArray(object src, DOUBLE_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<System.Byte>) {
       System.Collections.Generic.IEnumerable<System.Byte> srcv = (System.Collections.Generic.IEnumerable<System.Byte>)src;
       int dstp = 0;
@@ -236,7 +236,7 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fvh(object src, DOUBLE_ARRAY dst) {
+  internal static bool CopySByteToDoubleArray(object src, DOUBLE_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<System.SByte>) {
       System.Collections.Generic.IEnumerable<System.SByte> srcv = (System.Collections.Generic.IEnumerable<System.SByte>)src;
       int dstp = 0;
@@ -264,33 +264,33 @@ partial class Module1{
     return false;
   }
   /// <summary>
-  /// Each fvj overload reduces one result type to a plain DPNT_T point, so the array copiers below
+  /// Each ToDpntT overload reduces one result type to a plain DPNT_T point, so the array copiers below
   /// can share one shape.
   /// </summary>
-  internal static DPNT_T fvj(PNT_T src) {
+  internal static DPNT_T ToDpntT(PNT_T src) {
     return DPNT_T.init(src.x, src.y);
   }
-  internal static DPNT_T fvj(DEDGE_T src) {
+  internal static DPNT_T ToDpntT(DEDGE_T src) {
     return DPNT_T.init(src.x, src.y);
   }
-  internal static DPNT_T fvj(F_DEDGE src) {
+  internal static DPNT_T ToDpntT(F_DEDGE src) {
     return DPNT_T.init(src.x, src.y);
   }
-  internal static DPNT_T fvj(F_EDGE src) {
+  internal static DPNT_T ToDpntT(F_EDGE src) {
     return DPNT_T.init(src.x, src.y);
   }
-  internal static DPNT_T fvj(F_SEARCH_RESULT src) {
+  internal static DPNT_T ToDpntT(F_SEARCH_RESULT src) {
     return DPNT_T.init(src.x, src.y);
   }
-  internal static DPNT_T fvj(F_GS_RESULT src) {
+  internal static DPNT_T ToDpntT(F_GS_RESULT src) {
     // F_GS_RESULT stores x and y scaled by 100, so multiplying by 0.01 gives pixel units; a stored
-    // x of 12345 becomes 123.45. Every other fvj overload copies coordinates unscaled.
+    // x of 12345 becomes 123.45. Every other ToDpntT overload copies coordinates unscaled.
     return DPNT_T.init(src.x * 0.01, src.y * 0.01);
   }
-  internal static DPNT_T fvj(System.Drawing.Point src) {
+  internal static DPNT_T ToDpntT(System.Drawing.Point src) {
     return DPNT_T.init(src.X, src.Y);
   }
-  internal static DPNT_T fvj(PointF src) {
+  internal static DPNT_T ToDpntT(PointF src) {
     return DPNT_T.init(src.X, src.Y);
   }
   /// <summary>
@@ -298,50 +298,50 @@ partial class Module1{
   /// exposes: StartPos for barcodes, Center for blobs, QR and DM codes, and Position for edge and
   /// matching results.
   /// </summary>
-  internal static DPNT_T fvj(CFviPoint src) {
+  internal static DPNT_T ToDpntT(CFviPoint src) {
     return src.ToDPNT_T();
   }
   /// <summary>
   /// A barcode is located by its start position, not its center.
   /// </summary>
-  internal static DPNT_T fvj(FVIL.Barcode.CFviBarcodeData src) {
+  internal static DPNT_T ToDpntT(FVIL.Barcode.CFviBarcodeData src) {
     return src.StartPos.ToDPNT_T();
   }
-  internal static DPNT_T fvj(FVIL.Blob.CFviBlobData src) {
+  internal static DPNT_T ToDpntT(FVIL.Blob.CFviBlobData src) {
     return src.Center.ToDPNT_T();
   }
-  internal static DPNT_T fvj(FVIL.QR.CFviQRData src) {
+  internal static DPNT_T ToDpntT(FVIL.QR.CFviQRData src) {
     return src.Center.ToDPNT_T();
   }
-  internal static DPNT_T fvj(FVIL.DM.CFviDMData src) {
+  internal static DPNT_T ToDpntT(FVIL.DM.CFviDMData src) {
     return src.Center.ToDPNT_T();
   }
-  internal static DPNT_T fvj(FVIL.Edge.CFviEdgeData src) {
+  internal static DPNT_T ToDpntT(FVIL.Edge.CFviEdgeData src) {
     return src.Position.ToDPNT_T();
   }
-  internal static DPNT_T fvj(FVIL.FPM.CFviFPMData src) {
+  internal static DPNT_T ToDpntT(FVIL.FPM.CFviFPMData src) {
     return src.Position.ToDPNT_T();
   }
-  internal static DPNT_T fvj(FVIL.FPM2.CFviFPM2Data src) {
+  internal static DPNT_T ToDpntT(FVIL.FPM2.CFviFPM2Data src) {
     return src.Position.ToDPNT_T();
   }
-  internal static DPNT_T fvj(FVIL.GSearch.CFviGSearchData src) {
+  internal static DPNT_T ToDpntT(FVIL.GSearch.CFviGSearchData src) {
     return src.Position.ToDPNT_T();
   }
-  internal static DPNT_T fvj(FVIL.GS2.CFviGS2Data src) {
+  internal static DPNT_T ToDpntT(FVIL.GS2.CFviGS2Data src) {
     return src.Position.ToDPNT_T();
   }
   /// <summary>
   /// Reads one DPNT_T from XML, building a new serializer per call like DeserializeDouble.
   /// </summary>
-  internal static DPNT_T fvo(XmlReader reader) {
+  internal static DPNT_T DeserializeDpnt(XmlReader reader) {
     { System.Xml.Serialization.XmlSerializer u_literal = new System.Xml.Serialization.XmlSerializer(typeof(DPNT_T)); return (DPNT_T)u_literal.Deserialize(reader); }
   }
   /// <summary>
   /// Copies DPNT_T items as they are into dst, with the same false-on-mismatch contract and
   /// presized-dst requirement as the other copiers.
   /// </summary>
-  internal static bool fvp(object src, DPNT_T_ARRAY dst) {
+  internal static bool CopyDPntToDPntArray(object src, DPNT_T_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<DPNT_T>) {
       System.Collections.Generic.IEnumerable<DPNT_T> srcv = (System.Collections.Generic.IEnumerable<DPNT_T>)src;
       int dstp = 0;
@@ -370,10 +370,10 @@ partial class Module1{
     return false;
   }
   /// <summary>
-  /// This and the copiers after it convert each item with the matching fvj overload, so a point
+  /// This and the copiers after it convert each item with the matching ToDpntT overload, so a point
   /// keeps the coordinates that overload picks, scaled or not.
   /// </summary>
-  internal static bool fvq(object src, DPNT_T_ARRAY dst) {
+  internal static bool CopyPntToDPntArray(object src, DPNT_T_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<PNT_T>) {
       System.Collections.Generic.IEnumerable<PNT_T> srcv = (System.Collections.Generic.IEnumerable<PNT_T>)src;
       int dstp = 0;
@@ -385,7 +385,7 @@ partial class Module1{
             {
               System.Int32 dst_idx = dstp;
               dstp = dstp + 1;
-              DPNT_T conv = fvj(ope);
+              DPNT_T conv = ToDpntT(ope);
               dst[dst_idx] = conv;
             }
           }
@@ -401,7 +401,7 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fvr(object src, DPNT_T_ARRAY dst) {
+  internal static bool CopyFDEdgeToDPntArray(object src, DPNT_T_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<F_DEDGE>) {
       System.Collections.Generic.IEnumerable<F_DEDGE> srcv = (System.Collections.Generic.IEnumerable<F_DEDGE>)src;
       int dstp = 0;
@@ -413,7 +413,7 @@ partial class Module1{
             {
               System.Int32 dst_idx = dstp;
               dstp = dstp + 1;
-              DPNT_T conv = fvj(ope);
+              DPNT_T conv = ToDpntT(ope);
               dst[dst_idx] = conv;
             }
           }
@@ -429,7 +429,7 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fvs(object src, DPNT_T_ARRAY dst) {
+  internal static bool CopyFEdgeToDPntArray(object src, DPNT_T_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<F_EDGE>) {
       System.Collections.Generic.IEnumerable<F_EDGE> srcv = (System.Collections.Generic.IEnumerable<F_EDGE>)src;
       int dstp = 0;
@@ -441,7 +441,7 @@ partial class Module1{
             {
               System.Int32 dst_idx = dstp;
               dstp = dstp + 1;
-              DPNT_T conv = fvj(ope);
+              DPNT_T conv = ToDpntT(ope);
               dst[dst_idx] = conv;
             }
           }
@@ -457,7 +457,7 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fvt(object src, DPNT_T_ARRAY dst) {
+  internal static bool CopyDEdgeToDPntArray(object src, DPNT_T_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<DEDGE_T>) {
       System.Collections.Generic.IEnumerable<DEDGE_T> srcv = (System.Collections.Generic.IEnumerable<DEDGE_T>)src;
       int dstp = 0;
@@ -469,7 +469,7 @@ partial class Module1{
             {
               System.Int32 dst_idx = dstp;
               dstp = dstp + 1;
-              DPNT_T conv = fvj(ope);
+              DPNT_T conv = ToDpntT(ope);
               dst[dst_idx] = conv;
             }
           }
@@ -485,7 +485,7 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fvu(object src, DPNT_T_ARRAY dst) {
+  internal static bool CopySearchResultToDPntArray(object src, DPNT_T_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<F_SEARCH_RESULT>) {
       System.Collections.Generic.IEnumerable<F_SEARCH_RESULT> srcv = (System.Collections.Generic.IEnumerable<F_SEARCH_RESULT>)src;
       int dstp = 0;
@@ -497,7 +497,7 @@ partial class Module1{
             {
               System.Int32 dst_idx = dstp;
               dstp = dstp + 1;
-              DPNT_T conv = fvj(ope);
+              DPNT_T conv = ToDpntT(ope);
               dst[dst_idx] = conv;
             }
           }
@@ -513,8 +513,8 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fvv(object src, DPNT_T_ARRAY dst) {
-    // Points come through fvj(F_GS_RESULT), so each coordinate is divided by 100 on the way into
+  internal static bool CopyGsResultToDPntArray(object src, DPNT_T_ARRAY dst) {
+    // Points come through ToDpntT(F_GS_RESULT), so each coordinate is divided by 100 on the way into
     // dst, unlike the other point copiers.
     if (src is System.Collections.Generic.IEnumerable<F_GS_RESULT>) {
       System.Collections.Generic.IEnumerable<F_GS_RESULT> srcv = (System.Collections.Generic.IEnumerable<F_GS_RESULT>)src;
@@ -527,7 +527,7 @@ partial class Module1{
             {
               System.Int32 dst_idx = dstp;
               dstp = dstp + 1;
-              DPNT_T conv = fvj(ope);
+              DPNT_T conv = ToDpntT(ope);
               dst[dst_idx] = conv;
             }
           }
@@ -543,7 +543,7 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fvw(object src, DPNT_T_ARRAY dst) {
+  internal static bool CopyDrawingPointToDPntArray(object src, DPNT_T_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<System.Drawing.Point>) {
       System.Collections.Generic.IEnumerable<System.Drawing.Point> srcv = (System.Collections.Generic.IEnumerable<System.Drawing.Point>)src;
       int dstp = 0;
@@ -555,7 +555,7 @@ partial class Module1{
             {
               System.Int32 dst_idx = dstp;
               dstp = dstp + 1;
-              DPNT_T conv = fvj(ope);
+              DPNT_T conv = ToDpntT(ope);
               dst[dst_idx] = conv;
             }
           }
@@ -571,7 +571,7 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fvx(object src, DPNT_T_ARRAY dst) {
+  internal static bool CopyPointFToDPntArray(object src, DPNT_T_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<PointF>) {
       System.Collections.Generic.IEnumerable<PointF> srcv = (System.Collections.Generic.IEnumerable<PointF>)src;
       int dstp = 0;
@@ -583,7 +583,7 @@ partial class Module1{
             {
               System.Int32 dst_idx = dstp;
               dstp = dstp + 1;
-              DPNT_T conv = fvj(ope);
+              DPNT_T conv = ToDpntT(ope);
               dst[dst_idx] = conv;
             }
           }
@@ -599,7 +599,7 @@ partial class Module1{
     }
     return false;
   }
-  internal static bool fvy(object src, DPNT_T_ARRAY dst) {
+  internal static bool CopyFviPointToDPntArray(object src, DPNT_T_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<CFviPoint>) {
       System.Collections.Generic.IEnumerable<CFviPoint> srcv = (System.Collections.Generic.IEnumerable<CFviPoint>)src;
       int dstp = 0;
@@ -611,7 +611,7 @@ partial class Module1{
             {
               System.Int32 dst_idx = dstp;
               dstp = dstp + 1;
-              DPNT_T conv = fvj(ope);
+              DPNT_T conv = ToDpntT(ope);
               dst[dst_idx] = conv;
             }
           }
@@ -630,7 +630,7 @@ partial class Module1{
   /// <summary>
   /// Barcode results contribute their start position.
   /// </summary>
-  internal static bool fvz(object src, DPNT_T_ARRAY dst) {
+  internal static bool CopyBarcodeDataToDPntArray(object src, DPNT_T_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<FVIL.Barcode.CFviBarcodeData>) {
       System.Collections.Generic.IEnumerable<FVIL.Barcode.CFviBarcodeData> srcv = (System.Collections.Generic.IEnumerable<FVIL.Barcode.CFviBarcodeData>)src;
       int dstp = 0;
@@ -642,7 +642,7 @@ partial class Module1{
             {
               System.Int32 dst_idx = dstp;
               dstp = dstp + 1;
-              dst[dst_idx] = fvj(y);
+              dst[dst_idx] = ToDpntT(y);
             }
           }
         } finally {
@@ -660,7 +660,7 @@ partial class Module1{
   /// <summary>
   /// Edge results contribute their Position.
   /// </summary>
-  internal static bool fwa(object src, DPNT_T_ARRAY dst) {
+  internal static bool CopyEdgeDataToDPntArray(object src, DPNT_T_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<FVIL.Edge.CFviEdgeData>) {
       System.Collections.Generic.IEnumerable<FVIL.Edge.CFviEdgeData> srcv = (System.Collections.Generic.IEnumerable<FVIL.Edge.CFviEdgeData>)src;
       int dstp = 0;
@@ -672,7 +672,7 @@ partial class Module1{
             {
               System.Int32 dst_idx = dstp;
               dstp = dstp + 1;
-              dst[dst_idx] = fvj(y);
+              dst[dst_idx] = ToDpntT(y);
             }
           }
         } finally {
@@ -690,7 +690,7 @@ partial class Module1{
   /// <summary>
   /// Blob results contribute their Center.
   /// </summary>
-  internal static bool fwb(object src, DPNT_T_ARRAY dst) {
+  internal static bool CopyBlobDataToDPntArray(object src, DPNT_T_ARRAY dst) {
     if (src is System.Collections.Generic.IEnumerable<FVIL.Blob.CFviBlobData>) {
       System.Collections.Generic.IEnumerable<FVIL.Blob.CFviBlobData> srcv = (System.Collections.Generic.IEnumerable<FVIL.Blob.CFviBlobData>)src;
       int dstp = 0;
@@ -702,7 +702,7 @@ partial class Module1{
             {
               System.Int32 dst_idx = dstp;
               dstp = dstp + 1;
-              dst[dst_idx] = fvj(y);
+              dst[dst_idx] = ToDpntT(y);
             }
           }
         } finally {

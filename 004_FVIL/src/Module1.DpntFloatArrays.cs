@@ -16,9 +16,9 @@ internal partial class Module1
         if (typeof(IEnumerable<FVIL.QR.CFviQRData>).IsInstanceOfType(src)) {
             var it = (IEnumerable<FVIL.QR.CFviQRData>)src;
             int idx = 0;
-            // Each item is converted by fvj before it is stored, in the order the source
+            // Each item is converted by ToDpntT before it is stored, in the order the source
             // enumerates them.
-            foreach (var item in it) dst[idx++] = fvj(item);
+            foreach (var item in it) dst[idx++] = ToDpntT(item);
             return true;
         }
         return false;
@@ -29,7 +29,7 @@ internal partial class Module1
         if (typeof(IEnumerable<FVIL.DM.CFviDMData>).IsInstanceOfType(src)) {
             var it = (IEnumerable<FVIL.DM.CFviDMData>)src;
             int idx = 0;
-            foreach (var item in it) dst[idx++] = fvj(item);
+            foreach (var item in it) dst[idx++] = ToDpntT(item);
             return true;
         }
         return false;
@@ -40,7 +40,7 @@ internal partial class Module1
         if (typeof(IEnumerable<FVIL.FPM.CFviFPMData>).IsInstanceOfType(src)) {
             var it = (IEnumerable<FVIL.FPM.CFviFPMData>)src;
             int idx = 0;
-            foreach (var item in it) dst[idx++] = fvj(item);
+            foreach (var item in it) dst[idx++] = ToDpntT(item);
             return true;
         }
         return false;
@@ -51,7 +51,7 @@ internal partial class Module1
         if (typeof(IEnumerable<FVIL.FPM2.CFviFPM2Data>).IsInstanceOfType(src)) {
             var it = (IEnumerable<FVIL.FPM2.CFviFPM2Data>)src;
             int idx = 0;
-            foreach (var item in it) dst[idx++] = fvj(item);
+            foreach (var item in it) dst[idx++] = ToDpntT(item);
             return true;
         }
         return false;
@@ -62,7 +62,7 @@ internal partial class Module1
         if (typeof(IEnumerable<FVIL.GSearch.CFviGSearchData>).IsInstanceOfType(src)) {
             var it = (IEnumerable<FVIL.GSearch.CFviGSearchData>)src;
             int idx = 0;
-            foreach (var item in it) dst[idx++] = fvj(item);
+            foreach (var item in it) dst[idx++] = ToDpntT(item);
             return true;
         }
         return false;
@@ -73,7 +73,7 @@ internal partial class Module1
         if (typeof(IEnumerable<FVIL.GS2.CFviGS2Data>).IsInstanceOfType(src)) {
             var it = (IEnumerable<FVIL.GS2.CFviGS2Data>)src;
             int idx = 0;
-            foreach (var item in it) dst[idx++] = fvj(item);
+            foreach (var item in it) dst[idx++] = ToDpntT(item);
             return true;
         }
         return false;
