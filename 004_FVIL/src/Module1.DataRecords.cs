@@ -29,9 +29,9 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	/// <summary>
-	/// Type id for this record kind. It must match the id accepted by efa.
+	/// Type id for this record kind. It must match the id accepted by QueryType.
 	/// </summary>
-	internal static int eez(FVCL.CFvUCHAR_ARRAY* self)
+	internal static int GetTypeId(FVCL.CFvUCHAR_ARRAY* self)
 	{
 		int RETURN;
 		RETURN = 30;
@@ -42,7 +42,7 @@ internal unsafe partial class Module1
 	/// val is left unchanged.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool efa(FVCL.CFvUCHAR_ARRAY* self, int id, void** val)
+	internal static bool QueryType(FVCL.CFvUCHAR_ARRAY* self, int id, void** val)
 	{
 		bool RETURN = default;
 		if (30 != id)
@@ -54,17 +54,17 @@ internal unsafe partial class Module1
 		RETURN = true;
 		return RETURN;
 	}
-	internal static int efm(FVCL.kh* self)
+	internal static int GetTypeId(FVCL.kh* self)
 	{
 		int RETURN;
 		RETURN = 10;
 		return RETURN;
 	}
 	/// <summary>
-	/// Same query pattern with id 10, matching efm.
+	/// Same query pattern with id 10, matching GetTypeId.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool efn(FVCL.kh* self, int id, void** val)
+	internal static bool QueryType(FVCL.kh* self, int id, void** val)
 	{
 		bool RETURN = default;
 		if (10 != id)
@@ -76,13 +76,13 @@ internal unsafe partial class Module1
 		RETURN = true;
 		return RETURN;
 	}
-	internal static FVCL.kk* efz(FVCL.ki* self)
+	internal static FVCL.kk* GetContainer(FVCL.ki* self)
 	{
 		FVCL.kk* RETURN = default;
 		RETURN = (FVCL.kk*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
-	internal static FVCL.kk* koc(FVCL.ki* self)
+	internal static FVCL.kk* GetContainerRef(FVCL.ki* self)
 	{
 		FVCL.kk* RETURN = default;
 		RETURN = (FVCL.kk*)*(void**)((byte*)self + NativeCollectionOffset);
@@ -93,7 +93,7 @@ internal unsafe partial class Module1
 	/// count zero.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool egv(FVCL.kl* self, byte* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+	internal static bool Attach(FVCL.kl* self, byte* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -104,19 +104,19 @@ internal unsafe partial class Module1
 		}
 		// Releases the previous buffer before its pointer is overwritten; otherwise an owned
 		// buffer would be lost.
-		egz(self);
+		Release(self);
 		*(void**)(p + NativeBufferOffset) = adrs;
 		*(int*)(p + NativeCountOffset) = (int)(count);
 		*(bool*)(p + NativeAttachedOffset) = is_attach;
 		RETURN = true;
 		return RETURN;
 	}
-	internal static void egx(FVCL.kl* self, [MarshalAs(UnmanagedType.U1)] bool value)
+	internal static void SetAttached(FVCL.kl* self, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
 		*(bool*)((byte*)self + NativeAttachedOffset) = value;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool egx(FVCL.kl* self)
+	internal static bool IsAttached(FVCL.kl* self)
 	{
 		bool RETURN = default;
 		RETURN = 0 != *((byte*)self + NativeAttachedOffset);
@@ -127,7 +127,7 @@ internal unsafe partial class Module1
 	/// buffer is released first, so its contents are not kept.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool egy(FVCL.kl* self)
+	internal static bool Allocate(FVCL.kl* self)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -135,7 +135,7 @@ internal unsafe partial class Module1
 		uint adrs_;
 		if (null != *(void**)(p + NativeBufferOffset))
 		{
-			egz(self);
+			Release(self);
 		}
 		adrs_ = (uint)*(int*)(p + NativeReservedOffset);
 		if (0u != adrs_)
@@ -158,7 +158,7 @@ internal unsafe partial class Module1
 	/// Frees the buffer only when the record owns it. An attached buffer belongs to the caller and
 	/// is simply dropped. The fields are then reset, so the record ends up empty and owning.
 	/// </summary>
-	internal static void egz(FVCL.kl* self)
+	internal static void Release(FVCL.kl* self)
 	{
 		byte* p = (byte*)self;
 		void* adrs = *(void**)(p + NativeBufferOffset);
@@ -176,7 +176,7 @@ internal unsafe partial class Module1
 	/// false when there is no buffer or the record is empty.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ehe(FVCL.kl* self)
+	internal static bool RemoveLast(FVCL.kl* self)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -197,7 +197,7 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eho(FVCL.km* self)
+	internal static bool Allocate(FVCL.km* self)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -206,7 +206,7 @@ internal unsafe partial class Module1
 		uint adrs_;
 		if (null != *(void**)(p + NativeBufferOffset))
 		{
-			ehp(self);
+			Release(self);
 		}
 		adrs_ = (uint)*(int*)(p + NativeReservedOffset);
 		if (0u != adrs_)
@@ -238,9 +238,9 @@ internal unsafe partial class Module1
 	}
 	/// <summary>
 	/// Here the buffer is freed whenever present. This record kind has no attached flag, unlike
-	/// egz.
+	/// Release(FVCL.kl*).
 	/// </summary>
-	internal static void ehp(FVCL.km* self)
+	internal static void Release(FVCL.km* self)
 	{
 		byte* p = (byte*)self;
 		void* adrs;
@@ -254,10 +254,10 @@ internal unsafe partial class Module1
 		*(int*)(p + NativeCapacityOffset) = 0;
 	}
 	/// <summary>
-	/// Same removal rule as ehe: fails on no buffer or zero count.
+	/// Same removal rule as RemoveLast(FVCL.kl*): fails on no buffer or zero count.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eht(FVCL.km* self)
+	internal static bool RemoveLast(FVCL.km* self)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -277,7 +277,7 @@ internal unsafe partial class Module1
 		RETURN = true;
 		return RETURN;
 	}
-	internal static uint ehz(FVCL.kk* self)
+	internal static uint GetCount(FVCL.kk* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeCountOffset);
@@ -287,7 +287,7 @@ internal unsafe partial class Module1
 	/// Returns the last valid index. An empty collection also yields 0, so callers must check the
 	/// count to tell empty from a single element.
 	/// </summary>
-	internal static uint eia(FVCL.kk* self)
+	internal static uint GetLastIndex(FVCL.kk* self)
 	{
 		uint RETURN = default;
 		uint ret;
@@ -295,7 +295,7 @@ internal unsafe partial class Module1
 		RETURN = (0u == ret) ? 0u : ret - 1u;
 		return RETURN;
 	}
-	internal static uint eib(FVCL.kk* self)
+	internal static uint GetCapacity(FVCL.kk* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeCapacityOffset);
@@ -304,26 +304,26 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Stores the growth step and returns the value that was set.
 	/// </summary>
-	internal static uint eic(FVCL.kk* self, uint uiIncrease)
+	internal static uint SetIncrease(FVCL.kk* self, uint uiIncrease)
 	{
 		uint RETURN = default;
 		*(int*)((byte*)self + NativeIncreaseOffset) = (int)uiIncrease;
 		RETURN = uiIncrease;
 		return RETURN;
 	}
-	internal static uint eid(FVCL.kk* self)
+	internal static uint GetIncrease(FVCL.kk* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeIncreaseOffset);
 		return RETURN;
 	}
-	internal static FVCL.kk* eih(FVCL.kj* self)
+	internal static FVCL.kk* GetContainer(FVCL.kj* self)
 	{
 		FVCL.kk* RETURN = default;
 		RETURN = (FVCL.kk*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
-	internal static uint eii(FVCL.kj* self)
+	internal static uint GetIndex(FVCL.kj* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeIndexOffset);
@@ -333,7 +333,7 @@ internal unsafe partial class Module1
 	/// Copies both the collection pointer and the index, so the two iterators then refer to the
 	/// same position.
 	/// </summary>
-	internal static FVCL.kj* eiq(FVCL.kj* self, FVCL.kj* ope)
+	internal static FVCL.kj* Assign(FVCL.kj* self, FVCL.kj* ope)
 	{
 		FVCL.kj* RETURN = default;
 		*(void**)((byte*)self + NativeCollectionOffset) = *(void**)((byte*)ope + NativeCollectionOffset);
@@ -344,19 +344,19 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Reads a value by name from the serialized data. GetValue throws when the name is missing.
 	/// </summary>
-	internal static FVIL.ImageInfo eir(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.ImageInfo src)
+	internal static FVIL.ImageInfo GetSerializedImageInfo(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.ImageInfo src)
 	{
 		FVIL.ImageInfo RETURN = default;
 		RETURN = (FVIL.ImageInfo)(info.GetValue(name, typeof(FVIL.ImageInfo)));
 		return RETURN;
 	}
-	internal static System.Drawing.Rectangle eis(System.Runtime.Serialization.SerializationInfo info, System.String name, System.Drawing.Rectangle src)
+	internal static System.Drawing.Rectangle GetDrawingRectangle(System.Runtime.Serialization.SerializationInfo info, System.String name, System.Drawing.Rectangle src)
 	{
 		System.Drawing.Rectangle RETURN = default;
 		RETURN = (System.Drawing.Rectangle)(info.GetValue(name, typeof(System.Drawing.Rectangle)));
 		return RETURN;
 	}
-	internal static System.Byte[] eit(System.Runtime.Serialization.SerializationInfo info, System.String name)
+	internal static System.Byte[] GetByteArray(System.Runtime.Serialization.SerializationInfo info, System.String name)
 	{
 		System.Byte[] RETURN = default;
 		RETURN = (System.Byte[])(info.GetValue(name, typeof(System.Byte[])));
@@ -367,7 +367,7 @@ internal unsafe partial class Module1
 	/// 32-bit word is its most significant bit. For example, src_st = 35 starts in word 1 with mask
 	/// 1u &lt;&lt; 28.
 	/// </summary>
-	internal static void eiu(uint* src, uint src_st, uint src_ed, uint* dst, uint dst_st, uint dst_ed)
+	internal static void CopyBits(uint* src, uint src_st, uint src_ed, uint* dst, uint dst_st, uint dst_ed)
 	{
 		uint word;
 		uint uiDstMp, uiSrcMp, src_len;
@@ -425,26 +425,26 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Reads a named XML value through ReadXmlElement and casts it to the image type enum.
 	/// </summary>
-	internal static FVIL.ImageType eiv(System.Xml.XmlReader reader, System.String name)
+	internal static FVIL.ImageType ReadXmlImageType(System.Xml.XmlReader reader, System.String name)
 	{
 		FVIL.ImageType RETURN = default;
 		RETURN = (FVIL.ImageType)(ReadXmlElement(reader, name, typeof(FVIL.ImageType)));
 		return RETURN;
 	}
-	internal static FVIL.ImageInfo eiw(System.Xml.XmlReader reader, System.String name)
+	internal static FVIL.ImageInfo ReadXmlImageInfo(System.Xml.XmlReader reader, System.String name)
 	{
 		FVIL.ImageInfo RETURN = default;
 		RETURN = (FVIL.ImageInfo)(ReadXmlElement(reader, name, typeof(FVIL.ImageInfo)));
 		return RETURN;
 	}
-	internal static System.Drawing.Rectangle eix(System.Xml.XmlReader reader, System.String name)
+	internal static System.Drawing.Rectangle ReadXmlDrawingRectangle(System.Xml.XmlReader reader, System.String name)
 	{
 		System.Drawing.Rectangle RETURN = default;
 		RETURN = (System.Drawing.Rectangle)(ReadXmlElement(reader, name, typeof(System.Drawing.Rectangle)));
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eje(FVCL.gl* self)
+	internal static bool RemoveLast(FVCL.gl* self)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -466,10 +466,10 @@ internal unsafe partial class Module1
 	}
 	/// <summary>
 	/// Reallocates with 8-byte elements, using the same release-then-allocate and failure rules as
-	/// egy.
+	/// Allocate(FVCL.kl*).
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ejg(FVCL.gl* self)
+	internal static bool Allocate(FVCL.gl* self)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -477,7 +477,7 @@ internal unsafe partial class Module1
 		uint adrs_;
 		if (null != *(void**)(p + NativeBufferOffset))
 		{
-			ekz(self);
+			Release(self);
 		}
 		adrs_ = (uint)*(int*)(p + NativeReservedOffset);
 		if (0u != adrs_)
@@ -494,20 +494,20 @@ internal unsafe partial class Module1
 		RETURN = true;
 		return RETURN;
 	}
-	internal static uint ejm(FVCL.ej* self, uint uiIncrease)
+	internal static uint SetIncrease(FVCL.ej* self, uint uiIncrease)
 	{
 		uint RETURN = default;
 		*(int*)((byte*)self + NativeIncreaseOffset) = (int)uiIncrease;
 		RETURN = uiIncrease;
 		return RETURN;
 	}
-	internal static uint ejn(FVCL.ej* self)
+	internal static uint GetIncrease(FVCL.ej* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeIncreaseOffset);
 		return RETURN;
 	}
-	internal static uint ejt(FVCL.ej* self)
+	internal static uint GetLastIndex(FVCL.ej* self)
 	{
 		uint RETURN = default;
 		uint ret;
@@ -515,53 +515,53 @@ internal unsafe partial class Module1
 		RETURN = (0u == ret) ? 0u : ret - 1u;
 		return RETURN;
 	}
-	internal static FVCL.ej* eka(FVCL.eh* self)
+	internal static FVCL.ej* GetContainer(FVCL.eh* self)
 	{
 		FVCL.ej* RETURN = default;
 		RETURN = (FVCL.ej*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
-	internal static FVCL.ej* koj(FVCL.eh* self)
+	internal static FVCL.ej* GetContainerRef(FVCL.eh* self)
 	{
 		FVCL.ej* RETURN = default;
 		RETURN = (FVCL.ej*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
-	internal static FVCL.ej* eki(FVCL.ei* self)
+	internal static FVCL.ej* GetContainer(FVCL.ei* self)
 	{
 		FVCL.ej* RETURN = default;
 		RETURN = (FVCL.ej*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
-	internal static uint ekj(FVCL.ei* self)
+	internal static uint GetIndex(FVCL.ei* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeIndexOffset);
 		return RETURN;
 	}
-	internal static uint ekm(FVCL.ej* self)
+	internal static uint GetCapacity(FVCL.ej* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeCapacityOffset);
 		return RETURN;
 	}
-	internal static uint ekn(FVCL.ej* self)
+	internal static uint GetCount(FVCL.ej* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeCountOffset);
 		return RETURN;
 	}
 	/// <summary>
-	/// Type id 30, matched by eks.
+	/// Type id 30, matched by QueryType.
 	/// </summary>
-	internal static int ekr(FVCL.CFvPNT_T_ARRAY* self)
+	internal static int GetTypeId(FVCL.CFvPNT_T_ARRAY* self)
 	{
 		int RETURN;
 		RETURN = 30;
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eks(FVCL.CFvPNT_T_ARRAY* self, int id, void** val)
+	internal static bool QueryType(FVCL.CFvPNT_T_ARRAY* self, int id, void** val)
 	{
 		bool RETURN = default;
 		if (30 != id)
@@ -574,9 +574,9 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	/// <summary>
-	/// Same ownership rule as egz: attached buffers are never freed here.
+	/// Same ownership rule as Release(FVCL.kl*): attached buffers are never freed here.
 	/// </summary>
-	internal static void ekz(FVCL.gl* self)
+	internal static void Release(FVCL.gl* self)
 	{
 		byte* p = (byte*)self;
 		void* adrs = *(void**)(p + NativeBufferOffset);
@@ -594,7 +594,7 @@ internal unsafe partial class Module1
 	/// is released first.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ela(FVCL.gl* self, braderio.PNT_T* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+	internal static bool Attach(FVCL.gl* self, braderio.PNT_T* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -603,7 +603,7 @@ internal unsafe partial class Module1
 			RETURN = false;
 			return RETURN;
 		}
-		ekz(self);
+		Release(self);
 		*(void**)(p + NativeBufferOffset) = adrs;
 		*(int*)(p + NativeCountOffset) = (int)(count);
 		*(bool*)(p + NativeAttachedOffset) = is_attach;
@@ -611,47 +611,47 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eld(FVCL.gl* self)
+	internal static bool IsAttached(FVCL.gl* self)
 	{
 		bool RETURN = default;
 		RETURN = 0 != *((byte*)self + NativeAttachedOffset);
 		return RETURN;
 	}
-	internal static void eld(FVCL.gl* self, [MarshalAs(UnmanagedType.U1)] bool value)
+	internal static void SetAttached(FVCL.gl* self, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
 		*(bool*)((byte*)self + NativeAttachedOffset) = value;
 	}
-	internal static FVCL.fy* elr(FVCL.fw* self)
+	internal static FVCL.fy* GetContainer(FVCL.fw* self)
 	{
 		FVCL.fy* RETURN = default;
 		RETURN = (FVCL.fy*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
-	internal static FVCL.fy* koq(FVCL.fw* self)
+	internal static FVCL.fy* GetContainerRef(FVCL.fw* self)
 	{
 		FVCL.fy* RETURN = default;
 		RETURN = (FVCL.fy*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
-	internal static FVCL.fy* elz(FVCL.fx* self)
+	internal static FVCL.fy* GetContainer(FVCL.fx* self)
 	{
 		FVCL.fy* RETURN = default;
 		RETURN = (FVCL.fy*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
-	internal static uint ema(FVCL.fx* self)
+	internal static uint GetIndex(FVCL.fx* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeIndexOffset);
 		return RETURN;
 	}
-	internal static uint emg(FVCL.fy* self)
+	internal static uint GetCount(FVCL.fy* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeCountOffset);
 		return RETURN;
 	}
-	internal static uint emh(FVCL.fy* self)
+	internal static uint GetLastIndex(FVCL.fy* self)
 	{
 		uint RETURN = default;
 		uint ret;
@@ -659,20 +659,20 @@ internal unsafe partial class Module1
 		RETURN = (0u == ret) ? 0u : ret - 1u;
 		return RETURN;
 	}
-	internal static uint emi(FVCL.fy* self)
+	internal static uint GetCapacity(FVCL.fy* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeCapacityOffset);
 		return RETURN;
 	}
-	internal static uint emj(FVCL.fy* self, uint uiIncrease)
+	internal static uint SetIncrease(FVCL.fy* self, uint uiIncrease)
 	{
 		uint RETURN = default;
 		*(int*)((byte*)self + NativeIncreaseOffset) = (int)uiIncrease;
 		RETURN = uiIncrease;
 		return RETURN;
 	}
-	internal static uint emk(FVCL.fy* self)
+	internal static uint GetIncrease(FVCL.fy* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeIncreaseOffset);
@@ -710,19 +710,19 @@ internal unsafe partial class Module1
 		RETURN.Center = Center;
 		return RETURN;
 	}
-	internal static FVIL.Data.CFviRectangle emq(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.Data.CFviRectangle src)
+	internal static FVIL.Data.CFviRectangle GetRectangle(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.Data.CFviRectangle src)
 	{
 		FVIL.Data.CFviRectangle RETURN = default;
 		RETURN = (FVIL.Data.CFviRectangle)(info.GetValue(name, typeof(FVIL.Data.CFviRectangle)));
 		return RETURN;
 	}
-	internal static FVIL.Data.CFviPoint emr(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.Data.CFviPoint src)
+	internal static FVIL.Data.CFviPoint GetPoint(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.Data.CFviPoint src)
 	{
 		FVIL.Data.CFviPoint RETURN = default;
 		RETURN = (FVIL.Data.CFviPoint)(info.GetValue(name, typeof(FVIL.Data.CFviPoint)));
 		return RETURN;
 	}
-	internal static FVIL.Data.CFviRectangle ems(System.Xml.XmlReader reader, System.String name)
+	internal static FVIL.Data.CFviRectangle ReadXmlRectangle(System.Xml.XmlReader reader, System.String name)
 	{
 		FVIL.Data.CFviRectangle RETURN = default;
 		RETURN = (FVIL.Data.CFviRectangle)(ReadXmlElement(reader, name, typeof(FVIL.Data.CFviRectangle)));
@@ -738,16 +738,17 @@ internal unsafe partial class Module1
 	/// Reads one bit from 32-bit words, most significant bit first. For example, pos = 33 reads
 	/// word 1 with mask 1u &lt;&lt; 30.
 	/// </summary>
-	internal static uint emu(uint* adrs, int pos)
+	internal static uint GetBit(uint* adrs, int pos)
 	{
 		uint RETURN = default;
 		RETURN = (0u == ((1u << (31 - (pos & 31))) & *(adrs + ((uint)pos >> 5)))) ? 0u : 1u;
 		return RETURN;
 	}
 	/// <summary>
-	/// 32-bit word counterpart of SetBit, matching the layout emu reads.
+	/// 32-bit word counterpart of SetBit(byte*, int, byte), matching the layout GetBit(uint*, int)
+	/// reads.
 	/// </summary>
-	internal static void emw(uint* adrs, int pos, uint value)
+	internal static void SetBit(uint* adrs, int pos, uint value)
 	{
 		uint mp;
 		mp = 1u << (31 - (pos & 31));
@@ -761,7 +762,7 @@ internal unsafe partial class Module1
 			*adrs &= ~mp;
 		}
 	}
-	internal static System.Double[] emy(System.Runtime.Serialization.SerializationInfo info, System.String name)
+	internal static System.Double[] GetDoubleArray(System.Runtime.Serialization.SerializationInfo info, System.String name)
 	{
 		System.Double[] RETURN = default;
 		RETURN = (System.Double[])(info.GetValue(name, typeof(System.Double[])));
@@ -772,12 +773,12 @@ internal unsafe partial class Module1
 	/// for any other type.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool enb(System.Object src, FVIL.Data.CFviVector dst)
+	internal static bool CopyDoubleToVector(System.Object src, FVIL.Data.CFviVector dst)
 	{
 		bool RETURN = default;
 		int dat_num = 0;
 		// The type match is on the exact generic interface, so a sequence of float is handled by
-		// enc, not here.
+		// CopySingleToVector, not here.
 		if (typeof(System.Collections.Generic.IEnumerable<double>).IsInstanceOfType(src))
 		{
 			System.Collections.Generic.IEnumerable<double> ienumdouble = ((System.Collections.Generic.IEnumerable<double>)(src));
@@ -792,7 +793,7 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool enc(System.Object src, FVIL.Data.CFviVector dst)
+	internal static bool CopySingleToVector(System.Object src, FVIL.Data.CFviVector dst)
 	{
 		bool RETURN = default;
 		int dat_num = 0;
@@ -810,7 +811,7 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool end(System.Object src, FVIL.Data.CFviVector dst)
+	internal static bool CopyInt32ToVector(System.Object src, FVIL.Data.CFviVector dst)
 	{
 		bool RETURN = default;
 		int dat_num = 0;
@@ -828,7 +829,7 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool ene(System.Object src, FVIL.Data.CFviVector dst)
+	internal static bool CopyUInt32ToVector(System.Object src, FVIL.Data.CFviVector dst)
 	{
 		bool RETURN = default;
 		int dat_num = 0;
@@ -846,7 +847,7 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool enf(System.Object src, FVIL.Data.CFviVector dst)
+	internal static bool CopyInt16ToVector(System.Object src, FVIL.Data.CFviVector dst)
 	{
 		bool RETURN = default;
 		int dat_num = 0;
@@ -864,7 +865,7 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eng(System.Object src, FVIL.Data.CFviVector dst)
+	internal static bool CopyUInt16ToVector(System.Object src, FVIL.Data.CFviVector dst)
 	{
 		bool RETURN = default;
 		int dat_num = 0;
@@ -882,7 +883,7 @@ internal unsafe partial class Module1
 		RETURN = false;
 		return RETURN;
 	}
-	internal static FVIL.Data.CFviPoint enh(FVCL.Data.CFvPoint* src)
+	internal static FVIL.Data.CFviPoint FromNative(FVCL.Data.CFvPoint* src)
 	{
 		FVIL.Data.CFviPoint RETURN = default;
 		byte* p = (byte*)src;
@@ -892,7 +893,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Centre at 32 and 40, radius at 48.
 	/// </summary>
-	internal static FVIL.Data.CFviCircle enh(FVCL.Data.CFvCircle* src)
+	internal static FVIL.Data.CFviCircle FromNative(FVCL.Data.CFvCircle* src)
 	{
 		FVIL.Data.CFviCircle RETURN = default;
 		byte* p = (byte*)src;
@@ -905,7 +906,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Centre, then both axes, then the angle at 64.
 	/// </summary>
-	internal static FVIL.Data.CFviEllipse enh(FVCL.Data.CFvEllipse* src)
+	internal static FVIL.Data.CFviEllipse FromNative(FVCL.Data.CFvEllipse* src)
 	{
 		FVIL.Data.CFviEllipse RETURN = default;
 		FVIL.Data.CFviAngle Angle;
@@ -919,7 +920,7 @@ internal unsafe partial class Module1
 		RETURN.Angle = Angle;
 		return RETURN;
 	}
-	internal static FVIL.Data.CFviRectangle enh(FVCL.Data.CFvRectangle* src)
+	internal static FVIL.Data.CFviRectangle FromNative(FVCL.Data.CFvRectangle* src)
 	{
 		FVIL.Data.CFviRectangle RETURN = default;
 		FVIL.Data.CFviPoint Center;
@@ -940,36 +941,36 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Three ints from offset 16 (after the header), passed in record order to the run-length constructor.
 	/// </summary>
-	internal static FVIL.Data.CFviRunLength enh(FVCL.Data.CFvRunLength* src)
+	internal static FVIL.Data.CFviRunLength FromNative(FVCL.Data.CFvRunLength* src)
 	{
 		FVIL.Data.CFviRunLength RETURN = default;
 		byte* p = (byte*)src;
 		RETURN = new FVIL.Data.CFviRunLength(*(int*)(p + 16), *(int*)(p + 20), *(int*)(p + 24));
 		return RETURN;
 	}
-	internal static FVCL.jr* enx(FVCL.jp* self)
+	internal static FVCL.jr* GetContainer(FVCL.jp* self)
 	{
 		FVCL.jr* RETURN = default;
 		RETURN = (FVCL.jr*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
-	internal static FVCL.jr* kox(FVCL.jp* self)
+	internal static FVCL.jr* GetContainerRef(FVCL.jp* self)
 	{
 		FVCL.jr* RETURN = default;
 		RETURN = (FVCL.jr*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
 	/// <summary>
-	/// Type id 10, matched by eol.
+	/// Type id 10, matched by QueryType.
 	/// </summary>
-	internal static int eok(FVCL.lw* self)
+	internal static int GetTypeId(FVCL.lw* self)
 	{
 		int RETURN;
 		RETURN = 10;
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eol(FVCL.lw* self, int id, void** val)
+	internal static bool QueryType(FVCL.lw* self, int id, void** val)
 	{
 		bool RETURN = default;
 		if (10 != id)
@@ -981,13 +982,13 @@ internal unsafe partial class Module1
 		RETURN = true;
 		return RETURN;
 	}
-	internal static uint eot(FVCL.jr* self)
+	internal static uint GetCount(FVCL.jr* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeCountOffset);
 		return RETURN;
 	}
-	internal static uint eou(FVCL.jr* self)
+	internal static uint GetLastIndex(FVCL.jr* self)
 	{
 		uint RETURN = default;
 		uint ret;
@@ -995,32 +996,32 @@ internal unsafe partial class Module1
 		RETURN = (0u == ret) ? 0u : ret - 1u;
 		return RETURN;
 	}
-	internal static uint eov(FVCL.jr* self)
+	internal static uint GetCapacity(FVCL.jr* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeCapacityOffset);
 		return RETURN;
 	}
-	internal static uint eow(FVCL.jr* self, uint uiIncrease)
+	internal static uint SetIncrease(FVCL.jr* self, uint uiIncrease)
 	{
 		uint RETURN = default;
 		*(int*)((byte*)self + NativeIncreaseOffset) = (int)uiIncrease;
 		RETURN = uiIncrease;
 		return RETURN;
 	}
-	internal static uint eox(FVCL.jr* self)
+	internal static uint GetIncrease(FVCL.jr* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeIncreaseOffset);
 		return RETURN;
 	}
-	internal static FVCL.jr* eoy(FVCL.jq* self)
+	internal static FVCL.jr* GetContainer(FVCL.jq* self)
 	{
 		FVCL.jr* RETURN = default;
 		RETURN = (FVCL.jr*)*(void**)((byte*)self + NativeCollectionOffset);
 		return RETURN;
 	}
-	internal static uint eoz(FVCL.jq* self)
+	internal static uint GetIndex(FVCL.jq* self)
 	{
 		uint RETURN = default;
 		RETURN = (uint)*(int*)((byte*)self + NativeIndexOffset);
@@ -1030,7 +1031,7 @@ internal unsafe partial class Module1
 	/// Removal by count decrement, failing on no buffer or empty.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool epk(FVCL.lx* self)
+	internal static bool RemoveLast(FVCL.lx* self)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -1054,7 +1055,7 @@ internal unsafe partial class Module1
 	/// Deserializes a run length at the reader's current position. A new serializer is built on
 	/// every call.
 	/// </summary>
-	internal static FVIL.Data.CFviRunLength epu(System.Xml.XmlReader reader)
+	internal static FVIL.Data.CFviRunLength DeserializeRunLength(System.Xml.XmlReader reader)
 	{
 		System.Xml.Serialization.XmlSerializer ser = default;
 		System.Object val = default;
@@ -1068,7 +1069,7 @@ internal unsafe partial class Module1
 	/// Same removal rule for this record kind.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eqb(FVCL.gk* self)
+	internal static bool RemoveLast(FVCL.gk* self)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -1089,10 +1090,10 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	/// <summary>
-	/// 8-byte element reallocation with the same rules as egy.
+	/// 8-byte element reallocation with the same rules as Allocate(FVCL.kl*).
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eqd(FVCL.gk* self)
+	internal static bool Allocate(FVCL.gk* self)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -1100,7 +1101,7 @@ internal unsafe partial class Module1
 		uint adrs_;
 		if (null != *(void**)(p + NativeBufferOffset))
 		{
-			eqr(self);
+			Release(self);
 		}
 		adrs_ = (uint)*(int*)(p + NativeReservedOffset);
 		if (0u != adrs_)
@@ -1118,16 +1119,16 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	/// <summary>
-	/// Type id 30, matched by eqk.
+	/// Type id 30, matched by QueryType.
 	/// </summary>
-	internal static int eqj(FVCL.CFvDOUBLE_ARRAY* self)
+	internal static int GetTypeId(FVCL.CFvDOUBLE_ARRAY* self)
 	{
 		int RETURN;
 		RETURN = 30;
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eqk(FVCL.CFvDOUBLE_ARRAY* self, int id, void** val)
+	internal static bool QueryType(FVCL.CFvDOUBLE_ARRAY* self, int id, void** val)
 	{
 		bool RETURN = default;
 		if (30 != id)
@@ -1139,7 +1140,7 @@ internal unsafe partial class Module1
 		RETURN = true;
 		return RETURN;
 	}
-	internal static void eqr(FVCL.gk* self)
+	internal static void Release(FVCL.gk* self)
 	{
 		byte* p = (byte*)self;
 		void* adrs = *(void**)(p + NativeBufferOffset);
@@ -1153,10 +1154,10 @@ internal unsafe partial class Module1
 		*(p + NativeAttachedOffset) = 0;
 	}
 	/// <summary>
-	/// Attaches a double buffer under the same rules as egv.
+	/// Attaches a double buffer under the same rules as Attach(FVCL.kl*, ...).
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eqs(FVCL.gk* self, double* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
+	internal static bool Attach(FVCL.gk* self, double* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
 	{
 		bool RETURN = default;
 		byte* p = (byte*)self;
@@ -1165,7 +1166,7 @@ internal unsafe partial class Module1
 			RETURN = false;
 			return RETURN;
 		}
-		eqr(self);
+		Release(self);
 		*(void**)(p + NativeBufferOffset) = adrs;
 		*(int*)(p + NativeCountOffset) = (int)(count);
 		*(bool*)(p + NativeAttachedOffset) = is_attach;
@@ -1173,13 +1174,13 @@ internal unsafe partial class Module1
 		return RETURN;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool eqv(FVCL.gk* self)
+	internal static bool IsAttached(FVCL.gk* self)
 	{
 		bool RETURN = default;
 		RETURN = 0 != *((byte*)self + NativeAttachedOffset);
 		return RETURN;
 	}
-	internal static void eqv(FVCL.gk* self, [MarshalAs(UnmanagedType.U1)] bool value)
+	internal static void SetAttached(FVCL.gk* self, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
 		*(bool*)((byte*)self + NativeAttachedOffset) = value;
 	}

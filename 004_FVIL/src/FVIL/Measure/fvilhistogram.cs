@@ -676,7 +676,7 @@ namespace FVIL.Measure
       {
         // Window, Direction and Item are each handled only when the reader is on that element;
         // other names are skipped.
-        win = Module1.ems(reader, "Window");
+        win = Module1.ReadXmlRectangle(reader, "Window");
         Window = win;
       } // if
       // Direction
