@@ -229,57 +229,57 @@ internal partial class Module1
 
     #region XMLデータの読み込み
     /// <summary>
-    /// Every XML reader delegates to dqm with the target type and casts the result, so a value of
+    /// Every XML reader delegates to ReadXmlElement with the target type and casts the result, so a value of
     /// the wrong type fails at the cast with InvalidCastException.
     /// </summary>
     internal static byte ReadXmlByte(XmlReader reader, string name)
     {
-        return (byte)dqm(reader, name, typeof(byte));
+        return (byte)ReadXmlElement(reader, name, typeof(byte));
     }
 
     internal static CFviGdiBrush ReadXmlBrush(XmlReader reader, string name)
     {
-        return (CFviGdiBrush)dqm(reader, name, typeof(CFviGdiBrush));
+        return (CFviGdiBrush)ReadXmlElement(reader, name, typeof(CFviGdiBrush));
     }
 
     internal static System.Drawing.Size ReadXmlSize(XmlReader reader, string name)
     {
-        return (System.Drawing.Size)dqm(reader, name, typeof(System.Drawing.Size));
+        return (System.Drawing.Size)ReadXmlElement(reader, name, typeof(System.Drawing.Size));
     }
 
     internal static BackBufferMode ReadXmlBackBufferMode(XmlReader reader, string name)
     {
-        return (BackBufferMode)dqm(reader, name, typeof(BackBufferMode));
+        return (BackBufferMode)ReadXmlElement(reader, name, typeof(BackBufferMode));
     }
 
     internal static FVIL.PixelMode ReadXmlPixelMode(XmlReader reader, string name)
     {
-        return (FVIL.PixelMode)dqm(reader, name, typeof(FVIL.PixelMode));
+        return (FVIL.PixelMode)ReadXmlElement(reader, name, typeof(FVIL.PixelMode));
     }
 
     internal static CFviDrawPatternModify ReadXmlDrawPatternModify(XmlReader reader, string name)
     {
-        return (CFviDrawPatternModify)dqm(reader, name, typeof(CFviDrawPatternModify));
+        return (CFviDrawPatternModify)ReadXmlElement(reader, name, typeof(CFviDrawPatternModify));
     }
 
     internal static CFviDrawPatternRegist ReadXmlDrawPatternRegist(XmlReader reader, string name)
     {
-        return (CFviDrawPatternRegist)dqm(reader, name, typeof(CFviDrawPatternRegist));
+        return (CFviDrawPatternRegist)ReadXmlElement(reader, name, typeof(CFviDrawPatternRegist));
     }
 
     internal static CFviDrawAscope ReadXmlDrawAscope(XmlReader reader, string name)
     {
-        return (CFviDrawAscope)dqm(reader, name, typeof(CFviDrawAscope));
+        return (CFviDrawAscope)ReadXmlElement(reader, name, typeof(CFviDrawAscope));
     }
 
     internal static CFviDrawProcarea ReadXmlDrawProcarea(XmlReader reader, string name)
     {
-        return (CFviDrawProcarea)dqm(reader, name, typeof(CFviDrawProcarea));
+        return (CFviDrawProcarea)ReadXmlElement(reader, name, typeof(CFviDrawProcarea));
     }
 
     internal static CFviDrawGrid ReadXmlDrawGrid(XmlReader reader, string name)
     {
-        return (CFviDrawGrid)dqm(reader, name, typeof(CFviDrawGrid));
+        return (CFviDrawGrid)ReadXmlElement(reader, name, typeof(CFviDrawGrid));
     }
     #endregion
 
@@ -303,9 +303,9 @@ internal partial class Module1
         CFviRectangle rect = default(CFviRectangle);
         rect.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
         rect.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
-        // The pointer handed to hgk must address the embedded angle itself, which is
+        // The pointer handed to GetDegrees must address the embedded angle itself, which is
         // why the offset is added before the cast.
-        rect.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        rect.Angle = new CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)((byte*)src + 80)));
         rect.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
         return rect;
     }
@@ -320,7 +320,7 @@ internal partial class Module1
         CFviRectangle rect = default(CFviRectangle);
         rect.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
         rect.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
-        rect.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        rect.Angle = new CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)((byte*)src + 80)));
         rect.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
         return rect;
     }
@@ -330,7 +330,7 @@ internal partial class Module1
         CFviRectangle rect = default(CFviRectangle);
         rect.St = new CFviPoint(*(double*)((byte*)src + 32), *(double*)((byte*)src + 40));
         rect.Ed = new CFviPoint(*(double*)((byte*)src + 64), *(double*)((byte*)src + 72));
-        rect.Angle = new CFviAngle(hgk((FVCL.Data.CFvAngle*)((byte*)src + 80)));
+        rect.Angle = new CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)((byte*)src + 80)));
         rect.Center = new CFviPoint(*(double*)((byte*)src + 120), *(double*)((byte*)src + 128));
         return rect;
     }
@@ -346,7 +346,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CFviAngle FromNativeE(FVCL.Data.CFvAngle* src)
     {
-        return new CFviAngle(hgk(src));
+        return new CFviAngle(GetDegrees(src));
     }
 
     internal static unsafe CFviPoint FromNativeE(FVCL.Data.CFvPoint* src)
@@ -356,7 +356,7 @@ internal partial class Module1
 
     internal static unsafe CFviAngle FromNativeF(FVCL.Data.CFvAngle* src)
     {
-        return new CFviAngle(hgk(src));
+        return new CFviAngle(GetDegrees(src));
     }
 
     internal static unsafe CFviPoint FromNativeF(FVCL.Data.CFvPoint* src)
@@ -371,7 +371,7 @@ internal partial class Module1
 
     internal static unsafe CFviAngle FromNativeH(FVCL.Data.CFvAngle* src)
     {
-        return new CFviAngle(hgk(src));
+        return new CFviAngle(GetDegrees(src));
     }
 
     internal static unsafe CFviPoint FromNativeH(FVCL.Data.CFvPoint* src)

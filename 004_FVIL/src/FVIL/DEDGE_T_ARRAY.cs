@@ -44,7 +44,7 @@ namespace FVIL
         {
             List<DEDGE_T> local;
             DEDGE_T item;
-            int num = (int) Module1.dqm(reader, "AllocateOption", typeof(int));
+            int num = (int) Module1.ReadXmlElement(reader, "AllocateOption", typeof(int));
             this.AllocateOption = num;
             if (reader.Name == "Item")
             {
@@ -104,7 +104,7 @@ namespace FVIL
         {
             DEDGE_T item;
             IEnumerator<DEDGE_T> enumerator;
-            Module1.dqn(writer, "AllocateOption", (object) this.AllocateOption);
+            Module1.WriteXmlElement(writer, "AllocateOption", (object) this.AllocateOption);
             writer.WriteStartElement("Item");
             enumerator = ((IEnumerable<DEDGE_T>) this).GetEnumerator();
             try
@@ -112,7 +112,7 @@ namespace FVIL
                 while (enumerator.MoveNext())
                 {
                     item = enumerator.Current;
-                    Module1.dqn(writer, (object) item, (XmlSerializer) null, (XmlSerializerNamespaces) null);
+                    Module1.Serialize(writer, (object) item, (XmlSerializer) null, (XmlSerializerNamespaces) null);
                 }
             }
             finally
@@ -302,7 +302,7 @@ namespace FVIL
         {
             if (ReferenceEquals(src, this)) src = this.ToArray();
             int oldCount = this.Count;
-            int num2 = Module1.eeh(src);
+            int num2 = Module1.CountItems(src);
             this.Resize(num2 + oldCount);
             DEDGE_T_PTR ptrPtr = this.Address + oldCount;
             foreach (DEDGE_T local in src)
@@ -394,7 +394,7 @@ namespace FVIL
         {
             DEDGE_T_ARRAY array;
             DEDGE_T_PTR ptrPtr2;
-            int num2 = Module1.eeh(indexes);
+            int num2 = Module1.CountItems(indexes);
             array = new DEDGE_T_ARRAY();
             array.Resize(num2);
             ptrPtr2 = array.Address;
@@ -448,25 +448,25 @@ namespace FVIL
             {
                 if (ascending)
                 {
-                    return this.Ordering(new Comparison<DEDGE_T>(Module1.frw));
+                    return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByXAscending));
                 }
-                return this.Ordering(new Comparison<DEDGE_T>(Module1.frx));
+                return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByXDescending));
             }
             if (key == "y")
             {
                 if (ascending)
                 {
-                    return this.Ordering(new Comparison<DEDGE_T>(Module1.fry));
+                    return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByYAscending));
                 }
-                return this.Ordering(new Comparison<DEDGE_T>(Module1.frz));
+                return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByYDescending));
             }
             if (key == "q")
             {
                 if (ascending)
                 {
-                    return this.Ordering(new Comparison<DEDGE_T>(Module1.fsa));
+                    return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByQAscending));
                 }
-                return this.Ordering(new Comparison<DEDGE_T>(Module1.fsb));
+                return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByQDescending));
             }
             throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::Ordering");
         }
@@ -515,7 +515,7 @@ namespace FVIL
             DEDGE_T_ARRAY array;
             DEDGE_T_PTR ptrPtr;
             DEDGE_T_PTR ptrPtr3;
-            int num2 = Module1.eeh(ordinal);
+            int num2 = Module1.CountItems(ordinal);
             if (this.Count != num2)
             {
                 throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::Sort");
@@ -543,25 +543,25 @@ namespace FVIL
             {
                 if (ascending)
                 {
-                    return this.Sort(new Comparison<DEDGE_T>(Module1.frw));
+                    return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByXAscending));
                 }
-                return this.Sort(new Comparison<DEDGE_T>(Module1.frx));
+                return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByXDescending));
             }
             if (key == "y")
             {
                 if (ascending)
                 {
-                    return this.Sort(new Comparison<DEDGE_T>(Module1.fry));
+                    return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByYAscending));
                 }
-                return this.Sort(new Comparison<DEDGE_T>(Module1.frz));
+                return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByYDescending));
             }
             if (key == "q")
             {
                 if (ascending)
                 {
-                    return this.Sort(new Comparison<DEDGE_T>(Module1.fsa));
+                    return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByQAscending));
                 }
-                return this.Sort(new Comparison<DEDGE_T>(Module1.fsb));
+                return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByQDescending));
             }
             throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::Sort");
         }

@@ -49,7 +49,7 @@ public partial class CFviEdgeResultD64
     virtual protected bool _ReadElement(XmlReader reader)
     {
         int allocateOption;
-        allocateOption = (int)Module1.dqm(reader, "AllocateOption", typeof(int));
+        allocateOption = (int)Module1.ReadXmlElement(reader, "AllocateOption", typeof(int));
         this.AllocateOption = allocateOption;
         if (reader.Name == "Item")
         {
@@ -109,7 +109,7 @@ public partial class CFviEdgeResultD64
     /// </summary>
     virtual public void WriteXml(XmlWriter writer)
     {
-        Module1.dqn(writer, "AllocateOption", this.AllocateOption);
+        Module1.WriteXmlElement(writer, "AllocateOption", this.AllocateOption);
         writer.WriteStartElement("Item");
         IEnumerator<F_DEDGE> items = ((IEnumerable<F_DEDGE>)this).GetEnumerator();
         try
@@ -118,7 +118,7 @@ public partial class CFviEdgeResultD64
             {
                 F_DEDGE item;
                 item = items.Current;
-                Module1.dqn(writer, item, null, null);
+                Module1.Serialize(writer, item, null, null);
             }
         }
         finally
@@ -343,7 +343,7 @@ public partial class CFviEdgeResultD64
         {
             src = ToArray();
         }
-        added = Module1.eeh(src);
+        added = Module1.CountItems(src);
         // Storage is grown once up front from the source's element count, and items are then
         // written past the old end; the source must yield the same number of items on enumeration
         // as was counted.
@@ -456,7 +456,7 @@ public partial class CFviEdgeResultD64
         F_DEDGE_PTR next, target;
         F_DEDGE item;
         int position;
-        count = Module1.eeh(indexes);
+        count = Module1.CountItems(indexes);
         result = new CFviEdgeResultD64();
         result.Resize(count);
         target = result.Address;
@@ -521,11 +521,11 @@ public partial class CFviEdgeResultD64
             List<int> order;
             if (ascending)
             {
-                order = Ordering(Module1.fdi);
+                order = Ordering(Module1.CompareFDedgeByXAscending);
             }
             else
             {
-                order = Ordering(Module1.fdj);
+                order = Ordering(Module1.CompareFDedgeByXDescending);
             }
             return order;
         }
@@ -534,11 +534,11 @@ public partial class CFviEdgeResultD64
             List<int> order;
             if (ascending)
             {
-                order = Ordering(Module1.fdk);
+                order = Ordering(Module1.CompareFDedgeByYAscending);
             }
             else
             {
-                order = Ordering(Module1.fdl);
+                order = Ordering(Module1.CompareFDedgeByYDescending);
             }
             return order;
         }
@@ -547,11 +547,11 @@ public partial class CFviEdgeResultD64
             List<int> order;
             if (ascending)
             {
-                order = Ordering(Module1.fdm);
+                order = Ordering(Module1.CompareFDedgeByQAscending);
             }
             else
             {
-                order = Ordering(Module1.fdn);
+                order = Ordering(Module1.CompareFDedgeByQDescending);
             }
             return order;
         }
@@ -560,11 +560,11 @@ public partial class CFviEdgeResultD64
             List<int> order;
             if (ascending)
             {
-                order = Ordering(Module1.fdo);
+                order = Ordering(Module1.CompareFDedgeByMagAscending);
             }
             else
             {
-                order = Ordering(Module1.fdp);
+                order = Ordering(Module1.CompareFDedgeByMagDescending);
             }
             return order;
         }
@@ -654,7 +654,7 @@ public partial class CFviEdgeResultD64
         F_DEDGE item;
         int position;
         F_DEDGE_PTR target;
-        count = Module1.eeh(ordinal);
+        count = Module1.CountItems(ordinal);
         // The count check only guarantees one position per item; each position is range-checked
         // before target[position] is written.
         if (Count != count)
@@ -698,11 +698,11 @@ public partial class CFviEdgeResultD64
             CFviEdgeResultD64 sorted;
             if (ascending)
             {
-                sorted = Sort(Module1.fdi);
+                sorted = Sort(Module1.CompareFDedgeByXAscending);
             }
             else
             {
-                sorted = Sort(Module1.fdj);
+                sorted = Sort(Module1.CompareFDedgeByXDescending);
             }
             return sorted;
         }
@@ -711,11 +711,11 @@ public partial class CFviEdgeResultD64
             CFviEdgeResultD64 sorted;
             if (ascending)
             {
-                sorted = Sort(Module1.fdk);
+                sorted = Sort(Module1.CompareFDedgeByYAscending);
             }
             else
             {
-                sorted = Sort(Module1.fdl);
+                sorted = Sort(Module1.CompareFDedgeByYDescending);
             }
             return sorted;
         }
@@ -724,11 +724,11 @@ public partial class CFviEdgeResultD64
             CFviEdgeResultD64 sorted;
             if (ascending)
             {
-                sorted = Sort(Module1.fdm);
+                sorted = Sort(Module1.CompareFDedgeByQAscending);
             }
             else
             {
-                sorted = Sort(Module1.fdn);
+                sorted = Sort(Module1.CompareFDedgeByQDescending);
             }
             return sorted;
         }
@@ -737,11 +737,11 @@ public partial class CFviEdgeResultD64
             CFviEdgeResultD64 sorted;
             if (ascending)
             {
-                sorted = Sort(Module1.fdo);
+                sorted = Sort(Module1.CompareFDedgeByMagAscending);
             }
             else
             {
-                sorted = Sort(Module1.fdp);
+                sorted = Sort(Module1.CompareFDedgeByMagDescending);
             }
             return sorted;
         }
