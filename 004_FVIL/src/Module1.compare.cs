@@ -347,12 +347,4 @@ internal unsafe partial class Module1
   internal static int CompareDpntByYDescending(DPNT_T ope1, DPNT_T ope2) {
     return (ope2.y).CompareTo((ope1.y));
   }
-	// DEDGE_T comparers by x, y and q; DEDGE_T_ARRAY sorts with the same comparers of
-	// Module1.Fpm2CodeReaders.cs (CompareEdgeBy*).
-	internal static int CompareDedgeByXAscending(DEDGE_T ope1, DEDGE_T ope2) { return ope1.x.CompareTo(ope2.x); }
-	internal static int CompareDedgeByXDescending(DEDGE_T ope1, DEDGE_T ope2) { return ope2.x.CompareTo(ope1.x); }
-	internal static int CompareDedgeByYAscending(DEDGE_T ope1, DEDGE_T ope2) { return ope1.y.CompareTo(ope2.y); }
-	internal static int CompareDedgeByYDescending(DEDGE_T ope1, DEDGE_T ope2) { return ope2.y.CompareTo(ope1.y); }
-	internal static int CompareDedgeByQAscending(DEDGE_T ope1, DEDGE_T ope2) { return ope1.q.CompareTo(ope2.q); }
-	internal static int CompareDedgeByQDescending(DEDGE_T ope1, DEDGE_T ope2) { return ope2.q.CompareTo(ope1.q); }
 }

@@ -269,18 +269,3 @@ namespace FVIL.FPM2
 	}
 }
 
-/// <summary>Comparers of the FPM2 results (x, y, score, s, q; ascending and descending).</summary>
-internal partial class Module1
-{
-	internal static int CompareFpm2ResultByXAscending(F_SEARCH_RESULT a, F_SEARCH_RESULT b) { return a.x.CompareTo(b.x); }
-	internal static int CompareFpm2ResultByXDescending(F_SEARCH_RESULT a, F_SEARCH_RESULT b) { return b.x.CompareTo(a.x); }
-	internal static int CompareFpm2ResultByYAscending(F_SEARCH_RESULT a, F_SEARCH_RESULT b) { return a.y.CompareTo(b.y); }
-	internal static int CompareFpm2ResultByYDescending(F_SEARCH_RESULT a, F_SEARCH_RESULT b) { return b.y.CompareTo(a.y); }
-	internal static int CompareFpm2ResultByScoreAscending(F_SEARCH_RESULT a, F_SEARCH_RESULT b) { return a.score.CompareTo(b.score); }
-	internal static int CompareFpm2ResultByScoreDescending(F_SEARCH_RESULT a, F_SEARCH_RESULT b) { return b.score.CompareTo(a.score); }
-	internal static int CompareFpm2ResultBySAscending(F_SEARCH_RESULT a, F_SEARCH_RESULT b) { return a.s.CompareTo(b.s); }
-	internal static int CompareFpm2ResultBySDescending(F_SEARCH_RESULT a, F_SEARCH_RESULT b) { return b.s.CompareTo(a.s); }
-	internal static int CompareFpm2ResultByQAscending(F_SEARCH_RESULT a, F_SEARCH_RESULT b) { return a.q.CompareTo(b.q); }
-	internal static int CompareFpm2ResultByQDescending(F_SEARCH_RESULT a, F_SEARCH_RESULT b) { return b.q.CompareTo(a.q); }
-	internal static F_SEARCH_RESULT fpm(System.Xml.XmlReader reader) { return (F_SEARCH_RESULT)new System.Xml.Serialization.XmlSerializer(typeof(F_SEARCH_RESULT)).Deserialize(reader); }
-}
