@@ -23,19 +23,15 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static FVIL.ImageSize eeu(FVCL.ImageSize* src)
 	{
-		FVIL.ImageSize RETURN;
 		byte* p = (byte*)src;
-		RETURN = new FVIL.ImageSize(*(int*)(p + 4), *(int*)(p + 8), (FVIL.ImageType)(*(int*)(p + 12)), *(int*)(p + 16), *(int*)(p + 20), (FVIL.ImageInfo)(*(int*)(p + 24)));
-		return RETURN;
+		return new FVIL.ImageSize(*(int*)(p + 4), *(int*)(p + 8), (FVIL.ImageType)(*(int*)(p + 12)), *(int*)(p + 16), *(int*)(p + 20), (FVIL.ImageInfo)(*(int*)(p + 24)));
 	}
 	/// <summary>
 	/// Type id for this record kind. It must match the id accepted by QueryType.
 	/// </summary>
 	internal static int GetTypeId(FVCL.CFvUCHAR_ARRAY* self)
 	{
-		int RETURN;
-		RETURN = 30;
-		return RETURN;
+		return 30;
 	}
 	/// <summary>
 	/// Answers a type query for id 30 only. On a match, val receives this same pointer; otherwise
@@ -44,21 +40,16 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool QueryType(FVCL.CFvUCHAR_ARRAY* self, int id, void** val)
 	{
-		bool RETURN = default;
 		if (30 != id)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		*val = self;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	internal static int GetTypeId(FVCL.kh* self)
 	{
-		int RETURN;
-		RETURN = 10;
-		return RETURN;
+		return 10;
 	}
 	/// <summary>
 	/// Same query pattern with id 10, matching GetTypeId.
@@ -66,27 +57,20 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool QueryType(FVCL.kh* self, int id, void** val)
 	{
-		bool RETURN = default;
 		if (10 != id)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		*val = self;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	internal static FVCL.kk* GetContainer(FVCL.ki* self)
 	{
-		FVCL.kk* RETURN = default;
-		RETURN = (FVCL.kk*)*(void**)((byte*)self + NativeCollectionOffset);
-		return RETURN;
+		return (FVCL.kk*)*(void**)((byte*)self + NativeCollectionOffset);
 	}
 	internal static FVCL.kk* GetContainerRef(FVCL.ki* self)
 	{
-		FVCL.kk* RETURN = default;
-		RETURN = (FVCL.kk*)*(void**)((byte*)self + NativeCollectionOffset);
-		return RETURN;
+		return (FVCL.kk*)*(void**)((byte*)self + NativeCollectionOffset);
 	}
 	/// <summary>
 	/// Points the record at a caller buffer of count elements. A null buffer is accepted only with
@@ -95,12 +79,10 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Attach(FVCL.kl* self, byte* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
 	{
-		bool RETURN = default;
 		byte* p = (byte*)self;
 		if (adrs == null && 0u != count)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		// Releases the previous buffer before its pointer is overwritten; otherwise an owned
 		// buffer would be lost.
@@ -108,8 +90,7 @@ internal unsafe partial class Module1
 		*(void**)(p + NativeBufferOffset) = adrs;
 		*(int*)(p + NativeCountOffset) = (int)(count);
 		*(bool*)(p + NativeAttachedOffset) = is_attach;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	internal static void SetAttached(FVCL.kl* self, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
@@ -118,9 +99,7 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsAttached(FVCL.kl* self)
 	{
-		bool RETURN = default;
-		RETURN = 0 != *((byte*)self + NativeAttachedOffset);
-		return RETURN;
+		return 0 != *((byte*)self + NativeAttachedOffset);
 	}
 	/// <summary>
 	/// Reallocates the buffer at the reserved element count with 1-byte elements. Any existing
@@ -129,7 +108,6 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Allocate(FVCL.kl* self)
 	{
-		bool RETURN = default;
 		byte* p = (byte*)self;
 		void* adrs;
 		uint adrs_;
@@ -146,13 +124,11 @@ internal unsafe partial class Module1
 			*(void**)(p + NativeBufferOffset) = adrs;
 			if (null == adrs)
 			{
-				RETURN = false;
-				return RETURN;
+				return false;
 			}
 		}
 		*(int*)(p + NativeCapacityOffset) = *(int*)(p + NativeReservedOffset);
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	/// <summary>
 	/// Frees the buffer only when the record owns it. An attached buffer belongs to the caller and
@@ -178,28 +154,23 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool RemoveLast(FVCL.kl* self)
 	{
-		bool RETURN = default;
 		byte* p = (byte*)self;
 		uint vli;
 		if (null == *(void**)(p + NativeBufferOffset))
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		vli = (uint)*(int*)(p + NativeCountOffset);
 		if (0u == vli)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		*(int*)(p + NativeCountOffset) = (int)vli - 1;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Allocate(FVCL.km* self)
 	{
-		bool RETURN = default;
 		byte* p = (byte*)self;
 		void* adrs;
 		uint size;
@@ -228,13 +199,11 @@ internal unsafe partial class Module1
 			*(void**)(p + NativeBufferOffset) = adrs;
 			if (null == adrs)
 			{
-				RETURN = false;
-				return RETURN;
+				return false;
 			}
 		}
 		*(int*)(p + NativeCapacityOffset) = *(int*)(p + NativeReservedOffset);
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	/// <summary>
 	/// Here the buffer is freed whenever present. This record kind has no attached flag, unlike
@@ -259,29 +228,23 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool RemoveLast(FVCL.km* self)
 	{
-		bool RETURN = default;
 		byte* p = (byte*)self;
 		uint vli;
 		if (null == *(void**)(p + NativeBufferOffset))
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		vli = (uint)*(int*)(p + NativeCountOffset);
 		if (0u == vli)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		*(int*)(p + NativeCountOffset) = (int)vli - 1;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	internal static uint GetCount(FVCL.kk* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeCountOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeCountOffset);
 	}
 	/// <summary>
 	/// Returns the last valid index. An empty collection also yields 0, so callers must check the
@@ -289,45 +252,33 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static uint GetLastIndex(FVCL.kk* self)
 	{
-		uint RETURN = default;
 		uint ret;
 		ret = (uint)*(int*)((byte*)self + NativeCountOffset);
-		RETURN = (0u == ret) ? 0u : ret - 1u;
-		return RETURN;
+		return (0u == ret) ? 0u : ret - 1u;
 	}
 	internal static uint GetCapacity(FVCL.kk* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeCapacityOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeCapacityOffset);
 	}
 	/// <summary>
 	/// Stores the growth step and returns the value that was set.
 	/// </summary>
 	internal static uint SetIncrease(FVCL.kk* self, uint uiIncrease)
 	{
-		uint RETURN = default;
 		*(int*)((byte*)self + NativeIncreaseOffset) = (int)uiIncrease;
-		RETURN = uiIncrease;
-		return RETURN;
+		return uiIncrease;
 	}
 	internal static uint GetIncrease(FVCL.kk* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeIncreaseOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeIncreaseOffset);
 	}
 	internal static FVCL.kk* GetContainer(FVCL.kj* self)
 	{
-		FVCL.kk* RETURN = default;
-		RETURN = (FVCL.kk*)*(void**)((byte*)self + NativeCollectionOffset);
-		return RETURN;
+		return (FVCL.kk*)*(void**)((byte*)self + NativeCollectionOffset);
 	}
 	internal static uint GetIndex(FVCL.kj* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeIndexOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeIndexOffset);
 	}
 	/// <summary>
 	/// Copies both the collection pointer and the index, so the two iterators then refer to the
@@ -335,32 +286,24 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static FVCL.kj* Assign(FVCL.kj* self, FVCL.kj* ope)
 	{
-		FVCL.kj* RETURN = default;
 		*(void**)((byte*)self + NativeCollectionOffset) = *(void**)((byte*)ope + NativeCollectionOffset);
 		*(int*)((byte*)self + NativeIndexOffset) = *(int*)((byte*)ope + NativeIndexOffset);
-		RETURN = self;
-		return RETURN;
+		return self;
 	}
 	/// <summary>
 	/// Reads a value by name from the serialized data. GetValue throws when the name is missing.
 	/// </summary>
 	internal static FVIL.ImageInfo GetSerializedImageInfo(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.ImageInfo src)
 	{
-		FVIL.ImageInfo RETURN = default;
-		RETURN = (FVIL.ImageInfo)(info.GetValue(name, typeof(FVIL.ImageInfo)));
-		return RETURN;
+		return (FVIL.ImageInfo)(info.GetValue(name, typeof(FVIL.ImageInfo)));
 	}
 	internal static System.Drawing.Rectangle GetDrawingRectangle(System.Runtime.Serialization.SerializationInfo info, System.String name, System.Drawing.Rectangle src)
 	{
-		System.Drawing.Rectangle RETURN = default;
-		RETURN = (System.Drawing.Rectangle)(info.GetValue(name, typeof(System.Drawing.Rectangle)));
-		return RETURN;
+		return (System.Drawing.Rectangle)(info.GetValue(name, typeof(System.Drawing.Rectangle)));
 	}
 	internal static System.Byte[] GetByteArray(System.Runtime.Serialization.SerializationInfo info, System.String name)
 	{
-		System.Byte[] RETURN = default;
-		RETURN = (System.Byte[])(info.GetValue(name, typeof(System.Byte[])));
-		return RETURN;
+		return (System.Byte[])(info.GetValue(name, typeof(System.Byte[])));
 	}
 	/// <summary>
 	/// Copies bits src_st..src_ed (both ends inclusive) into dst starting at dst_st. Bit 0 of each
@@ -427,42 +370,32 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static FVIL.ImageType ReadXmlImageType(System.Xml.XmlReader reader, System.String name)
 	{
-		FVIL.ImageType RETURN = default;
-		RETURN = (FVIL.ImageType)(ReadXmlElement(reader, name, typeof(FVIL.ImageType)));
-		return RETURN;
+		return (FVIL.ImageType)(ReadXmlElement(reader, name, typeof(FVIL.ImageType)));
 	}
 	internal static FVIL.ImageInfo ReadXmlImageInfo(System.Xml.XmlReader reader, System.String name)
 	{
-		FVIL.ImageInfo RETURN = default;
-		RETURN = (FVIL.ImageInfo)(ReadXmlElement(reader, name, typeof(FVIL.ImageInfo)));
-		return RETURN;
+		return (FVIL.ImageInfo)(ReadXmlElement(reader, name, typeof(FVIL.ImageInfo)));
 	}
 	internal static System.Drawing.Rectangle ReadXmlDrawingRectangle(System.Xml.XmlReader reader, System.String name)
 	{
-		System.Drawing.Rectangle RETURN = default;
-		RETURN = (System.Drawing.Rectangle)(ReadXmlElement(reader, name, typeof(System.Drawing.Rectangle)));
-		return RETURN;
+		return (System.Drawing.Rectangle)(ReadXmlElement(reader, name, typeof(System.Drawing.Rectangle)));
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool RemoveLast(FVCL.gl* self)
 	{
-		bool RETURN = default;
 		byte* p = (byte*)self;
 		uint vli;
 		if (null == *(void**)(p + NativeBufferOffset))
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		vli = (uint)*(int*)(p + NativeCountOffset);
 		if (0u == vli)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		*(int*)(p + NativeCountOffset) = (int)vli - 1;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	/// <summary>
 	/// Reallocates with 8-byte elements, using the same release-then-allocate and failure rules as
@@ -471,7 +404,6 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Allocate(FVCL.gl* self)
 	{
-		bool RETURN = default;
 		byte* p = (byte*)self;
 		void* adrs;
 		uint adrs_;
@@ -486,92 +418,67 @@ internal unsafe partial class Module1
 			*(void**)(p + NativeBufferOffset) = adrs;
 			if (null == adrs)
 			{
-				RETURN = false;
-				return RETURN;
+				return false;
 			}
 		}
 		*(int*)(p + NativeCapacityOffset) = *(int*)(p + NativeReservedOffset);
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	internal static uint SetIncrease(FVCL.ej* self, uint uiIncrease)
 	{
-		uint RETURN = default;
 		*(int*)((byte*)self + NativeIncreaseOffset) = (int)uiIncrease;
-		RETURN = uiIncrease;
-		return RETURN;
+		return uiIncrease;
 	}
 	internal static uint GetIncrease(FVCL.ej* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeIncreaseOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeIncreaseOffset);
 	}
 	internal static uint GetLastIndex(FVCL.ej* self)
 	{
-		uint RETURN = default;
 		uint ret;
 		ret = (uint)*(int*)((byte*)self + NativeCountOffset);
-		RETURN = (0u == ret) ? 0u : ret - 1u;
-		return RETURN;
+		return (0u == ret) ? 0u : ret - 1u;
 	}
 	internal static FVCL.ej* GetContainer(FVCL.eh* self)
 	{
-		FVCL.ej* RETURN = default;
-		RETURN = (FVCL.ej*)*(void**)((byte*)self + NativeCollectionOffset);
-		return RETURN;
+		return (FVCL.ej*)*(void**)((byte*)self + NativeCollectionOffset);
 	}
 	internal static FVCL.ej* GetContainerRef(FVCL.eh* self)
 	{
-		FVCL.ej* RETURN = default;
-		RETURN = (FVCL.ej*)*(void**)((byte*)self + NativeCollectionOffset);
-		return RETURN;
+		return (FVCL.ej*)*(void**)((byte*)self + NativeCollectionOffset);
 	}
 	internal static FVCL.ej* GetContainer(FVCL.ei* self)
 	{
-		FVCL.ej* RETURN = default;
-		RETURN = (FVCL.ej*)*(void**)((byte*)self + NativeCollectionOffset);
-		return RETURN;
+		return (FVCL.ej*)*(void**)((byte*)self + NativeCollectionOffset);
 	}
 	internal static uint GetIndex(FVCL.ei* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeIndexOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeIndexOffset);
 	}
 	internal static uint GetCapacity(FVCL.ej* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeCapacityOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeCapacityOffset);
 	}
 	internal static uint GetCount(FVCL.ej* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeCountOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeCountOffset);
 	}
 	/// <summary>
 	/// Type id 30, matched by QueryType.
 	/// </summary>
 	internal static int GetTypeId(FVCL.CFvPNT_T_ARRAY* self)
 	{
-		int RETURN;
-		RETURN = 30;
-		return RETURN;
+		return 30;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool QueryType(FVCL.CFvPNT_T_ARRAY* self, int id, void** val)
 	{
-		bool RETURN = default;
 		if (30 != id)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		*val = self;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	/// <summary>
 	/// Same ownership rule as Release(FVCL.kl*): attached buffers are never freed here.
@@ -596,26 +503,21 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Attach(FVCL.gl* self, braderio.PNT_T* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
 	{
-		bool RETURN = default;
 		byte* p = (byte*)self;
 		if (adrs == null && 0u != count)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		Release(self);
 		*(void**)(p + NativeBufferOffset) = adrs;
 		*(int*)(p + NativeCountOffset) = (int)(count);
 		*(bool*)(p + NativeAttachedOffset) = is_attach;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsAttached(FVCL.gl* self)
 	{
-		bool RETURN = default;
-		RETURN = 0 != *((byte*)self + NativeAttachedOffset);
-		return RETURN;
+		return 0 != *((byte*)self + NativeAttachedOffset);
 	}
 	internal static void SetAttached(FVCL.gl* self, [MarshalAs(UnmanagedType.U1)] bool value)
 	{
@@ -623,70 +525,50 @@ internal unsafe partial class Module1
 	}
 	internal static FVCL.fy* GetContainer(FVCL.fw* self)
 	{
-		FVCL.fy* RETURN = default;
-		RETURN = (FVCL.fy*)*(void**)((byte*)self + NativeCollectionOffset);
-		return RETURN;
+		return (FVCL.fy*)*(void**)((byte*)self + NativeCollectionOffset);
 	}
 	internal static FVCL.fy* GetContainerRef(FVCL.fw* self)
 	{
-		FVCL.fy* RETURN = default;
-		RETURN = (FVCL.fy*)*(void**)((byte*)self + NativeCollectionOffset);
-		return RETURN;
+		return (FVCL.fy*)*(void**)((byte*)self + NativeCollectionOffset);
 	}
 	internal static FVCL.fy* GetContainer(FVCL.fx* self)
 	{
-		FVCL.fy* RETURN = default;
-		RETURN = (FVCL.fy*)*(void**)((byte*)self + NativeCollectionOffset);
-		return RETURN;
+		return (FVCL.fy*)*(void**)((byte*)self + NativeCollectionOffset);
 	}
 	internal static uint GetIndex(FVCL.fx* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeIndexOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeIndexOffset);
 	}
 	internal static uint GetCount(FVCL.fy* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeCountOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeCountOffset);
 	}
 	internal static uint GetLastIndex(FVCL.fy* self)
 	{
-		uint RETURN = default;
 		uint ret;
 		ret = (uint)*(int*)((byte*)self + NativeCountOffset);
-		RETURN = (0u == ret) ? 0u : ret - 1u;
-		return RETURN;
+		return (0u == ret) ? 0u : ret - 1u;
 	}
 	internal static uint GetCapacity(FVCL.fy* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeCapacityOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeCapacityOffset);
 	}
 	internal static uint SetIncrease(FVCL.fy* self, uint uiIncrease)
 	{
-		uint RETURN = default;
 		*(int*)((byte*)self + NativeIncreaseOffset) = (int)uiIncrease;
-		RETURN = uiIncrease;
-		return RETURN;
+		return uiIncrease;
 	}
 	internal static uint GetIncrease(FVCL.fy* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeIncreaseOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeIncreaseOffset);
 	}
 	/// <summary>
 	/// The point coordinates are two doubles at offsets 16 and 24 of the native record.
 	/// </summary>
 	internal static FVIL.Data.CFviPoint emn(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint RETURN = default;
 		byte* p = (byte*)src;
-		RETURN = new FVIL.Data.CFviPoint(*(double*)(p + 16), *(double*)(p + 24));
-		return RETURN;
+		return new FVIL.Data.CFviPoint(*(double*)(p + 16), *(double*)(p + 24));
 	}
 	/// <summary>
 	/// Start point at 32, end point at 64, angle at 80, centre at 120. Bytes between these fields
@@ -712,27 +594,19 @@ internal unsafe partial class Module1
 	}
 	internal static FVIL.Data.CFviRectangle GetRectangle(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.Data.CFviRectangle src)
 	{
-		FVIL.Data.CFviRectangle RETURN = default;
-		RETURN = (FVIL.Data.CFviRectangle)(info.GetValue(name, typeof(FVIL.Data.CFviRectangle)));
-		return RETURN;
+		return (FVIL.Data.CFviRectangle)(info.GetValue(name, typeof(FVIL.Data.CFviRectangle)));
 	}
 	internal static FVIL.Data.CFviPoint GetPoint(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.Data.CFviPoint src)
 	{
-		FVIL.Data.CFviPoint RETURN = default;
-		RETURN = (FVIL.Data.CFviPoint)(info.GetValue(name, typeof(FVIL.Data.CFviPoint)));
-		return RETURN;
+		return (FVIL.Data.CFviPoint)(info.GetValue(name, typeof(FVIL.Data.CFviPoint)));
 	}
 	internal static FVIL.Data.CFviRectangle ReadXmlRectangle(System.Xml.XmlReader reader, System.String name)
 	{
-		FVIL.Data.CFviRectangle RETURN = default;
-		RETURN = (FVIL.Data.CFviRectangle)(ReadXmlElement(reader, name, typeof(FVIL.Data.CFviRectangle)));
-		return RETURN;
+		return (FVIL.Data.CFviRectangle)(ReadXmlElement(reader, name, typeof(FVIL.Data.CFviRectangle)));
 	}
 	internal static FVIL.Data.CFviPoint ReadXmlPoint(System.Xml.XmlReader reader, System.String name)
 	{
-		FVIL.Data.CFviPoint RETURN = default;
-		RETURN = (FVIL.Data.CFviPoint)(ReadXmlElement(reader, name, typeof(FVIL.Data.CFviPoint)));
-		return RETURN;
+		return (FVIL.Data.CFviPoint)(ReadXmlElement(reader, name, typeof(FVIL.Data.CFviPoint)));
 	}
 	/// <summary>
 	/// Reads one bit from 32-bit words, most significant bit first. For example, pos = 33 reads
@@ -740,9 +614,7 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static uint GetBit(uint* adrs, int pos)
 	{
-		uint RETURN = default;
-		RETURN = (0u == ((1u << (31 - (pos & 31))) & *(adrs + ((uint)pos >> 5)))) ? 0u : 1u;
-		return RETURN;
+		return (0u == ((1u << (31 - (pos & 31))) & *(adrs + ((uint)pos >> 5)))) ? 0u : 1u;
 	}
 	/// <summary>
 	/// 32-bit word counterpart of SetBit(byte*, int, byte), matching the layout GetBit(uint*, int)
@@ -764,9 +636,7 @@ internal unsafe partial class Module1
 	}
 	internal static System.Double[] GetDoubleArray(System.Runtime.Serialization.SerializationInfo info, System.String name)
 	{
-		System.Double[] RETURN = default;
-		RETURN = (System.Double[])(info.GetValue(name, typeof(System.Double[])));
-		return RETURN;
+		return (System.Double[])(info.GetValue(name, typeof(System.Double[])));
 	}
 	/// <summary>
 	/// Fills dst from index 0 when src is a sequence of double. Returns false without touching dst
@@ -775,7 +645,6 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool CopyDoubleToVector(System.Object src, FVIL.Data.CFviVector dst)
 	{
-		bool RETURN = default;
 		int dat_num = 0;
 		// The type match is on the exact generic interface, so a sequence of float is handled by
 		// CopySingleToVector, not here.
@@ -786,16 +655,13 @@ internal unsafe partial class Module1
 			{
 				dst[dat_num++] = dat;
 			}
-			RETURN = true;
-			return RETURN;
+			return true;
 		}
-		RETURN = false;
-		return RETURN;
+		return false;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool CopySingleToVector(System.Object src, FVIL.Data.CFviVector dst)
 	{
-		bool RETURN = default;
 		int dat_num = 0;
 		if (typeof(System.Collections.Generic.IEnumerable<float>).IsInstanceOfType(src))
 		{
@@ -804,16 +670,13 @@ internal unsafe partial class Module1
 			{
 				dst[dat_num++] = dat;
 			}
-			RETURN = true;
-			return RETURN;
+			return true;
 		}
-		RETURN = false;
-		return RETURN;
+		return false;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool CopyInt32ToVector(System.Object src, FVIL.Data.CFviVector dst)
 	{
-		bool RETURN = default;
 		int dat_num = 0;
 		if (typeof(System.Collections.Generic.IEnumerable<int>).IsInstanceOfType(src))
 		{
@@ -822,16 +685,13 @@ internal unsafe partial class Module1
 			{
 				dst[dat_num++] = dat;
 			}
-			RETURN = true;
-			return RETURN;
+			return true;
 		}
-		RETURN = false;
-		return RETURN;
+		return false;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool CopyUInt32ToVector(System.Object src, FVIL.Data.CFviVector dst)
 	{
-		bool RETURN = default;
 		int dat_num = 0;
 		if (typeof(System.Collections.Generic.IEnumerable<uint>).IsInstanceOfType(src))
 		{
@@ -840,16 +700,13 @@ internal unsafe partial class Module1
 			{
 				dst[dat_num++] = dat;
 			}
-			RETURN = true;
-			return RETURN;
+			return true;
 		}
-		RETURN = false;
-		return RETURN;
+		return false;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool CopyInt16ToVector(System.Object src, FVIL.Data.CFviVector dst)
 	{
-		bool RETURN = default;
 		int dat_num = 0;
 		if (typeof(System.Collections.Generic.IEnumerable<short>).IsInstanceOfType(src))
 		{
@@ -858,16 +715,13 @@ internal unsafe partial class Module1
 			{
 				dst[dat_num++] = dat;
 			}
-			RETURN = true;
-			return RETURN;
+			return true;
 		}
-		RETURN = false;
-		return RETURN;
+		return false;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool CopyUInt16ToVector(System.Object src, FVIL.Data.CFviVector dst)
 	{
-		bool RETURN = default;
 		int dat_num = 0;
 		if (typeof(System.Collections.Generic.IEnumerable<ushort>).IsInstanceOfType(src))
 		{
@@ -877,18 +731,14 @@ internal unsafe partial class Module1
 				// Each ushort is widened to uint before it is stored.
 				dst[dat_num++] = (uint)dat;
 			}
-			RETURN = true;
-			return RETURN;
+			return true;
 		}
-		RETURN = false;
-		return RETURN;
+		return false;
 	}
 	internal static FVIL.Data.CFviPoint FromNative(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint RETURN = default;
 		byte* p = (byte*)src;
-		RETURN = new FVIL.Data.CFviPoint(*(double*)(p + 16), *(double*)(p + 24));
-		return RETURN;
+		return new FVIL.Data.CFviPoint(*(double*)(p + 16), *(double*)(p + 24));
 	}
 	/// <summary>
 	/// Centre at 32 and 40, radius at 48.
@@ -943,89 +793,64 @@ internal unsafe partial class Module1
 	/// </summary>
 	internal static FVIL.Data.CFviRunLength FromNative(FVCL.Data.CFvRunLength* src)
 	{
-		FVIL.Data.CFviRunLength RETURN = default;
 		byte* p = (byte*)src;
-		RETURN = new FVIL.Data.CFviRunLength(*(int*)(p + 16), *(int*)(p + 20), *(int*)(p + 24));
-		return RETURN;
+		return new FVIL.Data.CFviRunLength(*(int*)(p + 16), *(int*)(p + 20), *(int*)(p + 24));
 	}
 	internal static FVCL.jr* GetContainer(FVCL.jp* self)
 	{
-		FVCL.jr* RETURN = default;
-		RETURN = (FVCL.jr*)*(void**)((byte*)self + NativeCollectionOffset);
-		return RETURN;
+		return (FVCL.jr*)*(void**)((byte*)self + NativeCollectionOffset);
 	}
 	internal static FVCL.jr* GetContainerRef(FVCL.jp* self)
 	{
-		FVCL.jr* RETURN = default;
-		RETURN = (FVCL.jr*)*(void**)((byte*)self + NativeCollectionOffset);
-		return RETURN;
+		return (FVCL.jr*)*(void**)((byte*)self + NativeCollectionOffset);
 	}
 	/// <summary>
 	/// Type id 10, matched by QueryType.
 	/// </summary>
 	internal static int GetTypeId(FVCL.lw* self)
 	{
-		int RETURN;
-		RETURN = 10;
-		return RETURN;
+		return 10;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool QueryType(FVCL.lw* self, int id, void** val)
 	{
-		bool RETURN = default;
 		if (10 != id)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		*val = self;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	internal static uint GetCount(FVCL.jr* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeCountOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeCountOffset);
 	}
 	internal static uint GetLastIndex(FVCL.jr* self)
 	{
-		uint RETURN = default;
 		uint ret;
 		ret = (uint)*(int*)((byte*)self + NativeCountOffset);
-		RETURN = (0u == ret) ? 0u : ret - 1u;
-		return RETURN;
+		return (0u == ret) ? 0u : ret - 1u;
 	}
 	internal static uint GetCapacity(FVCL.jr* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeCapacityOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeCapacityOffset);
 	}
 	internal static uint SetIncrease(FVCL.jr* self, uint uiIncrease)
 	{
-		uint RETURN = default;
 		*(int*)((byte*)self + NativeIncreaseOffset) = (int)uiIncrease;
-		RETURN = uiIncrease;
-		return RETURN;
+		return uiIncrease;
 	}
 	internal static uint GetIncrease(FVCL.jr* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeIncreaseOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeIncreaseOffset);
 	}
 	internal static FVCL.jr* GetContainer(FVCL.jq* self)
 	{
-		FVCL.jr* RETURN = default;
-		RETURN = (FVCL.jr*)*(void**)((byte*)self + NativeCollectionOffset);
-		return RETURN;
+		return (FVCL.jr*)*(void**)((byte*)self + NativeCollectionOffset);
 	}
 	internal static uint GetIndex(FVCL.jq* self)
 	{
-		uint RETURN = default;
-		RETURN = (uint)*(int*)((byte*)self + NativeIndexOffset);
-		return RETURN;
+		return (uint)*(int*)((byte*)self + NativeIndexOffset);
 	}
 	/// <summary>
 	/// Removal by count decrement, failing on no buffer or empty.
@@ -1033,23 +858,19 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool RemoveLast(FVCL.lx* self)
 	{
-		bool RETURN = default;
 		byte* p = (byte*)self;
 		uint vli;
 		if (null == *(void**)(p + NativeBufferOffset))
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		vli = (uint)*(int*)(p + NativeCountOffset);
 		if (0u == vli)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		*(int*)(p + NativeCountOffset) = (int)vli - 1;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	/// <summary>
 	/// Deserializes a run length at the reader's current position. A new serializer is built on
@@ -1059,11 +880,9 @@ internal unsafe partial class Module1
 	{
 		System.Xml.Serialization.XmlSerializer ser = default;
 		System.Object val = default;
-		FVIL.Data.CFviRunLength RETURN = default;
 		ser = new System.Xml.Serialization.XmlSerializer(typeof(FVIL.Data.CFviRunLength));
 		val = ser.Deserialize(reader);
-		RETURN = (FVIL.Data.CFviRunLength)(val);
-		return RETURN;
+		return (FVIL.Data.CFviRunLength)(val);
 	}
 	/// <summary>
 	/// Same removal rule for this record kind.
@@ -1071,23 +890,19 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool RemoveLast(FVCL.gk* self)
 	{
-		bool RETURN = default;
 		byte* p = (byte*)self;
 		uint vli;
 		if (null == *(void**)(p + NativeBufferOffset))
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		vli = (uint)*(int*)(p + NativeCountOffset);
 		if (0u == vli)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		*(int*)(p + NativeCountOffset) = (int)vli - 1;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	/// <summary>
 	/// 8-byte element reallocation with the same rules as Allocate(FVCL.kl*).
@@ -1095,7 +910,6 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Allocate(FVCL.gk* self)
 	{
-		bool RETURN = default;
 		byte* p = (byte*)self;
 		void* adrs;
 		uint adrs_;
@@ -1110,35 +924,28 @@ internal unsafe partial class Module1
 			*(void**)(p + NativeBufferOffset) = adrs;
 			if (null == adrs)
 			{
-				RETURN = false;
-				return RETURN;
+				return false;
 			}
 		}
 		*(int*)(p + NativeCapacityOffset) = *(int*)(p + NativeReservedOffset);
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	/// <summary>
 	/// Type id 30, matched by QueryType.
 	/// </summary>
 	internal static int GetTypeId(FVCL.CFvDOUBLE_ARRAY* self)
 	{
-		int RETURN;
-		RETURN = 30;
-		return RETURN;
+		return 30;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool QueryType(FVCL.CFvDOUBLE_ARRAY* self, int id, void** val)
 	{
-		bool RETURN = default;
 		if (30 != id)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		*val = self;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	internal static void Release(FVCL.gk* self)
 	{
@@ -1159,26 +966,21 @@ internal unsafe partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool Attach(FVCL.gk* self, double* adrs, uint count, [MarshalAs(UnmanagedType.U1)] bool is_attach)
 	{
-		bool RETURN = default;
 		byte* p = (byte*)self;
 		if (adrs == null && 0u != count)
 		{
-			RETURN = false;
-			return RETURN;
+			return false;
 		}
 		Release(self);
 		*(void**)(p + NativeBufferOffset) = adrs;
 		*(int*)(p + NativeCountOffset) = (int)(count);
 		*(bool*)(p + NativeAttachedOffset) = is_attach;
-		RETURN = true;
-		return RETURN;
+		return true;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsAttached(FVCL.gk* self)
 	{
-		bool RETURN = default;
-		RETURN = 0 != *((byte*)self + NativeAttachedOffset);
-		return RETURN;
+		return 0 != *((byte*)self + NativeAttachedOffset);
 	}
 	internal static void SetAttached(FVCL.gk* self, [MarshalAs(UnmanagedType.U1)] bool value)
 	{

@@ -48,9 +48,7 @@ return c;
 	/// </summary>
 	internal static byte GetBit(byte* adrs, int pos)
 	{
-		byte RETURN = default;
-		RETURN = (byte)((0 == ((1 << (7 - (pos & 7))) & *(adrs + ((uint)pos >> 3)))) ? 0 : 1);
-		return RETURN;
+		return (byte)((0 == ((1 << (7 - (pos & 7))) & *(adrs + ((uint)pos >> 3)))) ? 0 : 1);
 	}
 	/// <summary>
 	/// Writes one bit in the same MSB-first byte layout that GetBit reads. Only the addressed bit
@@ -72,9 +70,7 @@ return c;
 	}
 	internal static System.Double ReadXmlDouble(System.Xml.XmlReader reader, System.String name)
 	{
-		System.Double RETURN = default;
-		RETURN = (System.Double)(ReadXmlElement(reader, name, typeof(System.Double)));
-		return RETURN;
+		return (System.Double)(ReadXmlElement(reader, name, typeof(System.Double)));
 	}
 	// (from Module1.DpntDoubleArrays.cs)
   /// <summary>
