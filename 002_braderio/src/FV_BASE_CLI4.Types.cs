@@ -1085,8 +1085,7 @@ namespace braderio
         {
             // The block comes from fnFIE_modelview_alloc_param, so it must be released through the
             // matching fnFIE_modelview_free_param, never through fnOAL_free.
-            F_MODELVIEW_PTR result = api.fnFIE_modelview_alloc_param();
-            return result;
+            return api.fnFIE_modelview_alloc_param();
         }
 
 

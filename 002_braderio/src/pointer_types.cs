@@ -561,8 +561,7 @@ namespace braderio
 		{
 			// The element address is computed as an int* and then reinterpreted as float*. Both
 			// are 4 bytes, so index n is always n * 4 bytes past the base.
-			float* r = (float*)((int*)this.pointer + index);
-			return r;
+			return (float*)((int*)this.pointer + index);
 		}
 
 		/// <summary>
@@ -577,8 +576,7 @@ namespace braderio
 				// This reads the float at byte offset index * 4. No bounds check is made, so the
 				// caller must keep index within the allocated count.
 				float* l = (float*)((int*)this.pointer + index);
-				float r = *l;
-				return r;
+				return *l;
 			}
 			set
 			{
@@ -1126,8 +1124,7 @@ namespace braderio
 		{
 			// The address moves forward by index * sizeof(FCOMPLEX) bytes. No bounds check is
 			// made.
-			FCOMPLEX* r = (FCOMPLEX*)this.pointer + index;
-			return r;
+			return (FCOMPLEX*)this.pointer + index;
 		}
 
 		/// <summary>
@@ -1142,8 +1139,7 @@ namespace braderio
 				// The element is copied out by value, so changing the returned FCOMPLEX does not
 				// change native memory. Write it back through the setter or through pt.
 				FCOMPLEX* l = (FCOMPLEX*)this.pointer + index;
-				FCOMPLEX r = *l;
-				return r;
+				return *l;
 			}
 			set
 			{
@@ -1672,8 +1668,7 @@ namespace braderio
 			// example, index 2 is 2 * sizeof(P_COLOR_CHART) bytes past the base address.
 			P_COLOR_CHART* l = (P_COLOR_CHART*)this.pointer + index;
 			// The result shares this block. Disposing it would free from an interior address.
-			F_COLOR_CHART_PTR r = new F_COLOR_CHART_PTR(l);
-			return r;
+			return new F_COLOR_CHART_PTR(l);
 		}
 
 		/// <summary>
@@ -2256,8 +2251,7 @@ namespace braderio
 		{
 			// This returns the raw address of element index with no bounds check. The address is
 			// valid only until the block is freed.
-			F_ARRAY_INDEX* r = (F_ARRAY_INDEX*)this.pointer + index;
-			return r;
+			return (F_ARRAY_INDEX*)this.pointer + index;
 		}
 
 		/// <summary>
@@ -2271,8 +2265,7 @@ namespace braderio
 			{
 				// The element is copied by value. Writes must go through the setter or through pt.
 				F_ARRAY_INDEX* l = (F_ARRAY_INDEX*)this.pointer + index;
-				F_ARRAY_INDEX r = *l;
-				return r;
+				return *l;
 			}
 			set
 			{
