@@ -25,12 +25,9 @@ namespace FVIL.Video
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				Boolean _value;
 				// Bit 15, just above the byte count; read-only here and changed only through
 				// Value.
-				_value = ((m_value >> 15) & 0x00000001U) != 0U;
-
-				return _value; 
+				return ((m_value >> 15) & 0x00000001U) != 0U;
 			}
 		}
 
@@ -40,11 +37,8 @@ namespace FVIL.Video
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				Boolean _value;
 				// Bit 17; bit 16 is not exposed by any property.
-				_value = ((m_value >> 17) & 0x00000001U) != 0U;
-
-				return _value;
+				return ((m_value >> 17) & 0x00000001U) != 0U;
 			}
 		}
 
@@ -54,11 +48,8 @@ namespace FVIL.Video
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				Boolean _value;
 				// Bit 31, the top bit; for example Value 0x80000005 gives true with input_byte 5.
-				_value = ((m_value >> 31) & 0x00000001U) != 0U;
-
-				return _value;
+				return ((m_value >> 31) & 0x00000001U) != 0U;
 			}
 		}
 

@@ -420,12 +420,10 @@ namespace FVIL.DS
                
 
                 object obj;
-                IBaseFilter filter;
 
                 obj = CreateComObject(clsid);
 
-                filter = obj as IBaseFilter;
-                return filter;
+                return obj as IBaseFilter;
             }
             catch (Exception ex)
             {
@@ -979,20 +977,14 @@ namespace FVIL.DS
             AM_MEDIA_TYPE mediaType = new AM_MEDIA_TYPE();
 
             grabber.GetConnectedMediaType(mediaType);
-            VIDEOINFOHEADER info = new VIDEOINFOHEADER();
-            info = (VIDEOINFOHEADER)Marshal.PtrToStructure(mediaType.pbFormat, typeof(VIDEOINFOHEADER));
-
-            return info;
+            return (VIDEOINFOHEADER)Marshal.PtrToStructure(mediaType.pbFormat, typeof(VIDEOINFOHEADER));
         }
 
         internal static VIDEOINFOHEADER GetVideoInfo(IPin pin)
         {
             AM_MEDIA_TYPE type = GetFormat(pin);
 
-            VIDEOINFOHEADER info = new VIDEOINFOHEADER();
-            info = (VIDEOINFOHEADER)Marshal.PtrToStructure(type.pbFormat, typeof(VIDEOINFOHEADER));
-
-            return info;
+            return (VIDEOINFOHEADER)Marshal.PtrToStructure(type.pbFormat, typeof(VIDEOINFOHEADER));
         }
 
         /// <summary>

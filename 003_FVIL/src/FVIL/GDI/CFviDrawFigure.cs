@@ -440,8 +440,7 @@ namespace FVIL.GDI
             if(!Enable && !Active) {
                 return 0;
             }
-            int iRet = base.Play(hdc, region);
-            return iRet;
+            return base.Play(hdc, region);
         }
         /// <summary>
         /// マウスイベント付加

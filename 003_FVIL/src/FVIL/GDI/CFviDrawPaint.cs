@@ -496,8 +496,7 @@ namespace FVIL.GDI
 			{
 				return 0;
 			}
-			int ret = base.Play(hdc, region);
-			return ret;
+			return base.Play(hdc, region);
 		}
 
 		/// <summary></summary>

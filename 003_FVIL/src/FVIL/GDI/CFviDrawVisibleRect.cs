@@ -205,9 +205,7 @@ namespace FVIL.GDI
 				Selector.Enable = (FVIL.Math.Round(Selector.Width) < ImageSize.Width || FVIL.Math.Round(Selector.Height) < ImageSize.Height) ? true : false;
 			}
 
-			int draw_fig_count = base.Play(hdc, region);
-
-			return draw_fig_count;
+			return base.Play(hdc, region);
 		}				
 		#endregion //Override Method
 		

@@ -23,8 +23,7 @@ namespace FVIL.IO {
 			if(info.PluginClassName != "") {
 				// The plugin type needs a public constructor that takes one DioInfo. info.Commands
 				// are not sent on this path; the plugin only gets them through info.
-				DioThread plugin = (DioThread)CreateInstance(info.PluginAssembly, info.PluginClassName, info);
-				return plugin;
+				return (DioThread)CreateInstance(info.PluginAssembly, info.PluginClassName, info);
 			}
 			
 			// Factory

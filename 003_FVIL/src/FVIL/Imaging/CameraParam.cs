@@ -210,15 +210,11 @@ namespace FVIL.Imaging
         /// </summary>
         public virtual System.Windows.Forms.Form CreateSelectDialog(params object[] options)
         {
-            CameraParamForm form = new CameraParamForm(this, true);
-
-            return form;
+            return new CameraParamForm(this, true);
         }
         public virtual System.Windows.Forms.Form CreatePropertyDialog(params object[] options)
         {
-            CameraParamForm form = new CameraParamForm(this, true);
-
-            return form;
+            return new CameraParamForm(this, true);
         }
         #endregion
 		#endregion

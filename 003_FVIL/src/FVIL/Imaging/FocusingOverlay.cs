@@ -190,8 +190,7 @@ namespace FVIL.Imaging
 				Selector.Enable  = (System.Math.Round(Selector.Width ) < this.ImageSize.Width ||
 									System.Math.Round(Selector.Height) < this.ImageSize.Height);
 			}
-			int	res						 = base.Play(hdc, region);
-			return res;
+			return base.Play(hdc, region);
 		}
 		/// <summary>
 		/// After the base handles the drag, the target view is re-centred on the rectangle's

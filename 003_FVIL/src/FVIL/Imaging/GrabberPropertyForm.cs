@@ -577,8 +577,7 @@ namespace FVIL.Imaging
 		/// <returns>プロパティダイアログ</returns>
 		public override Form CreatePropertyDialog(params object[] options)
 		{
-			GrabberPropertyFormDS pg = new GrabberPropertyFormDS((GrabberThread)this);
-			return pg;
+			return new GrabberPropertyFormDS((GrabberThread)this);
 		}
 
 		protected virtual void OnFrameValid(object sender, DS.GrabberEventArgs e)

@@ -639,14 +639,12 @@ namespace FVIL.Imaging
 
 		public virtual Form CreatePropertyDialog(params object[] options)
 		{
-			GrabberPropertyForm		dlg		= new GrabberPropertyForm(this);
-			return dlg;
+			return new GrabberPropertyForm(this);
 		}
 
 		public virtual Form CreateFocusingDialog(params object[] options)
 		{
-			FocusingForm			dlg		= new FocusingForm(this);
-			return dlg;
+			return new FocusingForm(this);
 		}
 
 		#endregion // Dialog

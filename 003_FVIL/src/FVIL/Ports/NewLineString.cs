@@ -11,9 +11,7 @@ namespace FVIL.Ports
         /// </summary>
         public static Form CreatePropertyDialog(System.IO.Ports.SerialPort src, params object[] options)
         {
-            SerialPortForm form = new SerialPortForm(src);
-
-            return form;
+            return new SerialPortForm(src);
         }
 
 		/// <summary>

@@ -288,7 +288,6 @@ namespace FVIL.Dio.Simulator
       if(!this.IsOpen) throw new CFviException((int)CFviLibrary.error.library_is_already_close,MethodBase.GetCurrentMethod().Name);
       try
       {
-        UInt32 result;
         // The flag and the event are cleared first, so a signal raised before this call is not
         // counted as a new interrupt.
         this.IsAbort=false;
@@ -306,8 +305,7 @@ namespace FVIL.Dio.Simulator
         }
         // Abort signals the same event, so only the flag tells the two cases apart.
         if(this.IsAbort==true) throw new CFviException(13204,MethodBase.GetCurrentMethod().Name);
-        result=this.DI;
-        return result;
+        return this.DI;
       }
       finally
       {

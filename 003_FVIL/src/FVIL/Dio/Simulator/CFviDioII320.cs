@@ -281,7 +281,6 @@ namespace FVIL.Dio.Simulator
       if(!this.IsOpen) throw new CFviException((int)CFviLibrary.error.library_is_already_close,MethodBase.GetCurrentMethod().Name);
       try
       {
-        UInt32 result;
         this.IsAbort=false;
         // Clearing first ignores any signal raised before the call.
         Win32.ResetEvent(this.m_hEvent);
@@ -298,8 +297,7 @@ namespace FVIL.Dio.Simulator
         // An abort and an interrupt both arrive as the same event signal. Only the flag separates
         // them.
         if(this.IsAbort==true) throw new CFviException(13204,MethodBase.GetCurrentMethod().Name);
-        result=this.DI;
-        return result;
+        return this.DI;
       }
       finally
       {
