@@ -160,8 +160,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviLine FigureToFviLine(FVCL.Data.CFvLine* src)
 	{
-		FVIL.Data.CFviLine result = new FVIL.Data.CFviLine(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))), *(double*)((byte*)src + 32L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviLine(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))), *(double*)((byte*)src + 32L/(sizeof(byte))));
 	}
 
 	internal static FVIL.Data.CFviLine GetLine(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Data.CFviLine src)
@@ -193,14 +192,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviPoint FigureToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
 	}
 
 	internal static unsafe FVIL.Data.CFviPoint PolylineToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
 	}
 
 	internal static FVIL.Data.CFviPolyline GetPolyline(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Data.CFviPolyline src)
@@ -244,8 +241,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint PaintToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
 	}
 
 	/// <summary>
@@ -340,8 +336,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint PolarTransToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
 	}
 
 	/// <summary>
@@ -350,8 +345,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviAngle PolarTransToFviAngle(FVCL.Data.CFvAngle* src)
 	{
-		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(GetDegrees(src));
-		return result;
+		return new FVIL.Data.CFviAngle(GetDegrees(src));
 	}
 
 	internal static FVIL.PolarTrans.CoordinateMode GetCoordinateMode(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.PolarTrans.CoordinateMode src)
@@ -382,8 +376,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint BarcodeToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -601,8 +594,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint BlobToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
 	}
 
 	/// <summary>
@@ -737,8 +729,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint FpmToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
 	}
 
 	internal static FVIL.FPM.CFviFPMParam GetFpmParam(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.FPM.CFviFPMParam src)
@@ -804,20 +795,17 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviAngle FpmToFviAngle(FVCL.Data.CFvAngle* src)
 	{
-		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(GetDegrees(src));
-		return result;
+		return new FVIL.Data.CFviAngle(GetDegrees(src));
 	}
 
 	internal static unsafe FVIL.Data.CFviPoint FpmDataToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
 	}
 
 	internal static unsafe FVIL.Data.CFviAngle FpmDataToFviAngle(FVCL.Data.CFvAngle* src)
 	{
-		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(GetDegrees(src));
-		return result;
+		return new FVIL.Data.CFviAngle(GetDegrees(src));
 	}
 
 	internal static FVIL.FPM.CFviFPMData[] GetFpmDataArray(System.Runtime.Serialization.SerializationInfo info, string name)
@@ -859,14 +847,12 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint GSearchResultToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
 	}
 
 	internal static unsafe FVIL.Data.CFviAngle GSearchResultToFviAngle(FVCL.Data.CFvAngle* src)
 	{
-		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(GetDegrees(src));
-		return result;
+		return new FVIL.Data.CFviAngle(GetDegrees(src));
 	}
 
 	internal static FVIL.GSearch.Precision GetGSearchPrecision(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.GSearch.Precision src)

@@ -129,15 +129,13 @@ internal partial class Module1
     internal static unsafe CFviPoint GConvToFviPoint(CFvPoint* src)
     {
         // The point's X and Y are read as doubles at offsets 24 and 28 of the native point.
-        CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
-        return result;
+        return new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
     }
     internal static unsafe CFviAngle GConvToFviAngle(CFvAngle* src)
     {
         // The native angle value is taken through the exported accessor rather than read from a
         // fixed offset.
-        CFviAngle result = new CFviAngle(GetDegrees(src));
-        return result;
+        return new CFviAngle(GetDegrees(src));
     }
     /// <summary>
     /// The src argument is ignored; the value always comes from the stored entry with that name.
@@ -198,13 +196,11 @@ internal partial class Module1
     }
     internal static unsafe CFviPoint EdgeFilterToFviPoint(CFvPoint* src)
     {
-        CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
-        return result;
+        return new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
     }
     internal static unsafe CFviAngle EdgeFilterToFviAngle(CFvAngle* src)
     {
-        CFviAngle result = new CFviAngle(GetDegrees(src));
-        return result;
+        return new CFviAngle(GetDegrees(src));
     }
     internal static ObjectColor GetEdgeObjectColor(SerializationInfo info, string name, ObjectColor src)
     {
@@ -280,13 +276,11 @@ internal partial class Module1
     }
     internal static unsafe CFviAngle EdgeResultToFviAngle(CFvAngle* src)
     {
-        CFviAngle result = new CFviAngle(GetDegrees(src));
-        return result;
+        return new CFviAngle(GetDegrees(src));
     }
     internal static unsafe CFviPoint EdgeResultToFviPoint(CFvPoint* src)
     {
-        CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
-        return result;
+        return new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
     }
     internal static CFviEdgeData[] GetEdgeDataArray(SerializationInfo info, string name)
     {

@@ -185,28 +185,24 @@ internal unsafe partial class Module1
     {
         // The two coordinates are read as doubles at byte offsets 24 and 28 of the native point,
         // so this depends on that exact native layout.
-        CFviPoint ret = new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
-        return ret;
+        return new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
     }
 
     internal static CFviAngle GeoTransToFviAngle(FVCL.Data.CFvAngle* src)
     {
-        CFviAngle ret = new CFviAngle(GetDegrees(src));
-        return ret;
+        return new CFviAngle(GetDegrees(src));
     }
 
     internal static CFviPoint MatrixToFviPoint(FVCL.Data.CFvPoint* src)
     {
-        CFviPoint ret = new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
-        return ret;
+        return new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
     }
 
     internal static CFviLine MatrixToFviLine(FVCL.Data.CFvLine* src)
     {
         // The three line values are read as doubles at offsets 20, 28 and 40, in the order the
         // constructor takes them.
-        CFviLine ret = new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
-        return ret;
+        return new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
     }
 
     internal static CFviLineSegment MatrixToFviLineSegment(FVCL.Data.CFvLineSegment* src)
@@ -261,8 +257,7 @@ internal unsafe partial class Module1
 
     internal static CFviAngle LineHoughToFviAngle(FVCL.Data.CFvAngle* src)
     {
-        CFviAngle ret = new CFviAngle(GetDegrees(src));
-        return ret;
+        return new CFviAngle(GetDegrees(src));
     }
 
     internal static CFviRectangle LineHoughToFviRectangle(FVCL.Data.CFvRectangle* src)
@@ -311,8 +306,7 @@ internal unsafe partial class Module1
 
     internal static CFviLine CircleHoughToFviLine(FVCL.Data.CFvLine* src)
     {
-        CFviLine ret = new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
-        return ret;
+        return new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
     }
 
     internal static CFviCircle CircleHoughToFviCircle(FVCL.Data.CFvCircle* src)
@@ -392,14 +386,12 @@ internal unsafe partial class Module1
 
     internal static CFviPoint MorphologyToFviPoint(FVCL.Data.CFvPoint* src)
     {
-        CFviPoint ret = new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
-        return ret;
+        return new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
     }
 
     internal static CFviLine MorphologyToFviLine(FVCL.Data.CFvLine* src)
     {
-        CFviLine ret = new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
-        return ret;
+        return new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
     }
 
     internal static CFviCircle MorphologyToFviCircle(FVCL.Data.CFvCircle* src)

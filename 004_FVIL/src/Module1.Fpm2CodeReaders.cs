@@ -9,12 +9,10 @@ internal partial class Module1 {
 internal static unsafe FVIL . Data . CFviPoint Fpm2ToFviPoint ( FVCL . Data . CFvPoint* src ) {
 // Coordinates are read as doubles at byte offsets 16 (X) and 24 (Y) of the native point. The same
 // layout is assumed by every *ToFviPoint helper in this class.
-FVIL . Data . CFviPoint dst = new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
- return dst ;
+return new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
 }
 internal static unsafe FVIL . Data . CFviAngle Fpm2ToFviAngle ( FVCL . Data . CFvAngle* src ) {
-FVIL . Data . CFviAngle dst = new FVIL . Data . CFviAngle (GetDegrees ( src ));
- return dst ;
+return new FVIL . Data . CFviAngle (GetDegrees ( src ));
 }
 internal static unsafe FVIL . Data . CFviRectangle Fpm2ToFviRectangle ( FVCL . Data . CFvRectangle* src ) {
 FVIL . Data . CFviRectangle dst = new FVIL . Data . CFviRectangle ();
@@ -67,8 +65,7 @@ internal static FVIL . FPM2 . CFviFPM2Result CopyFpm2Result ( FVIL . FPM2 . CFvi
  return ( FVIL . FPM2 . CFviFPM2Result ) ((FVIL . IFviCopyable)(dst)).CopyFrom (src); 
 }
 internal static unsafe FVIL . Data . CFviAngle Fpm2ResultToFviAngle ( FVCL . Data . CFvAngle* src ) {
-FVIL . Data . CFviAngle dst = new FVIL . Data . CFviAngle (GetDegrees ( src ));
- return dst ;
+return new FVIL . Data . CFviAngle (GetDegrees ( src ));
 }
 internal static FVIL . FPM2 . Polarity GetPolarity ( SerializationInfo info , string name , FVIL . FPM2 . Polarity src ) {return ( FVIL . FPM2 . Polarity ) info . GetValue ( name , typeof ( FVIL . FPM2 . Polarity ) );
 }
@@ -106,20 +103,17 @@ internal static int CompareSearchByQDescending ( braderio . F_SEARCH_RESULT ope1
 internal static braderio . F_SEARCH_RESULT DeserializeSearchResult ( XmlReader reader ) { return ( braderio . F_SEARCH_RESULT ) new XmlSerializer ( typeof ( braderio . F_SEARCH_RESULT ) ).Deserialize ( reader ) ;
 }
 internal static unsafe FVIL . Data . CFviPoint SearchToFviPoint ( FVCL . Data . CFvPoint* src ) {
-FVIL . Data . CFviPoint dst = new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
- return dst ;
+return new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
 }
 internal static unsafe FVCL . Data . CFvImage* DataImageBody ( FVIL . CFviObject src ) { return ( FVCL . Data . CFvImage *) src . Body . ToPointer ();
 }
 internal static unsafe FVIL . Data . CFviPoint DataToFviPoint ( FVCL . Data . CFvPoint* src ) {
-FVIL . Data . CFviPoint dst = new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
- return dst ;
+return new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
 }
 internal static unsafe FVIL . Data . CFviLine ToFviLine ( FVCL . Data . CFvLine* src ) {
 // Three consecutive doubles at offsets 16, 24 and 32 are passed in order to the CFviLine
 // constructor.
-FVIL . Data . CFviLine dst = new FVIL . Data . CFviLine ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) , *( double *) (( byte *) src + 32 ) );
- return dst ;
+return new FVIL . Data . CFviLine ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) , *( double *) (( byte *) src + 32 ) );
 }
 internal static unsafe FVIL . Data . CFviCircle ToFviCircle ( FVCL . Data . CFvCircle* src ) {
 FVIL . Data . CFviCircle dst = new FVIL . Data . CFviCircle ();
@@ -160,8 +154,7 @@ internal static FVIL . DM . CFviDMResult CopyDmResult ( FVIL . DM . CFviDMResult
  return ( FVIL . DM . CFviDMResult ) ((FVIL . IFviCopyable)(dst)).CopyFrom (src); 
 }
 internal static unsafe FVIL . Data . CFviPoint DmToFviPoint ( FVCL . Data . CFvPoint* src ) {
-FVIL . Data . CFviPoint dst = new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
- return dst ;
+return new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
 }
 internal static unsafe FVCL . Data . CFvPolyline* DmPolylineBody ( FVIL . CFviObject src ) { return ( FVCL . Data . CFvPolyline *) src . Body . ToPointer ();
 }
@@ -199,16 +192,14 @@ internal static FVIL . GS2 . CFviGS2Result CopyGs2Result ( FVIL . GS2 . CFviGS2R
 internal static unsafe FVCL . Data . CFvImage* Gs2ImageBody ( FVIL . CFviObject src ) { return ( FVCL . Data . CFvImage *) src . Body . ToPointer ();
 }
 internal static unsafe FVIL . Data . CFviPoint Gs2ToFviPoint ( FVCL . Data . CFvPoint* src ) {
-FVIL . Data . CFviPoint dst = new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
- return dst ;
+return new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
 }
 internal static FVIL . GS2 . Precision GetGs2Precision ( SerializationInfo info , string name , FVIL . GS2 . Precision src ) {return ( FVIL . GS2 . Precision ) info . GetValue ( name , typeof ( FVIL . GS2 . Precision ) );
 }
 internal static FVIL . GS2 . Subpxl GetGs2Subpxl ( SerializationInfo info , string name , FVIL . GS2 . Subpxl src ) {return ( FVIL . GS2 . Subpxl ) info . GetValue ( name , typeof ( FVIL . GS2 . Subpxl ) );
 }
 internal static unsafe FVIL . Data . CFviPoint GSearchToFviPoint ( FVCL . Data . CFvPoint* src ) {
-FVIL . Data . CFviPoint dst = new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
- return dst ;
+return new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
 }
 internal static unsafe FVCL . Data . CFvPattern* PatternBody ( FVIL . CFviObject src ) { return ( FVCL . Data . CFvPattern *) src . Body . ToPointer ();
 }
@@ -257,8 +248,7 @@ internal static FVIL . QR . CFviQRResult CopyQrResult ( FVIL . QR . CFviQRResult
 internal static unsafe FVCL . Data . CFvImage* QrImageBody ( FVIL . CFviObject src ) { return ( FVCL . Data . CFvImage *) src . Body . ToPointer ();
 }
 internal static unsafe FVIL . Data . CFviPoint QrToFviPoint ( FVCL . Data . CFvPoint* src ) {
-FVIL . Data . CFviPoint dst = new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
- return dst ;
+return new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 16 ) , *( double *) (( byte *) src + 24 ) );
 }
 internal static unsafe FVCL . Data . CFvPolyline* QrPolylineBody ( FVIL . CFviObject src ) { return ( FVCL . Data . CFvPolyline *) src . Body . ToPointer ();
 }

@@ -71,16 +71,14 @@ internal static unsafe CFviLine FromNative(CFvLine* src)
 {
 // Builds a line from the three doubles at offsets 16, 24 and 32 of the native object, passed in
 // that order.
-CFviLine value = new CFviLine(*(double*)((uint8_t*)src + 16), *(double*)((uint8_t*)src + 24), *(double*)((uint8_t*)src + 32));
-return value;
+return new CFviLine(*(double*)((uint8_t*)src + 16), *(double*)((uint8_t*)src + 24), *(double*)((uint8_t*)src + 32));
 }
 /// <summary>
 /// Builds a point from the two doubles at offsets 16 and 24 of the native object, read as X then Y.
 /// </summary>
 internal static unsafe CFviPoint eei(CFvPoint* src)
 {
-CFviPoint value = new CFviPoint(*(double*)((uint8_t*)src + 16), *(double*)((uint8_t*)src + 24));
-return value;
+return new CFviPoint(*(double*)((uint8_t*)src + 16), *(double*)((uint8_t*)src + 24));
 }
 [return: MarshalAs(UnmanagedType.U1)]
 internal static bool GetBoolean(SerializationInfo info, string name, [MarshalAs(UnmanagedType.U1)] bool src)
@@ -292,7 +290,6 @@ return false;
 }
 internal static unsafe CFviPoint eeu(CFvPoint* src)
 {
-CFviPoint value = new CFviPoint(*(double*)((uint8_t*)src + 16), *(double*)((uint8_t*)src + 24));
-return value;
+return new CFviPoint(*(double*)((uint8_t*)src + 16), *(double*)((uint8_t*)src + 24));
 }
 }

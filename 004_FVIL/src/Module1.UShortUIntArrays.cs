@@ -751,8 +751,7 @@ internal partial class Module1
     internal static unsafe FVIL.Data.CFviPoint ToPoint(FVCL.Data.CFvPoint* src)
     {
         // X and Y are read as doubles at offsets 16 and 24.
-        FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
-        return result;
+        return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
     }
 
     internal static unsafe void CalcStatistics(FVIL.Statistics src, double* datas, int count)
