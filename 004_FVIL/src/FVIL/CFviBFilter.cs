@@ -124,8 +124,7 @@ public override Int32 GetHashCode()
 {
 // The hash is a constant, so equal instances always hash alike even though their parameters can
 // change. Every instance lands in the same hash bucket.
-Int32 hash = 0;
-return hash;
+return 0;
 }
 [EditorBrowsable(EditorBrowsableState.Advanced)]
 public override void SaveToBody()

@@ -117,8 +117,7 @@ return Reference;
 public override Int32 GetHashCode()
 {
 // A constant hash keeps equal objects hashing alike while their parameters stay mutable.
-Int32 hash = 0;
-return hash;
+return 0;
 }
 public static Boolean operator ==(CFviCannyEdge ope1, CFviCannyEdge ope2)
 {

@@ -90,8 +90,7 @@ public override Int32 GetHashCode()
 {
 // The hash is constant, so it never disagrees with Equals when Mode or base state changes after
 // the object has been stored in a hashed collection.
-Int32 hash = 0;
-return hash;
+return 0;
 }
 public static Boolean operator ==(CFviDistanceTransform ope1, CFviDistanceTransform ope2)
 {

@@ -100,8 +100,7 @@ return Reference;
 public override Int32 GetHashCode()
 {
 // A constant hash stays consistent with Equals while the parameters are mutable.
-Int32 hash = 0;
-return hash;
+return 0;
 }
 public static Boolean operator ==(CFviDoGFilter ope1, CFviDoGFilter ope2)
 {

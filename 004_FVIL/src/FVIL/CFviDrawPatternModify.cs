@@ -534,7 +534,6 @@ namespace FVIL
 			{
 				// スコープの範囲を計算する(画像に非依存)
 				int top, left, bottom, right;
-				Rectangle scope;
 
 				Size size = MaskCursorSize;
 
@@ -561,9 +560,7 @@ namespace FVIL
 				right = size.Width + baseX;
 				bottom = size.Height + baseY;
 
-				scope = Rectangle.FromLTRB(left, top, right, bottom);
-
-				return scope;
+				return Rectangle.FromLTRB(left, top, right, bottom);
 			}
 
 			internal Rectangle Validate(Rectangle scope)

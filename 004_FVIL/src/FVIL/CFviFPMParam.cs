@@ -224,13 +224,11 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
     {
         get
         {
-            FVIL.Data.CFviAngle local;
             FVCL.Data.CFvAngle* local2;
             local2 = Module1.GetAngleMin((FVCL.FPM.CFvFPMParam*)Body);
             // Every read wraps the angle from GetDegrees in a new object, so changing the returned angle
             // does not change this parameter until it is assigned back.
-            local = new FVIL.Data.CFviAngle(Module1.GetDegrees(local2));
-            return local;
+            return new FVIL.Data.CFviAngle(Module1.GetDegrees(local2));
         }
         set
         {
@@ -249,8 +247,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         {
             FVCL.Data.CFvAngle* local2;
             local2 = Module1.GetAngleMax((FVCL.FPM.CFvFPMParam*)Body);
-            var local = new FVIL.Data.CFviAngle(Module1.GetDegrees(local2));
-            return local;
+            return new FVIL.Data.CFviAngle(Module1.GetDegrees(local2));
         }
         set
         {

@@ -455,8 +455,7 @@ namespace FVIL
 						// The start point sits at offset 208 and its X and Y at +16 and +24,
 						// giving 224 and 232, the same slots as SX and SY.
 						var fvcl = (CFvPoint*)((byte*)body.ToPointer() + 208);
-						var r = new CFviPoint(*(double*)((byte*)fvcl + 16), *(double*)((byte*)fvcl + 24));
-						return r;
+						return new CFviPoint(*(double*)((byte*)fvcl + 16), *(double*)((byte*)fvcl + 24));
 					}
 				}
 				set
@@ -485,8 +484,7 @@ namespace FVIL
 						// The end point sits at offset 240, so its X and Y are at 256 and 264, the
 						// same slots as EX and EY.
 						var fvcl = (CFvPoint*)((byte*)body.ToPointer() + 240);
-						var r = new CFviPoint(*(double*)((byte*)fvcl + 16), *(double*)((byte*)fvcl + 24));
-						return r;
+						return new CFviPoint(*(double*)((byte*)fvcl + 16), *(double*)((byte*)fvcl + 24));
 					}
 				}
 				set
@@ -537,8 +535,7 @@ namespace FVIL
 
 			public virtual CFviLineSegment ToCFviLineSegment()
 			{
-				var r = new CFviLineSegment(St, Ed);
-				return r;
+				return new CFviLineSegment(St, Ed);
 			}
 
 			internal unsafe CFvGdiLineSegment* _fvcl()
@@ -546,8 +543,7 @@ namespace FVIL
 				unsafe
 				{
 					var body = Body;
-					var fvcl = (CFvGdiLineSegment*)body.ToPointer();
-					return fvcl;
+					return (CFvGdiLineSegment*)body.ToPointer();
 				}
 			}
 		}

@@ -36,8 +36,7 @@ namespace FVIL
 				unsafe
 				{
 					var body = Body;
-					var fvcl = (CFvGdiPolyline*)body.ToPointer();
-					return fvcl;
+					return (CFvGdiPolyline*)body.ToPointer();
 				}
 			}
 
@@ -569,8 +568,7 @@ namespace FVIL
 						// The native value is packed as 0x00BBGGRR with red in the low byte. Alpha
 						// always reads back as 255, and the fill transparency is kept in
 						// FillAlpha.
-						var hh = Color.FromArgb(255, (byte)gg, (byte)(gg >> 8), (byte)(gg >> 16));
-						return hh;
+						return Color.FromArgb(255, (byte)gg, (byte)(gg >> 8), (byte)(gg >> 16));
 					}
 				}
 				set

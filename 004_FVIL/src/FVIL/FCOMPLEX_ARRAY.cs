@@ -533,26 +533,22 @@ namespace FVIL
             {
                 if (ascending)
                 {
-                    var result = this.Ordering(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByRealAscending));
-                    return result;
+                    return this.Ordering(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByRealAscending));
                 }
                 else
                 {
-                    var result = this.Ordering(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByRealDescending));
-                    return result;
+                    return this.Ordering(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByRealDescending));
                 }
             }
             if (key == "image")
             {
                 if (ascending)
                 {
-                    var result = this.Ordering(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageAscending));
-                    return result;
+                    return this.Ordering(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageAscending));
                 }
                 else
                 {
-                    var result = this.Ordering(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageDescending));
-                    return result;
+                    return this.Ordering(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageDescending));
                 }
             }
             // Any key other than "real" or "image" throws, and the check is case-sensitive.
@@ -688,26 +684,22 @@ namespace FVIL
             {
                 if (ascending)
                 {
-                    var result = this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByRealAscending));
-                    return result;
+                    return this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByRealAscending));
                 }
                 else
                 {
-                    var result = this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByRealDescending));
-                    return result;
+                    return this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByRealDescending));
                 }
             }
             if (key == "image")
             {
                 if (ascending)
                 {
-                    var result = this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageAscending));
-                    return result;
+                    return this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageAscending));
                 }
                 else
                 {
-                    var result = this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageDescending));
-                    return result;
+                    return this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageDescending));
                 }
             }
             throw new CFviException(11, "FVIL::FCOMPLEX_ARRAY::Sort");

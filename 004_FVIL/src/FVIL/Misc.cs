@@ -446,8 +446,7 @@ namespace FVIL
             // ope1 is copied into a local because the struct is passed by value. The result is the
             // exact negation of ==.
             ImageSize self = ope1;
-            Boolean ret = !self.Equals(ope2);
-            return ret;
+            return !self.Equals(ope2);
         }
 
 
@@ -495,8 +494,7 @@ namespace FVIL
         /// <returns>Size value</returns>
         public System.Drawing.Size ToSize()
         {
-            System.Drawing.Size ret = new System.Drawing.Size(this.m_HorzSize, this.m_VertSize);
-            return ret;
+            return new System.Drawing.Size(this.m_HorzSize, this.m_VertSize);
         }
 
 
@@ -508,8 +506,7 @@ namespace FVIL
         public System.Drawing.Rectangle ToRectangle()
         {
             // The rectangle always starts at the origin (0,0).
-            System.Drawing.Rectangle ret = new System.Drawing.Rectangle(0, 0, this.m_HorzSize, this.m_VertSize);
-            return ret;
+            return new System.Drawing.Rectangle(0, 0, this.m_HorzSize, this.m_VertSize);
         }
 
         /// <summary>

@@ -377,8 +377,7 @@ namespace FVIL
         //! 統計値を取得する。
         public virtual Statistics GetStatistics()
         {
-            Statistics statistics = new Statistics(Address, Count);
-            return statistics;
+            return new Statistics(Address, Count);
         }
         private static int compare_asc(short ope1, short ope2)
         {

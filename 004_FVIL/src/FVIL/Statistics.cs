@@ -262,8 +262,7 @@ namespace FVIL
         {
             // A new base Statistics is always created, so cloning a derived instance returns a
             // plain Statistics.
-            var ret = new Statistics().CopyFrom(this);
-            return ret;
+            return new Statistics().CopyFrom(this);
         }
 
 
@@ -400,8 +399,7 @@ namespace FVIL
         public static Boolean operator !=(Statistics ope1, Statistics ope2)
         {
             // This is defined as the exact negation of ==, so the null handling matches.
-            Boolean ret = !(ope1 == ope2);
-            return ret;
+            return !(ope1 == ope2);
         }
 
 

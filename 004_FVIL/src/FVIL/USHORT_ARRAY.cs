@@ -551,7 +551,6 @@ namespace FVIL
         public virtual USHORT_ARRAY Sort([MarshalAs(UnmanagedType.U1)]bool ascending)
         {
             Comparison<System.UInt16> compare;
-            USHORT_ARRAY ret;
             List<int> ordinal;
             if (ascending)
             {
@@ -562,17 +561,14 @@ namespace FVIL
                 compare = compare_des;
             }
             ordinal = this.Ordering(compare);
-            ret = Sort(ordinal);
-            return ret;
+            return Sort(ordinal);
         }
 
         public virtual USHORT_ARRAY Sort(Comparison<System.UInt16> compare)
         {
             List<int> ordinal;
-            USHORT_ARRAY ret;
             ordinal = Ordering(compare);
-            ret = Sort(ordinal);
-            return ret;
+            return Sort(ordinal);
         }
 
         public virtual List<USHORT_ARRAY> Split(IEnumerable<int> indexes)
@@ -606,9 +602,7 @@ namespace FVIL
 
         public virtual Statistics GetStatistics()
         {
-            Statistics ret;
-            ret = new Statistics( this.Address, this.Count );
-            return ret;
+            return new Statistics( this.Address, this.Count );
         }
 
         static int compare_asc(System.UInt16 ope1, System.UInt16 ope2) {

@@ -169,8 +169,7 @@ namespace FVIL.Data
         {
             get
             {
-                double result = m_CenterX;
-                return result;
+                return m_CenterX;
             }
             set
             {
@@ -185,8 +184,7 @@ namespace FVIL.Data
         {
             get
             {
-                double result = m_CenterY;
-                return result;
+                return m_CenterY;
             }
             set
             {
@@ -201,8 +199,7 @@ namespace FVIL.Data
         {
             get
             {
-                CFviPoint result = new CFviPoint(m_CenterX, m_CenterY);
-                return result;
+                return new CFviPoint(m_CenterX, m_CenterY);
             }
             set
             {
@@ -217,8 +214,7 @@ namespace FVIL.Data
         {
             get
             {
-                double result = m_AxisX;
-                return result;
+                return m_AxisX;
             }
             set
             {
@@ -233,8 +229,7 @@ namespace FVIL.Data
         {
             get
             {
-                double result = m_AxisY;
-                return result;
+                return m_AxisY;
             }
             set
             {
@@ -249,8 +244,7 @@ namespace FVIL.Data
         {
             get
             {
-                CFviAngle result = m_Angle;
-                return result;
+                return m_Angle;
             }
             set
             {

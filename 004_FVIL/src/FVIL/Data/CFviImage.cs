@@ -310,8 +310,7 @@ namespace FVIL.Data
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual unsafe bool IsAttach()
 		{
-			bool ret = NativeMethods.IsAttach(_fvcl()) != 0;
-			return ret;
+			return NativeMethods.IsAttach(_fvcl()) != 0;
 		}
 		#region FIEのハンドルを取得
 		/// <summary>FIE のハンドルを取得</summary>
@@ -597,8 +596,7 @@ namespace FVIL.Data
 		{
 			get
 			{
-				Size ret = new Size(HorzSize, VertSize);
-				return ret;
+				return new Size(HorzSize, VertSize);
 			}
 		}
 

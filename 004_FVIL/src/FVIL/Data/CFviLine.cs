@@ -153,38 +153,32 @@ namespace FVIL.Data
 
         public static explicit operator CFviLine(braderio.F_LH_LINE src)
         {
-            CFviLine result = new CFviLine(src);
-            return result;
+            return new CFviLine(src);
         }
 
         public static explicit operator CFviLine(braderio.DLINE_T src)
         {
-            CFviLine result = new CFviLine(src);
-            return result;
+            return new CFviLine(src);
         }
 
         public static explicit operator CFviLine(braderio.LINE src)
         {
-            CFviLine result = new CFviLine(src);
-            return result;
+            return new CFviLine(src);
         }
 
         public static explicit operator braderio.LINE(CFviLine src)
         {
-            braderio.LINE result = src.ToLINE();
-            return result;
+            return src.ToLINE();
         }
 
         public static explicit operator braderio.DLINE_T(CFviLine src)
         {
-            braderio.DLINE_T result = src.ToDLINE_T();
-            return result;
+            return src.ToDLINE_T();
         }
 
         public static explicit operator braderio.F_LH_LINE(CFviLine src)
         {
-            braderio.F_LH_LINE result = src.ToF_LH_LINE();
-            return result;
+            return src.ToF_LH_LINE();
         }
 
         public braderio.LINE ToLINE()
@@ -225,8 +219,7 @@ namespace FVIL.Data
         {
             get
             {
-                double result = m_A;
-                return result;
+                return m_A;
             }
             set
             {
@@ -241,8 +234,7 @@ namespace FVIL.Data
         {
             get
             {
-                double result = m_B;
-                return result;
+                return m_B;
             }
             set
             {
@@ -257,8 +249,7 @@ namespace FVIL.Data
         {
             get
             {
-                double result = m_C;
-                return result;
+                return m_C;
             }
             set
             {

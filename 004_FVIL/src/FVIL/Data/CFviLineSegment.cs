@@ -172,26 +172,22 @@ namespace FVIL.Data
 
         public static explicit operator CFviLineSegment(braderio.DSGMT_T src)
         {
-            CFviLineSegment result = new CFviLineSegment(src);
-            return result;
+            return new CFviLineSegment(src);
         }
 
         public static explicit operator CFviLineSegment(braderio.SGMT_T src)
         {
-            CFviLineSegment result = new CFviLineSegment(src);
-            return result;
+            return new CFviLineSegment(src);
         }
 
         public static explicit operator braderio.SGMT_T(CFviLineSegment src)
         {
-            braderio.SGMT_T result = src.ToSGMT_T();
-            return result;
+            return src.ToSGMT_T();
         }
 
         public static explicit operator braderio.DSGMT_T(CFviLineSegment src)
         {
-            braderio.DSGMT_T result = src.ToDSGMT_T();
-            return result;
+            return src.ToDSGMT_T();
         }
 
         /// <summary>
@@ -231,8 +227,7 @@ namespace FVIL.Data
         {
             get
             {
-                double result = m_SX;
-                return result;
+                return m_SX;
             }
             set
             {
@@ -247,8 +242,7 @@ namespace FVIL.Data
         {
             get
             {
-                double result = m_SY;
-                return result;
+                return m_SY;
             }
             set
             {
@@ -263,8 +257,7 @@ namespace FVIL.Data
         {
             get
             {
-                double result = m_EX;
-                return result;
+                return m_EX;
             }
             set
             {
@@ -279,8 +272,7 @@ namespace FVIL.Data
         {
             get
             {
-                double result = m_EY;
-                return result;
+                return m_EY;
             }
             set
             {
@@ -295,8 +287,7 @@ namespace FVIL.Data
         {
             get
             {
-                CFviPoint result = new CFviPoint(m_SX, m_SY);
-                return result;
+                return new CFviPoint(m_SX, m_SY);
             }
             set
             {
@@ -311,8 +302,7 @@ namespace FVIL.Data
         {
             get
             {
-                CFviPoint result = new CFviPoint(m_EX, m_EY);
-                return result;
+                return new CFviPoint(m_EX, m_EY);
             }
             set
             {
@@ -329,8 +319,7 @@ namespace FVIL.Data
             // -3.
             get
             {
-                double result = m_EX - m_SX;
-                return result;
+                return m_EX - m_SX;
             }
         }
 
@@ -341,8 +330,7 @@ namespace FVIL.Data
             // Signed, as with Width: EY minus SY.
             get
             {
-                double result = m_EY - m_SY;
-                return result;
+                return m_EY - m_SY;
             }
         }
     }

@@ -324,14 +324,12 @@ namespace FVIL.Data
         {
             // The count is fixed when the enumerator is created; resizing while enumerating is not
             // reflected in it.
-            IEnumerator result = new BasicIEnumerator(this, Count);
-            return result;
+            return new BasicIEnumerator(this, Count);
         }
 
         public virtual IEnumerator<CFviPoint> GetEnumeratorExplicit()
         {
-            IEnumerator<CFviPoint> result = new BasicIEnumerator(this, Count);
-            return result;
+            return new BasicIEnumerator(this, Count);
         }
 
         IEnumerator<CFviPoint> IEnumerable<CFviPoint>.GetEnumerator()
@@ -348,8 +346,7 @@ namespace FVIL.Data
             {
                 // The flag is stored as an int at byte offset 12 of the native polyline; only the
                 // value 1 counts as closed.
-                bool result = *(int*)((IntPtr)Body.ToPointer() + 12) == 1;
-                return result;
+                return *(int*)((IntPtr)Body.ToPointer() + 12) == 1;
             }
             [param: MarshalAs(UnmanagedType.U1)]
             set

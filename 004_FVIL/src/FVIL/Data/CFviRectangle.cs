@@ -222,8 +222,7 @@ namespace FVIL.Data
 		{
 			get
 			{
-				CFviPoint obj = new CFviPoint(this.m_Left, this.m_Top);
-				return obj;
+				return new CFviPoint(this.m_Left, this.m_Top);
 			}
 			set
 			{
@@ -237,8 +236,7 @@ namespace FVIL.Data
 		{
 			get
 			{
-				CFviPoint obj = new CFviPoint(this.m_Right, this.m_Bottom);
-				return obj;
+				return new CFviPoint(this.m_Right, this.m_Bottom);
 			}
 			set
 			{
@@ -350,8 +348,7 @@ namespace FVIL.Data
 			double x = this.m_Left;
 
 			// Narrowing to float can lose precision for large coordinates.
-			RectangleF obj = new RectangleF((float)x, (float)y, (float)(this.m_Right - x), (float)(this.m_Bottom - y));
-			return obj;
+			return new RectangleF((float)x, (float)y, (float)(this.m_Right - x), (float)(this.m_Bottom - y));
 		}
 		/// <summary>
 		/// The angle and center are dropped in the box conversions, since boxes hold only the two

@@ -167,8 +167,7 @@ namespace FVIL.Data
 		/// <summary>F_RUNLENGTH から 明示的に変換</summary>
 		public static explicit operator CFviRunLength(F_RUNLENGTH src)
 		{
-			CFviRunLength ret = new CFviRunLength(src);
-			return ret;
+			return new CFviRunLength(src);
 		}
 		/// <summary> 明示的に F_RUNLENGTH に変換</summary>
 		public static explicit operator F_RUNLENGTH(CFviRunLength src)

@@ -213,14 +213,12 @@ namespace FVIL.Data
 		    {
 			    double x;
 			    double y;
-			    string result;
 			    CFviPoint point = (CFviPoint) value;
 			    y = point.Y;
 			    x = point.X;
 			    // Produces "x, y", for example (1.5, -2) becomes "1.5, -2". ConvertFrom reads this
 			    // same shape back by splitting on the first comma.
-			    result = x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture);
-			    return result;
+			    return x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture);
 		    }
 		    return base.ConvertTo(context, culture, value, destinationType);
 	    }
@@ -799,50 +797,42 @@ namespace FVIL.Data
 
 		public static explicit operator CFviPoint(braderio.DEDGE_T src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(braderio.F_DEDGE src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(braderio.F_EDGE src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(braderio.DPNT_T src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(braderio.PNT_T src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(Size src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(PointF src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(System.Drawing.Point src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator System.Drawing.Point(CFviPoint src)
@@ -887,35 +877,30 @@ namespace FVIL.Data
 
 		public System.Drawing.Point ToPoint()
 		{
-            System.Drawing.Point result;
             double x;
             double y = this.m_Y;
             x = this.m_X;
             // Inside FVIL.Data, the name Math resolves to FVIL.Math before System.Math, so Round
             // returns an int the Point constructor accepts. Coordinates are rounded by NativeMath,
             // not truncated.
-            result = new System.Drawing.Point(Math.Round(x), Math.Round(y));
-			return result;
+            return new System.Drawing.Point(Math.Round(x), Math.Round(y));
 		}
 
 		public PointF ToPointF()
 		{
 			// Narrowing to float keeps about 7 significant digits, so large or very precise
 			// coordinates lose detail.
-			PointF result = new PointF((float)this.m_X, (float)this.m_Y);
-			return result;
+			return new PointF((float)this.m_X, (float)this.m_Y);
 		}
 
 		public Size ToSize()
 		{
-            Size result;
             double x;
             double y = this.m_Y;
             x = this.m_X;
             // X becomes Width and Y becomes Height, each rounded like ToPoint. Negative values
             // pass through unchanged.
-            result = new Size(Math.Round(x), Math.Round(y));
-			return result;
+            return new Size(Math.Round(x), Math.Round(y));
 		}
 
 		public braderio.PNT_T ToPNT_T()
@@ -1024,15 +1009,13 @@ namespace FVIL.Data
 			    double x;
 			    double y;
 			    double radius;
-			    string result;
 			    CFviCircle circle = (CFviCircle) value;
 			    radius = circle.Radius;
 			    y = circle.Y;
 			    x = circle.X;
 			    // Produces "x, y, radius", for example "10, 20, 4.5". ConvertFrom parses the same
 			    // three-field order back.
-			    result = x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture) + ", " + radius.ToString(CultureInfo.InvariantCulture);
-			    return result;
+			    return x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture) + ", " + radius.ToString(CultureInfo.InvariantCulture);
 		    }
 		    return base.ConvertTo(context, culture, value, destinationType);
 	    }
@@ -1150,14 +1133,12 @@ namespace FVIL.Data
 
 	    public static explicit operator CFviCircle(braderio.HCD_CIRCLE_T src)
 	    {
-		    CFviCircle result = new CFviCircle(src);
-		    return result;
+		    return new CFviCircle(src);
 	    }
 
 	    public static explicit operator CFviCircle(braderio.CIRCLE_T src)
 	    {
-		    CFviCircle result = new CFviCircle(src);
-		    return result;
+		    return new CFviCircle(src);
 	    }
 
 	    public static explicit operator braderio.CIRCLE_T(CFviCircle src)
@@ -1234,8 +1215,7 @@ namespace FVIL.Data
 		    {
 			    // This returns a copy, so changing X or Y on the returned point leaves the circle
 			    // unchanged. Assign Center to move the circle.
-			    CFviPoint result = new CFviPoint(m_X, m_Y);
-			    return result;
+			    return new CFviPoint(m_X, m_Y);
 		    }
 		    set
 		    {

@@ -211,8 +211,7 @@ public partial class CFviArcEdge : CFviEdge
 				// Reads the coordinates as the third and fourth doubles of the native point
 				// structure. This depends on that structure's memory layout; for example, offsets
 				// 2 and 3 give X and Y.
-				CFviPoint point = new CFviPoint(*((double*)p + 2), *((double*)p + 3));
-				return point;
+				return new CFviPoint(*((double*)p + 2), *((double*)p + 3));
 			}
 		}
 		set{ SetCenter(value); }
@@ -255,8 +254,7 @@ public partial class CFviArcEdge : CFviEdge
 				a = EdgeFcn.Arc_GetStartAngle((FVCL.Edge.CFvArcEdge*)Body.ToPointer()); 
 				// Copies the native angle value into a new managed object, so later changes to the
 				// returned angle do not affect the native parameter.
-				CFviAngle angle = new CFviAngle(a->CFvAngle_value);
-				return angle;
+				return new CFviAngle(a->CFvAngle_value);
 			}
 		}
 		set { SetAngleSt(value); }
@@ -273,8 +271,7 @@ public partial class CFviArcEdge : CFviEdge
 			{
 				FVCL.Data.CFvAngle* a;
 				a = EdgeFcn.Arc_GetEndAngle((FVCL.Edge.CFvArcEdge*)Body.ToPointer()); 
-				CFviAngle angle = new CFviAngle(a->CFvAngle_value);
-				return angle;
+				return new CFviAngle(a->CFvAngle_value);
 			}
 		}
 		set { SetAngleEd(value); }

@@ -189,8 +189,7 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				var fvclobj = NativeMethods.EdgeDataGetValue((CFvEdgeData*)Body.ToPointer());
-				return fvclobj;
+				return NativeMethods.EdgeDataGetValue((CFvEdgeData*)Body.ToPointer());
 			}
 			set
 			{
@@ -241,8 +240,7 @@ namespace FVIL.Edge
 		{
 			get
 			{
-				var fvclobj = NativeMethods.EdgeDataGetFeature((CFvEdgeData*)Body.ToPointer());
-				return fvclobj;
+				return NativeMethods.EdgeDataGetFeature((CFvEdgeData*)Body.ToPointer());
 			}
 			set
 			{

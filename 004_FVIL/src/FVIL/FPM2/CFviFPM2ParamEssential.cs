@@ -176,8 +176,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamEssential* fvcl = (CFvFPM2ParamEssential*)Body.ToPointer();
-                    int er = CFvExtension.GetErrorRange(fvcl);
-                    return er;
+                    return CFvExtension.GetErrorRange(fvcl);
                 }
             }
             // When the native setter returns false, CFviException is thrown with E_InvalidParam.
@@ -206,8 +205,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamEssential* fvcl = (CFvFPM2ParamEssential*)Body.ToPointer();
-                    int st = CFvExtension.GetScoreThreshold(fvcl);
-                    return st;
+                    return CFvExtension.GetScoreThreshold(fvcl);
                 }
             }
             // The native side checks the value, which is documented as 0 to 100. The converter
@@ -235,8 +233,7 @@ namespace FVIL.FPM2
         {
             unsafe
             {
-                CFvFPM2ParamEssential* fvcl = (CFvFPM2ParamEssential*)Body.ToPointer();
-                return fvcl;
+                return (CFvFPM2ParamEssential*)Body.ToPointer();
             }
         }
 #endregion

@@ -269,13 +269,11 @@ namespace FVIL.FPM2
         public virtual unsafe FVIL.Data.CFviAngle AngleMin
         {
             get {
-                FVIL.Data.CFviAngle value;
                 var body = Body;
                 var p_value = Native.FPM2_ParamGetAngleMin((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()));
                 // The native angle pointer is turned into a new managed CFviAngle on each read, so
                 // changing the returned object does not change this parameter.
-                value = (new FVIL.Data.CFviAngle((FVIL.Data.Native.AngleGetProcForWrapperClib(p_value))));
-                return value;
+                return (new FVIL.Data.CFviAngle((FVIL.Data.Native.AngleGetProcForWrapperClib(p_value))));
             }
             set {
                 var p_value = Native.FPM2_ParamGetAngleMin((FVCL.FPM2.CFvFPM2Param*)(Body.ToPointer()));
@@ -288,11 +286,9 @@ namespace FVIL.FPM2
         public virtual unsafe FVIL.Data.CFviAngle AngleMax
         {
             get {
-                FVIL.Data.CFviAngle value;
                 var body = Body;
                 var p_value = Native.FPM2_ParamGetAngleMax((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()));
-                value = (new FVIL.Data.CFviAngle((FVIL.Data.Native.AngleGetProcForWrapperClib(p_value))));
-                return value;
+                return (new FVIL.Data.CFviAngle((FVIL.Data.Native.AngleGetProcForWrapperClib(p_value))));
             }
             set {
                 var p_value = Native.FPM2_ParamGetAngleMax((FVCL.FPM2.CFvFPM2Param*)(Body.ToPointer()));

@@ -60,8 +60,7 @@ namespace FVIL.FPM2
         {
             unsafe
             {
-                CFvFPM2Matching* fvcl = (CFvFPM2Matching*)Body.ToPointer();
-                return fvcl;
+                return (CFvFPM2Matching*)Body.ToPointer();
             }
         }
 

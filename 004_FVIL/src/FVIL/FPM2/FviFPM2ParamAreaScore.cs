@@ -210,8 +210,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    double ery = CFvExtension.GetErrorRangeTx(fvcl);
-                    return ery;
+                    return CFvExtension.GetErrorRangeTx(fvcl);
                 }
             }
             // The native setter returns false when it rejects the value, and this shows up as
@@ -239,8 +238,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    double erx = CFvExtension.GetErrorRangeTy(fvcl);
-                    return erx;
+                    return CFvExtension.GetErrorRangeTy(fvcl);
                 }
             }
             set
@@ -265,8 +263,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    double erq = CFvExtension.GetErrorRangeTq(fvcl);
-                    return erq;
+                    return CFvExtension.GetErrorRangeTq(fvcl);
                 }
             }
             set
@@ -291,8 +288,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    double ers = CFvExtension.GetErrorRangeTs(fvcl);
-                    return ers;
+                    return CFvExtension.GetErrorRangeTs(fvcl);
                 }
             }
             set
@@ -317,8 +313,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    int er = CFvExtension.GetErrorRange(fvcl);
-                    return er;
+                    return CFvExtension.GetErrorRange(fvcl);
                 }
             }
             set
@@ -343,8 +338,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    double nw = CFvExtension.GetNoiseWeight(fvcl);
-                    return nw;
+                    return CFvExtension.GetNoiseWeight(fvcl);
                 }
             }
             // The native side checks the value, which the documentation gives as 0.00 to 2.00 with
@@ -372,8 +366,7 @@ namespace FVIL.FPM2
                 unsafe
                 {
                     CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                    int st = CFvExtension.GetScoreThreshold(fvcl);
-                    return st;
+                    return CFvExtension.GetScoreThreshold(fvcl);
                 }
             }
             set
@@ -399,8 +392,7 @@ namespace FVIL.FPM2
         {
             unsafe
             {
-                CFvFPM2ParamAreaScore* fvcl = (CFvFPM2ParamAreaScore*)Body.ToPointer();
-                return fvcl;
+                return (CFvFPM2ParamAreaScore*)Body.ToPointer();
             }
         }
 #endregion
@@ -464,8 +456,7 @@ namespace FVIL.FPM2
             try
             {
                 int[] values = { 0,10,20,30,40,50,60,70,80,90,100 };
-                StandardValuesCollection svc = new StandardValuesCollection(values);
-                return svc;
+                return new StandardValuesCollection(values);
             }
             catch (Exception)
             {

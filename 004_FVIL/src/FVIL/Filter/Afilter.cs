@@ -159,12 +159,10 @@ namespace FVIL.Filter
         {
             unsafe
             {
-                int hashcode;
-                hashcode = 0;
                 // Always zero, so any two instances hash alike; this keeps hashing consistent with
                 // Equals, which compares parameter values that can change after the object is put
                 // in a set or dictionary.
-                return hashcode;
+                return 0;
             }
         }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -356,9 +354,7 @@ namespace FVIL.Filter
         {
             unsafe
             {
-                int hashcode;
-                hashcode = 0;
-                return hashcode;
+                return 0;
             }
         }
         public static bool operator ==(CFviFilter ope1, CFviFilter ope2)
@@ -600,9 +596,7 @@ namespace FVIL.Filter
         {
             unsafe
             {
-                int hashcode;
-                hashcode = 0;
-                return hashcode;
+                return 0;
             }
         }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -858,9 +852,7 @@ namespace FVIL.Filter
         {
             unsafe
             {
-                int hashcode;
-                hashcode = 0;
-                return hashcode;
+                return 0;
             }
         }
         [EditorBrowsable(EditorBrowsableState.Advanced)]

@@ -169,8 +169,7 @@ namespace FVIL.Filter
         /// </summary>
         public override int GetHashCode()
         {
-            int hashCode = 0;
-            return hashCode;
+            return 0;
         }
         #endregion
         #region IBody メンバ

@@ -329,10 +329,8 @@ namespace FVIL.GDI {
             // the X and Y properties.
             get {
                 FVCL.Data.CFvPoint* body;
-                CFviPoint retval;
                 body = ((FVCL.Data.CFvPoint*)(((byte*)(this.Body.ToPointer())) + 208));
-                retval = new CFviPoint((((double*)(body))[2]), (((double*)(body))[3]));
-                return retval;
+                return new CFviPoint((((double*)(body))[2]), (((double*)(body))[3]));
             }
             set {
                 ((double*)(this.Body.ToPointer()))[28] = value.X;
@@ -367,11 +365,9 @@ namespace FVIL.GDI {
                 Module1.GetArcStAngle(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())))->Radian = value.Radian;
             }
             get {
-                CFviAngle retval;
                 FVCL.Data.CFvAngle* angle;
                 angle = Module1.GetArcStAngle(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())));
-                retval = new CFviAngle(Module1.GetDegrees(angle));
-                return retval;
+                return new CFviAngle(Module1.GetDegrees(angle));
             }
         }
         [CFviDescription("P:DRAVELIN.GDI.CFviGdiArc.ArcEdAngle")]
@@ -381,11 +377,9 @@ namespace FVIL.GDI {
                 Module1.GetArcEdAngle(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())))->Radian = value.Radian;
             }
             get {
-                CFviAngle retval;
                 FVCL.Data.CFvAngle* angle;
                 angle = Module1.GetArcEdAngle(((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer())));
-                retval = new CFviAngle(Module1.GetDegrees(angle));
-                return retval;
+                return new CFviAngle(Module1.GetDegrees(angle));
             }
         }
         /// <summary>
@@ -402,12 +396,10 @@ namespace FVIL.GDI {
         /// the ellipse.
         /// </summary>
         public virtual CFviEllipse ToCFviEllipse() {
-            CFviEllipse retval;
             CFviPoint center;
             CFviAngle angle = this.Angle;
             center = this.Center;
-            retval = new CFviEllipse(center, this.AxisX, this.AxisY, angle);
-            return retval;
+            return new CFviEllipse(center, this.AxisX, this.AxisY, angle);
         }
         internal unsafe FVCL.GDI.CFvGdiArc* _fvcl() {
             return ((FVCL.GDI.CFvGdiArc*)(this.Body.ToPointer()));

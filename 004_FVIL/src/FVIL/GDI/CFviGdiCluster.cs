@@ -272,12 +272,10 @@ namespace FVIL.GDI {
         public virtual unsafe CFviPoint BasePosition {
             get {
                 FVCL.Data.CFvPoint* body;
-                CFviPoint retval;
                 // The base point sits at byte offset 208 in the native block. Its X and Y are the
                 // third and fourth doubles there, at bytes 224 and 232.
                 body = ((FVCL.Data.CFvPoint*)(((byte*)(Body.ToPointer())) + 208));
-                retval = new CFviPoint((((double*)(body))[2]), (((double*)(body))[3]));
-                return retval;
+                return new CFviPoint((((double*)(body))[2]), (((double*)(body))[3]));
             }
             set {
                 FVCL.Data.CFvPoint* body = ((FVCL.Data.CFvPoint*)(((byte*)(Body.ToPointer())) + 208));

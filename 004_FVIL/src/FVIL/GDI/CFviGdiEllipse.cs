@@ -576,9 +576,7 @@ public override object Clone(){
 					// Center is read from the two doubles 0x10 and 0x18 past the point record at
 					// 0xd0. That puts them at 0xe0 and 0xe8, the same slots the X and Y setters
 					// write.
-					CFviPoint	center		= new CFviPoint( *(Double*)((byte *)point + 0x10 ), *(Double*)((byte *)point + 0x18 ) );
-
-					return center;
+					return new CFviPoint( *(Double*)((byte *)point + 0x10 ), *(Double*)((byte *)point + 0x18 ) );
 
 				}
 			}//	get
@@ -720,16 +718,12 @@ public override object Clone(){
 			}
 			get{
 				unsafe{
-					CFviAngle					ret;
-
 					//--- //-------------------------------------------
 					CFvAngle		*angle;
 
 					angle	= global.CFvGdiEllipse_GetArcStAngle( (CFvGdiEllipse *)( this.Body.ToPointer() ) );
 
-					ret		= new CFviAngle( CFvMath.CFvAngle_GetValue( angle ) );
-
-					return ret;
+					return new CFviAngle( CFvMath.CFvAngle_GetValue( angle ) );
 				}
 			}//	get
 		}// PROPERTY CFviGdiEllipse::ArcStAngle
@@ -746,14 +740,10 @@ public override object Clone(){
 			}
 			get{
 				unsafe{
-					CFviAngle					ret;
-
 					//--- //-------------------------------------------
 					CFvAngle *angle				= global.CFvGdiEllipse_GetArcEdAngle( (CFvGdiEllipse *)( this.Body.ToPointer() ) );
 					
-					ret		= new CFviAngle( CFvMath.CFvAngle_GetValue( angle ) );
-
-					return ret;
+					return new CFviAngle( CFvMath.CFvAngle_GetValue( angle ) );
 				}
 			}//	get
 		}// PROPERTY CFviGdiEllipse::ArcEdAngle

@@ -447,14 +447,11 @@ namespace FVIL.GDI
         {
             unsafe
             {
-                IntPtr hdc;
                 FVCL.GDI.CFvGdiImage* p;
 
                 p = (FVCL.GDI.CFvGdiImage*)Body.ToPointer();
 
-                hdc = new System.IntPtr(FVCL.GDI.CFvGdiImage.Function.Open_Hdc(p));
-
-                return hdc;
+                return new System.IntPtr(FVCL.GDI.CFvGdiImage.Function.Open_Hdc(p));
             }
         }
 
@@ -492,9 +489,7 @@ namespace FVIL.GDI
                     // The setter writes those same absolute offsets, so both must change together
                     // if the native layout changes.
                     FVCL.Data.CFvPoint* p = (FVCL.Data.CFvPoint*)((byte*)Body.ToPointer() + 208);
-                    FVIL.Data.CFviPoint pt = new FVIL.Data.CFviPoint(*(double*)((byte*)p + 16), *(double*)((byte*)p + 24));
-
-                    return pt;
+                    return new FVIL.Data.CFviPoint(*(double*)((byte*)p + 16), *(double*)((byte*)p + 24));
                 }
             }
             set
@@ -590,12 +585,10 @@ namespace FVIL.GDI
             {
                 unsafe
                 {
-                    IntPtr hbmp;
                     FVCL.GDI.CFvGdiImage* p;
                     p = (FVCL.GDI.CFvGdiImage*)Body.ToPointer();
 
-                    hbmp = new IntPtr(FVCL.GDI.CFvGdiImage.Function.Load_Image_Memory(p));
-                    return hbmp;
+                    return new IntPtr(FVCL.GDI.CFvGdiImage.Function.Load_Image_Memory(p));
                 }
             }
         }

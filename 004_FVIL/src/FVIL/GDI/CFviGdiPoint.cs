@@ -537,8 +537,7 @@ namespace FVIL.GDI
             get
             {
                 // Returns a new CFviPoint each time; changing the result does not move the figure.
-                CFviPoint point = new CFviPoint(this.X, this.Y);
-                return point;
+                return new CFviPoint(this.X, this.Y);
             }
             set
             {
@@ -683,8 +682,7 @@ namespace FVIL.GDI
         /// <include file="../doc/CFviGdiPoint.xml" path="doc/method[@name=&quot;ToCFviPoint&quot;]/*" />
         public virtual CFviPoint ToCFviPoint()
         {
-            CFviPoint point = new CFviPoint(this.X, this.Y);
-            return point;
+            return new CFviPoint(this.X, this.Y);
         }
 
         /// <include file="../doc/CFviGdiPoint.xml" path="doc/method[@name=&quot;ToPoint&quot;]/*" />
@@ -692,23 +690,20 @@ namespace FVIL.GDI
         {
             // Each coordinate is rounded to an integer by fvcxFvsrndL rather than simply cut off,
             // so a fractional position maps to the nearest pixel that rounding gives.
-            System.Drawing.Point point = new System.Drawing.Point(FVCL.GDI.Module1.fvcxFvsrndL(X), FVCL.GDI.Module1.fvcxFvsrndL(Y));
-            return point;
+            return new System.Drawing.Point(FVCL.GDI.Module1.fvcxFvsrndL(X), FVCL.GDI.Module1.fvcxFvsrndL(Y));
         }
 
         /// <include file="../doc/CFviGdiPoint.xml" path="doc/method[@name=&quot;ToPointF&quot;]/*" />
         public virtual System.Drawing.PointF ToPointF()
         {
             // Narrowing double to float can lose precision for large or very precise coordinates.
-            System.Drawing.PointF point = new System.Drawing.PointF((float)this.X, (float)this.Y);
-            return point;
+            return new System.Drawing.PointF((float)this.X, (float)this.Y);
         }
         internal unsafe FVCL.GDI.CFvGdiPoint* _fvcl()
         {
             // Returns the native object behind this wrapper; it belongs to the instance and is
             // valid only until the instance is disposed.
-            FVCL.GDI.CFvGdiPoint* body = (FVCL.GDI.CFvGdiPoint*)this.Body.ToPointer();
-            return body;
+            return (FVCL.GDI.CFvGdiPoint*)this.Body.ToPointer();
         }
 
         /// <summary>

@@ -439,8 +439,7 @@ namespace FVIL.GDI
         {
             get
             {
-                var ret = new CFviPoint(Left, Top);
-                return ret;
+                return new CFviPoint(Left, Top);
             }
             set
             {
@@ -455,8 +454,7 @@ namespace FVIL.GDI
         {
             get
             {
-                var ret = new CFviPoint(Right, Bottom);
-                return ret;
+                return new CFviPoint(Right, Bottom);
             }
             set
             {
@@ -595,8 +593,6 @@ namespace FVIL.GDI
         /// <include file='FVIL/def.xml' path='//API/overload[@name="CFviGdiRectangle.ToCFviRectangle"]/*'/>
         virtual public CFviRectangle ToCFviRectangle()
         {
-            CFviRectangle ret;
-
             CFviPoint axis = Axis;
             CFviAngle angle = Angle;
             CFviPoint pt_ed = Ed;
@@ -604,8 +600,7 @@ namespace FVIL.GDI
 
             // The angle and axis are carried over, which the GDI Rectangle and RectangleF
             // conversions drop.
-            ret = new CFviRectangle(pt_st, pt_ed, angle, axis);
-            return ret;
+            return new CFviRectangle(pt_st, pt_ed, angle, axis);
         }
         /// <include file='FVIL/def.xml' path='//API/overload[@name="CFviGdiRectangle.ToRectangle"]/*'/>
         virtual public Rectangle ToRectangle()
@@ -620,8 +615,7 @@ namespace FVIL.GDI
         /// <include file='FVIL/def.xml' path='//API/overload[@name="CFviGdiRectangle.ToRectangleF"]/*'/>
         virtual public RectangleF ToRectangleF()
         {
-            RectangleF ret = new RectangleF((float)X, (float)Y, (float)Width, (float)Height);
-            return ret;
+            return new RectangleF((float)X, (float)Y, (float)Width, (float)Height);
         }
         /// <summary>FVCL::GDI::CFvGdiRectangle構造体を参照します</summary>
         /// <returns>FVCL::GDI::CFvGdiRectangle構造体のポインタを返します</returns>

@@ -301,8 +301,7 @@ namespace FVIL
             // The >= 0 test keeps the iterator safe from wraparound. Each call past the end still
             // increments Index, and after int.MaxValue further calls it wraps negative; the test
             // then still yields false instead of a negative index.
-            bool result = (++Index >= 0 && Index < Length);
-            return result;
+            return (++Index >= 0 && Index < Length);
         }
 
         public virtual void Reset()
@@ -658,12 +657,9 @@ namespace FVIL.GSearch
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                bool result;
-
                 // Only an exact native value of 1 reads as true. Any other value, not just 0,
                 // reads as false.
-                result = (FvGSearchParam.GetIsEdgeSearch(_fvcl()) == 1);
-                return result;
+                return (FvGSearchParam.GetIsEdgeSearch(_fvcl()) == 1);
             }
 
             [param: MarshalAs(UnmanagedType.U1)]
@@ -790,11 +786,8 @@ namespace FVIL.GSearch
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                bool result;
-
                 // As with the other flags, only 1 counts as true.
-                result = (FvGSearchParam.GetPauseFlag(_fvcl()) == 1);
-                return result;
+                return (FvGSearchParam.GetPauseFlag(_fvcl()) == 1);
             }
 
             [param: MarshalAs(UnmanagedType.U1)]
@@ -842,10 +835,7 @@ namespace FVIL.GSearch
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                bool result;
-
-                result = (FvGSearchParam.GetReversePattern(_fvcl()) == 1);
-                return result;
+                return (FvGSearchParam.GetReversePattern(_fvcl()) == 1);
             }
 
             [param: MarshalAs(UnmanagedType.U1)]

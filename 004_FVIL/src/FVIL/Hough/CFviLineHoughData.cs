@@ -294,8 +294,7 @@ namespace FVIL.Hough {
 		{
 			// Only a, b and c go into the CFviLine; q and Score are dropped, so converting back
 			// does not restore them.
-			CFviLine line = new CFviLine(a, b, c);
-			return line;
+			return new CFviLine(a, b, c);
 		}
 		//
 		/// <summary>

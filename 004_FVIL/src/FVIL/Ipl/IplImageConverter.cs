@@ -191,8 +191,7 @@ namespace FVIL.Ipl
 				if (this.Pointer == IntPtr.Zero) return global::System.IntPtr.Zero;
 				global::FVCL.Ipl.IplImage* imgSource = (global::FVCL.Ipl.IplImage*)this.Pointer.ToPointer();
 				// Returns the header's pixel pointer as stored; no pixel data is copied.
-				IntPtr rst = new IntPtr(imgSource->imageData);
-				return rst;
+				return new IntPtr(imgSource->imageData);
 			} // get
 		} // ImageData
 

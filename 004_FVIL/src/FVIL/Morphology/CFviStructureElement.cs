@@ -407,11 +407,9 @@ namespace FVIL.Morphology
         {
             get
             {
-                FHANDLE result;
                 var body = Body;
                 var cFvStructureElement = (FVCL.Morphology.CFvStructureElement*) (void*) body;
-                result = new FHANDLE(FVCL.Morphology.CFvStructureElement.GetHandle(cFvStructureElement));
-                return result;
+                return new FHANDLE(FVCL.Morphology.CFvStructureElement.GetHandle(cFvStructureElement));
             }
         }
 
