@@ -13,8 +13,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVCL.od* Assign(FVCL.od* self, FVCL.od* ope)
 	{
-		*(void**)((void*)((byte*)self + 16)) = *(void**)((void*)((byte*)ope + 16));
-		*(int*)((void*)((byte*)self + 24)) = *(int*)((void*)((byte*)ope + 24));
+		*(void**)((byte*)self + 16) = *(void**)((byte*)ope + 16);
+		*(int*)((byte*)self + 24) = *(int*)((byte*)ope + 24);
 		return self;
 		
 	}
@@ -24,8 +24,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVCL.og* Assign(FVCL.og* self, FVCL.og* ope)
 	{
-		*(void**)((void*)((byte*)self + 16)) = *(void**)((void*)((byte*)ope + 16));
-		*(int*)((void*)((byte*)self + 24)) = *(int*)((void*)((byte*)ope + 24));
+		*(void**)((byte*)self + 16) = *(void**)((byte*)ope + 16);
+		*(int*)((byte*)self + 24) = *(int*)((byte*)ope + 24);
 		return self;
 		
 	}
@@ -35,8 +35,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVCL.oj* Assign(FVCL.oj* self, FVCL.oj* ope)
 	{
-		*(void**)((void*)((byte*)self + 16)) = *(void**)((void*)((byte*)ope + 16));
-		*(int*)((void*)((byte*)self + 24)) = *(int*)((void*)((byte*)ope + 24));
+		*(void**)((byte*)self + 16) = *(void**)((byte*)ope + 16);
+		*(int*)((byte*)self + 24) = *(int*)((byte*)ope + 24);
 		return self;
 		
 	}
@@ -120,9 +120,9 @@ internal partial class Module1
 	{
 		FVIL.Data.CFviCircle result;
 		result = default(FVIL.Data.CFviCircle);
-		result.X = *(double*)((void*)((byte*)src + 32L/(sizeof(byte))));
-		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
-		result.Radius = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
+		result.X = *(double*)((byte*)src + 32L);
+		result.Y = *(double*)((byte*)src + 40L);
+		result.Radius = *(double*)((byte*)src + 48L);
 		return result;
 		
 	}
@@ -136,11 +136,11 @@ internal partial class Module1
 		FVIL.Data.CFviAngle cFviAngle;
 		FVIL.Data.CFviEllipse result;
 		result = default(FVIL.Data.CFviEllipse);
-		result.X = *(double*)((void*)((byte*)src + 32L/(sizeof(byte))));
-		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
-		result.AxisX = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
-		result.AxisY = *(double*)((void*)((byte*)src + 56L/(sizeof(byte))));
-		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L/(sizeof(byte)))));
+		result.X = *(double*)((byte*)src + 32L);
+		result.Y = *(double*)((byte*)src + 40L);
+		result.AxisX = *(double*)((byte*)src + 48L);
+		result.AxisY = *(double*)((byte*)src + 56L);
+		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L)));
 		result.Angle = cFviAngle;
 		return result;
 		
@@ -160,7 +160,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviLine FigureToFviLine(FVCL.Data.CFvLine* src)
 	{
-		return new FVIL.Data.CFviLine(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))), *(double*)((byte*)src + 32L/(sizeof(byte))));
+		return new FVIL.Data.CFviLine(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L), *(double*)((byte*)src + 32L));
 	}
 
 	internal static FVIL.Data.CFviLine GetLine(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Data.CFviLine src)
@@ -178,9 +178,9 @@ internal partial class Module1
 		FVIL.Data.CFviPoint cFviPoint2;
 		FVIL.Data.CFviLineSegment result;
 		result = default(FVIL.Data.CFviLineSegment);
-		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L/(sizeof(byte))), *(double*)((byte*)src + 40L/(sizeof(byte))));
+		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L), *(double*)((byte*)src + 40L));
 		result.St = cFviPoint2;
-		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L/(sizeof(byte))), *(double*)((byte*)src + 72L/(sizeof(byte))));
+		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L), *(double*)((byte*)src + 72L));
 		result.Ed = cFviPoint;
 		return result;
 		
@@ -192,12 +192,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviPoint FigureToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	internal static unsafe FVIL.Data.CFviPoint PolylineToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	internal static FVIL.Data.CFviPolyline GetPolyline(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Data.CFviPolyline src)
@@ -222,13 +222,13 @@ internal partial class Module1
 		FVIL.Data.CFviPoint cFviPoint3;
 		FVIL.Data.CFviRectangle result;
 		result = default(FVIL.Data.CFviRectangle);
-		cFviPoint3 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L/(sizeof(byte))), *(double*)((byte*)src + 40L/(sizeof(byte))));
+		cFviPoint3 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L), *(double*)((byte*)src + 40L));
 		result.St = cFviPoint3;
-		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L/(sizeof(byte))), *(double*)((byte*)src + 72L/(sizeof(byte))));
+		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L), *(double*)((byte*)src + 72L));
 		result.Ed = cFviPoint2;
-		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L/(sizeof(byte)))));
+		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L)));
 		result.Angle = cFviAngle;
-		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L/(sizeof(byte))), *(double*)((byte*)src + 128L/(sizeof(byte))));
+		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L), *(double*)((byte*)src + 128L));
 		result.Center = cFviPoint;
 		return result;
 		
@@ -241,7 +241,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint PaintToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	/// <summary>
@@ -336,7 +336,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint PolarTransToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	/// <summary>
@@ -376,7 +376,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint BarcodeToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -384,14 +384,14 @@ internal partial class Module1
 	{
 		// A buffer left from an earlier call is released first, so a resize never leaks the old
 		// block.
-		if (*(void**)((byte*)self + 32L/(sizeof(byte))) != null)
+		if (*(void**)((byte*)self + 32L) != null)
 		{
 			Release(self);
 		}
 		void* ptr;
 		// The element count is read from offset 24 and each element takes 4 bytes, so the byte
 		// size is count * 4, e.g. 5 elements ask for 20 bytes.
-		System.UInt32 num = (uint)(*(int*)((byte*)self + 24L/(sizeof(byte))));
+		System.UInt32 num = (uint)(*(int*)((byte*)self + 24L));
 		// With a zero count nothing is allocated and the slot at 32 stays zero, yet the call still
 		// reports success.
 		if (num != 0u)
@@ -410,7 +410,7 @@ internal partial class Module1
 				num3 = 4294967295u;
 			}
 			ptr = Malloc(num3);
-			*(void**)((byte*)self + 32L/(sizeof(byte))) = ptr;
+			*(void**)((byte*)self + 32L) = ptr;
 			// On a failed allocation the slot at 32 already holds null and the count at 20 is left
 			// at the zero set by the release step.
 			if (ptr == null)
@@ -418,7 +418,7 @@ internal partial class Module1
 				return false;
 			}
 		}
-		*(int*)((byte*)self + 20L/(sizeof(byte))) = *(int*)((byte*)self + 24L/(sizeof(byte)));
+		*(int*)((byte*)self + 20L) = *(int*)((byte*)self + 24L);
 		return true;
 	}
 
@@ -428,14 +428,14 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void Release(FVCL.om* self)
 	{
-		void* num = *(void**)((byte*)self + 32L/(sizeof(byte)));
+		void* num = *(void**)((byte*)self + 32L);
 		if (num != null)
 		{
-			Free((void*)num);
-			*(void**)((byte*)self + 32L/(sizeof(byte))) = null;
+			Free(num);
+			*(void**)((byte*)self + 32L) = null;
 		}
-		*(int*)((byte*)self + 16L/(sizeof(byte))) = 0;
-		*(int*)((byte*)self + 20L/(sizeof(byte))) = 0;
+		*(int*)((byte*)self + 16L) = 0;
+		*(int*)((byte*)self + 20L) = 0;
 	}
 	
 	/// <summary>
@@ -445,16 +445,16 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool DecrementCount(FVCL.om* self)
 	{
-		if (*(void**)((byte*)self + 32L/(sizeof(byte))) == null)
+		if (*(void**)((byte*)self + 32L) == null)
 		{
 			return false;
 		}
-		System.UInt32 num = (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
+		System.UInt32 num = (uint)(*(int*)((byte*)self + 16L));
 		if (num == 0u)
 		{
 			return false;
 		}
-		*(int*)((byte*)self + 16L/(sizeof(byte))) = (int)(num - 1U);
+		*(int*)((byte*)self + 16L) = (int)(num - 1U);
 		return true;
 	}
 
@@ -493,22 +493,22 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVCL.dt* GetArray(FVCL.dr* self)
 	{
-		return (FVCL.dt*)(*(void**)((byte*)self + 16L/(sizeof(byte))));
+		return (FVCL.dt*)(*(void**)((byte*)self + 16L));
 	}
 
 	internal static unsafe FVCL.dt* GetArrayConst(FVCL.dr* self)
 	{
-		return (FVCL.dt*)(*(void**)((byte*)self + 16L/(sizeof(byte))));
+		return (FVCL.dt*)(*(void**)((byte*)self + 16L));
 	}
 
 	internal static unsafe FVCL.dt* GetArray(FVCL.ds* self)
 	{
-		return (FVCL.dt*)(*(void**)((byte*)self + 16L/(sizeof(byte))));
+		return (FVCL.dt*)(*(void**)((byte*)self + 16L));
 	}
 
 	internal static unsafe uint GetArraySize(FVCL.ds* self)
 	{
-		return (uint)(*(int*)((byte*)self + 24L/(sizeof(byte))));
+		return (uint)(*(int*)((byte*)self + 24L));
 	}
 	
 	/// <summary>
@@ -517,7 +517,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe uint GetValidCount(FVCL.dt* self)
 	{
-		uint num = (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
+		uint num = (uint)(*(int*)((byte*)self + 16L));
 		int result;
 		if (num == 0u)
 		{
@@ -531,23 +531,23 @@ internal partial class Module1
 	}
 	internal static unsafe uint GetArraySize(FVCL.dt* self)
 	{
-		return (uint)(*(int*)((byte*)self + 20L/(sizeof(byte))));
+		return (uint)(*(int*)((byte*)self + 20L));
 	}
 	/// <summary>
 	/// Stores the value at offset 28 and hands it back unchanged, so the caller can chain it.
 	/// </summary>
 	internal static unsafe uint SetIncrease(FVCL.dt* self, uint uiIncrease)
 	{
-		*(int*)((byte*)self + 28L/(sizeof(byte))) = (int)uiIncrease;
+		*(int*)((byte*)self + 28L) = (int)uiIncrease;
 		return uiIncrease;
 	}
 	internal static unsafe uint GetIncrease(FVCL.dt* self)
 	{
-		return (uint)(*(int*)((byte*)self + 28L/(sizeof(byte))));
+		return (uint)(*(int*)((byte*)self + 28L));
 	}
 	internal static unsafe uint GetSpecifiedCount(FVCL.dt* self)
 	{
-		return (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
+		return (uint)(*(int*)((byte*)self + 16L));
 	}
 
 	internal static FVIL.Barcode.CFviBarcodeData[] GetBarcodeDataArray(System.Runtime.Serialization.SerializationInfo info, string name)
@@ -594,7 +594,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint BlobToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	/// <summary>
@@ -605,11 +605,11 @@ internal partial class Module1
 		FVIL.Data.CFviAngle cFviAngle;
 		FVIL.Data.CFviEllipse result;
 		result = default(FVIL.Data.CFviEllipse);
-		result.X = *(double*)((void*)((byte*)src + 32L/(sizeof(byte))));
-		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
-		result.AxisX = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
-		result.AxisY = *(double*)((void*)((byte*)src + 56L/(sizeof(byte))));
-		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L/(sizeof(byte)))));
+		result.X = *(double*)((byte*)src + 32L);
+		result.Y = *(double*)((byte*)src + 40L);
+		result.AxisX = *(double*)((byte*)src + 48L);
+		result.AxisY = *(double*)((byte*)src + 56L);
+		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L)));
 		result.Angle = cFviAngle;
 		return result;
 		
@@ -622,9 +622,9 @@ internal partial class Module1
 	{
 		FVIL.Data.CFviCircle result;
 		result = default(FVIL.Data.CFviCircle);
-		result.X = *(double*)((void*)((byte*)src + 32L/(sizeof(byte))));
-		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
-		result.Radius = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
+		result.X = *(double*)((byte*)src + 32L);
+		result.Y = *(double*)((byte*)src + 40L);
+		result.Radius = *(double*)((byte*)src + 48L);
 		return result;
 		
 	}
@@ -641,13 +641,13 @@ internal partial class Module1
 		FVIL.Data.CFviPoint cFviPoint3;
 		FVIL.Data.CFviRectangle result;
 		result = default(FVIL.Data.CFviRectangle);
-		cFviPoint3 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L/(sizeof(byte))), *(double*)((byte*)src + 40L/(sizeof(byte))));
+		cFviPoint3 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L), *(double*)((byte*)src + 40L));
 		result.St = cFviPoint3;
-		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L/(sizeof(byte))), *(double*)((byte*)src + 72L/(sizeof(byte))));
+		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L), *(double*)((byte*)src + 72L));
 		result.Ed = cFviPoint2;
-		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L/(sizeof(byte)))));
+		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L)));
 		result.Angle = cFviAngle;
-		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L/(sizeof(byte))), *(double*)((byte*)src + 128L/(sizeof(byte))));
+		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L), *(double*)((byte*)src + 128L));
 		result.Center = cFviPoint;
 		return result;
 		
@@ -729,7 +729,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint FpmToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	internal static FVIL.FPM.CFviFPMParam GetFpmParam(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.FPM.CFviFPMParam src)
@@ -800,7 +800,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint FpmDataToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	internal static unsafe FVIL.Data.CFviAngle FpmDataToFviAngle(FVCL.Data.CFvAngle* src)
@@ -847,7 +847,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint GSearchResultToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	internal static unsafe FVIL.Data.CFviAngle GSearchResultToFviAngle(FVCL.Data.CFvAngle* src)
