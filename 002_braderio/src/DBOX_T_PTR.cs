@@ -209,55 +209,55 @@ namespace braderio
             // The offset counts DBOX_T elements, not bytes: adding 3 moves the address by 3 *
             // SizeOfItem bytes, so with a 32-byte item 0x1000 + 3 gives 0x1060. No bounds check is
             // made against the allocated count.
-            return new DBOX_T_PTR((void*)((DBOX_T*)src.pointer.ToPointer() + value));
+            return new DBOX_T_PTR((DBOX_T*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DBOX_T_PTR operator +(DBOX_T_PTR src, uint value)
         {
-            return new DBOX_T_PTR((void*)((DBOX_T*)src.pointer.ToPointer() + value));
+            return new DBOX_T_PTR((DBOX_T*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DBOX_T_PTR operator +(DBOX_T_PTR src, long value)
         {
-            return new DBOX_T_PTR((void*)((DBOX_T*)src.pointer.ToPointer() + value));
+            return new DBOX_T_PTR((DBOX_T*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DBOX_T_PTR operator +(DBOX_T_PTR src, ulong value)
         {
-            return new DBOX_T_PTR((void*)((DBOX_T*)src.pointer.ToPointer() + value));
+            return new DBOX_T_PTR((DBOX_T*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DBOX_T_PTR operator +(DBOX_T_PTR src, SIZE_T value)
         {
             // SIZE_T is cast to int first, so the element offset must fit in the int range.
-            return new DBOX_T_PTR((void*)((DBOX_T*)src.pointer.ToPointer() + (int)value));
+            return new DBOX_T_PTR((DBOX_T*)src.pointer.ToPointer() + (int)value);
         }
 
         public static unsafe DBOX_T_PTR operator -(DBOX_T_PTR src, int value)
         {
             // Subtraction steps back whole elements, mirroring +; stepping before the start of the
             // block is not checked.
-            return new DBOX_T_PTR((void*)((DBOX_T*)src.pointer.ToPointer() - value));
+            return new DBOX_T_PTR((DBOX_T*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DBOX_T_PTR operator -(DBOX_T_PTR src, uint value)
         {
-            return new DBOX_T_PTR((void*)((DBOX_T*)src.pointer.ToPointer() - value));
+            return new DBOX_T_PTR((DBOX_T*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DBOX_T_PTR operator -(DBOX_T_PTR src, long value)
         {
-            return new DBOX_T_PTR((void*)((DBOX_T*)src.pointer.ToPointer() - value));
+            return new DBOX_T_PTR((DBOX_T*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DBOX_T_PTR operator -(DBOX_T_PTR src, ulong value)
         {
-            return new DBOX_T_PTR((void*)((DBOX_T*)src.pointer.ToPointer() - value));
+            return new DBOX_T_PTR((DBOX_T*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DBOX_T_PTR operator -(DBOX_T_PTR src, SIZE_T value)
         {
-            return new DBOX_T_PTR((void*)((DBOX_T*)src.pointer.ToPointer() - (int)value));
+            return new DBOX_T_PTR((DBOX_T*)src.pointer.ToPointer() - (int)value);
         }
 
         /// <summary>
@@ -300,7 +300,7 @@ namespace braderio
         {
             // Returns a non-owning view at the element; disposing it would free an address the
             // allocator never returned.
-            return new DBOX_T_PTR((void*)((DBOX_T*)pointer.ToPointer() + index));
+            return new DBOX_T_PTR((DBOX_T*)pointer.ToPointer() + index);
         }
 
         /// <summary>

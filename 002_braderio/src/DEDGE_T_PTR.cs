@@ -191,52 +191,52 @@ namespace braderio
 
         public static unsafe DEDGE_T_PTR operator +(DEDGE_T_PTR src, int value)
         {
-            return new DEDGE_T_PTR((void*)((DEDGE_T*)src.pointer.ToPointer() + value));
+            return new DEDGE_T_PTR((DEDGE_T*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DEDGE_T_PTR operator +(DEDGE_T_PTR src, uint value)
         {
-            return new DEDGE_T_PTR((void*)((DEDGE_T*)src.pointer.ToPointer() + value));
+            return new DEDGE_T_PTR((DEDGE_T*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DEDGE_T_PTR operator +(DEDGE_T_PTR src, long value)
         {
-            return new DEDGE_T_PTR((void*)((DEDGE_T*)src.pointer.ToPointer() + value));
+            return new DEDGE_T_PTR((DEDGE_T*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DEDGE_T_PTR operator +(DEDGE_T_PTR src, ulong value)
         {
-            return new DEDGE_T_PTR((void*)((DEDGE_T*)src.pointer.ToPointer() + value));
+            return new DEDGE_T_PTR((DEDGE_T*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DEDGE_T_PTR operator +(DEDGE_T_PTR src, SIZE_T value)
         {
-            return new DEDGE_T_PTR((void*)((DEDGE_T*)src.pointer.ToPointer() + (int)value));
+            return new DEDGE_T_PTR((DEDGE_T*)src.pointer.ToPointer() + (int)value);
         }
 
         public static unsafe DEDGE_T_PTR operator -(DEDGE_T_PTR src, int value)
         {
-            return new DEDGE_T_PTR((void*)((DEDGE_T*)src.pointer.ToPointer() - value));
+            return new DEDGE_T_PTR((DEDGE_T*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DEDGE_T_PTR operator -(DEDGE_T_PTR src, uint value)
         {
-            return new DEDGE_T_PTR((void*)((DEDGE_T*)src.pointer.ToPointer() - value));
+            return new DEDGE_T_PTR((DEDGE_T*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DEDGE_T_PTR operator -(DEDGE_T_PTR src, long value)
         {
-            return new DEDGE_T_PTR((void*)((DEDGE_T*)src.pointer.ToPointer() - value));
+            return new DEDGE_T_PTR((DEDGE_T*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DEDGE_T_PTR operator -(DEDGE_T_PTR src, ulong value)
         {
-            return new DEDGE_T_PTR((void*)((DEDGE_T*)src.pointer.ToPointer() - value));
+            return new DEDGE_T_PTR((DEDGE_T*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DEDGE_T_PTR operator -(DEDGE_T_PTR src, SIZE_T value)
         {
-            return new DEDGE_T_PTR((void*)((DEDGE_T*)src.pointer.ToPointer() - (int)value));
+            return new DEDGE_T_PTR((DEDGE_T*)src.pointer.ToPointer() - (int)value);
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace braderio
         /// </summary>
         public unsafe DEDGE_T_PTR at(int index)
         {
-            return new DEDGE_T_PTR((void*)((DEDGE_T*)pointer.ToPointer() + index));
+            return new DEDGE_T_PTR((DEDGE_T*)pointer.ToPointer() + index);
         }
 
         /// <summary>

@@ -191,52 +191,52 @@ namespace braderio
 
         public static unsafe DOUBLE_PTR operator +(DOUBLE_PTR src, int value)
         {
-            return new DOUBLE_PTR((void*)((double*)src.pointer.ToPointer() + value));
+            return new DOUBLE_PTR((double*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DOUBLE_PTR operator +(DOUBLE_PTR src, uint value)
         {
-            return new DOUBLE_PTR((void*)((double*)src.pointer.ToPointer() + value));
+            return new DOUBLE_PTR((double*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DOUBLE_PTR operator +(DOUBLE_PTR src, long value)
         {
-            return new DOUBLE_PTR((void*)((double*)src.pointer.ToPointer() + value));
+            return new DOUBLE_PTR((double*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DOUBLE_PTR operator +(DOUBLE_PTR src, ulong value)
         {
-            return new DOUBLE_PTR((void*)((double*)src.pointer.ToPointer() + value));
+            return new DOUBLE_PTR((double*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DOUBLE_PTR operator +(DOUBLE_PTR src, SIZE_T value)
         {
-            return new DOUBLE_PTR((void*)((double*)src.pointer.ToPointer() + (int)value));
+            return new DOUBLE_PTR((double*)src.pointer.ToPointer() + (int)value);
         }
 
         public static unsafe DOUBLE_PTR operator -(DOUBLE_PTR src, int value)
         {
-            return new DOUBLE_PTR((void*)((double*)src.pointer.ToPointer() - value));
+            return new DOUBLE_PTR((double*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DOUBLE_PTR operator -(DOUBLE_PTR src, uint value)
         {
-            return new DOUBLE_PTR((void*)((double*)src.pointer.ToPointer() - value));
+            return new DOUBLE_PTR((double*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DOUBLE_PTR operator -(DOUBLE_PTR src, long value)
         {
-            return new DOUBLE_PTR((void*)((double*)src.pointer.ToPointer() - value));
+            return new DOUBLE_PTR((double*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DOUBLE_PTR operator -(DOUBLE_PTR src, ulong value)
         {
-            return new DOUBLE_PTR((void*)((double*)src.pointer.ToPointer() - value));
+            return new DOUBLE_PTR((double*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DOUBLE_PTR operator -(DOUBLE_PTR src, SIZE_T value)
         {
-            return new DOUBLE_PTR((void*)((double*)src.pointer.ToPointer() - (int)value));
+            return new DOUBLE_PTR((double*)src.pointer.ToPointer() - (int)value);
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace braderio
         /// </summary>
         public unsafe DOUBLE_PTR at(int index)
         {
-            return new DOUBLE_PTR((void*)((double*)pointer.ToPointer() + index));
+            return new DOUBLE_PTR((double*)pointer.ToPointer() + index);
         }
 
         /// <summary>

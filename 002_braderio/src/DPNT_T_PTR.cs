@@ -191,52 +191,52 @@ namespace braderio
 
         public static unsafe DPNT_T_PTR operator +(DPNT_T_PTR src, int value)
         {
-            return new DPNT_T_PTR((void*)((DPNT_T*)src.pointer.ToPointer() + value));
+            return new DPNT_T_PTR((DPNT_T*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DPNT_T_PTR operator +(DPNT_T_PTR src, uint value)
         {
-            return new DPNT_T_PTR((void*)((DPNT_T*)src.pointer.ToPointer() + value));
+            return new DPNT_T_PTR((DPNT_T*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DPNT_T_PTR operator +(DPNT_T_PTR src, long value)
         {
-            return new DPNT_T_PTR((void*)((DPNT_T*)src.pointer.ToPointer() + value));
+            return new DPNT_T_PTR((DPNT_T*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DPNT_T_PTR operator +(DPNT_T_PTR src, ulong value)
         {
-            return new DPNT_T_PTR((void*)((DPNT_T*)src.pointer.ToPointer() + value));
+            return new DPNT_T_PTR((DPNT_T*)src.pointer.ToPointer() + value);
         }
 
         public static unsafe DPNT_T_PTR operator +(DPNT_T_PTR src, SIZE_T value)
         {
-            return new DPNT_T_PTR((void*)((DPNT_T*)src.pointer.ToPointer() + (int)value));
+            return new DPNT_T_PTR((DPNT_T*)src.pointer.ToPointer() + (int)value);
         }
 
         public static unsafe DPNT_T_PTR operator -(DPNT_T_PTR src, int value)
         {
-            return new DPNT_T_PTR((void*)((DPNT_T*)src.pointer.ToPointer() - value));
+            return new DPNT_T_PTR((DPNT_T*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DPNT_T_PTR operator -(DPNT_T_PTR src, uint value)
         {
-            return new DPNT_T_PTR((void*)((DPNT_T*)src.pointer.ToPointer() - value));
+            return new DPNT_T_PTR((DPNT_T*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DPNT_T_PTR operator -(DPNT_T_PTR src, long value)
         {
-            return new DPNT_T_PTR((void*)((DPNT_T*)src.pointer.ToPointer() - value));
+            return new DPNT_T_PTR((DPNT_T*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DPNT_T_PTR operator -(DPNT_T_PTR src, ulong value)
         {
-            return new DPNT_T_PTR((void*)((DPNT_T*)src.pointer.ToPointer() - value));
+            return new DPNT_T_PTR((DPNT_T*)src.pointer.ToPointer() - value);
         }
 
         public static unsafe DPNT_T_PTR operator -(DPNT_T_PTR src, SIZE_T value)
         {
-            return new DPNT_T_PTR((void*)((DPNT_T*)src.pointer.ToPointer() - (int)value));
+            return new DPNT_T_PTR((DPNT_T*)src.pointer.ToPointer() - (int)value);
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace braderio
         /// </summary>
         public unsafe DPNT_T_PTR at(int index)
         {
-            return new DPNT_T_PTR((void*)((DPNT_T*)pointer.ToPointer() + index));
+            return new DPNT_T_PTR((DPNT_T*)pointer.ToPointer() + index);
         }
 
         /// <summary>

@@ -33,13 +33,13 @@ namespace braderio
 		// constructor }
 		//-------------
 		public	F_DEDGE_PTR( int	ptr)	
-		{	pointer = new IntPtr( (int) ptr);}
+		{	pointer = new IntPtr( ptr);}
 		/// <summary>
 		/// A value that does not fit the process pointer width makes the IntPtr constructor throw
 		/// OverflowException in a 32-bit process.
 		/// </summary>
 		public	F_DEDGE_PTR( long	ptr)	
-		{	pointer = new IntPtr( (long) ptr);}
+		{	pointer = new IntPtr( ptr);}
 		public	F_DEDGE_PTR( IntPtr	ptr)
 		{	pointer = ptr;}
 		public unsafe	F_DEDGE_PTR( void*	ptr)	
@@ -69,7 +69,7 @@ namespace braderio
 
 			// Two handles are equal exactly when they hold the same address; the records they
 			// point at are never compared.
-			return	(System.IntPtr)this.pointer == ((F_DEDGE_PTR)src).pointer;
+			return	this.pointer == ((F_DEDGE_PTR)src).pointer;
 		}
 		public override int	GetHashCode()
 		{
@@ -95,19 +95,19 @@ namespace braderio
 		/// </summary>
 		public static bool	operator == ( F_DEDGE_PTR	ope1,	IntPtr	ope2)
 		{
-			return	 ope1.pointer == (System.IntPtr)ope2;
+			return	 ope1.pointer == ope2;
 		}
 		public static bool	operator != ( F_DEDGE_PTR	ope1,	IntPtr	ope2)
 		{
-			return	 ope1.pointer != (System.IntPtr)ope2;
+			return	 ope1.pointer != ope2;
 		}
 		public static bool	operator == ( IntPtr	ope1,	F_DEDGE_PTR	ope2)
 		{
-			return	(System.IntPtr)ope1 == (System.IntPtr)ope2.pointer;
+			return	ope1 == ope2.pointer;
 		}
 		public static bool	operator != ( IntPtr	ope1,	F_DEDGE_PTR	ope2)
 		{
-			return	(System.IntPtr)ope1 != (System.IntPtr)ope2.pointer;
+			return	ope1 != ope2.pointer;
 		}
 
 		//-------
@@ -163,47 +163,47 @@ namespace braderio
 		{
 			// Pointer arithmetic moves by whole records, not bytes. If SizeOfItem is 24, adding 3
 			// moves the address forward by 72 bytes.
-			return	new F_DEDGE_PTR((F_DEDGE*)(System.IntPtr)src.pointer + value);
+			return	new F_DEDGE_PTR((F_DEDGE*)src.pointer + value);
 		}
 		public	static	unsafe	F_DEDGE_PTR	operator + ( F_DEDGE_PTR src, uint value)
 		{
-			return	new F_DEDGE_PTR((F_DEDGE*)(System.IntPtr)src.pointer + value);
+			return	new F_DEDGE_PTR((F_DEDGE*)src.pointer + value);
 		}
 		public	static	unsafe	F_DEDGE_PTR	operator + ( F_DEDGE_PTR src, long value)
 		{
-			return	new F_DEDGE_PTR((F_DEDGE*)(System.IntPtr)src.pointer + value);
+			return	new F_DEDGE_PTR((F_DEDGE*)src.pointer + value);
 		}
 		public	static	unsafe	F_DEDGE_PTR	operator + ( F_DEDGE_PTR src, ulong value)
 		{
 			// The ulong offset is reinterpreted as long, so a value above long.MaxValue becomes a
 			// negative offset.
-			return	new F_DEDGE_PTR((F_DEDGE*)(System.IntPtr)src.pointer + (long)value);
+			return	new F_DEDGE_PTR((F_DEDGE*)src.pointer + (long)value);
 		}
 		public	static	unsafe	F_DEDGE_PTR	operator + ( F_DEDGE_PTR src, SIZE_T value)
 		{
 			// SIZE_T offsets are narrowed to int before scaling, so only the int range of the
 			// offset is used.
-			return	new F_DEDGE_PTR((F_DEDGE*)(System.IntPtr)src.pointer + (int)value);
+			return	new F_DEDGE_PTR((F_DEDGE*)src.pointer + (int)value);
 		}
 		public	static	unsafe	F_DEDGE_PTR	operator - ( F_DEDGE_PTR src, int value)
 		{
-			return	new F_DEDGE_PTR((F_DEDGE*)(System.IntPtr)src.pointer - value);
+			return	new F_DEDGE_PTR((F_DEDGE*)src.pointer - value);
 		}
 		public	static	unsafe	F_DEDGE_PTR	operator - ( F_DEDGE_PTR src, uint value)
 		{
-			return	new F_DEDGE_PTR((F_DEDGE*)(System.IntPtr)src.pointer - value);
+			return	new F_DEDGE_PTR((F_DEDGE*)src.pointer - value);
 		}
 		public	static	unsafe	F_DEDGE_PTR	operator - ( F_DEDGE_PTR src, long value)
 		{
-			return	new F_DEDGE_PTR((F_DEDGE*)(System.IntPtr)src.pointer - value);
+			return	new F_DEDGE_PTR((F_DEDGE*)src.pointer - value);
 		}
 		public	static	unsafe	F_DEDGE_PTR	operator - ( F_DEDGE_PTR src, ulong value)
 		{
-			return	new F_DEDGE_PTR((F_DEDGE*)(System.IntPtr)src.pointer - (long)value);
+			return	new F_DEDGE_PTR((F_DEDGE*)src.pointer - (long)value);
 		}
 		public	static	unsafe	F_DEDGE_PTR	operator - ( F_DEDGE_PTR src, SIZE_T value)
 		{
-			return	new F_DEDGE_PTR((F_DEDGE*)(System.IntPtr)src.pointer - (int)value);
+			return	new F_DEDGE_PTR((F_DEDGE*)src.pointer - (int)value);
 		}
 
 		//-----------------
@@ -243,19 +243,19 @@ namespace braderio
 		{
 			// at returns a handle to record index, which shares the parent's block; disposing it
 			// would free from an interior address.
-			return	new F_DEDGE_PTR( (F_DEDGE*)(System.IntPtr)this.pointer + index);
+			return	new F_DEDGE_PTR( (F_DEDGE*)this.pointer + index);
 		}
 		public	unsafe	F_DEDGE*	pt( int index)
 		{
 			// No bounds check is made here; the index must lie within the count given to alloc.
-			return	(F_DEDGE*)(System.IntPtr)this.pointer + index;
+			return	(F_DEDGE*)this.pointer + index;
 		}
 		public	unsafe	F_DEDGE		this[int index]
 		{
 			// The getter copies the record out, so changing fields on the returned value does not
 			// change native memory; use the setter or pt for that.
-			get	{	return	((F_DEDGE*)(System.IntPtr)this.pointer)[index];}
-			set	{	((F_DEDGE*)(System.IntPtr)this.pointer)[index] = value;}
+			get	{	return	((F_DEDGE*)this.pointer)[index];}
+			set	{	((F_DEDGE*)this.pointer)[index] = value;}
 		}
 
 		//------------------
@@ -292,9 +292,9 @@ namespace braderio
 		// constructor }
 		//-------------
 		public	F_EDGE_PTR( int	ptr)	
-		{	pointer = new IntPtr( (int) ptr);}
+		{	pointer = new IntPtr( ptr);}
 		public	F_EDGE_PTR( long	ptr)	
-		{	pointer = new IntPtr( (long) ptr);}
+		{	pointer = new IntPtr( ptr);}
 		public	F_EDGE_PTR( IntPtr	ptr)
 		{	pointer = ptr;}
 		public unsafe	F_EDGE_PTR( void*	ptr)	
@@ -322,7 +322,7 @@ namespace braderio
 				return	false;
 
 			// Handles compare by address alone.
-			return	(System.IntPtr)this.pointer == ((F_EDGE_PTR)src).pointer;
+			return	this.pointer == ((F_EDGE_PTR)src).pointer;
 		}
 		public override int	GetHashCode()
 		{
@@ -342,19 +342,19 @@ namespace braderio
 		}
 		public static bool	operator == ( F_EDGE_PTR	ope1,	IntPtr	ope2)
 		{
-			return	 ope1.pointer == (System.IntPtr)ope2;
+			return	 ope1.pointer == ope2;
 		}
 		public static bool	operator != ( F_EDGE_PTR	ope1,	IntPtr	ope2)
 		{
-			return	 ope1.pointer != (System.IntPtr)ope2;
+			return	 ope1.pointer != ope2;
 		}
 		public static bool	operator == ( IntPtr	ope1,	F_EDGE_PTR	ope2)
 		{
-			return	(System.IntPtr)ope1 == (System.IntPtr)ope2.pointer;
+			return	ope1 == ope2.pointer;
 		}
 		public static bool	operator != ( IntPtr	ope1,	F_EDGE_PTR	ope2)
 		{
-			return	(System.IntPtr)ope1 != (System.IntPtr)ope2.pointer;
+			return	ope1 != ope2.pointer;
 		}
 
 		//-------
@@ -407,43 +407,43 @@ namespace braderio
 		public	static	unsafe	F_EDGE_PTR	operator + ( F_EDGE_PTR src, int value)
 		{
 			// The offset is counted in F_EDGE records: adding n moves n * SizeOfItem bytes.
-			return	new F_EDGE_PTR((F_EDGE*)(System.IntPtr)src.pointer + value);
+			return	new F_EDGE_PTR((F_EDGE*)src.pointer + value);
 		}
 		public	static	unsafe	F_EDGE_PTR	operator + ( F_EDGE_PTR src, uint value)
 		{
-			return	new F_EDGE_PTR((F_EDGE*)(System.IntPtr)src.pointer + value);
+			return	new F_EDGE_PTR((F_EDGE*)src.pointer + value);
 		}
 		public	static	unsafe	F_EDGE_PTR	operator + ( F_EDGE_PTR src, long value)
 		{
-			return	new F_EDGE_PTR((F_EDGE*)(System.IntPtr)src.pointer + value);
+			return	new F_EDGE_PTR((F_EDGE*)src.pointer + value);
 		}
 		public	static	unsafe	F_EDGE_PTR	operator + ( F_EDGE_PTR src, ulong value)
 		{
-			return	new F_EDGE_PTR((F_EDGE*)(System.IntPtr)src.pointer + (long)value);
+			return	new F_EDGE_PTR((F_EDGE*)src.pointer + (long)value);
 		}
 		public	static	unsafe	F_EDGE_PTR	operator + ( F_EDGE_PTR src, SIZE_T value)
 		{
-			return	new F_EDGE_PTR((F_EDGE*)(System.IntPtr)src.pointer + (int)value);
+			return	new F_EDGE_PTR((F_EDGE*)src.pointer + (int)value);
 		}
 		public	static	unsafe	F_EDGE_PTR	operator - ( F_EDGE_PTR src, int value)
 		{
-			return	new F_EDGE_PTR((F_EDGE*)(System.IntPtr)src.pointer - value);
+			return	new F_EDGE_PTR((F_EDGE*)src.pointer - value);
 		}
 		public	static	unsafe	F_EDGE_PTR	operator - ( F_EDGE_PTR src, uint value)
 		{
-			return	new F_EDGE_PTR((F_EDGE*)(System.IntPtr)src.pointer - value);
+			return	new F_EDGE_PTR((F_EDGE*)src.pointer - value);
 		}
 		public	static	unsafe	F_EDGE_PTR	operator - ( F_EDGE_PTR src, long value)
 		{
-			return	new F_EDGE_PTR((F_EDGE*)(System.IntPtr)src.pointer - value);
+			return	new F_EDGE_PTR((F_EDGE*)src.pointer - value);
 		}
 		public	static	unsafe	F_EDGE_PTR	operator - ( F_EDGE_PTR src, ulong value)
 		{
-			return	new F_EDGE_PTR((F_EDGE*)(System.IntPtr)src.pointer - (long)value);
+			return	new F_EDGE_PTR((F_EDGE*)src.pointer - (long)value);
 		}
 		public	static	unsafe	F_EDGE_PTR	operator - ( F_EDGE_PTR src, SIZE_T value)
 		{
-			return	new F_EDGE_PTR((F_EDGE*)(System.IntPtr)src.pointer - (int)value);
+			return	new F_EDGE_PTR((F_EDGE*)src.pointer - (int)value);
 		}
 
 		//-----------------
@@ -476,18 +476,18 @@ namespace braderio
 		//-------------
 		public	unsafe	F_EDGE_PTR	at( int index)
 		{
-			return	new F_EDGE_PTR( (F_EDGE*)(System.IntPtr)this.pointer + index);
+			return	new F_EDGE_PTR( (F_EDGE*)this.pointer + index);
 		}
 		public	unsafe	F_EDGE*	pt( int index)
 		{
 			// No bounds check is made; keep the index below the allocated count.
-			return	(F_EDGE*)(System.IntPtr)this.pointer + index;
+			return	(F_EDGE*)this.pointer + index;
 		}
 		public	unsafe	F_EDGE		this[int index]
 		{
 			// A copy of the record is returned, and writes go through the setter.
-			get	{	return	((F_EDGE*)(System.IntPtr)this.pointer)[index];}
-			set	{	((F_EDGE*)(System.IntPtr)this.pointer)[index] = value;}
+			get	{	return	((F_EDGE*)this.pointer)[index];}
+			set	{	((F_EDGE*)this.pointer)[index] = value;}
 		}
 
 		//------------------
@@ -524,9 +524,9 @@ namespace braderio
 		// constructor }
 		//-------------
 		public	F_FUZZY_BASE_PTR( int	ptr)	
-		{	pointer = new IntPtr( (int) ptr);}
+		{	pointer = new IntPtr( ptr);}
 		public	F_FUZZY_BASE_PTR( long	ptr)	
-		{	pointer = new IntPtr( (long) ptr);}
+		{	pointer = new IntPtr( ptr);}
 		public	F_FUZZY_BASE_PTR( IntPtr	ptr)
 		{	pointer = ptr;}
 		public unsafe	F_FUZZY_BASE_PTR( void*	ptr)	
@@ -553,7 +553,7 @@ namespace braderio
 			if( !(src is F_FUZZY_BASE_PTR))
 				return	false;
 
-			return	(System.IntPtr)this.pointer == ((F_FUZZY_BASE_PTR)src).pointer;
+			return	this.pointer == ((F_FUZZY_BASE_PTR)src).pointer;
 		}
 		public override int	GetHashCode()
 		{
@@ -573,19 +573,19 @@ namespace braderio
 		}
 		public static bool	operator == ( F_FUZZY_BASE_PTR	ope1,	IntPtr	ope2)
 		{
-			return	 ope1.pointer == (System.IntPtr)ope2;
+			return	 ope1.pointer == ope2;
 		}
 		public static bool	operator != ( F_FUZZY_BASE_PTR	ope1,	IntPtr	ope2)
 		{
-			return	 ope1.pointer != (System.IntPtr)ope2;
+			return	 ope1.pointer != ope2;
 		}
 		public static bool	operator == ( IntPtr	ope1,	F_FUZZY_BASE_PTR	ope2)
 		{
-			return	(System.IntPtr)ope1 == (System.IntPtr)ope2.pointer;
+			return	ope1 == ope2.pointer;
 		}
 		public static bool	operator != ( IntPtr	ope1,	F_FUZZY_BASE_PTR	ope2)
 		{
-			return	(System.IntPtr)ope1 != (System.IntPtr)ope2.pointer;
+			return	ope1 != ope2.pointer;
 		}
 
 		//-------
@@ -639,43 +639,43 @@ namespace braderio
 		{
 			// The offset is in F_FUZZY_BASE records. With 40-byte records, +2 moves the address
 			// forward by 80 bytes.
-			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)(System.IntPtr)src.pointer + value);
+			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)src.pointer + value);
 		}
 		public	static	unsafe	F_FUZZY_BASE_PTR	operator + ( F_FUZZY_BASE_PTR src, uint value)
 		{
-			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)(System.IntPtr)src.pointer + value);
+			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)src.pointer + value);
 		}
 		public	static	unsafe	F_FUZZY_BASE_PTR	operator + ( F_FUZZY_BASE_PTR src, long value)
 		{
-			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)(System.IntPtr)src.pointer + value);
+			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)src.pointer + value);
 		}
 		public	static	unsafe	F_FUZZY_BASE_PTR	operator + ( F_FUZZY_BASE_PTR src, ulong value)
 		{
-			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)(System.IntPtr)src.pointer + (long)value);
+			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)src.pointer + (long)value);
 		}
 		public	static	unsafe	F_FUZZY_BASE_PTR	operator + ( F_FUZZY_BASE_PTR src, SIZE_T value)
 		{
-			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)(System.IntPtr)src.pointer + (int)value);
+			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)src.pointer + (int)value);
 		}
 		public	static	unsafe	F_FUZZY_BASE_PTR	operator - ( F_FUZZY_BASE_PTR src, int value)
 		{
-			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)(System.IntPtr)src.pointer - value);
+			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)src.pointer - value);
 		}
 		public	static	unsafe	F_FUZZY_BASE_PTR	operator - ( F_FUZZY_BASE_PTR src, uint value)
 		{
-			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)(System.IntPtr)src.pointer - value);
+			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)src.pointer - value);
 		}
 		public	static	unsafe	F_FUZZY_BASE_PTR	operator - ( F_FUZZY_BASE_PTR src, long value)
 		{
-			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)(System.IntPtr)src.pointer - value);
+			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)src.pointer - value);
 		}
 		public	static	unsafe	F_FUZZY_BASE_PTR	operator - ( F_FUZZY_BASE_PTR src, ulong value)
 		{
-			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)(System.IntPtr)src.pointer - (long)value);
+			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)src.pointer - (long)value);
 		}
 		public	static	unsafe	F_FUZZY_BASE_PTR	operator - ( F_FUZZY_BASE_PTR src, SIZE_T value)
 		{
-			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)(System.IntPtr)src.pointer - (int)value);
+			return	new F_FUZZY_BASE_PTR((F_FUZZY_BASE*)src.pointer - (int)value);
 		}
 
 		//-----------------
@@ -708,17 +708,17 @@ namespace braderio
 		//-------------
 		public	unsafe	F_FUZZY_BASE_PTR	at( int index)
 		{
-			return	new F_FUZZY_BASE_PTR( (F_FUZZY_BASE*)(System.IntPtr)this.pointer + index);
+			return	new F_FUZZY_BASE_PTR( (F_FUZZY_BASE*)this.pointer + index);
 		}
 		public	unsafe	F_FUZZY_BASE*	pt( int index)
 		{
 			// The index is not checked against the allocated count.
-			return	(F_FUZZY_BASE*)(System.IntPtr)this.pointer + index;
+			return	(F_FUZZY_BASE*)this.pointer + index;
 		}
 		public	unsafe	F_FUZZY_BASE		this[int index]
 		{
-			get	{	return	((F_FUZZY_BASE*)(System.IntPtr)this.pointer)[index];}
-			set	{	((F_FUZZY_BASE*)(System.IntPtr)this.pointer)[index] = value;}
+			get	{	return	((F_FUZZY_BASE*)this.pointer)[index];}
+			set	{	((F_FUZZY_BASE*)this.pointer)[index] = value;}
 		}
 
 		//------------------
@@ -755,9 +755,9 @@ namespace braderio
 		// constructor }
 		//-------------
 		public	F_FUZZY_SPEC_PTR( int	ptr)	
-		{	pointer = new IntPtr( (int) ptr);}
+		{	pointer = new IntPtr( ptr);}
 		public	F_FUZZY_SPEC_PTR( long	ptr)	
-		{	pointer = new IntPtr( (long) ptr);}
+		{	pointer = new IntPtr( ptr);}
 		public	F_FUZZY_SPEC_PTR( IntPtr	ptr)
 		{	pointer = ptr;}
 		public unsafe	F_FUZZY_SPEC_PTR( void*	ptr)	
@@ -783,7 +783,7 @@ namespace braderio
 			if( !(src is F_FUZZY_SPEC_PTR))
 				return	false;
 
-			return	(System.IntPtr)this.pointer == ((F_FUZZY_SPEC_PTR)src).pointer;
+			return	this.pointer == ((F_FUZZY_SPEC_PTR)src).pointer;
 		}
 		public override int	GetHashCode()
 		{
@@ -803,19 +803,19 @@ namespace braderio
 		}
 		public static bool	operator == ( F_FUZZY_SPEC_PTR	ope1,	IntPtr	ope2)
 		{
-			return	 ope1.pointer == (System.IntPtr)ope2;
+			return	 ope1.pointer == ope2;
 		}
 		public static bool	operator != ( F_FUZZY_SPEC_PTR	ope1,	IntPtr	ope2)
 		{
-			return	 ope1.pointer != (System.IntPtr)ope2;
+			return	 ope1.pointer != ope2;
 		}
 		public static bool	operator == ( IntPtr	ope1,	F_FUZZY_SPEC_PTR	ope2)
 		{
-			return	(System.IntPtr)ope1 == (System.IntPtr)ope2.pointer;
+			return	ope1 == ope2.pointer;
 		}
 		public static bool	operator != ( IntPtr	ope1,	F_FUZZY_SPEC_PTR	ope2)
 		{
-			return	(System.IntPtr)ope1 != (System.IntPtr)ope2.pointer;
+			return	ope1 != ope2.pointer;
 		}
 
 		//-------
@@ -868,43 +868,43 @@ namespace braderio
 		public	static	unsafe	F_FUZZY_SPEC_PTR	operator + ( F_FUZZY_SPEC_PTR src, int value)
 		{
 			// Adding n advances n whole F_FUZZY_SPEC records, which is n * SizeOfItem bytes.
-			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)(System.IntPtr)src.pointer + value);
+			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)src.pointer + value);
 		}
 		public	static	unsafe	F_FUZZY_SPEC_PTR	operator + ( F_FUZZY_SPEC_PTR src, uint value)
 		{
-			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)(System.IntPtr)src.pointer + value);
+			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)src.pointer + value);
 		}
 		public	static	unsafe	F_FUZZY_SPEC_PTR	operator + ( F_FUZZY_SPEC_PTR src, long value)
 		{
-			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)(System.IntPtr)src.pointer + value);
+			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)src.pointer + value);
 		}
 		public	static	unsafe	F_FUZZY_SPEC_PTR	operator + ( F_FUZZY_SPEC_PTR src, ulong value)
 		{
-			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)(System.IntPtr)src.pointer + (long)value);
+			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)src.pointer + (long)value);
 		}
 		public	static	unsafe	F_FUZZY_SPEC_PTR	operator + ( F_FUZZY_SPEC_PTR src, SIZE_T value)
 		{
-			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)(System.IntPtr)src.pointer + (int)value);
+			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)src.pointer + (int)value);
 		}
 		public	static	unsafe	F_FUZZY_SPEC_PTR	operator - ( F_FUZZY_SPEC_PTR src, int value)
 		{
-			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)(System.IntPtr)src.pointer - value);
+			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)src.pointer - value);
 		}
 		public	static	unsafe	F_FUZZY_SPEC_PTR	operator - ( F_FUZZY_SPEC_PTR src, uint value)
 		{
-			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)(System.IntPtr)src.pointer - value);
+			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)src.pointer - value);
 		}
 		public	static	unsafe	F_FUZZY_SPEC_PTR	operator - ( F_FUZZY_SPEC_PTR src, long value)
 		{
-			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)(System.IntPtr)src.pointer - value);
+			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)src.pointer - value);
 		}
 		public	static	unsafe	F_FUZZY_SPEC_PTR	operator - ( F_FUZZY_SPEC_PTR src, ulong value)
 		{
-			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)(System.IntPtr)src.pointer - (long)value);
+			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)src.pointer - (long)value);
 		}
 		public	static	unsafe	F_FUZZY_SPEC_PTR	operator - ( F_FUZZY_SPEC_PTR src, SIZE_T value)
 		{
-			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)(System.IntPtr)src.pointer - (int)value);
+			return	new F_FUZZY_SPEC_PTR((F_FUZZY_SPEC*)src.pointer - (int)value);
 		}
 
 		//-----------------
@@ -936,19 +936,19 @@ namespace braderio
 		//-------------
 		public	unsafe	F_FUZZY_SPEC_PTR	at( int index)
 		{
-			return	new F_FUZZY_SPEC_PTR( (F_FUZZY_SPEC*)(System.IntPtr)this.pointer + index);
+			return	new F_FUZZY_SPEC_PTR( (F_FUZZY_SPEC*)this.pointer + index);
 		}
 		public	unsafe	F_FUZZY_SPEC*	pt( int index)
 		{
 			// The index is not checked against the allocated count.
-			return	(F_FUZZY_SPEC*)(System.IntPtr)this.pointer + index;
+			return	(F_FUZZY_SPEC*)this.pointer + index;
 		}
 		public	unsafe	F_FUZZY_SPEC		this[int index]
 		{
 			// The getter returns a copy, so assign through the indexer to write back to native
 			// memory.
-			get	{	return	((F_FUZZY_SPEC*)(System.IntPtr)this.pointer)[index];}
-			set	{	((F_FUZZY_SPEC*)(System.IntPtr)this.pointer)[index] = value;}
+			get	{	return	((F_FUZZY_SPEC*)this.pointer)[index];}
+			set	{	((F_FUZZY_SPEC*)this.pointer)[index] = value;}
 		}
 
 		//------------------

@@ -321,7 +321,7 @@ namespace braderio
     // pt() corresponding to C++ operator *
     public unsafe ushort* pt(int index)
     {
-      return (ushort *)((ushort*)(void*)this.pointer + index);
+      return (ushort*)(void*)this.pointer + index;
     }
 
     // this[] for ponter value
@@ -331,12 +331,12 @@ namespace braderio
       {
         // Dereferences without a null or range check; a zero pointer or an index past the
         // allocation reads arbitrary memory.
-        return *(ushort *)((ushort*)(void*)this.pointer + index);
+        return *((ushort*)(void*)this.pointer + index);
       }
 
       set
       {
-        *(ushort *)((ushort*)(void*)this.pointer + index) = value;
+        *((ushort*)(void*)this.pointer + index) = value;
       }
     }
 

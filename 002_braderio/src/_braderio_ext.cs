@@ -265,7 +265,7 @@ namespace braderio
 
         public SIZE_T(uint value)
         {
-            Value = new IntPtr((long)value);
+            Value = new IntPtr(value);
         }
 
         public SIZE_T(long value)
@@ -292,7 +292,7 @@ namespace braderio
             {
                 return false;
             }
-            return ((IntPtr)Value == ((SIZE_T)src).Value);
+            return (Value == ((SIZE_T)src).Value);
         }
 
         /// <summary>

@@ -50,7 +50,7 @@ namespace braderio
         /// </summary>
         public override bool Equals(object src)
         {
-            if ((object)src == null) return false;
+            if (src == null) return false;
             if (src is F_NN_COND_PTR == false) return false;
             return pointer == ((F_NN_COND_PTR)src).pointer;
         }
@@ -113,7 +113,7 @@ namespace braderio
         /// count does not wrap in 32-bit math. If the item were 16 bytes, adding 3 would move 48
         /// bytes.
         /// </summary>
-        public static unsafe F_NN_COND_PTR operator +(F_NN_COND_PTR src, uint value) { return new F_NN_COND_PTR((byte*)src.pointer.ToPointer() + (long)value * sizeof(F_NN_COND)); }
+        public static unsafe F_NN_COND_PTR operator +(F_NN_COND_PTR src, uint value) { return new F_NN_COND_PTR((byte*)src.pointer.ToPointer() + value * sizeof(F_NN_COND)); }
         public static unsafe F_NN_COND_PTR operator +(F_NN_COND_PTR src, long value) { return new F_NN_COND_PTR((byte*)src.pointer.ToPointer() + value * sizeof(F_NN_COND)); }
         /// <summary>
         /// The ulong count is cast to long first, so counts above long.MaxValue become negative and
@@ -130,7 +130,7 @@ namespace braderio
         /// This subtracts value times the item size in bytes, computed in long. If the item were 16
         /// bytes, subtracting 2 would move 32 bytes back.
         /// </summary>
-        public static unsafe F_NN_COND_PTR operator -(F_NN_COND_PTR src, uint value) { return new F_NN_COND_PTR((byte*)src.pointer.ToPointer() - (long)value * sizeof(F_NN_COND)); }
+        public static unsafe F_NN_COND_PTR operator -(F_NN_COND_PTR src, uint value) { return new F_NN_COND_PTR((byte*)src.pointer.ToPointer() - value * sizeof(F_NN_COND)); }
         public static unsafe F_NN_COND_PTR operator -(F_NN_COND_PTR src, long value) { return new F_NN_COND_PTR((byte*)src.pointer.ToPointer() - value * sizeof(F_NN_COND)); }
         public static unsafe F_NN_COND_PTR operator -(F_NN_COND_PTR src, ulong value) { return new F_NN_COND_PTR((byte*)src.pointer.ToPointer() - (long)value * sizeof(F_NN_COND)); }
         public static unsafe F_NN_COND_PTR operator -(F_NN_COND_PTR src, SIZE_T value) { return new F_NN_COND_PTR(((F_NN_COND*)src.pointer.ToPointer()) - (int)value); }
@@ -236,7 +236,7 @@ namespace braderio
         public string ToString(string format) { return pointer.ToString(format); }
         public override bool Equals(object src)
         {
-            if ((object)src == null) return false;
+            if (src == null) return false;
             if (src is F_RUNLENGTH_PTR == false) return false;
             return pointer == ((F_RUNLENGTH_PTR)src).pointer;
         }
@@ -292,7 +292,7 @@ namespace braderio
         /// The count is widened to long before it is scaled, so the byte offset does not overflow
         /// 32-bit math. If the item were 8 bytes, adding 5 would move 40 bytes.
         /// </summary>
-        public static unsafe F_RUNLENGTH_PTR operator +(F_RUNLENGTH_PTR src, uint value) { return new F_RUNLENGTH_PTR((byte*)src.pointer.ToPointer() + (long)value * sizeof(F_RUNLENGTH)); }
+        public static unsafe F_RUNLENGTH_PTR operator +(F_RUNLENGTH_PTR src, uint value) { return new F_RUNLENGTH_PTR((byte*)src.pointer.ToPointer() + value * sizeof(F_RUNLENGTH)); }
         public static unsafe F_RUNLENGTH_PTR operator +(F_RUNLENGTH_PTR src, long value) { return new F_RUNLENGTH_PTR((byte*)src.pointer.ToPointer() + value * sizeof(F_RUNLENGTH)); }
         public static unsafe F_RUNLENGTH_PTR operator +(F_RUNLENGTH_PTR src, ulong value) { return new F_RUNLENGTH_PTR((byte*)src.pointer.ToPointer() + (long)value * sizeof(F_RUNLENGTH)); }
         /// <summary>
@@ -300,7 +300,7 @@ namespace braderio
         /// </summary>
         public static unsafe F_RUNLENGTH_PTR operator +(F_RUNLENGTH_PTR src, SIZE_T value) { return new F_RUNLENGTH_PTR(((F_RUNLENGTH*)src.pointer.ToPointer()) + (int)value); }
         public static unsafe F_RUNLENGTH_PTR operator -(F_RUNLENGTH_PTR src, int value) { return new F_RUNLENGTH_PTR(((F_RUNLENGTH*)src.pointer.ToPointer()) - value); }
-        public static unsafe F_RUNLENGTH_PTR operator -(F_RUNLENGTH_PTR src, uint value) { return new F_RUNLENGTH_PTR((byte*)src.pointer.ToPointer() - (long)value * sizeof(F_RUNLENGTH)); }
+        public static unsafe F_RUNLENGTH_PTR operator -(F_RUNLENGTH_PTR src, uint value) { return new F_RUNLENGTH_PTR((byte*)src.pointer.ToPointer() - value * sizeof(F_RUNLENGTH)); }
         public static unsafe F_RUNLENGTH_PTR operator -(F_RUNLENGTH_PTR src, long value) { return new F_RUNLENGTH_PTR((byte*)src.pointer.ToPointer() - value * sizeof(F_RUNLENGTH)); }
         public static unsafe F_RUNLENGTH_PTR operator -(F_RUNLENGTH_PTR src, ulong value) { return new F_RUNLENGTH_PTR((byte*)src.pointer.ToPointer() - (long)value * sizeof(F_RUNLENGTH)); }
         public static unsafe F_RUNLENGTH_PTR operator -(F_RUNLENGTH_PTR src, SIZE_T value) { return new F_RUNLENGTH_PTR(((F_RUNLENGTH*)src.pointer.ToPointer()) - (int)value); }
@@ -391,7 +391,7 @@ namespace braderio
         public string ToString(string format) { return pointer.ToString(format); }
         public override bool Equals(object src)
         {
-            if ((object)src == null) return false;
+            if (src == null) return false;
             if (src is F_SEARCH_RESULT_PTR == false) return false;
             return pointer == ((F_SEARCH_RESULT_PTR)src).pointer;
         }
@@ -447,7 +447,7 @@ namespace braderio
         /// The byte offset is value times sizeof, computed in long. If the item were 24 bytes,
         /// adding 2 would move 48 bytes.
         /// </summary>
-        public static unsafe F_SEARCH_RESULT_PTR operator +(F_SEARCH_RESULT_PTR src, uint value) { return new F_SEARCH_RESULT_PTR((byte*)src.pointer.ToPointer() + (long)value * sizeof(F_SEARCH_RESULT)); }
+        public static unsafe F_SEARCH_RESULT_PTR operator +(F_SEARCH_RESULT_PTR src, uint value) { return new F_SEARCH_RESULT_PTR((byte*)src.pointer.ToPointer() + value * sizeof(F_SEARCH_RESULT)); }
         public static unsafe F_SEARCH_RESULT_PTR operator +(F_SEARCH_RESULT_PTR src, long value) { return new F_SEARCH_RESULT_PTR((byte*)src.pointer.ToPointer() + value * sizeof(F_SEARCH_RESULT)); }
         public static unsafe F_SEARCH_RESULT_PTR operator +(F_SEARCH_RESULT_PTR src, ulong value) { return new F_SEARCH_RESULT_PTR((byte*)src.pointer.ToPointer() + (long)value * sizeof(F_SEARCH_RESULT)); }
         /// <summary>
@@ -455,7 +455,7 @@ namespace braderio
         /// </summary>
         public static unsafe F_SEARCH_RESULT_PTR operator +(F_SEARCH_RESULT_PTR src, SIZE_T value) { return new F_SEARCH_RESULT_PTR(((F_SEARCH_RESULT*)src.pointer.ToPointer()) + (int)value); }
         public static unsafe F_SEARCH_RESULT_PTR operator -(F_SEARCH_RESULT_PTR src, int value) { return new F_SEARCH_RESULT_PTR(((F_SEARCH_RESULT*)src.pointer.ToPointer()) - value); }
-        public static unsafe F_SEARCH_RESULT_PTR operator -(F_SEARCH_RESULT_PTR src, uint value) { return new F_SEARCH_RESULT_PTR((byte*)src.pointer.ToPointer() - (long)value * sizeof(F_SEARCH_RESULT)); }
+        public static unsafe F_SEARCH_RESULT_PTR operator -(F_SEARCH_RESULT_PTR src, uint value) { return new F_SEARCH_RESULT_PTR((byte*)src.pointer.ToPointer() - value * sizeof(F_SEARCH_RESULT)); }
         public static unsafe F_SEARCH_RESULT_PTR operator -(F_SEARCH_RESULT_PTR src, long value) { return new F_SEARCH_RESULT_PTR((byte*)src.pointer.ToPointer() - value * sizeof(F_SEARCH_RESULT)); }
         public static unsafe F_SEARCH_RESULT_PTR operator -(F_SEARCH_RESULT_PTR src, ulong value) { return new F_SEARCH_RESULT_PTR((byte*)src.pointer.ToPointer() - (long)value * sizeof(F_SEARCH_RESULT)); }
         public static unsafe F_SEARCH_RESULT_PTR operator -(F_SEARCH_RESULT_PTR src, SIZE_T value) { return new F_SEARCH_RESULT_PTR(((F_SEARCH_RESULT*)src.pointer.ToPointer()) - (int)value); }
@@ -546,7 +546,7 @@ namespace braderio
         public string ToString(string format) { return pointer.ToString(format); }
         public override bool Equals(object src)
         {
-            if ((object)src == null) return false;
+            if (src == null) return false;
             if (src is HCD_CIRCLE_T_PTR == false) return false;
             return pointer == ((HCD_CIRCLE_T_PTR)src).pointer;
         }
@@ -602,7 +602,7 @@ namespace braderio
         /// The offset is widened to long before it is multiplied. If the item were 12 bytes, adding
         /// 4 would move 48 bytes.
         /// </summary>
-        public static unsafe HCD_CIRCLE_T_PTR operator +(HCD_CIRCLE_T_PTR src, uint value) { return new HCD_CIRCLE_T_PTR((byte*)src.pointer.ToPointer() + (long)value * sizeof(HCD_CIRCLE_T)); }
+        public static unsafe HCD_CIRCLE_T_PTR operator +(HCD_CIRCLE_T_PTR src, uint value) { return new HCD_CIRCLE_T_PTR((byte*)src.pointer.ToPointer() + value * sizeof(HCD_CIRCLE_T)); }
         public static unsafe HCD_CIRCLE_T_PTR operator +(HCD_CIRCLE_T_PTR src, long value) { return new HCD_CIRCLE_T_PTR((byte*)src.pointer.ToPointer() + value * sizeof(HCD_CIRCLE_T)); }
         public static unsafe HCD_CIRCLE_T_PTR operator +(HCD_CIRCLE_T_PTR src, ulong value) { return new HCD_CIRCLE_T_PTR((byte*)src.pointer.ToPointer() + (long)value * sizeof(HCD_CIRCLE_T)); }
         /// <summary>
@@ -610,7 +610,7 @@ namespace braderio
         /// </summary>
         public static unsafe HCD_CIRCLE_T_PTR operator +(HCD_CIRCLE_T_PTR src, SIZE_T value) { return new HCD_CIRCLE_T_PTR(((HCD_CIRCLE_T*)src.pointer.ToPointer()) + (int)value); }
         public static unsafe HCD_CIRCLE_T_PTR operator -(HCD_CIRCLE_T_PTR src, int value) { return new HCD_CIRCLE_T_PTR(((HCD_CIRCLE_T*)src.pointer.ToPointer()) - value); }
-        public static unsafe HCD_CIRCLE_T_PTR operator -(HCD_CIRCLE_T_PTR src, uint value) { return new HCD_CIRCLE_T_PTR((byte*)src.pointer.ToPointer() - (long)value * sizeof(HCD_CIRCLE_T)); }
+        public static unsafe HCD_CIRCLE_T_PTR operator -(HCD_CIRCLE_T_PTR src, uint value) { return new HCD_CIRCLE_T_PTR((byte*)src.pointer.ToPointer() - value * sizeof(HCD_CIRCLE_T)); }
         public static unsafe HCD_CIRCLE_T_PTR operator -(HCD_CIRCLE_T_PTR src, long value) { return new HCD_CIRCLE_T_PTR((byte*)src.pointer.ToPointer() - value * sizeof(HCD_CIRCLE_T)); }
         public static unsafe HCD_CIRCLE_T_PTR operator -(HCD_CIRCLE_T_PTR src, ulong value) { return new HCD_CIRCLE_T_PTR((byte*)src.pointer.ToPointer() - (long)value * sizeof(HCD_CIRCLE_T)); }
         public static unsafe HCD_CIRCLE_T_PTR operator -(HCD_CIRCLE_T_PTR src, SIZE_T value) { return new HCD_CIRCLE_T_PTR(((HCD_CIRCLE_T*)src.pointer.ToPointer()) - (int)value); }

@@ -348,7 +348,7 @@ namespace braderio
 		{
 			// The implicit conversions both ways let the +/- overloads return an nint and still
 			// produce this type.
-			return (nint)src.pointer;
+			return src.pointer;
 		}
 
 		/// <summary>
@@ -926,7 +926,7 @@ namespace braderio
 		/// <returns>変換後のデータ</returns>
 		public static implicit operator nint(FCOMPLEX_PTR src)
 		{
-			return (nint)src.pointer;
+			return src.pointer;
 		}
 
 		/// <summary>
@@ -963,7 +963,7 @@ namespace braderio
 		public static FCOMPLEX_PTR operator +(FCOMPLEX_PTR src, uint value)
 		{
 			// The uint is widened to long before it is multiplied by the element size.
-			return src.pointer + (nint)((long)value * sizeof(FCOMPLEX));
+			return src.pointer + (nint)(value * sizeof(FCOMPLEX));
 		}
 
 		/// <summary>
@@ -1021,7 +1021,7 @@ namespace braderio
 		/// <returns>対象</returns>
 		public static FCOMPLEX_PTR operator -(FCOMPLEX_PTR src, uint value)
 		{
-			return src.pointer - (nint)((long)value * sizeof(FCOMPLEX));
+			return src.pointer - (nint)(value * sizeof(FCOMPLEX));
 		}
 
 		/// <summary>
@@ -1486,7 +1486,7 @@ namespace braderio
 		/// <returns>変換後のデータ</returns>
 		public static implicit operator nint(F_COLOR_CHART_PTR src)
 		{
-			return (nint)src.pointer;
+			return src.pointer;
 		}
 
 		/// <summary>
@@ -1524,7 +1524,7 @@ namespace braderio
 		/// <returns>対象</returns>
 		public static F_COLOR_CHART_PTR operator +(F_COLOR_CHART_PTR src, uint value)
 		{
-			return src.pointer + (nint)((long)value * sizeof(P_COLOR_CHART));
+			return src.pointer + (nint)(value * sizeof(P_COLOR_CHART));
 		}
 
 		/// <summary>
@@ -1579,7 +1579,7 @@ namespace braderio
 		/// <returns>対象</returns>
 		public static F_COLOR_CHART_PTR operator -(F_COLOR_CHART_PTR src, uint value)
 		{
-			return src.pointer - (nint)((long)value * sizeof(P_COLOR_CHART));
+			return src.pointer - (nint)(value * sizeof(P_COLOR_CHART));
 		}
 
 		/// <summary>
@@ -2057,7 +2057,7 @@ namespace braderio
 		/// <returns>変換後のデータ</returns>
 		public static implicit operator nint(F_ARRAY_INDEX_PTR src)
 		{
-			return (nint)src.pointer;
+			return src.pointer;
 		}
 
 		/// <summary>
@@ -2094,7 +2094,7 @@ namespace braderio
 		public static F_ARRAY_INDEX_PTR operator +(F_ARRAY_INDEX_PTR src, uint value)
 		{
 			// The uint is widened to long before it is multiplied by the element size.
-			return src.pointer + (nint)((long)value * sizeof(F_ARRAY_INDEX));
+			return src.pointer + (nint)(value * sizeof(F_ARRAY_INDEX));
 		}
 
 		/// <summary>
@@ -2150,7 +2150,7 @@ namespace braderio
 		/// <returns>対象</returns>
 		public static F_ARRAY_INDEX_PTR operator -(F_ARRAY_INDEX_PTR src, uint value)
 		{
-			return src.pointer - (nint)((long)value * sizeof(F_ARRAY_INDEX));
+			return src.pointer - (nint)(value * sizeof(F_ARRAY_INDEX));
 		}
 
 		/// <summary>
