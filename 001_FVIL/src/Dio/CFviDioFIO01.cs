@@ -100,7 +100,7 @@ namespace FVIL.Dio
       // Equals.
       try
       {
-        return base.Equals((object)@object);
+        return base.Equals(@object);
       }
       catch
       {

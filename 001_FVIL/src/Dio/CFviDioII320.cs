@@ -106,7 +106,7 @@ namespace FVIL.Dio
 
       try
       {
-        return base.Equals((object)@object);
+        return base.Equals(@object);
       }
       catch
       {

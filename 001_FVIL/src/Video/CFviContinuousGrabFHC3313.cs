@@ -101,7 +101,7 @@ namespace FVIL.Video
 
       try
       {
-        return base.Equals((object)@object);
+        return base.Equals(@object);
       }
       catch
       {

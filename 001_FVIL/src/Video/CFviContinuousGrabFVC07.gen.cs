@@ -41,7 +41,7 @@ namespace FVIL.Video
             bool constructorSucceeded = false;
             try
             {
-                this.m_handle = (uint)(0);
+                this.m_handle = 0;
                 constructorSucceeded = true;
             }
             finally

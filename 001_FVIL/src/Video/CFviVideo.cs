@@ -223,7 +223,7 @@ namespace FVIL.Video
 			// True ORs in bit3 and false clears only bit3; the other bits are untouched. Example:
 			// Channel 0x1 with ChannelGray0 = true gives 0x9.
 			[param: MarshalAs(UnmanagedType.U1)]
-			set { if ( value ) m_channel |= ChannelBitGray0; else m_channel &= ~(uint)ChannelBitGray0; }
+			set { if ( value ) m_channel |= ChannelBitGray0; else m_channel &= ~ChannelBitGray0; }
 		}
 		
 		/// <summary>
@@ -235,7 +235,7 @@ namespace FVIL.Video
 			get { bool ret = ( ( m_channel >> 2 ) & 1u ) != 0; return ret; }
 			// Same pattern on bit2. Example: Channel 0x9 with ChannelGray1 = true gives 0xD.
 			[param: MarshalAs(UnmanagedType.U1)]
-			set { if ( value ) m_channel |= ChannelBitGray1; else m_channel &= ~(uint)ChannelBitGray1; }
+			set { if ( value ) m_channel |= ChannelBitGray1; else m_channel &= ~ChannelBitGray1; }
 		}
 		
 		/// <summary>
@@ -247,7 +247,7 @@ namespace FVIL.Video
 			get { bool ret = ( ( m_channel >> 1 ) & 1u ) != 0; return ret; }
 			// Same pattern on bit1. Example: Channel 0xF with ChannelBin0 = false gives 0xD.
 			[param: MarshalAs(UnmanagedType.U1)]
-			set { if ( value ) m_channel |= ChannelBitBin0; else m_channel &= ~(uint)ChannelBitBin0; }
+			set { if ( value ) m_channel |= ChannelBitBin0; else m_channel &= ~ChannelBitBin0; }
 		}
 		
 		/// <summary>
@@ -259,7 +259,7 @@ namespace FVIL.Video
 			get { bool ret = ( ( m_channel >> 0 ) & 1u ) != 0; return ret; }
 			// Same pattern on bit0, which needs no shift when read.
 			[param: MarshalAs(UnmanagedType.U1)]
-			set { if ( value ) m_channel |= ChannelBitBin1; else m_channel &= ~(uint)ChannelBitBin1; }
+			set { if ( value ) m_channel |= ChannelBitBin1; else m_channel &= ~ChannelBitBin1; }
 		}
 
 		/// <summary>
