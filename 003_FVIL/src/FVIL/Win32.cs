@@ -169,7 +169,7 @@ namespace FVIL
 			WaitHandle w = Find(handle)?.Wait;
 			if (w == null) return WAIT_FAILED;
 			try {
-				return w.WaitOne(milliseconds == INFINITE ? Timeout.Infinite : (int)System.Math.Min(milliseconds, (uint)int.MaxValue)) ? WAIT_OBJECT_0 : WAIT_TIMEOUT;
+				return w.WaitOne(milliseconds == INFINITE ? Timeout.Infinite : (int)System.Math.Min(milliseconds, int.MaxValue)) ? WAIT_OBJECT_0 : WAIT_TIMEOUT;
 			}
 			catch (AbandonedMutexException) { return WAIT_ABANDONED; }
 			catch (ObjectDisposedException) { return WAIT_FAILED; }

@@ -122,7 +122,7 @@ namespace FVIL.DS
 					// such frame.
 					if ((this.Controller.FrameTotal % 30) == 0)
 					{
-						m_TimeAve = (double)m_TimeTotal / 30.0;
+						m_TimeAve = m_TimeTotal / 30.0;
 						m_TimeTotal = 0.0;
 					}
 				}

@@ -99,7 +99,7 @@ namespace FVIL.Forms {
 		[CFviDescription("P:FVIL.Forms.CFviImageView.Image")]
 		[global::System.Xml.Serialization.XmlIgnore]
 		[global::System.ComponentModel.Browsable(false)]
-		[DefaultValue((string)(null))]
+		[DefaultValue(null)]
 		public CFviImage Image {
 			get {
 				if (m_Display == null) return null;

@@ -699,7 +699,7 @@ namespace FVIL.GDI
         protected virtual void OnPreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
             if (m_MouseInfo.Figure is CFviGdiFigure) {
-                CFviGdiFigure figure = (CFviGdiFigure)m_MouseInfo.Figure;
+                CFviGdiFigure figure = m_MouseInfo.Figure;
                 // One arrow press moves one image pixel at the current zoom, expressed in image
                 // units, for example 0.5 at 2x zoom. It calls HandlingFigure with the stored grip
                 // flags, so the figure moves only while a grip is held.
@@ -781,7 +781,7 @@ namespace FVIL.GDI
                 if (m_MouseInfo.Figure is IFviFigureHandling)
                 {
                     // ガジェットの配置などを動かす
-                    HandlingFigure((IFviFigureHandling)m_MouseInfo.Figure, objPoint, m_MouseInfo, m_KeyboardInfo);
+                    HandlingFigure(m_MouseInfo.Figure, objPoint, m_MouseInfo, m_KeyboardInfo);
                 }
                 if (this.m_Notify != null)
                 {
@@ -807,7 +807,7 @@ namespace FVIL.GDI
                 if (m_MouseInfo.Figure is IFviFigureHandling)
                 {
                     // ガジェットの配置などを動かす
-                    HandlingFigure((IFviFigureHandling)m_MouseInfo.Figure, objPoint, m_MouseInfo, m_KeyboardInfo);
+                    HandlingFigure(m_MouseInfo.Figure, objPoint, m_MouseInfo, m_KeyboardInfo);
                 }
                 if(this.m_Notify != null) {
                     this.m_Notify(this, new FigureEventArgs(FigureEventType.UnMouseGrip, objPoint, MouseInfo, KeyboardInfo));
@@ -844,7 +844,7 @@ namespace FVIL.GDI
                 CFviPoint objPoint = Scaling == true ? DPtoIP(e.Location, this.ScalingMode) : new CFviPoint(e.Location);
                 if (m_MouseInfo.Figure is IFviFigureHandling) {
                     // ガジェットの配置などを動かす
-                    HandlingFigure((IFviFigureHandling)m_MouseInfo.Figure, objPoint, m_MouseInfo, m_KeyboardInfo);
+                    HandlingFigure(m_MouseInfo.Figure, objPoint, m_MouseInfo, m_KeyboardInfo);
                 }
                 ((Control)sender).Refresh();
             }

@@ -394,19 +394,19 @@ namespace FVIL.IO {
 			// Reflection targets the controller when set, otherwise this object; only public
 			// members with the exact name match. An unknown name throws NotImpl, and an overloaded
 			// method name makes GetMethod throw.
-			object	o 		= Controller != null ? Controller : (object)this;
+			object	o 		= Controller != null ? Controller : this;
 			MethodInfo 	mi 	= o.GetType().GetMethod(key);
 			if(mi == null)	throw new CFviException(Err.NotImpl, MethodInfo.GetCurrentMethod().Name);
 			return		mi.Invoke(o, args);
 		}
 		public virtual void		SetParam(string key, object value, params object[] index) {
-			object	o 		= Controller != null ? Controller : (object)this;
+			object	o 		= Controller != null ? Controller : this;
 			PropertyInfo	pi 	= o.GetType().GetProperty(key);
 			if(pi == null)	throw new CFviException(Err.NotImpl, MethodInfo.GetCurrentMethod().Name);
 			pi.SetValue(o, value, index);
 		}
 		public virtual object	GetParam(string key, params object[] index) {
-			object	o 		= Controller != null ? Controller : (object)this;
+			object	o 		= Controller != null ? Controller : this;
 			PropertyInfo	pi 	= o.GetType().GetProperty(key);
 			if(pi == null)	throw new CFviException(Err.NotImpl, MethodInfo.GetCurrentMethod().Name);
 			return		pi.GetValue(o, index);

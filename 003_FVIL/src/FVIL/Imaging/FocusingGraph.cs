@@ -380,7 +380,7 @@ namespace FVIL.Imaging
                                 int diff = (image.GetPixelI32(c, m + xs, y) != 1) ? (-1) : (1);
                                 // Sample m maps to a proportional x across the full width. With
                                 // width 160 and a 320-sample row, each sample advances 0.5 units.
-                                double ax = x + (m * (double)dx / (double)length);
+                                double ax = x + (m * (double)dx / length);
                                 double ay = y0 - (diff * (double)remn);
                                 Graphs[c][m] = new CFviPoint(ax, ay);
                             }
@@ -402,8 +402,8 @@ namespace FVIL.Imaging
                                 for (int m = 0; m < length; m++)
                                 {
                                     double n = src[m + xs] * unit;
-                                    double ax = x + (m * (double)dx / (double)length);
-                                    double ay = y1 - (n * (double)quot);
+                                    double ax = x + (m * (double)dx / length);
+                                    double ay = y1 - (n * quot);
                                     Graphs[c][m] = new CFviPoint(ax, ay);
                                     values.Add(n);
                                     // Only the last pitch samples stay in the window. The oldest
@@ -425,7 +425,7 @@ namespace FVIL.Imaging
                                         // The mark is moved back by half a window, so it sits near
                                         // the centre of the samples that produced the spread. With
                                         // pitch 32 and m = 100, it is drawn at sample 84.
-                                        ax = x + ((m - (pitch / 2)) * (double)dx / (double)length);
+                                        ax = x + ((m - (pitch / 2)) * (double)dx / length);
                                         mark = new CFviPoint(ax, y0);
                                     }
                                 }
@@ -503,8 +503,8 @@ namespace FVIL.Imaging
                                     for (int m = 0; m < length; m++)
                                     {
                                         double n = src[m + xs] / unit;
-                                        double ax = x + (m * (double)dx / (double)length);
-                                        double ay = y0 - (n * (double)remn);
+                                        double ax = x + (m * (double)dx / length);
+                                        double ay = y0 - (n * remn);
                                         Graphs[c][m] = new CFviPoint(ax, ay);
                                         values.Add(n);
                                         if (values.Count > pitch)
@@ -518,7 +518,7 @@ namespace FVIL.Imaging
                                             maxDiff = diffH;
                                             maxDiffH = stat.Max;
                                             maxDiffL = stat.Min;
-                                            ax = x + ((m - (pitch / 2)) * (double)dx / (double)length);
+                                            ax = x + ((m - (pitch / 2)) * (double)dx / length);
                                             mark = new CFviPoint(ax, y0);
                                         }
                                     }
@@ -579,8 +579,8 @@ namespace FVIL.Imaging
                                     for (int m = 0; m < length; m++)
                                     {
                                         double n = src[m + xs] * unit;
-                                        double ax = x + (m * (double)dx / (double)length);
-                                        double ay = y1 - (n * (double)quot);
+                                        double ax = x + (m * (double)dx / length);
+                                        double ay = y1 - (n * quot);
                                         Graphs[c][m] = new CFviPoint(ax, ay);
                                         values.Add(n);
                                         if (values.Count > pitch)
@@ -594,7 +594,7 @@ namespace FVIL.Imaging
                                             maxDiff = diffH;
                                             maxDiffH = stat.Max;
                                             maxDiffL = stat.Min;
-                                            ax = x + ((m - (pitch / 2)) * (double)dx / (double)length);
+                                            ax = x + ((m - (pitch / 2)) * (double)dx / length);
                                             mark = new CFviPoint(ax, y0);
                                         }
                                     }
@@ -653,8 +653,8 @@ namespace FVIL.Imaging
                                     for (int m = 0; m < length; m++)
                                     {
                                         double n = src[m + xs] / unit;
-                                        double ax = x + (m * (double)dx / (double)length);
-                                        double ay = y0 - (n * (double)remn);
+                                        double ax = x + (m * (double)dx / length);
+                                        double ay = y0 - (n * remn);
                                         Graphs[c][m] = new CFviPoint(ax, ay);
                                         values.Add(n);
                                         if (values.Count > pitch)
@@ -668,7 +668,7 @@ namespace FVIL.Imaging
                                             maxDiff = diffH;
                                             maxDiffH = stat.Max;
                                             maxDiffL = stat.Min;
-                                            ax = x + ((m - (pitch / 2)) * (double)dx / (double)length);
+                                            ax = x + ((m - (pitch / 2)) * (double)dx / length);
                                             mark = new CFviPoint(ax, y0);
                                         }
                                     }
@@ -727,8 +727,8 @@ namespace FVIL.Imaging
                                     for (int m = 0; m < length; m++)
                                     {
                                         double n = src[m + xs] * unit;
-                                        double ax = x + (m * (double)dx / (double)length);
-                                        double ay = y1 - (n * (double)quot);
+                                        double ax = x + (m * (double)dx / length);
+                                        double ay = y1 - (n * quot);
                                         Graphs[c][m] = new CFviPoint(ax, ay);
                                         values.Add(n);
                                         if (values.Count > pitch)
@@ -742,7 +742,7 @@ namespace FVIL.Imaging
                                             maxDiff = diffH;
                                             maxDiffH = stat.Max;
                                             maxDiffL = stat.Min;
-                                            ax = x + ((m - (pitch / 2)) * (double)dx / (double)length);
+                                            ax = x + ((m - (pitch / 2)) * (double)dx / length);
                                             mark = new CFviPoint(ax, y0);
                                         }
                                     }
@@ -801,8 +801,8 @@ namespace FVIL.Imaging
                                     for (int m = 0; m < length; m++)
                                     {
                                         double n = src[m + xs] / unit;
-                                        double ax = x + (m * (double)dx / (double)length);
-                                        double ay = y0 - (n * (double)remn);
+                                        double ax = x + (m * (double)dx / length);
+                                        double ay = y0 - (n * remn);
                                         Graphs[c][m] = new CFviPoint(ax, ay);
                                         values.Add(n);
                                         if (values.Count > pitch)
@@ -816,7 +816,7 @@ namespace FVIL.Imaging
                                             maxDiff = diffH;
                                             maxDiffH = stat.Max;
                                             maxDiffL = stat.Min;
-                                            ax = x + ((m - (pitch / 2)) * (double)dx / (double)length);
+                                            ax = x + ((m - (pitch / 2)) * (double)dx / length);
                                             mark = new CFviPoint(ax, y0);
                                         }
                                     }
@@ -875,8 +875,8 @@ namespace FVIL.Imaging
                                     for (int m = 0; m < length; m++)
                                     {
                                         double n = src[m + xs] / unit;
-                                        double ax = x + (m * (double)dx / (double)length);
-                                        double ay = y0 - (n * (double)remn);
+                                        double ax = x + (m * (double)dx / length);
+                                        double ay = y0 - (n * remn);
                                         Graphs[c][m] = new CFviPoint(ax, ay);
                                         values.Add(n);
                                         if (values.Count > pitch)
@@ -890,7 +890,7 @@ namespace FVIL.Imaging
                                             maxDiff = diffH;
                                             maxDiffH = stat.Max;
                                             maxDiffL = stat.Min;
-                                            ax = x + ((m - (pitch / 2)) * (double)dx / (double)length);
+                                            ax = x + ((m - (pitch / 2)) * (double)dx / length);
                                             mark = new CFviPoint(ax, y0);
                                         }
                                     }
@@ -957,10 +957,10 @@ namespace FVIL.Imaging
                                     double rComp = rgb.R * unit;
                                     double gComp = rgb.G * unit;
                                     double bComp = rgb.B * unit;
-                                    double ax = x + (m * (double)dx / (double)length);
-                                    double rQuot = y1 - (rComp * (double)quot);
-                                    double gQuot = y1 - (gComp * (double)quot);
-                                    double bQuot = y1 - (bComp * (double)quot);
+                                    double ax = x + (m * (double)dx / length);
+                                    double rQuot = y1 - (rComp * quot);
+                                    double gQuot = y1 - (gComp * quot);
+                                    double bQuot = y1 - (bComp * quot);
                                     Graphs[0][m] = new CFviPoint(ax, rQuot);
                                     Graphs[1][m] = new CFviPoint(ax, gQuot);
                                     Graphs[2][m] = new CFviPoint(ax, bQuot);
@@ -976,7 +976,7 @@ namespace FVIL.Imaging
                                         maxDiff = diffH;
                                         maxDiffH = stat.Max;
                                         maxDiffL = stat.Min;
-                                        ax = x + ((m - (pitch / 2)) * (double)dx / (double)length);
+                                        ax = x + ((m - (pitch / 2)) * (double)dx / length);
                                         mark = new CFviPoint(ax, y0);
                                     }
                                 }
@@ -1039,10 +1039,10 @@ namespace FVIL.Imaging
                                     double rComp = rgb.R * unit;
                                     double gComp = rgb.G * unit;
                                     double bComp = rgb.B * unit;
-                                    double ax = x + (m * (double)dx / (double)length);
-                                    double rQuot = y1 - (rComp * (double)quot);
-                                    double gQuot = y1 - (gComp * (double)quot);
-                                    double bQuot = y1 - (bComp * (double)quot);
+                                    double ax = x + (m * (double)dx / length);
+                                    double rQuot = y1 - (rComp * quot);
+                                    double gQuot = y1 - (gComp * quot);
+                                    double bQuot = y1 - (bComp * quot);
                                     Graphs[0][m] = new CFviPoint(ax, rQuot);
                                     Graphs[1][m] = new CFviPoint(ax, gQuot);
                                     Graphs[2][m] = new CFviPoint(ax, bQuot);
@@ -1058,7 +1058,7 @@ namespace FVIL.Imaging
                                         maxDiff = diffH;
                                         maxDiffH = stat.Max;
                                         maxDiffL = stat.Min;
-                                        ax = x + ((m - (pitch / 2)) * (double)dx / (double)length);
+                                        ax = x + ((m - (pitch / 2)) * (double)dx / length);
                                         mark = new CFviPoint(ax, y0);
                                     }
                                 }

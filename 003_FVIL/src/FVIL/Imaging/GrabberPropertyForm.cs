@@ -338,8 +338,8 @@ namespace FVIL.Imaging
 			if(this.IsBusy) throw new CFviException(31037, System.Reflection.MethodBase.GetCurrentMethod().Name);
 			for(int i=0; i<Images.Count; i++)
 			{
-				if(Images[i] != (CFviImage)null) ((CFviObject)Images[i]).Dispose();
-				Images[i] = (CFviImage)null;
+				if(Images[i] != null) (Images[i]).Dispose();
+				Images[i] = null;
 			}
 			Images.Clear();
 		}
@@ -577,7 +577,7 @@ namespace FVIL.Imaging
 		/// <returns>プロパティダイアログ</returns>
 		public override Form CreatePropertyDialog(params object[] options)
 		{
-			return new GrabberPropertyFormDS((GrabberThread)this);
+			return new GrabberPropertyFormDS(this);
 		}
 
 		protected virtual void OnFrameValid(object sender, DS.GrabberEventArgs e)

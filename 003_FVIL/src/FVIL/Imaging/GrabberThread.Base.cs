@@ -99,9 +99,9 @@ namespace FVIL.Imaging
 							try
 							{
 								kind_int		= 0;
-								kind			= (int)CFviVideoFVC08.GetXmlItem(strParam, "DeviceType");
-								id				= (int)CFviVideoFVC08.GetXmlItem(strParam, "DeviceID");
-								channel			= (int)CFviVideoFVC08.GetXmlItem(strParam, "Channel");
+								kind			= CFviVideoFVC08.GetXmlItem(strParam, "DeviceType");
+								id				= CFviVideoFVC08.GetXmlItem(strParam, "DeviceID");
+								channel			= CFviVideoFVC08.GetXmlItem(strParam, "Channel");
 							}
 							catch(CFviException)
 							{

@@ -262,7 +262,7 @@ namespace FVIL.Measure
 
         public override bool Equals(object src)
         {
-            if ((object)src == null)
+            if (src == null)
             {
                 return false;
             }

@@ -287,7 +287,7 @@ namespace FVIL.Parser
             // they were.
             var info = new FVIL.IO.DioInfo();
             info.CopyFrom(this.Info);
-            var form = info.CreateSelectDialog($"PluginDir={this.PluginDir}") as Form;
+            var form = info.CreateSelectDialog($"PluginDir={this.PluginDir}");
             form.StartPosition = FormStartPosition.Manual;
             form.Location = ScreenTool.GetNeighborPosition(form.Width, form.Height);
             result = form.ShowDialog(owner);
@@ -360,7 +360,7 @@ namespace FVIL.Parser
             // from the minimized state instead of creating another.
             if (this.PropertyDialog is null)
             {
-                this.PropertyDialog = this.Thread.CreatePropertyDialog(options) as Form;
+                this.PropertyDialog = this.Thread.CreatePropertyDialog(options);
                 if (this.PropertyDialog is null)
                 {
                     // A thread that provides no property dialog gets a message, and the method
@@ -414,7 +414,7 @@ namespace FVIL.Parser
             // of creating another.
             if (this.TestDialog is null)
             {
-                this.TestDialog = this.Thread.CreateTestDialog(options) as Form;
+                this.TestDialog = this.Thread.CreateTestDialog(options);
                 if (this.TestDialog is null)
                 {
                     MessageBox.Show(owner, _SetUp.GetDescription("F:FVIL.ErrorCode.NOT_SUPPORTED"), "Exclamation", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -249,7 +249,7 @@ namespace FVIL.Parser
                 $"ConfigDir={this.ConfigDir}",
                 $"PluginDir={this.PluginDir}",
                 $"SimulatorDir={this.SimulatorDir}"
-            ) as Form;
+            );
             form.StartPosition = FormStartPosition.Manual;
             form.Location = ScreenTool.GetNeighborPosition(form.Width, form.Height);
             result = form.ShowDialog(owner);
@@ -309,7 +309,7 @@ namespace FVIL.Parser
             // from the minimized state.
             if (this.PropertyDialog is null)
             {
-                this.PropertyDialog = this.Thread.CreatePropertyDialog(options) as Form;
+                this.PropertyDialog = this.Thread.CreatePropertyDialog(options);
                 if (this.PropertyDialog is null)
                 {
                     MessageBox.Show(owner, _SetUp.GetDescription("F:FVIL.ErrorCode.NOT_SUPPORTED"), "Exclamation", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -360,7 +360,7 @@ namespace FVIL.Parser
             // from the minimized state.
             if (this.FocusingDialog is null)
             {
-                this.FocusingDialog = this.Thread.CreateFocusingDialog(options) as Form;
+                this.FocusingDialog = this.Thread.CreateFocusingDialog(options);
                 if (this.FocusingDialog is null)
                 {
                     // A thread that provides no focusing dialog gets a message, and the method

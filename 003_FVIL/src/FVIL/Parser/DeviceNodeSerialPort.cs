@@ -250,7 +250,7 @@ namespace FVIL.Parser
             var info = new FVIL.Ports.SerialPortInfo();
             // The select dialog edits a copy, so Cancel leaves the configuration untouched.
             info.CopyFrom(this.Info);
-            var form = info.CreateSelectDialog() as Form;
+            var form = info.CreateSelectDialog();
             form.StartPosition = FormStartPosition.Manual;
             form.Location = ScreenTool.GetNeighborPosition(form.Width, form.Height);
             result = form.ShowDialog(owner);
@@ -320,7 +320,7 @@ namespace FVIL.Parser
             }
             if (this.PropertyDialog is null)
             {
-                this.PropertyDialog = FVIL.Ports.SerialPortTool.CreatePropertyDialog(this.Thread) as Form;
+                this.PropertyDialog = FVIL.Ports.SerialPortTool.CreatePropertyDialog(this.Thread);
                 if (this.PropertyDialog is null)
                 {
                     MessageBox.Show(owner, _SetUp.GetDescription("F:FVIL.ErrorCode.NOT_SUPPORTED"), "Exclamation", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -42,7 +42,7 @@ namespace FVIL.Parser
     {
         private string m_Name = "";
         [NonSerialized()]
-        private object m_Data = (object)null;
+        private object m_Data = null;
         private System.Type m_Type = null;
         private bool m_IsOption = false;
         /// <summary>
@@ -92,7 +92,7 @@ namespace FVIL.Parser
             SerializationInfoEnumerator enumerator = info.GetEnumerator();
             while(enumerator.MoveNext())
             {
-                SerializationEntry entry = (SerializationEntry)enumerator.Current;
+                SerializationEntry entry = enumerator.Current;
 
                 try
                 {
@@ -111,7 +111,7 @@ namespace FVIL.Parser
                                 // same name, using that property's type; names with no matching
                                 // property are ignored.
                                 PropertyInfo propinfo = this.GetType().GetProperty(entry.Name);
-                                if (propinfo != (PropertyInfo)null)
+                                if (propinfo != null)
                                 {
                                     System.Type type = (propinfo.PropertyType);
                                     object objinfo = info.GetValue(entry.Name, type);

@@ -107,7 +107,7 @@ namespace FVIL.Dio.Simulator
     {
       get
       {
-        if(!this.IsOpen) return (UInt32)0;
+        if(!this.IsOpen) return 0;
         // The mutex is shared by name across processes. It keeps a concurrent read and write of
         // the same word from interleaving.
         Win32.WaitForSingleObject(this.m_hMutex,Win32.INFINITE);
@@ -134,7 +134,7 @@ namespace FVIL.Dio.Simulator
     {
       get
       {
-        if(!this.IsOpen) return (UInt32)0;
+        if(!this.IsOpen) return 0;
         Win32.WaitForSingleObject(this.m_hMutex,Win32.INFINITE);
         this.MapRead(this.m_MapNameDI,ref this.m_ShmDI);
         Win32.ReleaseMutex(this.m_hMutex);
@@ -208,7 +208,7 @@ namespace FVIL.Dio.Simulator
       BitArray result=new BitArray(32);
       for(int i=0;i<result.Count;i++)
       {
-        result[i]=FVIL.Math.GetBit((UInt32)data,i);
+        result[i]=FVIL.Math.GetBit(data,i);
       }
       return result;
     }
@@ -225,7 +225,7 @@ namespace FVIL.Dio.Simulator
       UInt32 data=0;
       for(int i=0;i<bits.Count;i++)
       {
-        data=FVIL.Math.SetBit((UInt32)data,i,bits[i]);
+        data=FVIL.Math.SetBit(data,i,bits[i]);
       }
       this.DO=data;
     }
@@ -238,7 +238,7 @@ namespace FVIL.Dio.Simulator
       if(!this.IsOpen) return;
       Win32.WaitForSingleObject(this.m_hMutex,Win32.INFINITE);
       this.MapRead(this.m_MapNameDO,ref this.m_ShmDO);
-      this.m_ShmDO=FVIL.Math.SetBit((UInt32)this.m_ShmDO,(int)bit,data);
+      this.m_ShmDO=FVIL.Math.SetBit(this.m_ShmDO,(int)bit,data);
       this.MapWrite(this.m_MapNameDO,this.m_ShmDO);
       Win32.ReleaseMutex(this.m_hMutex);
     }
@@ -248,7 +248,7 @@ namespace FVIL.Dio.Simulator
       BitArray result=new BitArray(32);
       for(int i=0;i<result.Count;i++)
       {
-        result[i]=FVIL.Math.GetBit((UInt32)data,i);
+        result[i]=FVIL.Math.GetBit(data,i);
       }
       return result;
     }
@@ -275,7 +275,7 @@ namespace FVIL.Dio.Simulator
       BitArray result=new BitArray(32);
       for(int i=0;i<result.Count;i++)
       {
-        result[i]=FVIL.Math.GetBit((UInt32)data,i);
+        result[i]=FVIL.Math.GetBit(data,i);
       }
       return result;
     }
@@ -324,7 +324,7 @@ namespace FVIL.Dio.Simulator
       Win32.SecurityAttrDestroy(ref sa);
       // Creation can fail when the name is held by another process, so the handle is opened by
       // name instead.
-      if(this.m_hEvent==IntPtr.Zero) this.m_hEvent=Win32.OpenEvent((UInt32)0x1F0003,false,this.GetEventName());
+      if(this.m_hEvent==IntPtr.Zero) this.m_hEvent=Win32.OpenEvent(0x1F0003,false,this.GetEventName());
     }
     private void EventClose()
     {
@@ -341,7 +341,7 @@ namespace FVIL.Dio.Simulator
       Win32.SecurityAttrCreate(ref sa);
       this.m_hMutex=Win32.CreateMutex(ref sa,false,this.GetMutexName());
       Win32.SecurityAttrDestroy(ref sa);
-      if(this.m_hMutex==IntPtr.Zero) this.m_hMutex=Win32.OpenEvent((UInt32)0x1F0003,false,this.GetMutexName());
+      if(this.m_hMutex==IntPtr.Zero) this.m_hMutex=Win32.OpenEvent(0x1F0003,false,this.GetMutexName());
     }
     private void MutexClose()
     {
@@ -360,7 +360,7 @@ namespace FVIL.Dio.Simulator
       SECURITY_ATTRIBUTES sa=new SECURITY_ATTRIBUTES();
       UInt32 err;
       Win32.SecurityAttrCreate(ref sa);
-      this.m_hMapDI=Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE,ref sa,Win32.PAGE_READWRITE,(UInt32)0,this.GetMapSizeDI(),this.m_MapNameDI);
+      this.m_hMapDI=Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE,ref sa,Win32.PAGE_READWRITE,0,this.GetMapSizeDI(),this.m_MapNameDI);
       Win32.SecurityAttrDestroy(ref sa);
       err=Win32.GetLastError();
       // When the mapping already exists, this handle is dropped. The mapping stays alive through
@@ -372,7 +372,7 @@ namespace FVIL.Dio.Simulator
         this.m_hMapDI=IntPtr.Zero;
       }
       Win32.SecurityAttrCreate(ref sa);
-      this.m_hMapDO=Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE,ref sa,Win32.PAGE_READWRITE,(UInt32)0,this.GetMapSizeDO(),this.m_MapNameDO);
+      this.m_hMapDO=Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE,ref sa,Win32.PAGE_READWRITE,0,this.GetMapSizeDO(),this.m_MapNameDO);
       Win32.SecurityAttrDestroy(ref sa);
       err=Win32.GetLastError();
       if((this.m_hMapDO!=IntPtr.Zero)&&(err==Win32.ERROR_ALREADY_EXISTS))
@@ -399,14 +399,14 @@ namespace FVIL.Dio.Simulator
     {
       IntPtr hFileMapping=IntPtr.Zero;
       IntPtr hFileView=IntPtr.Zero;
-      hFileMapping=Win32.OpenFileMapping((UInt32)0xF001F,false,name);
+      hFileMapping=Win32.OpenFileMapping(0xF001F,false,name);
       if(hFileMapping!=IntPtr.Zero)
       {
-        hFileView=Win32.MapViewOfFile(hFileMapping,(UInt32)0xF001F,0,0,0);
+        hFileView=Win32.MapViewOfFile(hFileMapping,0xF001F,0,0,0);
         if(hFileView!=IntPtr.Zero)
         {
           UINT_PTR ptr=new UINT_PTR(hFileView);
-          buf=(UInt32)ptr[0];
+          buf=ptr[0];
         }
       }
       if(hFileView!=IntPtr.Zero) Win32.UnmapViewOfFile(hFileView);
@@ -419,14 +419,14 @@ namespace FVIL.Dio.Simulator
     {
       IntPtr hFileMapping=IntPtr.Zero;
       IntPtr hFileView=IntPtr.Zero;
-      hFileMapping=Win32.OpenFileMapping((UInt32)0xF001F,false,name);
+      hFileMapping=Win32.OpenFileMapping(0xF001F,false,name);
       if(hFileMapping!=IntPtr.Zero)
       {
-        hFileView=Win32.MapViewOfFile(hFileMapping,(UInt32)0xF001F,0,0,0);
+        hFileView=Win32.MapViewOfFile(hFileMapping,0xF001F,0,0,0);
         if(hFileView!=IntPtr.Zero)
         {
           UINT_PTR ptr=new UINT_PTR(hFileView);
-          ptr[0]=(UInt32)buf;
+          ptr[0]=buf;
         }
       }
       if(hFileView!=IntPtr.Zero) Win32.UnmapViewOfFile(hFileView);

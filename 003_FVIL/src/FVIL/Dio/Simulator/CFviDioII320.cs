@@ -112,7 +112,7 @@ namespace FVIL.Dio.Simulator
     {
       get
       {
-        if(!this.IsOpen) return (uint)0;
+        if(!this.IsOpen) return 0;
         // A named mutex shared by all instances with the same ID serialises access to the shared
         // word.
         Win32.WaitForSingleObject(this.m_hMutex,Win32.INFINITE);
@@ -134,7 +134,7 @@ namespace FVIL.Dio.Simulator
     {
       get
       {
-        if(!this.IsOpen) return (uint)0;
+        if(!this.IsOpen) return 0;
         Win32.WaitForSingleObject(this.m_hMutex,Win32.INFINITE);
         MapRead(this.m_MapNameDI,ref this.m_ShmDI);
         Win32.ReleaseMutex(this.m_hMutex);
@@ -202,7 +202,7 @@ namespace FVIL.Dio.Simulator
       BitArray result=new BitArray(32);
       for(int i=0;i<result.Count;i++)
       {
-        result[i]=FVIL.Math.GetBit((UInt32)data,i);
+        result[i]=FVIL.Math.GetBit(data,i);
       }
       return result;
     }
@@ -218,7 +218,7 @@ namespace FVIL.Dio.Simulator
       UInt32 data=0;
       for(int i=0;i<bits.Count;i++)
       {
-        data=FVIL.Math.SetBit((UInt32)data,i,bits[i]);
+        data=FVIL.Math.SetBit(data,i,bits[i]);
       }
       this.DO=data;
     }
@@ -231,7 +231,7 @@ namespace FVIL.Dio.Simulator
       if(!this.IsOpen) return;
       Win32.WaitForSingleObject(this.m_hMutex,Win32.INFINITE);
       MapRead(this.m_MapNameDO,ref this.m_ShmDO);
-      this.m_ShmDO=FVIL.Math.SetBit((UInt32)this.m_ShmDO,(int)bit,data);
+      this.m_ShmDO=FVIL.Math.SetBit(this.m_ShmDO,(int)bit,data);
       this.MapWrite(this.m_MapNameDO,this.m_ShmDO);
       Win32.ReleaseMutex(this.m_hMutex);
     }
@@ -241,7 +241,7 @@ namespace FVIL.Dio.Simulator
       BitArray result=new BitArray(32);
       for(int i=0;i<result.Count;i++)
       {
-        result[i]=FVIL.Math.GetBit((UInt32)data,i);
+        result[i]=FVIL.Math.GetBit(data,i);
       }
       return result;
     }
@@ -268,7 +268,7 @@ namespace FVIL.Dio.Simulator
       BitArray result=new BitArray(32);
       for(int i=0;i<result.Count;i++)
       {
-        result[i]=FVIL.Math.GetBit((UInt32)data,i);
+        result[i]=FVIL.Math.GetBit(data,i);
       }
       return result;
     }
@@ -327,7 +327,7 @@ namespace FVIL.Dio.Simulator
             // simulator.
             result.DI=this.DI;
             result.DiIntStatus=0;
-            result.Status=(UInt32)256;
+            result.Status=256;
             return result;
           case Win32.WAIT_FAILED:
           case Win32.WAIT_ABANDONED:
@@ -337,12 +337,12 @@ namespace FVIL.Dio.Simulator
         {
           result.DI=this.DI;
           result.DiIntStatus=0;
-          result.Status=(UInt32)512;
+          result.Status=512;
           return result;
         }
         result.DI=this.DI;
         result.DiIntStatus=0;
-        result.Status=(UInt32)1;
+        result.Status=1;
         return result;
       }
       finally
@@ -358,7 +358,7 @@ namespace FVIL.Dio.Simulator
       this.m_hEvent=Win32.CreateEvent(ref sa,true,false,this.GetEventName());
       Win32.SecurityAttrDestroy(ref sa);
       // If creation fails, the handle is opened by name.
-      if(this.m_hEvent==IntPtr.Zero) this.m_hEvent=Win32.OpenEvent((UInt32)0x1F0003,false,this.GetEventName());
+      if(this.m_hEvent==IntPtr.Zero) this.m_hEvent=Win32.OpenEvent(0x1F0003,false,this.GetEventName());
     }
     private void EventClose()
     {
@@ -375,7 +375,7 @@ namespace FVIL.Dio.Simulator
       Win32.SecurityAttrCreate(ref sa);
       this.m_hMutex=Win32.CreateMutex(ref sa,false,this.GetMutexName());
       Win32.SecurityAttrDestroy(ref sa);
-      if(this.m_hMutex==IntPtr.Zero) this.m_hMutex=Win32.OpenEvent((UInt32)0x1F0003,false,this.GetMutexName());
+      if(this.m_hMutex==IntPtr.Zero) this.m_hMutex=Win32.OpenEvent(0x1F0003,false,this.GetMutexName());
     }
     private void MutexClose()
     {
@@ -394,7 +394,7 @@ namespace FVIL.Dio.Simulator
       SECURITY_ATTRIBUTES sa=new SECURITY_ATTRIBUTES();
       UInt32 err;
       Win32.SecurityAttrCreate(ref sa);
-      this.m_hMapDI=Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE,ref sa,Win32.PAGE_READWRITE,(UInt32)0,this.GetMapSizeDI(),this.m_MapNameDI);
+      this.m_hMapDI=Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE,ref sa,Win32.PAGE_READWRITE,0,this.GetMapSizeDI(),this.m_MapNameDI);
       Win32.SecurityAttrDestroy(ref sa);
       err=Win32.GetLastError();
       // When the mapping already exists, this instance's handle is released. The creator's handle
@@ -405,7 +405,7 @@ namespace FVIL.Dio.Simulator
         this.m_hMapDI=IntPtr.Zero;
       }
       Win32.SecurityAttrCreate(ref sa);
-      this.m_hMapDO=Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE,ref sa,Win32.PAGE_READWRITE,(UInt32)0,this.GetMapSizeDO(),this.m_MapNameDO);
+      this.m_hMapDO=Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE,ref sa,Win32.PAGE_READWRITE,0,this.GetMapSizeDO(),this.m_MapNameDO);
       Win32.SecurityAttrDestroy(ref sa);
       err=Win32.GetLastError();
       if((this.m_hMapDO!=IntPtr.Zero)&&(err==Win32.ERROR_ALREADY_EXISTS))
@@ -429,14 +429,14 @@ namespace FVIL.Dio.Simulator
     {
       IntPtr hFileMapping=IntPtr.Zero;
       IntPtr hFileView=IntPtr.Zero;
-      hFileMapping=Win32.OpenFileMapping((UInt32)0xF001F,false,name);
+      hFileMapping=Win32.OpenFileMapping(0xF001F,false,name);
       if(hFileMapping!=IntPtr.Zero)
       {
-        hFileView=Win32.MapViewOfFile(hFileMapping,(UInt32)0xF001F,0,0,0);
+        hFileView=Win32.MapViewOfFile(hFileMapping,0xF001F,0,0,0);
         if(hFileView!=IntPtr.Zero)
         {
           UINT_PTR ptr=new UINT_PTR(hFileView);
-          buf=(UInt32)ptr[0];
+          buf=ptr[0];
         }
       }
       if(hFileView!=IntPtr.Zero) Win32.UnmapViewOfFile(hFileView);
@@ -449,14 +449,14 @@ namespace FVIL.Dio.Simulator
     {
       IntPtr hFileMapping=IntPtr.Zero;
       IntPtr hFileView=IntPtr.Zero;
-      hFileMapping=Win32.OpenFileMapping((UInt32)0xF001F,false,name);
+      hFileMapping=Win32.OpenFileMapping(0xF001F,false,name);
       if(hFileMapping!=IntPtr.Zero)
       {
-        hFileView=Win32.MapViewOfFile(hFileMapping,(UInt32)0xF001F,0,0,0);
+        hFileView=Win32.MapViewOfFile(hFileMapping,0xF001F,0,0,0);
         if(hFileView!=IntPtr.Zero)
         {
           UINT_PTR ptr=new UINT_PTR(hFileView);
-          ptr[0]=(UInt32)buf;
+          ptr[0]=buf;
         }
       }
       if(hFileView!=IntPtr.Zero) Win32.UnmapViewOfFile(hFileView);

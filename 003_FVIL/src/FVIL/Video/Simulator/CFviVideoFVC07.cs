@@ -727,7 +727,7 @@ namespace FVIL.Video.Simulator
         /// </summary>
         public override void GrabWait()
         {
-            double limit = ((TriggerCycleTime.Mode == 0) ? ((TriggerCycleTime.Time + (double)ExposureTime) * 0.001) : (TriggerCycleTime.Time * 0.001));
+            double limit = ((TriggerCycleTime.Mode == 0) ? ((TriggerCycleTime.Time + ExposureTime) * 0.001) : (TriggerCycleTime.Time * 0.001));
             // Polls once per millisecond. The loop ends early only if AbortCapture clears the
             // status from another thread.
             while (GrabStatus != 0)

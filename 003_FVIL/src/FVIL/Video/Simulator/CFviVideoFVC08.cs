@@ -643,7 +643,7 @@ namespace FVIL.Video.Simulator
 
         public override object GetParam(string param)
         {
-            return (int)0;
+            return 0;
         }
 
 

@@ -282,7 +282,7 @@ namespace FVIL.Video.Simulator
         /// </summary>
         public override void GrabWait()
         {
-            var limit = ((double)this.ExposureTime) * 0.001;
+            var limit = (this.ExposureTime) * 0.001;
             while (this.GrabStatus != 0)
             {
                 var time_now = this.m_GrabTimer.Stop();
