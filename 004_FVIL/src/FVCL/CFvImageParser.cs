@@ -65,39 +65,39 @@ namespace FVCL
 		/// <summary>Source check of the scalar filters: 0 or INVALID_SRC_IMAGETYPE.</summary>
 		internal static int CheckScalar(Data.CFvImage* src)
 		{
-			if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
-			return IsScalar(Type(src)) ? 0 : (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+			if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
+			return IsScalar(Type(src)) ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 		}
 
 		/// <summary>Source check of the integer-only filters (ranks, medians).</summary>
 		internal static int CheckInteger(Data.CFvImage* src)
 		{
-			if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
+			if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 			int t = Type(src);
-			return IsScalar(t) && !IsFloat(t) ? 0 : (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+			return IsScalar(t) && !IsFloat(t) ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 		}
 
 		/// <summary>Source check of the binary-object filters (UC8 or BIN).</summary>
 		internal static int CheckBinary(Data.CFvImage* src)
 		{
-			if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
+			if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 			int t = Type(src);
-			return t == (int)f_imgtype.F_IMG_UC8 || t == (int)f_imgtype.F_IMG_BIN ? 0 : (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+			return t == (int)f_imgtype.F_IMG_UC8 || t == (int)f_imgtype.F_IMG_BIN ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 		}
 
 		/// <summary>Destination check: a scalar image.</summary>
 		internal static int CheckDstScalar(Data.CFvImage* dst)
 		{
-			if (dst == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
-			return IsScalar(Type(dst)) ? 0 : (int)FVIL.ErrorCode.INVALID_DST_IMAGETYPE;
+			if (dst == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
+			return IsScalar(Type(dst)) ? 0 : FVIL.ErrorCode.INVALID_DST_IMAGETYPE;
 		}
 
 		/// <summary>Destination check of the marking filters: UC8 or BIN.</summary>
 		internal static int CheckDstBinary(Data.CFvImage* dst)
 		{
-			if (dst == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
+			if (dst == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 			int t = Type(dst);
-			return t == (int)f_imgtype.F_IMG_UC8 || t == (int)f_imgtype.F_IMG_BIN ? 0 : (int)FVIL.ErrorCode.INVALID_DST_IMAGETYPE;
+			return t == (int)f_imgtype.F_IMG_UC8 || t == (int)f_imgtype.F_IMG_BIN ? 0 : FVIL.ErrorCode.INVALID_DST_IMAGETYPE;
 		}
 
 		/// <summary>
@@ -109,13 +109,13 @@ namespace FVCL
 		{
 			for (int i = 0; i < nsrc; i++)
 			{
-				if (Src(p, i) == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
+				if (Src(p, i) == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 				int st = check((IntPtr)Src(p, i));
 				if (st != 0) return st;
 			}
 			for (int i = 0; i < ndst; i++)
 			{
-				if (Dst(p, i) == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
+				if (Dst(p, i) == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 				int st = dstCheck((IntPtr)Dst(p, i));
 				if (st != 0) return st;
 			}
@@ -124,14 +124,14 @@ namespace FVCL
 			for (int i = 1; i < nsrc; i++)
 			{
 				FHANDLE s = Fie(Src(p, i));
-				if (api.fnFIE_img_get_width(s) != w || api.fnFIE_img_get_height(s) != h) return (int)FVIL.ErrorCode.NOMATCH_IMAGESIZE;
-				if (api.fnFIE_img_get_channels(s) != ch) return (int)FVIL.ErrorCode.NOMATCH_CHANNEL;
+				if (api.fnFIE_img_get_width(s) != w || api.fnFIE_img_get_height(s) != h) return FVIL.ErrorCode.NOMATCH_IMAGESIZE;
+				if (api.fnFIE_img_get_channels(s) != ch) return FVIL.ErrorCode.NOMATCH_CHANNEL;
 			}
 			for (int i = 0; i < ndst; i++)
 			{
 				FHANDLE d = Fie(Dst(p, i));
-				if (api.fnFIE_img_get_width(d) != w || api.fnFIE_img_get_height(d) != h) return (int)FVIL.ErrorCode.NOMATCH_IMAGESIZE;
-				if (api.fnFIE_img_get_channels(d) != ch) return (int)FVIL.ErrorCode.NOMATCH_CHANNEL;
+				if (api.fnFIE_img_get_width(d) != w || api.fnFIE_img_get_height(d) != h) return FVIL.ErrorCode.NOMATCH_IMAGESIZE;
+				if (api.fnFIE_img_get_channels(d) != ch) return FVIL.ErrorCode.NOMATCH_CHANNEL;
 			}
 			return 0;
 		}
@@ -147,14 +147,14 @@ namespace FVCL
 			switch ((f_err)err)
 			{
 				case f_err.F_ERR_NONE: return 0;
-				case f_err.F_ERR_INVALID_PARAM: return (int)FVIL.ErrorCode.INVALID_PARAMETER;
-				case f_err.F_ERR_INVALID_IMAGE: return (int)FVIL.ErrorCode.INVALID_IMAGETYPE;
-				case f_err.F_ERR_NOMEMORY: return (int)FVIL.ErrorCode.FAILED_TO_ALLOCATE;
-				case f_err.F_ERR_CALC_IMPOSSIBLE: return (int)FVIL.ErrorCode.NOT_CALCULABLE;
-				case f_err.F_ERR_NO_LICENCE: return (int)FVIL.ErrorCode.LICENSE_ERROR;
-				case f_err.F_ERR_UNSUPPORTED: return (int)FVIL.ErrorCode.NOT_SUPPORTED;
+				case f_err.F_ERR_INVALID_PARAM: return FVIL.ErrorCode.INVALID_PARAMETER;
+				case f_err.F_ERR_INVALID_IMAGE: return FVIL.ErrorCode.INVALID_IMAGETYPE;
+				case f_err.F_ERR_NOMEMORY: return FVIL.ErrorCode.FAILED_TO_ALLOCATE;
+				case f_err.F_ERR_CALC_IMPOSSIBLE: return FVIL.ErrorCode.NOT_CALCULABLE;
+				case f_err.F_ERR_NO_LICENCE: return FVIL.ErrorCode.LICENSE_ERROR;
+				case f_err.F_ERR_UNSUPPORTED: return FVIL.ErrorCode.NOT_SUPPORTED;
 			}
-			return (int)FVIL.ErrorCode.FAILED_TO_EXECUTE;
+			return FVIL.ErrorCode.FAILED_TO_EXECUTE;
 		}
 
 		static readonly System.Collections.Generic.Dictionary<int, Func<FVIL.CFviImageParser, int, FVIL.ImageSize>> s_validSize

@@ -40,7 +40,7 @@ namespace FVCL.Barcode
 			Data.CFvImage* src = Proc.Src(&p->Parser, 0);
 			int st = global::Module1.CheckCodeImage(src);
 			if (st != 0) return Proc.Done(&p->Parser, st);
-			if (p->Result == null) return Proc.Done(&p->Parser, (int)FVIL.ErrorCode.HAVE_NOT_RESULT);
+			if (p->Result == null) return Proc.Done(&p->Parser, FVIL.ErrorCode.HAVE_NOT_RESULT);
 			CFvBarcodeResult.Clear(p->Result);
 			FHANDLE img = Proc.Fie(src);
 			// The window size (percent of the image) bounds the central area that is read.
@@ -61,7 +61,7 @@ namespace FVCL.Barcode
 				oy = (api.fnFIE_img_get_height(whole) - api.fnFIE_img_get_height(img)) / 2;
 				api.fnFIE_free_object(img);
 			}
-			if (err == (int)f_err.F_ERR_TIMEOUT) return Proc.Done(&p->Parser, (int)FVIL.ErrorCode.TIMEOUT);
+			if (err == (int)f_err.F_ERR_TIMEOUT) return Proc.Done(&p->Parser, FVIL.ErrorCode.TIMEOUT);
 			if (err != 0) return Proc.Done(&p->Parser, Proc.Map(err));
 			foreach (var r in found)
 			{

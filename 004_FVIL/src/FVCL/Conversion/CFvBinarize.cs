@@ -135,15 +135,15 @@ namespace FVCL.Conversion
 		/// <summary>Sources of the automatic thresholds: UC8 and US16 (levels with a histogram).</summary>
 		internal static int CheckLevels(Data.CFvImage* src)
 		{
-			if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
+			if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 			int t = Proc.Type(src);
-			return t == (int)f_imgtype.F_IMG_UC8 || t == (int)f_imgtype.F_IMG_US16 ? 0 : (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+			return t == (int)f_imgtype.F_IMG_UC8 || t == (int)f_imgtype.F_IMG_US16 ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 		}
 
 		internal static int CheckUS16(Data.CFvImage* src)
 		{
-			if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
-			return Proc.Type(src) == (int)f_imgtype.F_IMG_US16 ? 0 : (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+			if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
+			return Proc.Type(src) == (int)f_imgtype.F_IMG_US16 ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 		}
 
 		/// <summary>Border modes of the local thresholds: none, continuous and the mirrors.</summary>

@@ -97,9 +97,9 @@ namespace FVCL.Conversion
 		static int One(CFvImageParser* p, ImageCheck check, Func<FHANDLE, FHANDLE, int> engine, bool sameSize = false)
 		{
 			Data.CFvImage* src = Proc.Src(p, 0), dst = Proc.Dst(p, 0);
-			int st = src == null || dst == null ? (int)FVIL.ErrorCode.HAVE_NOT_IMAGE : check(src);
+			int st = src == null || dst == null ? FVIL.ErrorCode.HAVE_NOT_IMAGE : check(src);
 			if (st == 0 && sameSize && (api.fnFIE_img_get_width(Proc.Fie(dst)) != api.fnFIE_img_get_width(Proc.Fie(src)) || api.fnFIE_img_get_height(Proc.Fie(dst)) != api.fnFIE_img_get_height(Proc.Fie(src))))
-				st = (int)FVIL.ErrorCode.NOMATCH_IMAGESIZE;
+				st = FVIL.ErrorCode.NOMATCH_IMAGESIZE;
 			if (st != 0) return Proc.Done(p, st);
 			return Proc.Done(p, Proc.Map(engine(Proc.Fie(src), Proc.Fie(dst))));
 		}
@@ -108,7 +108,7 @@ namespace FVCL.Conversion
 		static int Generate(CFvImageParser* p, ImageCheck check, Func<FHANDLE, int> engine)
 		{
 			Data.CFvImage* dst = Proc.Dst(p, 0);
-			int st = dst == null ? (int)FVIL.ErrorCode.HAVE_NOT_IMAGE : check(dst);
+			int st = dst == null ? FVIL.ErrorCode.HAVE_NOT_IMAGE : check(dst);
 			if (st != 0) return Proc.Done(p, st);
 			return Proc.Done(p, Proc.Map(engine(Proc.Fie(dst))));
 		}
@@ -118,7 +118,7 @@ namespace FVCL.Conversion
 		{
 			CFvImageParser* p = &r->Parser;
 			Data.CFvImage* src = Proc.Src(p, 0);
-			int st = src == null ? (int)FVIL.ErrorCode.HAVE_NOT_IMAGE : Module1.CheckSplitSource(src);
+			int st = src == null ? FVIL.ErrorCode.HAVE_NOT_IMAGE : Module1.CheckSplitSource(src);
 			if (st != 0) return Proc.Done(p, st);
 			FHANDLE s = Proc.Fie(src);
 			int t = api.fnFIE_img_get_type(s);
@@ -126,7 +126,7 @@ namespace FVCL.Conversion
 			var d = new FHANDLE[n];
 			for (int i = 0; i < n; i++)
 			{
-				if (i >= CFvImageParser.MaxImages || Proc.Dst(p, i) == null) return Proc.Done(p, (int)FVIL.ErrorCode.HAVE_NOT_IMAGE);
+				if (i >= CFvImageParser.MaxImages || Proc.Dst(p, i) == null) return Proc.Done(p, FVIL.ErrorCode.HAVE_NOT_IMAGE);
 				d[i] = Proc.Fie(Proc.Dst(p, i));
 			}
 			return Proc.Done(p, Proc.Map(api.fnFIE_split(s, d)));
@@ -146,7 +146,7 @@ namespace FVCL.Conversion
 				s.Add(Proc.Fie(src));
 			}
 			Data.CFvImage* dst = Proc.Dst(p, 0);
-			if (s.Count == 0 || dst == null) return Proc.Done(p, (int)FVIL.ErrorCode.HAVE_NOT_IMAGE);
+			if (s.Count == 0 || dst == null) return Proc.Done(p, FVIL.ErrorCode.HAVE_NOT_IMAGE);
 			return Proc.Done(p, Proc.Map(api.fnFIE_combine(s.ToArray(), Proc.Fie(dst))));
 		}
 
@@ -180,15 +180,15 @@ internal unsafe partial class Module1
 {
 	static int ConvColor(FVCL.Data.CFvImage* src)
 	{
-		if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
+		if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 		int t = FVCL.Proc.Type(src);
-		return t == (int)braderio.f_imgtype.F_IMG_RGBTRIPLE || t == (int)braderio.f_imgtype.F_IMG_RGBQUAD ? 0 : (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+		return t == (int)braderio.f_imgtype.F_IMG_RGBTRIPLE || t == (int)braderio.f_imgtype.F_IMG_RGBQUAD ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 	}
 
 	static int ConvAny(FVCL.Data.CFvImage* src)
 	{
-		if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
-		return FVCL.Proc.Type(src) > 0 ? 0 : (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+		if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
+		return FVCL.Proc.Type(src) > 0 ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 	}
 
 	// Source checks.

@@ -84,8 +84,8 @@ internal unsafe partial class Module1
 {
 	internal static int CheckEnhanceSource(FVCL.Data.CFvImage* src)
 	{
-		if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
-		return FVCL.Proc.Type(src) == (int)braderio.f_imgtype.F_IMG_UC8 ? 0 : (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+		if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
+		return FVCL.Proc.Type(src) == (int)braderio.f_imgtype.F_IMG_UC8 ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 	}
 	internal static void* GetParam(FVCL.Conversion.CFvEnhance* p) => &p->Param;
 	internal static int GetShape(FVCL.Conversion.CFvGConvParam* p) => p->Shape;

@@ -40,17 +40,17 @@ namespace FVCL.Enhance
 		/// <summary>Images with a histogram: UC8 and US16.</summary>
 		internal static int CheckHistogram(Data.CFvImage* src)
 		{
-			if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
+			if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 			int t = Proc.Type(src);
-			return t == (int)f_imgtype.F_IMG_UC8 || t == (int)f_imgtype.F_IMG_US16 ? 0 : (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+			return t == (int)f_imgtype.F_IMG_UC8 || t == (int)f_imgtype.F_IMG_US16 ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 		}
 
 		/// <summary>One source, one destination of its type, size and channels; runs the engine.</summary>
 		static int Run(CFvImageParser* p, Func<FHANDLE, FHANDLE, int> engine)
 		{
 			int st = Proc.Check(p, 1, 1, s => CheckHistogram((Data.CFvImage*)s),
-				d => CheckHistogram((Data.CFvImage*)d) == 0 ? 0 : (int)FVIL.ErrorCode.INVALID_DST_IMAGETYPE);
-			if (st == 0 && Proc.Type(Proc.Src(p, 0)) != Proc.Type(Proc.Dst(p, 0))) st = (int)FVIL.ErrorCode.NOMATCH_IMAGETYPE;
+				d => CheckHistogram((Data.CFvImage*)d) == 0 ? 0 : FVIL.ErrorCode.INVALID_DST_IMAGETYPE);
+			if (st == 0 && Proc.Type(Proc.Src(p, 0)) != Proc.Type(Proc.Dst(p, 0))) st = FVIL.ErrorCode.NOMATCH_IMAGETYPE;
 			if (st != 0) return Proc.Done(p, st);
 			return Proc.Done(p, Proc.Map(engine(Proc.Fie(Proc.Src(p, 0)), Proc.Fie(Proc.Dst(p, 0)))));
 		}

@@ -86,8 +86,8 @@ internal static unsafe partial class FVCLDLL
 	/// <summary>Sources a table can index: UC8 and US16.</summary>
 	internal static int CheckLut(FVCL.Data.CFvImage* src)
 	{
-		if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
+		if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 		int t = FVCL.Proc.Type(src);
-		return t == (int)f_imgtype.F_IMG_UC8 || t == (int)f_imgtype.F_IMG_US16 ? 0 : (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+		return t == (int)f_imgtype.F_IMG_UC8 || t == (int)f_imgtype.F_IMG_US16 ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 	}
 }

@@ -111,7 +111,7 @@ namespace FVCL.Filter
 
 		public static bool Resize(CFvFilterKernel* k, uint columns, uint rows)
 		{
-			if (columns < 1 || rows < 1) { k->Header.ErrorCode = (int)FVIL.ErrorCode.INVALID_PARAMETER; return false; }
+			if (columns < 1 || rows < 1) { k->Header.ErrorCode = FVIL.ErrorCode.INVALID_PARAMETER; return false; }
 			double* d = (double*)Marshal.AllocHGlobal((int)(columns * rows * sizeof(double)));
 			for (int i = 0; i < columns * rows; i++) d[i] = 0;
 			if (k->Data != null) Marshal.FreeHGlobal((IntPtr)k->Data);

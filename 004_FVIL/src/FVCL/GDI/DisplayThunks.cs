@@ -275,7 +275,7 @@ internal static unsafe partial class NativeMethodsB
 	{
 		if (depth <= 0) depth = bits;
 		if (depth > 62) depth = 62;
-		return (double)((1L << depth) - 1);
+		return (1L << depth) - 1;
 	}
 
 	static byte Level(double v, double full)

@@ -50,7 +50,7 @@ namespace FVCL.GDI
 				if (width < 0 || height < 0 || (bpp != 1 && bpp != 8 && bpp != 24 && bpp != 32)) return false;
 				if (p->Pixels != null) Marshal.FreeHGlobal((IntPtr)p->Pixels);
 				p->Pixels = null;
-				long size = (long)Stride(width, bpp) * height;
+				long size = Stride(width, bpp) * height;
 				if (size > 0)
 				{
 					p->Pixels = (byte*)Marshal.AllocHGlobal(new IntPtr(size));

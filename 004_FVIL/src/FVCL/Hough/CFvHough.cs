@@ -346,7 +346,7 @@ namespace FVCL.Hough
 			CFvLineHough* lh = (CFvLineHough*)body;
 			if (lh->Result == null) return Proc.Done(p, FVIL.ErrorCode.HAVE_NOT_RESULT);
 			var edges = new List<F_DEDGE>();
-			int st = Edges(p, correlation, correlation ? (void*)&((CFvLineHoughCorrelationEdge*)body)->ParamEdge : &((CFvLineHoughSobelEdge*)body)->ParamEdge, edges);
+			int st = Edges(p, correlation, correlation ? &((CFvLineHoughCorrelationEdge*)body)->ParamEdge : &((CFvLineHoughSobelEdge*)body)->ParamEdge, edges);
 			if (st != 0) return Proc.Done(p, st);
 			HoughEdges.Keep(&lh->Edges, edges, &lh->Param.InputRegion);
 			var pts = new List<DPNT_T>();
@@ -375,7 +375,7 @@ namespace FVCL.Hough
 			CFvCircleHough* ch = (CFvCircleHough*)body;
 			if (ch->Result == null) return Proc.Done(p, FVIL.ErrorCode.HAVE_NOT_RESULT);
 			var edges = new List<F_DEDGE>();
-			int st = Edges(p, correlation, correlation ? (void*)&((CFvCircleHoughCorrelationEdge*)body)->ParamEdge : &((CFvCircleHoughSobelEdge*)body)->ParamEdge, edges);
+			int st = Edges(p, correlation, correlation ? &((CFvCircleHoughCorrelationEdge*)body)->ParamEdge : &((CFvCircleHoughSobelEdge*)body)->ParamEdge, edges);
 			if (st != 0) return Proc.Done(p, st);
 			HoughEdges.Keep(&ch->Edges, edges, null);
 			CArrayBody ein = default(CArrayBody), cout = default(CArrayBody);

@@ -22,7 +22,7 @@ namespace FVCL.Morphology
 		{
 			if (x < 0 || y < 0 || x >= p->Horz || y >= p->Vert)
 			{
-				p->Header.ErrorCode = (int)FVIL.ErrorCode.INVALID_PARAMETER;
+				p->Header.ErrorCode = FVIL.ErrorCode.INVALID_PARAMETER;
 				return false;
 			}
 			p->AnchorX = x; p->AnchorY = y;
@@ -32,7 +32,7 @@ namespace FVCL.Morphology
 		/// <summary>Sets the size: a cleared mask, the anchor at the centre, no engine image.</summary>
 		internal static bool SetSize(CFvStructureElement* p, int horz, int vert)
 		{
-			if (horz < 1 || vert < 1) { p->Header.ErrorCode = (int)FVIL.ErrorCode.INVALID_PARAMETER; return false; }
+			if (horz < 1 || vert < 1) { p->Header.ErrorCode = FVIL.ErrorCode.INVALID_PARAMETER; return false; }
 			Release((IntPtr)p);
 			p->Mask = (byte*)Marshal.AllocHGlobal(horz * vert);
 			for (int i = 0; i < horz * vert; i++) p->Mask[i] = 0;
@@ -43,10 +43,10 @@ namespace FVCL.Morphology
 		/// <summary>Builds the engine image of the mask; false for an empty element.</summary>
 		internal static bool Create(CFvStructureElement* p)
 		{
-			if (p->Mask == null) { p->Header.ErrorCode = (int)FVIL.ErrorCode.NOT_ALLOCATED; return false; }
+			if (p->Mask == null) { p->Header.ErrorCode = FVIL.ErrorCode.NOT_ALLOCATED; return false; }
 			bool any = false;
 			for (int i = 0; i < p->Horz * p->Vert; i++) any |= p->Mask[i] != 0;
-			if (!any) { p->Header.ErrorCode = (int)FVIL.ErrorCode.INVALID_PARAMETER; return false; }
+			if (!any) { p->Header.ErrorCode = FVIL.ErrorCode.INVALID_PARAMETER; return false; }
 			if (p->Handle != IntPtr.Zero) api.fnFIE_free_object(new FHANDLE(p->Handle));
 			FHANDLE h = api.fnFIE_img_root_alloc((int)f_imgtype.F_IMG_UC8, 1, p->Horz, p->Vert);
 			var row = new byte[p->Horz];
@@ -154,13 +154,13 @@ namespace FVCL.Morphology
 		/// <summary>Sources and destinations: UC8, US16, S16 or BIN images (grey levels; binary images are 0 and non-zero).</summary>
 		internal static int Check(Data.CFvImage* src)
 		{
-			if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
+			if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 			switch ((f_imgtype)Proc.Type(src))
 			{
 				case f_imgtype.F_IMG_BIN: case f_imgtype.F_IMG_UC8: case f_imgtype.F_IMG_US16: case f_imgtype.F_IMG_S16:
 					return 0;
 			}
-			return (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+			return FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 		}
 
 		static int Images(CFvImageParser* p, ImageCheck check, out FHANDLE s, out FHANDLE d)
@@ -176,8 +176,8 @@ namespace FVCL.Morphology
 		static int Element(IntPtr body, out CFvStructureElement* e)
 		{
 			e = (CFvStructureElement*)body;
-			if (body == IntPtr.Zero) return (int)ErrorCode.INVALID_ELEMENT;
-			if (e->Handle == IntPtr.Zero || e->Mask == null) return (int)ErrorCode.INVALID_ELEMENT;
+			if (body == IntPtr.Zero) return ErrorCode.INVALID_ELEMENT;
+			if (e->Handle == IntPtr.Zero || e->Mask == null) return ErrorCode.INVALID_ELEMENT;
 			return 0;
 		}
 
@@ -199,7 +199,7 @@ namespace FVCL.Morphology
 			if (st == 0) st = Element(r->Element0, out hit);
 			if (st == 0) st = Element(r->Element1, out miss);
 			if (st == 0 && (hit->Horz != miss->Horz || hit->Vert != miss->Vert || hit->AnchorX != miss->AnchorX || hit->AnchorY != miss->AnchorY))
-				st = (int)ErrorCode.INVALID_ELEMENT;
+				st = ErrorCode.INVALID_ELEMENT;
 			if (st != 0) return Proc.Done(&r->Parser, st);
 			return Proc.Done(&r->Parser, Proc.Map(api.fnFIE_hit_or_miss(s, d, op, new[] { CFvStructureElement.Cells(hit) }, new[] { CFvStructureElement.Cells(miss) },
 				hit->Horz, hit->Vert, hit->AnchorX, hit->AnchorY, r->Constrain, 1)));

@@ -83,10 +83,10 @@ namespace FVCL.Operation
 		/// <summary>Source check of one image: a scalar image (an integer one for bitwise operations).</summary>
 		internal static int Check1(Data.CFvImage* src, bool bitwise)
 		{
-			if (src == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
+			if (src == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 			int t = Proc.Type(src);
 			bool ok = bitwise ? IsBitwise(t) : Proc.IsScalar(t) || t == (int)f_imgtype.F_IMG_BIN;
-			return ok ? 0 : (int)FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
+			return ok ? 0 : FVIL.ErrorCode.INVALID_SRC_IMAGETYPE;
 		}
 
 		/// <summary>Source check of two images: each valid, of one size and channel count.</summary>
@@ -97,8 +97,8 @@ namespace FVCL.Operation
 			if (st != 0) return st;
 			FHANDLE a = Proc.Fie(src1), b = Proc.Fie(src2);
 			if (api.fnFIE_img_get_width(a) != api.fnFIE_img_get_width(b) || api.fnFIE_img_get_height(a) != api.fnFIE_img_get_height(b))
-				return (int)FVIL.ErrorCode.NOMATCH_IMAGESIZE;
-			if (api.fnFIE_img_get_channels(a) != api.fnFIE_img_get_channels(b)) return (int)FVIL.ErrorCode.NOMATCH_CHANNEL;
+				return FVIL.ErrorCode.NOMATCH_IMAGESIZE;
+			if (api.fnFIE_img_get_channels(a) != api.fnFIE_img_get_channels(b)) return FVIL.ErrorCode.NOMATCH_CHANNEL;
 			return 0;
 		}
 
@@ -107,7 +107,7 @@ namespace FVCL.Operation
 		{
 			handle = default(FHANDLE);
 			if (mask == IntPtr.Zero) return 0;
-			if (!Record.Is<Data.CFvImage>(mask)) return (int)FVIL.ErrorCode.NOT_SUPPORTED;
+			if (!Record.Is<Data.CFvImage>(mask)) return FVIL.ErrorCode.NOT_SUPPORTED;
 			handle = Proc.Fie((Data.CFvImage*)mask);
 			return 0;
 		}
@@ -117,13 +117,13 @@ namespace FVCL.Operation
 		{
 			dst = default(FHANDLE);
 			Data.CFvImage* d = Proc.Dst(p, 0);
-			if (d == null) return (int)FVIL.ErrorCode.HAVE_NOT_IMAGE;
+			if (d == null) return FVIL.ErrorCode.HAVE_NOT_IMAGE;
 			int st = Proc.CheckDstScalar(d);
 			if (st != 0 && Proc.Type(d) != (int)f_imgtype.F_IMG_BIN) return st;
 			dst = Proc.Fie(d);
 			FHANDLE s = Proc.Fie(Proc.Src(p, 0));
 			if (api.fnFIE_img_get_width(dst) != api.fnFIE_img_get_width(s) || api.fnFIE_img_get_height(dst) != api.fnFIE_img_get_height(s))
-				return (int)FVIL.ErrorCode.NOMATCH_IMAGESIZE;
+				return FVIL.ErrorCode.NOMATCH_IMAGESIZE;
 			return 0;
 		}
 
