@@ -256,13 +256,13 @@ namespace DRAVELIN
             {
                 get
                 {
-                    return Module1.GetSigma((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer());
+                    return Module1.GetSigma((FVCL.Filter.CFvStegerFilter*)Body.ToPointer());
                 }
                 // A false return from the native setter means the value was rejected and the
                 // stored value is left unknown here; this surfaces as error code 11.
                 set
                 {
-                    if (Module1.SetSigma((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer(), value))
+                    if (Module1.SetSigma((FVCL.Filter.CFvStegerFilter*)Body.ToPointer(), value))
                     {
                         return;
                     }
@@ -276,11 +276,11 @@ namespace DRAVELIN
             {
                 get
                 {
-                    return Module1.GetThreshold((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer());
+                    return Module1.GetThreshold((FVCL.Filter.CFvStegerFilter*)Body.ToPointer());
                 }
                 set
                 {
-                    if (Module1.SetThreshold((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer(), value))
+                    if (Module1.SetThreshold((FVCL.Filter.CFvStegerFilter*)Body.ToPointer(), value))
                     {
                         return;
                     }
@@ -296,13 +296,13 @@ namespace DRAVELIN
                 // still comes back unchanged.
                 get
                 {
-                    return (LineMode)Module1.GetLineMode((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer());
+                    return (LineMode)Module1.GetLineMode((FVCL.Filter.CFvStegerFilter*)Body.ToPointer());
                 }
                 set
                 {
                     // The enum goes to the native side as its underlying Int32; if that value is
                     // refused, error code 11 is thrown.
-                    if (!Module1.SetLineMode((FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer(), (Int32)value))
+                    if (!Module1.SetLineMode((FVCL.Filter.CFvStegerFilter*)Body.ToPointer(), (Int32)value))
                     {
                         throw new CFviException(11, "DRAVELIN::Filter::CFviStegerFilter::LineMode::set");
                     }
@@ -315,7 +315,7 @@ namespace DRAVELIN
             /// </summary>
             internal unsafe FVCL.Filter.CFvStegerFilter* _fvcl()
             {
-                return (FVCL.Filter.CFvStegerFilter*)((IntPtr)(Body)).ToPointer();
+                return (FVCL.Filter.CFvStegerFilter*)Body.ToPointer();
             }
 
             [HandleProcessCorruptedStateExceptions]

@@ -241,13 +241,13 @@ namespace DRAVELIN
                 // The native int is cast to ObjectColor without a range check.
                 get
                 {
-                    return (ObjectColor)Module1.GetObjectColor((FVCL.Filter.CFvThinningFilter*)((IntPtr)(Body)).ToPointer());
+                    return (ObjectColor)Module1.GetObjectColor((FVCL.Filter.CFvThinningFilter*)Body.ToPointer());
                 }
                 set
                 {
                     // A false return from the native setter means the value was refused, and this
                     // becomes error code 11.
-                    if (Module1.SetObjectColor((FVCL.Filter.CFvThinningFilter*)((IntPtr)(Body)).ToPointer(), (Int32)value))
+                    if (Module1.SetObjectColor((FVCL.Filter.CFvThinningFilter*)Body.ToPointer(), (Int32)value))
                     {
                         return;
                     }
@@ -262,11 +262,11 @@ namespace DRAVELIN
                 // Returns whatever int the native side holds, cast to ThinningMode.
                 get
                 {
-                    return (ThinningMode)Module1.GetThinningMode((FVCL.Filter.CFvThinningFilter*)((IntPtr)(Body)).ToPointer());
+                    return (ThinningMode)Module1.GetThinningMode((FVCL.Filter.CFvThinningFilter*)Body.ToPointer());
                 }
                 set
                 {
-                    if (Module1.SetThinningMode((FVCL.Filter.CFvThinningFilter*)((IntPtr)(Body)).ToPointer(), (Int32)value))
+                    if (Module1.SetThinningMode((FVCL.Filter.CFvThinningFilter*)Body.ToPointer(), (Int32)value))
                     {
                         return;
                     }
@@ -280,7 +280,7 @@ namespace DRAVELIN
             /// </summary>
             internal unsafe FVCL.Filter.CFvThinningFilter* _fvcl()
             {
-                return (FVCL.Filter.CFvThinningFilter*)((IntPtr)(Body)).ToPointer();
+                return (FVCL.Filter.CFvThinningFilter*)Body.ToPointer();
             }
 
             [HandleProcessCorruptedStateExceptions]

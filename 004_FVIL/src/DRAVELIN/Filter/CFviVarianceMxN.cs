@@ -43,7 +43,7 @@ namespace DRAVELIN
             /// </summary>
             internal unsafe FVCL.Filter.CFvVarianceMxN* _fvcl()
             {
-                return (FVCL.Filter.CFvVarianceMxN*)((IntPtr)(Body)).ToPointer();
+                return (FVCL.Filter.CFvVarianceMxN*)Body.ToPointer();
             }
 
             /// <summary>
@@ -241,7 +241,7 @@ namespace DRAVELIN
             /// </summary>
             public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
             {
-                return Module1.CheckVarianceMxNSource((FVCL.Data.CFvImage*)((IntPtr)src.Body).ToPointer());
+                return Module1.CheckVarianceMxNSource((FVCL.Data.CFvImage*)src.Body.ToPointer());
             }
 
             [HandleProcessCorruptedStateExceptions]

@@ -44,7 +44,7 @@ namespace DRAVELIN
             /// </summary>
             internal unsafe FVCL.Filter.CFvZeroCross* _fvcl()
             {
-                return (FVCL.Filter.CFvZeroCross*)((IntPtr)(Body)).ToPointer();
+                return (FVCL.Filter.CFvZeroCross*)Body.ToPointer();
             }
 
             /// <summary>
@@ -235,7 +235,7 @@ namespace DRAVELIN
             /// </summary>
             public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
             {
-                return Module1.CheckZeroCrossSource((FVCL.Data.CFvImage*)((IntPtr)src.Body).ToPointer());
+                return Module1.CheckZeroCrossSource((FVCL.Data.CFvImage*)src.Body.ToPointer());
             }
 
             /// <summary>
@@ -244,7 +244,7 @@ namespace DRAVELIN
             /// </summary>
             public static unsafe int CheckValidityDst(FVIL.Data.CFviImage dst)
             {
-                return Module1.CheckZeroCrossDestination((FVCL.Data.CFvImage*)((IntPtr)dst.Body).ToPointer());
+                return Module1.CheckZeroCrossDestination((FVCL.Data.CFvImage*)dst.Body.ToPointer());
             }
 
             [HandleProcessCorruptedStateExceptions]

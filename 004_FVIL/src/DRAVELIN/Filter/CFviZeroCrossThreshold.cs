@@ -44,7 +44,7 @@ namespace DRAVELIN
             /// </summary>
             internal unsafe FVCL.Filter.CFvZeroCrossThreshold* _fvcl()
             {
-                return (FVCL.Filter.CFvZeroCrossThreshold*)((IntPtr)(Body)).ToPointer();
+                return (FVCL.Filter.CFvZeroCrossThreshold*)Body.ToPointer();
             }
 
             /// <summary>
@@ -242,7 +242,7 @@ namespace DRAVELIN
             /// </summary>
             public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
             {
-                return Module1.CheckZeroCrossThresholdSource((FVCL.Data.CFvImage*)((IntPtr)src.Body).ToPointer());
+                return Module1.CheckZeroCrossThresholdSource((FVCL.Data.CFvImage*)src.Body.ToPointer());
             }
 
             /// <summary>
@@ -250,7 +250,7 @@ namespace DRAVELIN
             /// </summary>
             public static unsafe int CheckValidityDst(FVIL.Data.CFviImage dst)
             {
-                return Module1.CheckZeroCrossThresholdDestination((FVCL.Data.CFvImage*)((IntPtr)dst.Body).ToPointer());
+                return Module1.CheckZeroCrossThresholdDestination((FVCL.Data.CFvImage*)dst.Body.ToPointer());
             }
 
             [HandleProcessCorruptedStateExceptions]

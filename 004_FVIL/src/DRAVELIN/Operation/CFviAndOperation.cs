@@ -273,7 +273,7 @@ namespace DRAVELIN.Operation
         internal unsafe FVCL.Operation.CFvAndOperation* _fvcl()
         {
             // The pointer is valid only while the body exists.
-            return (FVCL.Operation.CFvAndOperation*)((IntPtr)Body).ToPointer();
+            return (FVCL.Operation.CFvAndOperation*)Body.ToPointer();
         }
 
         /// <summary>

@@ -297,11 +297,11 @@ namespace DRAVELIN.Operation
                 // body.
                 if (Object.ReferenceEquals(value, null))
                 {
-                    FVCL.Operation.CFvMaxOperation.SetMask(((FVCL.Operation.CFvMaxOperation*)((IntPtr)Body).ToPointer()), ((FVCL.CFvDataObject*)0));
+                    FVCL.Operation.CFvMaxOperation.SetMask(((FVCL.Operation.CFvMaxOperation*)Body.ToPointer()), ((FVCL.CFvDataObject*)0));
                 }
                 else
                 {
-                    FVCL.Operation.CFvMaxOperation.SetMask(((FVCL.Operation.CFvMaxOperation*)((IntPtr)Body).ToPointer()), value._fvcl());
+                    FVCL.Operation.CFvMaxOperation.SetMask(((FVCL.Operation.CFvMaxOperation*)Body.ToPointer()), value._fvcl());
                 }
             }
         }
@@ -314,7 +314,7 @@ namespace DRAVELIN.Operation
         {
             // The pointer is only meaningful while the body is alive, and it must not be used
             // after Dispose.
-            return (FVCL.Operation.CFvMaxOperation*)((IntPtr)Body).ToPointer();
+            return (FVCL.Operation.CFvMaxOperation*)Body.ToPointer();
         }
 
         /// <summary>

@@ -294,11 +294,11 @@ namespace DRAVELIN.Operation
                 // body.
                 if (Object.ReferenceEquals(value, null))
                 {
-                    FVCL.Operation.CFvMinOperation.SetMask(((FVCL.Operation.CFvMinOperation*)((IntPtr)Body).ToPointer()), ((FVCL.CFvDataObject*)0));
+                    FVCL.Operation.CFvMinOperation.SetMask(((FVCL.Operation.CFvMinOperation*)Body.ToPointer()), ((FVCL.CFvDataObject*)0));
                 }
                 else
                 {
-                    FVCL.Operation.CFvMinOperation.SetMask(((FVCL.Operation.CFvMinOperation*)((IntPtr)Body).ToPointer()), value._fvcl());
+                    FVCL.Operation.CFvMinOperation.SetMask(((FVCL.Operation.CFvMinOperation*)Body.ToPointer()), value._fvcl());
                 }
             }
         }
@@ -310,7 +310,7 @@ namespace DRAVELIN.Operation
         internal unsafe FVCL.Operation.CFvMinOperation* _fvcl()
         {
             // The pointer is valid only while the body exists.
-            return (FVCL.Operation.CFvMinOperation*)((IntPtr)Body).ToPointer();
+            return (FVCL.Operation.CFvMinOperation*)Body.ToPointer();
         }
 
         /// <summary>

@@ -294,11 +294,11 @@ namespace DRAVELIN.Operation
                 // body.
                 if (Object.ReferenceEquals(value, null))
                 {
-                    FVCL.Operation.CFvMulOperation.SetMask(((FVCL.Operation.CFvMulOperation*)((IntPtr)Body).ToPointer()), ((FVCL.CFvDataObject*)0));
+                    FVCL.Operation.CFvMulOperation.SetMask(((FVCL.Operation.CFvMulOperation*)Body.ToPointer()), ((FVCL.CFvDataObject*)0));
                 }
                 else
                 {
-                    FVCL.Operation.CFvMulOperation.SetMask(((FVCL.Operation.CFvMulOperation*)((IntPtr)Body).ToPointer()), value._fvcl());
+                    FVCL.Operation.CFvMulOperation.SetMask(((FVCL.Operation.CFvMulOperation*)Body.ToPointer()), value._fvcl());
                 }
             }
         }
@@ -310,7 +310,7 @@ namespace DRAVELIN.Operation
         internal unsafe FVCL.Operation.CFvMulOperation* _fvcl()
         {
             // The pointer is valid only while the body exists.
-            return (FVCL.Operation.CFvMulOperation*)((IntPtr)Body).ToPointer();
+            return (FVCL.Operation.CFvMulOperation*)Body.ToPointer();
         }
 
         /// <summary>

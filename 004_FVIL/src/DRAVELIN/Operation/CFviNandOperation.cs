@@ -273,7 +273,7 @@ namespace DRAVELIN.Operation
         internal unsafe FVCL.Operation.CFvNandOperation* _fvcl()
         {
             // The pointer is valid only while the body exists.
-            return (FVCL.Operation.CFvNandOperation*)((IntPtr)Body).ToPointer();
+            return (FVCL.Operation.CFvNandOperation*)Body.ToPointer();
         }
 
         /// <summary>

@@ -294,11 +294,11 @@ namespace DRAVELIN.Operation
                 // body.
                 if (Object.ReferenceEquals(value, null))
                 {
-                    FVCL.Operation.CFvSubOperation.SetMask(((FVCL.Operation.CFvSubOperation*)((IntPtr)Body).ToPointer()), ((FVCL.CFvDataObject*)0));
+                    FVCL.Operation.CFvSubOperation.SetMask(((FVCL.Operation.CFvSubOperation*)Body.ToPointer()), ((FVCL.CFvDataObject*)0));
                 }
                 else
                 {
-                    FVCL.Operation.CFvSubOperation.SetMask(((FVCL.Operation.CFvSubOperation*)((IntPtr)Body).ToPointer()), value._fvcl());
+                    FVCL.Operation.CFvSubOperation.SetMask(((FVCL.Operation.CFvSubOperation*)Body.ToPointer()), value._fvcl());
                 }
             }
         }
@@ -310,7 +310,7 @@ namespace DRAVELIN.Operation
         internal unsafe FVCL.Operation.CFvSubOperation* _fvcl()
         {
             // The pointer is valid only while the body exists.
-            return (FVCL.Operation.CFvSubOperation*)((IntPtr)Body).ToPointer();
+            return (FVCL.Operation.CFvSubOperation*)Body.ToPointer();
         }
 
         /// <summary>
