@@ -596,7 +596,7 @@ internal partial class Module1
             // A fresh default point is made per item so that no values from one item carry over to
             // the next.
             CFviPoint point = default(CFviPoint);
-            dst[index++] = point.CopyFrom((object)item);
+            dst[index++] = point.CopyFrom(item);
         }
         return true;
     }
@@ -612,7 +612,7 @@ internal partial class Module1
         foreach (PNT_T item in items)
         {
             CFviPoint point = default(CFviPoint);
-            dst[index++] = point.CopyFrom((object)item);
+            dst[index++] = point.CopyFrom(item);
         }
         return true;
     }
@@ -632,7 +632,7 @@ internal partial class Module1
         foreach (F_DEDGE item in items)
         {
             CFviPoint point = default(CFviPoint);
-            dst[index++] = point.CopyFrom((object)item);
+            dst[index++] = point.CopyFrom(item);
         }
         return true;
     }
@@ -648,7 +648,7 @@ internal partial class Module1
         foreach (F_EDGE item in items)
         {
             CFviPoint point = default(CFviPoint);
-            dst[index++] = point.CopyFrom((object)item);
+            dst[index++] = point.CopyFrom(item);
         }
         return true;
     }
@@ -664,7 +664,7 @@ internal partial class Module1
         foreach (DEDGE_T item in items)
         {
             CFviPoint point = default(CFviPoint);
-            dst[index++] = point.CopyFrom((object)item);
+            dst[index++] = point.CopyFrom(item);
         }
         return true;
     }
@@ -680,7 +680,7 @@ internal partial class Module1
         foreach (F_SEARCH_RESULT item in items)
         {
             CFviPoint point = default(CFviPoint);
-            dst[index++] = point.CopyFrom((object)item);
+            dst[index++] = point.CopyFrom(item);
         }
         return true;
     }
@@ -696,7 +696,7 @@ internal partial class Module1
         foreach (F_GS_RESULT item in items)
         {
             CFviPoint point = default(CFviPoint);
-            dst[index++] = point.CopyFrom((object)item);
+            dst[index++] = point.CopyFrom(item);
         }
         return true;
     }
@@ -716,7 +716,7 @@ internal partial class Module1
         foreach (System.Drawing.Point item in items)
         {
             CFviPoint point = default(CFviPoint);
-            dst[index++] = point.CopyFrom((object)item);
+            dst[index++] = point.CopyFrom(item);
         }
         return true;
     }

@@ -141,7 +141,7 @@ internal partial class Module1
         UInt32 count = (UInt32)((*a).count);
         // The count is one past the last readable index while stepping, so one is taken off, with
         // zero clamped so the unsigned result cannot wrap to the maximum value.
-        return ((count == 0) ? (UInt32)(0) : (UInt32)((count - 1)));
+        return ((count == 0) ? 0 : ((count - 1)));
     }
 
     // &演算子
@@ -316,7 +316,7 @@ internal partial class Module1
     // GetCount メソッド
     unsafe internal static UInt32 GetValidCount(FVCL.pa* a) {
         UInt32 count = (UInt32)((*a).count);
-        return ((count == 0) ? (UInt32)(0) : (UInt32)((count - 1)));
+        return ((count == 0) ? 0 : ((count - 1)));
     }
 
     // GetActualCount メソッド
@@ -469,7 +469,7 @@ internal partial class Module1
     // GetCount メソッド
     unsafe internal static UInt32 GetValidCount(FVCL.pe* a) {
         UInt32 count = (UInt32)((*a).count);
-        return ((count == 0) ? (UInt32)(0) : (UInt32)((count - 1)));
+        return ((count == 0) ? 0 : ((count - 1)));
     }
 
     // GetActualCount メソッド
@@ -606,7 +606,7 @@ internal partial class Module1
     // GetCount メソッド
     unsafe internal static UInt32 GetValidCount(FVCL.ok* a) {
         UInt32 count = (UInt32)((*a).count);
-        return ((count == 0) ? (UInt32)(0) : (UInt32)((count - 1)));
+        return ((count == 0) ? 0 : ((count - 1)));
     }
 
     // GetActualCount メソッド

@@ -40,7 +40,7 @@ internal partial class Module1
         // buffer belongs to the caller and must not be released here.
         if (num != null && *(byte*)((long)a + 40L) == 0)
         {
-            Free((void*)num);
+            Free(num);
         }
         *(void**)((long)a + 32L) = null;
         *(int*)((long)a + 16L) = 0;
@@ -312,7 +312,7 @@ internal partial class Module1
     }
     internal static F_DEDGE ToFDedge(Point src)
     {
-        return F_DEDGE.init((double)src.X, (double)src.Y, 0.0, 0.0);
+        return F_DEDGE.init(src.X, src.Y, 0.0, 0.0);
     }
     internal static F_DEDGE ToFDedge(PointF src)
     {

@@ -245,9 +245,9 @@ internal unsafe partial class Module1
     {
         // A null source gives null whatever dst is; a null dst gets a clone, otherwise dst is
         // filled in place and the CopyFrom result is returned.
-        if (src == (FVIL.Hough.CFviLineHoughResult)null)
+        if (src == null)
             return null;
-        if (dst == (FVIL.Hough.CFviLineHoughResult)null)
+        if (dst == null)
             return (FVIL.Hough.CFviLineHoughResult)((ICloneable)src).Clone();
         return (FVIL.Hough.CFviLineHoughResult)((IFviCopyable)dst).CopyFrom(src);
     }
@@ -288,9 +288,9 @@ internal unsafe partial class Module1
 
     internal static FVIL.Hough.CFviCircleHoughResult CopyCircleHoughResult(FVIL.Hough.CFviCircleHoughResult src, FVIL.Hough.CFviCircleHoughResult dst)
     {
-        if (src == (FVIL.Hough.CFviCircleHoughResult)null)
+        if (src == null)
             return null;
-        if (dst == (FVIL.Hough.CFviCircleHoughResult)null)
+        if (dst == null)
             return (FVIL.Hough.CFviCircleHoughResult)((ICloneable)src).Clone();
         return (FVIL.Hough.CFviCircleHoughResult)((IFviCopyable)dst).CopyFrom(src);
     }
@@ -449,7 +449,7 @@ internal unsafe partial class Module1
         void* data = *(void**)((byte*)buffer + 32);
         if (data != null)
         {
-            Free((void*)data);
+            Free(data);
             *(void**)((byte*)buffer + 32) = null;
         }
         *(int*)((byte*)buffer + 16) = 0;
@@ -494,9 +494,9 @@ internal unsafe partial class Module1
 
     internal static FVIL.Measure.CFviHistogramResult CopyHistogramResult(FVIL.Measure.CFviHistogramResult src, FVIL.Measure.CFviHistogramResult dst)
     {
-        if (src == (FVIL.Measure.CFviHistogramResult)null)
+        if (src == null)
             return null;
-        if (dst == (FVIL.Measure.CFviHistogramResult)null)
+        if (dst == null)
             return (FVIL.Measure.CFviHistogramResult)((ICloneable)src).Clone();
         return (FVIL.Measure.CFviHistogramResult)((IFviCopyable)dst).CopyFrom(src);
     }
@@ -513,9 +513,9 @@ internal unsafe partial class Module1
 
     internal static FVIL.Measure.CFviProjectionResult CopyProjectionResult(FVIL.Measure.CFviProjectionResult src, FVIL.Measure.CFviProjectionResult dst)
     {
-        if (src == (FVIL.Measure.CFviProjectionResult)null)
+        if (src == null)
             return null;
-        if (dst == (FVIL.Measure.CFviProjectionResult)null)
+        if (dst == null)
             return (FVIL.Measure.CFviProjectionResult)((ICloneable)src).Clone();
         return (FVIL.Measure.CFviProjectionResult)((IFviCopyable)dst).CopyFrom(src);
     }

@@ -318,7 +318,7 @@ internal static unsafe FVCL . nr* GetEdgeArrayDataReadOnly ( FVCL . np* a ) { re
 return true ; }
 internal static unsafe void SetEdgeBufferAttached ( FVCL . nt* a , [MarshalAs ( UnmanagedType . U1 )] bool value ) { *( bool *) (( byte *) a + 40 ) = value ;
 }
-[return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool IsEdgeBufferAttached ( FVCL . nt* a ) { return *( byte *) (( byte *) a + 40 ) != 0 ;
+[return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool IsEdgeBufferAttached ( FVCL . nt* a ) { return *(( byte *) a + 40 ) != 0 ;
 }
 [return: MarshalAs ( UnmanagedType . U1 )] internal static unsafe bool AllocateEdgeBuffer ( FVCL . nt* a ) {
 // An existing block is dropped before allocating, so calling this twice does not leak. It also
@@ -343,7 +343,7 @@ internal static unsafe void ReleaseEdgeBuffer ( FVCL . nt* a ) { void* pData_ = 
 // A block is freed only when the attach flag at offset 40 is zero, so attached caller memory
 // survives a release. The pointer, count, capacity and flag are then reset even when nothing was
 // freed.
-if ( pData_ != null ) { if ( *( byte *) (( byte *) a + 40 ) == 0 ) { Free (pData_); }}
+if ( pData_ != null ) { if ( *(( byte *) a + 40 ) == 0 ) { Free (pData_); }}
 *( void **) (( byte *) a + 32 ) = null;
 *( UInt32 *) (( byte *) a + 16 ) = 0;
 *( UInt32 *) (( byte *) a + 20 ) = 0;

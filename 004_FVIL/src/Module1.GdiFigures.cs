@@ -40,7 +40,7 @@ internal partial class Module1
 			int num = 0;
 			foreach (PointF item in enumerable)
 			{
-				dst[num] = new CFviPoint().CopyFrom((object)item);
+				dst[num] = new CFviPoint().CopyFrom(item);
 				num++;
 			}
 			return true;
@@ -233,7 +233,7 @@ internal partial class Module1
 			int num = 0;
 			foreach (DPNT_T item in enumerable)
 			{
-				dst[num] = new CFviPoint().CopyFrom((object)item);
+				dst[num] = new CFviPoint().CopyFrom(item);
 				num++;
 			}
 			return true;
@@ -249,7 +249,7 @@ internal partial class Module1
 			int num = 0;
 			foreach (PNT_T item in enumerable)
 			{
-				dst[num] = new CFviPoint().CopyFrom((object)item);
+				dst[num] = new CFviPoint().CopyFrom(item);
 				num++;
 			}
 			return true;
@@ -265,7 +265,7 @@ internal partial class Module1
 			int num = 0;
 			foreach (Point item in enumerable)
 			{
-				dst[num] = new CFviPoint().CopyFrom((object)item);
+				dst[num] = new CFviPoint().CopyFrom(item);
 				num++;
 			}
 			return true;
@@ -281,7 +281,7 @@ internal partial class Module1
 			int num = 0;
 			foreach (PointF item in enumerable)
 			{
-				dst[num] = new CFviPoint().CopyFrom((object)item);
+				dst[num] = new CFviPoint().CopyFrom(item);
 				num++;
 			}
 			return true;

@@ -90,7 +90,7 @@ internal partial class Module1
                     nextIndex = (nextIndex + 1);
                     // Above 2^24 a float cannot hold every integer, so large values round. For
                     // example, 16777217 is stored as 16777216.
-                    dst[index] = ((float)(item));
+                    dst[index] = item;
                 }
             }
             finally
@@ -393,7 +393,7 @@ internal partial class Module1
         {
             // Only a nonzero buffer that is not attached is freed. An attached buffer belongs to
             // whoever supplied it.
-            Free(((void*)(buffer)));
+            Free(buffer);
         }
         (*((void**)(((byte*)(a)) + 32))) = null;
         (*((int*)(((byte*)(a)) + 16))) = 0;
@@ -454,7 +454,7 @@ internal partial class Module1
             // For example, a stored 5 gives 4 and a stored 1 gives 0.
             validCount = (count - 1);
         }
-        return ((uint)(validCount));
+        return validCount;
     }
 
     /// <summary>
@@ -479,7 +479,7 @@ internal partial class Module1
     {
         (*((int*)(((byte*)(a)) + 28))) = ((int)(uiIncrease));
         // Returns the argument as given, not the value read back from offset 28.
-        return ((uint)(uiIncrease));
+        return uiIncrease;
     }
 
     /// <summary>
@@ -1019,7 +1019,7 @@ internal partial class Module1
                     && ((*(((byte*)(a)) + 40)) == 0)))
         {
             // Only an owned buffer, meaning nonzero and not attached, is passed to Free.
-            Free(((void*)(buffer)));
+            Free(buffer);
         }
         (*((void**)(((byte*)(a)) + 32))) = null;
         (*((int*)(((byte*)(a)) + 16))) = 0;
@@ -1076,7 +1076,7 @@ internal partial class Module1
         // The result of CopyFrom is used, not val2, so the conversion depends on CopyFrom's return
         // value.
         val2 = default(FVIL.Data.CFviPoint);
-        val1 = val2.CopyFrom((object)src);
+        val1 = val2.CopyFrom(src);
 
         return val1.ToPNT_T();
     }
@@ -1086,7 +1086,7 @@ internal partial class Module1
         FVIL.Data.CFviPoint val1;
         FVIL.Data.CFviPoint val2;
         val2 = default(FVIL.Data.CFviPoint);
-        val1 = val2.CopyFrom((object)src);
+        val1 = val2.CopyFrom(src);
 
         return val1.ToPNT_T();
     }
@@ -1096,7 +1096,7 @@ internal partial class Module1
         FVIL.Data.CFviPoint val1;
         FVIL.Data.CFviPoint val2;
         val2 = default(FVIL.Data.CFviPoint);
-        val1 = val2.CopyFrom((object)src);
+        val1 = val2.CopyFrom(src);
 
         return val1.ToPNT_T();
     }
@@ -1106,7 +1106,7 @@ internal partial class Module1
         FVIL.Data.CFviPoint val1;
         FVIL.Data.CFviPoint val2;
         val2 = default(FVIL.Data.CFviPoint);
-        val1 = val2.CopyFrom((object)src);
+        val1 = val2.CopyFrom(src);
 
         return val1.ToPNT_T();
     }
@@ -1116,7 +1116,7 @@ internal partial class Module1
         FVIL.Data.CFviPoint val1;
         FVIL.Data.CFviPoint val2;
         val2 = default(FVIL.Data.CFviPoint);
-        val1 = val2.CopyFrom((object)src);
+        val1 = val2.CopyFrom(src);
 
         return val1.ToPNT_T();
     }
@@ -1126,7 +1126,7 @@ internal partial class Module1
         FVIL.Data.CFviPoint val1;
         FVIL.Data.CFviPoint val2;
         val2 = default(FVIL.Data.CFviPoint);
-        val1 = val2.CopyFrom((object)src);
+        val1 = val2.CopyFrom(src);
 
         return val1.ToPNT_T();
     }
@@ -1137,7 +1137,7 @@ internal partial class Module1
     /// </summary>
     internal static braderio.PNT_T ToPntT(System.Drawing.Point src)
     {
-        return braderio.PNT_T.init(((int)(src.X)), ((int)(src.Y)));
+        return braderio.PNT_T.init(src.X, src.Y);
     }
 
     /// <summary>
@@ -1149,7 +1149,7 @@ internal partial class Module1
         FVIL.Data.CFviPoint val1;
         FVIL.Data.CFviPoint val2;
         val2 = default(FVIL.Data.CFviPoint);
-        val1 = val2.CopyFrom((object)src);
+        val1 = val2.CopyFrom(src);
 
         return val1.ToPNT_T();
     }

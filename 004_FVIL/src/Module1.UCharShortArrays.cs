@@ -189,7 +189,7 @@ internal partial class Module1
 		}
 		else
 		{
-			result = (uint)(num - 1);
+			result = num - 1;
 		}
 		return result;
 	}
@@ -344,7 +344,7 @@ internal partial class Module1
 				while (enumerator.MoveNext())
 				{
 					short current = enumerator.Current;
-					dst[num] = (short)current;
+					dst[num] = current;
 					num++;
 				}
 			}

@@ -258,7 +258,7 @@ internal partial class Module1
         void* buffer = *(void**)((byte*)array + 32);
         if (buffer != null && *((byte*)array + 40) == 0)
         {
-            Free((void*)buffer);
+            Free(buffer);
         }
         *(void**)((byte*)array + 32) = null;
         *(int*)((byte*)array + 16) = 0;
@@ -377,7 +377,7 @@ internal partial class Module1
         void* buffer = *(void**)((byte*)array + 32);
         if (buffer != null && *((byte*)array + 40) == 0)
         {
-            Free((void*)buffer);
+            Free(buffer);
         }
         *(void**)((byte*)array + 32) = null;
         *(int*)((byte*)array + 16) = 0;
@@ -645,7 +645,7 @@ internal partial class Module1
         void* buffer = *(void**)((byte*)array + 32);
         if (buffer != null && *((byte*)array + 40) == 0)
         {
-            Free((void*)buffer);
+            Free(buffer);
         }
         *(void**)((byte*)array + 32) = null;
         *(int*)((byte*)array + 16) = 0;

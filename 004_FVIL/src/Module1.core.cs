@@ -53,7 +53,7 @@ internal unsafe partial class Module1
 	{
 		try
 		{
-			return (void*)Marshal.AllocHGlobal(new IntPtr((long)size));
+			return (void*)Marshal.AllocHGlobal(new IntPtr(size));
 		}
 		catch (OutOfMemoryException)
 		{

@@ -28,7 +28,7 @@ internal static object ReadXmlElement(System.Xml.XmlReader reader, string name, 
 	if (type.IsEnum)
 		{
 		reader.ReadStartElement(name);
-		string q = (string)reader.ReadContentAs(typeof(string), (IXmlNamespaceResolver)null);
+		string q = (string)reader.ReadContentAs(typeof(string), null);
 		// Enum.Parse throws on text that names no member of the enum, so unknown values are not
 		// silently mapped.
 		Object r = System.Enum.Parse(type, q);
@@ -40,7 +40,7 @@ internal static object ReadXmlElement(System.Xml.XmlReader reader, string name, 
 		if (type.IsPrimitive)
 			{
 			reader.ReadStartElement(name);
-			Object s = reader.ReadContentAs(type, (IXmlNamespaceResolver)null);
+			Object s = reader.ReadContentAs(type, null);
 			reader.ReadEndElement();
 			return s;
 			}
@@ -56,7 +56,7 @@ internal static object ReadXmlElement(System.Xml.XmlReader reader, string name, 
 					return "";
 					}
 				reader.ReadStartElement(name);
-				Object t = reader.ReadContentAs(type, (IXmlNamespaceResolver)null);
+				Object t = reader.ReadContentAs(type, null);
 				reader.ReadEndElement();
 				return t;
 				}
@@ -65,7 +65,7 @@ internal static object ReadXmlElement(System.Xml.XmlReader reader, string name, 
 				if (type == typeof(DateTime))
 					{
 					reader.ReadStartElement(name);
-					Object u = reader.ReadContentAs(type, (IXmlNamespaceResolver)null);
+					Object u = reader.ReadContentAs(type, null);
 					reader.ReadEndElement();
 					return u;
 					}
