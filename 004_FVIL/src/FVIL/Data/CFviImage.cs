@@ -166,9 +166,9 @@ namespace FVIL.Data
 		{
 			// ReferenceEquals is used here because calling == would recurse into this operator. A
 			// null left operand is equal only to a null right operand.
-			if (Object.ReferenceEquals((object)ope1, (object)null))
+			if (Object.ReferenceEquals(ope1, null))
 			{
-				return Object.ReferenceEquals((object)ope2, (object)null);
+				return Object.ReferenceEquals(ope2, null);
 			}
 			return ope1.Equals(ope2);
 		}

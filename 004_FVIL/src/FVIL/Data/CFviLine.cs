@@ -115,9 +115,9 @@ namespace FVIL.Data
         /// </summary>
         public CFviLine(braderio.LINE src)
         {
-            m_A = (double)src.a * 1.52587890625E-05;
-            m_B = (double)src.b * 1.52587890625E-05;
-            m_C = (double)src.c * 0.0625;
+            m_A = src.a * 1.52587890625E-05;
+            m_B = src.b * 1.52587890625E-05;
+            m_C = src.c * 0.0625;
         }
 
         public CFviLine(double a, double b, double c)

@@ -161,7 +161,7 @@ namespace FVIL.Data
 		internal static unsafe void* _fvcl_GetMaskImageAdrs(CFvPattern* p, uint x, uint y)
 		{
 			if (p->Mask == null) return null;
-			return p->Mask + (long)y * p->MaskWidth + x;
+			return p->Mask + y * p->MaskWidth + x;
 		}
 
 		internal static unsafe uint _fvcl_get_MaskHorzByte(CFvPattern* p) => (uint)p->MaskWidth;

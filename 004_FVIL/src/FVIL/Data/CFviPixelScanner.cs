@@ -475,7 +475,7 @@ namespace FVIL.Data
                         {
                             // Byte-order binary goes through the line start rather than lpAdrs,
                             // because GetBit takes the line base and the absolute x.
-                            val = (uint)Module1.GetBit((byte*)this._GetImageAdrs(0, y), x);
+                            val = Module1.GetBit((byte*)this._GetImageAdrs(0, y), x);
                         }
                         else
                         {
@@ -488,19 +488,19 @@ namespace FVIL.Data
                         return new CFviPixel(val, m_Type, m_Depth);
 
                     case ImageType.UC8:
-                        return new CFviPixel((long)(*((byte*)lpAdrs)), m_Type, m_Depth);
+                        return new CFviPixel(*((byte*)lpAdrs), m_Type, m_Depth);
 
                     case ImageType.US16:
-                        return new CFviPixel((long)(*((ushort*)lpAdrs)), m_Type, m_Depth);
+                        return new CFviPixel(*((ushort*)lpAdrs), m_Type, m_Depth);
 
                     case ImageType.UI32:
-                        return new CFviPixel((long)(*((uint*)lpAdrs)), m_Type, m_Depth);
+                        return new CFviPixel(*((uint*)lpAdrs), m_Type, m_Depth);
 
                     case ImageType.S16:
-                        return new CFviPixel((long)(*((short*)lpAdrs)), m_Type, m_Depth);
+                        return new CFviPixel(*((short*)lpAdrs), m_Type, m_Depth);
 
                     case ImageType.I32:
-                        return new CFviPixel((long)(*((int*)lpAdrs)), m_Type, m_Depth);
+                        return new CFviPixel(*((int*)lpAdrs), m_Type, m_Depth);
 
                     case ImageType.F32:
                         return new CFviPixel((double)(*((float*)lpAdrs)), m_Type, m_Depth);
@@ -514,19 +514,19 @@ namespace FVIL.Data
                     case ImageType.RGB24:
                         // RGB24 memory is ordered B, G, R, so byte 2 is red and byte 0 is blue.
                         Color color = Color.FromArgb(
-                            (int)(*((byte*)lpAdrs + 2)),
-                            (int)(*((byte*)lpAdrs + 1)),
-                            (int)(*((byte*)lpAdrs)));
+                            *((byte*)lpAdrs + 2),
+                            *((byte*)lpAdrs + 1),
+                            *((byte*)lpAdrs));
                         return new CFviPixel(color, m_Type, m_Depth);
 
                     case ImageType.RGB32:
                         // RGB32 memory is ordered B, G, R, A, so byte 3 is passed to FromArgb as
                         // alpha.
                         Color color2 = Color.FromArgb(
-                            (int)(*((byte*)lpAdrs + 3)),
-                            (int)(*((byte*)lpAdrs + 2)),
-                            (int)(*((byte*)lpAdrs + 1)),
-                            (int)(*((byte*)lpAdrs)));
+                            *((byte*)lpAdrs + 3),
+                            *((byte*)lpAdrs + 2),
+                            *((byte*)lpAdrs + 1),
+                            *((byte*)lpAdrs));
                         return new CFviPixel(color2, m_Type, m_Depth);
 
                     default:
@@ -586,7 +586,7 @@ namespace FVIL.Data
                         return;
 
                     case ImageType.UI32:
-                        *(((int*)lpAdrs)) = (int)value;
+                        *(((int*)lpAdrs)) = value;
                         return;
 
                     case ImageType.S16:
@@ -594,11 +594,11 @@ namespace FVIL.Data
                         return;
 
                     case ImageType.I32:
-                        *(((int*)lpAdrs)) = (int)value;
+                        *(((int*)lpAdrs)) = value;
                         return;
 
                     case ImageType.I64:
-                        *(((long*)lpAdrs)) = (long)value;
+                        *(((long*)lpAdrs)) = value;
                         return;
 
                     case ImageType.F32:
@@ -606,7 +606,7 @@ namespace FVIL.Data
                         return;
 
                     case ImageType.D64:
-                        *(((double*)lpAdrs)) = (double)value;
+                        *(((double*)lpAdrs)) = value;
                         return;
 
                     case ImageType.RGB24:
@@ -770,7 +770,7 @@ namespace FVIL.Data
                         return;
 
                     case ImageType.D64:
-                        *(((double*)lpAdrs)) = (double)value;
+                        *(((double*)lpAdrs)) = value;
                         return;
 
                     case ImageType.RGB24:
@@ -1494,14 +1494,14 @@ namespace FVIL.Data
                 {
                     // Byte-order binary: eight pixels per byte, so x = 70 lands in byte 8 of the
                     // line.
-                    lpAdrs = (void*)(((byte*)m_Address + ((int)horzByte * absolute_y)) + (absolute_x / 8));
+                    lpAdrs = ((byte*)m_Address + ((int)horzByte * absolute_y)) + (absolute_x / 8);
                 }
                 else
                 {
                     // DWORD-order binary: a line is packed into 32-bit words, so the word holding
                     // bit x starts at (x / 32) * 4 bytes into the line. For x = 70 that is word 2,
                     // byte offset 8.
-                    lpAdrs = (void*)(((absolute_x / 0x20) * 4) + ((byte*)m_Address + ((int)horzByte * absolute_y)));
+                    lpAdrs = ((absolute_x / 0x20) * 4) + ((byte*)m_Address + ((int)horzByte * absolute_y));
                 }
             }
             else
@@ -1509,7 +1509,7 @@ namespace FVIL.Data
                 int bpp = CFviPixel.GetImageTypeToBpp(type);
                 // Non-binary types are addressed by bit count so 24-bit RGB works. For RGB24 at x
                 // = 3 the offset is 24 * 3 / 8 = 9 bytes into the line.
-                lpAdrs = (void*)(((byte*)m_Address + (bpp * absolute_x) / 8) + ((int)horzByte * absolute_y));
+                lpAdrs = ((byte*)m_Address + (bpp * absolute_x) / 8) + ((int)horzByte * absolute_y);
             }
             return lpAdrs;
         }

@@ -110,8 +110,8 @@ namespace FVIL.Data
         {
             // Written in the order _ReadElement expects: AllocateOption, Close, then Item with one
             // child per point.
-            Module1.WriteXmlElement(writer, "AllocateOption", (object)AllocateOption);
-            Module1.WriteXmlElement(writer, "Close", (object)Close);
+            Module1.WriteXmlElement(writer, "AllocateOption", AllocateOption);
+            Module1.WriteXmlElement(writer, "Close", Close);
             writer.WriteStartElement("Item");
             IEnumerator<CFviPoint> enumerator = ((IEnumerable<CFviPoint>)this).GetEnumerator();
             try
@@ -120,7 +120,7 @@ namespace FVIL.Data
                 {
                     CFviPoint current = enumerator.Current;
                     CFviPoint o = current;
-                    Module1.Serialize(writer, (object)o, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+                    Module1.Serialize(writer, o, null, null);
                 }
             }
             finally
@@ -294,7 +294,7 @@ namespace FVIL.Data
         /// </summary>
         public virtual unsafe void Resize(int size)
         {
-            if (!Module1.ResizePolyline((FVCL.Data.CFvPolyline*)((IntPtr)Body).ToPointer(), (uint)size))
+            if (!Module1.ResizePolyline((FVCL.Data.CFvPolyline*)Body.ToPointer(), (uint)size))
             {
                 throw new CFviException(1, "FVIL::Data::CFviPolyline::Resize");
             }
@@ -305,7 +305,7 @@ namespace FVIL.Data
         /// </summary>
         public virtual unsafe void Clear()
         {
-            Module1.ResizePolyline((FVCL.Data.CFvPolyline*)((IntPtr)Body).ToPointer(), 0u);
+            Module1.ResizePolyline((FVCL.Data.CFvPolyline*)Body.ToPointer(), 0u);
         }
 
         [Category("Parameter")]
@@ -316,7 +316,7 @@ namespace FVIL.Data
         {
             get
             {
-                return (int)Module1.GetCount((FVCL.Data.CFvPolyline*)((IntPtr)Body).ToPointer());
+                return (int)Module1.GetCount((FVCL.Data.CFvPolyline*)Body.ToPointer());
             }
         }
 

@@ -311,20 +311,20 @@ namespace FVIL.Data
 		public CFviPoint(Size src)
 		{
             // Width becomes X and Height becomes Y.
-            m_X = (double)src.Width;
-            m_Y = (double)src.Height;
+            m_X = src.Width;
+            m_Y = src.Height;
 		}
 
 		public CFviPoint(PointF src)
 		{
-            m_X = (double)src.X;
-            m_Y = (double)src.Y;
+            m_X = src.X;
+            m_Y = src.Y;
 		}
 
 		public CFviPoint(System.Drawing.Point src)
 		{
-            m_X = (double)src.X;
-            m_Y = (double)src.Y;
+            m_X = src.X;
+            m_Y = src.Y;
 		}
 
 		public CFviPoint(double x, double y)
@@ -381,8 +381,8 @@ namespace FVIL.Data
 		public static CFviPoint operator +(CFviPoint ope1, braderio.DEDGE_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X + (double)ope2.x;
-			result.m_Y = ope1.m_Y + (double)ope2.y;
+			result.m_X = ope1.m_X + ope2.x;
+			result.m_Y = ope1.m_Y + ope2.y;
 			return result;
 		}
 
@@ -397,8 +397,8 @@ namespace FVIL.Data
 		public static CFviPoint operator +(CFviPoint ope1, braderio.F_EDGE ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = (double)ope2.x + ope1.m_X;
-			result.m_Y = (double)ope2.y + ope1.m_Y;
+			result.m_X = ope2.x + ope1.m_X;
+			result.m_Y = ope2.y + ope1.m_Y;
 			return result;
 		}
 
@@ -413,8 +413,8 @@ namespace FVIL.Data
 		public static CFviPoint operator +(CFviPoint ope1, braderio.PNT_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = (double)ope2.x + ope1.m_X;
-			result.m_Y = (double)ope2.y + ope1.m_Y;
+			result.m_X = ope2.x + ope1.m_X;
+			result.m_Y = ope2.y + ope1.m_Y;
 			return result;
 		}
 
@@ -424,9 +424,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = (double)ope2.Width + x;
+			result.m_X = ope2.Width + x;
 			y = ope1.m_Y;
-			result.m_Y = (double)ope2.Height + y;
+			result.m_Y = ope2.Height + y;
 			return result;
 		}
 
@@ -448,9 +448,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = (double)ope2.X + x;
+			result.m_X = ope2.X + x;
 			y = ope1.m_Y;
-			result.m_Y = (double)ope2.Y + y;
+			result.m_Y = ope2.Y + y;
 			return result;
 		}
 
@@ -484,8 +484,8 @@ namespace FVIL.Data
 		public static CFviPoint operator -(CFviPoint ope1, braderio.DEDGE_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X - (double)ope2.x;
-			result.m_Y = ope1.m_Y - (double)ope2.y;
+			result.m_X = ope1.m_X - ope2.x;
+			result.m_Y = ope1.m_Y - ope2.y;
 			return result;
 		}
 
@@ -500,8 +500,8 @@ namespace FVIL.Data
 		public static CFviPoint operator -(CFviPoint ope1, braderio.F_EDGE ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X - (double)ope2.x;
-			result.m_Y = ope1.m_Y - (double)ope2.y;
+			result.m_X = ope1.m_X - ope2.x;
+			result.m_Y = ope1.m_Y - ope2.y;
 			return result;
 		}
 
@@ -516,8 +516,8 @@ namespace FVIL.Data
 		public static CFviPoint operator -(CFviPoint ope1, braderio.PNT_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X - (double)ope2.x;
-			result.m_Y = ope1.m_Y - (double)ope2.y;
+			result.m_X = ope1.m_X - ope2.x;
+			result.m_Y = ope1.m_Y - ope2.y;
 			return result;
 		}
 
@@ -527,9 +527,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = x - (double)ope2.Width;
+			result.m_X = x - ope2.Width;
 			y = ope1.m_Y;
-			result.m_Y = y - (double)ope2.Height;
+			result.m_Y = y - ope2.Height;
 			return result;
 		}
 
@@ -551,9 +551,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = x - (double)ope2.X;
+			result.m_X = x - ope2.X;
 			y = ope1.m_Y;
-			result.m_Y = y - (double)ope2.Y;
+			result.m_Y = y - ope2.Y;
 			return result;
 		}
 
@@ -587,8 +587,8 @@ namespace FVIL.Data
 		public static CFviPoint operator *(CFviPoint ope1, braderio.DEDGE_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X * (double)ope2.x;
-			result.m_Y = ope1.m_Y * (double)ope2.y;
+			result.m_X = ope1.m_X * ope2.x;
+			result.m_Y = ope1.m_Y * ope2.y;
 			return result;
 		}
 
@@ -603,8 +603,8 @@ namespace FVIL.Data
 		public static CFviPoint operator *(CFviPoint ope1, braderio.F_EDGE ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = (double)ope2.x * ope1.m_X;
-			result.m_Y = (double)ope2.y * ope1.m_Y;
+			result.m_X = ope2.x * ope1.m_X;
+			result.m_Y = ope2.y * ope1.m_Y;
 			return result;
 		}
 
@@ -619,8 +619,8 @@ namespace FVIL.Data
 		public static CFviPoint operator *(CFviPoint ope1, braderio.PNT_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = (double)ope2.x * ope1.m_X;
-			result.m_Y = (double)ope2.y * ope1.m_Y;
+			result.m_X = ope2.x * ope1.m_X;
+			result.m_Y = ope2.y * ope1.m_Y;
 			return result;
 		}
 
@@ -630,9 +630,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = (double)ope2.Width * x;
+			result.m_X = ope2.Width * x;
 			y = ope1.m_Y;
-			result.m_Y = (double)ope2.Height * y;
+			result.m_Y = ope2.Height * y;
 			return result;
 		}
 
@@ -654,9 +654,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = (double)ope2.X * x;
+			result.m_X = ope2.X * x;
 			y = ope1.m_Y;
-			result.m_Y = (double)ope2.Y * y;
+			result.m_Y = ope2.Y * y;
 			return result;
 		}
 
@@ -695,8 +695,8 @@ namespace FVIL.Data
 		public static CFviPoint operator /(CFviPoint ope1, braderio.DEDGE_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X / (double)ope2.x;
-			result.m_Y = ope1.m_Y / (double)ope2.y;
+			result.m_X = ope1.m_X / ope2.x;
+			result.m_Y = ope1.m_Y / ope2.y;
 			return result;
 		}
 
@@ -711,8 +711,8 @@ namespace FVIL.Data
 		public static CFviPoint operator /(CFviPoint ope1, braderio.F_EDGE ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X / (double)ope2.x;
-			result.m_Y = ope1.m_Y / (double)ope2.y;
+			result.m_X = ope1.m_X / ope2.x;
+			result.m_Y = ope1.m_Y / ope2.y;
 			return result;
 		}
 
@@ -727,8 +727,8 @@ namespace FVIL.Data
 		public static CFviPoint operator /(CFviPoint ope1, braderio.PNT_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X / (double)ope2.x;
-			result.m_Y = ope1.m_Y / (double)ope2.y;
+			result.m_X = ope1.m_X / ope2.x;
+			result.m_Y = ope1.m_Y / ope2.y;
 			return result;
 		}
 
@@ -738,9 +738,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = x / (double)ope2.Width;
+			result.m_X = x / ope2.Width;
 			y = ope1.m_Y;
-			result.m_Y = y / (double)ope2.Height;
+			result.m_Y = y / ope2.Height;
 			return result;
 		}
 
@@ -762,9 +762,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = x / (double)ope2.X;
+			result.m_X = x / ope2.X;
 			y = ope1.m_Y;
-			result.m_Y = y / (double)ope2.Y;
+			result.m_Y = y / ope2.Y;
 			return result;
 		}
 
@@ -950,7 +950,7 @@ namespace FVIL.Data
 		public braderio.DEDGE_T ToDEDGE_T(int q)
 		{
 			// The integer q is widened to the double field.
-			return braderio.DEDGE_T.init(this.m_X, this.m_Y, (double)q);
+			return braderio.DEDGE_T.init(this.m_X, this.m_Y, q);
 		}
 
 		public braderio.DEDGE_T ToDEDGE_T()
