@@ -604,24 +604,24 @@ namespace FVIL.GDI
         /// </summary>
         internal void _ArrangeFigures()
         {
-            Figures.Add((CFviGdiFigure)m_pvCursorV);
+            Figures.Add(m_pvCursorV);
 
-            Figures.Add((CFviGdiFigure)m_pvCursorH);
+            Figures.Add(m_pvCursorH);
 
             for (int i = 0; i < m_pvRulerV.Count; i++)
-                Figures.Add((CFviGdiFigure)m_pvRulerV[i]);
+                Figures.Add(m_pvRulerV[i]);
 
             for (int i = 0; i < m_pvRulerH.Count; i++)
-                Figures.Add((CFviGdiFigure)m_pvRulerH[i]);
+                Figures.Add(m_pvRulerH[i]);
 
             for (int i = 0; i < m_pvGraphV.Count; i++)
-                Figures.Add((CFviGdiFigure)m_pvGraphV[i]);
+                Figures.Add(m_pvGraphV[i]);
 
             for (int i = 0; i < m_pvGraphH.Count; i++)
-                Figures.Add((CFviGdiFigure)m_pvGraphH[i]);
+                Figures.Add(m_pvGraphH[i]);
 
-            Figures.Add((CFviGdiFigure)m_pvTextPosition);
-            Figures.Add((CFviGdiFigure)m_pvTextDensity);
+            Figures.Add(m_pvTextPosition);
+            Figures.Add(m_pvTextDensity);
         }
 
         /// <summary>
@@ -880,7 +880,7 @@ namespace FVIL.GDI
 
             // This default text, the type name alone, stays when the display channel is out of
             // range.
-            m_pvTextDensity.Text = ((ImageType)Image.ImageType).ToString();
+            m_pvTextDensity.Text = Image.ImageType.ToString();
 
             switch (Image.ImageType)
             {
@@ -888,7 +888,7 @@ namespace FVIL.GDI
                     {
                         if (DisplayChannel < Image.Channel)
                             m_pvTextDensity.Text = string.Format("{0}: {1}"
-                                , ((ImageType)Image.ImageType).ToString()
+                                , Image.ImageType.ToString()
                                 , Image.GetPixelI64(DisplayChannel, (int)cursor.X, (int)cursor.Y));
 
                         break;
@@ -906,11 +906,11 @@ namespace FVIL.GDI
                             uint b = (uint)Image.GetPixelI64(2, (int)cursor.X, (int)cursor.Y);
 
                             m_pvTextDensity.Text = string.Format("{0}x3: R:{1} G:{2} B:{3}"
-                                , ((ImageType)Image.ImageType).ToString(), r, g, b);
+                                , Image.ImageType.ToString(), r, g, b);
                         }
                         else if (DisplayChannel < Image.Channel)
                             m_pvTextDensity.Text = string.Format("{0}: {1}"
-                                , ((ImageType)Image.ImageType).ToString()
+                                , Image.ImageType.ToString()
                                 , Image.GetPixelI64(DisplayChannel, (int)cursor.X, (int)cursor.Y));
 
                         break;
@@ -921,7 +921,7 @@ namespace FVIL.GDI
                     {
                         if (DisplayChannel < Image.Channel)
                             m_pvTextDensity.Text = string.Format("{0}: {1}"
-                                , ((ImageType)Image.ImageType).ToString()
+                                , Image.ImageType.ToString()
                                 , Image.GetPixelI64(DisplayChannel, (int)cursor.X, (int)cursor.Y));
 
                         break;
@@ -935,7 +935,7 @@ namespace FVIL.GDI
                             var f64 = Image.GetPixelD64(DisplayChannel, (int)cursor.X, (int)cursor.Y);
 
                             m_pvTextDensity.Text = string.Format("{0}: {1}"
-                                , ((ImageType)Image.ImageType).ToString(), f64.ToString("#.000000"));
+                                , Image.ImageType.ToString(), f64.ToString("#.000000"));
                         }
 
                         break;
@@ -948,7 +948,7 @@ namespace FVIL.GDI
                             var color = Image.GetPixelRGB(DisplayChannel, (int)cursor.X, (int)cursor.Y);
 
                             m_pvTextDensity.Text = string.Format("{0} R:{1} G:{2} B:{3}"
-                                , ((ImageType)Image.ImageType).ToString()
+                                , Image.ImageType.ToString()
                                 , color.R, color.G, color.B);
                         }
 
@@ -961,7 +961,7 @@ namespace FVIL.GDI
                             var color = Image.GetPixelRGB(DisplayChannel, (int)cursor.X, (int)cursor.Y);
 
                             m_pvTextDensity.Text = string.Format("{0} R:{1} G:{2} B:{3} A:{4}"
-                                , ((ImageType)Image.ImageType).ToString()
+                                , Image.ImageType.ToString()
                                 , color.R, color.G, color.B, color.A);
                         }
 

@@ -124,7 +124,7 @@ namespace FVIL.GDI
       // then fills by value.
       CFviDrawPatternRegist result = new CFviDrawPatternRegist();
       result.CopyFrom(this);
-      return (Object)result;
+      return result;
     }
 
     public override Object CopyFrom(Object @object)
@@ -571,10 +571,10 @@ namespace FVIL.GDI
 
         st = status.rect.St;
         ed = this.m_DownStatus.rect.Ed;
-        st.X += (Double)dx;
-        st.Y += (Double)dy;
-        ed.X += (Double)dx;
-        ed.Y += (Double)dy;
+        st.X += dx;
+        st.Y += dy;
+        ed.X += dx;
+        ed.Y += dy;
 
         // A move shifts both corners together, so clamping one edge pushes the opposite edge back
         // too and the size is kept.

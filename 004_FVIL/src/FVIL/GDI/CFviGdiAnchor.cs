@@ -307,11 +307,11 @@ namespace FVIL.GDI
 			get
 			{
 				// SX shares its storage with St.X, at byte 224 of the native object.
-				return *(Double*) ((IntPtr) Body + 224);
+				return *(Double*) (Body + 224);
 			}
 			set
 			{
-				*(Double*) ((IntPtr) Body + 224) = value;
+				*(Double*) (Body + 224) = value;
 			}
 		}
 
@@ -321,11 +321,11 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return *(Double*) ((IntPtr) Body + 232);
+				return *(Double*) (Body + 232);
 			}
 			set
 			{
-				*(Double*) ((IntPtr) Body + 232) = value;
+				*(Double*) (Body + 232) = value;
 			}
 		}
 
@@ -335,11 +335,11 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return *(Double*) ((IntPtr) Body + 256);
+				return *(Double*) (Body + 256);
 			}
 			set
 			{
-				*(Double*) ((IntPtr) Body + 256) = value;
+				*(Double*) (Body + 256) = value;
 			}
 		}
 
@@ -349,11 +349,11 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return *(Double*) ((IntPtr) Body + 264);
+				return *(Double*) (Body + 264);
 			}
 			set
 			{
-				*(Double*) ((IntPtr) Body + 264) = value;
+				*(Double*) (Body + 264) = value;
 			}
 		}
 
@@ -366,13 +366,13 @@ namespace FVIL.GDI
 				// The point embedded at byte 208 keeps its coordinates at offsets 16 and 24, which
 				// are bytes 224 and 232. Those are the same doubles that SX and SY read and that
 				// the setter writes.
-				var point = (CFvPoint*) ((IntPtr) Body + 208);
+				var point = (CFvPoint*) (Body + 208);
 				return new CFviPoint(*(Double*) ((byte*) point + 16), *(Double*) ((byte*) point + 24));
 			}
 			set
 			{
-				*(Double*) ((IntPtr) Body + 224) = value.X;
-				*(Double*) ((IntPtr) Body + 232) = value.Y;
+				*(Double*) (Body + 224) = value.X;
+				*(Double*) (Body + 232) = value.Y;
 			}
 		}
 
@@ -384,13 +384,13 @@ namespace FVIL.GDI
 			{
 				// The point embedded at byte 240 holds its coordinates at bytes 256 and 264, the
 				// same storage as EX and EY.
-				var point = (CFvPoint*) ((IntPtr) Body + 240);
+				var point = (CFvPoint*) (Body + 240);
 				return new CFviPoint(*(Double*) ((byte*) point + 16), *(Double*) ((byte*) point + 24));
 			}
 			set
 			{
-				*(Double*) ((IntPtr) Body + 256) = value.X;
-				*(Double*) ((IntPtr) Body + 264) = value.Y;
+				*(Double*) (Body + 256) = value.X;
+				*(Double*) (Body + 264) = value.Y;
 			}
 		}
 
@@ -405,7 +405,7 @@ namespace FVIL.GDI
 			set
 			{
 				// A rejected style leaves the native value unchanged and raises error code 11.
-				if (CFvGdiAnchor_SetStyle((CFvGdiAnchor*)(IntPtr)Body, (int)value) == false)
+				if (CFvGdiAnchor_SetStyle((CFvGdiAnchor*)Body, (int)value) == false)
 				{
 					throw new CFviException(11, "FVIL::GDI::CFviGdiAnchor::Style::set");
 				}
@@ -418,12 +418,12 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return CFvGdiAnchor_GetSize((CFvGdiAnchor*)(IntPtr)Body);
+				return CFvGdiAnchor_GetSize((CFvGdiAnchor*)Body);
 			}
 			set
 			{
 				// A rejected size raises error code 11.
-				if (CFvGdiAnchor_SetSize((CFvGdiAnchor*)(IntPtr)Body, value.Width, value.Height) == false)
+				if (CFvGdiAnchor_SetSize((CFvGdiAnchor*)Body, value.Width, value.Height) == false)
 				{
 					throw new CFviException(11, "FVIL::GDI::CFviGdiAnchor::Size::set");
 				}
@@ -432,7 +432,7 @@ namespace FVIL.GDI
 
 		internal CFvGdiAnchor* _fvcl()
 		{
-			return (CFvGdiAnchor*)(IntPtr)Body;
+			return (CFvGdiAnchor*)Body;
 		}
 
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

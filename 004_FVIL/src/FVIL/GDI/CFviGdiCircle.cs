@@ -442,11 +442,11 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return *(Double*) ((IntPtr) Body + 224);
+				return *(Double*) (Body + 224);
 			}
 			set
 			{
-				*(Double*) ((IntPtr) Body + 224) = value;
+				*(Double*) (Body + 224) = value;
 			}
 		}
 
@@ -456,11 +456,11 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return *(Double*) ((IntPtr) Body + 232);
+				return *(Double*) (Body + 232);
 			}
 			set
 			{
-				*(Double*) ((IntPtr) Body + 232) = value;
+				*(Double*) (Body + 232) = value;
 			}
 		}
 
@@ -473,13 +473,13 @@ namespace FVIL.GDI
 				// The point embedded at byte 208 stores its coordinates at offsets 16 and 24,
 				// which are bytes 224 and 232. Those are the same doubles that X and Y read and
 				// that the setter writes.
-				var point = (CFvPoint*) ((IntPtr) Body + 208);
+				var point = (CFvPoint*) (Body + 208);
 				return new CFviPoint(*(Double*) ((byte*) point + 16), *(Double*) ((byte*) point + 24));
 			}
 			set
 			{
-				*(Double*) ((IntPtr) Body + 224) = value.X;
-				*(Double*) ((IntPtr) Body + 232) = value.Y;
+				*(Double*) (Body + 224) = value.X;
+				*(Double*) (Body + 232) = value.Y;
 			}
 		}
 
@@ -489,11 +489,11 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return *(Double*) ((IntPtr) Body + 240);
+				return *(Double*) (Body + 240);
 			}
 			set
 			{
-				*(Double*) ((IntPtr) Body + 240) = value;
+				*(Double*) (Body + 240) = value;
 			}
 		}
 
@@ -504,12 +504,12 @@ namespace FVIL.GDI
 			[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 			get
 			{
-				return CFvGdiCircle_GetFillEnable((CFvGdiCircle*)(IntPtr)Body);
+				return CFvGdiCircle_GetFillEnable((CFvGdiCircle*)Body);
 			}
 			[param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 			set
 			{
-				CFvGdiCircle_SetFillEnable((CFvGdiCircle*)(IntPtr)Body, value);
+				CFvGdiCircle_SetFillEnable((CFvGdiCircle*)Body, value);
 			}
 		}
 
@@ -521,7 +521,7 @@ namespace FVIL.GDI
 			{
 				// The native value packs the colour as 0x00BBGGRR, with red in the low byte. Alpha
 				// is always returned as 255, since transparency lives in FillAlpha.
-				uint fillColor = CFvGdiCircle_GetFillColor((CFvGdiCircle*)(IntPtr)Body);
+				uint fillColor = CFvGdiCircle_GetFillColor((CFvGdiCircle*)Body);
 				return System.Drawing.Color.FromArgb(255, (byte)fillColor, (byte)(fillColor >> 8), (byte)(fillColor >> 16));
 			}
 			set
@@ -529,7 +529,7 @@ namespace FVIL.GDI
 				// Packs the colour in the same layout as the getter reads it: R=0x12, G=0x34,
 				// B=0x56 becomes 0x563412. The Color's own alpha is dropped.
 				uint num = ((uint)value.B << 8 | value.G) << 8 | value.R;
-				CFvGdiCircle_SetFillColor((CFvGdiCircle*)(IntPtr)Body, num);
+				CFvGdiCircle_SetFillColor((CFvGdiCircle*)Body, num);
 			}
 		}
 
@@ -539,11 +539,11 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				return CFvGdiCircle_GetFillAlpha((CFvGdiCircle*)(IntPtr)Body);
+				return CFvGdiCircle_GetFillAlpha((CFvGdiCircle*)Body);
 			}
 			set
 			{
-				CFvGdiCircle_SetFillAlpha((CFvGdiCircle*)(IntPtr)Body, value);
+				CFvGdiCircle_SetFillAlpha((CFvGdiCircle*)Body, value);
 			}
 		}
 
@@ -554,12 +554,12 @@ namespace FVIL.GDI
 			get
 			{
 				// The native angle is read back in degrees and wrapped as a new CFviAngle.
-				var input = CFvGdiCircle_GetArcStAngle((CFvGdiCircle*)(IntPtr)Body);
+				var input = CFvGdiCircle_GetArcStAngle((CFvGdiCircle*)Body);
 				return new CFviAngle(CFvAngle_GetDegree(input));
 			}
 			set
 			{
-				CFvGdiCircle_SetArcStAngle((CFvGdiCircle*)(IntPtr)Body, value.Degree);
+				CFvGdiCircle_SetArcStAngle((CFvGdiCircle*)Body, value.Degree);
 			}
 		}
 
@@ -569,12 +569,12 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				var input = CFvGdiCircle_GetArcEdAngle((CFvGdiCircle*)(IntPtr)Body);
+				var input = CFvGdiCircle_GetArcEdAngle((CFvGdiCircle*)Body);
 				return new CFviAngle(CFvAngle_GetDegree(input));
 			}
 			set
 			{
-				CFvGdiCircle_SetArcEdAngle((CFvGdiCircle*)(IntPtr)Body, value.Degree);
+				CFvGdiCircle_SetArcEdAngle((CFvGdiCircle*)Body, value.Degree);
 			}
 		}
 
@@ -605,7 +605,7 @@ namespace FVIL.GDI
 
 		internal CFvGdiCircle* _fvcl()
 		{
-			return (CFvGdiCircle*)(IntPtr)Body;
+			return (CFvGdiCircle*)Body;
 		}
 
 		[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

@@ -57,7 +57,7 @@ namespace FVIL.GDI {
             Int32 i;
             String name;
             Object item2;
-            item2 = ((object)(this.Figures.Count));
+            item2 = this.Figures.Count;
             info.AddValue("Figures.Count", item2);
             i = 0;
             while (i < this.Figures.Count) {

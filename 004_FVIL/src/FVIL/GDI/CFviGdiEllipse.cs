@@ -439,7 +439,7 @@ public override object Clone(){
 			CFviPoint		cent		= mouse_info.Position + mouse_info.Axis;
 			CFviAngle		ang			= mouse_info.Angle * -1;
 
-			CFviPoint		rpos		= Math.Rotate( current, cent, (CFviAngle)ang );
+			CFviPoint		rpos		= Math.Rotate( current, cent, ang );
 
 			CFviRectangle	clip		= this.GetClipRect();
 
@@ -658,8 +658,8 @@ public override object Clone(){
 				unsafe{
 					// The fill colour is packed as R in the low byte, then G, then B. Alpha is not
 					// stored here; it is kept separately through FillAlpha.
-					uint	color	= (uint) (
-										((uint)value.R)
+					uint	color	= (
+										(value.R)
 										|	((uint)value.G<<8)
 										|	((uint)value.B<<16)
 									);
@@ -676,7 +676,7 @@ public override object Clone(){
 					// The getter always returns opaque alpha 255. A colour set with partial alpha
 					// therefore reads back as opaque, and the transparency must come from
 					// FillAlpha.
-					return Color.FromArgb( 255, (int)(byte)color,(int)(byte)(color>>8),(int)(byte)(color>>16) );
+					return Color.FromArgb( 255, (byte)color,(byte)(color>>8),(byte)(color>>16) );
 
 				}
 			
@@ -790,7 +790,7 @@ public override object Clone(){
 							center,
 							(Double)AxisX,
 							(Double)AxisY,
-							(CFviAngle)angle
+							angle
 							);
 			return ret;
 		}// Method CFviGdiEllipse::ToCFviEllipse

@@ -48,19 +48,19 @@ namespace FVIL.GDI
 			FVCL.GDI.CFvGdiFigure* figure1;
 			IntPtr body1 = Body;
 			figure1 = (FVCL.GDI.CFvGdiFigure*)((void*)body1);
-			penBody = new IntPtr((void*)Module1.GetPen(figure1));
+			penBody = new IntPtr(Module1.GetPen(figure1));
 			pen = new CFviGdiPen(penBody);
 			m_Pen = pen;
 			pen.DenyDisposeBody = true;
 			IntPtr body2 = Body;
 			figure2 = (FVCL.GDI.CFvGdiFigure*)((void*)body2);
-			brushBody = new IntPtr((void*)Module1.GetBrush(figure2));
+			brushBody = new IntPtr(Module1.GetBrush(figure2));
 			brush = new CFviGdiBrush(brushBody);
 			m_Brush = brush;
 			brush.DenyDisposeBody = true;
 			IntPtr body3 = Body;
 			figure3 = (FVCL.GDI.CFvGdiFigure*)((void*)body3);
-			focusMarkBody = new IntPtr((void*)Module1.GetFocusMark(figure3));
+			focusMarkBody = new IntPtr(Module1.GetFocusMark(figure3));
 			focusMarkParam = new CFviFocusMarkParam(focusMarkBody);
 			m_FocusMarkParam = focusMarkParam;
 			focusMarkParam.DenyDisposeBody = true;
@@ -505,7 +505,7 @@ namespace FVIL.GDI
 				// Packs the colour back into the 0x00BBGGRR layout: (G | B<<8) << 8 puts green in
 				// bits 8-15 and blue in bits 16-23. Alpha is dropped, so a colour read back always
 				// has alpha 255.
-				Module1.SetBkColor((FVCL.GDI.CFvGdiFigure*)((void*)Body), (uint)value.R | ((uint)value.G | blue) << 8);
+				Module1.SetBkColor((FVCL.GDI.CFvGdiFigure*)((void*)Body), value.R | (value.G | blue) << 8);
 			}
 		}
 

@@ -469,7 +469,7 @@ namespace FVIL.GDI {
 			{
 				unsafe
 				{
-					return (FontQuality)((CFvGdiFontW*)Body.ToPointer() )->Quality;
+					return ((CFvGdiFontW*)Body.ToPointer() )->Quality;
 				}
 			}
 			set
@@ -488,7 +488,7 @@ namespace FVIL.GDI {
 			{
 				unsafe
 				{
-					return (FontPitch)((CFvGdiFontW*)Body.ToPointer() )->PitchAndFamily;
+					return ((CFvGdiFontW*)Body.ToPointer() )->PitchAndFamily;
 				}
 			}
 			set

@@ -39,7 +39,7 @@ namespace FVIL.GDI
         {
             // The clone is a separate instance whose contents come from CopyFrom.
             CFviGdiImage obj = new CFviGdiImage();
-            obj.CopyFrom((object)this);
+            obj.CopyFrom(this);
             return obj;
         }
         #endregion
@@ -766,7 +766,7 @@ namespace FVIL.GDI
         {
             CFviGdiImage obj = new CFviGdiImage();
 
-            obj.CopyFrom((object)src);
+            obj.CopyFrom(src);
 
             return obj;
         }
@@ -888,7 +888,7 @@ namespace FVIL.GDI
         {
             unsafe
             {
-                return (bool)(FVCL.GDI.CFvGdiImage.Function.Is_Attach((FVCL.GDI.CFvGdiImage*)Body.ToPointer()));
+                return FVCL.GDI.CFvGdiImage.Function.Is_Attach((FVCL.GDI.CFvGdiImage*)Body.ToPointer());
             }
         }
 

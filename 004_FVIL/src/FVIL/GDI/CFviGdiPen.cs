@@ -282,8 +282,8 @@ namespace FVIL.GDI
                     // Packs the colour as blue<<16 | green<<8 | red, the reverse of the getter, so
                     // alpha is dropped. For example R=0x40, G=0x80, B=0xFF packs to 0x00FF8040.
                     Module1.SetColor((FVCL.GDI.CFvGdiPen*)this.Body.ToPointer(), 
-                        (UInt32)((Int32)((Int32)((Int32)((Int32)((Int32)(value.B)<<8)
-                            | (Int32)(value.G))<<8) | (Int32)(value.R))));
+                        (UInt32)(((((value.B<<8)
+                            | value.G)<<8) | value.R)));
                 }
             }
         }

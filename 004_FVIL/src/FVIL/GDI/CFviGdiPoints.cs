@@ -138,7 +138,7 @@ namespace FVIL.GDI
 			// CFviPoint and not as object.
 			foreach(CFviPoint xpoint in (IEnumerable<CFviPoint>)this)
 			{
-				Module1.Serialize(writer, xpoint, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+				Module1.Serialize(writer, xpoint, null, null);
 			}
 			writer.WriteEndElement();
 		}

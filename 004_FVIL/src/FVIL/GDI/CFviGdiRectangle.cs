@@ -33,12 +33,12 @@ namespace FVIL.GDI
         override public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
-            info.AddValue("St", (object)(this.St));
-            info.AddValue("Ed", (object)(this.Ed));
-            info.AddValue("FillColor", (object)(this.FillColor));
+            info.AddValue("St", this.St);
+            info.AddValue("Ed", this.Ed);
+            info.AddValue("FillColor", this.FillColor);
             info.AddValue("FillEnable", (object)(this.FillEnable));
             info.AddValue("FillAlpha", (object)(this.FillAlpha));
-            info.AddValue("RoundSize", (object)(this.RoundSize));
+            info.AddValue("RoundSize", this.RoundSize);
         }
 
         // FVIL_14_PARTITION_CLASS_PUBLIC
@@ -47,7 +47,7 @@ namespace FVIL.GDI
         override public Object Clone()
         {
             CFviGdiRectangle ret = new CFviGdiRectangle();
-            ret.CopyFrom((Object)this);
+            ret.CopyFrom(this);
             return ret;
         }
         /// <include file='FVIL/def.xml' path='//API/overload[@name="CFviGdiRectangle.CopyFrom(RectangleF)"]/*'/>
@@ -524,8 +524,8 @@ namespace FVIL.GDI
                 // then red fills the low byte, so (R=0x10, G=0x20, B=0x30) packs to 0x302010. The
                 // alpha of the incoming colour is dropped.
                 uint red_00 = ((uint)(value.B)) << 8;
-                uint blue_red = ((uint)(value.G) | red_00) << 8;
-                uint color = ((uint)(value.R) | blue_red);
+                uint blue_red = (value.G | red_00) << 8;
+                uint color = (value.R | blue_red);
                 Module1.SetFillColor((fvcli.CFvGdiRectangle*)body, color);
             }
         }

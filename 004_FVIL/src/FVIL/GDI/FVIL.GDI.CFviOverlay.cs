@@ -91,19 +91,19 @@ namespace FVIL.GDI
         {
             base.GetObjectData(info, context);
             {
-                object _object_ = (object) Active;
+                object _object_ = Active;
                 info.AddValue("Active", _object_);
             }
             {
-                object _object_ = (object) Enable;
+                object _object_ = Enable;
                 info.AddValue("Enable", _object_);
             }
             {
-                object _object_ = (object) Scaling;
+                object _object_ = Scaling;
                 info.AddValue("Scaling", _object_);
             }
             {
-                object _object_ = (object) ScalingMode;
+                object _object_ = ScalingMode;
                 info.AddValue("ScalingMode", _object_);
             }
             {
@@ -115,7 +115,7 @@ namespace FVIL.GDI
             {
                 int i;
                 for (i = 0; i < Figures.Count; i++) {
-                    object _object_ = (object) Figures[i];
+                    object _object_ = Figures[i];
                     var _name_ = string.Format("Figures{0}", i);
                     info.AddValue(_name_, _object_);
                 }
@@ -140,7 +140,7 @@ namespace FVIL.GDI
                             if (reader.Name == __prop_info__.Name)
                             {
                                 var __prop_value__ = Module1.ReadXmlElement(reader, __prop_info__.Name, __prop_info__.PropertyType);
-                                __prop_info__.SetValue((object) this, __prop_value__, null);
+                                __prop_info__.SetValue(this, __prop_value__, null);
                             }
                         }
                     }
@@ -164,7 +164,7 @@ namespace FVIL.GDI
                         var __attr_ignore__ = __prop_info__.GetCustomAttributes(typeof(XmlIgnoreAttribute), true);
                         if (0 >= __attr_ignore__.Length)
                         {
-                            var __prop_value__ = __prop_info__.GetValue((object) this, null);
+                            var __prop_value__ = __prop_info__.GetValue(this, null);
                             Module1.WriteXmlElement(writer, __prop_info__.Name, __prop_value__);
                         }
                     }
@@ -318,12 +318,12 @@ namespace FVIL.GDI
             // Destination figures are saved before CopyFrom overwrites the list, so Shallow mode
             // can put them back.
             var keepFigures = new List<CFviGdiFigure>();
-            if (!ReferenceEquals(dst, (CFviOverlay) null))
+            if (!ReferenceEquals(dst, null))
                 foreach (var figure in dst.Figures)
                     keepFigures.Add(figure);
 
             // A null destination is created by cloning, so the result is never null here.
-            if (ReferenceEquals(dst, (CFviOverlay) null))
+            if (ReferenceEquals(dst, null))
                 dst = (CFviOverlay) src.Clone();
             else
                 dst.CopyFrom(src);
