@@ -21,7 +21,7 @@ internal void _Constructor()
 ResizeSrcImages(1);
 ResizeDstImages(1);
 }
-internal unsafe FVCL.Filter.CFvBFilter* _fvcl() {return (FVCL.Filter.CFvBFilter*)((IntPtr)(this.Body)).ToPointer();}
+internal unsafe FVCL.Filter.CFvBFilter* _fvcl() {return (FVCL.Filter.CFvBFilter*)this.Body.ToPointer();}
 [EditorBrowsable(EditorBrowsableState.Advanced)]
 public CFviBFilter(IntPtr body) : base(body)
 {
@@ -167,7 +167,7 @@ throw new CFviException(21, "FVIL::Filter::CFviBFilter::Validate");
 }
 public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
 {
-return Module1.CheckBFilterSource((FVCL.Data.CFvImage*)((IntPtr)(src.Body)).ToPointer());
+return Module1.CheckBFilterSource((FVCL.Data.CFvImage*)src.Body.ToPointer());
 }
 [HandleProcessCorruptedStateExceptions]
 protected override void Dispose(Boolean A_0)

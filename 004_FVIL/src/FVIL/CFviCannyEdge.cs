@@ -173,7 +173,7 @@ throw new CFviException(ex.ErrorCode, "FVIL::Filter::CFviCannyEdge::Validate");
 public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
 {
 // The return value is the native module's result for this source image, passed through unchanged.
-return Module1.CheckCannyEdgeSource((FVCL.Data.CFvImage*)src._fvcl());
+return Module1.CheckCannyEdgeSource(src._fvcl());
 }
 [Category("Parameter")]
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.ThresholdMode")]
@@ -181,11 +181,11 @@ public unsafe virtual CannyEdgeThresholdMode ThresholdMode
 {
 // None of the parameters have a managed backing field. Each get and set goes straight to the
 // native body, so the value is always the current native state.
-get { return (CannyEdgeThresholdMode)Module1.GetThresholdMode((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return (CannyEdgeThresholdMode)Module1.GetThresholdMode((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
 // The native setter returns false when it rejects the value. That rejection becomes CFviException
 // code 11, and the previous value is left as the native side holds it.
-if (!Module1.SetThresholdMode((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), (int)value))
+if (!Module1.SetThresholdMode((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), (int)value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::ThresholdMode::set");
 }
 }
@@ -193,9 +193,9 @@ throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::ThresholdMode::set");
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.RatioThresholdL")]
 public unsafe virtual double RatioThresholdL
 {
-get { return Module1.GetRatioThresholdL((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetRatioThresholdL((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
-if (!Module1.SetRatioThresholdL((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetRatioThresholdL((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::RatioThresholdL::set");
 }
 }
@@ -203,9 +203,9 @@ throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::RatioThresholdL::set")
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.RatioThresholdH")]
 public unsafe virtual double RatioThresholdH
 {
-get { return Module1.GetRatioThresholdH((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetRatioThresholdH((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
-if (!Module1.SetRatioThresholdH((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetRatioThresholdH((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::RatioThresholdH::set");
 }
 }
@@ -213,9 +213,9 @@ throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::RatioThresholdH::set")
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.MagThresholdL")]
 public unsafe virtual double MagThresholdL
 {
-get { return Module1.GetMagThresholdL((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetMagThresholdL((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
-if (!Module1.SetMagThresholdL((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetMagThresholdL((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MagThresholdL::set");
 }
 }
@@ -223,9 +223,9 @@ throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MagThresholdL::set");
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.MagThresholdH")]
 public unsafe virtual double MagThresholdH
 {
-get { return Module1.GetMagThresholdH((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetMagThresholdH((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
-if (!Module1.SetMagThresholdH((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetMagThresholdH((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MagThresholdH::set");
 }
 }
@@ -233,9 +233,9 @@ throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MagThresholdH::set");
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.Sigma")]
 public unsafe virtual double Sigma
 {
-get { return Module1.GetSigma((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetSigma((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
-if (!Module1.SetSigma((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetSigma((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::Sigma::set");
 }
 }
@@ -247,13 +247,13 @@ throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::Sigma::set");
 [CFviDescription("P:FVIL.Filter.CFviCannyEdge.MinLength")]
 public unsafe virtual uint MinLength
 {
-get { return Module1.GetMinLength((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetMinLength((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
-if (!Module1.SetMinLength((FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetMinLength((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MinLength::set");
 }
 }
-internal unsafe FVCL.Filter.CFvCannyEdge* _fvcl() {return (FVCL.Filter.CFvCannyEdge*)((IntPtr)(this.Body)).ToPointer();}
+internal unsafe FVCL.Filter.CFvCannyEdge* _fvcl() {return (FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer();}
 [HandleProcessCorruptedStateExceptions]
 protected override void Dispose(Boolean A_0)
 {

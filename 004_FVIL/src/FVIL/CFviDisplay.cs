@@ -750,7 +750,7 @@ namespace FVIL
                     if ((eval == null))
                         return (null);
 
-                    Data.CFviImage cimg = new Data.CFviImage(new IntPtr((void*)eval));
+                    Data.CFviImage cimg = new Data.CFviImage(new IntPtr(eval));
                     cimg.DenyDisposeBody = true;
                     return (cimg);
                 }
@@ -993,7 +993,7 @@ namespace FVIL
                     // The native value is unpacked as 0x00BBGGRR, red in the low byte. For
                     // example, 0x00336699 gives R=0x99, G=0x66, B=0x33. Any alpha set before is
                     // lost.
-                    return (Color.FromArgb((int)((byte)native), (int)((byte)(native >> 8)), (int)((byte)(native >> 16))));
+                    return (Color.FromArgb((byte)native, (byte)(native >> 8), (byte)(native >> 16)));
                 }
                 set
                 {
@@ -1084,7 +1084,7 @@ namespace FVIL
                     uint native = NativeMethodsB.FvlDisplay_GetMaskColor(Body.ToPointer(), 0);
                     // The value is unpacked in the same 0x00BBGGRR layout the setter writes.
                     // Channel 0 is the ordinary mask.
-                    return (Color.FromArgb((int)((byte)native), (int)((byte)(native >> 8)), (int)((byte)(native >> 16))));
+                    return (Color.FromArgb((byte)native, (byte)(native >> 8), (byte)(native >> 16)));
                 }
                 set
                 {
@@ -1129,7 +1129,7 @@ namespace FVIL
                 {
                     uint native = NativeMethodsB.FvlDisplay_GetMaskColor(Body.ToPointer(), 1);
                     // The same 0x00BBGGRR unpacking as MaskColor, read from mask channel 1.
-                    return (Color.FromArgb((int)((byte)native), (int)((byte)(native >> 8)), (int)((byte)(native >> 16))));
+                    return (Color.FromArgb((byte)native, (byte)(native >> 8), (byte)(native >> 16)));
                 }
                 set
                 {

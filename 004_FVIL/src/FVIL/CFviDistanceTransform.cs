@@ -152,14 +152,14 @@ public unsafe virtual DistanceTransformMode Mode
 {
 // Mode is read from the native body and cast to the enum. An integer outside the enum's declared
 // members passes through the cast unchanged.
-get { return (DistanceTransformMode)Module1.GetMode((FVCL.Filter.CFvDistanceTransform*)((IntPtr)(this.Body)).ToPointer()); }
+get { return (DistanceTransformMode)Module1.GetMode((FVCL.Filter.CFvDistanceTransform*)this.Body.ToPointer()); }
 set {
 // A value the native side rejects raises code 11 instead of being ignored.
-if (!Module1.SetMode((FVCL.Filter.CFvDistanceTransform*)((IntPtr)(this.Body)).ToPointer(), (int)value))
+if (!Module1.SetMode((FVCL.Filter.CFvDistanceTransform*)this.Body.ToPointer(), (int)value))
 throw new CFviException(11, "FVIL::Filter::CFviDistanceTransform::Mode::set");
 }
 }
-internal unsafe FVCL.Filter.CFvDistanceTransform* _fvcl() {return (FVCL.Filter.CFvDistanceTransform*)((IntPtr)(this.Body)).ToPointer();}
+internal unsafe FVCL.Filter.CFvDistanceTransform* _fvcl() {return (FVCL.Filter.CFvDistanceTransform*)this.Body.ToPointer();}
 [HandleProcessCorruptedStateExceptions]
 protected override void Dispose(Boolean A_0)
 {

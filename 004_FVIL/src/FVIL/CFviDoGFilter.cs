@@ -162,10 +162,10 @@ public unsafe virtual double Sigma1
 {
 // Both sigmas live only in the native body, so reading them always reflects the current native
 // state.
-get { return Module1.GetSigma1((FVCL.Filter.CFvDoGFilter*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetSigma1((FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer()); }
 set {
 // A false return from the native setter means the value was rejected. It is reported as code 11.
-if (!Module1.SetSigma1((FVCL.Filter.CFvDoGFilter*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetSigma1((FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviDoGFilter::Sigma1::set");
 }
 }
@@ -173,9 +173,9 @@ throw new CFviException(11, "FVIL::Filter::CFviDoGFilter::Sigma1::set");
 [CFviDescription("P:FVIL.Filter.CFviDoGFilter.Sigma2")]
 public unsafe virtual double Sigma2
 {
-get { return Module1.GetSigma2((FVCL.Filter.CFvDoGFilter*)((IntPtr)(this.Body)).ToPointer()); }
+get { return Module1.GetSigma2((FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer()); }
 set {
-if (!Module1.SetSigma2((FVCL.Filter.CFvDoGFilter*)((IntPtr)(this.Body)).ToPointer(), value))
+if (!Module1.SetSigma2((FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer(), value))
 throw new CFviException(11, "FVIL::Filter::CFviDoGFilter::Sigma2::set");
 }
 }
@@ -184,13 +184,13 @@ throw new CFviException(11, "FVIL::Filter::CFviDoGFilter::Sigma2::set");
 public unsafe virtual ProcMode ProcMode
 {
 // ProcMode is stored natively as an int and is cast to and from the ProcMode enum.
-get { return (ProcMode)Module1.GetProcMode((FVCL.Filter.CFvDoGFilter*)((IntPtr)(this.Body)).ToPointer()); }
+get { return (ProcMode)Module1.GetProcMode((FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer()); }
 set {
-if (!Module1.SetProcMode((FVCL.Filter.CFvDoGFilter*)((IntPtr)(this.Body)).ToPointer(), (int)value))
+if (!Module1.SetProcMode((FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer(), (int)value))
 throw new CFviException(11, "FVIL::Filter::CFviDoGFilter::ProcMode::set");
 }
 }
-internal unsafe FVCL.Filter.CFvDoGFilter* _fvcl() {return (FVCL.Filter.CFvDoGFilter*)((IntPtr)(this.Body)).ToPointer();}
+internal unsafe FVCL.Filter.CFvDoGFilter* _fvcl() {return (FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer();}
 [HandleProcessCorruptedStateExceptions]
 protected override void Dispose(Boolean A_0)
 {

@@ -371,7 +371,7 @@ namespace FVIL
 					// BkColor is the int at offset 72, packed as 0x00BBGGRR like the brush colour,
 					// with alpha fixed at 255 on read.
 					uint brush_param_0 = (uint) (*(int*)((byte*)this.Body.ToPointer() + 84));
-					return Color.FromArgb((int)((byte)brush_param_0), (int)((byte)(brush_param_0 >> 8)), (int)((byte)(brush_param_0 >> 16)));
+					return Color.FromArgb((byte)brush_param_0, (byte)(brush_param_0 >> 8), (byte)(brush_param_0 >> 16));
 				}
 				set
 				{

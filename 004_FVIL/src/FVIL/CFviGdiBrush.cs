@@ -241,7 +241,7 @@ namespace FVIL
 					uint object_0 = Module1.GetColor((FVCL.GDI.CFvGdiBrush*)ret);
 					// The native value is packed as 0x00BBGGRR; for example 0x00336699 gives
 					// R=0x99, G=0x66, B=0x33. Alpha is always 255 and never stored.
-					return System.Drawing.Color.FromArgb((int)((byte)object_0), (int)((byte)(object_0 >> 8)), (int)((byte)(object_0 >> 16)));
+					return System.Drawing.Color.FromArgb((byte)object_0, (byte)(object_0 >> 8), (byte)(object_0 >> 16));
 				}
 				set
 				{

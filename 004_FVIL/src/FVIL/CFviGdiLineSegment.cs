@@ -91,7 +91,7 @@ namespace FVIL
 				// The clone is filled through the object overload, so it gets the base figure
 				// state as well as the endpoints.
 				var clone = new CFviGdiLineSegment();
-				clone.CopyFrom((object)this);
+				clone.CopyFrom(this);
 				return clone;
 			}
 

@@ -79,7 +79,7 @@ namespace FVIL
 						}
 						// The object overload takes the IEnumerable path, so it resizes to the
 						// list length and then copies the points.
-						CopyFrom((object)buffer);
+						CopyFrom(buffer);
 						buffer.Clear();
 						reader.ReadEndElement();
 					}
@@ -133,7 +133,7 @@ namespace FVIL
 					{
 						var it = aa.Current;
 						CFviPoint value = it;
-						Module1.Serialize(writer, value, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+						Module1.Serialize(writer, value, null, null);
 					}
 				}
 				finally
@@ -176,7 +176,7 @@ namespace FVIL
 			public override object Clone()
 			{
 				var clone = new CFviGdiPolyline();
-				clone.CopyFrom((object)this);
+				clone.CopyFrom(this);
 				return clone;
 			}
 

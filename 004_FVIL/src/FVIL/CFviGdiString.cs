@@ -34,7 +34,7 @@ namespace FVIL
 			{
 				CFviGdiPolyline body = this.Body;
 				int index = this.Index;
-				return (CFviPoint)body[index];
+				return body[index];
 			}
 		}
 
@@ -491,13 +491,13 @@ namespace FVIL.GDI
 				uint num = Module1.GetColor((CFvGdiStringW*)this.Body.ToPointer());
 				// Red is the low byte, then green, then blue, matching the packing in the setter.
 				// The alpha of the result is always 255.
-				return Color.FromArgb((byte)num, (int)(byte)(num >> 8), (byte)(num >> 16));
+				return Color.FromArgb((byte)num, (byte)(num >> 8), (byte)(num >> 16));
 			}
 			set
 			{
 				// Packs colour as 0x00BBGGRR with red in the low byte. For example, R=1, G=2, B=3
 				// gives 0x030201. The getter unpacks in the same order, and alpha is not stored.
-				Module1.SetColor((CFvGdiStringW*)this.Body.ToPointer(), (uint)value.R + ((uint)value.G + ((uint)value.B << 8) << 8));
+				Module1.SetColor((CFvGdiStringW*)this.Body.ToPointer(), value.R + (value.G + ((uint)value.B << 8) << 8));
 			}
 		}
 
@@ -549,7 +549,7 @@ namespace FVIL.GDI
 		{
 			get
 			{
-				CFviGdiFont cfviGdiFont = new CFviGdiFont(new IntPtr((void*)Module1.GetDefaultFont()));
+				CFviGdiFont cfviGdiFont = new CFviGdiFont(new IntPtr(Module1.GetDefaultFont()));
 				// The default font is owned by the native side, so this wrapper must not free it.
 				cfviGdiFont.DenyDisposeBody = true;
 				return cfviGdiFont;
@@ -887,7 +887,7 @@ namespace FVIL.GDI
 			// end of 100.3 becomes 101.
 			cfviPoint2.X = (int)(visibleRect.Ed.X + 0.9);
 			cfviPoint2.Y = (int)(visibleRect.Ed.Y + 0.9);
-			double num2 = (double)num;
+			double num2 = num;
 			// Line count is the span divided by the spacing, plus one. For example, a start of 0,
 			// an end of 101 and a spacing of 4 give 101/4+1 = 26 lines.
 			int num3 = (int)((cfviPoint2.X - cfviPoint.X) / num2) + 1;
@@ -946,12 +946,12 @@ namespace FVIL.GDI
 					// EffectiveRect.
 					cfviPoint3.X = (int)(visibleRect.St.X + num11);
 					Point point = this.IPtoDP(cfviPoint3, ScalingMode.TopLeft);
-					CFviPoint cfviPoint4 = new CFviPoint((double)point.X, effectiveRect.St.Y);
+					CFviPoint cfviPoint4 = new CFviPoint(point.X, effectiveRect.St.Y);
 					this.m_pvGridX[num9].St = cfviPoint4;
-					CFviPoint cfviPoint5 = new CFviPoint((double)point.X, effectiveRect.Ed.Y);
+					CFviPoint cfviPoint5 = new CFviPoint(point.X, effectiveRect.Ed.Y);
 					this.m_pvGridX[num9].Ed = cfviPoint5;
 					num9 = checked(num9 + 1);
-					num11 = unchecked((int)(num) + num11);
+					num11 = unchecked(num + num11);
 					bool flag6 = num9 >= this.m_pvGridX.Count;
 					if (flag6)
 					{
@@ -971,12 +971,12 @@ namespace FVIL.GDI
 					// of EffectiveRect.
 					cfviPoint6.Y = (int)(visibleRect.St.Y + num14);
 					Point point2 = this.IPtoDP(cfviPoint6, ScalingMode.TopLeft);
-					CFviPoint cfviPoint7 = new CFviPoint(effectiveRect.St.X, (double)point2.Y);
+					CFviPoint cfviPoint7 = new CFviPoint(effectiveRect.St.X, point2.Y);
 					this.m_pvGridY[num12].St = cfviPoint7;
-					CFviPoint cfviPoint8 = new CFviPoint(effectiveRect.Ed.X, (double)point2.Y);
+					CFviPoint cfviPoint8 = new CFviPoint(effectiveRect.Ed.X, point2.Y);
 					this.m_pvGridY[num12].Ed = cfviPoint8;
 					num12 = checked(num12 + 1);
-					num14 = unchecked((int)(num) + num14);
+					num14 = unchecked(num + num14);
 					bool flag8 = num12 >= this.m_pvGridY.Count;
 					if (flag8)
 					{

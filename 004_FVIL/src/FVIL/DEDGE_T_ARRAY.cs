@@ -104,7 +104,7 @@ namespace FVIL
         {
             DEDGE_T item;
             IEnumerator<DEDGE_T> enumerator;
-            Module1.WriteXmlElement(writer, "AllocateOption", (object) this.AllocateOption);
+            Module1.WriteXmlElement(writer, "AllocateOption", this.AllocateOption);
             writer.WriteStartElement("Item");
             enumerator = ((IEnumerable<DEDGE_T>) this).GetEnumerator();
             try
@@ -112,7 +112,7 @@ namespace FVIL
                 while (enumerator.MoveNext())
                 {
                     item = enumerator.Current;
-                    Module1.Serialize(writer, (object) item, (XmlSerializer) null, (XmlSerializerNamespaces) null);
+                    Module1.Serialize(writer, item, null, null);
                 }
             }
             finally
@@ -569,7 +569,7 @@ namespace FVIL
         public virtual DEDGE_T_ARRAY Sort([In] Comparison<DEDGE_T> compare)
         {
             List<int> ordinal = this.Ordering(compare);
-            return this.Sort((IEnumerable<int>) ordinal);
+            return this.Sort(ordinal);
         }
 
         /// <summary>

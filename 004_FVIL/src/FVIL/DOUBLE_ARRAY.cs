@@ -91,14 +91,14 @@ namespace FVIL
     /// </summary>
     public virtual void WriteXml(XmlWriter writer)
     {
-      Module1.WriteXmlElement(writer, "AllocateOption", (object)AllocateOption);
+      Module1.WriteXmlElement(writer, "AllocateOption", AllocateOption);
       writer.WriteStartElement("Item");
       using (var enumerator = ((IEnumerable<double>)this).GetEnumerator())
       {
         while (enumerator.MoveNext())
         {
           var v = enumerator.Current;
-          Module1.Serialize(writer, (object)v, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+          Module1.Serialize(writer, v, null, null);
         }
       }
       writer.WriteEndElement();
@@ -533,13 +533,13 @@ namespace FVIL
         V_0 = compare_des;
       }
       var V_1 = Ordering(V_0);
-      return Sort((IEnumerable<int>)V_1);
+      return Sort(V_1);
     }
 
     public virtual DOUBLE_ARRAY Sort(Comparison<double> compare)
     {
       var V_0 = Ordering(compare);
-      return Sort((IEnumerable<int>)V_0);
+      return Sort(V_0);
     }
 
     /// <summary>

@@ -166,7 +166,7 @@ namespace FVIL
 			{
 				return object.ReferenceEquals(ope2, null);
 			}
-			return ope1.Equals((object)ope2);
+			return ope1.Equals(ope2);
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool operator !=(DPNT_T_ARRAY ope1, DPNT_T_ARRAY ope2)

@@ -28,13 +28,13 @@ namespace FVIL
 				{
 					FVCL.Data.CFvPoint* _result;
 					CFviPoint returnPosition;
-					_result = Module1.CFvPairEdge_GetPosition((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer());
+					_result = Module1.CFvPairEdge_GetPosition((FVCL.Edge.CFvPairEdge*) Body.ToPointer());
 					// The coordinates are copied into a new managed point, so changing the
 					// returned point does not move the tool.
 					returnPosition = new CFviPoint(_result->X, _result->Y);
 					return returnPosition;
 				}
-				set{ Module1.CFvPairEdge_SetPosition((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), value.X, value.Y); }
+				set{ Module1.CFvPairEdge_SetPosition((FVCL.Edge.CFvPairEdge*) Body.ToPointer(), value.X, value.Y); }
 			}
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviPairEdge.Angle" )]
@@ -44,19 +44,19 @@ namespace FVIL
 				{
 					CFviAngle returnAngle;
 					FVCL.Data.CFvAngle* _result;
-					_result = Module1.CFvPairEdge_GetAngle((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer());
+					_result = Module1.CFvPairEdge_GetAngle((FVCL.Edge.CFvPairEdge*) Body.ToPointer());
 					// The angle is read as a plain value and wrapped in a new CFviAngle. Each call
 					// therefore returns a separate copy.
 					returnAngle = new CFviAngle(NativeMethods.AngleGetValue(_result));
 					return returnAngle;
 				}
-				set{ Module1.CFvPairEdge_SetAngle((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), value.Radian); }
+				set{ Module1.CFvPairEdge_SetAngle((FVCL.Edge.CFvPairEdge*) Body.ToPointer(), value.Radian); }
 			}
 			[CFviDescription( "P:FVIL.Edge.CFviPairEdge.Width" ), 
 			Category( "Parameter" )]
 			virtual unsafe public int Width
 			{
-				get{ return Module1.CFvPairEdge_GetWidth((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer()); }
+				get{ return Module1.CFvPairEdge_GetWidth((FVCL.Edge.CFvPairEdge*) Body.ToPointer()); }
 				// The native setter returns false on a rejected value, which becomes error code
 				// 11. The stored width is then left to the native side.
 				set{ if(!Module1.CFvPairEdge_SetWidth((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( 11, "FVIL::Edge::CFviPairEdge::Width::set" ); } }
@@ -65,14 +65,14 @@ namespace FVIL
 			Category( "Parameter" )]
 			virtual unsafe public int Threshold
 			{
-				get{ return Module1.CFvPairEdge_GetThreshold((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer()); }
+				get{ return Module1.CFvPairEdge_GetThreshold((FVCL.Edge.CFvPairEdge*) Body.ToPointer()); }
 				set{ if(!Module1.CFvPairEdge_SetThreshold((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( 11, "FVIL::Edge::CFviPairEdge::Threshold::set" ); } }
 			}
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviPairEdge.Color" )]
 			virtual unsafe public ObjectColor Color
 			{
-				get{ return (ObjectColor) Module1.CFvPairEdge_GetColor((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer()); }
+				get{ return (ObjectColor) Module1.CFvPairEdge_GetColor((FVCL.Edge.CFvPairEdge*) Body.ToPointer()); }
 				// ObjectColor is passed to the native setter as its raw integer value. A value the
 				// native side rejects raises code 11.
 				set{ if(!Module1.CFvPairEdge_SetColor((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), (int)value)){ throw new CFviException( 11, "FVIL::Edge::CFviPairEdge::Color::set" ); } }
@@ -255,7 +255,7 @@ namespace FVIL
 					throw new CFviException(21, "FVIL::Edge::CFviPairEdge::Validate");
 				}
 			}
-			unsafe internal FVCL.Edge.CFvPairEdge* _fvcl(){ return (FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer();}
+			unsafe internal FVCL.Edge.CFvPairEdge* _fvcl(){ return (FVCL.Edge.CFvPairEdge*) Body.ToPointer();}
 			
 			[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 			protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool _disposing)
@@ -287,13 +287,13 @@ namespace FVIL
 			unsafe public static int CheckValidity(CFviImage src){ return Module1.CFvRadialEdge_CheckValidity(src._fvcl()); }
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviRadialEdge.Radial" )]
-			virtual unsafe public CFviCircle Radial{ get{ return new CFviCircle(Module1.CFvRadialEdge_GetRadial((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer())); }
+			virtual unsafe public CFviCircle Radial{ get{ return new CFviCircle(Module1.CFvRadialEdge_GetRadial((FVCL.Edge.CFvRadialEdge*) Body.ToPointer())); }
 				set{ if(!Module1.CFvRadialEdge_SetRadial((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), value.X, value.Y, value.Radius)){ throw new CFviException( 11, "FVIL::Edge::CFviRadialEdge::Radial::set" ); } } }
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviRadialEdge.Number" )]
 			virtual unsafe public int Number
 			{
-				get{ return Module1.CFvRadialEdge_GetNumber((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer()); }
+				get{ return Module1.CFvRadialEdge_GetNumber((FVCL.Edge.CFvRadialEdge*) Body.ToPointer()); }
 				// A rejected count surfaces as code 11, and the value actually held is whatever
 				// the native object kept.
 				set{ if(!Module1.CFvRadialEdge_SetNumber((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( 11, "FVIL::Edge::CFviRadialEdge::Number::set" ); } }
@@ -302,7 +302,7 @@ namespace FVIL
 			CFviDescription( "P:FVIL.Edge.CFviRadialEdge.ScanDirection" )]
 			virtual unsafe public ScanDirection ScanDirection
 			{
-				get{ return (ScanDirection) Module1.CFvRadialEdge_GetScanDirection((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer()); }
+				get{ return (ScanDirection) Module1.CFvRadialEdge_GetScanDirection((FVCL.Edge.CFvRadialEdge*) Body.ToPointer()); }
 				// The enum is passed as its integer value, so the native side must accept the same
 				// numbering as ScanDirection.
 				set{ if(!Module1.CFvRadialEdge_SetScanDirection((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), (int)value)){ throw new CFviException( 11, "FVIL::Edge::CFviRadialEdge::ScanDirection::set" ); } }
@@ -311,7 +311,7 @@ namespace FVIL
 			Category( "Parameter" )]
 			virtual unsafe public int Threshold
 			{
-				get{ return Module1.CFvRadialEdge_GetThreshold((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer()); }
+				get{ return Module1.CFvRadialEdge_GetThreshold((FVCL.Edge.CFvRadialEdge*) Body.ToPointer()); }
 				set{ if(!Module1.CFvRadialEdge_SetThreshold((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( 11, "FVIL::Edge::CFviRadialEdge::Threshold::set" ); } }
 			}
 			public const int SrcImageCount = 1;
@@ -467,7 +467,7 @@ namespace FVIL
 					throw new CFviException(21, "FVIL::Edge::CFviRadialEdge::Validate");
 				}
 			}
-			unsafe internal FVCL.Edge.CFvRadialEdge* _fvcl(){ return (FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer();}
+			unsafe internal FVCL.Edge.CFvRadialEdge* _fvcl(){ return (FVCL.Edge.CFvRadialEdge*) Body.ToPointer();}
 			
 			[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
 			protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool _disposing)
@@ -557,7 +557,7 @@ namespace FVIL
 				Result=null;
 				Param=null;
 			}
-			unsafe internal FVCL.Edge.CFvEdge2D* _fvcl(){ return (FVCL.Edge.CFvEdge2D*) ((IntPtr)Body).ToPointer();}
+			unsafe internal FVCL.Edge.CFvEdge2D* _fvcl(){ return (FVCL.Edge.CFvEdge2D*) Body.ToPointer();}
 			[EditorBrowsable( EditorBrowsableState.Advanced )]
 			public CFviEdge2D(IntPtr body): base(body)
 			{
@@ -716,7 +716,7 @@ namespace FVIL
 			{
 				// Unlike the other CheckValidity methods, this reaches the native image through
 				// src.Body directly. A null src throws NullReferenceException here.
-				return Module1.CFvEdge2D_CheckValidity((FVCL.Data.CFvImage*) ((IntPtr)src.Body).ToPointer());
+				return Module1.CFvEdge2D_CheckValidity((FVCL.Data.CFvImage*) src.Body.ToPointer());
 			}
 			
 			[System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

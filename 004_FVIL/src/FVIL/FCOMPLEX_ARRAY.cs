@@ -94,7 +94,7 @@ namespace FVIL
             // Elements are stored as a managed array because the native body cannot be serialized
             // directly.
             FCOMPLEX[] items = this.ToArray();
-            info.AddValue("Data", (object)items);
+            info.AddValue("Data", items);
         }
 
 
@@ -118,7 +118,7 @@ namespace FVIL
         public virtual void WriteXml(System.Xml.XmlWriter writer)
         {
             // AllocateOption is written before Item, matching the order _ReadElement expects.
-            Module1.WriteXmlElement(writer, "AllocateOption", (object)this.AllocateOption);
+            Module1.WriteXmlElement(writer, "AllocateOption", this.AllocateOption);
             writer.WriteStartElement("Item");
             System.Collections.Generic.IEnumerator<FCOMPLEX> enumerator = ((System.Collections.Generic.IEnumerable<FCOMPLEX>)this).GetEnumerator();
             try
@@ -126,7 +126,7 @@ namespace FVIL
                 while (enumerator.MoveNext())
                 {
                     FCOMPLEX item = enumerator.Current;
-                    Module1.Serialize(writer, (object)item, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+                    Module1.Serialize(writer, item, null, null);
                 }
             }
             finally
@@ -715,7 +715,7 @@ namespace FVIL
             // Sorting is ranking followed by placement; for values 3, 1, 2 in ascending order the
             // ranks are 2, 0, 1 and the result is 1, 2, 3.
             var ranks = this.Ordering(compare);
-            return this.Sort((System.Collections.Generic.IEnumerable<int>)ranks);
+            return this.Sort(ranks);
         }
 
         /// <summary>

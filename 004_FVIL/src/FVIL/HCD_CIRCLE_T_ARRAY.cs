@@ -96,7 +96,7 @@ namespace FVIL
 		{
 			// Writes the same element order that _ReadElement expects: AllocateOption first, then
 			// Item.
-			Module1.WriteXmlElement(writer, "AllocateOption", (object)this.AllocateOption);
+			Module1.WriteXmlElement(writer, "AllocateOption", this.AllocateOption);
 			writer.WriteStartElement("Item");
 			IEnumerator<HCD_CIRCLE_T> enumerator = ((IEnumerable<HCD_CIRCLE_T>)this).GetEnumerator();
 			try
@@ -104,7 +104,7 @@ namespace FVIL
 				while (enumerator.MoveNext())
 				{
 					HCD_CIRCLE_T current = enumerator.Current;
-					Module1.Serialize(writer, (object)current, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+					Module1.Serialize(writer, current, null, null);
 				}
 			}
 			finally
@@ -757,7 +757,7 @@ namespace FVIL
 		public virtual HCD_CIRCLE_T_ARRAY Sort(Comparison<HCD_CIRCLE_T> compare)
 		{
 			List<int> ordinal = this.Ordering(compare);
-			return this.Sort((IEnumerable<int>)ordinal);
+			return this.Sort(ordinal);
 		}
 
 		/// <summary>
@@ -850,7 +850,7 @@ namespace FVIL
 						int num4 = num;
 						do
 						{
-							list.Add((double)(*(int*)ptr4));
+							list.Add(*(int*)ptr4);
 							ptr4 = (HCD_CIRCLE_T*)((byte*)ptr4 + 32);
 							num4--;
 						}

@@ -568,7 +568,7 @@ namespace FVIL
             public		virtual		CFviEdgeResultI32	Sort(Comparison<F_EDGE> /* const */ compare)
             {
                 var	ordinal	= this.Ordering(compare);
-                return this.Sort((IEnumerable<int>)ordinal);
+                return this.Sort(ordinal);
             }
             /// <summary>
             /// Each index is a cut point, and the item at that position is left out of every piece.
@@ -618,8 +618,8 @@ namespace FVIL
                     {
                         for (var i = n; 0 < i; --i)
                         {
-                            list.Add((double)pSrc->x);
-                            pSrc	= (F_EDGE*)(pSrc + 1);
+                            list.Add(pSrc->x);
+                            pSrc	= pSrc + 1;
                         }
                         statistics.Update(list);
                     }
@@ -630,8 +630,8 @@ namespace FVIL
                     {
                         for (var i = n; 0 < i; --i)
                         {
-                            list.Add((double)pSrc->y);
-                            pSrc	= (F_EDGE*)(pSrc + 1);
+                            list.Add(pSrc->y);
+                            pSrc	= pSrc + 1;
                         }
                         statistics.Update(list);
                     }
@@ -642,8 +642,8 @@ namespace FVIL
                     {
                         for (var i = n; 0 < i; --i)
                         {
-                            list.Add((double)pSrc->mag);
-                            pSrc	= (F_EDGE*)(pSrc + 1);
+                            list.Add(pSrc->mag);
+                            pSrc	= pSrc + 1;
                         }
                         statistics.Update(list);
                     }
@@ -654,8 +654,8 @@ namespace FVIL
                     {
                         for (var i = n; 0 < i; --i)
                         {
-                            list.Add((double)pSrc->q);
-                            pSrc	= (F_EDGE*)(pSrc + 1);
+                            list.Add(pSrc->q);
+                            pSrc	= pSrc + 1;
                         }
                         statistics.Update(list);
                     }

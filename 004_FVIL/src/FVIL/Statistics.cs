@@ -290,7 +290,7 @@ namespace FVIL
             this.Sigma = src.Sigma;
             this.Sum = src.Sum;
             this.Variance = src.Variance;
-            return (Object)this;
+            return this;
         }
 
 

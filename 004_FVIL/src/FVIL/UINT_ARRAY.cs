@@ -140,7 +140,7 @@ namespace FVIL
             try {
                 while (enumerator.MoveNext()) {
                     uint item = enumerator.Current;
-                    Module1.Serialize(writer, item, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+                    Module1.Serialize(writer, item, null, null);
                 }
             }
             finally {
@@ -564,12 +564,12 @@ namespace FVIL
                 compareFunc = new Comparison<uint>(compare_des);
             }
             indexes = this.Ordering(compareFunc);
-            return this.Sort((IEnumerable<int>)indexes);
+            return this.Sort(indexes);
         }
 
         public virtual UINT_ARRAY Sort(Comparison<uint> compare) {
             List<int> indexes = this.Ordering(compare);
-            return this.Sort((IEnumerable<int>)indexes);
+            return this.Sort(indexes);
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace FVIL.Barcode
 		/// </summary>
 		unsafe internal FVCL.Barcode.CFvBarcodeResult* _fvcl()
 		{
-			return (FVCL.Barcode.CFvBarcodeResult*)((IntPtr)Body).ToPointer();
+			return (FVCL.Barcode.CFvBarcodeResult*)Body.ToPointer();
 		}
 
 		internal void _Constructor()
@@ -220,7 +220,7 @@ namespace FVIL.Barcode
 		{
 			get
 			{
-				return (int)this._fviGetCount();
+				return this._fviGetCount();
 			}
 		}
 		#endregion

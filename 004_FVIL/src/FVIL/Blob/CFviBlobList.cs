@@ -241,7 +241,7 @@ namespace FVIL.Blob
         {
             get
             {
-                return ((int)(this.Numbers.Count));
+                return this.Numbers.Count;
             }
         }
 

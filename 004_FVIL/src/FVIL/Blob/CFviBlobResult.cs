@@ -148,14 +148,14 @@ namespace FVIL.Blob
         public virtual unsafe IEnumerator GetEnumerator()
         {
             IntPtr body = this.Body;
-            return (IEnumerator)new CFviBlobDataEnumerator(((FVCL.Blob.CFvBlobResult*)body.ToPointer()));
+            return new CFviBlobDataEnumerator(((FVCL.Blob.CFvBlobResult*)body.ToPointer()));
         }
 
 
         public virtual unsafe IEnumerator<CFviBlobData> GetEnumeratorExplicit()
         {
             IntPtr body = this.Body;
-            return (IEnumerator<CFviBlobData>)new CFviBlobDataEnumerator(((FVCL.Blob.CFvBlobResult*)body.ToPointer()));
+            return new CFviBlobDataEnumerator(((FVCL.Blob.CFvBlobResult*)body.ToPointer()));
         }
 
 
@@ -240,7 +240,7 @@ namespace FVIL.Blob
             // The capacity is set from Count; the do-while only runs when Count is above zero, so
             // an empty result gives an empty list.
             var ret = new List<CFviBlobData>((Int32)this.Count);
-            no = (UInt32)0;
+            no = 0;
             if (0U < this.Count)
             {
                 do
@@ -256,7 +256,7 @@ namespace FVIL.Blob
         public virtual List<CFviBlobData> GetList()
         {
             // A null filter set asks for every blob without filtering.
-            return this.GetList((IEnumerable<CFviBlobFilterRange>)null);
+            return this.GetList(null);
         }
 
         internal unsafe FVCL.Blob.CFvBlobResult* _fvcl()

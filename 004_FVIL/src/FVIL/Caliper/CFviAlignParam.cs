@@ -36,7 +36,7 @@ public partial class CFviAlignParam : CFviDataObject, IFviFileAccess {
     {
       // Each field is stored under its property name, so renaming a property without keeping the
       // key breaks streams that were written earlier.
-      Object tv_this=(Object)this.ReverseY;
+      Object tv_this=this.ReverseY;
       info.AddValue("ReverseY", tv_this);
     }
     {
@@ -44,19 +44,19 @@ public partial class CFviAlignParam : CFviDataObject, IFviFileAccess {
       info.AddValue("Angle", tv_this);
     }
     {
-      Object tv_this=(Object)this.MoveX;
+      Object tv_this=this.MoveX;
       info.AddValue("MoveX", tv_this);
     }
     {
-      Object tv_this=(Object)this.MoveY;
+      Object tv_this=this.MoveY;
       info.AddValue("MoveY", tv_this);
     }
     {
-      Object tv_this=(Object)this.ScaleX;
+      Object tv_this=this.ScaleX;
       info.AddValue("ScaleX", tv_this);
     }
     {
-      Object tv_this=(Object)this.ScaleY;
+      Object tv_this=this.ScaleY;
       info.AddValue("ScaleY", tv_this);
     }
     {
@@ -78,12 +78,12 @@ public partial class CFviAlignParam : CFviDataObject, IFviFileAccess {
   /// </summary>
   public override object Clone() {
     CFviAlignParam tv_clone=new CFviAlignParam();
-    tv_clone.CopyFrom((object)this);
+    tv_clone.CopyFrom(this);
     return tv_clone;
   }
   public override object CopyFrom(object tv_object) {
     // Copying onto itself returns at once, before the base copy runs.
-    if(Object.ReferenceEquals(tv_object, (object)this))
+    if(Object.ReferenceEquals(tv_object, this))
       return this;
     base.CopyFrom(tv_object);
     // The cast throws InvalidCastException when the source is not a CFviAlignParam, after the base
@@ -108,7 +108,7 @@ public partial class CFviAlignParam : CFviDataObject, IFviFileAccess {
     if(Object.ReferenceEquals(ope1, null))
       return Object.ReferenceEquals(ope2, null);
     else
-      return ope1.Equals((object)ope2);
+      return ope1.Equals(ope2);
   }
   [return: MarshalAs(UnmanagedType.U1)] public static bool operator!=(CFviAlignParam ope1, CFviAlignParam ope2) {
     return !(ope1==ope2);
@@ -221,7 +221,7 @@ public partial class CFviAlignParam : CFviDataObject, IFviFileAccess {
     set {
       // The value is copied into the matrix made in _Constructor, so the reference that is passed
       // in is not kept and later changes to it do not reach this object.
-      this.m_Forward.CopyFrom((object)value);
+      this.m_Forward.CopyFrom(value);
     }
   }
   [Category("Parameter")] 
@@ -231,7 +231,7 @@ public partial class CFviAlignParam : CFviDataObject, IFviFileAccess {
       return this.m_Backward;
     }
     set {
-      this.m_Backward.CopyFrom((object)value);
+      this.m_Backward.CopyFrom(value);
     }
   }
   public virtual unsafe void SetParam([    MarshalAs(UnmanagedType.U1)]System.Boolean reverse_y, CFviAngle angle, System.Double move_x, System.Double move_y, System.Double scale_x, System.Double scale_y) {

@@ -53,14 +53,14 @@ public override Object Clone() {
 	// The copy starts from a default instance and takes every parameter through CopyFrom, so it
 	// gets its own body instead of sharing this one.
 	CFviBinarizeShiftAverage copy = new CFviBinarizeShiftAverage();
-	copy.CopyFrom((Object)this);
-	return (Object)(copy);
+	copy.CopyFrom(this);
+	return copy;
 }
 
 public override Object CopyFrom(  Object @object ) {
 	// Copying onto itself returns at once, so the setters are never fed values read from the same
 	// body they write.
-	if( ReferenceEquals( @object, this ) ) {return (Object)( this );}
+	if( ReferenceEquals( @object, this ) ) {return this;}
 	base.CopyFrom( @object );
 	// The cast runs after base.CopyFrom, so an object of another type can already have changed the
 	// base state before the InvalidCastException is thrown.
@@ -72,7 +72,7 @@ public override Object CopyFrom(  Object @object ) {
 	Offset = source.Offset;
 	BorderMode = source.BorderMode;
 	BorderValue = source.BorderValue;
-	return (Object)( this );
+	return this;
 }
 
 [return:MarshalAs(UnmanagedType.U1)]
@@ -100,7 +100,7 @@ public override Boolean Equals(  Object @object ) {
 		}
 		// Parameters are compared first and the base state last; any exception during the
 		// comparison is reported as not equal rather than thrown.
-		return (Boolean)( (Boolean)(base.Equals( @object ) ) );
+		return base.Equals( @object );
 	}catch( Exception  )  {
 		return false;
 	}

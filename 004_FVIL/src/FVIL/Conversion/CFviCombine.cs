@@ -61,17 +61,17 @@ public override void GetObjectData(  SerializationInfo info,  StreamingContext c
 
 public override Object Clone() {
 	CFviCombine copy = new CFviCombine();
-	copy.CopyFrom((Object)this);
-	return (Object)(copy);
+	copy.CopyFrom(this);
+	return copy;
 }
 
 public override Object CopyFrom(  Object @object ) {
-	if( ReferenceEquals( @object, this ) ) {return (Object)( this );}
+	if( ReferenceEquals( @object, this ) ) {return this;}
 	base.CopyFrom( @object );
 	// Casting after base.CopyFrom means a wrong type throws only after the base state has already
 	// been copied.
 	CFviCombine source = ( CFviCombine   ) (@object);
-	return (Object)( this );
+	return this;
 }
 
 [return:MarshalAs(UnmanagedType.U1)]
@@ -81,7 +81,7 @@ public override Boolean Equals(  Object @object ) {
 	try  {
 		other = ( CFviCombine   ) (@object);
 		// Equality depends only on base state; a failed cast or comparison gives false.
-		return (Boolean)( (Boolean)(base.Equals( @object ) ) );
+		return base.Equals( @object );
 	}catch( Exception  )  {
 		return false;
 	}

@@ -54,21 +54,21 @@ public override void GetObjectData(  SerializationInfo info,  StreamingContext c
 
 public override Object Clone() {
 	CFviHysteresisRLE copy = new CFviHysteresisRLE();
-	copy.CopyFrom((Object)this);
-	return (Object)(copy);
+	copy.CopyFrom(this);
+	return copy;
 }
 
 public override Object CopyFrom(  Object @object ) {
-	if( ReferenceEquals( @object, this ) ) {return (Object)( this );}
+	if( ReferenceEquals( @object, this ) ) {return this;}
 	// Here the cast precedes base.CopyFrom, so a wrong type throws before any state changes.
 	CFviHysteresisRLE source = ( CFviHysteresisRLE   ) (@object);
-	base.CopyFrom( (Object)(source) );
+	base.CopyFrom( source );
 	// Low is assigned after High; if the native setter checks one against the other, the
 	// intermediate pair must be acceptable as well.
 	High = source.High;
 	Low = source.Low;
 	NoiseEdge = source.NoiseEdge;
-	return (Object)( this );
+	return this;
 }
 
 [return:MarshalAs(UnmanagedType.U1)]
@@ -97,7 +97,7 @@ public override Boolean Equals(  Object @object ) {
 		if( (NoiseEdge  !=  other.NoiseEdge) == true ) {
 			return false;
 		}
-		return (Boolean)( (Boolean)(base.Equals( @object ) ) );
+		return base.Equals( @object );
 	}catch( Exception  )  {
 		return false;
 	}

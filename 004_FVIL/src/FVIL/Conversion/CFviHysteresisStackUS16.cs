@@ -51,21 +51,21 @@ public override void GetObjectData(  SerializationInfo info,  StreamingContext c
 
 public override Object Clone() {
 	CFviHysteresisStackUS16 copy = new CFviHysteresisStackUS16();
-	copy.CopyFrom((Object)this);
-	return (Object)(copy);
+	copy.CopyFrom(this);
+	return copy;
 }
 
 public override Object CopyFrom(  Object @object ) {
-	if( ReferenceEquals( @object, this ) ) {return (Object)( this );}
+	if( ReferenceEquals( @object, this ) ) {return this;}
 	// Casting first means an object of the wrong type throws before the base state or either
 	// threshold is touched.
 	CFviHysteresisStackUS16 source = ( CFviHysteresisStackUS16   ) (@object);
-	base.CopyFrom( (Object)(source) );
+	base.CopyFrom( source );
 	// High is set before Low, so a native check relating the two sees the new High with the old
 	// Low.
 	High = source.High;
 	Low = source.Low;
-	return (Object)( this );
+	return this;
 }
 
 [return:MarshalAs(UnmanagedType.U1)]
@@ -90,7 +90,7 @@ public override Boolean Equals(  Object @object ) {
 		if( (Low  !=  other.Low) == true ) {
 			return false;
 		}
-		return (Boolean)( (Boolean)(base.Equals( @object ) ) );
+		return base.Equals( @object );
 	}catch( Exception  )  {
 		return false;
 	}

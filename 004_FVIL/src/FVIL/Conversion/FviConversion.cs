@@ -26,7 +26,7 @@ public abstract class CFviConversion : CFviImageParser {
   private void ReleaseMembers() {
   }
   public override object CopyFrom(object tv_object) {
-    if(Object.ReferenceEquals(tv_object, (object)this))
+    if(Object.ReferenceEquals(tv_object, this))
       return this;
     // The base part is copied before the cast, so a source of the wrong type fails only after the
     // base state has changed.
@@ -56,7 +56,7 @@ public abstract class CFviConversion : CFviImageParser {
     if(Object.ReferenceEquals(ope1, null))
       return Object.ReferenceEquals(ope2, null);
     else
-      return ope1.Equals((object)ope2);
+      return ope1.Equals(ope2);
   }
   [return: MarshalAs(UnmanagedType.U1)] public static bool operator!=(CFviConversion ope1, CFviConversion ope2) {
     return !(ope1==ope2);
@@ -122,26 +122,26 @@ public partial class CFviBackgroundRemove : CFviConversion {
     base.GetObjectData(info, context);
     {
       // The HorzSize and VertSize keys have to match what deserialization reads.
-      Object tv_this=(Object)this.HorzSize;
+      Object tv_this=this.HorzSize;
       info.AddValue("HorzSize", tv_this);
     }
     {
-      Object tv_this=(Object)this.VertSize;
+      Object tv_this=this.VertSize;
       info.AddValue("VertSize", tv_this);
     }
   }
   public override object Clone() {
     CFviBackgroundRemove tv_clone=new CFviBackgroundRemove();
-    tv_clone.CopyFrom((object)this);
+    tv_clone.CopyFrom(this);
     return tv_clone;
   }
   public override object CopyFrom(object tv_object) {
-    if(Object.ReferenceEquals(tv_object, (object)this))
+    if(Object.ReferenceEquals(tv_object, this))
       return this;
     // The cast happens before the base copy, so a source of the wrong type throws before anything
     // is changed.
     CFviBackgroundRemove tv_o=(CFviBackgroundRemove)tv_object;
-    base.CopyFrom((object)tv_o);
+    base.CopyFrom(tv_o);
     this.HorzSize=tv_o.HorzSize;
     this.VertSize=tv_o.VertSize;
     return this;
@@ -150,7 +150,7 @@ public partial class CFviBackgroundRemove : CFviConversion {
     if(Object.ReferenceEquals(ope1, null))
       return Object.ReferenceEquals(ope2, null);
     else
-      return ope1.Equals((object)ope2);
+      return ope1.Equals(ope2);
   }
   [return: MarshalAs(UnmanagedType.U1)] public static bool operator!=(CFviBackgroundRemove ope1, CFviBackgroundRemove ope2) {
     return !(ope1==ope2);
@@ -253,17 +253,17 @@ public partial class CFviBinarize : CFviConversion {
     {
       // The threshold is read from the native body at the moment of serialization, since no
       // managed copy of it exists.
-      Object tv_this=(Object)this.Threshold;
+      Object tv_this=this.Threshold;
       info.AddValue("Threshold", tv_this);
     }
   }
   public override object Clone() {
     CFviBinarize tv_clone=new CFviBinarize();
-    tv_clone.CopyFrom((object)this);
+    tv_clone.CopyFrom(this);
     return tv_clone;
   }
   public override object CopyFrom(object tv_object) {
-    if(Object.ReferenceEquals(tv_object, (object)this))
+    if(Object.ReferenceEquals(tv_object, this))
       return this;
     base.CopyFrom(tv_object);
     CFviBinarize tv_o=(CFviBinarize)tv_object;
@@ -292,7 +292,7 @@ public partial class CFviBinarize : CFviConversion {
     if(Object.ReferenceEquals(ope1, null))
       return Object.ReferenceEquals(ope2, null);
     else
-      return ope1.Equals((object)ope2);
+      return ope1.Equals(ope2);
   }
   [return: MarshalAs(UnmanagedType.U1)] public static bool operator!=(CFviBinarize ope1, CFviBinarize ope2) {
     return !(ope1==ope2);
@@ -383,21 +383,21 @@ public partial class CFviBinarizeBandThreshold : CFviConversion {
   public override void GetObjectData(SerializationInfo info, StreamingContext context) {
     base.GetObjectData(info, context);
     {
-      Object tv_this=(Object)this.ThresholdL;
+      Object tv_this=this.ThresholdL;
       info.AddValue("ThresholdL", tv_this);
     }
     {
-      Object tv_this=(Object)this.ThresholdH;
+      Object tv_this=this.ThresholdH;
       info.AddValue("ThresholdH", tv_this);
     }
   }
   public override object Clone() {
     CFviBinarizeBandThreshold tv_clone=new CFviBinarizeBandThreshold();
-    tv_clone.CopyFrom((object)this);
+    tv_clone.CopyFrom(this);
     return tv_clone;
   }
   public override object CopyFrom(object tv_object) {
-    if(Object.ReferenceEquals(tv_object, (object)this))
+    if(Object.ReferenceEquals(tv_object, this))
       return this;
     base.CopyFrom(tv_object);
     CFviBinarizeBandThreshold tv_o=(CFviBinarizeBandThreshold)tv_object;
@@ -428,7 +428,7 @@ public partial class CFviBinarizeBandThreshold : CFviConversion {
     if(Object.ReferenceEquals(ope1, null))
       return Object.ReferenceEquals(ope2, null);
     else
-      return ope1.Equals((object)ope2);
+      return ope1.Equals(ope2);
   }
   [return: MarshalAs(UnmanagedType.U1)] public static bool operator!=(CFviBinarizeBandThreshold ope1, CFviBinarizeBandThreshold ope2) {
     return !(ope1==ope2);

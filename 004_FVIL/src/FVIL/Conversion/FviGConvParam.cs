@@ -112,7 +112,7 @@ namespace FVIL.Conversion
       writer.WriteStartElement( "Item" );
       foreach( byte i in this )
       {
-        Module1.Serialize( writer, (Object)i, (XmlSerializer)null, (XmlSerializerNamespaces)null );
+        Module1.Serialize( writer, i, null, null );
       }
       writer.WriteEndElement();
     }
@@ -191,7 +191,7 @@ namespace FVIL.Conversion
     /// </summary>
     public virtual IEnumerator GetEnumerator()
     {
-      return (IEnumerator<byte>)new CFvGConvParamEnumerator( this, Count );
+      return new CFvGConvParamEnumerator( this, Count );
     }
 
     public virtual IEnumerator<byte> GetEnumeratorExplicit()

@@ -92,7 +92,7 @@ namespace FVIL.DM
 			{
 				return object.ReferenceEquals(ope2, null);
 			}
-			return ope1.Equals((object)ope2);
+			return ope1.Equals(ope2);
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool operator !=(CFviDMData ope1, CFviDMData ope2)

@@ -73,7 +73,7 @@ namespace FVIL.DM
 		{
 			CFviDMParam clone = new CFviDMParam();
 			// The cast binds the call to the object-typed CopyFrom.
-			clone.CopyFrom( ( object )this );
+			clone.CopyFrom( this );
 			return clone;
 		}
 

@@ -40,7 +40,7 @@ namespace FVIL.DM
 
 		unsafe internal FVCL.DM.CFvDMResult* _fvcl()
 		{
-			return (FVCL.DM.CFvDMResult*)((IntPtr)Body).ToPointer();
+			return (FVCL.DM.CFvDMResult*)Body.ToPointer();
 		}
 		#endregion
 		#region	Constructeur

@@ -58,7 +58,7 @@ public abstract class CFviEdge : CFviImageParser
 		CFviEdge tSrc = (CFviEdge)@object;
 		// The result is deep-copied rather than shared, so later edits on either object do not
 		// affect the other.
-		m_Result = (CFviEdgeResult)tSrc.Result.Clone(Result);		// Deep copy
+		m_Result = tSrc.Result.Clone(Result);		// Deep copy
 		return this;
 	}
 	public override bool Equals(object @object) {

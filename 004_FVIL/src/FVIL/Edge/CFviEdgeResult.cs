@@ -205,7 +205,7 @@ public partial class CFviEdgeResult : CFviDataObject, IEnumerable<CFviEdgeData>,
 	{
 		get
 		{
-			return (int)CFviEdgeResult._fvcl_get_Count((CFvEdgeResult*)base.Body.ToPointer());
+			return CFviEdgeResult._fvcl_get_Count((CFvEdgeResult*)base.Body.ToPointer());
 		}
 	}
 

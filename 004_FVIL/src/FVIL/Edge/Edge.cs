@@ -62,17 +62,17 @@ namespace FVIL.Edge
 			// Values are taken from the native object at call time, so the serialized state is
 			// whatever the native side currently holds.
 			CFviRectangle value3 = this.Box;
-			info.AddValue("Box", (object)value3);
+			info.AddValue("Box", value3);
 			value2 = this.Number;
 			info.AddValue("Number", (object)value2);
 			ScanDirection value4 = this.ScanDirection;
-			info.AddValue("ScanDirection", (object)value4);
+			info.AddValue("ScanDirection", value4);
 			value = this.Threshold;
 			info.AddValue("Threshold", (object)value);
 			value = this.LineWidth;
 			info.AddValue("LineWidth", (object)value);
 			Direction value5 = this.EdgeDirection;
-			info.AddValue("EdgeDirection", (object)value5);
+			info.AddValue("EdgeDirection", value5);
 			value = this.Len;
 			info.AddValue("Len", (object)value);
 			value = this.Foot;
@@ -134,7 +134,7 @@ namespace FVIL.Edge
 		{
 			// The type test uses the runtime type of this object, so a derived instance can equal
 			// a base instance only when it is the argument. The test also rejects null.
-			if (!((object)this).GetType().IsInstanceOfType(@object))
+			if (!this.GetType().IsInstanceOfType(@object))
 			{
 				return false;
 			}
@@ -209,7 +209,7 @@ namespace FVIL.Edge
 			{
 				return object.ReferenceEquals(ope2, null);
 			}
-			return ope1.Equals((object)ope2);
+			return ope1.Equals(ope2);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -561,7 +561,7 @@ namespace FVIL.Edge
 			{
 				return object.ReferenceEquals(ope2, null);
 			}
-			return ope1.Equals((object)ope2);
+			return ope1.Equals(ope2);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -573,7 +573,7 @@ namespace FVIL.Edge
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool Equals(object @object)
 		{
-			if (!((object)this).GetType().IsInstanceOfType(@object))
+			if (!this.GetType().IsInstanceOfType(@object))
 			{
 				return false;
 			}
@@ -723,7 +723,7 @@ namespace FVIL.Edge
 			// The filter is not a separate allocation: it is a view onto the edge filter held
 			// inside this line edge's native object, so changes to it act on this detector
 			// directly.
-			IntPtr body = new IntPtr((void*)Module1.GetFilter((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer()));
+			IntPtr body = new IntPtr(Module1.GetFilter((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer()));
 			CFviEdgeFilter cFviEdgeFilter = new CFviEdgeFilter(body);
 			this.m_Filter = cFviEdgeFilter;
 			// The filter wraps memory owned by the line edge's native body, so it must never free
@@ -760,13 +760,13 @@ namespace FVIL.Edge
 			base.GetObjectData(info, context);
 			int value = default(int);
 			CFviLineSegment value2 = this.ScanLine;
-			info.AddValue("ScanLine", (object)value2);
+			info.AddValue("ScanLine", value2);
 			value = this.Threshold;
 			info.AddValue("Threshold", (object)value);
 			value = this.LineWidth;
 			info.AddValue("LineWidth", (object)value);
 			CFviEdgeFilter value3 = this.Filter;
-			info.AddValue("Filter", (object)value3);
+			info.AddValue("Filter", value3);
 			value = this.Around;
 			info.AddValue("Around", (object)value);
 			value = this.Step;
@@ -810,7 +810,7 @@ namespace FVIL.Edge
 		[return: MarshalAs(UnmanagedType.U1)]
 		public override bool Equals(object @object)
 		{
-			if (!((object)this).GetType().IsInstanceOfType(@object))
+			if (!this.GetType().IsInstanceOfType(@object))
 			{
 				return false;
 			}
@@ -864,7 +864,7 @@ namespace FVIL.Edge
 			{
 				return object.ReferenceEquals(ope2, null);
 			}
-			return ope1.Equals((object)ope2);
+			return ope1.Equals(ope2);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]

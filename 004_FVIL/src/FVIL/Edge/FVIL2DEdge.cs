@@ -346,7 +346,7 @@ namespace FVIL.Edge
             {
                 // Returns the native status code unchanged; the source image must not be null
                 // because its native pointer is read directly.
-                return (int)FVCL.Edge.CFvEdge2DCorrelation.fvcl_edge_2d_correlation_check_validity(src._fvcl());
+                return FVCL.Edge.CFvEdge2DCorrelation.fvcl_edge_2d_correlation_check_validity(src._fvcl());
             }
 
         }
@@ -482,7 +482,7 @@ namespace FVIL.Edge
         {
             // Exposes the raw native pointer for other wrappers; it is valid only while this
             // object is not disposed.
-            return (FVCL.Edge.CFvEdge2DCorrelation*)((IntPtr)Body);
+            return (FVCL.Edge.CFvEdge2DCorrelation*)Body;
         }
 
         /// <summary>
@@ -817,7 +817,7 @@ namespace FVIL.Edge
 		{
             unsafe
             {
-                return (int)FVCL.Edge.CFvEdge2DSobel.fvcl_edge_2d_sobel_check_validity(src._fvcl());
+                return FVCL.Edge.CFvEdge2DSobel.fvcl_edge_2d_sobel_check_validity(src._fvcl());
             }
 
         }
@@ -946,7 +946,7 @@ namespace FVIL.Edge
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         internal unsafe FVCL.Edge.CFvEdge2DSobel* _fvcl()
         {
-            return (FVCL.Edge.CFvEdge2DSobel*)((IntPtr)Body);
+            return (FVCL.Edge.CFvEdge2DSobel*)Body;
         }
 
         [HandleProcessCorruptedStateExceptions]

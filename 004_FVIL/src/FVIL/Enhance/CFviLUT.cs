@@ -91,7 +91,7 @@ namespace FVIL.Enhance
 					if (reader.NodeType != XmlNodeType.EndElement) do i.Add((int)_get_xmltext(reader)); while (reader.NodeType != XmlNodeType.EndElement);
 					// CopyFrom replaces the table with the values read, so the table size follows
 					// the element count.
-					this.CopyFrom((object)i);
+					this.CopyFrom(i);
 					i.Clear();
 					reader.ReadEndElement();
 				}
@@ -172,7 +172,7 @@ namespace FVIL.Enhance
 		public override object Clone()
 		{
 			CFviLUT o = new CFviLUT();
-			o.CopyFrom((object)this);
+			o.CopyFrom(this);
 			return o;
 		}
 		#endregion
@@ -410,7 +410,7 @@ namespace FVIL.Enhance
 			n = this.Count;
 			// The table is grown once to the old count plus the source count. The enumerator then
 			// writes past the old end, so the source must yield exactly that many items.
-			if ((object)src == (object)this) src = this.ToArray();
+			if (src == this) src = this.ToArray();
 			i = src._count();
 			this.Resize((uint)(i + n));
 			q = this.Address + n;
@@ -572,7 +572,7 @@ namespace FVIL.Enhance
 					// This is a temporary view over this table's memory at the given offset. Its
 					// contents are copied out, then the view is disposed before returning.
 					a = new CFviLUT((IntPtr)p.at(index), (uint)count, true);
-					t.CopyFrom((object)a);
+					t.CopyFrom(a);
 					if((object)a != null) a.Dispose();
 				}
 				return t;

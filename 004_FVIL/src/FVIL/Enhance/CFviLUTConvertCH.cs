@@ -98,7 +98,7 @@ namespace FVIL.Enhance
 					{
 						// Only items dropped by the setter (beyond the slot count) are disposed;
 						// the tables stored by reference into m_LUT are kept alive.
-						if (j >= this.LUT.Length && i[j] != (CFviLUT)null) i[j].Dispose();
+						if (j >= this.LUT.Length && i[j] != null) i[j].Dispose();
 						i[j] = null;
 					}
 					i.Clear();
@@ -153,7 +153,7 @@ namespace FVIL.Enhance
 				CFviLUT l = item;
 				// Null slots are written as empty tables so every slot produces an element. On
 				// reading, they come back as empty tables, not null.
-				if (l == (CFviLUT)null) l = new CFviLUT();
+				if (l == null) l = new CFviLUT();
 				_set_xmltext(writer, l, null, null);
 			}
 			writer.WriteEndElement();

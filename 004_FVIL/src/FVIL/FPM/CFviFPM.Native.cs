@@ -53,7 +53,7 @@ namespace FVIL.FPM
 			if (ReferenceEquals(pattern, null)) throw new CFviException(FVIL.ErrorCode.HAVE_NOT_IMAGE, where);
 			_LinkResult();
 			CFviRectangle r = pattern.RegistRect;
-			int st = FVCL.FPM.CFvFPM.OpenPattern(_fvcl(), pattern._fvcl(), (int)Math.Round(r.St.X), (int)Math.Round(r.St.Y), (int)Math.Round(r.Ed.X), (int)Math.Round(r.Ed.Y),
+			int st = FVCL.FPM.CFvFPM.OpenPattern(_fvcl(), pattern._fvcl(), Math.Round(r.St.X), Math.Round(r.St.Y), Math.Round(r.Ed.X), Math.Round(r.Ed.Y),
 				pattern.CenterMark.X, pattern.CenterMark.Y, CenterMarkAutoFlag == CenterMarkAutoFlag.Enable);
 			if (st != 0) throw new CFviException(st, where);
 		}

@@ -28,7 +28,7 @@ namespace FVIL.FPM
 				FVCL.FPM.CFvFPMCorrelationEdge* ptr;
 
 				ptr = (FVCL.FPM.CFvFPMCorrelationEdge*)Body.ToPointer();
-				body = new System.IntPtr((void*)NativeMethods.CorrelationEdge_ParamEdge(ptr));
+				body = new System.IntPtr(NativeMethods.CorrelationEdge_ParamEdge(ptr));
 			}
 
 			temp1 = new CFviFPMParamCorrelationEdge(body);
@@ -102,7 +102,7 @@ namespace FVIL.FPM
 		{
 			CFviFPMCorrelationEdge temp1 = new CFviFPMCorrelationEdge();
 			temp1.CopyFrom(this);
-			return (object)temp1;
+			return temp1;
 		}
 
 		public override object CopyFrom(object @object)
@@ -112,7 +112,7 @@ namespace FVIL.FPM
 			// Self-copy returns early; copying through the setters onto itself would be redundant.
 			if (Object.ReferenceEquals(@object, this))
 			{
-				return (object)this;
+				return this;
 			}
 
 			base.CopyFrom(@object);
@@ -120,7 +120,7 @@ namespace FVIL.FPM
 			// Goes through the setter, which copies values into the existing owned parameter block
 			// instead of replacing the reference.
 			this.ParamEdge = temp1.ParamEdge;
-			return (object)this;
+			return this;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -166,12 +166,12 @@ namespace FVIL.FPM
 		public static bool operator == (CFviFPMCorrelationEdge ope1,
 			CFviFPMCorrelationEdge ope2)
 		{
-			if (Object.ReferenceEquals((object)ope1, (object)null))
+			if (Object.ReferenceEquals(ope1, null))
 			{
-				return Object.ReferenceEquals((object)ope2, (object)null);
+				return Object.ReferenceEquals(ope2, null);
 			}
 
-			return ope1.Equals((object)ope2);
+			return ope1.Equals(ope2);
 		}
 
 		public static bool operator != (CFviFPMCorrelationEdge ope1,

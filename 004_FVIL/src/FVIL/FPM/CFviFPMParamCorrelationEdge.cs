@@ -86,7 +86,7 @@ namespace FVIL.FPM
 		{
 			CFviFPMParamCorrelationEdge temp1 = new CFviFPMParamCorrelationEdge();
 			temp1.CopyFrom(this);
-			return (object)temp1;
+			return temp1;
 		}
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace FVIL.FPM
 
 			if (Object.ReferenceEquals(@object, this))
 			{
-				return (object)this;
+				return this;
 			}
 
 			base.CopyFrom(@object);
@@ -111,7 +111,7 @@ namespace FVIL.FPM
 			this.VarThreshold = temp1.VarThreshold;
 			this.EdgeThreshold = temp1.EdgeThreshold;
 			this.NmsLength = temp1.NmsLength;
-			return (object)this;
+			return this;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -120,12 +120,12 @@ namespace FVIL.FPM
 		{
 			// Two nulls compare equal; a null on the left with a non-null right is unequal without
 			// calling Equals.
-			if (Object.ReferenceEquals((object)ope1, (object)null))
+			if (Object.ReferenceEquals(ope1, null))
 			{
-				return Object.ReferenceEquals((object)ope2, (object)null);
+				return Object.ReferenceEquals(ope2, null);
 			}
 
-			return ope1.Equals((object)ope2);
+			return ope1.Equals(ope2);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]

@@ -73,7 +73,7 @@ namespace FVIL.FPM
 		{
 			CFviFPMParamSobel temp1 = new CFviFPMParamSobel();
 			temp1.CopyFrom(this);
-			return (object)temp1;
+			return temp1;
 		}
 
 		/// <summary>
@@ -86,14 +86,14 @@ namespace FVIL.FPM
 
 			if (Object.ReferenceEquals(@object, this))
 			{
-				return (object)this;
+				return this;
 			}
 
 			base.CopyFrom(@object);
 			temp1 = (CFviFPMParamSobel)@object;
 			this.EdgeThreshold = temp1.EdgeThreshold;
 			this.NmsLength = temp1.NmsLength;
-			return (object)this;
+			return this;
 		}
 
 		/// <summary>
@@ -102,12 +102,12 @@ namespace FVIL.FPM
 		public static bool operator == (CFviFPMParamSobel ope1,
 			CFviFPMParamSobel ope2)
 		{
-			if (Object.ReferenceEquals((object)ope1, (object)null))
+			if (Object.ReferenceEquals(ope1, null))
 			{
-				return Object.ReferenceEquals((object)ope2, (object)null);
+				return Object.ReferenceEquals(ope2, null);
 			}
 
-			return ope1.Equals((object)ope2);
+			return ope1.Equals(ope2);
 		}
 
 		public static bool operator != (CFviFPMParamSobel ope1,

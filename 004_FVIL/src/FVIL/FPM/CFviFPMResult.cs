@@ -133,7 +133,7 @@ namespace FVIL.FPM
 				while ( enumerator.MoveNext() )
 				{
 					CFviFPMData value = enumerator.Current;
-					Module1.Serialize( writer , value , ( XmlSerializer )null , ( XmlSerializerNamespaces )null );
+					Module1.Serialize( writer , value , null , null );
 				}
 			}
 			finally
@@ -225,13 +225,13 @@ namespace FVIL.FPM
 		public virtual System.Collections.IEnumerator GetEnumerator()
 		{
 			// Count is captured once; items added or removed during enumeration are not reflected.
-			return new FPMResultEnumerator( (CFviFPMResult)this , Count );
+			return new FPMResultEnumerator( this , Count );
 		}
 	
 		
 		public virtual IEnumerator<CFviFPMData> GetEnumeratorExplicit()
 		{
-			return new FPMResultEnumerator( (CFviFPMResult)this , Count );
+			return new FPMResultEnumerator( this , Count );
 		}
 		
 		System.Collections.Generic.IEnumerator<CFviFPMData> System.Collections.Generic.IEnumerable<CFviFPMData>.GetEnumerator()

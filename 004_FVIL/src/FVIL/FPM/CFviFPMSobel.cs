@@ -28,7 +28,7 @@ namespace FVIL.FPM
 				FVCL.FPM.CFvFPMSobel* ptr;
 
 				ptr = (FVCL.FPM.CFvFPMSobel*)Body.ToPointer();
-				body = new System.IntPtr((void*)NativeMethods.Sobel_ParamEdge(ptr));
+				body = new System.IntPtr(NativeMethods.Sobel_ParamEdge(ptr));
 			}
 
 			temp1 = new CFviFPMParamSobel(body);
@@ -96,7 +96,7 @@ namespace FVIL.FPM
 		{
 			CFviFPMSobel temp1 = new CFviFPMSobel();
 			temp1.CopyFrom(this);
-			return (object)temp1;
+			return temp1;
 		}
 
 		public override object CopyFrom(object @object)
@@ -105,7 +105,7 @@ namespace FVIL.FPM
 
 			if (Object.ReferenceEquals(@object, this))
 			{
-				return (object)this;
+				return this;
 			}
 
 			base.CopyFrom(@object);
@@ -113,7 +113,7 @@ namespace FVIL.FPM
 			// Copies the two parameter values into this filter's owned block; the reference stays
 			// the same.
 			this.ParamEdge = temp1.ParamEdge;
-			return (object)this;
+			return this;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -151,12 +151,12 @@ namespace FVIL.FPM
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool operator == (CFviFPMSobel ope1, CFviFPMSobel ope2)
 		{
-			if (Object.ReferenceEquals((object)ope1, (object)null))
+			if (Object.ReferenceEquals(ope1, null))
 			{
-				return Object.ReferenceEquals((object)ope2, (object)null);
+				return Object.ReferenceEquals(ope2, null);
 			}
 
-			return ope1.Equals((object)ope2);
+			return ope1.Equals(ope2);
 		}
 
 		public static bool operator != (CFviFPMSobel ope1, CFviFPMSobel ope2)

@@ -36,7 +36,7 @@ namespace FVIL.File
 			}
 			catch (Exception)
 			{
-				throw Error((int)FVIL.ErrorCode.FAILED_TO_OPEN, "ForFile");
+				throw Error(FVIL.ErrorCode.FAILED_TO_OPEN, "ForFile");
 			}
 			if (head[0] == 'B' && head[1] == 'M') return new CFviImageFileBmp();
 			if (head[0] == 0x89 && head[1] == 'P' && head[2] == 'N' && head[3] == 'G') return new CFviImageFilePng();
@@ -85,7 +85,7 @@ namespace FVIL.File
 		/// <summary>Loads the file into the image in this PixelMode.</summary>
 		public virtual unsafe void Load(string strFileName, CFviImage image)
 		{
-			if (image == null) throw Error((int)FVIL.ErrorCode.INVALID_PARAMETER, "Load");
+			if (image == null) throw Error(FVIL.ErrorCode.INVALID_PARAMETER, "Load");
 			if (Format == null)
 			{
 				LoadRaw(strFileName, image);
@@ -138,8 +138,8 @@ namespace FVIL.File
 		/// <summary>Saves the image; the format's options apply.</summary>
 		public virtual unsafe void Save(string strFileName, CFviImage image)
 		{
-			if (image == null) throw Error((int)FVIL.ErrorCode.INVALID_PARAMETER, "Save");
-			if (image.HorzSize == 0 || image.VertSize == 0) throw Error((int)FVIL.ErrorCode.HAVE_NOT_IMAGE, "Save");
+			if (image == null) throw Error(FVIL.ErrorCode.INVALID_PARAMETER, "Save");
+			if (image.HorzSize == 0 || image.VertSize == 0) throw Error(FVIL.ErrorCode.HAVE_NOT_IMAGE, "Save");
 			if (Format == null)
 			{
 				SaveRaw(strFileName, image);
@@ -165,7 +165,7 @@ namespace FVIL.File
 			else if (type == ImageType.RGB24 && ch == 1) pf = PixelFormat.Format24bppRgb;
 			else if (type == ImageType.RGB32 && ch == 1) pf = (Format == ImageFormat.Jpeg) ? PixelFormat.Format24bppRgb : PixelFormat.Format32bppArgb;
 			else if (type == ImageType.BIN && ch == 1 && (Format == ImageFormat.Bmp || Format == ImageFormat.Png)) pf = PixelFormat.Format1bppIndexed;
-			else throw Error((int)FVIL.ErrorCode.INVALID_IMAGETYPE, "Save");
+			else throw Error(FVIL.ErrorCode.INVALID_IMAGETYPE, "Save");
 
 			CFviPixelScanner[] s = new CFviPixelScanner[ch];
 			for (int c = 0; c < ch; c++) s[c] = image.GetPixelScanner(c);
@@ -220,7 +220,7 @@ namespace FVIL.File
 				}
 				catch (Exception)
 				{
-					throw Error((int)FVIL.ErrorCode.FAILED_TO_WRITE, "Save");
+					throw Error(FVIL.ErrorCode.FAILED_TO_WRITE, "Save");
 				}
 			}
 		}
@@ -232,7 +232,7 @@ namespace FVIL.File
 			_fvcl()->LineBuffer = s.GetImageAdrs(0, y);
 			bool go = _translator(_fvcl());
 			_fvcl()->LineBuffer = IntPtr.Zero;
-			if (!go) throw Error((int)FVIL.ErrorCode.INTERRUPTED, what);
+			if (!go) throw Error(FVIL.ErrorCode.INTERRUPTED, what);
 		}
 
 		static byte[] ReadFile(string name)
@@ -243,7 +243,7 @@ namespace FVIL.File
 			}
 			catch (Exception)
 			{
-				throw Error((int)FVIL.ErrorCode.FAILED_TO_OPEN, "Load");
+				throw Error(FVIL.ErrorCode.FAILED_TO_OPEN, "Load");
 			}
 		}
 
@@ -260,7 +260,7 @@ namespace FVIL.File
 			}
 			catch (Exception)
 			{
-				throw Error((int)FVIL.ErrorCode.FAILED_TO_READ, "Load");
+				throw Error(FVIL.ErrorCode.FAILED_TO_READ, "Load");
 			}
 		}
 
@@ -317,7 +317,7 @@ namespace FVIL.File
 			}
 			catch (Exception)
 			{
-				throw Error((int)FVIL.ErrorCode.FAILED_TO_OPEN, "Load");
+				throw Error(FVIL.ErrorCode.FAILED_TO_OPEN, "Load");
 			}
 		}
 
@@ -329,15 +329,15 @@ namespace FVIL.File
 			}
 			catch (Exception)
 			{
-				throw Error((int)FVIL.ErrorCode.FAILED_TO_READ, "Load");
+				throw Error(FVIL.ErrorCode.FAILED_TO_READ, "Load");
 			}
 			if (w < 1 || h < 1 || ch < 1 || ch > 16 || NativeMethods.CalcBpp((uint)type) == 0)
-				throw Error((int)FVIL.ErrorCode.FAILED_TO_READ, "Load");
+				throw Error(FVIL.ErrorCode.FAILED_TO_READ, "Load");
 			if ((long)LineBytes(type, w) * h * ch != r.BaseStream.Length - 16)
-				throw Error((int)FVIL.ErrorCode.FAILED_TO_READ, "Load");
+				throw Error(FVIL.ErrorCode.FAILED_TO_READ, "Load");
 		}
 
-		static int LineBytes(ImageType type, int w) => (int)((NativeMethods.CalcBpp((uint)type) * (long)w + 7) / 8);
+		static int LineBytes(ImageType type, int w) => (int)((NativeMethods.CalcBpp((uint)type) * w + 7) / 8);
 
 		void LoadRaw(string name, CFviImage image)
 		{
@@ -393,7 +393,7 @@ namespace FVIL.File
 			}
 			catch (Exception)
 			{
-				throw Error((int)FVIL.ErrorCode.FAILED_TO_WRITE, "Save");
+				throw Error(FVIL.ErrorCode.FAILED_TO_WRITE, "Save");
 			}
 		}
 	}
@@ -412,7 +412,7 @@ namespace FVIL.File
 		internal override EncoderParameters EncoderParams()
 		{
 			EncoderParameters ep = new EncoderParameters(1);
-			ep.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)Quality);
+			ep.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, Quality);
 			return ep;
 		}
 	}

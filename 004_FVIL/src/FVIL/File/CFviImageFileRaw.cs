@@ -21,7 +21,7 @@ namespace FVIL.File
         {
             base.GetObjectData(info, context);
             {
-                object _object_ = (object) TopDownScan;
+                object _object_ = TopDownScan;
                 info.AddValue("TopDownScan", _object_);
             }
         }

@@ -21,15 +21,15 @@ namespace FVIL.File
         {
             base.GetObjectData(info, context);
             {
-                object _object_ = (object) CompressionMode;
+                object _object_ = CompressionMode;
                 info.AddValue("CompressionMode", _object_);
             }
             {
-                object _object_ = (object) CompressionLevel;
+                object _object_ = CompressionLevel;
                 info.AddValue("CompressionLevel", _object_);
             }
             {
-                object _object_ = (object) Quality;
+                object _object_ = Quality;
                 info.AddValue("Quality", _object_);
             }
         }

@@ -33,7 +33,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_body;
-                t_body = (IntPtr)(Body);
+                t_body = Body;
                 return (FVCL.Filter.CFvAddNoiseUniform*)(t_body).ToPointer();
             }
         }
@@ -126,7 +126,7 @@ namespace FVIL.Filter
             // Two nulls are equal and null never equals a non-null instance; without this check,
             // ope1.Equals would throw on null.
             if (ReferenceEquals(ope1, null)) return ReferenceEquals(ope2, null);
-            return ope1.Equals((object)ope2);
+            return ope1.Equals(ope2);
         }
         public static bool operator != (CFviAddNoiseUniform ope1, CFviAddNoiseUniform ope2)
         {
@@ -247,7 +247,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_src;
-                t_src = (IntPtr)(src.Body);
+                t_src = src.Body;
                 return Module1.CheckAddNoiseUniformSource((FVCL.Data.CFvImage*)(t_src).ToPointer());
             }
         }
@@ -360,7 +360,7 @@ namespace FVIL.Filter
         public static bool operator ==(CFviFilter ope1, CFviFilter ope2)
         {
             if (ReferenceEquals(ope1, null)) return ReferenceEquals(ope2, null);
-            return ope1.Equals((object)ope2);
+            return ope1.Equals(ope2);
         }
         public static bool operator != (CFviFilter ope1, CFviFilter ope2)
         {
@@ -391,7 +391,7 @@ namespace FVIL.Filter
                 unsafe
                 {
                     IntPtr t_body;
-                    t_body = (IntPtr)(Body);
+                    t_body = Body;
                     // The native integer is cast to the enum without a range check, so a value
                     // outside the defined names passes through unchanged.
                     return (FVIL.Filter.BorderMode)Module1.GetBorderMode((FVCL.Filter.CFvFilter*)(t_body).ToPointer());
@@ -402,7 +402,7 @@ namespace FVIL.Filter
                 unsafe
                 {
                     IntPtr t_body;
-                    t_body = (IntPtr)(Body);
+                    t_body = Body;
                     // The native setter returns false for a value it refuses; that becomes
                     // exception code 11 and the mode is not reported as changed.
                     if (!Module1.SetBorderMode((FVCL.Filter.CFvFilter*)(t_body).ToPointer(), (int)value)) throw new FVIL.CFviException(11, "FVIL::Filter::CFviFilter::BorderMode::set");
@@ -418,7 +418,7 @@ namespace FVIL.Filter
                 unsafe
                 {
                     IntPtr t_body;
-                    t_body = (IntPtr)(Body);
+                    t_body = Body;
                     return Module1.GetBorderValue((FVCL.Filter.CFvFilter*)(t_body).ToPointer());
                 }
             }
@@ -427,7 +427,7 @@ namespace FVIL.Filter
                 unsafe
                 {
                     IntPtr t_body;
-                    t_body = (IntPtr)(Body);
+                    t_body = Body;
                     // A refused border value raises code 11, in the same way as BorderMode.
                     if (!Module1.SetBorderValue((FVCL.Filter.CFvFilter*)(t_body).ToPointer(), value)) throw new FVIL.CFviException(11, "FVIL::Filter::CFviFilter::BorderValue::set");
                 }
@@ -438,7 +438,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_body;
-                t_body = (IntPtr)(Body);
+                t_body = Body;
                 return (FVCL.Filter.CFvFilter*)(t_body).ToPointer();
             }
         }
@@ -485,7 +485,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_body;
-                t_body = (IntPtr)(Body);
+                t_body = Body;
                 return (FVCL.Filter.CFvAnyCross*)(t_body).ToPointer();
             }
         }
@@ -564,7 +564,7 @@ namespace FVIL.Filter
         public static bool operator ==(CFviAnyCross ope1, CFviAnyCross ope2)
         {
             if (ReferenceEquals(ope1, null)) return ReferenceEquals(ope2, null);
-            return ope1.Equals((object)ope2);
+            return ope1.Equals(ope2);
         }
         public static bool operator != (CFviAnyCross ope1, CFviAnyCross ope2)
         {
@@ -675,7 +675,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_src;
-                t_src = (IntPtr)(src.Body);
+                t_src = src.Body;
                 return Module1.CheckAnyCrossSource((FVCL.Data.CFvImage*)(t_src).ToPointer());
             }
         }
@@ -688,7 +688,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_dst;
-                t_dst = (IntPtr)(dst.Body);
+                t_dst = dst.Body;
                 return Module1.CheckAnyCrossDestination((FVCL.Data.CFvImage*)(t_dst).ToPointer());
             }
         }
@@ -735,7 +735,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_body;
-                t_body = (IntPtr)(Body);
+                t_body = Body;
                 return (FVCL.Filter.CFvAnyCrossThreshold*)(t_body).ToPointer();
             }
         }
@@ -819,7 +819,7 @@ namespace FVIL.Filter
         public static bool operator ==(CFviAnyCrossThreshold ope1, CFviAnyCrossThreshold ope2)
         {
             if (ReferenceEquals(ope1, null)) return ReferenceEquals(ope2, null);
-            return ope1.Equals((object)ope2);
+            return ope1.Equals(ope2);
         }
         public static bool operator != (CFviAnyCrossThreshold ope1, CFviAnyCrossThreshold ope2)
         {
@@ -929,7 +929,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_src;
-                t_src = (IntPtr)(src.Body);
+                t_src = src.Body;
                 return Module1.CheckAnyCrossThresholdSource((FVCL.Data.CFvImage*)(t_src).ToPointer());
             }
         }
@@ -941,7 +941,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_dst;
-                t_dst = (IntPtr)(dst.Body);
+                t_dst = dst.Body;
                 return Module1.CheckAnyCrossThresholdDestination((FVCL.Data.CFvImage*)(t_dst).ToPointer());
             }
         }

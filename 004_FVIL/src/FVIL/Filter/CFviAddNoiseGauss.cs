@@ -39,7 +39,7 @@ namespace FVIL.Filter
 		
         internal unsafe FVCL.Filter.CFvAddNoiseGauss* _fvcl()
         {
-			return (FVCL.Filter.CFvAddNoiseGauss*)((IntPtr)Body);
+			return (FVCL.Filter.CFvAddNoiseGauss*)Body;
         }
 		
 
@@ -291,7 +291,7 @@ namespace FVIL.Filter
             {
                 // The image's body pointer is passed directly, so src must not be null.
                 IntPtr _src = src.Body;
-                return (int)FVCL.Filter.CFvAddNoiseGauss.fvcl_filter_addng_check_validity(
+                return FVCL.Filter.CFvAddNoiseGauss.fvcl_filter_addng_check_validity(
                     (FVCL.Data.CFvImage*)_src);
             }
         }

@@ -38,7 +38,7 @@ namespace FVIL.Filter
 		
         internal unsafe FVCL.Filter.CFvAddNoiseSaltAndPepper* _fvcl()
         {
-			return (FVCL.Filter.CFvAddNoiseSaltAndPepper*)((IntPtr)Body);
+			return (FVCL.Filter.CFvAddNoiseSaltAndPepper*)Body;
         }
 		
 
@@ -303,7 +303,7 @@ namespace FVIL.Filter
             {
                 // Reads the native pointer of src directly, so src must not be null.
                 IntPtr _src = src.Body;
-                return (int)FVCL.Filter.CFvAddNoiseSaltAndPepper.fvcl_filter_addnsp_check_validity(
+                return FVCL.Filter.CFvAddNoiseSaltAndPepper.fvcl_filter_addnsp_check_validity(
                     (FVCL.Data.CFvImage*)_src);
             }
         }

@@ -29,7 +29,7 @@ namespace FVIL.Filter
 		}
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public CFviKirsch(System.IntPtr body) : base((System.IntPtr) body)
+		public CFviKirsch(System.IntPtr body) : base(body)
 		{
 			// success stays false if anything below throws, so the finally block disposes the
 			// half-built wrapper.
@@ -73,7 +73,7 @@ namespace FVIL.Filter
 			info.AddValue( @"Denom", (object)(this.Denom) );
 			// Denom and CalcMode are written after the base data, so they are restored after the
 			// base state on deserialization.
-			info.AddValue( @"CalcMode", (object)(this.CalcMode) );
+			info.AddValue( @"CalcMode", this.CalcMode );
 		}
 
 		public override object Clone()
@@ -144,7 +144,7 @@ namespace FVIL.Filter
 		{
 			// A constant hash keeps equal objects hashing alike even though their parameters can
 			// change, at the cost of every instance sharing one bucket.
-			return (int)0;
+			return 0;
 		}
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]

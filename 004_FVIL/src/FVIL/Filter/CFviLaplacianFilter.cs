@@ -19,7 +19,7 @@ namespace FVIL.Filter
 		}
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public CFviLaplacianFilter(System.IntPtr body) : base((System.IntPtr) body)
+		public CFviLaplacianFilter(System.IntPtr body) : base(body)
 		{
 			// Unlike Kirsch, the image lists are sized inline and the body is not freed
 			// separately; a failure goes straight to Dispose(true).
@@ -51,7 +51,7 @@ namespace FVIL.Filter
 			base.GetObjectData( info, context );
 
 			// Serialize this class if needed.
-			info.AddValue( @"MatrixType", (object)(this.MatrixType) );
+			info.AddValue( @"MatrixType", this.MatrixType );
 		}
 
 		public override object Clone()
@@ -103,7 +103,7 @@ namespace FVIL.Filter
 		public override int GetHashCode()
 		{
 			// Constant hash code: equal objects always hash alike while parameters stay mutable.
-			return (int)0;
+			return 0;
 		}
 
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

@@ -19,7 +19,7 @@ namespace FVIL.Filter
 		}
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public CFviLoGFilter(System.IntPtr body) : base((System.IntPtr) body)
+		public CFviLoGFilter(System.IntPtr body) : base(body)
 		{
 			// success stays false on any throw, so the finally block disposes the partly built
 			// object.
@@ -53,7 +53,7 @@ namespace FVIL.Filter
 			// Serialize this class if needed.
 			info.AddValue( @"Sigma", (object)(this.Sigma) );
 			// Sigma and ProcMode follow the base data in the serialized stream.
-			info.AddValue( @"ProcMode", (object)(this.ProcMode) );
+			info.AddValue( @"ProcMode", this.ProcMode );
 		}
 
 		public override object Clone()
@@ -109,7 +109,7 @@ namespace FVIL.Filter
 		public override int GetHashCode()
 		{
 			// Constant hash code: equal objects always hash alike while parameters stay mutable.
-			return (int)0;
+			return 0;
 		}
 
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

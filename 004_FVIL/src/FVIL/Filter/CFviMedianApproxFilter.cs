@@ -19,7 +19,7 @@ namespace FVIL.Filter
 		}
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public CFviMedianApproxFilter(System.IntPtr body) : base((System.IntPtr) body)
+		public CFviMedianApproxFilter(System.IntPtr body) : base(body)
 		{
 			// success stays false on any throw, so the finally block disposes the partly built
 			// object.
@@ -109,7 +109,7 @@ namespace FVIL.Filter
 		public override int GetHashCode()
 		{
 			// Constant hash code: equal objects always hash alike.
-			return (int)0;
+			return 0;
 		}
 
 		[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

@@ -25,7 +25,7 @@ namespace FVIL.Filter
 		}
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
-		public CFviMedianMxN(System.IntPtr body) : base((System.IntPtr) body)
+		public CFviMedianMxN(System.IntPtr body) : base(body)
 		{
 			// success stays false on any throw, so the finally block disposes the partly built
 			// object.
@@ -70,7 +70,7 @@ namespace FVIL.Filter
 			// Horz, Vert and BorderMode follow the base data, in that order, in the serialized
 			// stream.
 			info.AddValue( @"Vert", (object)(this.Vert) );
-			info.AddValue( @"BorderMode", (object)(this.BorderMode) );
+			info.AddValue( @"BorderMode", this.BorderMode );
 		}
 
 		public override object Clone()
@@ -139,7 +139,7 @@ namespace FVIL.Filter
 		public override int GetHashCode()
 		{
 			// Constant hash code: equal objects always hash alike while parameters stay mutable.
-			return (int)0;
+			return 0;
 		}
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]

@@ -70,7 +70,7 @@ namespace FVIL.Filter
       // must use the same keys.
       base.GetObjectData(info, context);
       info.AddValue( "Denom", (object) (this.Denom) );
-      info.AddValue( "CalcMode", (object) (this.CalcMode) );
+      info.AddValue( "CalcMode", this.CalcMode );
     }
     
     

@@ -63,7 +63,7 @@ namespace FVIL.Filter
       // CalcMode is stored under the key "CalcMode" after the base state, and restoring must use
       // the same key.
       base.GetObjectData(info, context);
-      info.AddValue( "CalcMode", (object) (this.CalcMode) );
+      info.AddValue( "CalcMode", this.CalcMode );
     }
     
     

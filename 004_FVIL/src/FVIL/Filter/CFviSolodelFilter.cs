@@ -65,7 +65,7 @@ namespace FVIL.Filter
       base.GetObjectData(info, context);
       // ObjectColor is stored under "ObjectColor" after the base state, and restoring must read
       // the same key.
-      info.AddValue( "ObjectColor", (object) (this.ObjectColor) );
+      info.AddValue( "ObjectColor", this.ObjectColor );
     }
     
     

@@ -167,19 +167,19 @@ namespace FVIL.Filter {
         }
 
         public virtual void WriteXml(System.Xml.XmlWriter writer) {
-            Module1.WriteXmlElement(writer, "AllocateOption", (object)this.AllocateOption);
+            Module1.WriteXmlElement(writer, "AllocateOption", this.AllocateOption);
             writer.WriteStartElement("Resize");
             {
-                Module1.WriteXmlElement(writer, "Rows", (object)this.Rows);
+                Module1.WriteXmlElement(writer, "Rows", this.Rows);
             }
             {
-                Module1.WriteXmlElement(writer, "Columns", (object)this.Columns);
+                Module1.WriteXmlElement(writer, "Columns", this.Columns);
             }
             writer.WriteEndElement();
-            Module1.WriteXmlElement(writer, "Denom", (object)this.Denom);
+            Module1.WriteXmlElement(writer, "Denom", this.Denom);
             {
                 System.Drawing.Point tmp_Anchor = Anchor;
-                Module1.WriteXmlElement(writer, "Anchor", (object)tmp_Anchor);
+                Module1.WriteXmlElement(writer, "Anchor", tmp_Anchor);
             }
             // One Item element holds one row element per kernel row, with one col element per
             // cell, in row-major order. _ReadElement expects exactly this shape.
@@ -190,7 +190,7 @@ namespace FVIL.Filter {
                     for (int col = 0; (col < this.Columns); col = (col + 1)) {
                         {
                             double tmp_col = this[row, col];
-                            Module1.WriteXmlElement(writer, "col", (object)tmp_col)
+                            Module1.WriteXmlElement(writer, "col", tmp_col)
                             ;                        }
                     }
                     writer.WriteEndElement();
@@ -295,7 +295,7 @@ namespace FVIL.Filter {
         /// allocated.
         /// </summary>
         public virtual unsafe IntPtr GetAddress() {
-            return new System.IntPtr((void*)FVCL.Filter.CFvFilterKernel.GetAddress(((FVCL.Filter.CFvFilterKernel*)Body.ToPointer())));
+            return new System.IntPtr(FVCL.Filter.CFvFilterKernel.GetAddress(((FVCL.Filter.CFvFilterKernel*)Body.ToPointer())));
         }
 
         [System.Xml.Serialization.XmlIgnore()]
@@ -303,7 +303,7 @@ namespace FVIL.Filter {
         [Browsable(false)]
         public virtual unsafe IntPtr Handle {
             get {
-                return new System.IntPtr((void*)FVCL.Filter.CFvFilterKernel.GetHandle(((FVCL.Filter.CFvFilterKernel*)Body.ToPointer())));
+                return new System.IntPtr(FVCL.Filter.CFvFilterKernel.GetHandle(((FVCL.Filter.CFvFilterKernel*)Body.ToPointer())));
             }
         }
 
@@ -315,7 +315,7 @@ namespace FVIL.Filter {
                 int Width_tmp = FVCL.Filter.CFvFilterKernel.GetColumns(((FVCL.Filter.CFvFilterKernel*)Body.ToPointer()));
                 int Height_tmp = FVCL.Filter.CFvFilterKernel.GetRows(((FVCL.Filter.CFvFilterKernel*)Body.ToPointer()));
                 // Width is the column count and Height is the row count.
-                return new System.Drawing.Size(((int)(Width_tmp)), ((int)(Height_tmp)))
+                return new System.Drawing.Size(Width_tmp, Height_tmp)
                 ;            }
         }
 
@@ -324,7 +324,7 @@ namespace FVIL.Filter {
         [CFviDescription("P:FVIL.Filter.CFviFilterKernel.Rows")]
         public virtual unsafe int Rows {
             get {
-                return ((int)(FVCL.Filter.CFvFilterKernel.GetRows(((FVCL.Filter.CFvFilterKernel*)Body.ToPointer()))));
+                return (FVCL.Filter.CFvFilterKernel.GetRows(((FVCL.Filter.CFvFilterKernel*)Body.ToPointer())));
             }
         }
 
@@ -333,7 +333,7 @@ namespace FVIL.Filter {
         [CFviDescription("P:FVIL.Filter.CFviFilterKernel.Columns")]
         public virtual unsafe int Columns {
             get {
-                return ((int)(FVCL.Filter.CFvFilterKernel.GetColumns(((FVCL.Filter.CFvFilterKernel*)Body.ToPointer()))));
+                return (FVCL.Filter.CFvFilterKernel.GetColumns(((FVCL.Filter.CFvFilterKernel*)Body.ToPointer())));
             }
         }
 
@@ -404,7 +404,7 @@ namespace FVIL.Filter {
                 FVIL.Filter.CFviFilterKernel tmp_local10_ret;
                 // The kernel object is owned by the native filter. This wrapper only views it, so
                 // DenyDisposeBody stops the wrapper from freeing memory that the filter will free.
-                System.IntPtr FVCL__Filter__CFviArbitraryKernelFilter__Kernel = new System.IntPtr((void*)FVCL.Filter.CFvArbitraryKernelFilter.GetKernel(((FVCL.Filter.CFvArbitraryKernelFilter*)Body.ToPointer())));
+                System.IntPtr FVCL__Filter__CFviArbitraryKernelFilter__Kernel = new System.IntPtr(FVCL.Filter.CFvArbitraryKernelFilter.GetKernel(((FVCL.Filter.CFvArbitraryKernelFilter*)Body.ToPointer())));
                 tmp_local10_ret = new FVIL.Filter.CFviFilterKernel(FVCL__Filter__CFviArbitraryKernelFilter__Kernel)
                 ;                this.m_Kernel = tmp_local10_ret;
                 this.m_Kernel.DenyDisposeBody = true;

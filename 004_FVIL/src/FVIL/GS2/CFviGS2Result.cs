@@ -100,7 +100,7 @@ namespace FVIL.GS2
           }
           // All items are copied in one step after reading, so the native buffer is resized once
           // instead of once per item.
-          CopyFrom((Object)items);
+          CopyFrom(items);
           items.Clear();
           reader.ReadEndElement();
         }
@@ -628,7 +628,7 @@ namespace FVIL.GS2
           // This temporary wrapper only views this buffer (the third argument), so its contents
           // are copied into _result before it is disposed.
           _range = new CFviGS2Result(_address.at(index), count, true);
-          _result.CopyFrom((Object)_range);
+          _result.CopyFrom(_range);
           if ((Object)_range != null)
           {
             ((IDisposable)_range).Dispose();
@@ -664,7 +664,7 @@ namespace FVIL.GS2
             }
           }
         }
-        return new CFviGS2Result((IEnumerable)_items);
+        return new CFviGS2Result(_items);
       }
       else if (typeof(CFviRegion).IsInstanceOfType(region))
       {
@@ -677,7 +677,7 @@ namespace FVIL.GS2
             _items.Add(_item);
           }
         }
-        return new CFviGS2Result((IEnumerable)_items);
+        return new CFviGS2Result(_items);
       }
       // Any region type other than CFviRectangle or CFviRegion, including null, gives error 21.
       throw new CFviException(21, "FVIL::GS2::CFviGS2Result::GetRegion");
@@ -867,7 +867,7 @@ namespace FVIL.GS2
       List<Int32> _ordinal;
       _ordinal = this.Ordering(compare);
       // Sorting is done by ranking first and then placing each item at its rank.
-      return this.Sort((IEnumerable<Int32>)_ordinal);
+      return this.Sort(_ordinal);
     }
     #endregion
 

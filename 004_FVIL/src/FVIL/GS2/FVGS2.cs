@@ -185,8 +185,8 @@ namespace FVIL.GS2
         // == operator
         public static Boolean operator ==(CFviGS2Param ope1, CFviGS2Param ope2)
         {
-            if (object.ReferenceEquals((Object)ope1, (Object)null))
-                return object.ReferenceEquals((Object)ope2, (Object)null);
+            if (object.ReferenceEquals(ope1, null))
+                return object.ReferenceEquals(ope2, null);
             return ope1.Equals(ope2);
         }
         // != operator
@@ -357,8 +357,8 @@ namespace FVIL.GS2
         // == operator
         public static Boolean operator ==(CFviGS2 ope1, CFviGS2 ope2)
         {
-            if (object.ReferenceEquals((Object)ope1, (Object)null))
-                return object.ReferenceEquals((Object)ope2, (Object)null);
+            if (object.ReferenceEquals(ope1, null))
+                return object.ReferenceEquals(ope2, null);
             return ope1.Equals(ope2);
         }
         // != operator

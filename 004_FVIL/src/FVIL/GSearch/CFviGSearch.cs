@@ -75,7 +75,7 @@ namespace FVIL.GSearch
         CFviGSearchParam param;
         IntPtr paramBody;
         engine = (FVCL.GSearch.CFvGSearch*)this.Body.ToPointer();
-        paramBody = new IntPtr((void*)NativeMethods.GetParam(engine));
+        paramBody = new IntPtr(NativeMethods.GetParam(engine));
         param = new CFviGSearchParam(paramBody);
         m_Param = param;
         // The native parameter block belongs to the engine, so the wrapper must never free it;

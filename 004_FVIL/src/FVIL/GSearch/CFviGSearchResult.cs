@@ -118,12 +118,12 @@ namespace FVIL.GSearch
         /// </summary>
         public virtual void WriteXml(XmlWriter writer)
         {
-            FviXmlHelper.WriteElement(writer, "AllocateOption", (object)AllocateOption);
+            FviXmlHelper.WriteElement(writer, "AllocateOption", AllocateOption);
 
             writer.WriteStartElement("Item");
             foreach (CFviGSearchData data in this)
             {
-                FviXmlHelper.WriteElement(writer, (object)data, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+                FviXmlHelper.WriteElement(writer, data, null, null);
             }
             writer.WriteEndElement();
 
@@ -203,7 +203,7 @@ namespace FVIL.GSearch
         {
             get
             {
-                return (int)FvGSearchResult.GetCount(_fvcl());
+                return FvGSearchResult.GetCount(_fvcl());
             }
         }
 

@@ -80,11 +80,11 @@ public override void GetObjectData( SerializationInfo info, StreamingContext con
 {
     base.GetObjectData( info, context );
     CFviAngle angle = Angle;
-    info.AddValue( "Angle", (Object)angle );
+    info.AddValue( "Angle", angle );
     CFviPoint axis = Axis;
-    info.AddValue( "Axis", (Object)axis );
+    info.AddValue( "Axis", axis );
     CFviPoint shift = Shift;
-    info.AddValue( "Shift", (Object)shift );
+    info.AddValue( "Shift", shift );
 } //GetObjectData()
 
 #endregion

@@ -86,7 +86,7 @@ public override void GetObjectData( SerializationInfo info, StreamingContext con
     Boolean clearBackMode = ClearBackMode;
     info.AddValue( "ClearBackMode", (Object)clearBackMode );
     SamplingMode samplingMode = SamplingMode;
-    info.AddValue( "SamplingMode", (Object)samplingMode );
+    info.AddValue( "SamplingMode", samplingMode );
 } //GetObjectData()
 
 #endregion

@@ -36,7 +36,7 @@ namespace FVIL.Hough
             // Result gets its own new object, while Param below is a view onto memory owned by the
             // native transform.
             Result = new CFviLineHoughResult();
-            CFviLineHoughParam fviLineHoughParam = new CFviLineHoughParam(new IntPtr((void*)FviModule.FvGetLineHoughParamPtr((CFvLineHough*)Body.ToPointer())));
+            CFviLineHoughParam fviLineHoughParam = new CFviLineHoughParam(new IntPtr(FviModule.FvGetLineHoughParamPtr((CFvLineHough*)Body.ToPointer())));
             m_Param = fviLineHoughParam;
             // The native transform owns the parameter block; disposing m_Param must not free it.
             fviLineHoughParam.DenyDisposeBody = true;

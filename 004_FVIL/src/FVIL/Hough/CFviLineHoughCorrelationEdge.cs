@@ -49,7 +49,7 @@ namespace FVIL.Hough
             ResizeDstImages(0);
             // The edge parameters are a view onto memory owned by the native transform, not a
             // separate allocation.
-            CFviEdge2DCorrelationParam fviEdge2DCorrelationParam = new CFviEdge2DCorrelationParam(new IntPtr((void*)FviModule.FvGetEdge2DCorrelationParamPtr((CFvLineHoughCorrelationEdge*)Body.ToPointer())));
+            CFviEdge2DCorrelationParam fviEdge2DCorrelationParam = new CFviEdge2DCorrelationParam(new IntPtr(FviModule.FvGetEdge2DCorrelationParamPtr((CFvLineHoughCorrelationEdge*)Body.ToPointer())));
             m_ParamEdge = fviEdge2DCorrelationParam;
             // The native transform owns this parameter block, so disposing the wrapper must not
             // free it; freeing it here would leave the transform with a dangling pointer.
@@ -83,11 +83,11 @@ namespace FVIL.Hough
             // adds.
             base.GetObjectData(info, context);
             CFviEdge2DCorrelationParam paramEdge = ParamEdge;
-            info.AddValue("ParamEdge", (object)paramEdge);
+            info.AddValue("ParamEdge", paramEdge);
             BorderMode borderMode = BorderMode;
-            info.AddValue("BorderMode", (object)borderMode);
+            info.AddValue("BorderMode", borderMode);
             ContinueOption continueOption = ContinueOption;
-            info.AddValue("ContinueOption", (object)continueOption);
+            info.AddValue("ContinueOption", continueOption);
         }
 
         private void _Destructor()

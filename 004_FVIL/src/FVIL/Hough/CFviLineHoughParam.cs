@@ -355,7 +355,7 @@ namespace FVIL.Hough {
 			set {
 				// Casting to unsigned also rejects negative values, so only 0 to 179 inclusive
 				// gets through; for example, -1 becomes 4294967295 and is refused.
-				if((uint)(value) > (uint)(179)) {
+				if((uint)(value) > 179) {
 					throw new CFviException(11, "FVIL::Hough::CFviLineHoughParam::RegionQ::set");
 				}
 				if(!Module1.CFvLineHoughParam_SetRegionQ(Body.ToPointer(), value)) {

@@ -213,7 +213,7 @@ namespace FVIL.Hough
             {
                 // Read from native memory on each access, so the value follows changes made by the
                 // transform.
-                return (int)((CFvLineHoughResult*)Body.ToPointer())->GetCount();
+                return ((CFvLineHoughResult*)Body.ToPointer())->GetCount();
             }
         }
 

@@ -116,7 +116,7 @@ public partial class CFviThinning : CFviMorphology
 	{
 		// An object of a derived type passes this check, but a base-typed object fails it, so
 		// equality depends on which side calls Equals.
-		if (!((object)this).GetType().IsInstanceOfType(@object))
+		if (!this.GetType().IsInstanceOfType(@object))
 		{
 			return false;
 		}

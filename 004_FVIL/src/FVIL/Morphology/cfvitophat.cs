@@ -81,7 +81,7 @@ public partial class CFviTopHat : CFviMorphology
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool Equals(object @object)
 	{
-		if (!((object)this).GetType().IsInstanceOfType(@object))
+		if (!this.GetType().IsInstanceOfType(@object))
 		{
 			return false;
 		}

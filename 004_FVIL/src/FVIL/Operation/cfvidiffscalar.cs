@@ -84,7 +84,7 @@ public partial class CFviDiffScalar : CFviOperation
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool Equals(object @object)
 	{
-		if (!((object)this).GetType().IsInstanceOfType(@object))
+		if (!this.GetType().IsInstanceOfType(@object))
 		{
 			return false;
 		}

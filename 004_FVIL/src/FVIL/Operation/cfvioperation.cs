@@ -49,7 +49,7 @@ public abstract class CFviOperation : CFviImageParser
 	{
 		// The check uses the runtime type of this object, so a subclass instance only equals
 		// objects of its own type or a subtype.
-		if (!((object)this).GetType().IsInstanceOfType(@object))
+		if (!this.GetType().IsInstanceOfType(@object))
 		{
 			return false;
 		}

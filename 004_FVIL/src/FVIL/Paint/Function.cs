@@ -78,7 +78,7 @@ namespace FVIL.Paint
             for (i = 0; i < 16; i++) lst.Add(density);
             // The cast to IEnumerable<double> selects the list-based overload instead of calling
             // this double overload again, which would recurse forever.
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace FVIL.Paint
             var lst = new List<double>();
             uint i;
             for (i = 0; i < 16; i++) lst.Add(density);
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace FVIL.Paint
             var lst = new List<double>();
             uint i;
             for (i = 0; i < 16; i++) lst.Add(density);
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace FVIL.Paint
             var lst = new List<double>();
             uint i;
             for (i = 0; i < 16; i++) lst.Add(density);
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
 
         /// <summary>
@@ -142,7 +142,7 @@ namespace FVIL.Paint
             var lst = new List<double>();
             uint i;
             for (i = 0; i < 16; i++) lst.Add(density);
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace FVIL.Paint
             var lst = new List<double>();
             uint i;
             for (i = 0; i < 16; i++) lst.Add(density);
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace FVIL.Paint
             var lst = new List<double>();
             uint i;
             for (i = 0; i < 16; i++) lst.Add(density);
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace FVIL.Paint
             var lst = new List<double>();
             uint i;
             for (i = 0; i < 16; i++) lst.Add(density);
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
 
         /// <summary>
@@ -206,7 +206,7 @@ namespace FVIL.Paint
             var lst = new List<double>();
             uint i;
             for (i = 0; i < 16; i++) lst.Add(density);
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
 
         /// <summary>
@@ -224,7 +224,7 @@ namespace FVIL.Paint
             for (i = 0; i < 16; i++) lst.Add(density);
             // Without the cast, src and the list would bind back to this method's own signature,
             // so the explicit IEnumerable<double> is required.
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
 
         /// <summary>
@@ -240,7 +240,7 @@ namespace FVIL.Paint
             var lst = new List<double>();
             uint i;
             for (i = 0; i < 16; i++) lst.Add(density);
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
 
         /// <summary>
@@ -256,7 +256,7 @@ namespace FVIL.Paint
             var lst = new List<double>();
             uint i;
             for (i = 0; i < 16; i++) lst.Add(density);
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
 
         /// <summary>
@@ -272,7 +272,7 @@ namespace FVIL.Paint
             var lst = new List<double>();
             uint i;
             for (i = 0; i < 16; i++) lst.Add(density);
-            DrawPoints(image, src, (IEnumerable<double>)lst);
+            DrawPoints(image, src, lst);
         }
     }
 }

@@ -94,7 +94,7 @@ namespace FVIL.QR
 			{
 				return object.ReferenceEquals(ope2, null);
 			}
-			return ope1.Equals((object)ope2);
+			return ope1.Equals(ope2);
 		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool operator !=(CFviQRData ope1, CFviQRData ope2)

@@ -41,7 +41,7 @@ namespace FVIL.QR
 
 		unsafe internal FVCL.QR.CFvQRResult* _fvcl()
 		{
-			return (FVCL.QR.CFvQRResult*)((IntPtr)Body).ToPointer();
+			return (FVCL.QR.CFvQRResult*)Body.ToPointer();
 		}
 		#endregion
 		#region	Constructeur

@@ -98,8 +98,8 @@ namespace FVIL.QR
         // == operator
         public static Boolean operator ==(CFviQRParam ope1, CFviQRParam ope2)
         {
-            if (object.ReferenceEquals((Object)ope1, (Object)null))
-                return object.ReferenceEquals((Object)ope2, (Object)null);
+            if (object.ReferenceEquals(ope1, null))
+                return object.ReferenceEquals(ope2, null);
             return ope1.Equals(ope2);
         }
         // != operator
@@ -302,8 +302,8 @@ namespace FVIL.QR
         // == operator
         public static Boolean operator ==(CFviQR ope1, CFviQR ope2)
         {
-            if (object.ReferenceEquals((Object)ope1, (Object)null))
-                return object.ReferenceEquals((Object)ope2, (Object)null);
+            if (object.ReferenceEquals(ope1, null))
+                return object.ReferenceEquals(ope2, null);
             return ope1.Equals(ope2);
         }
         // != operator
