@@ -22,8 +22,7 @@ internal unsafe partial class Module1
     {
         // Ascending order on xc. Under double.CompareTo a NaN sorts before every number and equals
         // another NaN, so the sort order stays consistent.
-        double val = ope1.xc;
-        return val.CompareTo(ope2.xc);
+        return ope1.xc.CompareTo(ope2.xc);
     }
     /// <summary>
     /// HCD_CIRCLE_T構造体の降順比較メソッド
@@ -40,8 +39,7 @@ internal unsafe partial class Module1
     {
         // Descending order comes from swapping the operands, not from negating an ascending
         // result. Swapping gives a positive value when ope2.xc is larger.
-        double val = ope2.xc;
-        return val.CompareTo(ope1.xc);
+        return ope2.xc.CompareTo(ope1.xc);
     }
     /// <summary>
     /// HCD_CIRCLE_T構造体の昇順比較メソッド
@@ -57,8 +55,7 @@ internal unsafe partial class Module1
     internal static int CompareCircleYcAscending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
     {
         // Ascending order on yc. Ties return 0, so List.Sort may reorder circles with equal yc.
-        double val = ope1.yc;
-        return val.CompareTo(ope2.yc);
+        return ope1.yc.CompareTo(ope2.yc);
     }
     /// <summary>
     /// HCD_CIRCLE_T構造体の降順比較メソッド
@@ -74,8 +71,7 @@ internal unsafe partial class Module1
     internal static int CompareCircleYcDescending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
     {
         // Descending order on yc, made by comparing ope2 with ope1.
-        double val = ope2.yc;
-        return val.CompareTo(ope1.yc);
+        return ope2.yc.CompareTo(ope1.yc);
     }
     /// <summary>
     /// HCD_CIRCLE_T構造体の昇順比較メソッド
@@ -91,8 +87,7 @@ internal unsafe partial class Module1
     internal static int CompareCircleRadiusAscending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
     {
         // Ascending order on r, using the same double comparison as for xc.
-        double val = ope1.r;
-        return val.CompareTo(ope2.r);
+        return ope1.r.CompareTo(ope2.r);
     }
     /// <summary>
     /// HCD_CIRCLE_T構造体の降順比較メソッド
@@ -108,8 +103,7 @@ internal unsafe partial class Module1
     internal static int CompareCircleRadiusDescending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
     {
         // Descending order on r, made by swapping the operands.
-        double val = ope2.r;
-        return val.CompareTo(ope1.r);
+        return ope2.r.CompareTo(ope1.r);
     }
     /// <summary>
     /// HCD_CIRCLE_T構造体の昇順比較メソッド
@@ -124,8 +118,7 @@ internal unsafe partial class Module1
     /// </returns>
     internal static int CompareCircleScoreAscending(braderio.HCD_CIRCLE_T ope1, braderio.HCD_CIRCLE_T ope2)
     {
-        double val = ope1.score;
-        return val.CompareTo(ope2.score);
+        return ope1.score.CompareTo(ope2.score);
     }
     /// <summary>
     /// HCD_CIRCLE_T構造体の降順比較メソッド
@@ -142,8 +135,7 @@ internal unsafe partial class Module1
     {
         // Descending order on score. For example, scores 80 and 90 return a positive value, so 90
         // sorts first.
-        double val = ope2.score;
-        return val.CompareTo(ope1.score);
+        return ope2.score.CompareTo(ope1.score);
     }
     /// <summary>
     /// PNT_T構造体の昇順比較メソッド
@@ -160,8 +152,7 @@ internal unsafe partial class Module1
     {
         // Ascending order on x. Using CompareTo means no subtraction takes place that could
         // overflow at the int extremes.
-        int val = ope1.x;
-        return val.CompareTo(ope2.x);
+        return ope1.x.CompareTo(ope2.x);
     }
     /// <summary>
     /// PNT_T構造体の降順比較メソッド
@@ -177,8 +168,7 @@ internal unsafe partial class Module1
     internal static int ComparePointXDescending(braderio.PNT_T ope1, braderio.PNT_T ope2)
     {
         // Descending order on x, made by swapping the operands.
-        int val = ope2.x;
-        return val.CompareTo(ope1.x);
+        return ope2.x.CompareTo(ope1.x);
     }
     /// <summary>
     /// PNT_T構造体の昇順比較メソッド
@@ -195,8 +185,7 @@ internal unsafe partial class Module1
     {
         // Ascending order on y. Equal values return 0, so points with the same y may change order
         // in an unstable sort.
-        int val = ope1.y;
-        return val.CompareTo(ope2.y);
+        return ope1.y.CompareTo(ope2.y);
     }
     /// <summary>
     /// PNT_T構造体の降順比較メソッド
@@ -212,8 +201,7 @@ internal unsafe partial class Module1
     internal static int ComparePointYDescending(braderio.PNT_T ope1, braderio.PNT_T ope2)
     {
         // Descending order on y, made by swapping the operands.
-        int val = ope2.y;
-        return val.CompareTo(ope1.y);
+        return ope2.y.CompareTo(ope1.y);
     }
 	// (from Module1.Edge.cs)
     /// <summary>
@@ -222,45 +210,37 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int CompareFDedgeByXAscending(F_DEDGE ope1, F_DEDGE ope2)
     {
-        double num = ope1.x;
         // double.CompareTo orders NaN before every number, so edges with a NaN coordinate collect
         // at the start of an ascending sort.
-        return num.CompareTo(ope2.x);
+        return ope1.x.CompareTo(ope2.x);
     }
     internal static int CompareFDedgeByXDescending(F_DEDGE ope1, F_DEDGE ope2)
     {
-        double num = ope2.x;
-        return num.CompareTo(ope1.x);
+        return ope2.x.CompareTo(ope1.x);
     }
     internal static int CompareFDedgeByYAscending(F_DEDGE ope1, F_DEDGE ope2)
     {
-        double num = ope1.y;
-        return num.CompareTo(ope2.y);
+        return ope1.y.CompareTo(ope2.y);
     }
     internal static int CompareFDedgeByYDescending(F_DEDGE ope1, F_DEDGE ope2)
     {
-        double num = ope2.y;
-        return num.CompareTo(ope1.y);
+        return ope2.y.CompareTo(ope1.y);
     }
     internal static int CompareFDedgeByQAscending(F_DEDGE ope1, F_DEDGE ope2)
     {
-        double num = ope1.q;
-        return num.CompareTo(ope2.q);
+        return ope1.q.CompareTo(ope2.q);
     }
     internal static int CompareFDedgeByQDescending(F_DEDGE ope1, F_DEDGE ope2)
     {
-        double num = ope2.q;
-        return num.CompareTo(ope1.q);
+        return ope2.q.CompareTo(ope1.q);
     }
     internal static int CompareFDedgeByMagAscending(F_DEDGE ope1, F_DEDGE ope2)
     {
-        double mag = ope1.mag;
-        return mag.CompareTo(ope2.mag);
+        return ope1.mag.CompareTo(ope2.mag);
     }
     internal static int CompareFDedgeByMagDescending(F_DEDGE ope1, F_DEDGE ope2)
     {
-        double mag = ope2.mag;
-        return mag.CompareTo(ope1.mag);
+        return ope2.mag.CompareTo(ope1.mag);
     }
     /// <summary>
     /// Integer twins of the F_DEDGE comparers, with the same ascending/descending pairing by x, y,
@@ -268,43 +248,35 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int CompareFEdgeByXAscending(F_EDGE ope1, F_EDGE ope2)
     {
-        int num = ope1.x;
-        return num.CompareTo(ope2.x);
+        return ope1.x.CompareTo(ope2.x);
     }
     internal static int CompareFEdgeByXDescending(F_EDGE ope1, F_EDGE ope2)
     {
-        int num = ope2.x;
-        return num.CompareTo(ope1.x);
+        return ope2.x.CompareTo(ope1.x);
     }
     internal static int CompareFEdgeByYAscending(F_EDGE ope1, F_EDGE ope2)
     {
-        int num = ope1.y;
-        return num.CompareTo(ope2.y);
+        return ope1.y.CompareTo(ope2.y);
     }
     internal static int CompareFEdgeByYDescending(F_EDGE ope1, F_EDGE ope2)
     {
-        int num = ope2.y;
-        return num.CompareTo(ope1.y);
+        return ope2.y.CompareTo(ope1.y);
     }
     internal static int CompareFEdgeByQAscending(F_EDGE ope1, F_EDGE ope2)
     {
-        int num = ope1.q;
-        return num.CompareTo(ope2.q);
+        return ope1.q.CompareTo(ope2.q);
     }
     internal static int CompareFEdgeByQDescending(F_EDGE ope1, F_EDGE ope2)
     {
-        int num = ope2.q;
-        return num.CompareTo(ope1.q);
+        return ope2.q.CompareTo(ope1.q);
     }
     internal static int CompareFEdgeByMagAscending(F_EDGE ope1, F_EDGE ope2)
     {
-        int mag = ope1.mag;
-        return mag.CompareTo(ope2.mag);
+        return ope1.mag.CompareTo(ope2.mag);
     }
     internal static int CompareFEdgeByMagDescending(F_EDGE ope1, F_EDGE ope2)
     {
-        int mag = ope2.mag;
-        return mag.CompareTo(ope1.mag);
+        return ope2.mag.CompareTo(ope1.mag);
     }
     // 比較ルーチン realで昇順
     internal static int CompareComplexByRealAscending(braderio.FCOMPLEX ope1, braderio.FCOMPLEX ope2) {

@@ -584,8 +584,7 @@ namespace FVIL
     
     private static int compare_asc(double ope1, double ope2)
     {
-      var V_0 = ope1;
-      return V_0.CompareTo(ope2);
+      return ope1.CompareTo(ope2);
     }
     
     private static int compare_des(double ope1, double ope2)

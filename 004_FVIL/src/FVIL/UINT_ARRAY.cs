@@ -616,8 +616,7 @@ namespace FVIL
         }
 
         private static int compare_asc(uint ope1, uint ope2) {
-            uint num = ope1;
-            return num.CompareTo(ope2);
+            return ope1.CompareTo(ope2);
         }
 
         private static int compare_des(uint ope1, uint ope2) {
