@@ -133,15 +133,13 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviEllipse FigureToFviEllipse(FVCL.Data.CFvEllipse* src)
 	{
-		FVIL.Data.CFviAngle cFviAngle;
 		FVIL.Data.CFviEllipse result;
 		result = default(FVIL.Data.CFviEllipse);
 		result.X = *(double*)((byte*)src + 32L);
 		result.Y = *(double*)((byte*)src + 40L);
 		result.AxisX = *(double*)((byte*)src + 48L);
 		result.AxisY = *(double*)((byte*)src + 56L);
-		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L)));
-		result.Angle = cFviAngle;
+		result.Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L)));
 		return result;
 		
 	}
@@ -174,14 +172,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviLineSegment FigureToFviLineSegment(FVCL.Data.CFvLineSegment* src)
 	{
-		FVIL.Data.CFviPoint cFviPoint;
-		FVIL.Data.CFviPoint cFviPoint2;
 		FVIL.Data.CFviLineSegment result;
 		result = default(FVIL.Data.CFviLineSegment);
-		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L), *(double*)((byte*)src + 40L));
-		result.St = cFviPoint2;
-		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L), *(double*)((byte*)src + 72L));
-		result.Ed = cFviPoint;
+		result.St = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L), *(double*)((byte*)src + 40L));
+		result.Ed = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L), *(double*)((byte*)src + 72L));
 		return result;
 		
 	}
@@ -216,20 +210,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviRectangle PaintToFviRectangle(FVCL.Data.CFvRectangle* src)
 	{
-		FVIL.Data.CFviPoint cFviPoint;
-		FVIL.Data.CFviAngle cFviAngle;
-		FVIL.Data.CFviPoint cFviPoint2;
-		FVIL.Data.CFviPoint cFviPoint3;
 		FVIL.Data.CFviRectangle result;
 		result = default(FVIL.Data.CFviRectangle);
-		cFviPoint3 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L), *(double*)((byte*)src + 40L));
-		result.St = cFviPoint3;
-		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L), *(double*)((byte*)src + 72L));
-		result.Ed = cFviPoint2;
-		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L)));
-		result.Angle = cFviAngle;
-		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L), *(double*)((byte*)src + 128L));
-		result.Center = cFviPoint;
+		result.St = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L), *(double*)((byte*)src + 40L));
+		result.Ed = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L), *(double*)((byte*)src + 72L));
+		result.Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L)));
+		result.Center = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L), *(double*)((byte*)src + 128L));
 		return result;
 		
 	}
@@ -602,15 +588,13 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviEllipse BlobToFviEllipse(FVCL.Data.CFvEllipse* src)
 	{
-		FVIL.Data.CFviAngle cFviAngle;
 		FVIL.Data.CFviEllipse result;
 		result = default(FVIL.Data.CFviEllipse);
 		result.X = *(double*)((byte*)src + 32L);
 		result.Y = *(double*)((byte*)src + 40L);
 		result.AxisX = *(double*)((byte*)src + 48L);
 		result.AxisY = *(double*)((byte*)src + 56L);
-		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L)));
-		result.Angle = cFviAngle;
+		result.Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L)));
 		return result;
 		
 	}
@@ -635,20 +619,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviRectangle BlobToFviRectangle(FVCL.Data.CFvRectangle* src)
 	{
-		FVIL.Data.CFviPoint cFviPoint;
-		FVIL.Data.CFviAngle cFviAngle;
-		FVIL.Data.CFviPoint cFviPoint2;
-		FVIL.Data.CFviPoint cFviPoint3;
 		FVIL.Data.CFviRectangle result;
 		result = default(FVIL.Data.CFviRectangle);
-		cFviPoint3 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L), *(double*)((byte*)src + 40L));
-		result.St = cFviPoint3;
-		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L), *(double*)((byte*)src + 72L));
-		result.Ed = cFviPoint2;
-		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L)));
-		result.Angle = cFviAngle;
-		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L), *(double*)((byte*)src + 128L));
-		result.Center = cFviPoint;
+		result.St = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L), *(double*)((byte*)src + 40L));
+		result.Ed = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L), *(double*)((byte*)src + 72L));
+		result.Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L)));
+		result.Center = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L), *(double*)((byte*)src + 128L));
 		return result;
 		
 	}

@@ -577,19 +577,12 @@ internal unsafe partial class Module1
 	internal static FVIL.Data.CFviRectangle emn(FVCL.Data.CFvRectangle* src)
 	{
 		FVIL.Data.CFviRectangle RETURN = default;
-		FVIL.Data.CFviPoint Center;
-		FVIL.Data.CFviAngle Angle;
-		FVIL.Data.CFviPoint Ed, St;
 		byte* p = (byte*)src;
 		RETURN = new FVIL.Data.CFviRectangle();
-		St = new FVIL.Data.CFviPoint(*(double*)(p + 32), *(double*)(p + 40));
-		RETURN.St = St;
-		Ed = new FVIL.Data.CFviPoint(*(double*)(p + 64), *(double*)(p + 72));
-		RETURN.Ed = Ed;
-		Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)(p + 80)));
-		RETURN.Angle = Angle;
-		Center = new FVIL.Data.CFviPoint(*(double*)(p + 120), *(double*)(p + 128));
-		RETURN.Center = Center;
+		RETURN.St = new FVIL.Data.CFviPoint(*(double*)(p + 32), *(double*)(p + 40));
+		RETURN.Ed = new FVIL.Data.CFviPoint(*(double*)(p + 64), *(double*)(p + 72));
+		RETURN.Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)(p + 80)));
+		RETURN.Center = new FVIL.Data.CFviPoint(*(double*)(p + 120), *(double*)(p + 128));
 		return RETURN;
 	}
 	internal static FVIL.Data.CFviRectangle GetRectangle(System.Runtime.Serialization.SerializationInfo info, System.String name, FVIL.Data.CFviRectangle src)
@@ -759,33 +752,24 @@ internal unsafe partial class Module1
 	internal static FVIL.Data.CFviEllipse FromNative(FVCL.Data.CFvEllipse* src)
 	{
 		FVIL.Data.CFviEllipse RETURN = default;
-		FVIL.Data.CFviAngle Angle;
 		byte* p = (byte*)src;
 		RETURN = new FVIL.Data.CFviEllipse();
 		RETURN.X = *(double*)(p + 32);
 		RETURN.Y = *(double*)(p + 40);
 		RETURN.AxisX = *(double*)(p + 48);
 		RETURN.AxisY = *(double*)(p + 56);
-		Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)(p + 64)));
-		RETURN.Angle = Angle;
+		RETURN.Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)(p + 64)));
 		return RETURN;
 	}
 	internal static FVIL.Data.CFviRectangle FromNative(FVCL.Data.CFvRectangle* src)
 	{
 		FVIL.Data.CFviRectangle RETURN = default;
-		FVIL.Data.CFviPoint Center;
-		FVIL.Data.CFviAngle Angle;
-		FVIL.Data.CFviPoint Ed, St;
 		byte* p = (byte*)src;
 		RETURN = new FVIL.Data.CFviRectangle();
-		St = new FVIL.Data.CFviPoint(*(double*)(p + 32), *(double*)(p + 40));
-		RETURN.St = St;
-		Ed = new FVIL.Data.CFviPoint(*(double*)(p + 64), *(double*)(p + 72));
-		RETURN.Ed = Ed;
-		Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)(p + 80)));
-		RETURN.Angle = Angle;
-		Center = new FVIL.Data.CFviPoint(*(double*)(p + 120), *(double*)(p + 128));
-		RETURN.Center = Center;
+		RETURN.St = new FVIL.Data.CFviPoint(*(double*)(p + 32), *(double*)(p + 40));
+		RETURN.Ed = new FVIL.Data.CFviPoint(*(double*)(p + 64), *(double*)(p + 72));
+		RETURN.Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*)(p + 80)));
+		RETURN.Center = new FVIL.Data.CFviPoint(*(double*)(p + 120), *(double*)(p + 128));
 		return RETURN;
 	}
 	/// <summary>

@@ -151,20 +151,12 @@ internal partial class Module1
     internal static unsafe CFviRectangle EdgeToFviRectangle(CFvRectangle* src)
     {
         CFviRectangle result = default(CFviRectangle);
-        CFviAngle tmp;
-        CFviPoint tmp2;
-        CFviPoint tmp3;
-        CFviPoint tmp4;
-        tmp4 = new CFviPoint(*(double*)((long)src + 32), *(double*)((long)src + 40));
-        result.St = tmp4;
-        tmp2 = new CFviPoint(*(double*)((long)src + 64), *(double*)((long)src + 72));
-        result.Ed = tmp2;
+        result.St = new CFviPoint(*(double*)((long)src + 32), *(double*)((long)src + 40));
+        result.Ed = new CFviPoint(*(double*)((long)src + 64), *(double*)((long)src + 72));
         // The angle lives inside the rectangle at offset 80 and is read through the same accessor
         // as a standalone angle.
-        tmp = new CFviAngle(GetDegrees((CFvAngle*)((long)src + 80)));
-        result.Angle = tmp;
-        tmp3 = new CFviPoint(*(double*)((long)src + 120), *(double*)((long)src + 128));
-        result.Center = tmp3;
+        result.Angle = new CFviAngle(GetDegrees((CFvAngle*)((long)src + 80)));
+        result.Center = new CFviPoint(*(double*)((long)src + 120), *(double*)((long)src + 128));
         return result;
     }
     internal static Direction GetEdgeDirection(SerializationInfo info, string name, Direction src)
@@ -177,13 +169,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CFviLineSegment EdgeToFviLineSegment(CFvLineSegment* src)
     {
-        CFviPoint tmp;
-        CFviPoint tmp2;
         CFviLineSegment result = default(CFviLineSegment);
-        tmp2 = new CFviPoint(*(double*)((long)src + 32), *(double*)((long)src + 40));
-        result.St = tmp2;
-        tmp = new CFviPoint(*(double*)((long)src + 64), *(double*)((long)src + 72));
-        result.Ed = tmp;
+        result.St = new CFviPoint(*(double*)((long)src + 32), *(double*)((long)src + 40));
+        result.Ed = new CFviPoint(*(double*)((long)src + 64), *(double*)((long)src + 72));
         return result;
     }
     internal static CFviLineSegment GetLineSegment(SerializationInfo info, string name, CFviLineSegment src)
