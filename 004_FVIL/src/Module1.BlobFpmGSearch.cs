@@ -13,8 +13,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVCL.od* Assign(FVCL.od* self, FVCL.od* ope)
 	{
-		*(void**)((void*)((byte*)self + 16)) = *(void**)((void*)((byte*)ope + 16));
-		*(int*)((void*)((byte*)self + 24)) = *(int*)((void*)((byte*)ope + 24));
+		*(void**)((byte*)self + 16) = *(void**)((byte*)ope + 16);
+		*(int*)((byte*)self + 24) = *(int*)((byte*)ope + 24);
 		return self;
 		
 	}
@@ -24,8 +24,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVCL.og* Assign(FVCL.og* self, FVCL.og* ope)
 	{
-		*(void**)((void*)((byte*)self + 16)) = *(void**)((void*)((byte*)ope + 16));
-		*(int*)((void*)((byte*)self + 24)) = *(int*)((void*)((byte*)ope + 24));
+		*(void**)((byte*)self + 16) = *(void**)((byte*)ope + 16);
+		*(int*)((byte*)self + 24) = *(int*)((byte*)ope + 24);
 		return self;
 		
 	}
@@ -35,8 +35,8 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVCL.oj* Assign(FVCL.oj* self, FVCL.oj* ope)
 	{
-		*(void**)((void*)((byte*)self + 16)) = *(void**)((void*)((byte*)ope + 16));
-		*(int*)((void*)((byte*)self + 24)) = *(int*)((void*)((byte*)ope + 24));
+		*(void**)((byte*)self + 16) = *(void**)((byte*)ope + 16);
+		*(int*)((byte*)self + 24) = *(int*)((byte*)ope + 24);
 		return self;
 		
 	}
@@ -120,9 +120,9 @@ internal partial class Module1
 	{
 		FVIL.Data.CFviCircle result;
 		result = default(FVIL.Data.CFviCircle);
-		result.X = *(double*)((void*)((byte*)src + 32L/(sizeof(byte))));
-		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
-		result.Radius = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
+		result.X = *(double*)((byte*)src + 32L);
+		result.Y = *(double*)((byte*)src + 40L);
+		result.Radius = *(double*)((byte*)src + 48L);
 		return result;
 		
 	}
@@ -133,15 +133,13 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviEllipse FigureToFviEllipse(FVCL.Data.CFvEllipse* src)
 	{
-		FVIL.Data.CFviAngle cFviAngle;
 		FVIL.Data.CFviEllipse result;
 		result = default(FVIL.Data.CFviEllipse);
-		result.X = *(double*)((void*)((byte*)src + 32L/(sizeof(byte))));
-		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
-		result.AxisX = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
-		result.AxisY = *(double*)((void*)((byte*)src + 56L/(sizeof(byte))));
-		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L/(sizeof(byte)))));
-		result.Angle = cFviAngle;
+		result.X = *(double*)((byte*)src + 32L);
+		result.Y = *(double*)((byte*)src + 40L);
+		result.AxisX = *(double*)((byte*)src + 48L);
+		result.AxisY = *(double*)((byte*)src + 56L);
+		result.Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L)));
 		return result;
 		
 	}
@@ -160,8 +158,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviLine FigureToFviLine(FVCL.Data.CFvLine* src)
 	{
-		FVIL.Data.CFviLine result = new FVIL.Data.CFviLine(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))), *(double*)((byte*)src + 32L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviLine(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L), *(double*)((byte*)src + 32L));
 	}
 
 	internal static FVIL.Data.CFviLine GetLine(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Data.CFviLine src)
@@ -175,14 +172,10 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviLineSegment FigureToFviLineSegment(FVCL.Data.CFvLineSegment* src)
 	{
-		FVIL.Data.CFviPoint cFviPoint;
-		FVIL.Data.CFviPoint cFviPoint2;
 		FVIL.Data.CFviLineSegment result;
 		result = default(FVIL.Data.CFviLineSegment);
-		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L/(sizeof(byte))), *(double*)((byte*)src + 40L/(sizeof(byte))));
-		result.St = cFviPoint2;
-		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L/(sizeof(byte))), *(double*)((byte*)src + 72L/(sizeof(byte))));
-		result.Ed = cFviPoint;
+		result.St = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L), *(double*)((byte*)src + 40L));
+		result.Ed = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L), *(double*)((byte*)src + 72L));
 		return result;
 		
 	}
@@ -193,14 +186,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviPoint FigureToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	internal static unsafe FVIL.Data.CFviPoint PolylineToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	internal static FVIL.Data.CFviPolyline GetPolyline(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.Data.CFviPolyline src)
@@ -219,20 +210,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviRectangle PaintToFviRectangle(FVCL.Data.CFvRectangle* src)
 	{
-		FVIL.Data.CFviPoint cFviPoint;
-		FVIL.Data.CFviAngle cFviAngle;
-		FVIL.Data.CFviPoint cFviPoint2;
-		FVIL.Data.CFviPoint cFviPoint3;
 		FVIL.Data.CFviRectangle result;
 		result = default(FVIL.Data.CFviRectangle);
-		cFviPoint3 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L/(sizeof(byte))), *(double*)((byte*)src + 40L/(sizeof(byte))));
-		result.St = cFviPoint3;
-		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L/(sizeof(byte))), *(double*)((byte*)src + 72L/(sizeof(byte))));
-		result.Ed = cFviPoint2;
-		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L/(sizeof(byte)))));
-		result.Angle = cFviAngle;
-		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L/(sizeof(byte))), *(double*)((byte*)src + 128L/(sizeof(byte))));
-		result.Center = cFviPoint;
+		result.St = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L), *(double*)((byte*)src + 40L));
+		result.Ed = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L), *(double*)((byte*)src + 72L));
+		result.Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L)));
+		result.Center = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L), *(double*)((byte*)src + 128L));
 		return result;
 		
 	}
@@ -244,8 +227,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint PaintToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	/// <summary>
@@ -340,8 +322,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint PolarTransToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	/// <summary>
@@ -350,8 +331,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviAngle PolarTransToFviAngle(FVCL.Data.CFvAngle* src)
 	{
-		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(GetDegrees(src));
-		return result;
+		return new FVIL.Data.CFviAngle(GetDegrees(src));
 	}
 
 	internal static FVIL.PolarTrans.CoordinateMode GetCoordinateMode(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.PolarTrans.CoordinateMode src)
@@ -382,8 +362,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint BarcodeToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -391,14 +370,14 @@ internal partial class Module1
 	{
 		// A buffer left from an earlier call is released first, so a resize never leaks the old
 		// block.
-		if (*(void**)((byte*)self + 32L/(sizeof(byte))) != null)
+		if (*(void**)((byte*)self + 32L) != null)
 		{
 			Release(self);
 		}
 		void* ptr;
 		// The element count is read from offset 24 and each element takes 4 bytes, so the byte
 		// size is count * 4, e.g. 5 elements ask for 20 bytes.
-		System.UInt32 num = (uint)(*(int*)((byte*)self + 24L/(sizeof(byte))));
+		System.UInt32 num = (uint)(*(int*)((byte*)self + 24L));
 		// With a zero count nothing is allocated and the slot at 32 stays zero, yet the call still
 		// reports success.
 		if (num != 0u)
@@ -417,7 +396,7 @@ internal partial class Module1
 				num3 = 4294967295u;
 			}
 			ptr = Malloc(num3);
-			*(void**)((byte*)self + 32L/(sizeof(byte))) = ptr;
+			*(void**)((byte*)self + 32L) = ptr;
 			// On a failed allocation the slot at 32 already holds null and the count at 20 is left
 			// at the zero set by the release step.
 			if (ptr == null)
@@ -425,7 +404,7 @@ internal partial class Module1
 				return false;
 			}
 		}
-		*(int*)((byte*)self + 20L/(sizeof(byte))) = *(int*)((byte*)self + 24L/(sizeof(byte)));
+		*(int*)((byte*)self + 20L) = *(int*)((byte*)self + 24L);
 		return true;
 	}
 
@@ -435,14 +414,14 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void Release(FVCL.om* self)
 	{
-		void* num = *(void**)((byte*)self + 32L/(sizeof(byte)));
+		void* num = *(void**)((byte*)self + 32L);
 		if (num != null)
 		{
-			Free((void*)num);
-			*(void**)((byte*)self + 32L/(sizeof(byte))) = null;
+			Free(num);
+			*(void**)((byte*)self + 32L) = null;
 		}
-		*(int*)((byte*)self + 16L/(sizeof(byte))) = 0;
-		*(int*)((byte*)self + 20L/(sizeof(byte))) = 0;
+		*(int*)((byte*)self + 16L) = 0;
+		*(int*)((byte*)self + 20L) = 0;
 	}
 	
 	/// <summary>
@@ -452,16 +431,16 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool DecrementCount(FVCL.om* self)
 	{
-		if (*(void**)((byte*)self + 32L/(sizeof(byte))) == null)
+		if (*(void**)((byte*)self + 32L) == null)
 		{
 			return false;
 		}
-		System.UInt32 num = (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
+		System.UInt32 num = (uint)(*(int*)((byte*)self + 16L));
 		if (num == 0u)
 		{
 			return false;
 		}
-		*(int*)((byte*)self + 16L/(sizeof(byte))) = (int)(num - 1U);
+		*(int*)((byte*)self + 16L) = (int)(num - 1U);
 		return true;
 	}
 
@@ -500,22 +479,22 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVCL.dt* GetArray(FVCL.dr* self)
 	{
-		return (FVCL.dt*)(*(void**)((byte*)self + 16L/(sizeof(byte))));
+		return (FVCL.dt*)(*(void**)((byte*)self + 16L));
 	}
 
 	internal static unsafe FVCL.dt* GetArrayConst(FVCL.dr* self)
 	{
-		return (FVCL.dt*)(*(void**)((byte*)self + 16L/(sizeof(byte))));
+		return (FVCL.dt*)(*(void**)((byte*)self + 16L));
 	}
 
 	internal static unsafe FVCL.dt* GetArray(FVCL.ds* self)
 	{
-		return (FVCL.dt*)(*(void**)((byte*)self + 16L/(sizeof(byte))));
+		return (FVCL.dt*)(*(void**)((byte*)self + 16L));
 	}
 
 	internal static unsafe uint GetArraySize(FVCL.ds* self)
 	{
-		return (uint)(*(int*)((byte*)self + 24L/(sizeof(byte))));
+		return (uint)(*(int*)((byte*)self + 24L));
 	}
 	
 	/// <summary>
@@ -524,7 +503,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe uint GetValidCount(FVCL.dt* self)
 	{
-		uint num = (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
+		uint num = (uint)(*(int*)((byte*)self + 16L));
 		int result;
 		if (num == 0u)
 		{
@@ -538,23 +517,23 @@ internal partial class Module1
 	}
 	internal static unsafe uint GetArraySize(FVCL.dt* self)
 	{
-		return (uint)(*(int*)((byte*)self + 20L/(sizeof(byte))));
+		return (uint)(*(int*)((byte*)self + 20L));
 	}
 	/// <summary>
 	/// Stores the value at offset 28 and hands it back unchanged, so the caller can chain it.
 	/// </summary>
 	internal static unsafe uint SetIncrease(FVCL.dt* self, uint uiIncrease)
 	{
-		*(int*)((byte*)self + 28L/(sizeof(byte))) = (int)uiIncrease;
+		*(int*)((byte*)self + 28L) = (int)uiIncrease;
 		return uiIncrease;
 	}
 	internal static unsafe uint GetIncrease(FVCL.dt* self)
 	{
-		return (uint)(*(int*)((byte*)self + 28L/(sizeof(byte))));
+		return (uint)(*(int*)((byte*)self + 28L));
 	}
 	internal static unsafe uint GetSpecifiedCount(FVCL.dt* self)
 	{
-		return (uint)(*(int*)((byte*)self + 16L/(sizeof(byte))));
+		return (uint)(*(int*)((byte*)self + 16L));
 	}
 
 	internal static FVIL.Barcode.CFviBarcodeData[] GetBarcodeDataArray(System.Runtime.Serialization.SerializationInfo info, string name)
@@ -601,8 +580,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint BlobToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	/// <summary>
@@ -610,15 +588,13 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviEllipse BlobToFviEllipse(FVCL.Data.CFvEllipse* src)
 	{
-		FVIL.Data.CFviAngle cFviAngle;
 		FVIL.Data.CFviEllipse result;
 		result = default(FVIL.Data.CFviEllipse);
-		result.X = *(double*)((void*)((byte*)src + 32L/(sizeof(byte))));
-		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
-		result.AxisX = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
-		result.AxisY = *(double*)((void*)((byte*)src + 56L/(sizeof(byte))));
-		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L/(sizeof(byte)))));
-		result.Angle = cFviAngle;
+		result.X = *(double*)((byte*)src + 32L);
+		result.Y = *(double*)((byte*)src + 40L);
+		result.AxisX = *(double*)((byte*)src + 48L);
+		result.AxisY = *(double*)((byte*)src + 56L);
+		result.Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 64L)));
 		return result;
 		
 	}
@@ -630,9 +606,9 @@ internal partial class Module1
 	{
 		FVIL.Data.CFviCircle result;
 		result = default(FVIL.Data.CFviCircle);
-		result.X = *(double*)((void*)((byte*)src + 32L/(sizeof(byte))));
-		result.Y = *(double*)((void*)((byte*)src + 40L/(sizeof(byte))));
-		result.Radius = *(double*)((void*)((byte*)src + 48L/(sizeof(byte))));
+		result.X = *(double*)((byte*)src + 32L);
+		result.Y = *(double*)((byte*)src + 40L);
+		result.Radius = *(double*)((byte*)src + 48L);
 		return result;
 		
 	}
@@ -643,20 +619,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe FVIL.Data.CFviRectangle BlobToFviRectangle(FVCL.Data.CFvRectangle* src)
 	{
-		FVIL.Data.CFviPoint cFviPoint;
-		FVIL.Data.CFviAngle cFviAngle;
-		FVIL.Data.CFviPoint cFviPoint2;
-		FVIL.Data.CFviPoint cFviPoint3;
 		FVIL.Data.CFviRectangle result;
 		result = default(FVIL.Data.CFviRectangle);
-		cFviPoint3 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L/(sizeof(byte))), *(double*)((byte*)src + 40L/(sizeof(byte))));
-		result.St = cFviPoint3;
-		cFviPoint2 = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L/(sizeof(byte))), *(double*)((byte*)src + 72L/(sizeof(byte))));
-		result.Ed = cFviPoint2;
-		cFviAngle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L/(sizeof(byte)))));
-		result.Angle = cFviAngle;
-		cFviPoint = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L/(sizeof(byte))), *(double*)((byte*)src + 128L/(sizeof(byte))));
-		result.Center = cFviPoint;
+		result.St = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 32L), *(double*)((byte*)src + 40L));
+		result.Ed = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 64L), *(double*)((byte*)src + 72L));
+		result.Angle = new FVIL.Data.CFviAngle(GetDegrees((FVCL.Data.CFvAngle*) ((byte*)src + 80L)));
+		result.Center = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 120L), *(double*)((byte*)src + 128L));
 		return result;
 		
 	}
@@ -737,8 +705,7 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint FpmToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	internal static FVIL.FPM.CFviFPMParam GetFpmParam(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.FPM.CFviFPMParam src)
@@ -804,20 +771,17 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviAngle FpmToFviAngle(FVCL.Data.CFvAngle* src)
 	{
-		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(GetDegrees(src));
-		return result;
+		return new FVIL.Data.CFviAngle(GetDegrees(src));
 	}
 
 	internal static unsafe FVIL.Data.CFviPoint FpmDataToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	internal static unsafe FVIL.Data.CFviAngle FpmDataToFviAngle(FVCL.Data.CFvAngle* src)
 	{
-		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(GetDegrees(src));
-		return result;
+		return new FVIL.Data.CFviAngle(GetDegrees(src));
 	}
 
 	internal static FVIL.FPM.CFviFPMData[] GetFpmDataArray(System.Runtime.Serialization.SerializationInfo info, string name)
@@ -859,14 +823,12 @@ internal partial class Module1
 
 	internal static unsafe FVIL.Data.CFviPoint GSearchResultToFviPoint(FVCL.Data.CFvPoint* src)
 	{
-		FVIL.Data.CFviPoint result = new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L/(sizeof(byte))), *(double*)((byte*)src + 24L/(sizeof(byte))));
-		return result;
+		return new FVIL.Data.CFviPoint(*(double*)((byte*)src + 16L), *(double*)((byte*)src + 24L));
 	}
 
 	internal static unsafe FVIL.Data.CFviAngle GSearchResultToFviAngle(FVCL.Data.CFvAngle* src)
 	{
-		FVIL.Data.CFviAngle result = new FVIL.Data.CFviAngle(GetDegrees(src));
-		return result;
+		return new FVIL.Data.CFviAngle(GetDegrees(src));
 	}
 
 	internal static FVIL.GSearch.Precision GetGSearchPrecision(System.Runtime.Serialization.SerializationInfo info, string name, FVIL.GSearch.Precision src)

@@ -40,7 +40,7 @@ internal partial class Module1
         // buffer belongs to the caller and must not be released here.
         if (num != null && *(byte*)((long)a + 40L) == 0)
         {
-            Free((void*)num);
+            Free(num);
         }
         *(void**)((long)a + 32L) = null;
         *(int*)((long)a + 16L) = 0;
@@ -129,15 +129,13 @@ internal partial class Module1
     internal static unsafe CFviPoint GConvToFviPoint(CFvPoint* src)
     {
         // The point's X and Y are read as doubles at offsets 24 and 28 of the native point.
-        CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
-        return result;
+        return new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
     }
     internal static unsafe CFviAngle GConvToFviAngle(CFvAngle* src)
     {
         // The native angle value is taken through the exported accessor rather than read from a
         // fixed offset.
-        CFviAngle result = new CFviAngle(GetDegrees(src));
-        return result;
+        return new CFviAngle(GetDegrees(src));
     }
     /// <summary>
     /// The src argument is ignored; the value always comes from the stored entry with that name.
@@ -153,20 +151,12 @@ internal partial class Module1
     internal static unsafe CFviRectangle EdgeToFviRectangle(CFvRectangle* src)
     {
         CFviRectangle result = default(CFviRectangle);
-        CFviAngle tmp;
-        CFviPoint tmp2;
-        CFviPoint tmp3;
-        CFviPoint tmp4;
-        tmp4 = new CFviPoint(*(double*)((long)src + 32), *(double*)((long)src + 40));
-        result.St = tmp4;
-        tmp2 = new CFviPoint(*(double*)((long)src + 64), *(double*)((long)src + 72));
-        result.Ed = tmp2;
+        result.St = new CFviPoint(*(double*)((long)src + 32), *(double*)((long)src + 40));
+        result.Ed = new CFviPoint(*(double*)((long)src + 64), *(double*)((long)src + 72));
         // The angle lives inside the rectangle at offset 80 and is read through the same accessor
         // as a standalone angle.
-        tmp = new CFviAngle(GetDegrees((CFvAngle*)((long)src + 80)));
-        result.Angle = tmp;
-        tmp3 = new CFviPoint(*(double*)((long)src + 120), *(double*)((long)src + 128));
-        result.Center = tmp3;
+        result.Angle = new CFviAngle(GetDegrees((CFvAngle*)((long)src + 80)));
+        result.Center = new CFviPoint(*(double*)((long)src + 120), *(double*)((long)src + 128));
         return result;
     }
     internal static Direction GetEdgeDirection(SerializationInfo info, string name, Direction src)
@@ -179,13 +169,9 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CFviLineSegment EdgeToFviLineSegment(CFvLineSegment* src)
     {
-        CFviPoint tmp;
-        CFviPoint tmp2;
         CFviLineSegment result = default(CFviLineSegment);
-        tmp2 = new CFviPoint(*(double*)((long)src + 32), *(double*)((long)src + 40));
-        result.St = tmp2;
-        tmp = new CFviPoint(*(double*)((long)src + 64), *(double*)((long)src + 72));
-        result.Ed = tmp;
+        result.St = new CFviPoint(*(double*)((long)src + 32), *(double*)((long)src + 40));
+        result.Ed = new CFviPoint(*(double*)((long)src + 64), *(double*)((long)src + 72));
         return result;
     }
     internal static CFviLineSegment GetLineSegment(SerializationInfo info, string name, CFviLineSegment src)
@@ -198,13 +184,11 @@ internal partial class Module1
     }
     internal static unsafe CFviPoint EdgeFilterToFviPoint(CFvPoint* src)
     {
-        CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
-        return result;
+        return new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
     }
     internal static unsafe CFviAngle EdgeFilterToFviAngle(CFvAngle* src)
     {
-        CFviAngle result = new CFviAngle(GetDegrees(src));
-        return result;
+        return new CFviAngle(GetDegrees(src));
     }
     internal static ObjectColor GetEdgeObjectColor(SerializationInfo info, string name, ObjectColor src)
     {
@@ -280,13 +264,11 @@ internal partial class Module1
     }
     internal static unsafe CFviAngle EdgeResultToFviAngle(CFvAngle* src)
     {
-        CFviAngle result = new CFviAngle(GetDegrees(src));
-        return result;
+        return new CFviAngle(GetDegrees(src));
     }
     internal static unsafe CFviPoint EdgeResultToFviPoint(CFvPoint* src)
     {
-        CFviPoint result = new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
-        return result;
+        return new CFviPoint(*(double*)((long)src + 16L), *(double*)((long)src + 24L));
     }
     internal static CFviEdgeData[] GetEdgeDataArray(SerializationInfo info, string name)
     {
@@ -318,7 +300,7 @@ internal partial class Module1
     }
     internal static F_DEDGE ToFDedge(Point src)
     {
-        return F_DEDGE.init((double)src.X, (double)src.Y, 0.0, 0.0);
+        return F_DEDGE.init(src.X, src.Y, 0.0, 0.0);
     }
     internal static F_DEDGE ToFDedge(PointF src)
     {

@@ -185,28 +185,24 @@ internal unsafe partial class Module1
     {
         // The two coordinates are read as doubles at byte offsets 24 and 28 of the native point,
         // so this depends on that exact native layout.
-        CFviPoint ret = new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
-        return ret;
+        return new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
     }
 
     internal static CFviAngle GeoTransToFviAngle(FVCL.Data.CFvAngle* src)
     {
-        CFviAngle ret = new CFviAngle(GetDegrees(src));
-        return ret;
+        return new CFviAngle(GetDegrees(src));
     }
 
     internal static CFviPoint MatrixToFviPoint(FVCL.Data.CFvPoint* src)
     {
-        CFviPoint ret = new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
-        return ret;
+        return new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
     }
 
     internal static CFviLine MatrixToFviLine(FVCL.Data.CFvLine* src)
     {
         // The three line values are read as doubles at offsets 20, 28 and 40, in the order the
         // constructor takes them.
-        CFviLine ret = new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
-        return ret;
+        return new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
     }
 
     internal static CFviLineSegment MatrixToFviLineSegment(FVCL.Data.CFvLineSegment* src)
@@ -249,9 +245,9 @@ internal unsafe partial class Module1
     {
         // A null source gives null whatever dst is; a null dst gets a clone, otherwise dst is
         // filled in place and the CopyFrom result is returned.
-        if (src == (FVIL.Hough.CFviLineHoughResult)null)
+        if (src == null)
             return null;
-        if (dst == (FVIL.Hough.CFviLineHoughResult)null)
+        if (dst == null)
             return (FVIL.Hough.CFviLineHoughResult)((ICloneable)src).Clone();
         return (FVIL.Hough.CFviLineHoughResult)((IFviCopyable)dst).CopyFrom(src);
     }
@@ -261,8 +257,7 @@ internal unsafe partial class Module1
 
     internal static CFviAngle LineHoughToFviAngle(FVCL.Data.CFvAngle* src)
     {
-        CFviAngle ret = new CFviAngle(GetDegrees(src));
-        return ret;
+        return new CFviAngle(GetDegrees(src));
     }
 
     internal static CFviRectangle LineHoughToFviRectangle(FVCL.Data.CFvRectangle* src)
@@ -293,9 +288,9 @@ internal unsafe partial class Module1
 
     internal static FVIL.Hough.CFviCircleHoughResult CopyCircleHoughResult(FVIL.Hough.CFviCircleHoughResult src, FVIL.Hough.CFviCircleHoughResult dst)
     {
-        if (src == (FVIL.Hough.CFviCircleHoughResult)null)
+        if (src == null)
             return null;
-        if (dst == (FVIL.Hough.CFviCircleHoughResult)null)
+        if (dst == null)
             return (FVIL.Hough.CFviCircleHoughResult)((ICloneable)src).Clone();
         return (FVIL.Hough.CFviCircleHoughResult)((IFviCopyable)dst).CopyFrom(src);
     }
@@ -311,8 +306,7 @@ internal unsafe partial class Module1
 
     internal static CFviLine CircleHoughToFviLine(FVCL.Data.CFvLine* src)
     {
-        CFviLine ret = new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
-        return ret;
+        return new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
     }
 
     internal static CFviCircle CircleHoughToFviCircle(FVCL.Data.CFvCircle* src)
@@ -392,14 +386,12 @@ internal unsafe partial class Module1
 
     internal static CFviPoint MorphologyToFviPoint(FVCL.Data.CFvPoint* src)
     {
-        CFviPoint ret = new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
-        return ret;
+        return new CFviPoint(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24));
     }
 
     internal static CFviLine MorphologyToFviLine(FVCL.Data.CFvLine* src)
     {
-        CFviLine ret = new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
-        return ret;
+        return new CFviLine(*(double*)((byte*)src + 16), *(double*)((byte*)src + 24), *(double*)((byte*)src + 32));
     }
 
     internal static CFviCircle MorphologyToFviCircle(FVCL.Data.CFvCircle* src)
@@ -457,7 +449,7 @@ internal unsafe partial class Module1
         void* data = *(void**)((byte*)buffer + 32);
         if (data != null)
         {
-            Free((void*)data);
+            Free(data);
             *(void**)((byte*)buffer + 32) = null;
         }
         *(int*)((byte*)buffer + 16) = 0;
@@ -502,9 +494,9 @@ internal unsafe partial class Module1
 
     internal static FVIL.Measure.CFviHistogramResult CopyHistogramResult(FVIL.Measure.CFviHistogramResult src, FVIL.Measure.CFviHistogramResult dst)
     {
-        if (src == (FVIL.Measure.CFviHistogramResult)null)
+        if (src == null)
             return null;
-        if (dst == (FVIL.Measure.CFviHistogramResult)null)
+        if (dst == null)
             return (FVIL.Measure.CFviHistogramResult)((ICloneable)src).Clone();
         return (FVIL.Measure.CFviHistogramResult)((IFviCopyable)dst).CopyFrom(src);
     }
@@ -521,9 +513,9 @@ internal unsafe partial class Module1
 
     internal static FVIL.Measure.CFviProjectionResult CopyProjectionResult(FVIL.Measure.CFviProjectionResult src, FVIL.Measure.CFviProjectionResult dst)
     {
-        if (src == (FVIL.Measure.CFviProjectionResult)null)
+        if (src == null)
             return null;
-        if (dst == (FVIL.Measure.CFviProjectionResult)null)
+        if (dst == null)
             return (FVIL.Measure.CFviProjectionResult)((ICloneable)src).Clone();
         return (FVIL.Measure.CFviProjectionResult)((IFviCopyable)dst).CopyFrom(src);
     }

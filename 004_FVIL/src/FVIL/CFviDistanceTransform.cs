@@ -90,8 +90,7 @@ public override Int32 GetHashCode()
 {
 // The hash is constant, so it never disagrees with Equals when Mode or base state changes after
 // the object has been stored in a hashed collection.
-Int32 hash = 0;
-return hash;
+return 0;
 }
 public static Boolean operator ==(CFviDistanceTransform ope1, CFviDistanceTransform ope2)
 {
@@ -153,14 +152,14 @@ public unsafe virtual DistanceTransformMode Mode
 {
 // Mode is read from the native body and cast to the enum. An integer outside the enum's declared
 // members passes through the cast unchanged.
-get { return (DistanceTransformMode)Module1.GetMode((FVCL.Filter.CFvDistanceTransform*)((IntPtr)(this.Body)).ToPointer()); }
+get { return (DistanceTransformMode)Module1.GetMode((FVCL.Filter.CFvDistanceTransform*)this.Body.ToPointer()); }
 set {
 // A value the native side rejects raises code 11 instead of being ignored.
-if (!Module1.SetMode((FVCL.Filter.CFvDistanceTransform*)((IntPtr)(this.Body)).ToPointer(), (int)value))
+if (!Module1.SetMode((FVCL.Filter.CFvDistanceTransform*)this.Body.ToPointer(), (int)value))
 throw new CFviException(11, "FVIL::Filter::CFviDistanceTransform::Mode::set");
 }
 }
-internal unsafe FVCL.Filter.CFvDistanceTransform* _fvcl() {return (FVCL.Filter.CFvDistanceTransform*)((IntPtr)(this.Body)).ToPointer();}
+internal unsafe FVCL.Filter.CFvDistanceTransform* _fvcl() {return (FVCL.Filter.CFvDistanceTransform*)this.Body.ToPointer();}
 [HandleProcessCorruptedStateExceptions]
 protected override void Dispose(Boolean A_0)
 {

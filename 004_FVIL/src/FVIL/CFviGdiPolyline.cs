@@ -36,8 +36,7 @@ namespace FVIL
 				unsafe
 				{
 					var body = Body;
-					var fvcl = (CFvGdiPolyline*)body.ToPointer();
-					return fvcl;
+					return (CFvGdiPolyline*)body.ToPointer();
 				}
 			}
 
@@ -80,7 +79,7 @@ namespace FVIL
 						}
 						// The object overload takes the IEnumerable path, so it resizes to the
 						// list length and then copies the points.
-						CopyFrom((object)buffer);
+						CopyFrom(buffer);
 						buffer.Clear();
 						reader.ReadEndElement();
 					}
@@ -134,7 +133,7 @@ namespace FVIL
 					{
 						var it = aa.Current;
 						CFviPoint value = it;
-						Module1.Serialize(writer, value, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+						Module1.Serialize(writer, value, null, null);
 					}
 				}
 				finally
@@ -177,7 +176,7 @@ namespace FVIL
 			public override object Clone()
 			{
 				var clone = new CFviGdiPolyline();
-				clone.CopyFrom((object)this);
+				clone.CopyFrom(this);
 				return clone;
 			}
 
@@ -569,8 +568,7 @@ namespace FVIL
 						// The native value is packed as 0x00BBGGRR with red in the low byte. Alpha
 						// always reads back as 255, and the fill transparency is kept in
 						// FillAlpha.
-						var hh = Color.FromArgb(255, (byte)gg, (byte)(gg >> 8), (byte)(gg >> 16));
-						return hh;
+						return Color.FromArgb(255, (byte)gg, (byte)(gg >> 8), (byte)(gg >> 16));
 					}
 				}
 				set

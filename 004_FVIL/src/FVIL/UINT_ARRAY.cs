@@ -140,7 +140,7 @@ namespace FVIL
             try {
                 while (enumerator.MoveNext()) {
                     uint item = enumerator.Current;
-                    Module1.Serialize(writer, item, (XmlSerializer)null, (XmlSerializerNamespaces)null);
+                    Module1.Serialize(writer, item, null, null);
                 }
             }
             finally {
@@ -564,12 +564,12 @@ namespace FVIL
                 compareFunc = new Comparison<uint>(compare_des);
             }
             indexes = this.Ordering(compareFunc);
-            return this.Sort((IEnumerable<int>)indexes);
+            return this.Sort(indexes);
         }
 
         public virtual UINT_ARRAY Sort(Comparison<uint> compare) {
             List<int> indexes = this.Ordering(compare);
-            return this.Sort((IEnumerable<int>)indexes);
+            return this.Sort(indexes);
         }
 
         /// <summary>
@@ -616,8 +616,7 @@ namespace FVIL
         }
 
         private static int compare_asc(uint ope1, uint ope2) {
-            uint num = ope1;
-            return num.CompareTo(ope2);
+            return ope1.CompareTo(ope2);
         }
 
         private static int compare_des(uint ope1, uint ope2) {

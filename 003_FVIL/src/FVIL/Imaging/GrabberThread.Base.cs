@@ -99,9 +99,9 @@ namespace FVIL.Imaging
 							try
 							{
 								kind_int		= 0;
-								kind			= (int)CFviVideoFVC08.GetXmlItem(strParam, "DeviceType");
-								id				= (int)CFviVideoFVC08.GetXmlItem(strParam, "DeviceID");
-								channel			= (int)CFviVideoFVC08.GetXmlItem(strParam, "Channel");
+								kind			= CFviVideoFVC08.GetXmlItem(strParam, "DeviceType");
+								id				= CFviVideoFVC08.GetXmlItem(strParam, "DeviceID");
+								channel			= CFviVideoFVC08.GetXmlItem(strParam, "Channel");
 							}
 							catch(CFviException)
 							{
@@ -639,14 +639,12 @@ namespace FVIL.Imaging
 
 		public virtual Form CreatePropertyDialog(params object[] options)
 		{
-			GrabberPropertyForm		dlg		= new GrabberPropertyForm(this);
-			return dlg;
+			return new GrabberPropertyForm(this);
 		}
 
 		public virtual Form CreateFocusingDialog(params object[] options)
 		{
-			FocusingForm			dlg		= new FocusingForm(this);
-			return dlg;
+			return new FocusingForm(this);
 		}
 
 		#endregion // Dialog

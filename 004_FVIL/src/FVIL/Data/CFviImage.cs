@@ -166,9 +166,9 @@ namespace FVIL.Data
 		{
 			// ReferenceEquals is used here because calling == would recurse into this operator. A
 			// null left operand is equal only to a null right operand.
-			if (Object.ReferenceEquals((object)ope1, (object)null))
+			if (Object.ReferenceEquals(ope1, null))
 			{
-				return Object.ReferenceEquals((object)ope2, (object)null);
+				return Object.ReferenceEquals(ope2, null);
 			}
 			return ope1.Equals(ope2);
 		}
@@ -310,8 +310,7 @@ namespace FVIL.Data
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual unsafe bool IsAttach()
 		{
-			bool ret = NativeMethods.IsAttach(_fvcl()) != 0;
-			return ret;
+			return NativeMethods.IsAttach(_fvcl()) != 0;
 		}
 		#region FIEのハンドルを取得
 		/// <summary>FIE のハンドルを取得</summary>
@@ -597,8 +596,7 @@ namespace FVIL.Data
 		{
 			get
 			{
-				Size ret = new Size(HorzSize, VertSize);
-				return ret;
+				return new Size(HorzSize, VertSize);
 			}
 		}
 

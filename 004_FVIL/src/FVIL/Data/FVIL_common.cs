@@ -213,14 +213,12 @@ namespace FVIL.Data
 		    {
 			    double x;
 			    double y;
-			    string result;
 			    CFviPoint point = (CFviPoint) value;
 			    y = point.Y;
 			    x = point.X;
 			    // Produces "x, y", for example (1.5, -2) becomes "1.5, -2". ConvertFrom reads this
 			    // same shape back by splitting on the first comma.
-			    result = x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture);
-			    return result;
+			    return x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture);
 		    }
 		    return base.ConvertTo(context, culture, value, destinationType);
 	    }
@@ -313,20 +311,20 @@ namespace FVIL.Data
 		public CFviPoint(Size src)
 		{
             // Width becomes X and Height becomes Y.
-            m_X = (double)src.Width;
-            m_Y = (double)src.Height;
+            m_X = src.Width;
+            m_Y = src.Height;
 		}
 
 		public CFviPoint(PointF src)
 		{
-            m_X = (double)src.X;
-            m_Y = (double)src.Y;
+            m_X = src.X;
+            m_Y = src.Y;
 		}
 
 		public CFviPoint(System.Drawing.Point src)
 		{
-            m_X = (double)src.X;
-            m_Y = (double)src.Y;
+            m_X = src.X;
+            m_Y = src.Y;
 		}
 
 		public CFviPoint(double x, double y)
@@ -383,8 +381,8 @@ namespace FVIL.Data
 		public static CFviPoint operator +(CFviPoint ope1, braderio.DEDGE_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X + (double)ope2.x;
-			result.m_Y = ope1.m_Y + (double)ope2.y;
+			result.m_X = ope1.m_X + ope2.x;
+			result.m_Y = ope1.m_Y + ope2.y;
 			return result;
 		}
 
@@ -399,8 +397,8 @@ namespace FVIL.Data
 		public static CFviPoint operator +(CFviPoint ope1, braderio.F_EDGE ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = (double)ope2.x + ope1.m_X;
-			result.m_Y = (double)ope2.y + ope1.m_Y;
+			result.m_X = ope2.x + ope1.m_X;
+			result.m_Y = ope2.y + ope1.m_Y;
 			return result;
 		}
 
@@ -415,8 +413,8 @@ namespace FVIL.Data
 		public static CFviPoint operator +(CFviPoint ope1, braderio.PNT_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = (double)ope2.x + ope1.m_X;
-			result.m_Y = (double)ope2.y + ope1.m_Y;
+			result.m_X = ope2.x + ope1.m_X;
+			result.m_Y = ope2.y + ope1.m_Y;
 			return result;
 		}
 
@@ -426,9 +424,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = (double)ope2.Width + x;
+			result.m_X = ope2.Width + x;
 			y = ope1.m_Y;
-			result.m_Y = (double)ope2.Height + y;
+			result.m_Y = ope2.Height + y;
 			return result;
 		}
 
@@ -450,9 +448,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = (double)ope2.X + x;
+			result.m_X = ope2.X + x;
 			y = ope1.m_Y;
-			result.m_Y = (double)ope2.Y + y;
+			result.m_Y = ope2.Y + y;
 			return result;
 		}
 
@@ -486,8 +484,8 @@ namespace FVIL.Data
 		public static CFviPoint operator -(CFviPoint ope1, braderio.DEDGE_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X - (double)ope2.x;
-			result.m_Y = ope1.m_Y - (double)ope2.y;
+			result.m_X = ope1.m_X - ope2.x;
+			result.m_Y = ope1.m_Y - ope2.y;
 			return result;
 		}
 
@@ -502,8 +500,8 @@ namespace FVIL.Data
 		public static CFviPoint operator -(CFviPoint ope1, braderio.F_EDGE ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X - (double)ope2.x;
-			result.m_Y = ope1.m_Y - (double)ope2.y;
+			result.m_X = ope1.m_X - ope2.x;
+			result.m_Y = ope1.m_Y - ope2.y;
 			return result;
 		}
 
@@ -518,8 +516,8 @@ namespace FVIL.Data
 		public static CFviPoint operator -(CFviPoint ope1, braderio.PNT_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X - (double)ope2.x;
-			result.m_Y = ope1.m_Y - (double)ope2.y;
+			result.m_X = ope1.m_X - ope2.x;
+			result.m_Y = ope1.m_Y - ope2.y;
 			return result;
 		}
 
@@ -529,9 +527,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = x - (double)ope2.Width;
+			result.m_X = x - ope2.Width;
 			y = ope1.m_Y;
-			result.m_Y = y - (double)ope2.Height;
+			result.m_Y = y - ope2.Height;
 			return result;
 		}
 
@@ -553,9 +551,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = x - (double)ope2.X;
+			result.m_X = x - ope2.X;
 			y = ope1.m_Y;
-			result.m_Y = y - (double)ope2.Y;
+			result.m_Y = y - ope2.Y;
 			return result;
 		}
 
@@ -589,8 +587,8 @@ namespace FVIL.Data
 		public static CFviPoint operator *(CFviPoint ope1, braderio.DEDGE_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X * (double)ope2.x;
-			result.m_Y = ope1.m_Y * (double)ope2.y;
+			result.m_X = ope1.m_X * ope2.x;
+			result.m_Y = ope1.m_Y * ope2.y;
 			return result;
 		}
 
@@ -605,8 +603,8 @@ namespace FVIL.Data
 		public static CFviPoint operator *(CFviPoint ope1, braderio.F_EDGE ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = (double)ope2.x * ope1.m_X;
-			result.m_Y = (double)ope2.y * ope1.m_Y;
+			result.m_X = ope2.x * ope1.m_X;
+			result.m_Y = ope2.y * ope1.m_Y;
 			return result;
 		}
 
@@ -621,8 +619,8 @@ namespace FVIL.Data
 		public static CFviPoint operator *(CFviPoint ope1, braderio.PNT_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = (double)ope2.x * ope1.m_X;
-			result.m_Y = (double)ope2.y * ope1.m_Y;
+			result.m_X = ope2.x * ope1.m_X;
+			result.m_Y = ope2.y * ope1.m_Y;
 			return result;
 		}
 
@@ -632,9 +630,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = (double)ope2.Width * x;
+			result.m_X = ope2.Width * x;
 			y = ope1.m_Y;
-			result.m_Y = (double)ope2.Height * y;
+			result.m_Y = ope2.Height * y;
 			return result;
 		}
 
@@ -656,9 +654,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = (double)ope2.X * x;
+			result.m_X = ope2.X * x;
 			y = ope1.m_Y;
-			result.m_Y = (double)ope2.Y * y;
+			result.m_Y = ope2.Y * y;
 			return result;
 		}
 
@@ -697,8 +695,8 @@ namespace FVIL.Data
 		public static CFviPoint operator /(CFviPoint ope1, braderio.DEDGE_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X / (double)ope2.x;
-			result.m_Y = ope1.m_Y / (double)ope2.y;
+			result.m_X = ope1.m_X / ope2.x;
+			result.m_Y = ope1.m_Y / ope2.y;
 			return result;
 		}
 
@@ -713,8 +711,8 @@ namespace FVIL.Data
 		public static CFviPoint operator /(CFviPoint ope1, braderio.F_EDGE ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X / (double)ope2.x;
-			result.m_Y = ope1.m_Y / (double)ope2.y;
+			result.m_X = ope1.m_X / ope2.x;
+			result.m_Y = ope1.m_Y / ope2.y;
 			return result;
 		}
 
@@ -729,8 +727,8 @@ namespace FVIL.Data
 		public static CFviPoint operator /(CFviPoint ope1, braderio.PNT_T ope2)
 		{
 			CFviPoint result = default(CFviPoint);
-			result.m_X = ope1.m_X / (double)ope2.x;
-			result.m_Y = ope1.m_Y / (double)ope2.y;
+			result.m_X = ope1.m_X / ope2.x;
+			result.m_Y = ope1.m_Y / ope2.y;
 			return result;
 		}
 
@@ -740,9 +738,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = x / (double)ope2.Width;
+			result.m_X = x / ope2.Width;
 			y = ope1.m_Y;
-			result.m_Y = y / (double)ope2.Height;
+			result.m_Y = y / ope2.Height;
 			return result;
 		}
 
@@ -764,9 +762,9 @@ namespace FVIL.Data
             double x;
 			CFviPoint result = default(CFviPoint);
             x = ope1.m_X;
-			result.m_X = x / (double)ope2.X;
+			result.m_X = x / ope2.X;
 			y = ope1.m_Y;
-			result.m_Y = y / (double)ope2.Y;
+			result.m_Y = y / ope2.Y;
 			return result;
 		}
 
@@ -799,50 +797,42 @@ namespace FVIL.Data
 
 		public static explicit operator CFviPoint(braderio.DEDGE_T src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(braderio.F_DEDGE src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(braderio.F_EDGE src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(braderio.DPNT_T src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(braderio.PNT_T src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(Size src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(PointF src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator CFviPoint(System.Drawing.Point src)
 		{
-			CFviPoint result = new CFviPoint(src);
-			return result;
+			return new CFviPoint(src);
 		}
 
 		public static explicit operator System.Drawing.Point(CFviPoint src)
@@ -887,35 +877,30 @@ namespace FVIL.Data
 
 		public System.Drawing.Point ToPoint()
 		{
-            System.Drawing.Point result;
             double x;
             double y = this.m_Y;
             x = this.m_X;
             // Inside FVIL.Data, the name Math resolves to FVIL.Math before System.Math, so Round
             // returns an int the Point constructor accepts. Coordinates are rounded by NativeMath,
             // not truncated.
-            result = new System.Drawing.Point(Math.Round(x), Math.Round(y));
-			return result;
+            return new System.Drawing.Point(Math.Round(x), Math.Round(y));
 		}
 
 		public PointF ToPointF()
 		{
 			// Narrowing to float keeps about 7 significant digits, so large or very precise
 			// coordinates lose detail.
-			PointF result = new PointF((float)this.m_X, (float)this.m_Y);
-			return result;
+			return new PointF((float)this.m_X, (float)this.m_Y);
 		}
 
 		public Size ToSize()
 		{
-            Size result;
             double x;
             double y = this.m_Y;
             x = this.m_X;
             // X becomes Width and Y becomes Height, each rounded like ToPoint. Negative values
             // pass through unchanged.
-            result = new Size(Math.Round(x), Math.Round(y));
-			return result;
+            return new Size(Math.Round(x), Math.Round(y));
 		}
 
 		public braderio.PNT_T ToPNT_T()
@@ -965,7 +950,7 @@ namespace FVIL.Data
 		public braderio.DEDGE_T ToDEDGE_T(int q)
 		{
 			// The integer q is widened to the double field.
-			return braderio.DEDGE_T.init(this.m_X, this.m_Y, (double)q);
+			return braderio.DEDGE_T.init(this.m_X, this.m_Y, q);
 		}
 
 		public braderio.DEDGE_T ToDEDGE_T()
@@ -1024,15 +1009,13 @@ namespace FVIL.Data
 			    double x;
 			    double y;
 			    double radius;
-			    string result;
 			    CFviCircle circle = (CFviCircle) value;
 			    radius = circle.Radius;
 			    y = circle.Y;
 			    x = circle.X;
 			    // Produces "x, y, radius", for example "10, 20, 4.5". ConvertFrom parses the same
 			    // three-field order back.
-			    result = x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture) + ", " + radius.ToString(CultureInfo.InvariantCulture);
-			    return result;
+			    return x.ToString(CultureInfo.InvariantCulture) + ", " + y.ToString(CultureInfo.InvariantCulture) + ", " + radius.ToString(CultureInfo.InvariantCulture);
 		    }
 		    return base.ConvertTo(context, culture, value, destinationType);
 	    }
@@ -1150,14 +1133,12 @@ namespace FVIL.Data
 
 	    public static explicit operator CFviCircle(braderio.HCD_CIRCLE_T src)
 	    {
-		    CFviCircle result = new CFviCircle(src);
-		    return result;
+		    return new CFviCircle(src);
 	    }
 
 	    public static explicit operator CFviCircle(braderio.CIRCLE_T src)
 	    {
-		    CFviCircle result = new CFviCircle(src);
-		    return result;
+		    return new CFviCircle(src);
 	    }
 
 	    public static explicit operator braderio.CIRCLE_T(CFviCircle src)
@@ -1234,8 +1215,7 @@ namespace FVIL.Data
 		    {
 			    // This returns a copy, so changing X or Y on the returned point leaves the circle
 			    // unchanged. Assign Center to move the circle.
-			    CFviPoint result = new CFviPoint(m_X, m_Y);
-			    return result;
+			    return new CFviPoint(m_X, m_Y);
 		    }
 		    set
 		    {

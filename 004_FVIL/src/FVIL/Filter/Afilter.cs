@@ -33,7 +33,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_body;
-                t_body = (IntPtr)(Body);
+                t_body = Body;
                 return (FVCL.Filter.CFvAddNoiseUniform*)(t_body).ToPointer();
             }
         }
@@ -126,7 +126,7 @@ namespace FVIL.Filter
             // Two nulls are equal and null never equals a non-null instance; without this check,
             // ope1.Equals would throw on null.
             if (ReferenceEquals(ope1, null)) return ReferenceEquals(ope2, null);
-            return ope1.Equals((object)ope2);
+            return ope1.Equals(ope2);
         }
         public static bool operator != (CFviAddNoiseUniform ope1, CFviAddNoiseUniform ope2)
         {
@@ -159,12 +159,10 @@ namespace FVIL.Filter
         {
             unsafe
             {
-                int hashcode;
-                hashcode = 0;
                 // Always zero, so any two instances hash alike; this keeps hashing consistent with
                 // Equals, which compares parameter values that can change after the object is put
                 // in a set or dictionary.
-                return hashcode;
+                return 0;
             }
         }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -249,7 +247,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_src;
-                t_src = (IntPtr)(src.Body);
+                t_src = src.Body;
                 return Module1.CheckAddNoiseUniformSource((FVCL.Data.CFvImage*)(t_src).ToPointer());
             }
         }
@@ -356,15 +354,13 @@ namespace FVIL.Filter
         {
             unsafe
             {
-                int hashcode;
-                hashcode = 0;
-                return hashcode;
+                return 0;
             }
         }
         public static bool operator ==(CFviFilter ope1, CFviFilter ope2)
         {
             if (ReferenceEquals(ope1, null)) return ReferenceEquals(ope2, null);
-            return ope1.Equals((object)ope2);
+            return ope1.Equals(ope2);
         }
         public static bool operator != (CFviFilter ope1, CFviFilter ope2)
         {
@@ -395,7 +391,7 @@ namespace FVIL.Filter
                 unsafe
                 {
                     IntPtr t_body;
-                    t_body = (IntPtr)(Body);
+                    t_body = Body;
                     // The native integer is cast to the enum without a range check, so a value
                     // outside the defined names passes through unchanged.
                     return (FVIL.Filter.BorderMode)Module1.GetBorderMode((FVCL.Filter.CFvFilter*)(t_body).ToPointer());
@@ -406,7 +402,7 @@ namespace FVIL.Filter
                 unsafe
                 {
                     IntPtr t_body;
-                    t_body = (IntPtr)(Body);
+                    t_body = Body;
                     // The native setter returns false for a value it refuses; that becomes
                     // exception code 11 and the mode is not reported as changed.
                     if (!Module1.SetBorderMode((FVCL.Filter.CFvFilter*)(t_body).ToPointer(), (int)value)) throw new FVIL.CFviException(11, "FVIL::Filter::CFviFilter::BorderMode::set");
@@ -422,7 +418,7 @@ namespace FVIL.Filter
                 unsafe
                 {
                     IntPtr t_body;
-                    t_body = (IntPtr)(Body);
+                    t_body = Body;
                     return Module1.GetBorderValue((FVCL.Filter.CFvFilter*)(t_body).ToPointer());
                 }
             }
@@ -431,7 +427,7 @@ namespace FVIL.Filter
                 unsafe
                 {
                     IntPtr t_body;
-                    t_body = (IntPtr)(Body);
+                    t_body = Body;
                     // A refused border value raises code 11, in the same way as BorderMode.
                     if (!Module1.SetBorderValue((FVCL.Filter.CFvFilter*)(t_body).ToPointer(), value)) throw new FVIL.CFviException(11, "FVIL::Filter::CFviFilter::BorderValue::set");
                 }
@@ -442,7 +438,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_body;
-                t_body = (IntPtr)(Body);
+                t_body = Body;
                 return (FVCL.Filter.CFvFilter*)(t_body).ToPointer();
             }
         }
@@ -489,7 +485,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_body;
-                t_body = (IntPtr)(Body);
+                t_body = Body;
                 return (FVCL.Filter.CFvAnyCross*)(t_body).ToPointer();
             }
         }
@@ -568,7 +564,7 @@ namespace FVIL.Filter
         public static bool operator ==(CFviAnyCross ope1, CFviAnyCross ope2)
         {
             if (ReferenceEquals(ope1, null)) return ReferenceEquals(ope2, null);
-            return ope1.Equals((object)ope2);
+            return ope1.Equals(ope2);
         }
         public static bool operator != (CFviAnyCross ope1, CFviAnyCross ope2)
         {
@@ -600,9 +596,7 @@ namespace FVIL.Filter
         {
             unsafe
             {
-                int hashcode;
-                hashcode = 0;
-                return hashcode;
+                return 0;
             }
         }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -681,7 +675,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_src;
-                t_src = (IntPtr)(src.Body);
+                t_src = src.Body;
                 return Module1.CheckAnyCrossSource((FVCL.Data.CFvImage*)(t_src).ToPointer());
             }
         }
@@ -694,7 +688,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_dst;
-                t_dst = (IntPtr)(dst.Body);
+                t_dst = dst.Body;
                 return Module1.CheckAnyCrossDestination((FVCL.Data.CFvImage*)(t_dst).ToPointer());
             }
         }
@@ -741,7 +735,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_body;
-                t_body = (IntPtr)(Body);
+                t_body = Body;
                 return (FVCL.Filter.CFvAnyCrossThreshold*)(t_body).ToPointer();
             }
         }
@@ -825,7 +819,7 @@ namespace FVIL.Filter
         public static bool operator ==(CFviAnyCrossThreshold ope1, CFviAnyCrossThreshold ope2)
         {
             if (ReferenceEquals(ope1, null)) return ReferenceEquals(ope2, null);
-            return ope1.Equals((object)ope2);
+            return ope1.Equals(ope2);
         }
         public static bool operator != (CFviAnyCrossThreshold ope1, CFviAnyCrossThreshold ope2)
         {
@@ -858,9 +852,7 @@ namespace FVIL.Filter
         {
             unsafe
             {
-                int hashcode;
-                hashcode = 0;
-                return hashcode;
+                return 0;
             }
         }
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -937,7 +929,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_src;
-                t_src = (IntPtr)(src.Body);
+                t_src = src.Body;
                 return Module1.CheckAnyCrossThresholdSource((FVCL.Data.CFvImage*)(t_src).ToPointer());
             }
         }
@@ -949,7 +941,7 @@ namespace FVIL.Filter
             unsafe
             {
                 IntPtr t_dst;
-                t_dst = (IntPtr)(dst.Body);
+                t_dst = dst.Body;
                 return Module1.CheckAnyCrossThresholdDestination((FVCL.Data.CFvImage*)(t_dst).ToPointer());
             }
         }

@@ -33,12 +33,12 @@ namespace FVIL.GDI
         override public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
-            info.AddValue("St", (object)(this.St));
-            info.AddValue("Ed", (object)(this.Ed));
-            info.AddValue("FillColor", (object)(this.FillColor));
+            info.AddValue("St", this.St);
+            info.AddValue("Ed", this.Ed);
+            info.AddValue("FillColor", this.FillColor);
             info.AddValue("FillEnable", (object)(this.FillEnable));
             info.AddValue("FillAlpha", (object)(this.FillAlpha));
-            info.AddValue("RoundSize", (object)(this.RoundSize));
+            info.AddValue("RoundSize", this.RoundSize);
         }
 
         // FVIL_14_PARTITION_CLASS_PUBLIC
@@ -47,7 +47,7 @@ namespace FVIL.GDI
         override public Object Clone()
         {
             CFviGdiRectangle ret = new CFviGdiRectangle();
-            ret.CopyFrom((Object)this);
+            ret.CopyFrom(this);
             return ret;
         }
         /// <include file='FVIL/def.xml' path='//API/overload[@name="CFviGdiRectangle.CopyFrom(RectangleF)"]/*'/>
@@ -439,8 +439,7 @@ namespace FVIL.GDI
         {
             get
             {
-                var ret = new CFviPoint(Left, Top);
-                return ret;
+                return new CFviPoint(Left, Top);
             }
             set
             {
@@ -455,8 +454,7 @@ namespace FVIL.GDI
         {
             get
             {
-                var ret = new CFviPoint(Right, Bottom);
-                return ret;
+                return new CFviPoint(Right, Bottom);
             }
             set
             {
@@ -526,8 +524,8 @@ namespace FVIL.GDI
                 // then red fills the low byte, so (R=0x10, G=0x20, B=0x30) packs to 0x302010. The
                 // alpha of the incoming colour is dropped.
                 uint red_00 = ((uint)(value.B)) << 8;
-                uint blue_red = ((uint)(value.G) | red_00) << 8;
-                uint color = ((uint)(value.R) | blue_red);
+                uint blue_red = (value.G | red_00) << 8;
+                uint color = (value.R | blue_red);
                 Module1.SetFillColor((fvcli.CFvGdiRectangle*)body, color);
             }
         }
@@ -595,8 +593,6 @@ namespace FVIL.GDI
         /// <include file='FVIL/def.xml' path='//API/overload[@name="CFviGdiRectangle.ToCFviRectangle"]/*'/>
         virtual public CFviRectangle ToCFviRectangle()
         {
-            CFviRectangle ret;
-
             CFviPoint axis = Axis;
             CFviAngle angle = Angle;
             CFviPoint pt_ed = Ed;
@@ -604,8 +600,7 @@ namespace FVIL.GDI
 
             // The angle and axis are carried over, which the GDI Rectangle and RectangleF
             // conversions drop.
-            ret = new CFviRectangle(pt_st, pt_ed, angle, axis);
-            return ret;
+            return new CFviRectangle(pt_st, pt_ed, angle, axis);
         }
         /// <include file='FVIL/def.xml' path='//API/overload[@name="CFviGdiRectangle.ToRectangle"]/*'/>
         virtual public Rectangle ToRectangle()
@@ -620,8 +615,7 @@ namespace FVIL.GDI
         /// <include file='FVIL/def.xml' path='//API/overload[@name="CFviGdiRectangle.ToRectangleF"]/*'/>
         virtual public RectangleF ToRectangleF()
         {
-            RectangleF ret = new RectangleF((float)X, (float)Y, (float)Width, (float)Height);
-            return ret;
+            return new RectangleF((float)X, (float)Y, (float)Width, (float)Height);
         }
         /// <summary>FVCL::GDI::CFvGdiRectangle構造体を参照します</summary>
         /// <returns>FVCL::GDI::CFvGdiRectangle構造体のポインタを返します</returns>
