@@ -285,7 +285,7 @@ internal partial class Module1
 
     #region ネイティブデータからの変換
     /// <summary>
-    /// Native points hold X and Y as doubles at offsets 24 and 28; every point converter below
+    /// Native points hold X and Y as doubles at offsets 16 and 24; every point converter below
     /// reads the same two slots.
     /// </summary>
     internal static unsafe CFviPoint FromNativeA(FVCL.Data.CFvPoint* src)
@@ -294,7 +294,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The native rectangle stores the start point at 40, the end point at 64, an embedded angle
+    /// The native rectangle stores the start point at 32, the end point at 64, an embedded angle
     /// object at 80 and the centre at 120; the angle is read through the native call because it is
     /// an object, not a plain double.
     /// </summary>
@@ -341,8 +341,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Angles are converted through the native radian getter, so the managed angle always receives
-    /// radians.
+    /// Angles are converted through the native degree getter, so the managed angle always receives
+    /// degrees.
     /// </summary>
     internal static unsafe CFviAngle FromNativeE(FVCL.Data.CFvAngle* src)
     {
@@ -533,7 +533,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Copies only the body pointer and position fields, at offsets 24 and 24, so both iterators
+    /// Copies only the body pointer and position fields, at offsets 16 and 24, so both iterators
     /// then walk the same list body.
     /// </summary>
     internal static unsafe FVCL.mx* AssignListIterator(FVCL.mx* iterator, FVCL.mx* ope)

@@ -17,7 +17,7 @@ return new FVIL . Data . CFviAngle (GetDegrees ( src ));
 internal static unsafe FVIL . Data . CFviRectangle Fpm2ToFviRectangle ( FVCL . Data . CFvRectangle* src ) {
 FVIL . Data . CFviRectangle dst = new FVIL . Data . CFviRectangle ();
  // The start corner is at 32/40, the end corner at 64/72, the angle object at 80 and the center at
- // 128/136… the center's Y is at 128, with X at 120. Each value is copied, so later changes to the
+ // 120/128. Each value is copied, so later changes to the
  // native rectangle do not reach dst.
  dst . St = new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 32 ) , *( double *) (( byte *) src + 40 ) );
  dst . Ed = new FVIL . Data . CFviPoint ( *( double *) (( byte *) src + 64 ) , *( double *) (( byte *) src + 72 ) );
