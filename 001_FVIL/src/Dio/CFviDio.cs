@@ -255,7 +255,7 @@ namespace FVIL.Dio
 		[XmlIgnore,CFviDescriptionAttribute("P:FVIL.Dio.CFviDio.DI")]
 		public virtual uint DI
 		{ get { _access( "FVIL::Dio::CFviDio::DI::get" ); return 0; }
-			set { throw new CFviException(21, "FVIL::Dio::CFviDio::DI::set"); }
+			set { throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Dio::CFviDio::DI::set"); }
 		}
 
 		/// <summary>
