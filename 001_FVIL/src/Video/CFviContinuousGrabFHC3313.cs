@@ -151,7 +151,7 @@ namespace FVIL.Video
 
       if (object.ReferenceEquals(image, null))
       {
-        throw new FVIL.CFviException(11,
+        throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER,
           "FVIL::Video::CFviContinuousGrabFHC3313::MemoryLock",
           String.Format("Image is null"));
       }

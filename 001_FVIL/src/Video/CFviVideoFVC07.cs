@@ -27,7 +27,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 	{
 		if (object.ReferenceEquals(video, null))
 		{
-			throw new CFviException(11, "FVIL::Video::CFviVideoFVC07::OtherInfo");
+			throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Video::CFviVideoFVC07::OtherInfo");
 		}
 		// mode, no and data go to the native call unchanged; no range check is done here.
 		if (!Module1.SetOtherInfo(video._fvcl(), mode, no, data))
@@ -40,7 +40,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 	{
 		if (object.ReferenceEquals(video, null))
 		{
-			throw new CFviException(11, "FVIL::Video::CFviVideoFVC07::MaskLineNum");
+			throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Video::CFviVideoFVC07::MaskLineNum");
 		}
 		// time goes to the native call unchanged; a false return is turned into an exception.
 		if (!Module1.SetMaskLineNum(video._fvcl(), time))
@@ -53,7 +53,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 	{
 		if (object.ReferenceEquals(video, null))
 		{
-			throw new CFviException(11, "FVIL::Video::CFviVideoFVC07::EventMask");
+			throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Video::CFviVideoFVC07::EventMask");
 		}
 		// mask goes to the native call as is; a false return is turned into an exception.
 		if (!Module1.SetEventMask(video._fvcl(), mask))
@@ -66,7 +66,7 @@ public partial class CFviVideoFVC07 : CFviVideo
 	{
 		if (object.ReferenceEquals(video, null))
 		{
-			throw new CFviException(11, "FVIL::Video::CFviVideoFVC07::SetLineNum");
+			throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Video::CFviVideoFVC07::SetLineNum");
 		}
 		// line goes to the native call unchanged; a false return is turned into an exception.
 		if (!Module1.SetLineNum(video._fvcl(), line))

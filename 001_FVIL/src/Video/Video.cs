@@ -190,7 +190,7 @@ namespace FVIL.Video
 			// A uint above 0x7fffffff would turn negative when cast to int. For example,
 			// 0x80000000 would become -2147483648, so the conversion throws with code 11 instead.
 			if (src.Comp1 > 0x7fffffff) {
-				throw(new CFviException(11, "FVIL::Video::CFviEncoderParam2::operator class FVIL::Video::CFviEncoderParam2"));
+				throw(new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Video::CFviEncoderParam2::operator class FVIL::Video::CFviEncoderParam2"));
 			}
 			CFviEncoderParam2 ret=new CFviEncoderParam2(src.Signal, src.Mlt, src.Start, src.Pulse, (int)(src.Comp1), src.Comp2, src.Init);
 			return(ret);
@@ -366,7 +366,7 @@ namespace FVIL.Video
 		public static explicit operator CFviEncoderParam3(CFviEncoderParam src)
 		{
 			if (src.Comp1 > 0x7fffffff) {
-				throw(new CFviException(11, "FVIL::Video::CFviEncoderParam3::operator class FVIL::Video::CFviEncoderParam3"));
+				throw(new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Video::CFviEncoderParam3::operator class FVIL::Video::CFviEncoderParam3"));
 			}
 			// The seven-argument constructor leaves cntenb 1, swapab 0 and signalsource 0 in the
 			// result.
