@@ -401,7 +401,7 @@ namespace FVIL.DS
 				IBaseFilter capture = CreateVideoCapture(filter_index, pin_index);
 				if (capture == null)
 				{
-					throw new CFviException(2, "CreateVideoCapture");
+					throw new CFviException(FVIL.ErrorCode.FAILED_TO_OPEN, "CreateVideoCapture");
 				}
 				GraphBuilder.AddFilter(capture, CAPTION_CAPTURE);
 
@@ -409,7 +409,7 @@ namespace FVIL.DS
 				IBaseFilter samplegrab_p = (IBaseFilter)CreateSampleGrabber(new CFviGrabberParam());
 				if (samplegrab_p == null)
 				{
-					throw new CFviException(2, "CreateSampleGrabber");
+					throw new CFviException(FVIL.ErrorCode.FAILED_TO_OPEN, "CreateSampleGrabber");
 				}
 				GraphBuilder.AddFilter(samplegrab_p, CAPTION_SAMPLEGRABBER);
 
@@ -417,7 +417,7 @@ namespace FVIL.DS
 				IBaseFilter renderer_p = Function.CreateFilter("{C1F400A4-3F08-11D3-9F0B-006008039E37}");
 				if (renderer_p == null)
 				{
-					throw new CFviException(2, "CreateFilter");
+					throw new CFviException(FVIL.ErrorCode.FAILED_TO_OPEN, "CreateFilter");
 				}
 				GraphBuilder.AddFilter(renderer_p, CAPTION_RENDERER);
 
@@ -465,7 +465,7 @@ namespace FVIL.DS
 				IBaseFilter capture = CreateVideoCapture(param);
 				if (capture == null)
 				{
-					throw new CFviException(2, "CreateVideoCapture");
+					throw new CFviException(FVIL.ErrorCode.FAILED_TO_OPEN, "CreateVideoCapture");
 				}
 				GraphBuilder.AddFilter(capture, CAPTION_CAPTURE);
 
@@ -473,7 +473,7 @@ namespace FVIL.DS
 				IBaseFilter samplegrab_p = (IBaseFilter)CreateSampleGrabber(param);
 				if (samplegrab_p == null)
 				{
-					throw new CFviException(2, "CreateSampleGrabber");
+					throw new CFviException(FVIL.ErrorCode.FAILED_TO_OPEN, "CreateSampleGrabber");
 				}
 				GraphBuilder.AddFilter(samplegrab_p, CAPTION_SAMPLEGRABBER);
 
@@ -482,7 +482,7 @@ namespace FVIL.DS
 				IBaseFilter renderer_p = Function.CreateFilter(param.RenderID);
 				if (renderer_p == null)
 				{
-					throw new CFviException(2, "CreateFilter");
+					throw new CFviException(FVIL.ErrorCode.FAILED_TO_OPEN, "CreateFilter");
 				}
 				GraphBuilder.AddFilter(renderer_p, CAPTION_RENDERER);
 
@@ -720,25 +720,25 @@ namespace FVIL.DS
 			//大きさのチェック
 			if (image.HorzSize != sizex || image.VertSize != sizey)
 			{
-				return 17;
+				return FVIL.ErrorCode.INVALID_IMAGESIZE;
 			}
 
 			//チャネルのチェック
 			if (image.Channel != 1)
 			{
-				return 18;
+				return FVIL.ErrorCode.INVALID_CHANNEL;
 			}
 
 			//イメージタイプのチェック
 			if (image.ImageType != ImageType)
 			{
-				return 16;
+				return FVIL.ErrorCode.INVALID_IMAGETYPE;
 			}
 
 			//DIBアドレス設定のチェック
 			if (image.GetHandle() == IntPtr.Zero && UseDIB)
 			{
-				return 12;
+				return FVIL.ErrorCode.INVALID_OBJECT;
 			}
 
 			return CFviError.ERR_NONE;
@@ -960,11 +960,11 @@ namespace FVIL.DS
 				//エラー判定
 				if (OneShotArgs == null)
 				{
-					throw new CFviException(8, GetType().FullName + "." + MethodInfo.GetCurrentMethod().Name);
+					throw new CFviException(FVIL.ErrorCode.FAILED_TO_EXECUTE, GetType().FullName + "." + MethodInfo.GetCurrentMethod().Name);
 				}
 				if (OneShotArgs.Status != GrabberEventStatus.Done)
 				{
-					throw new CFviException(8, GetType().FullName + "." + MethodInfo.GetCurrentMethod().Name);
+					throw new CFviException(FVIL.ErrorCode.FAILED_TO_EXECUTE, GetType().FullName + "." + MethodInfo.GetCurrentMethod().Name);
 				}
 				if (OneShotArgs.Exception != null)
 				{
