@@ -298,13 +298,13 @@ namespace FVIL.Dio.Simulator
         switch(status)
         {
           case Win32.WAIT_TIMEOUT:
-            throw new CFviException(53,MethodBase.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.ErrorCode.TIMEOUT,MethodBase.GetCurrentMethod().Name);
           case Win32.WAIT_FAILED:
           case Win32.WAIT_ABANDONED:
-            throw new CFviException(13202,MethodBase.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.Dio.ErrorCode.FAILED_TO_ACCESS,MethodBase.GetCurrentMethod().Name);
         }
         // Abort signals the same event, so only the flag tells the two cases apart.
-        if(this.IsAbort==true) throw new CFviException(13204,MethodBase.GetCurrentMethod().Name);
+        if(this.IsAbort==true) throw new CFviException(FVIL.Dio.ErrorCode.ABORT,MethodBase.GetCurrentMethod().Name);
         return this.DI;
       }
       finally

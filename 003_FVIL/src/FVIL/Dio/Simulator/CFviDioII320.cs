@@ -289,14 +289,14 @@ namespace FVIL.Dio.Simulator
         switch(status)
         {
           case Win32.WAIT_TIMEOUT:
-            throw new CFviException(53,MethodBase.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.ErrorCode.TIMEOUT,MethodBase.GetCurrentMethod().Name);
           case Win32.WAIT_FAILED:
           case Win32.WAIT_ABANDONED:
-            throw new CFviException(13202,MethodBase.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.Dio.ErrorCode.FAILED_TO_ACCESS,MethodBase.GetCurrentMethod().Name);
         }
         // An abort and an interrupt both arrive as the same event signal. Only the flag separates
         // them.
-        if(this.IsAbort==true) throw new CFviException(13204,MethodBase.GetCurrentMethod().Name);
+        if(this.IsAbort==true) throw new CFviException(FVIL.Dio.ErrorCode.ABORT,MethodBase.GetCurrentMethod().Name);
         return this.DI;
       }
       finally
@@ -331,7 +331,7 @@ namespace FVIL.Dio.Simulator
             return result;
           case Win32.WAIT_FAILED:
           case Win32.WAIT_ABANDONED:
-            throw new CFviException(13202,MethodBase.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.Dio.ErrorCode.FAILED_TO_ACCESS,MethodBase.GetCurrentMethod().Name);
         }
         if(this.IsAbort==true)
         {
