@@ -62,7 +62,7 @@ namespace FVIL.Imaging
         public virtual void Start(int num)
         {
             // 連続撮影チェック
-            if (ThreadStatus == ThreadStatus.STARTING || ThreadStatus == ThreadStatus.UNAVAILABLE) { throw new CFviException(8, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (ThreadStatus == ThreadStatus.STARTING || ThreadStatus == ThreadStatus.UNAVAILABLE) { throw new CFviException(FVIL.ErrorCode.FAILED_TO_EXECUTE, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
 
             // 撮影回数
             if (num < 0) { num = Buffer.Count; }

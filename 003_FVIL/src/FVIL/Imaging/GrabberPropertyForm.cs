@@ -235,11 +235,11 @@ namespace FVIL.Imaging
 		{
 			if(!(controller is DS.CFviGrabber))
 			{
-				throw new CFviException(12, this.GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
+				throw new CFviException(FVIL.ErrorCode.INVALID_OBJECT, this.GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
 			}
 			if(buffer_num <= 0)
 			{
-				throw new CFviException(11, this.GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, this.GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
 			}
 			this.Controller = controller;
 			this.BufferNum = buffer_num;
@@ -335,7 +335,7 @@ namespace FVIL.Imaging
 
 		protected virtual void BufferFree()
 		{
-			if(this.IsBusy) throw new CFviException(31037, System.Reflection.MethodBase.GetCurrentMethod().Name);
+			if(this.IsBusy) throw new CFviException(FVIL.Video.ErrorCode.NOW_CAPTURING, System.Reflection.MethodBase.GetCurrentMethod().Name);
 			for(int i=0; i<Images.Count; i++)
 			{
 				if(Images[i] != null) (Images[i]).Dispose();
@@ -354,7 +354,7 @@ namespace FVIL.Imaging
 			DS.CFviGrabber controller = this.GetController();
 			if(!controller.Grab(image, controller.Timeout))
 			{
-				throw new CFviException(53, this.GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
+				throw new CFviException(FVIL.ErrorCode.TIMEOUT, this.GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
 			}
 		}
 		#endregion
@@ -363,13 +363,13 @@ namespace FVIL.Imaging
 		void IGrabImageASync.Lock(CFviImage image)
 		{
 			// The async buffer can be changed only while the controller is idle (code 5).
-			if(this.GetController().IsBusy) throw new CFviException(5, System.Reflection.MethodBase.GetCurrentMethod().Name);
+			if(this.GetController().IsBusy) throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodBase.GetCurrentMethod().Name);
 			this.GrabImageASync_Buffer = image;
 		}
 
 		void IGrabImageASync.Unlock()
 		{
-			if(this.GetController().IsBusy) throw new CFviException(5, System.Reflection.MethodBase.GetCurrentMethod().Name);
+			if(this.GetController().IsBusy) throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodBase.GetCurrentMethod().Name);
 			this.GrabImageASync_Buffer = null;
 		}
 
@@ -378,7 +378,7 @@ namespace FVIL.Imaging
 		/// </summary>
 		void IGrabImageASync.Start()
 		{
-			if(this.GetController().IsBusy) throw new CFviException(5, System.Reflection.MethodBase.GetCurrentMethod().Name);
+			if(this.GetController().IsBusy) throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodBase.GetCurrentMethod().Name);
 			DS.CFviGrabber controller = this.GetController();
 
 			controller.Images = new List<CFviImage>();
@@ -408,20 +408,20 @@ namespace FVIL.Imaging
 		#region IContinuousGrab メンバー
 		void IContinuousGrab.Lock(IEnumerable<CFviImage> images)
 		{
-			if(this.GetController().IsBusy) throw new CFviException(5, System.Reflection.MethodBase.GetCurrentMethod().Name);
+			if(this.GetController().IsBusy) throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodBase.GetCurrentMethod().Name);
 			ContinuousGrab_Buffer.Clear();
 			ContinuousGrab_Buffer.AddRange(images);
 		}
 
 		void IContinuousGrab.Unlock()
 		{
-			if(this.GetController().IsBusy) throw new CFviException(5, System.Reflection.MethodBase.GetCurrentMethod().Name);
+			if(this.GetController().IsBusy) throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodBase.GetCurrentMethod().Name);
 			ContinuousGrab_Buffer.Clear();
 		}
 
 		void IContinuousGrab.Start(int num)
 		{
-			if(this.GetController().IsBusy) throw new CFviException(5, System.Reflection.MethodBase.GetCurrentMethod().Name);
+			if(this.GetController().IsBusy) throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodBase.GetCurrentMethod().Name);
 			DS.CFviGrabber cam = this.GetController();
 
 			// A negative count means one frame per locked buffer, so 3 locked images give Run(3).
@@ -438,7 +438,7 @@ namespace FVIL.Imaging
 			cam.Stop();
 			// Stop waits up to the controller's Timeout and throws code 53 if still running. Abort
 			// below does not wait.
-			if(!cam.Wait(cam.Timeout)) throw new CFviException(53, this.GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
+			if(!cam.Wait(cam.Timeout)) throw new CFviException(FVIL.ErrorCode.TIMEOUT, this.GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
 		}
 
 		void IContinuousGrab.Abort()
@@ -488,7 +488,7 @@ namespace FVIL.Imaging
 
 		public override object SendCommand(string command)
 		{
-			if(this.Controller == null) throw new CFviException(26, System.Reflection.MethodBase.GetCurrentMethod().Name);
+			if(this.Controller == null) throw new CFviException(FVIL.ErrorCode.NOT_CREATED, System.Reflection.MethodBase.GetCurrentMethod().Name);
 
 			// Format is "Name=arg1,arg2"; a command without '=', such as "Validate", gets no
 			// arguments. Parse errors propagate. An unknown name throws code 21. Setters return the
@@ -505,7 +505,7 @@ namespace FVIL.Imaging
 				case "ImageType": return (this.GetController().ImageType = (ImageType)Enum.Parse(typeof(ImageType), args[0]));
 				case "UseDIB": return (this.GetController().UseDIB = Boolean.Parse(args[0]));
 				default:
-					throw new CFviException(21, System.Reflection.MethodBase.GetCurrentMethod().Name);
+					throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, System.Reflection.MethodBase.GetCurrentMethod().Name);
 			}
 		}
 		#region IPerformable メンバー

@@ -105,7 +105,7 @@ namespace FVIL.Imaging
 							}
 							catch(CFviException)
 							{
-								throw new CFviException(21, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+								throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 							}
 							// Only a DS device type is mapped to the FVC08 simulator; every other
 							// kind stays 0 and throws in the switch below.
@@ -122,7 +122,7 @@ namespace FVIL.Imaging
 									dev.LoadIniFile(strParam);
 									break;
 								default :
-									throw new CFviException(21, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+									throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 							}
 						}
 					}
@@ -133,7 +133,7 @@ namespace FVIL.Imaging
 							grab	= new GrabberThreadFVC08(dev, buffer_num, false);
 							break;
 						default :
-							throw new CFviException(21, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+							throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 					}
 					
 					// Startup commands are applied one by one; a failing command is logged and the
@@ -153,7 +153,7 @@ namespace FVIL.Imaging
 				}
 				else
 				{
-					throw new CFviException(21, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+					throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 				}
 			}
 			else
@@ -241,7 +241,7 @@ namespace FVIL.Imaging
 								dev.LoadIniFile(strParam);
 								break;
 							default :
-								throw new CFviException(21, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+								throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 						}
 					}
 				}
@@ -273,7 +273,7 @@ namespace FVIL.Imaging
 						grab	= new GrabberThreadFHC3313(dev, buffer_num, false);
 						break;
 					default :
-						throw new CFviException(21, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+						throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 				}
 				
 				foreach(string cmd in info.Commands)
@@ -291,7 +291,7 @@ namespace FVIL.Imaging
 			}
 			else
 			{
-				throw new CFviException(21, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 			}
 		}
 		/// <summary>
@@ -336,7 +336,7 @@ namespace FVIL.Imaging
 			{
 				return new GrabberThreadRICE001(controller, buffer_num, is_attach);
 			}
-			throw new CFviException(21, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, typeof(GrabberThread).GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 		}
 		
 		#endregion // Create
@@ -661,7 +661,7 @@ namespace FVIL.Imaging
 			object			target	= (Controller != null) ? Controller : this;
 			MethodInfo		method	= target.GetType().GetMethod(key);
 			if (method == null)
-				throw new CFviException(21, MethodBase.GetCurrentMethod().Name);
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, MethodBase.GetCurrentMethod().Name);
 			return method.Invoke(target, args);
 		}
 
@@ -670,7 +670,7 @@ namespace FVIL.Imaging
 			object			target	= (Controller != null) ? Controller : this;
 			PropertyInfo	prop	= target.GetType().GetProperty(key);
 			if (prop == null)
-				throw new CFviException(21, MethodBase.GetCurrentMethod().Name);
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, MethodBase.GetCurrentMethod().Name);
 			prop.SetValue(target, value, index);
 		}
 
@@ -679,7 +679,7 @@ namespace FVIL.Imaging
 			object			target	= (Controller != null) ? Controller : this;
 			PropertyInfo	prop	= target.GetType().GetProperty(key);
 			if (prop == null)
-				throw new CFviException(21, MethodBase.GetCurrentMethod().Name);
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, MethodBase.GetCurrentMethod().Name);
 			return prop.GetValue(target, index);
 		}
 

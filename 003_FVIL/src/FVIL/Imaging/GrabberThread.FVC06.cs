@@ -43,7 +43,7 @@ namespace FVIL.Imaging
 
 			// バッファ数
 			if (buffer_num <= 0)
-				throw new CFviException(11, GetType().FullName + "." + MethodInfo.GetCurrentMethod().Name);
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, GetType().FullName + "." + MethodInfo.GetCurrentMethod().Name);
 
 			Controller = controller;
 			BufferNum = buffer_num;
@@ -369,7 +369,7 @@ namespace FVIL.Imaging
 			}
 			// Unknown command names end up here with error 21, and nothing is changed on the
 			// board. Channel-specific names that FVC05 accepts are not accepted here.
-			throw new CFviException(21, MethodInfo.GetCurrentMethod().Name);
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, MethodInfo.GetCurrentMethod().Name);
 		}
 
 		#endregion

@@ -30,9 +30,9 @@ namespace FVIL.Imaging
         public GrabberThreadFHC3312(object controller, int buffer_num, bool is_attach)
         {
             if (!(controller is CFviVideoFHC3312))
-                throw new CFviException(12, GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+                throw new CFviException(FVIL.ErrorCode.INVALID_OBJECT, GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
             if (buffer_num <= 0)
-                throw new CFviException(11, GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 
             Controller = controller;
             BufferNum = buffer_num;
@@ -103,7 +103,7 @@ namespace FVIL.Imaging
             // Freeing is refused while the thread is busy, because the capture loop may hold one
             // of these images locked on the board.
             if (IsBusy)
-                throw new CFviException(31037, MethodBase.GetCurrentMethod().Name);
+                throw new CFviException(FVIL.Video.ErrorCode.NOW_CAPTURING, MethodBase.GetCurrentMethod().Name);
 
             for (int i = 0; i < Images.Count; i++)
             {
@@ -173,7 +173,7 @@ namespace FVIL.Imaging
         void IContinuousGrab.Start(int num)
         {
             if (GetController().ContinuousGrab.Images == null)
-                throw new CFviException(81, MethodBase.GetCurrentMethod().Name);
+                throw new CFviException(FVIL.ErrorCode.HAVE_NOT_IMAGE, MethodBase.GetCurrentMethod().Name);
             // A negative count means one frame per locked image. For example, 4 locked images with
             // num -1 request 4 frames.
             if (num < 0)
@@ -237,7 +237,7 @@ namespace FVIL.Imaging
         public override object SendCommand(string command)
         {
             if (Controller == null)
-                throw new CFviException(26, MethodBase.GetCurrentMethod().Name);
+                throw new CFviException(FVIL.ErrorCode.NOT_CREATED, MethodBase.GetCurrentMethod().Name);
 
             // A command has the form Key=p0,p1,... such as "SetStrobe=1,100,200". Only the first
             // '=' separates key from parameters, and the parameters must match the order the
@@ -288,7 +288,7 @@ namespace FVIL.Imaging
 
                 // An unrecognised key raises an error instead of being ignored.
                 default:
-                    throw new CFviException(21, MethodBase.GetCurrentMethod().Name);
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, MethodBase.GetCurrentMethod().Name);
             }
         }
 

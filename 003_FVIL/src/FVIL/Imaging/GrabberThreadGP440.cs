@@ -23,8 +23,8 @@ namespace FVIL.Imaging
         /// </summary>
         public GrabberThreadGP440(object controller, int buffer_num, bool is_attach)
         {
-            if (!(controller is CFviVideoGP440)) { throw new CFviException(12, GetType().FullName + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name); }
-            if (buffer_num <= 0) { throw new CFviException(11, GetType().FullName + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (!(controller is CFviVideoGP440)) { throw new CFviException(FVIL.ErrorCode.INVALID_OBJECT, GetType().FullName + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (buffer_num <= 0) { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, GetType().FullName + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name); }
             Controller = controller;
             BufferNum = buffer_num;
             Setup();
@@ -143,7 +143,7 @@ namespace FVIL.Imaging
             // 動作不能のエラー
             if (IsBusy)
             {
-                throw new CFviException(31037, System.Reflection.MethodInfo.GetCurrentMethod().Name);
+                throw new CFviException(FVIL.Video.ErrorCode.NOW_CAPTURING, System.Reflection.MethodInfo.GetCurrentMethod().Name);
             }
 
             // バッファ解放
@@ -186,7 +186,7 @@ namespace FVIL.Imaging
         void IGrabImageASync.Lock(CFviImage image)
         {
             // 動作チェック
-            if (GetController().GrabStatus != 0) { throw new CFviException(5, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (GetController().GrabStatus != 0) { throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
 
             // 指定メモリに格納
             GrabImageASync_Buffer = image;
@@ -198,7 +198,7 @@ namespace FVIL.Imaging
         void IGrabImageASync.Unlock()
         {
             // 動作チェック
-            if (GetController().GrabStatus != 0) { throw new CFviException(5, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (GetController().GrabStatus != 0) { throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
 
             // 指定メモリにアンロック
             GrabImageASync_Buffer = null;
@@ -242,7 +242,7 @@ namespace FVIL.Imaging
         void IContinuousGrab.Lock(IEnumerable<CFviImage> images)
         {
             // 動作チェック
-            if (GetController().GrabStatus != 0) { throw new CFviException(5, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (GetController().GrabStatus != 0) { throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
 
             // 指定メモリに格納
             GetController().ContinuousGrab.Images = new List<CFviImage>(images);
@@ -258,7 +258,7 @@ namespace FVIL.Imaging
         void IContinuousGrab.Unlock()
         {
             // 動作チェック
-            if (GetController().GrabStatus != 0) { throw new CFviException(5, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (GetController().GrabStatus != 0) { throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
 
             // 指定メモリにアンロック
             GetController().ContinuousGrab.MemoryUnlock();
@@ -273,7 +273,7 @@ namespace FVIL.Imaging
         void IContinuousGrab.Start(int num)
         {
             // 撮影先のロック確認
-            if (GetController().ContinuousGrab.Images == null) { throw new CFviException(81, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (GetController().ContinuousGrab.Images == null) { throw new CFviException(FVIL.ErrorCode.HAVE_NOT_IMAGE, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
 
             // 撮影回数
             if (num < 0) { num = GetController().ContinuousGrab.Images.Count; }
@@ -365,7 +365,7 @@ namespace FVIL.Imaging
         {
             // Commands take the form "Name=arg1,arg2", for example "Binarize=10,200" or
             // "ExposureTime=5000"; the value given back is the new property value, boxed.
-            if (Controller == null) { throw new CFviException(26, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (Controller == null) { throw new CFviException(FVIL.ErrorCode.NOT_CREATED, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
             // Only the first '=' splits name from arguments. A command with no '=' gets no
             // arguments, and bad numbers throw from Parse.
             string[] items = command.Split(new char[] { '=' }, 2);
@@ -396,7 +396,7 @@ namespace FVIL.Imaging
                     return null;
             }
             // Names not listed above give error 21.
-            throw new CFviException(21, System.Reflection.MethodInfo.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, System.Reflection.MethodInfo.GetCurrentMethod().Name);
         }
 
         /// <summary>

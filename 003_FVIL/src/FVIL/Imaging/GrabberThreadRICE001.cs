@@ -23,8 +23,8 @@ namespace FVIL.Imaging
         /// </summary>
         public GrabberThreadRICE001(object controller, int buffer_num, bool is_attach)
         {
-            if (!(controller is CFviVideoRICE001)) { throw new CFviException(12, GetType().FullName + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name); }
-            if (buffer_num <= 0) { throw new CFviException(11, GetType().FullName + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (!(controller is CFviVideoRICE001)) { throw new CFviException(FVIL.ErrorCode.INVALID_OBJECT, GetType().FullName + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (buffer_num <= 0) { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, GetType().FullName + "." + System.Reflection.MethodInfo.GetCurrentMethod().Name); }
             Controller = controller;
             BufferNum = buffer_num;
             Setup();
@@ -149,7 +149,7 @@ namespace FVIL.Imaging
             // 動作不能のエラー
             if (IsBusy) 
             { 
-                throw new CFviException(31037, System.Reflection.MethodInfo.GetCurrentMethod().Name); 
+                throw new CFviException(FVIL.Video.ErrorCode.NOW_CAPTURING, System.Reflection.MethodInfo.GetCurrentMethod().Name); 
             }
 
             // バッファ解放
@@ -190,7 +190,7 @@ namespace FVIL.Imaging
         void IGrabImageASync.Lock(CFviImage image)
         {
             // 動作チェック
-            if (GetController().GrabStatus != 0) { throw new CFviException(5, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (GetController().GrabStatus != 0) { throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
 
             // 指定メモリに格納
             GrabImageASync_Buffer = image;
@@ -202,7 +202,7 @@ namespace FVIL.Imaging
         void IGrabImageASync.Unlock()
         {
             // 動作チェック
-            if (GetController().GrabStatus != 0) { throw new CFviException(5, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (GetController().GrabStatus != 0) { throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
 
             // 指定メモリにアンロック
             GrabImageASync_Buffer = null;
@@ -244,7 +244,7 @@ namespace FVIL.Imaging
         void IContinuousGrab.Lock(IEnumerable<CFviImage> images)
         {
             // 動作チェック
-            if (ContinuousGrab.ThreadStatus == ThreadStatus.STARTING || GetController().GrabStatus != 0) { throw new CFviException(5, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (ContinuousGrab.ThreadStatus == ThreadStatus.STARTING || GetController().GrabStatus != 0) { throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
             ContinuousGrab.Buffer.Clear();
             // Only the references are copied into Buffer; the images stay owned by the caller and
             // must stay alive until Unlock.
@@ -257,7 +257,7 @@ namespace FVIL.Imaging
         void IContinuousGrab.Unlock()
         {
             // 動作チェック
-            if (ContinuousGrab.ThreadStatus == ThreadStatus.STARTING || GetController().GrabStatus != 0) { throw new CFviException(5, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (ContinuousGrab.ThreadStatus == ThreadStatus.STARTING || GetController().GrabStatus != 0) { throw new CFviException(FVIL.ErrorCode.FAILED_TO_ACCESS, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
             // With Buffer empty, any later Start only sets the worker back to idle on its next
             // pass.
             ContinuousGrab.Buffer.Clear();
@@ -350,7 +350,7 @@ namespace FVIL.Imaging
         {
             // Commands take the form "Name=arg1,arg2"; without '=', items[1] throws
             // IndexOutOfRangeException. The new value is given back boxed.
-            if (Controller == null) { throw new CFviException(26, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
+            if (Controller == null) { throw new CFviException(FVIL.ErrorCode.NOT_CREATED, System.Reflection.MethodInfo.GetCurrentMethod().Name); }
             string[] items = command.Split(new char[] { '=' }, 2);
             string method = items[0];
             string[] args = items[1].Split(new char[] { ',' });
@@ -371,7 +371,7 @@ namespace FVIL.Imaging
                     return GetController().InputChannel = uint.Parse(args[0]);
             }
             // Names not listed above give error 21.
-            throw new CFviException(21, System.Reflection.MethodInfo.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, System.Reflection.MethodInfo.GetCurrentMethod().Name);
         }
 
         /// <summary>
