@@ -166,7 +166,7 @@ namespace FVIL.Net {
         do {
           int r = stream.Read(buf, 0, buf.Length);
           if(r == 0) {
-            throw new CFviException(54, MethodBase.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.ErrorCode.INTERRUPTED, MethodBase.GetCurrentMethod().Name);
           }
           result.Write(buf, 0, r);
         } while(stream.DataAvailable);
