@@ -203,7 +203,7 @@ namespace FVIL.Parser
             // instead of writing an empty file.
             if (GetProperty() == null)
             {
-                throw new CFviException(21, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
             Object obj = GetProperty();
             FVIL.File.Function.SaveXml(filename, obj);
@@ -219,7 +219,7 @@ namespace FVIL.Parser
             // the property must implement that interface; a null property also fails this test.
             if (!(GetProperty() is IFviCopyable))
             {
-                throw new CFviException(21, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
             // The XML is read back as the runtime type of the current property, so a file saved
             // from a different node type will not match.

@@ -243,7 +243,7 @@ namespace FVIL.Parser
                 // interrupted; error 54 escapes to the worker.
                 if (worker != null && worker.CancellationPending == true)
                 {
-                    throw new CFviException(54, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                    throw new CFviException(FVIL.ErrorCode.INTERRUPTED, System.Reflection.MethodBase.GetCurrentMethod().Name);
                 }
 
                 if (node != null)
@@ -310,7 +310,7 @@ namespace FVIL.Parser
             {
                 if (worker != null && worker.CancellationPending == true)
                 {
-                    throw new CFviException(54, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                    throw new CFviException(FVIL.ErrorCode.INTERRUPTED, System.Reflection.MethodBase.GetCurrentMethod().Name);
                 }
 
                 if (node != null)
