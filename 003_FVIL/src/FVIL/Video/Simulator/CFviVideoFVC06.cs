@@ -524,7 +524,7 @@ namespace FVIL.Video.Simulator
         {
             if (m_IsOpen)
             {
-                throw new CFviException(55, System.Reflection.MethodBase.GetCurrentMethod().Name);
+                throw new CFviException(FVIL.ErrorCode.ALREADY_OPENED, System.Reflection.MethodBase.GetCurrentMethod().Name);
             }
             m_DeviceID = ((id >= 0) ? id : 0);
             m_DeviceCH = ((ch >= 0) ? ch : 0);
@@ -682,7 +682,7 @@ namespace FVIL.Video.Simulator
 
         public override void GrabImageSync(CFviImage image0, CFviImage image1)
         {
-            throw new CFviException(21, GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
         }
 
         /// <summary>
@@ -698,7 +698,7 @@ namespace FVIL.Video.Simulator
 
         public override void GrabImageASync(CFviImage image0, CFviImage image1)
         {
-            throw new CFviException(21, GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, GetType().FullName + "." + System.Reflection.MethodBase.GetCurrentMethod().Name);
         }
 
         /// <summary>

@@ -581,7 +581,7 @@ namespace FVIL.Video.Simulator
         {
             if (m_IsOpen)
             {
-                throw new CFviException(55, MethodBase.GetCurrentMethod().Name);
+                throw new CFviException(FVIL.ErrorCode.ALREADY_OPENED, MethodBase.GetCurrentMethod().Name);
             }
             m_DeviceID = ((id >= 0) ? id : 0);
             m_DeviceCH = ((ch >= 0) ? ch : 0);
@@ -701,7 +701,7 @@ namespace FVIL.Video.Simulator
 
         public override void GrabImageSync(CFviImage image0, CFviImage image1)
         {
-            throw new CFviException(21, GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
         }
 
         /// <summary>
@@ -717,7 +717,7 @@ namespace FVIL.Video.Simulator
 
         public override void GrabImageASync(CFviImage image0, CFviImage image1)
         {
-            throw new CFviException(21, GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+            throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
         }
 
         /// <summary>

@@ -432,7 +432,7 @@ namespace FVIL.Video.Simulator
 			// Opening twice throws error 55, so the caller must call Close before reopening.
 			if (m_IsOpen)
 			{
-				throw new CFviException(55, MethodBase.GetCurrentMethod().Name);
+				throw new CFviException(FVIL.ErrorCode.ALREADY_OPENED, MethodBase.GetCurrentMethod().Name);
 			}
 
 			// Negative IDs and channels are clamped to 0, so Open never stores a negative device
@@ -601,7 +601,7 @@ namespace FVIL.Video.Simulator
 		{
 			// Only one channel exists in this simulator, so the two-image grab always throws with
 			// code 21 and the full method name.
-			throw new CFviException(21, this.GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, this.GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 		}
 
 		/// <summary>
@@ -630,7 +630,7 @@ namespace FVIL.Video.Simulator
 		{
 			// Only one channel exists in this simulator, so the two-image grab always throws with
 			// code 21 and the full method name.
-			throw new CFviException(21, this.GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, this.GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 		}
 
 		/// <summary>
@@ -1328,7 +1328,7 @@ namespace FVIL.Video.Simulator
 			// Opening twice throws error 55, so the caller must call Close before reopening.
 			if (m_IsOpen)
 			{
-				throw new CFviException(55, MethodBase.GetCurrentMethod().Name);
+				throw new CFviException(FVIL.ErrorCode.ALREADY_OPENED, MethodBase.GetCurrentMethod().Name);
 			}
 
 			// Negative IDs and channels are clamped to 0.
@@ -1492,7 +1492,7 @@ namespace FVIL.Video.Simulator
 		{
 			// Only one channel exists in this simulator, so the two-image grab always throws with
 			// code 21.
-			throw new CFviException(21, this.GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, this.GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 		}
 
 		/// <summary>
@@ -1521,7 +1521,7 @@ namespace FVIL.Video.Simulator
 		{
 			// Only one channel exists in this simulator, so the two-image grab always throws with
 			// code 21.
-			throw new CFviException(21, this.GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, this.GetType().FullName + "." + MethodBase.GetCurrentMethod().Name);
 		}
 
 		/// <summary>
@@ -2328,7 +2328,7 @@ namespace FVIL.Video.Simulator
 			// Opening twice throws error 55.
 			if (m_IsOpen)
 			{
-				throw new CFviException(55, MethodBase.GetCurrentMethod().Name);
+				throw new CFviException(FVIL.ErrorCode.ALREADY_OPENED, MethodBase.GetCurrentMethod().Name);
 			}
 
 			// Negative IDs are clamped to 0. The option argument is never stored.
