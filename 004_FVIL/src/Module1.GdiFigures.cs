@@ -505,7 +505,7 @@ internal partial class Module1
 		// A negative size throws CFviException code 11 before the list is touched.
 		if (size < 0)
 		{
-			throw new CFviException(11, "FVIL::_list_tool<int>::resize");
+			throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::_list_tool<int>::resize");
 		}
 		int count = target.Count;
 		if (size < count)
