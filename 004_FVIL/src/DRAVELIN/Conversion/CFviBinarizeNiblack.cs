@@ -304,7 +304,7 @@ namespace DRAVELIN.Conversion
                 // error 11, and the stored value stays as it was.
                 if( !((FVCL.Conversion.CFvBinarizeNiblack*)Body.ToPointer())->SetAreaHorzSize( value ) )
                 {
-                    throw new CFviException( 11, "DRAVELIN::Conversion::CFviBinarizeNiblack::AreaHorzSize::set" );
+                    throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Conversion::CFviBinarizeNiblack::AreaHorzSize::set" );
                 }
             }
         }
@@ -324,7 +324,7 @@ namespace DRAVELIN.Conversion
             {
                 if( !((FVCL.Conversion.CFvBinarizeNiblack*)Body.ToPointer())->SetAreaVertSize( value ) )
                 {
-                    throw new CFviException( 11, "DRAVELIN::Conversion::CFviBinarizeNiblack::AreaVertSize::set" );
+                    throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Conversion::CFviBinarizeNiblack::AreaVertSize::set" );
                 }
             }
         }
@@ -345,7 +345,7 @@ namespace DRAVELIN.Conversion
             {
                 if( !((FVCL.Conversion.CFvBinarizeNiblack*)Body.ToPointer())->SetCoefficientK( value ) )
                 {
-                    throw new CFviException( 11, "DRAVELIN::Conversion::CFviBinarizeNiblack::CoefficientK::set" );
+                    throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Conversion::CFviBinarizeNiblack::CoefficientK::set" );
                 }
             }
         }
@@ -369,7 +369,7 @@ namespace DRAVELIN.Conversion
             {
                 if( !((FVCL.Conversion.CFvBinarizeNiblack*)Body.ToPointer())->SetBorderMode( (int)value ) )
                 {
-                    throw new CFviException( 11, "DRAVELIN::Conversion::CFviBinarizeNiblack::BorderMode::set" );
+                    throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Conversion::CFviBinarizeNiblack::BorderMode::set" );
                 }
             }
         }        

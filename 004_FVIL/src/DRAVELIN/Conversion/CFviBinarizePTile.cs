@@ -304,7 +304,7 @@ namespace DRAVELIN.Conversion
                 // 11, and the stored value is left unchanged.
                 if( !((FVCL.Conversion.CFvBinarizePTile*)Body.ToPointer())->SetRate( value ) )
                 {
-                    throw new CFviException( 11, "DRAVELIN::Conversion::CFviBinarizePTile::Rate::set" );
+                    throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Conversion::CFviBinarizePTile::Rate::set" );
                 }
             }
         }

@@ -295,7 +295,7 @@ namespace DRAVELIN.Conversion
                 // unchanged.
                 if( !((FVCL.Conversion.CFvBinarizeSauvola*)Body.ToPointer())->SetAreaHorzSize( value ) )
                 {
-                    throw new CFviException( 11, "DRAVELIN::Conversion::CFviBinarizeSauvola::AreaHorzSize::set" );
+                    throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Conversion::CFviBinarizeSauvola::AreaHorzSize::set" );
                 }
             }
         }
@@ -315,7 +315,7 @@ namespace DRAVELIN.Conversion
             {
                 if( !((FVCL.Conversion.CFvBinarizeSauvola*)Body.ToPointer())->SetAreaVertSize( value ) )
                 {
-                    throw new CFviException( 11, "DRAVELIN::Conversion::CFviBinarizeSauvola::AreaVertSize::set" );
+                    throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Conversion::CFviBinarizeSauvola::AreaVertSize::set" );
                 }
             }
         }
@@ -336,7 +336,7 @@ namespace DRAVELIN.Conversion
             {
                 if( !((FVCL.Conversion.CFvBinarizeSauvola*)Body.ToPointer())->SetCoefficientK( value ) )
                 {
-                    throw new CFviException( 11, "DRAVELIN::Conversion::CFviBinarizeSauvola::CoefficientK::set" );
+                    throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Conversion::CFviBinarizeSauvola::CoefficientK::set" );
                 }
             }
         }
@@ -359,7 +359,7 @@ namespace DRAVELIN.Conversion
                 // unchanged.
                 if( !((FVCL.Conversion.CFvBinarizeSauvola*)Body.ToPointer())->SetCoefficientR( value ) )
                 {
-                    throw new CFviException( 11, "DRAVELIN::Conversion::CFviBinarizeSauvola::CoefficientR::set" );
+                    throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Conversion::CFviBinarizeSauvola::CoefficientR::set" );
                 }
             }
         }
@@ -382,7 +382,7 @@ namespace DRAVELIN.Conversion
             {
                 if( !((FVCL.Conversion.CFvBinarizeSauvola*)Body.ToPointer())->SetBorderMode( (int)value ) )
                 {
-                    throw new CFviException( 11, "DRAVELIN::Conversion::CFviBinarizeSauvola::BorderMode::set" );
+                    throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Conversion::CFviBinarizeSauvola::BorderMode::set" );
                 }
             }
         }        
