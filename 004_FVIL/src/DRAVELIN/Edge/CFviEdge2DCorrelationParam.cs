@@ -188,7 +188,7 @@ namespace DRAVELIN.Edge
                 // out of range), and the old value is kept.
                 if (!((CFvEdge2DCorrelationParam*)Body.ToPointer())->SetEdgeThreshold(value))
                 {
-                    throw new CFviException(11, "DRAVELIN::Edge::CFviEdge2DCorrelationParam::EdgeThreshold::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Edge::CFviEdge2DCorrelationParam::EdgeThreshold::set");
                 }
             }
         }
@@ -205,7 +205,7 @@ namespace DRAVELIN.Edge
             {
                 if (!((CFvEdge2DCorrelationParam*)Body.ToPointer())->SetNmsLength(value))
                 {
-                    throw new CFviException(11, "DRAVELIN::Edge::CFviEdge2DCorrelationParam::NmsLength::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Edge::CFviEdge2DCorrelationParam::NmsLength::set");
                 }
             }
         }
@@ -222,7 +222,7 @@ namespace DRAVELIN.Edge
             {
                 if (!((CFvEdge2DCorrelationParam*)Body.ToPointer())->SetRegionWidth(value))
                 {
-                    throw new CFviException(11, "DRAVELIN::Edge::CFviEdge2DCorrelationParam::RegionWidth::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Edge::CFviEdge2DCorrelationParam::RegionWidth::set");
                 }
             }
         }
@@ -239,7 +239,7 @@ namespace DRAVELIN.Edge
             {
                 if (!((CFvEdge2DCorrelationParam*)Body.ToPointer())->SetRegionHeight(value))
                 {
-                    throw new CFviException(11, "DRAVELIN::Edge::CFviEdge2DCorrelationParam::RegionHeight::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Edge::CFviEdge2DCorrelationParam::RegionHeight::set");
                 }
             }
         }
@@ -256,7 +256,7 @@ namespace DRAVELIN.Edge
             {
                 if (!((CFvEdge2DCorrelationParam*)Body.ToPointer())->SetSigmoidK(value))
                 {
-                    throw new CFviException(11, "DRAVELIN::Edge::CFviEdge2DCorrelationParam::SigmoidK::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Edge::CFviEdge2DCorrelationParam::SigmoidK::set");
                 }
             }
         }
@@ -273,7 +273,7 @@ namespace DRAVELIN.Edge
             {
                 if (!((CFvEdge2DCorrelationParam*)Body.ToPointer())->SetVarThreshold(value))
                 {
-                    throw new CFviException(11, "DRAVELIN::Edge::CFviEdge2DCorrelationParam::VarThreshold::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Edge::CFviEdge2DCorrelationParam::VarThreshold::set");
                 }
             }
         }

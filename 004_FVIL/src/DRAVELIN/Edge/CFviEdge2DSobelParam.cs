@@ -46,7 +46,7 @@ namespace DRAVELIN.Edge
 
 		public override int GetDataID()
 		{
-			return 1024;
+			return DataID;
 		}
 
 		/// <summary>
@@ -172,7 +172,7 @@ namespace DRAVELIN.Edge
 				{
 					if (!Module1.SetEdgeThreshold((FVCL.Edge.CFvEdge2DSobelParam*)this.Body.ToPointer(), value))
 					{
-						throw new CFviException(11, "DRAVELIN::Edge::CFviEdge2DSobelParam::EdgeThreshold::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Edge::CFviEdge2DSobelParam::EdgeThreshold::set");
 					}
 				}
 			}
@@ -194,7 +194,7 @@ namespace DRAVELIN.Edge
 				{
 					if (!Module1.SetNmsLength((FVCL.Edge.CFvEdge2DSobelParam*)this.Body.ToPointer(), value))
 					{
-						throw new CFviException(11, "DRAVELIN::Edge::CFviEdge2DSobelParam::NmsLength::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Edge::CFviEdge2DSobelParam::NmsLength::set");
 					}
 				}
 			}
