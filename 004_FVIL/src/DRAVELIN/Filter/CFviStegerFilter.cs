@@ -266,7 +266,7 @@ namespace DRAVELIN
                     {
                         return;
                     }
-                    throw new CFviException(11, "DRAVELIN::Filter::CFviStegerFilter::Sigma::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Filter::CFviStegerFilter::Sigma::set");
                 }
             }
 
@@ -284,7 +284,7 @@ namespace DRAVELIN
                     {
                         return;
                     }
-                    throw new CFviException(11, "DRAVELIN::Filter::CFviStegerFilter::Threshold::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Filter::CFviStegerFilter::Threshold::set");
                 }
             }
 
@@ -304,7 +304,7 @@ namespace DRAVELIN
                     // refused, error code 11 is thrown.
                     if (!Module1.SetLineMode((FVCL.Filter.CFvStegerFilter*)Body.ToPointer(), (Int32)value))
                     {
-                        throw new CFviException(11, "DRAVELIN::Filter::CFviStegerFilter::LineMode::set");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Filter::CFviStegerFilter::LineMode::set");
                     }
                 }
             }

@@ -251,7 +251,7 @@ namespace DRAVELIN
                     {
                         return;
                     }
-                    throw new CFviException(11, "DRAVELIN::Filter::CFviThinningFilter::ObjectColor::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Filter::CFviThinningFilter::ObjectColor::set");
                 }
             }
 
@@ -270,7 +270,7 @@ namespace DRAVELIN
                     {
                         return;
                     }
-                    throw new CFviException(11, "DRAVELIN::Filter::CFviThinningFilter::ThinningMode::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Filter::CFviThinningFilter::ThinningMode::set");
                 }
             }
 

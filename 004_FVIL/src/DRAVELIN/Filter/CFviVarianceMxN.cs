@@ -219,7 +219,7 @@ namespace DRAVELIN
                 }
                 catch (CFviException)
                 {
-                    throw new CFviException(21, "DRAVELIN::Filter::CFviVarianceMxN::Validate");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "DRAVELIN::Filter::CFviVarianceMxN::Validate");
                 }
             }
 
@@ -231,7 +231,7 @@ namespace DRAVELIN
                 }
                 catch (CFviException)
                 {
-                    throw new CFviException(21, "DRAVELIN::Filter::CFviVarianceMxN::Validate");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "DRAVELIN::Filter::CFviVarianceMxN::Validate");
                 }
             }
 

@@ -214,7 +214,7 @@ namespace DRAVELIN
                 }
                 catch (CFviException)
                 {
-                    throw new CFviException(21, "DRAVELIN::Filter::CFviZeroCross::Validate");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "DRAVELIN::Filter::CFviZeroCross::Validate");
                 }
             }
 
@@ -226,7 +226,7 @@ namespace DRAVELIN
                 }
                 catch (CFviException)
                 {
-                    throw new CFviException(21, "DRAVELIN::Filter::CFviZeroCross::Validate");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "DRAVELIN::Filter::CFviZeroCross::Validate");
                 }
             }
 

@@ -221,7 +221,7 @@ namespace DRAVELIN
                 }
                 catch (CFviException)
                 {
-                    throw new CFviException(21, "DRAVELIN::Filter::CFviZeroCrossThreshold::Validate");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "DRAVELIN::Filter::CFviZeroCrossThreshold::Validate");
                 }
             }
 
@@ -233,7 +233,7 @@ namespace DRAVELIN
                 }
                 catch (CFviException)
                 {
-                    throw new CFviException(21, "DRAVELIN::Filter::CFviZeroCrossThreshold::Validate");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "DRAVELIN::Filter::CFviZeroCrossThreshold::Validate");
                 }
             }
 
