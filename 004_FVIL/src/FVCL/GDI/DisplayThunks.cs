@@ -438,7 +438,7 @@ internal static unsafe partial class NativeMethodsB
 		catch (Exception) { }
 		if (clip == null)
 		{
-			D(p)->Header.ErrorCode = 13;
+			D(p)->Header.ErrorCode = FVIL.ErrorCode.INVALID_DATA;
 			return false;
 		}
 		using (Bitmap bmp = new Bitmap(clip))

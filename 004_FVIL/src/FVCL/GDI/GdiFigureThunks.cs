@@ -106,7 +106,7 @@ namespace FVIL.GDI
 			set
 			{
 				if (!Enum.IsDefined(typeof(FigureStyle), value))
-					throw new CFviException(11, "FVIL::GDI::CFviGdiPoints::Style::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiPoints::Style::set");
 				_fvcl()->Style = (int)value;
 			}
 		}
@@ -123,13 +123,13 @@ namespace FVIL.GDI
 			get
 			{
 				CFvGdiPoints* p = _fvcl();
-				if (index < 0 || index >= p->Count) throw new CFviException(11, "FVIL::GDI::CFviGdiPoints::Item::get");
+				if (index < 0 || index >= p->Count) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiPoints::Item::get");
 				return new CFviPoint(p->Points[index * 2], p->Points[index * 2 + 1]);
 			}
 			set
 			{
 				CFvGdiPoints* p = _fvcl();
-				if (index < 0 || index >= p->Count) throw new CFviException(11, "FVIL::GDI::CFviGdiPoints::Item::set");
+				if (index < 0 || index >= p->Count) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiPoints::Item::set");
 				p->Points[index * 2] = value.X;
 				p->Points[index * 2 + 1] = value.Y;
 			}
@@ -137,7 +137,7 @@ namespace FVIL.GDI
 
 		public virtual void Resize(int size)
 		{
-			if (size < 0) throw new CFviException(11, "FVIL::GDI::CFviGdiPoints::Resize");
+			if (size < 0) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiPoints::Resize");
 			CFvGdiPoints* p = _fvcl();
 			if (size > p->Capacity)
 			{
