@@ -154,7 +154,7 @@ try {
 base.Validate(option);
 } catch (CFviException ex){
 // Every validation failure is reported as code 21, whatever code the base raised.
-throw new CFviException(21, "FVIL::Filter::CFviBFilter::Validate");
+throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviBFilter::Validate");
 }
 }
 public override void Validate()
@@ -162,7 +162,7 @@ public override void Validate()
 try {
 base.Validate();
 } catch (CFviException ex) {
-throw new CFviException(21, "FVIL::Filter::CFviBFilter::Validate");
+throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviBFilter::Validate");
 }
 }
 public static unsafe int CheckValidity(FVIL.Data.CFviImage src)

@@ -186,7 +186,7 @@ set {
 // The native setter returns false when it rejects the value. That rejection becomes CFviException
 // code 11, and the previous value is left as the native side holds it.
 if (!Module1.SetThresholdMode((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), (int)value))
-throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::ThresholdMode::set");
+throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviCannyEdge::ThresholdMode::set");
 }
 }
 [Category("Parameter")]
@@ -196,7 +196,7 @@ public unsafe virtual double RatioThresholdL
 get { return Module1.GetRatioThresholdL((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
 if (!Module1.SetRatioThresholdL((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), value))
-throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::RatioThresholdL::set");
+throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviCannyEdge::RatioThresholdL::set");
 }
 }
 [Category("Parameter")]
@@ -206,7 +206,7 @@ public unsafe virtual double RatioThresholdH
 get { return Module1.GetRatioThresholdH((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
 if (!Module1.SetRatioThresholdH((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), value))
-throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::RatioThresholdH::set");
+throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviCannyEdge::RatioThresholdH::set");
 }
 }
 [Category("Parameter")]
@@ -216,7 +216,7 @@ public unsafe virtual double MagThresholdL
 get { return Module1.GetMagThresholdL((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
 if (!Module1.SetMagThresholdL((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), value))
-throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MagThresholdL::set");
+throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviCannyEdge::MagThresholdL::set");
 }
 }
 [Category("Parameter")]
@@ -226,7 +226,7 @@ public unsafe virtual double MagThresholdH
 get { return Module1.GetMagThresholdH((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
 if (!Module1.SetMagThresholdH((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), value))
-throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MagThresholdH::set");
+throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviCannyEdge::MagThresholdH::set");
 }
 }
 [Category("Parameter")]
@@ -236,7 +236,7 @@ public unsafe virtual double Sigma
 get { return Module1.GetSigma((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
 if (!Module1.SetSigma((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), value))
-throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::Sigma::set");
+throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviCannyEdge::Sigma::set");
 }
 }
 /// <summary>
@@ -250,7 +250,7 @@ public unsafe virtual uint MinLength
 get { return Module1.GetMinLength((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer()); }
 set {
 if (!Module1.SetMinLength((FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer(), value))
-throw new CFviException(11, "FVIL::Filter::CFviCannyEdge::MinLength::set");
+throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviCannyEdge::MinLength::set");
 }
 }
 internal unsafe FVCL.Filter.CFvCannyEdge* _fvcl() {return (FVCL.Filter.CFvCannyEdge*)this.Body.ToPointer();}

@@ -285,7 +285,7 @@ namespace FVIL
                 if ((@object == this))
                     return (this);
                 else if ((@object == null))
-                    throw (new CFviException(11, "FVIL::GDI::CFviDisplay::CopyFrom"));
+                    throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDisplay::CopyFrom"));
 
                 CFviDisplay ope = (CFviDisplay)@object;
                 this.Image = ope.Image;
@@ -478,7 +478,7 @@ namespace FVIL
             public void          Draw(Graphics graphics)
             {
                 if ((object.ReferenceEquals(graphics, null)))
-                    throw (new CFviException(11, "FVIL::GDI::CFviDisplay::Draw", "graphics is null"));
+                    throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDisplay::Draw", "graphics is null"));
 
                 // The HDC is always released in finally. A CFviException from the HDC overload is
                 // re-thrown with the same error code but this method's name as the location.
@@ -506,7 +506,7 @@ namespace FVIL
                 // A negative size throws. Shrinking removes entries from the end, and growing pads
                 // the list with null entries.
                 if ((size < 0))
-                    throw (new CFviException(11, "FVIL::GDI::CFviDisplay::ResizeOverlays"));
+                    throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDisplay::ResizeOverlays"));
 
                 int l_size = Overlays.Count;
                 int l_0;
@@ -836,7 +836,7 @@ namespace FVIL
                     // The size is validated by the native side, and a rejection throws error code
                     // 11.
                     if ((!NativeMethodsB.FvlDisplay_SetImageSize(Body.ToPointer(), value.Width, value.Height)))
-                        throw (new CFviException(11, "FVIL::GDI::CFviDisplay::ImageSize::set"));
+                        throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDisplay::ImageSize::set"));
                 }
             }
 
@@ -858,7 +858,7 @@ namespace FVIL
                     // The check is written as !(0.0 < value) so that NaN is rejected along with
                     // zero and negatives.
                     if ((!(0.0 < value)))
-                        throw (new CFviException(11, "FVIL::GDI::CFviDisplay::Magnification::set", string.Format("mag={0} (0<mag)", value)));
+                        throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDisplay::Magnification::set", string.Format("mag={0} (0<mag)", value)));
 
                     NativeMethodsB.FvlDisplay_SetDisplayMagnification(Body.ToPointer(), value);
                 }
@@ -899,7 +899,7 @@ namespace FVIL
                     // An invalid mode is rejected by the native side and throws. The getter reads
                     // the mode back through FvlDisplay_GetPixelModeMode.
                     if ((!NativeMethodsB.FvlDisplay_SetPixelMode(Body.ToPointer(), (int)value)))
-                        throw (new CFviException(11, "FVIL::GDI::CFviDisplay::PixelMode::set"));
+                        throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDisplay::PixelMode::set"));
                 }
             }
 
@@ -919,7 +919,7 @@ namespace FVIL
                     // The int is passed as uint, so a negative value reaches the native side as a
                     // large unsigned number. The getter casts it back the same way.
                     if ((!NativeMethodsB.FvlDisplay_SetDisplayChannelList(Body.ToPointer(), (uint)value)))
-                        throw (new CFviException(11, "FVIL::GDI::CFviDisplay::DisplayChannel::set"));
+                        throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDisplay::DisplayChannel::set"));
                 }
             }
 
@@ -937,7 +937,7 @@ namespace FVIL
                 set
                 {
                     if ((!NativeMethodsB.FvlDisplay_SetBackBufferMode(Body.ToPointer(), (int)value)))
-                        throw (new CFviException(11, "FVIL::GDI::CFviDisplay::BackBufferMode::set"));
+                        throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDisplay::BackBufferMode::set"));
                 }
             }
 
@@ -956,7 +956,7 @@ namespace FVIL
                 {
                     // The size goes to the native back-draw buffer and throws if rejected.
                     if ((!NativeMethodsB.FvlDisplay_SetBackDrawSize(Body.ToPointer(), value.Width, value.Height)))
-                        throw (new CFviException(11, "FVIL::GDI::CFviDisplay::BackBufferSize::set"));
+                        throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDisplay::BackBufferSize::set"));
                 }
             }
 
@@ -976,7 +976,7 @@ namespace FVIL
                     // Undefined enum values are rejected on the managed side before the native
                     // call.
                     if ((!Enum.IsDefined(typeof(FVIL.GDI.BkMode), value)))
-                        throw (new CFviException(11, "FVIL::GDI::CFviDisplay::BkMode::set", string.Format("value({0}) is not defined.", value)));
+                        throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDisplay::BkMode::set", string.Format("value({0}) is not defined.", value)));
 
                     NativeMethodsB.FvlDisplay_SetBkMode(Body.ToPointer(), (int)value);
                 }
@@ -1149,7 +1149,7 @@ namespace FVIL
             public unsafe void       CopyFromClipboard(Data.CFviImage image)
             {
                 if ((object.ReferenceEquals(image, null)))
-                    throw (new CFviException(11, "FVIL::GDI::CFviDisplay::CopyFromClipboard"));
+                    throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDisplay::CopyFromClipboard"));
 
                 // Current managed state is pushed to the native body first, so the native copy
                 // sees the attached image and the current background.

@@ -156,7 +156,7 @@ get { return (DistanceTransformMode)Module1.GetMode((FVCL.Filter.CFvDistanceTran
 set {
 // A value the native side rejects raises code 11 instead of being ignored.
 if (!Module1.SetMode((FVCL.Filter.CFvDistanceTransform*)this.Body.ToPointer(), (int)value))
-throw new CFviException(11, "FVIL::Filter::CFviDistanceTransform::Mode::set");
+throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviDistanceTransform::Mode::set");
 }
 }
 internal unsafe FVCL.Filter.CFvDistanceTransform* _fvcl() {return (FVCL.Filter.CFvDistanceTransform*)this.Body.ToPointer();}

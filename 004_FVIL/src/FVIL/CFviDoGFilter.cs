@@ -166,7 +166,7 @@ get { return Module1.GetSigma1((FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer())
 set {
 // A false return from the native setter means the value was rejected. It is reported as code 11.
 if (!Module1.SetSigma1((FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer(), value))
-throw new CFviException(11, "FVIL::Filter::CFviDoGFilter::Sigma1::set");
+throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviDoGFilter::Sigma1::set");
 }
 }
 [Category("Parameter")]
@@ -176,7 +176,7 @@ public unsafe virtual double Sigma2
 get { return Module1.GetSigma2((FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer()); }
 set {
 if (!Module1.SetSigma2((FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer(), value))
-throw new CFviException(11, "FVIL::Filter::CFviDoGFilter::Sigma2::set");
+throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviDoGFilter::Sigma2::set");
 }
 }
 [Category("Parameter")]
@@ -187,7 +187,7 @@ public unsafe virtual ProcMode ProcMode
 get { return (ProcMode)Module1.GetProcMode((FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer()); }
 set {
 if (!Module1.SetProcMode((FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer(), (int)value))
-throw new CFviException(11, "FVIL::Filter::CFviDoGFilter::ProcMode::set");
+throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviDoGFilter::ProcMode::set");
 }
 }
 internal unsafe FVCL.Filter.CFvDoGFilter* _fvcl() {return (FVCL.Filter.CFvDoGFilter*)this.Body.ToPointer();}

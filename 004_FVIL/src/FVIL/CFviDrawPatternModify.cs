@@ -118,7 +118,7 @@ namespace FVIL
 
 				if (object.ReferenceEquals(@object, null))
 				{
-					throw new CFviException(11, "FVIL::GDI::CFviDrawPatternModify::CopyFrom");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDrawPatternModify::CopyFrom");
 				}
 
 				base.CopyFrom(@object);

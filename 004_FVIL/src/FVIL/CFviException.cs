@@ -121,7 +121,7 @@ namespace FVIL
             if (Object.ReferenceEquals(@object, null) == true) 
             {
                 // !!! 引数が不正です
-                throw new CFviException(11, "FVIL::CFviException::CopyFrom");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::CFviException::CopyFrom");
             }
 
             // to Declare

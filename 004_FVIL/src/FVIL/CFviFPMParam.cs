@@ -214,7 +214,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         {
             if (!Module1.SetCount((FVCL.FPM.CFvFPMParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::FPM::CFviFPMParam::Count::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParam::Count::set");
             }
         }
     }
@@ -235,7 +235,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
             // A null value throws on the call to _fvcl before the native setter runs.
             if (!Module1.SetAngleMin((FVCL.FPM.CFvFPMParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::FPM::CFviFPMParam::AngleMin::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParam::AngleMin::set");
             }
         }
     }
@@ -253,7 +253,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         {
             if (!Module1.SetAngleMax((FVCL.FPM.CFvFPMParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::FPM::CFviFPMParam::AngleMax::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParam::AngleMax::set");
             }
         }
     }
@@ -271,7 +271,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
             // this into error code 11 and leaves the stored value as it was.
             if (!Module1.SetScaleMin((FVCL.FPM.CFvFPMParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::FPM::CFviFPMParam::ScaleMin::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParam::ScaleMin::set");
             }
         }
     }
@@ -287,7 +287,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         {
             if (!Module1.SetScaleMax((FVCL.FPM.CFvFPMParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::FPM::CFviFPMParam::ScaleMax::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParam::ScaleMax::set");
             }
         }
     }
@@ -303,7 +303,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         {
             if (!Module1.SetCompressionLevel((FVCL.FPM.CFvFPMParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::FPM::CFviFPMParam::CompressionLevel::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParam::CompressionLevel::set");
             }
         }
     }
@@ -319,7 +319,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         {
             if (!Module1.SetErrorRange((FVCL.FPM.CFvFPMParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::FPM::CFviFPMParam::ErrorRange::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParam::ErrorRange::set");
             }
         }
     }
@@ -335,7 +335,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         {
             if (!Module1.SetScoreThresholdL((FVCL.FPM.CFvFPMParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::FPM::CFviFPMParam::ScoreThresholdL::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParam::ScoreThresholdL::set");
             }
         }
     }
@@ -351,7 +351,7 @@ public partial class CFviFPMParam : FVIL.Data.CFviDataObject
         {
             if (!Module1.SetScoreThresholdH((FVCL.FPM.CFvFPMParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::FPM::CFviFPMParam::ScoreThresholdH::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParam::ScoreThresholdH::set");
             }
         }
     }

@@ -119,7 +119,7 @@ namespace FVIL
 				if (ReferenceEquals(@object, this)) return this;
 				if (ReferenceEquals(@object, null))
 				{
-					throw new CFviException(11, "FVIL::GDI::CFviGdiLineSegment::CopyFrom");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiLineSegment::CopyFrom");
 				}
 				// Matches this class and its subclasses. It comes before the CFviLineSegment check
 				// so a figure source also copies its base state.

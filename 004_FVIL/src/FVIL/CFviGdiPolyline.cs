@@ -188,7 +188,7 @@ namespace FVIL
 			{
 				if (ReferenceEquals(src, null))
 				{
-					throw new CFviException(11, "FVIL::GDI::CFviGdiPolyline::CopyFrom");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiPolyline::CopyFrom");
 				}
 				Resize(src.Count);
 				int ee = 0;
@@ -212,7 +212,7 @@ namespace FVIL
 				if (ReferenceEquals(@object, this)) return this;
 				if (ReferenceEquals(@object, null))
 				{
-					throw new CFviException(11, "FVIL::GDI::CFviGdiPolyline::CopyFrom");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiPolyline::CopyFrom");
 				}
 				CFviGdiPolyline _object;
 				int cc;
@@ -615,7 +615,7 @@ namespace FVIL
 					// A false return from the native resize becomes error code 1.
 					if (!Module1.ResizePolyline((CFvGdiPolyline*)body.ToPointer(), size))
 					{
-						throw new CFviException(1, "FVIL::GDI::CFviGdiPolyline::Resize");
+						throw new CFviException(FVIL.ErrorCode.FAILED_TO_ALLOCATE, "FVIL::GDI::CFviGdiPolyline::Resize");
 					}
 				}
 			}

@@ -149,7 +149,7 @@ namespace FVIL.GDI
 			// changes.
 			if (ReferenceEquals(@object, null))
 			{
-				throw new CFviException(11, "FVIL::GDI::CFviGdiString::CopyFrom");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiString::CopyFrom");
 			}
 			// The same type copies every property, a plain string replaces only the text, and any
 			// other object is passed to the base class.
@@ -690,7 +690,7 @@ namespace FVIL.GDI
 				bool flag2 = ReferenceEquals(@object, null);
 				if (flag2)
 				{
-					throw new CFviException(11, "FVIL::GDI::CFviDrawGrid::CopyFrom");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDrawGrid::CopyFrom");
 				}
 				base.CopyFrom(@object);
 				result = this;

@@ -137,7 +137,7 @@ namespace FVIL {
 				return this;
 			}
 			if(ReferenceEquals(@object, null)) {
-				throw new CFviException(11, "FVIL::CFviImageParser::CopyFrom", "object is null");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::CFviImageParser::CopyFrom", "object is null");
 			}
 			CFviImageParser source;
 			// A source that is not a CFviImageParser throws InvalidCastException, not a
@@ -284,7 +284,7 @@ namespace FVIL {
 		{
 			int index;
 			if(parser == null) {
-				throw new CFviException(11, "FVIL::CFviImageParser::Validate");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::CFviImageParser::Validate");
 			}
 			// Only SrcImages[0] is used as the reference, whatever the destination index is; with
 			// no source images nothing is resized.
@@ -312,7 +312,7 @@ namespace FVIL {
 									newSize.VertSize = srcImage.VertSize;
 									break;
 								default:
-									throw new CFviException(11, "FVIL::CFviImageParser::Validate");
+									throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::CFviImageParser::Validate");
 							}
 							// SetSize is called only when something actually differs, so a
 							// destination that already has the right size keeps its buffer.
@@ -488,7 +488,7 @@ namespace FVIL {
 		{
 			if(size < 0) {
 				// A negative size is rejected; any value from 0 up is accepted.
-				throw new CFviException(11, "FVIL::CFviImageParser::ResizeSrcImages", string.Format("size={0} (0~)", size));
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::CFviImageParser::ResizeSrcImages", string.Format("size={0} (0~)", size));
 			}
 			int count = m_SrcImages.Count;
 			// Shrinking cuts entries off the end; growing pads the end with null slots, which
@@ -515,7 +515,7 @@ namespace FVIL {
 		protected void ResizeDstImages(int size)
 		{
 			if(size < 0) {
-				throw new CFviException(11, "FVIL::CFviImageParser::ResizeDstImages", string.Format("size={0} (0~)", size));
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::CFviImageParser::ResizeDstImages", string.Format("size={0} (0~)", size));
 			}
 			int count = m_DstImages.Count;
 			// Shrinking cuts entries off the end; growing pads the end with null slots, which

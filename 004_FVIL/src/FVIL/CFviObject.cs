@@ -118,7 +118,7 @@ namespace FVIL
             if (body.ToPointer() == null)
             {
                 // !!! 引数が不正です body=0
-                throw new CFviException(11, "FVIL::CFviObject::CFviObject", "body=0");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::CFviObject::CFviObject", "body=0");
             }
 
             // Goes through the Body setter, which rejects a zero handle a second time.
@@ -303,7 +303,7 @@ namespace FVIL
                 if (value.ToPointer() == null)
                 {
                     // !!! 引数が不正です body=0
-                    throw new CFviException(11, "FVIL::CFviObject::Body::set", "value=0");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::CFviObject::Body::set", "value=0");
                 }
                 // A zero value is rejected above, so Body is never zero once construction has
                 // finished.
@@ -382,7 +382,7 @@ namespace FVIL
                     if (Module1.SetAllocateOption((FVCL.CFvObject*)this.Body.ToPointer(), value) == false) 
                     {
                         // !!! 引数が不正です
-                        throw new CFviException(11, "FVIL::CFviObject::AllocateOption::set", "value!=0 && value!=1");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::CFviObject::AllocateOption::set", "value!=0 && value!=1");
                     }
                 }
             }
@@ -401,7 +401,7 @@ namespace FVIL
                 if (Module1.SetDefaultAllocateOption(value) == false) 
                 {
                     // !!! 引数が不正です
-                    throw new CFviException(11, "FVIL::CFviObject::DefaultAllocateOption::set", "value!=0 && value!=1");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::CFviObject::DefaultAllocateOption::set", "value!=0 && value!=1");
                 }
             }
         }

@@ -130,7 +130,7 @@ namespace FVIL
 			{
 				// A false return from the native call becomes CFviException code 21; Start fails
 				// the same way.
-				if (!global::FVCL.CFvTimeCounter.QueryFrequency(_fvcl())) throw new CFviException(21, "FVIL::CFviTimeCounter::QueryFrequency");
+				if (!global::FVCL.CFvTimeCounter.QueryFrequency(_fvcl())) throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::CFviTimeCounter::QueryFrequency");
 			}
 		}
 
@@ -140,7 +140,7 @@ namespace FVIL
 		{
 			unsafe
 			{
-				if (!global::FVCL.CFvTimeCounter.Start(_fvcl())) throw new CFviException(21, "FVIL::CFviTimeCounter::Start");
+				if (!global::FVCL.CFvTimeCounter.Start(_fvcl())) throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::CFviTimeCounter::Start");
 			}
 		}
 

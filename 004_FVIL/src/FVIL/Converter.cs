@@ -65,7 +65,7 @@ internal abstract class Converter
 			alpha = 1;
 			break;
 		default:
-			throw new CFviException(21, "FVIL::Converter::ConvertFrom");
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Converter::ConvertFrom");
 		}
 		if (dst.HorzSize != src.Width || dst.VertSize != src.Height || dst.Bpp != bpp)
 		{
@@ -94,7 +94,7 @@ internal abstract class Converter
 		case PixelFormat.Format32bppArgb:
 			break;
 		default:
-			throw new CFviException(21, "FVIL::Converter::ConvertFrom");
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Converter::ConvertFrom");
 		}
 		// The scanner copy needs dst's layout to match the bitmap, so dst is reshaped first when
 		// its ImageSize differs.
@@ -120,7 +120,7 @@ internal abstract class Converter
 			ImageType.UC8 => PixelFormat.Format8bppIndexed, 
 			ImageType.RGB24 => PixelFormat.Format24bppRgb, 
 			ImageType.RGB32 => PixelFormat.Format32bppRgb, 
-			_ => throw new CFviException(21, "FVIL::Converter::ToPixelFormat"), 
+			_ => throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Converter::ToPixelFormat"), 
 		};
 		Bitmap bitmap = new Bitmap(src.HorzSize, src.VertSize, format);
 		// GDI+ 8bpp bitmaps are indexed, so a grey ramp (entry i = RGB(i,i,i)) makes byte values
@@ -177,7 +177,7 @@ internal abstract class Converter
 				cFviGdiImage.CopyFrom(src);
 				return ConvertTo(cFviGdiImage.GetPixelScanner());
 			}
-			throw new CFviException(21, "FVIL::Converter::ConvertTo");
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Converter::ConvertTo");
 		}
 		finally
 		{
@@ -200,7 +200,7 @@ internal abstract class Converter
 			PixelFormat.Format32bppRgb => ImageType.RGB32, 
 			PixelFormat.Format8bppIndexed => ImageType.UC8, 
 			PixelFormat.Format32bppArgb => ImageType.RGB32, 
-			_ => throw new CFviException(21, "FVIL::Converter::ToImageType"), 
+			_ => throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Converter::ToImageType"), 
 		};
 	}
 
@@ -221,7 +221,7 @@ internal abstract class Converter
 			}
 			return PixelFormat.Format32bppArgb;
 		default:
-			throw new CFviException(21, "FVIL::Converter::ToPixelFormat");
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Converter::ToPixelFormat");
 		}
 	}
 
@@ -233,7 +233,7 @@ internal abstract class Converter
 			ImageType.UC8 => PixelFormat.Format8bppIndexed, 
 			ImageType.RGB24 => PixelFormat.Format24bppRgb, 
 			ImageType.RGB32 => PixelFormat.Format32bppRgb, 
-			_ => throw new CFviException(21, "FVIL::Converter::ToPixelFormat"), 
+			_ => throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Converter::ToPixelFormat"), 
 		};
 	}
 
@@ -245,7 +245,7 @@ internal abstract class Converter
 			ImageType.UC8 => PixelFormat.Format8bppIndexed, 
 			ImageType.RGB24 => PixelFormat.Format24bppRgb, 
 			ImageType.RGB32 => PixelFormat.Format32bppRgb, 
-			_ => throw new CFviException(21, "FVIL::Converter::ToPixelFormat"), 
+			_ => throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Converter::ToPixelFormat"), 
 		};
 	}
 }

@@ -194,7 +194,7 @@ namespace FVIL
                 int count = this.Count;
                 if ((0 > index) || (index >= count))
                 {
-                    throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::default::get");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DEDGE_T_ARRAY::default::get");
                 }
                 DEDGE_T_PTR itemPtr = this.Address;
                 return itemPtr[index];
@@ -211,7 +211,7 @@ namespace FVIL
                 }
                 else
                 {
-                    throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::default::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DEDGE_T_ARRAY::default::set");
                 }
             }
         }
@@ -415,11 +415,11 @@ namespace FVIL
         {
             if (0 > count)
             {
-                throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::GetRange");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DEDGE_T_ARRAY::GetRange");
             }
             if ((0 > index) || (index >= (this.Count - (count - 1))))
             {
-                throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::GetRange");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DEDGE_T_ARRAY::GetRange");
             }
             DEDGE_T_ARRAY array3;
             DEDGE_T_ARRAY array = new DEDGE_T_ARRAY();
@@ -468,7 +468,7 @@ namespace FVIL
                 }
                 return this.Ordering(new Comparison<DEDGE_T>(Module1.CompareEdgeByQDescending));
             }
-            throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::Ordering");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DEDGE_T_ARRAY::Ordering");
         }
 
         /// <summary>
@@ -518,7 +518,7 @@ namespace FVIL
             int num2 = Module1.CountItems(ordinal);
             if (this.Count != num2)
             {
-                throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::Sort");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DEDGE_T_ARRAY::Sort");
             }
             array = new DEDGE_T_ARRAY();
             array.Resize(num2);
@@ -528,7 +528,7 @@ namespace FVIL
             {
                 if ((uint)num >= (uint)num2)
                 {
-                    throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::Sort");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DEDGE_T_ARRAY::Sort");
                 }
                 DEDGE_T local = ptrPtr[0];
                 ptrPtr3[num] = local;
@@ -563,7 +563,7 @@ namespace FVIL
                 }
                 return this.Sort(new Comparison<DEDGE_T>(Module1.CompareEdgeByQDescending));
             }
-            throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::Sort");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DEDGE_T_ARRAY::Sort");
         }
 
         public virtual DEDGE_T_ARRAY Sort([In] Comparison<DEDGE_T> compare)
@@ -685,7 +685,7 @@ namespace FVIL
             }
             else
             {
-                throw new CFviException(11, "FVIL::DEDGE_T_ARRAY::GetStatistics");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DEDGE_T_ARRAY::GetStatistics");
             }
             return statistics;
         }

@@ -179,7 +179,7 @@ namespace FVIL
             return V_1[index];
           }
         }
-        throw new CFviException(11, "FVIL::DOUBLE_ARRAY::default::get");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DOUBLE_ARRAY::default::get");
       }
       set
       {
@@ -191,7 +191,7 @@ namespace FVIL
             return;
           }
         }
-        throw new CFviException(11, "FVIL::DOUBLE_ARRAY::default::set");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DOUBLE_ARRAY::default::set");
       }
     }
     
@@ -407,7 +407,7 @@ namespace FVIL
     {
       DOUBLE_ARRAY V_1;
       if ((0 > count)) {
-        throw new CFviException(11, "FVIL::DOUBLE_ARRAY::GetRange");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DOUBLE_ARRAY::GetRange");
       }
       if ((0 <= index)) {
         // Same as index + count <= Count. With Count 5 and count 2, index may be 0..3.
@@ -427,7 +427,7 @@ namespace FVIL
           return V_0;
         }
       }
-      throw new CFviException(11, "FVIL::DOUBLE_ARRAY::GetRange");
+      throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DOUBLE_ARRAY::GetRange");
     }
 
     public virtual List<int> Ordering([MarshalAs(UnmanagedType.U1)] bool ascending)
@@ -503,7 +503,7 @@ namespace FVIL
       var V_7 = Module1.CountItems(ordinal);
       // A length mismatch throws before anything is written.
       if ((Count != V_7)) {
-        throw new CFviException(11, "FVIL::DOUBLE_ARRAY::Sort");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DOUBLE_ARRAY::Sort");
       }
       var V_8 = new DOUBLE_ARRAY();
       V_8.Resize(V_7);
@@ -514,7 +514,7 @@ namespace FVIL
         while (enumerator.MoveNext())
         {
           V_3 = enumerator.Current;
-          if ((uint)V_3 >= (uint)V_7) throw new CFviException(11, "FVIL::DOUBLE_ARRAY::Sort");
+          if ((uint)V_3 >= (uint)V_7) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DOUBLE_ARRAY::Sort");
           V_5[V_3] = V_1[0];
           V_0 = V_1 + 1;
           V_6 = V_0;

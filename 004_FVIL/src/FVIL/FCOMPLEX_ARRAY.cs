@@ -216,7 +216,7 @@ namespace FVIL
                 }
                 else
                 {
-                    throw new CFviException(11, "FVIL::FCOMPLEX_ARRAY::default::get");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FCOMPLEX_ARRAY::default::get");
                 }
             }
             set
@@ -229,7 +229,7 @@ namespace FVIL
                 }
                 else
                 {
-                    throw new CFviException(11, "FVIL::FCOMPLEX_ARRAY::default::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FCOMPLEX_ARRAY::default::set");
                 }
             }
         }
@@ -493,13 +493,13 @@ namespace FVIL
         {
             if (count < 0)
             {
-                throw new CFviException(11, "FVIL::FCOMPLEX_ARRAY::GetRange");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FCOMPLEX_ARRAY::GetRange");
             }
             // Rejects index when index + count would run past the end; for Count 10 and count 3,
             // index 8 is the first rejected, since 10 + (1 - 3) = 8.
             if (index < 0 || this.Count + (1 - count) <= index)
             {
-                throw new CFviException(11, "FVIL::FCOMPLEX_ARRAY::GetRange");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FCOMPLEX_ARRAY::GetRange");
             }
             var result = new FCOMPLEX_ARRAY();
             // A count of 0 yields an empty array without touching memory.
@@ -552,7 +552,7 @@ namespace FVIL
                 }
             }
             // Any key other than "real" or "image" throws, and the check is case-sensitive.
-            throw new CFviException(11, "FVIL::FCOMPLEX_ARRAY::Ordering");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FCOMPLEX_ARRAY::Ordering");
         }
 
         /// <summary>
@@ -642,7 +642,7 @@ namespace FVIL
             int count = ordinal.Count();
             if (this.Count != count)
             {
-                throw new CFviException(11, "FVIL::FCOMPLEX_ARRAY::Sort");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FCOMPLEX_ARRAY::Sort");
             }
             result = new FCOMPLEX_ARRAY();
             result.Resize(count);
@@ -656,7 +656,7 @@ namespace FVIL
                     position = enumerator.Current;
                     if ((uint)position >= (uint)count)
                     {
-                        throw new CFviException(11, "FVIL::FCOMPLEX_ARRAY::Sort");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FCOMPLEX_ARRAY::Sort");
                     }
                     item = src[0];
                     // Writes by rank rather than in order, so the ranks must be a permutation of
@@ -702,7 +702,7 @@ namespace FVIL
                     return this.Sort(new System.Comparison<FCOMPLEX>(Module1.CompareComplexByImageDescending));
                 }
             }
-            throw new CFviException(11, "FVIL::FCOMPLEX_ARRAY::Sort");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FCOMPLEX_ARRAY::Sort");
         }
 
         /// <summary>
@@ -828,7 +828,7 @@ namespace FVIL
                 }
                 return statistics;
             }
-            throw new CFviException(11, "FVIL::FCOMPLEX_ARRAY::GetStatistics");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FCOMPLEX_ARRAY::GetStatistics");
         }
 
         /// <summary>

@@ -188,13 +188,13 @@ namespace FVIL
 				// Bounds are checked against Count on every access, so out-of-range indexes throw
 				// CFviException code 11 instead of touching native memory.
 				if (0 <= index && index < count) return Address[index];
-				throw new CFviException(11, "FVIL::FLOAT_ARRAY::default::get");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FLOAT_ARRAY::default::get");
 			} // get
 			set
 			{
 				int count = Count;
 				if (0 <= index && index < count) { braderio.FLOAT_PTR items = Address; items[index] = value; }
-				else throw new CFviException(11, "FVIL::FLOAT_ARRAY::default::set");
+				else throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FLOAT_ARRAY::default::set");
 			} // set
 		} // Item
 
@@ -367,10 +367,10 @@ namespace FVIL
         public virtual FLOAT_ARRAY GetRange(int index, int count)
         {
             FLOAT_ARRAY fluentrect_arrayRange;
-            if (count < 0) throw new CFviException(11, "FVIL::FLOAT_ARRAY::GetRange");
+            if (count < 0) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FLOAT_ARRAY::GetRange");
             // Requires index + count <= Count; e.g. Count 5, count 3 allows index 0..2. count 0
             // allows any index in 0..Count.
-            if (!(0 <= index && index < Count + (1 - count))) throw new CFviException(11, "FVIL::FLOAT_ARRAY::GetRange");
+            if (!(0 <= index && index < Count + (1 - count))) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FLOAT_ARRAY::GetRange");
             var result = new FLOAT_ARRAY();
             if (0 < count)
             {
@@ -441,7 +441,7 @@ namespace FVIL
 		{
 			// ordinal must have exactly Count entries and be a permutation of 0..Count-1; repeated
 			// ranks leave some slots unwritten.
-			if (Count != ordinal.Count()) throw new CFviException(11, "FVIL::FLOAT_ARRAY::Sort");
+			if (Count != ordinal.Count()) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FLOAT_ARRAY::Sort");
 			int count = ordinal.Count();
 			var result = new FLOAT_ARRAY();
 			result.Resize(count);
@@ -449,7 +449,7 @@ namespace FVIL
 			braderio.FLOAT_PTR pintegerDestination = result.Address;
 			foreach (int order in ordinal)
 			{
-				if ((uint)order >= (uint)count) throw new CFviException(11, "FVIL::FLOAT_ARRAY::Sort");
+				if ((uint)order >= (uint)count) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FLOAT_ARRAY::Sort");
 				// Scatter step: source element k goes to position ordinal[k], so ordinal holds
 				// each element's target rank, not a source index.
 				pintegerDestination[order] = pintegerSource[0];

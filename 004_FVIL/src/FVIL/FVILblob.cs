@@ -198,7 +198,7 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
             // this as error code 11.
             if (!Module1.SetMaxRuns((FVCL.Blob.CFvBlobParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::Blob::CFviBlobParam::MaxRuns::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::CFviBlobParam::MaxRuns::set");
             }
         }
     }
@@ -214,7 +214,7 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
         {
             if (!Module1.SetMaxBlobs((FVCL.Blob.CFvBlobParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::Blob::CFviBlobParam::MaxBlobs::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::CFviBlobParam::MaxBlobs::set");
             }
         }
     }
@@ -230,7 +230,7 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
         {
             if (!Module1.SetMaxRows((FVCL.Blob.CFvBlobParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::Blob::CFviBlobParam::MaxRows::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::CFviBlobParam::MaxRows::set");
             }
         }
     }
@@ -248,7 +248,7 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
             // without checking range.
             if (!Module1.SetColorMode((FVCL.Blob.CFvBlobParam*)Body, (Int32)value))
             {
-                throw new CFviException(11, "FVIL::Blob::CFviBlobParam::ColorMode::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::CFviBlobParam::ColorMode::set");
             }
         }
     }
@@ -264,7 +264,7 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
         {
             if (!Module1.SetNeighborhood((FVCL.Blob.CFvBlobParam*)Body, (UInt32)value))
             {
-                throw new CFviException(11, "FVIL::Blob::CFviBlobParam::Neighborhood::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::CFviBlobParam::Neighborhood::set");
             }
         }
     }
@@ -282,7 +282,7 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
             // reaches the native setting.
             if (!Module1.SetPrecalcFeatures((FVCL.Blob.CFvBlobParam*)Body, (UInt64)value))
             {
-                throw new CFviException(11, "FVIL::Blob::CFviBlobParam::PrecalcFeatures::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::CFviBlobParam::PrecalcFeatures::set");
             }
         }
     }
@@ -301,7 +301,7 @@ public partial class CFviBlobParam : FVIL.Data.CFviDataObject
         {
             if (!Module1.SetKeepResultsAfterOverflow((FVCL.Blob.CFvBlobParam*)Body, value))
             {
-                throw new CFviException(11, "FVIL::Blob::CFviBlobParam::KeepResultsAfterOverflow::set");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::CFviBlobParam::KeepResultsAfterOverflow::set");
             }
         }
     }
@@ -502,7 +502,7 @@ public partial class CFviBlob : CFviImageParser
         {
             // Any validation failure from the base is reported as code 21 from this class, and the
             // original code is dropped.
-            throw new CFviException(21, "FVIL::Blob::CFviBlob::Validate");
+            throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Blob::CFviBlob::Validate");
         }
     }
     public override void Validate()
@@ -513,7 +513,7 @@ public partial class CFviBlob : CFviImageParser
         }
         catch (CFviException)
         {
-            throw new CFviException(21, "FVIL::Blob::CFviBlob::Validate");
+            throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Blob::CFviBlob::Validate");
         }
     }
     /// <summary>

@@ -189,7 +189,7 @@ namespace FVIL
 					HCD_CIRCLE_T_PTR address = this.Address;
 					return address[index];
 				}
-				throw new CFviException(11, "FVIL::HCD_CIRCLE_T_ARRAY::default::get");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::HCD_CIRCLE_T_ARRAY::default::get");
 			}
 			set
 			{
@@ -200,7 +200,7 @@ namespace FVIL
 					address[index] = value;
 					return;
 				}
-				throw new CFviException(11, "FVIL::HCD_CIRCLE_T_ARRAY::default::set");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::HCD_CIRCLE_T_ARRAY::default::set");
 			}
 		}
 
@@ -422,7 +422,7 @@ namespace FVIL
 			// A negative count is rejected first, since the upper bound below depends on it.
 			if (0 > count)
 			{
-				throw new CFviException(11, "FVIL::HCD_CIRCLE_T_ARRAY::GetRange");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::HCD_CIRCLE_T_ARRAY::GetRange");
 			}
 			// The last valid start is Count - count; e.g. Count 10, count 3 gives num 8, so index
 			// 0..7 is accepted. With count 0 any index up to Count is accepted and an empty array
@@ -446,7 +446,7 @@ namespace FVIL
 				}
 				return hCD_CIRCLE_T_ARRAY2;
 			}
-			throw new CFviException(11, "FVIL::HCD_CIRCLE_T_ARRAY::GetRange");
+			throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::HCD_CIRCLE_T_ARRAY::GetRange");
 		}
 
 		public virtual HCD_CIRCLE_T_ARRAY GetRegion(object region)
@@ -523,7 +523,7 @@ namespace FVIL
 				return new HCD_CIRCLE_T_ARRAY((IEnumerable)list2);
 			}
 			// Any region type other than CFviRectangle or CFviRegion throws error code 21.
-			throw new CFviException(21, "FVIL::HCD_CIRCLE_T_ARRAY::GetRegion");
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::HCD_CIRCLE_T_ARRAY::GetRegion");
 		}
 
 		public virtual List<int> Ordering(string key, [MarshalAs(UnmanagedType.U1)] bool ascending)
@@ -574,7 +574,7 @@ namespace FVIL
 				// case-sensitive, and any other key throws error code 11.
 				if (key != "score")
 				{
-					throw new CFviException(11, "FVIL::HCD_CIRCLE_T_ARRAY::Ordering");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::HCD_CIRCLE_T_ARRAY::Ordering");
 				}
 				List<int> list4;
 				if (ascending)
@@ -673,7 +673,7 @@ namespace FVIL
 					{
 						int current = enumerator.Current;
 						int start = current;
-						if ((uint)start >= (uint)num) throw new CFviException(11, "FVIL::HCD_CIRCLE_T_ARRAY::Sort");
+						if ((uint)start >= (uint)num) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::HCD_CIRCLE_T_ARRAY::Sort");
 						HCD_CIRCLE_T value = hCD_CIRCLE_T_PTR[0];
 						hCD_CIRCLE_T_PTR2[start] = value;
 						hCD_CIRCLE_T_PTR3 = hCD_CIRCLE_T_PTR + 1;
@@ -689,7 +689,7 @@ namespace FVIL
 				}
 				return hCD_CIRCLE_T_ARRAY;
 			}
-			throw new CFviException(11, "FVIL::HCD_CIRCLE_T_ARRAY::Sort");
+			throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::HCD_CIRCLE_T_ARRAY::Sort");
 		}
 
 		public virtual HCD_CIRCLE_T_ARRAY Sort(string key, [MarshalAs(UnmanagedType.U1)] bool ascending)
@@ -738,7 +738,7 @@ namespace FVIL
 			{
 				if (key != "score")
 				{
-					throw new CFviException(11, "FVIL::HCD_CIRCLE_T_ARRAY::Sort");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::HCD_CIRCLE_T_ARRAY::Sort");
 				}
 				HCD_CIRCLE_T_ARRAY hCD_CIRCLE_T_ARRAY4;
 				if (ascending)
@@ -880,7 +880,7 @@ namespace FVIL
 			}
 			else
 			{
-				throw new CFviException(11, "FVIL::HCD_CIRCLE_T_ARRAY::GetStatistics");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::HCD_CIRCLE_T_ARRAY::GetStatistics");
 			}
 			return statistics;
 		}

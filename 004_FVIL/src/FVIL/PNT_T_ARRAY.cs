@@ -228,7 +228,7 @@ namespace FVIL
                 }
                 else
                 {
-                    throw new CFviException(11, "FVIL::PNT_T_ARRAY::default::get");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PNT_T_ARRAY::default::get");
                 }
             }
 
@@ -244,7 +244,7 @@ namespace FVIL
                 }
                 else
                 {
-                    throw new CFviException(11, "FVIL::PNT_T_ARRAY::default::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PNT_T_ARRAY::default::set");
                 }
             }
         }
@@ -461,7 +461,7 @@ namespace FVIL
         {
             if (count < 0)
             {
-                throw new CFviException(11, "FVIL::PNT_T_ARRAY::GetRange");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PNT_T_ARRAY::GetRange");
             }
 
             // Equivalent to index + count <= Count. Index must also be below Count, so even a zero
@@ -484,7 +484,7 @@ namespace FVIL
             }
             else
             {
-                throw new CFviException(11, "FVIL::PNT_T_ARRAY::GetRange");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PNT_T_ARRAY::GetRange");
             }
         }
 
@@ -516,7 +516,7 @@ namespace FVIL
                     }
             }
 
-            throw new CFviException(11, "FVIL::PNT_T_ARRAY::Ordering");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PNT_T_ARRAY::Ordering");
         }
 
         /// <summary>
@@ -583,7 +583,7 @@ namespace FVIL
 
             if (this.Count != length)
             {
-                throw new CFviException(11, "FVIL::PNT_T_ARRAY::Sort");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PNT_T_ARRAY::Sort");
             }
 
             PNT_T_ARRAY result = new PNT_T_ARRAY();
@@ -600,7 +600,7 @@ namespace FVIL
 
             foreach (var xi in ordinal)
             {
-                if ((uint)xi >= (uint)length) throw new CFviException(11, "FVIL::PNT_T_ARRAY::Sort");
+                if ((uint)xi >= (uint)length) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PNT_T_ARRAY::Sort");
 
                 PNT_T item = si[0];
 
@@ -642,7 +642,7 @@ namespace FVIL
                     }
             }
 
-            throw new CFviException(11, "FVIL::PNT_T_ARRAY::Sort");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PNT_T_ARRAY::Sort");
         }
 
         public virtual PNT_T_ARRAY Sort(Comparison<PNT_T> compare)
@@ -737,7 +737,7 @@ namespace FVIL
                         }
                         break;
                     default:
-                        throw new CFviException(11, "FVIL::PNT_T_ARRAY::GetStatistics");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PNT_T_ARRAY::GetStatistics");
                 }
 
                 return result;

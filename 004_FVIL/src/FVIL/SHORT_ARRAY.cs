@@ -120,13 +120,13 @@ namespace FVIL
                 // Both reads and writes are bounds-checked against Count. An index below 0 or at
                 // or above Count throws error 11.
                 if ((0 <= index) && (index < count)) { items = Address; return items[index]; }
-                throw new CFviException(11, "FVIL::SHORT_ARRAY::default::get");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::SHORT_ARRAY::default::get");
             }
             set
             {
                 int count = Count; braderio.SHORT_PTR items;
                 if ((0 <= index) && (index < count)) { items = Address; items[index] = value; }
-                else { throw new CFviException(11, "FVIL::SHORT_ARRAY::default::set"); }
+                else { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::SHORT_ARRAY::default::set"); }
             }
         }
         public virtual IEnumerator GetEnumerator()
@@ -258,7 +258,7 @@ namespace FVIL
         public virtual SHORT_ARRAY GetRange(int index, int count)
         {
             SHORT_ARRAY result; SHORT_ARRAY view;
-            if (count < 0) { throw new CFviException(11, "FVIL::SHORT_ARRAY::GetRange"); }
+            if (count < 0) { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::SHORT_ARRAY::GetRange"); }
             // This is equivalent to index + count <= Count. For example, with Count 5, index 3 and
             // count 2 pass the check, while index 4 and count 2 do not. When count is 0, index may
             // equal Count.
@@ -275,7 +275,7 @@ namespace FVIL
                 }
                 return result;
             }
-            throw new CFviException(11, "FVIL::SHORT_ARRAY::GetRange");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::SHORT_ARRAY::GetRange");
         }
         //: compare((*this)[i], (*this)[j]) > 0のときbig[i]のカウントを増やす
         //: 逆の時はbig[j]のカウントを増やす
@@ -332,7 +332,7 @@ namespace FVIL
             SHORT_ARRAY result; int position; braderio.SHORT_PTR next, dest, source;
             int count = Module1.CountItems(ordinal);
             // There must be exactly one target position per item. Any other count throws error 11.
-            if (Count != count) { throw new CFviException(11, "FVIL::SHORT_ARRAY::Sort"); }
+            if (Count != count) { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::SHORT_ARRAY::Sort"); }
             result = new SHORT_ARRAY(); result.Resize(count); source = Address; dest = result.Address;
             using (IEnumerator<int> en = ordinal.GetEnumerator())
             {
@@ -341,7 +341,7 @@ namespace FVIL
                     // Source item k is written to dest[ordinal[k]], which scatters items rather
                     // than gathering them. For example, with [3, 1, 2] and positions [2, 0, 1],
                     // the result is [1, 2, 3].
-                    position = en.Current; if ((uint)position >= (uint)count) { throw new CFviException(11, "FVIL::SHORT_ARRAY::Sort"); } dest[position] = source[0]; next = source + 1; source = next;
+                    position = en.Current; if ((uint)position >= (uint)count) { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::SHORT_ARRAY::Sort"); } dest[position] = source[0]; next = source + 1; source = next;
                 }
             }
             return result;

@@ -101,13 +101,13 @@ namespace FVIL
                 int count = Count; braderio.UCHAR_PTR items;
                 // Indexes outside 0 to Count-1 throw error 11, for both get and set.
                 if ((0 <= index) && (index < count)) { items = Address; return items[index]; }
-                throw new CFviException(11, "FVIL::UCHAR_ARRAY::default::get");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UCHAR_ARRAY::default::get");
             }
             set
             {
                 int count = Count; braderio.UCHAR_PTR items;
                 if ((0 <= index) && (index < count)) { items = Address; items[index] = value; }
-                else { throw new CFviException(11, "FVIL::UCHAR_ARRAY::default::set"); }
+                else { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UCHAR_ARRAY::default::set"); }
             }
         }
         public virtual IEnumerator GetEnumerator()
@@ -235,7 +235,7 @@ namespace FVIL
         public virtual UCHAR_ARRAY GetRange(int index, int count)
         {
             UCHAR_ARRAY result; UCHAR_ARRAY view;
-            if (count < 0) { throw new CFviException(11, "FVIL::UCHAR_ARRAY::GetRange"); }
+            if (count < 0) { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UCHAR_ARRAY::GetRange"); }
             // This is equivalent to index + count <= Count. For example, with Count 5, index 3 and
             // count 2 pass. When count is 0, index may equal Count.
             if ((0 <= index) && (index < (Count + (1 - count))))
@@ -251,7 +251,7 @@ namespace FVIL
                 }
                 return result;
             }
-            throw new CFviException(11, "FVIL::UCHAR_ARRAY::GetRange");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UCHAR_ARRAY::GetRange");
         }
         //: compare((*this)[i], (*this)[j]) > 0のときbig[i]のカウントを増やす
         //: 逆の時はbig[j]のカウントを増やす
@@ -306,14 +306,14 @@ namespace FVIL
             UCHAR_ARRAY result; int position; braderio.UCHAR_PTR next, dest, source;
             int count = Module1.CountItems(ordinal);
             // Exactly one position per item is required. Any other count throws error 11.
-            if (Count != count) { throw new CFviException(11, "FVIL::UCHAR_ARRAY::Sort"); }
+            if (Count != count) { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UCHAR_ARRAY::Sort"); }
             result = new UCHAR_ARRAY(); result.Resize(count); source = Address; dest = result.Address;
             using (IEnumerator<int> en = ordinal.GetEnumerator())
             {
                 while (en.MoveNext())
                 {
                     // Items are scattered so that source item k goes to dest[ordinal[k]].
-                    position = en.Current; if ((uint)position >= (uint)count) { throw new CFviException(11, "FVIL::UCHAR_ARRAY::Sort"); } dest[position] = source[0]; next = source + 1; source = next;
+                    position = en.Current; if ((uint)position >= (uint)count) { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UCHAR_ARRAY::Sort"); } dest[position] = source[0]; next = source + 1; source = next;
                 }
             }
             return result;

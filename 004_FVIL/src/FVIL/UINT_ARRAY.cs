@@ -225,7 +225,7 @@ namespace FVIL
                     braderio.UINT_PTR pointer = this.Address;
                     return pointer[index];
                 }
-                throw new CFviException(11, "FVIL::UINT_ARRAY::default::get");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UINT_ARRAY::default::get");
             }
             set {
                 bool result;
@@ -238,7 +238,7 @@ namespace FVIL
                     pointer[index] = value;
                 }
                 else {
-                    throw new CFviException(11, "FVIL::UINT_ARRAY::default::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UINT_ARRAY::default::set");
                 }
             }
         }
@@ -425,7 +425,7 @@ namespace FVIL
         public virtual UINT_ARRAY GetRange(int index, int count) {
             if ((0 > count))
             {
-                throw new CFviException(11, "FVIL::UINT_ARRAY::GetRange");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UINT_ARRAY::GetRange");
             }
             // The range is valid when index + count <= Count, written as index < Count + 1 -
             // count. For example, Count 5 accepts (3, 2) and rejects (4, 2). With count 0, any
@@ -448,7 +448,7 @@ namespace FVIL
                 }
                 return returnValue;
             }
-            throw new CFviException(11, "FVIL::UINT_ARRAY::GetRange");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UINT_ARRAY::GetRange");
         }
 
         public virtual List<int> Ordering([MarshalAs(UnmanagedType.U1)] bool ascending) {
@@ -525,7 +525,7 @@ namespace FVIL
             // The ordinal count must equal Count so that each source element has exactly one
             // destination.
             if (this.Count != count) {
-                throw new CFviException(11, "FVIL::UINT_ARRAY::Sort");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UINT_ARRAY::Sort");
             }
             returnValue = new UINT_ARRAY();
             returnValue.Resize(count);
@@ -536,7 +536,7 @@ namespace FVIL
                 while(enumerator.MoveNext()) {
                     int num0 = enumerator.Current;
                     if ((uint)num0 >= (uint)count) {
-                        throw new CFviException(11, "FVIL::UINT_ARRAY::Sort");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::UINT_ARRAY::Sort");
                     }
                     // Each destination index is written through the raw pointer after the range
                     // check above. A duplicate value in ordinal leaves slots at their initial

@@ -175,7 +175,7 @@ namespace FVIL
                     add = this.Address;
                     return add[index];
                 }
-                throw new CFviException(11, "FVIL::USHORT_ARRAY::default::get");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::USHORT_ARRAY::default::get");
             }
             set
             {
@@ -189,7 +189,7 @@ namespace FVIL
                     add[index] = value;
                     return;
                 }
-                else { throw new CFviException(11, "FVIL::USHORT_ARRAY::default::set"); }
+                else { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::USHORT_ARRAY::default::set"); }
             }
         }
 
@@ -404,7 +404,7 @@ namespace FVIL
             USHORT_ARRAY ret;
             if (0 > count)
             {
-                throw new CFviException(11, "FVIL::USHORT_ARRAY::GetRange");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::USHORT_ARRAY::GetRange");
             }
             // Requires index + count <= Count; for Count 10 and count 3, index may be 0 to 7. A
             // zero count yields an empty array for any index 0 to Count.
@@ -424,7 +424,7 @@ namespace FVIL
                 }
                 return ret;
             }
-            throw new CFviException(11, "FVIL::USHORT_ARRAY::GetRange");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::USHORT_ARRAY::GetRange");
         }
 
         public virtual List<int> Ordering([MarshalAs(UnmanagedType.U1)]bool ascending)
@@ -521,7 +521,7 @@ namespace FVIL
             c = this.Count;
             i = ordinal.CountItems();
             // The ordinal count must equal Count, otherwise error code 11.
-            if (c != i) { throw new CFviException(11, "FVIL::USHORT_ARRAY::Sort"); }
+            if (c != i) { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::USHORT_ARRAY::Sort"); }
             USHORT_PTR src;
             src = this.Address;
             ret = new USHORT_ARRAY();
@@ -533,7 +533,7 @@ namespace FVIL
                 while (enumerator.MoveNext())
                 {
                     index = enumerator.Current;
-                    if ((uint)index >= (uint)i) { throw new CFviException(11, "FVIL::USHORT_ARRAY::Sort"); }
+                    if ((uint)index >= (uint)i) { throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::USHORT_ARRAY::Sort"); }
                     // Scatters by rank: element k goes to position ordinal[k]. Ranks must be a
                     // permutation of 0 to Count-1; an out-of-range rank throws error code 11.
                     item[index] = src[0];

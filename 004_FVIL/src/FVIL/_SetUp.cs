@@ -55,7 +55,7 @@ namespace FVIL
             if (!NativeModule.SetParallelCount(num))
             {
                 // Error code 11 means the native side rejected the count.
-                throw (new FVIL.CFviException(11, "FVIL::_SetUp::SetParallelNum", string.Format("num({0}) is not valid. (1 or 2~)", num)));
+                throw (new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::_SetUp::SetParallelNum", string.Format("num({0}) is not valid. (1 or 2~)", num)));
             }
         }
 
