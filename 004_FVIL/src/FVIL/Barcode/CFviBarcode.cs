@@ -190,14 +190,14 @@ namespace FVIL.Barcode
     public override void Validate(int option)
     {
       try { base.Validate(option); }
-      catch (CFviException) {throw new CFviException(21, "FVIL::Barcode::CFviBarcode::Validate");}
+      catch (CFviException) {throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Barcode::CFviBarcode::Validate");}
     }
     /// <summary>パラメータを検査します。</summary>
     /// <exception cref="CFviException">例外が発生した場合にスローされます。</exception>
     public override void Validate()
     {
       try { base.Validate(); }
-      catch (CFviException) {throw new CFviException(21, "FVIL::Barcode::CFviBarcode::Validate");}
+      catch (CFviException) {throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Barcode::CFviBarcode::Validate");}
     }
   #endregion
   #region Functions.
@@ -219,7 +219,7 @@ namespace FVIL.Barcode
     public virtual int Count
     {
       get { unsafe {return Module1.GetCount(_fvcl());} }
-      set { unsafe {if (!Module1.SetCount(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::Count::set");}} }
+      set { unsafe {if (!Module1.SetCount(_fvcl(), value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Barcode::CFviBarcode::Count::set");}} }
     }
 
   /// <summary>認識するバーコードの種類。</summary>
@@ -230,7 +230,7 @@ namespace FVIL.Barcode
       // Types is passed to native code as an int; BarcodeType values can be combined only if the
       // enum is declared as bit flags.
       get { unsafe {return (BarcodeType)Module1.GetTypes(_fvcl());} }
-      set { unsafe {if (!Module1.SetTypes(_fvcl(), (int)value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::Types::set");}} }
+      set { unsafe {if (!Module1.SetTypes(_fvcl(), (int)value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Barcode::CFviBarcode::Types::set");}} }
     }
 
   /// <summary>チェックデジットを行うかどうかを指定します。</summary>
@@ -241,7 +241,7 @@ namespace FVIL.Barcode
       [return: MarshalAs(UnmanagedType.U1)]
       get { unsafe {return Module1.GetCheckDigit(_fvcl());} }
       [param: MarshalAs(UnmanagedType.U1)]
-      set { unsafe {if (!Module1.SetCheckDigit(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::CheckDigit::set");}} }
+      set { unsafe {if (!Module1.SetCheckDigit(_fvcl(), value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Barcode::CFviBarcode::CheckDigit::set");}} }
     }
 
   /// <summary>バーコードの重複を許すかどうかを指定します。</summary>
@@ -252,7 +252,7 @@ namespace FVIL.Barcode
       [return: MarshalAs(UnmanagedType.U1)]
       get { unsafe {return Module1.GetDuplicate(_fvcl());} }
       [param: MarshalAs(UnmanagedType.U1)]
-      set { unsafe {if (!Module1.SetDuplicate(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::Duplicate::set");}} }
+      set { unsafe {if (!Module1.SetDuplicate(_fvcl(), value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Barcode::CFviBarcode::Duplicate::set");}} }
     }
 
   /// <summary>タイムアウト時間。</summary>
@@ -262,7 +262,7 @@ namespace FVIL.Barcode
     {
       // The timeout unit is whatever the native reader uses; it is passed through unchanged.
       get { unsafe {return Module1.GetTimeout(_fvcl());} }
-      set { unsafe {if (!Module1.SetTimeout(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::Timeout::set");}} }
+      set { unsafe {if (!Module1.SetTimeout(_fvcl(), value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Barcode::CFviBarcode::Timeout::set");}} }
     }
 
   /// <summary>ウィンドウ率。</summary>
@@ -271,7 +271,7 @@ namespace FVIL.Barcode
     public virtual int WindowSize
     {
       get { unsafe {return Module1.GetWindowSize(_fvcl());} }
-      set { unsafe {if (!Module1.SetWindowSize(_fvcl(), value)) {throw new CFviException(11, "FVIL::Barcode::CFviBarcode::WindowSize::set");}} }
+      set { unsafe {if (!Module1.SetWindowSize(_fvcl(), value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Barcode::CFviBarcode::WindowSize::set");}} }
     }
   #endregion
   #region Attributes

@@ -12,14 +12,14 @@ namespace FVIL.Barcode
 		public virtual unsafe string Text
 		{
 			get { return FVCL.Barcode.CFvBarcodeData.GetText(_fvcl()); }
-			set { if (!FVCL.Barcode.CFvBarcodeData.SetText(_fvcl(), value)) throw new CFviException(11, "FVIL::Barcode::CFviBarcodeData::Text::set"); }
+			set { if (!FVCL.Barcode.CFvBarcodeData.SetText(_fvcl(), value)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Barcode::CFviBarcodeData::Text::set"); }
 		}
 
 		/// <summary>The data bytes of the code.</summary>
 		public virtual unsafe byte[] RawData
 		{
 			get { return FVCL.Barcode.CFvBarcodeData.GetRaw(_fvcl()); }
-			set { if (!FVCL.Barcode.CFvBarcodeData.SetRaw(_fvcl(), value)) throw new CFviException(11, "FVIL::Barcode::CFviBarcodeData::RawData::set"); }
+			set { if (!FVCL.Barcode.CFvBarcodeData.SetRaw(_fvcl(), value)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Barcode::CFviBarcodeData::RawData::set"); }
 		}
 	}
 
