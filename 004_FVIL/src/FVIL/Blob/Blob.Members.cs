@@ -148,7 +148,7 @@ namespace FVIL.Blob
 			get { return (ContinueOption)_fvcl()->ContinueOption; }
 			set
 			{
-				if (value != ContinueOption.None && value != ContinueOption.Continue) throw new CFviException(11, "FVIL::Blob::CFviBlob::ContinueOption::set");
+				if (value != ContinueOption.None && value != ContinueOption.Continue) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::CFviBlob::ContinueOption::set");
 				_fvcl()->ContinueOption = (int)value;
 			}
 		}
@@ -469,13 +469,13 @@ namespace FVIL.Blob
 		/// <summary>Keeps the numbers whose features lie in every filter's range.</summary>
 		public static void GetRefilterList(FHANDLE handle, IEnumerable<CFviBlobFilterRange> filters, UINT_ARRAY numbers)
 		{
-			if (filters == null || numbers == null) throw new CFviException(11, "FVIL::Blob::Function::GetRefilterList");
+			if (filters == null || numbers == null) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::Function::GetRefilterList");
 			Put(numbers, Refilter(handle, filters, numbers.ToList()));
 		}
 
 		static void Sort(FHANDLE handle, UINT_ARRAY numbers, params KeyValuePair<FeatureType, SortDirect>[] keys)
 		{
-			if (numbers == null) throw new CFviException(11, "FVIL::Blob::Function::GetSortList");
+			if (numbers == null) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::Function::GetSortList");
 			List<uint> list = numbers.ToList();
 			var values = new Dictionary<uint, double[]>();
 			foreach (uint no in list)
@@ -521,7 +521,7 @@ namespace FVIL.Blob
 		/// </summary>
 		public static void GetSpecialSortList(FHANDLE handle, SortOrder order, CFviAngle angle, UINT_ARRAY numbers)
 		{
-			if (numbers == null || order < SortOrder.UpToLeftRight || order > SortOrder.RightToDownUp) throw new CFviException(11, "FVIL::Blob::Function::GetSpecialSortList");
+			if (numbers == null || order < SortOrder.UpToLeftRight || order > SortOrder.RightToDownUp) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::Function::GetSpecialSortList");
 			double c = System.Math.Cos(-angle.Radian), s = System.Math.Sin(-angle.Radian);
 			List<uint> list = numbers.ToList();
 			var key = new Dictionary<uint, double[]>();

@@ -233,7 +233,7 @@ namespace FVIL.Blob
 				// The native setter returns false on rejection; this surfaces as CFviException
 				// with code 11, and the stored value is not changed by this method.
 				if(!Module1.SetFeatureType(_fvcl(), (Int32)value)){
-					throw new CFviException(11 ,"FVIL::Blob::CFviBlobFilterRange::Type::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER ,"FVIL::Blob::CFviBlobFilterRange::Type::set");
 				}
 			}
 		}
@@ -250,7 +250,7 @@ namespace FVIL.Blob
 			set
 			{
 				if(!Module1.SetMin(_fvcl(), value)){
-					throw new CFviException(11 ,"FVIL::Blob::CFviBlobFilterRange::Min::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER ,"FVIL::Blob::CFviBlobFilterRange::Min::set");
 				}
 			}
 		}
@@ -267,7 +267,7 @@ namespace FVIL.Blob
 			set
 			{
 				if(!Module1.SetMax(_fvcl(), value)){
-					throw new CFviException(11 ,"FVIL::Blob::CFviBlobFilterRange::Max::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER ,"FVIL::Blob::CFviBlobFilterRange::Max::set");
 				}
 			}
 		}

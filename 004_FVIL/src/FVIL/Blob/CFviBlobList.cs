@@ -335,7 +335,7 @@ namespace FVIL.Blob
                 }
                 else
                 {
-                    throw new CFviException(11, "FVIL::Blob::CFviBlobList::GetStatistics");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::CFviBlobList::GetStatistics");
                 }
 
                 bool useX;
@@ -349,7 +349,7 @@ namespace FVIL.Blob
                 }
                 else
                 {
-                    throw new CFviException(11, "FVIL::Blob::CFviBlobList::GetStatistics");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::CFviBlobList::GetStatistics");
                 }
 
                 for (int index = 0; index < count; index++)
@@ -473,7 +473,7 @@ namespace FVIL.Blob
                 PropertyInfo property = typeof(CFviBlobData).GetProperty(name);
                 if (property == null)
                 {
-                    throw new CFviException(11, "FVIL::Blob::CFviBlobList::GetStatistics");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Blob::CFviBlobList::GetStatistics");
                 }
                 for (int index = 0; index < count; index++)
                 {
