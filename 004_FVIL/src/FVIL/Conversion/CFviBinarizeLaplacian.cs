@@ -296,7 +296,7 @@ unsafe {
                 // as error code 11, and the stored value is left as the native side keeps it.
                 if (!((CFvBinarizeLaplacian*)(Body))->SetEdgeFactor(value))
                 {
-                    throw new CFviException(11, "FVIL::Conversion::CFviBinarizeLaplacian::EdgeFactor::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeLaplacian::EdgeFactor::set");
                 }
                 }
             }

@@ -194,7 +194,7 @@ namespace FVIL.Conversion
       catch( CFviException )
       {
         // Any validation failure is reported as code 21, discarding the base error code.
-        throw new CFviException( 21, "FVIL::Conversion::CFviConvertHSVtoGray::Validate" );
+        throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Conversion::CFviConvertHSVtoGray::Validate" );
       }
     }
 
@@ -206,7 +206,7 @@ namespace FVIL.Conversion
       }
       catch( CFviException )
       {
-        throw new CFviException( 21, "FVIL::Conversion::CFviConvertHSVtoGray::Validate" );
+        throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Conversion::CFviConvertHSVtoGray::Validate" );
       }
     }
 

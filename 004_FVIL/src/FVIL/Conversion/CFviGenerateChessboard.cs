@@ -166,7 +166,7 @@ public partial class CFviGenerateChessboard : CFviConversion
 		} catch(CFviException) {
 			// Every validation failure from the base is reported as code 21, whatever its original
 			// code was.
-			throw new CFviException(21, "FVIL::Conversion::CFviGenerateChessboard::Validate");			
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Conversion::CFviGenerateChessboard::Validate");			
 		}
 	}
 	/// <summary>
@@ -179,7 +179,7 @@ public partial class CFviGenerateChessboard : CFviConversion
 		try {
 			base.Validate();
 		} catch(CFviException) {
-			throw new CFviException(21, "FVIL::Conversion::CFviGenerateChessboard::Validate");
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Conversion::CFviGenerateChessboard::Validate");
 		}
 	}
 	/// <summary>

@@ -149,7 +149,7 @@ public partial class CFviGenerateJaehne : CFviConversion
 			base.Validate(option);
 		} catch(CFviException) {
 			// All base validation failures are collapsed into code 21.
-			throw new CFviException(21, "FVIL::Conversion::CFviGenerateJaehne::Validate");			
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Conversion::CFviGenerateJaehne::Validate");			
 		}
 	}
 	/// <summary>
@@ -162,7 +162,7 @@ public partial class CFviGenerateJaehne : CFviConversion
 		try {
 			base.Validate();
 		} catch(CFviException) {
-			throw new CFviException(21, "FVIL::Conversion::CFviGenerateJaehne::Validate");
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Conversion::CFviGenerateJaehne::Validate");
 		}
 	}
 	/// <summary>

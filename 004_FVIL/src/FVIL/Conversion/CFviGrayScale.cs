@@ -309,7 +309,7 @@ namespace FVIL.Conversion
                     // The native setter reports rejection by returning false. That is turned into
                     // error 11, and the stored value is left to the native side.
                     if (Module1.SetCoefficientRed((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer(), value) == false)
-                        throw new FVIL.CFviException(11, "FVIL::Conversion::CFviGrayScale::CoefficientRed::set");
+                        throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviGrayScale::CoefficientRed::set");
                 }
             }
         }
@@ -330,7 +330,7 @@ namespace FVIL.Conversion
                 unsafe
                 {
                     if (Module1.SetCoefficientGreen((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer(), value) == false)
-                        throw new FVIL.CFviException(11, "FVIL::Conversion::CFviGrayScale::CoefficientGreen::set");
+                        throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviGrayScale::CoefficientGreen::set");
                 }
             }
         }
@@ -351,7 +351,7 @@ namespace FVIL.Conversion
                 unsafe
                 {
                     if (Module1.SetCoefficientBlue((FVCL.Conversion.CFvGrayScale*)this.Body.ToPointer(), value) == false)
-                        throw new FVIL.CFviException(11, "FVIL::Conversion::CFviGrayScale::CoefficientBlue::set");
+                        throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviGrayScale::CoefficientBlue::set");
                 }
             }
         }

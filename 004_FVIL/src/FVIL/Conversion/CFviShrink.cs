@@ -243,7 +243,7 @@ namespace FVIL.Conversion
             catch (FVIL.CFviException)
             {
                 // Unlike Execute, the native error code is discarded and always reported as 21.
-                throw new FVIL.CFviException(21, "FVIL::Conversion::CFviShrink::Validate");
+                throw new FVIL.CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Conversion::CFviShrink::Validate");
             }
         }
 
@@ -259,7 +259,7 @@ namespace FVIL.Conversion
             catch (FVIL.CFviException)
             {
                 // The code is always reported as 21 here as well, whatever the base threw.
-                throw new FVIL.CFviException(21, "FVIL::Conversion::CFviShrink::Validate");
+                throw new FVIL.CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Conversion::CFviShrink::Validate");
             }
         }
 

@@ -295,7 +295,7 @@ namespace FVIL.Conversion
                 {
                     // The native setter's false return becomes error 11.
                     if (Module1.SetCoefficientRed((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer(), value) == false)
-                        throw new FVIL.CFviException(11, "FVIL::Conversion::CFviTypeConvert::CoefficientRed::set");
+                        throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviTypeConvert::CoefficientRed::set");
                 }
             }
         }
@@ -316,7 +316,7 @@ namespace FVIL.Conversion
                 unsafe
                 {
                     if (Module1.SetCoefficientGreen((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer(), value) == false)
-                        throw new FVIL.CFviException(11, "FVIL::Conversion::CFviTypeConvert::CoefficientGreen::set");
+                        throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviTypeConvert::CoefficientGreen::set");
                 }
             }
         }
@@ -337,7 +337,7 @@ namespace FVIL.Conversion
                 unsafe
                 {
                     if (Module1.SetCoefficientBlue((FVCL.Conversion.CFvTypeConvert*)this.Body.ToPointer(), value) == false)
-                        throw new FVIL.CFviException(11, "FVIL::Conversion::CFviTypeConvert::CoefficientBlue::set");
+                        throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviTypeConvert::CoefficientBlue::set");
                 }
             }
         }

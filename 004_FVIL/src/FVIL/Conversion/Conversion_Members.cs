@@ -61,7 +61,7 @@ namespace FVIL.Conversion
 			get { return _fvcl()->HorzSize; }
 			set
 			{
-				if (value < 1) throw new CFviException(11, "FVIL::Conversion::CFviBackgroundRemove::HorzSize::set");
+				if (value < 1) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBackgroundRemove::HorzSize::set");
 				_fvcl()->HorzSize = value;
 			}
 		}
@@ -74,7 +74,7 @@ namespace FVIL.Conversion
 			get { return _fvcl()->VertSize; }
 			set
 			{
-				if (value < 1) throw new CFviException(11, "FVIL::Conversion::CFviBackgroundRemove::VertSize::set");
+				if (value < 1) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBackgroundRemove::VertSize::set");
 				_fvcl()->VertSize = value;
 			}
 		}
@@ -105,7 +105,7 @@ namespace FVIL.Conversion
 			get { return _record()->NoiseEdge; }
 			set
 			{
-				if (value < 0) throw new CFviException(11, "FVIL::Conversion::CFviHysteresisRLE::NoiseEdge::set");
+				if (value < 0) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviHysteresisRLE::NoiseEdge::set");
 				_record()->NoiseEdge = value;
 			}
 		}

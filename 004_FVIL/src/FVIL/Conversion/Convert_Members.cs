@@ -85,7 +85,7 @@ namespace FVIL.Conversion
 			get { return ((FVCL.Conversion.CFvConvertHSVtoGray*)Body.ToPointer())->HueRange; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Conversion::CFviConvertHSVtoGray::HueRange::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviConvertHSVtoGray::HueRange::set");
 				((FVCL.Conversion.CFvConvertHSVtoGray*)Body.ToPointer())->HueRange = value;
 			}
 		}
@@ -98,7 +98,7 @@ namespace FVIL.Conversion
 			get { return ((FVCL.Conversion.CFvConvertHSVtoGray*)Body.ToPointer())->SaturationL; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Conversion::CFviConvertHSVtoGray::SaturationL::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviConvertHSVtoGray::SaturationL::set");
 				((FVCL.Conversion.CFvConvertHSVtoGray*)Body.ToPointer())->SaturationL = value;
 			}
 		}
@@ -111,7 +111,7 @@ namespace FVIL.Conversion
 			get { return ((FVCL.Conversion.CFvConvertHSVtoGray*)Body.ToPointer())->SaturationH; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Conversion::CFviConvertHSVtoGray::SaturationH::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviConvertHSVtoGray::SaturationH::set");
 				((FVCL.Conversion.CFvConvertHSVtoGray*)Body.ToPointer())->SaturationH = value;
 			}
 		}
@@ -130,7 +130,7 @@ namespace FVIL.Conversion
 			get { return ((FVCL.Conversion.CFvShrink*)Body.ToPointer())->Magnification; }
 			set
 			{
-				if (!(value >= 1)) throw new CFviException(11, "FVIL::Conversion::CFviShrink::Magnification::set");
+				if (!(value >= 1)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviShrink::Magnification::set");
 				((FVCL.Conversion.CFvShrink*)Body.ToPointer())->Magnification = value;
 			}
 		}
@@ -149,7 +149,7 @@ namespace FVIL.Conversion
 			get { return ((FVCL.Conversion.CFvCopyBorder*)Body.ToPointer())->BorderLeft; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Conversion::CFviCopyBorder::BorderLeft::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviCopyBorder::BorderLeft::set");
 				((FVCL.Conversion.CFvCopyBorder*)Body.ToPointer())->BorderLeft = value;
 			}
 		}
@@ -162,7 +162,7 @@ namespace FVIL.Conversion
 			get { return ((FVCL.Conversion.CFvCopyBorder*)Body.ToPointer())->BorderTop; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Conversion::CFviCopyBorder::BorderTop::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviCopyBorder::BorderTop::set");
 				((FVCL.Conversion.CFvCopyBorder*)Body.ToPointer())->BorderTop = value;
 			}
 		}
@@ -175,7 +175,7 @@ namespace FVIL.Conversion
 			get { return (FVIL.Filter.BorderMode)((FVCL.Conversion.CFvCopyBorder*)Body.ToPointer())->BorderMode; }
 			set
 			{
-				if (!(value > FVIL.Filter.BorderMode.None && value <= FVIL.Filter.BorderMode.Mirror2)) throw new CFviException(11, "FVIL::Conversion::CFviCopyBorder::BorderMode::set");
+				if (!(value > FVIL.Filter.BorderMode.None && value <= FVIL.Filter.BorderMode.Mirror2)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviCopyBorder::BorderMode::set");
 				((FVCL.Conversion.CFvCopyBorder*)Body.ToPointer())->BorderMode = (int)value;
 			}
 		}
@@ -206,7 +206,7 @@ namespace FVIL.Conversion
 			get { return ((FVCL.Conversion.CFvGenerateChessboard*)Body.ToPointer())->StepX; }
 			set
 			{
-				if (!(value >= 1)) throw new CFviException(11, "FVIL::Conversion::CFviGenerateChessboard::StepX::set");
+				if (!(value >= 1)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviGenerateChessboard::StepX::set");
 				((FVCL.Conversion.CFvGenerateChessboard*)Body.ToPointer())->StepX = value;
 			}
 		}
@@ -219,7 +219,7 @@ namespace FVIL.Conversion
 			get { return ((FVCL.Conversion.CFvGenerateChessboard*)Body.ToPointer())->StepY; }
 			set
 			{
-				if (!(value >= 1)) throw new CFviException(11, "FVIL::Conversion::CFviGenerateChessboard::StepY::set");
+				if (!(value >= 1)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviGenerateChessboard::StepY::set");
 				((FVCL.Conversion.CFvGenerateChessboard*)Body.ToPointer())->StepY = value;
 			}
 		}
@@ -289,12 +289,12 @@ namespace FVIL.Conversion
 		{
 			get
 			{
-				if (index < 0 || index >= Count) throw new CFviException(11, "FVIL::Conversion::CFviGConvParam::Item::get");
+				if (index < 0 || index >= Count) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviGConvParam::Item::get");
 				return _fvcl()->Table[index];
 			}
 			set
 			{
-				if (index < 0 || index >= Count) throw new CFviException(11, "FVIL::Conversion::CFviGConvParam::Item::set");
+				if (index < 0 || index >= Count) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviGConvParam::Item::set");
 				_fvcl()->Shape = (int)GConvShape.Custom;
 				_fvcl()->Table[index] = value;
 			}

@@ -328,7 +328,7 @@ namespace FVIL.Conversion
                 // were.
                 if (ReferenceEquals(value, null))
                 {
-                    throw new CFviException(11, "FVIL::Conversion::CFviExtract::ThresholdL::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviExtract::ThresholdL::set");
                 }
                 // Only the overlapping prefix is copied: a 3-element value replaces slots 0 to 2
                 // and keeps 3 to 15, and a 20-element value has its last 4 ignored.
@@ -363,7 +363,7 @@ namespace FVIL.Conversion
                 // were.
                 if (ReferenceEquals(value, null))
                 {
-                    throw new CFviException(11, "FVIL::Conversion::CFviExtract::ThresholdH::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviExtract::ThresholdH::set");
                 }
                 // Only the overlapping prefix is copied, so the array keeps its sixteen slots
                 // whatever length is assigned.
@@ -402,7 +402,7 @@ namespace FVIL.Conversion
                 // not taken.
                 if (!Module1.SetClearBackMode(this._fvcl(), value))
                 {
-                    throw new CFviException(11, "FVIL::Conversion::CFviExtract::ClearBackMode::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviExtract::ClearBackMode::set");
                 }
             }
         }

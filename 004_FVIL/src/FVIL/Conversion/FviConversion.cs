@@ -198,14 +198,14 @@ public partial class CFviBackgroundRemove : CFviConversion {
     } catch(CFviException) {
       // Any validation failure is reported as code 21 and the underlying code is dropped; the
       // binarize classes pass the original code on instead.
-      throw new CFviException(21, "FVIL::Conversion::CFviBackgroundRemove::Validate");
+      throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Conversion::CFviBackgroundRemove::Validate");
     }
   }
   public override void Validate() {
     try {
       base.Validate();
     } catch(CFviException) {
-      throw new CFviException(21, "FVIL::Conversion::CFviBackgroundRemove::Validate");
+      throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Conversion::CFviBackgroundRemove::Validate");
     }
   }
   /// <summary>
@@ -343,7 +343,7 @@ public partial class CFviBinarize : CFviConversion {
     set {
       // A rejected value raises code 11, and the native state is left as the native side keeps it.
       if(!NativeMethods.fviSetBinarizeThreshold((FVCL.Conversion.CFvBinarize*)Body, value))
-        throw new CFviException(11, "FVIL::Conversion::CFviBinarize::Threshold::set");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarize::Threshold::set");
     }
   }
   internal unsafe FVCL.Conversion.CFvBinarize* _fvcl() {
@@ -477,7 +477,7 @@ public partial class CFviBinarizeBandThreshold : CFviConversion {
     set {
       // A false return from the native setter becomes code 11.
       if(!NativeMethods.fviSetBinarizeBandThresholdThresholdL((FVCL.Conversion.CFvBinarizeBandThreshold*)Body, value))
-        throw new CFviException(11, "FVIL::Conversion::CFviBinarizeBandThreshold::ThresholdL::set");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeBandThreshold::ThresholdL::set");
     }
   }
   [Category("Parameter")] 
@@ -488,7 +488,7 @@ public partial class CFviBinarizeBandThreshold : CFviConversion {
     }
     set {
       if(!NativeMethods.fviSetBinarizeBandThresholdThresholdH((FVCL.Conversion.CFvBinarizeBandThreshold*)Body, value))
-        throw new CFviException(11, "FVIL::Conversion::CFviBinarizeBandThreshold::ThresholdH::set");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviBinarizeBandThreshold::ThresholdH::set");
     }
   }
   internal unsafe FVCL.Conversion.CFvBinarizeBandThreshold* _fvcl() {

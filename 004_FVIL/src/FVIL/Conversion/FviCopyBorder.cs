@@ -224,7 +224,7 @@ namespace FVIL.Conversion
       catch( CFviException )
       {
         // Validation failures are collapsed to code 21 whatever the base reported.
-        throw new CFviException( 21, "FVIL::Conversion::CFviCopyBorder::Validate" );
+        throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Conversion::CFviCopyBorder::Validate" );
       }
     }
 
@@ -236,7 +236,7 @@ namespace FVIL.Conversion
       }
       catch( CFviException )
       {
-        throw new CFviException( 21, "FVIL::Conversion::CFviCopyBorder::Validate" );
+        throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Conversion::CFviCopyBorder::Validate" );
       }
     }
 

@@ -150,7 +150,7 @@ namespace FVIL.Conversion
         // The native setter rejects undefined shapes; a rejection becomes error 11 naming the
         // value.
         if( !Module1.SetShape( (FVCL.Conversion.CFvGConvParam*)Body, (int)value ) )
-          throw new CFviException( 11, "FVIL::Conversion::CFviGConvParam::Shape::set", String.Format( "value({0}) is not defined", value ) );
+          throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviGConvParam::Shape::set", String.Format( "value({0}) is not defined", value ) );
       }
     }
 
@@ -166,7 +166,7 @@ namespace FVIL.Conversion
       {
         // Accepted range is 0 to 255; an out-of-range value raises error 11.
         if( !Module1.SetAparam( (FVCL.Conversion.CFvGConvParam*)Body, value ) )
-          throw new CFviException( 11, "FVIL::Conversion::CFviGConvParam::Aparam::set", String.Format( "value={0} (0~255)", value ) );
+          throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviGConvParam::Aparam::set", String.Format( "value={0} (0~255)", value ) );
       }
     }
 
@@ -182,7 +182,7 @@ namespace FVIL.Conversion
       {
         // Same 0 to 255 range as Aparam, with error 11 on rejection.
         if( !Module1.SetBparam( (FVCL.Conversion.CFvGConvParam*)Body, value ) )
-          throw new CFviException( 11, "FVIL::Conversion::CFviGConvParam::Bparam::set", String.Format( "value={0} (0~255)", value ) );
+          throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Conversion::CFviGConvParam::Bparam::set", String.Format( "value={0} (0~255)", value ) );
       }
     }
 
