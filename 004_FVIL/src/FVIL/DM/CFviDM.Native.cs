@@ -8,7 +8,7 @@ namespace FVIL.DM
 	{
 		public CFviDMParam() : this(FVCL.DM.CFvDMParam.New()) { }
 
-		static void Check(bool ok, string name) { if (!ok) throw new CFviException(11, "FVIL::DM::CFviDMParam::" + name + "::set"); }
+		static void Check(bool ok, string name) { if (!ok) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DM::CFviDMParam::" + name + "::set"); }
 
 		public virtual unsafe int SlantAllowance { get { return _fvcl()->SlantAllowance; } set { Check(value >= 0 && value <= 45, "SlantAllowance"); _fvcl()->SlantAllowance = value; } }
 		public virtual unsafe int SizeMin { get { return _fvcl()->SizeMin; } set { Check(value > 0, "SizeMin"); _fvcl()->SizeMin = value; } }

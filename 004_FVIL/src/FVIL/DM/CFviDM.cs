@@ -300,7 +300,7 @@ namespace FVIL.DM {
 			catch( CFviException ) {
 				// Every validation failure becomes error code 21 with this location, so the
 				// specific cause from the base is lost.
-				throw new CFviException( 21, "FVIL::DM::CFviDM::Validate" );
+				throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::DM::CFviDM::Validate" );
 			}
 		}
 
@@ -318,7 +318,7 @@ namespace FVIL.DM {
 			catch( CFviException ) {
 				// Same remapping as the overload taking an option: any failure is reported as code
 				// 21.
-				throw new CFviException( 21, "FVIL::DM::CFviDM::Validate" );
+				throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::DM::CFviDM::Validate" );
 			}
 		}
 

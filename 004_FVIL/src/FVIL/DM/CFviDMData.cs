@@ -118,7 +118,7 @@ namespace FVIL.DM
 		/// </summary>
 		public override int GetDataID()
 		{
-			return 2100;
+			return DataID;
 		}
 		[Category("Option")]
 		[CFviDescription("P:FVIL.DM.CFviDMData.TextCodePage")]

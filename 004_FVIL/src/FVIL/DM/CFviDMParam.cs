@@ -140,7 +140,7 @@ namespace FVIL.DM
 				// If FV.SetDMTimeout returns false, the setter throws CFviException with code 11.
 				if( ! FV.SetDMTimeout( value ) )
 				{
-					throw new CFviException( 11, "FVIL::DM::CFviDMParam::DefaultTimeout::set" );
+					throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::DM::CFviDMParam::DefaultTimeout::set" );
 				}
 			}
 			get
