@@ -125,7 +125,7 @@ namespace FVIL.Data
 
         public int GetDataID()
         {
-            return 16;
+            return DataID;
         }
 
         /// <summary>

@@ -118,7 +118,7 @@ namespace FVIL.Data
 		{
 			if (!(0 <= channel && channel < Channel))
 			{
-				throw new CFviException(18, "FVIL::Data::CFviImage::GetPixelScanner");
+				throw new CFviException(FVIL.ErrorCode.INVALID_CHANNEL, "FVIL::Data::CFviImage::GetPixelScanner");
 			}
 			return NativeMethods.GetPixelScanner(_fvcl(), channel, new Rectangle(x, y, width, height));
 		}
@@ -161,17 +161,17 @@ namespace FVIL.Data
 		{
 			if (scans == null || scans.Count < 1 || scans.Count > 16)
 			{
-				throw new CFviException(18, "FVIL::Data::CFviImage::Attach");
+				throw new CFviException(FVIL.ErrorCode.INVALID_CHANNEL, "FVIL::Data::CFviImage::Attach");
 			}
 			CFviPixelScanner s0 = scans[0];
 			IntPtr[] adrs = new IntPtr[scans.Count];
 			for (int i = 0; i < scans.Count; i++)
 			{
 				CFviPixelScanner s = scans[i];
-				if (s == null) throw new CFviException(11, "FVIL::Data::CFviImage::Attach");
+				if (s == null) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::Attach");
 				if (s.ImageType != s0.ImageType || s.HorzSize != s0.HorzSize || s.VertSize != s0.VertSize || s.HorzByte != s0.HorzByte)
 				{
-					throw new CFviException(11, "FVIL::Data::CFviImage::Attach");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::Attach");
 				}
 				adrs[i] = s.GetImageAdrs(0, 0);
 			}
@@ -203,7 +203,7 @@ namespace FVIL.Data
 			}
 			else
 			{
-				throw new CFviException(21, "FVIL::Data::CFviImage::CopyFrom");
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Data::CFviImage::CopyFrom");
 			}
 			return this;
 		}
@@ -254,16 +254,16 @@ namespace FVIL.Data
 
 		void CheckDst(CFviImage dst, string where)
 		{
-			if (dst == null) throw new CFviException(11, "FVIL::Data::CFviImage::" + where, "dst is null.");
-			if (object.ReferenceEquals(dst, this)) throw new CFviException(11, "FVIL::Data::CFviImage::" + where, "dst is this.");
-			if (HorzSize == 0) throw new CFviException(23, "FVIL::Data::CFviImage::" + where);
+			if (dst == null) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::" + where, "dst is null.");
+			if (object.ReferenceEquals(dst, this)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::" + where, "dst is this.");
+			if (HorzSize == 0) throw new CFviException(FVIL.ErrorCode.NOT_ALLOCATED, "FVIL::Data::CFviImage::" + where);
 		}
 
 		/// <summary>Gray (UC8, one channel) of a colour image. mode 0: luminance (0.299R+0.587G+0.114B), 1: mean of R, G, B.</summary>
 		public virtual void ConvertToGray(int mode, int depth, CFviImage dst)
 		{
 			CheckDst(dst, "ConvertToGray");
-			if (mode != 0 && mode != 1) throw new CFviException(11, "FVIL::Data::CFviImage::ConvertToGray", "mode is invalid.");
+			if (mode != 0 && mode != 1) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::ConvertToGray", "mode is invalid.");
 			CFviPixelScanner[] s = Scanners();
 			dst.SetSize(HorzSize, VertSize, ImageType.UC8, 1, 0);
 			CFviPixelScanner d = dst.GetPixelScanner(0);
@@ -281,7 +281,7 @@ namespace FVIL.Data
 		public virtual void ConvertToColor(int mode, int depth, CFviImage dst)
 		{
 			CheckDst(dst, "ConvertToColor");
-			if (mode != 0 && mode != 1) throw new CFviException(11, "FVIL::Data::CFviImage::ConvertToColor", "mode is invalid.");
+			if (mode != 0 && mode != 1) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::ConvertToColor", "mode is invalid.");
 			CFviPixelScanner[] s = Scanners();
 			dst.SetSize(HorzSize, VertSize, mode == 0 ? ImageType.RGB24 : ImageType.RGB32, 1, 0);
 			CFviPixelScanner d = dst.GetPixelScanner(0);
@@ -299,11 +299,11 @@ namespace FVIL.Data
 		{
 			CheckDst(dst, "ConvertToAny");
 			ImageType to = (ImageType)mode;
-			if (NativeMethods.CalcBpp((uint)to) == 0) throw new CFviException(16, "FVIL::Data::CFviImage::ConvertToAny");
+			if (NativeMethods.CalcBpp((uint)to) == 0) throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "FVIL::Data::CFviImage::ConvertToAny");
 			if (IsColorType(to)) { ConvertToColor(to == ImageType.RGB24 ? 0 : 1, depth, dst); return; }
 			bool color = IsColorType(ImageType) || Channel == 3 && ImageInfo == ImageInfo.RGB;
 			if (color && to == ImageType.UC8) { ConvertToGray(0, depth, dst); return; }
-			if (color) throw new CFviException(16, "FVIL::Data::CFviImage::ConvertToAny");
+			if (color) throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "FVIL::Data::CFviImage::ConvertToAny");
 			dst.SetSize(HorzSize, VertSize, to, Channel, 0);
 			double max = to == ImageType.BIN ? 1 : System.Math.Pow(2, NativeMethods.CalcBpp((uint)to)) - 1;
 			bool unsigned = to == ImageType.BIN || to == ImageType.UC8 || to == ImageType.US16 || to == ImageType.UI32;
@@ -350,7 +350,7 @@ namespace FVIL.Data
 			CheckDst(dst, "GetScaledImage");
 			int w = HorzSize, h = VertSize;
 			int dw = (int)System.Math.Round(w * mag_x), dh = (int)System.Math.Round(h * mag_y);
-			if (!(mag_x > 0) || !(mag_y > 0) || dw < 1 || dh < 1) throw new CFviException(11, "FVIL::Data::CFviImage::GetScaledImage");
+			if (!(mag_x > 0) || !(mag_y > 0) || dw < 1 || dh < 1) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::GetScaledImage");
 			dst.SetSize(dw, dh, ImageType, Channel, 0);
 			bool rgb = IsColorType(ImageType), nearest = sampling_mode == GeoTrans.SamplingMode.NearestNeighbor || rgb || ImageType == ImageType.BIN;
 			for (int c = 0; c < Channel; c++)

@@ -12,7 +12,7 @@ namespace FVIL.Data
 		{
 			if (object.ReferenceEquals(image, null))
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::CFviImage");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::CFviImage");
 			}
 			if (!attach)
 			{

@@ -250,7 +250,7 @@ namespace FVIL.Data
 		{
 			if (Object.ReferenceEquals(image, null))
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::Attach");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::Attach");
 			}
 			List<CFviPixelScanner> scans = new List<CFviPixelScanner>();
 			foreach (CFviImage element in image)
@@ -259,7 +259,7 @@ namespace FVIL.Data
 				// left behind.
 				if (Object.ReferenceEquals(element, null))
 				{
-					throw new CFviException(11, "FVIL::Data::CFviImage::Attach");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::Attach");
 				}
 				CFviPixelScanner scan = element.GetPixelScanner();
 				scans.Add(scan);
@@ -272,7 +272,7 @@ namespace FVIL.Data
 			}
 			else
 			{
-				throw new CFviException(18, "FVIL::Data::CFviImage::Attach");
+				throw new CFviException(FVIL.ErrorCode.INVALID_CHANNEL, "FVIL::Data::CFviImage::Attach");
 			}
 		}
 		/// <summary>指定した画像につながれた状態で領域を共有します。ピクセル形式は共通にしてください。</summary>
@@ -282,7 +282,7 @@ namespace FVIL.Data
 		{
 			if (Object.ReferenceEquals(image, null))
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::Attach");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::Attach");
 			}
 			// The channel must be in 0..image.Channel-1. For example, for an RGB image with 3
 			// channels, 0 to 2 are valid.
@@ -296,7 +296,7 @@ namespace FVIL.Data
 			}
 			else
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::Attach");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::Attach");
 			}
 		}
 		/// <summary>共有を解除してアタッチャーは解放されます</summary>
@@ -360,7 +360,7 @@ namespace FVIL.Data
 			// methods and in Copy.
 			if ((option != 0) && (option != 1))
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::Clear", "option is invalid.");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::Clear", "option is invalid.");
 			}
 			if (!NativeMethods.Clear(_fvcl(), value, option))
 			{
@@ -374,11 +374,11 @@ namespace FVIL.Data
 		{
 			if ((option != 0) && (option != 1))
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::ClearForChannel", "option is invalid.");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::ClearForChannel", "option is invalid.");
 			}
 			if (!(0 <= channel && channel < Channel))
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::ClearForChannel", "channel is invalid.");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::ClearForChannel", "channel is invalid.");
 			}
 			if (!NativeMethods.ClearForChannel(_fvcl(), (uint)channel, value, option))
 			{
@@ -391,7 +391,7 @@ namespace FVIL.Data
 		{
 			if ((option != 0) && (option != 1))
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::ClearRGB", "option is invalid.");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::ClearRGB", "option is invalid.");
 			}
 			// The alpha component is always packed, but it takes effect only for RGB32 images.
 			tagRGB32 val32 = NativeMethods.MakeRGB32(value.R, value.G, value.B, value.A);
@@ -406,11 +406,11 @@ namespace FVIL.Data
 		{
 			if ((option != 0) && (option != 1))
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::ClearRGBForChannel", "option is invalid.");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::ClearRGBForChannel", "option is invalid.");
 			}
 			if (!(0 <= channel && channel < Channel))
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::ClearRGBForChannel", "channel is invalid.");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::ClearRGBForChannel", "channel is invalid.");
 			}
 			tagRGB32 val32 = NativeMethods.MakeRGB32(value.R, value.G, value.B, value.A);
 			if (!NativeMethods.ClearRGBForChannel(_fvcl(), (uint)channel, val32, option))
@@ -428,7 +428,7 @@ namespace FVIL.Data
 			// type raises error 21.
 			if (!(region is CFviRectangle) && !typeof(CFviObject).IsInstanceOfType(region))
 			{
-				throw new CFviException(21, "FVIL::Data::CFviImage::Copy");
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Data::CFviImage::Copy");
 			}
 			CFvRectangle rect = new CFvRectangle();
 			CFvRectangle.Init(&rect);
@@ -446,11 +446,11 @@ namespace FVIL.Data
 		{
 			if (src == null)
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::Copy", "src is null.");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::Copy", "src is null.");
 			}
 			if ((option != 0) && (option != 1))
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::Copy", "option is invalid.");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::Copy", "option is invalid.");
 			}
 			CFvImage* _src = src._fvcl();
 			if (!NativeMethods.Copy(_fvcl(), _src, option))
@@ -500,7 +500,7 @@ namespace FVIL.Data
 		{
 			if (dst == null)
 			{
-				throw new CFviException(11, "FVIL::Data::CFviImage::SignedToRGB", "dst is null.");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviImage::SignedToRGB", "dst is null.");
 			}
 			CFvImage* dst_ptr = dst._fvcl();
 			// The option is passed to native code as int, unlike the other methods, which pass

@@ -110,7 +110,7 @@ public partial class CFviPattern : CFviImage
 	/// </summary>
 	public override int GetDataID()
 	{
-		return 101;
+		return DataID;
 	}
 
 	public override object Clone()

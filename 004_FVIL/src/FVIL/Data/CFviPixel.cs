@@ -185,7 +185,7 @@ namespace FVIL.Data
 					return 32;
 				default:
 					// Code 16 is raised for an image type that this struct does not handle.
-					throw new CFviException(16, "FVIL::Data::CFviPixel::GetImageTypeToBpp");
+					throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "FVIL::Data::CFviPixel::GetImageTypeToBpp");
 			}
 		}
 		/// <summary>
@@ -195,7 +195,7 @@ namespace FVIL.Data
 		public static int GetAllocBpp(int bpp)
 		{
 			if (bpp < 1 || bpp > 64)
-				throw new CFviException(11, "FVIL::Data::CFviPixel::GetAllocBpp");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviPixel::GetAllocBpp");
 			if (bpp == 1)
 				return 1;
 			if (bpp <= 8)
@@ -241,7 +241,7 @@ namespace FVIL.Data
 					this.m_rgb = value;
 					break;
 				default:
-					throw new CFviException(16, "FVIL::Data::CFviPixel::SetValue");
+					throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "FVIL::Data::CFviPixel::SetValue");
 			}
 		}
 		public void SetValue(double value)
@@ -274,7 +274,7 @@ namespace FVIL.Data
 					this.m_dbl = value;
 					break;
 				default:
-					throw new CFviException(16, "FVIL::Data::CFviPixel::SetValue");
+					throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "FVIL::Data::CFviPixel::SetValue");
 			}
 		}
 		public void SetValue(long value)
@@ -305,7 +305,7 @@ namespace FVIL.Data
 					this.m_dbl = value;
 					break;
 				default:
-					throw new CFviException(16, "FVIL::Data::CFviPixel::SetValue");
+					throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "FVIL::Data::CFviPixel::SetValue");
 			}
 		}
 		public long ToInt64()
@@ -330,7 +330,7 @@ namespace FVIL.Data
 								  (uint)this.m_rgb.G * CoefficientGreen +
 								  (uint)this.m_rgb.B * CoefficientBlue);
 				default:
-					throw new CFviException(16, "FVIL::Data::CFviPixel::ToInt64");
+					throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "FVIL::Data::CFviPixel::ToInt64");
 			}
 		}
 		public double ToDouble()
@@ -354,7 +354,7 @@ namespace FVIL.Data
 						  (uint)this.m_rgb.G * CoefficientGreen +
 						  (uint)this.m_rgb.B * CoefficientBlue;
 				default:
-					throw new CFviException(16, "FVIL::Data::CFviPixel::ToDouble");
+					throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "FVIL::Data::CFviPixel::ToDouble");
 			}
 		}
 		public Color ToColor()
@@ -383,7 +383,7 @@ namespace FVIL.Data
 				case ImageType.RGB32:
 					return this.m_rgb;
 				default:
-					throw new CFviException(16, "FVIL::Data::CFviPixel::ToColor");
+					throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "FVIL::Data::CFviPixel::ToColor");
 			}
 		}
 
@@ -402,7 +402,7 @@ namespace FVIL.Data
 			{
 				// Rejects values that are not named members of ImageType.
 				if (!Enum.IsDefined(typeof(ImageType), value))
-					throw new CFviException(16, "FVIL::Data::CFviPixel::Type::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "FVIL::Data::CFviPixel::Type::set");
 				this.m_Type = value;
 			}
 		}

@@ -50,7 +50,7 @@ namespace FVIL.Data
             //パラメータのチェック
             if (m_Address == null)
             {
-                throw new CFviException(23, "DRAVELIN::Data::CFviPixelScanner::_Constructor");
+                throw new CFviException(FVIL.ErrorCode.NOT_ALLOCATED, "DRAVELIN::Data::CFviPixelScanner::_Constructor");
             }
             // The offsets are checked only for sign here. The raw-address constructors do not
             // check offset + size against the buffer, so the caller must ensure the region fits.
@@ -64,7 +64,7 @@ namespace FVIL.Data
                     int byte_per_pixel = CFviPixel.GetAllocBpp(CFviPixel.GetImageTypeToBpp(type)) / 8;
                     if (m_HorzByte < (m_HorzSize * byte_per_pixel))
                     {
-                        throw new CFviException(17, "DRAVELIN::Data::CFviPixelScanner::_Constructor");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGESIZE, "DRAVELIN::Data::CFviPixelScanner::_Constructor");
                     }
 
                     switch (m_Type)
@@ -104,7 +104,7 @@ namespace FVIL.Data
                             break;
 
                         default:
-                            throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::_Constructor");
+                            throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::_Constructor");
                     }
                     // Every scanner starts in DWORD bit order for binary data. Callers must set
                     // ByteOrder explicitly when the buffer packs eight pixels per byte.
@@ -112,12 +112,12 @@ namespace FVIL.Data
                 }
                 else
                 {
-                    throw new CFviException(17, "DRAVELIN::Data::CFviPixelScanner::_Constructor");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_IMAGESIZE, "DRAVELIN::Data::CFviPixelScanner::_Constructor");
                 }
             }
             else
             {
-                throw new CFviException(17, "DRAVELIN::Data::CFviPixelScanner::_Constructor");
+                throw new CFviException(FVIL.ErrorCode.INVALID_IMAGESIZE, "DRAVELIN::Data::CFviPixelScanner::_Constructor");
             }
         }
 
@@ -132,7 +132,7 @@ namespace FVIL.Data
             // before any pixel query is made.
             if (api.fnFIE_get_objtype(hRoot) != 1)
             {
-                throw new CFviException(12, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
+                throw new CFviException(FVIL.ErrorCode.INVALID_OBJECT, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
             }
 
             //パラメータを得る
@@ -170,22 +170,22 @@ namespace FVIL.Data
                     //パラメータのチェック
                     if (x_offset < 0)
                     {
-                        throw new CFviException(17, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGESIZE, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
                     }
                     if (y_offset < 0)
                     {
-                        throw new CFviException(17, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGESIZE, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
                     }
                     // The end of the region, offset + width, may equal the image width but not
                     // exceed it. For a 640-wide image, X = 600 with width 40 is accepted and width
                     // 41 throws.
                     if (x_width + x_offset > img_width)
                     {
-                        throw new CFviException(17, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGESIZE, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
                     }
                     if (y_height + y_offset > img_height)
                     {
-                        throw new CFviException(17, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGESIZE, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
                     }
 
                     //コンストラクタ本体
@@ -242,7 +242,7 @@ namespace FVIL.Data
                             break;
 
                         default:
-                            throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
+                            throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
                     }
                     IntPtr data = new IntPtr(null);
                     if (code == ImageType.BIN)
@@ -288,7 +288,7 @@ namespace FVIL.Data
             }
             else
             {
-                throw new CFviException(18, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
+                throw new CFviException(FVIL.ErrorCode.INVALID_CHANNEL, "DRAVELIN::Data::CFviPixelScanner::CFviPixelScanner");
             }
         }
 
@@ -342,7 +342,7 @@ namespace FVIL.Data
             }
             if (object.ReferenceEquals(@object, null))
             {
-                throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::CopyFrom");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::CopyFrom");
             }
 
             // A non-scanner argument fails this cast with InvalidCastException, not CFviException.
@@ -450,7 +450,7 @@ namespace FVIL.Data
                     return;
 
                 default:
-                    throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::SetPixel");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::SetPixel");
             }
         }
 
@@ -530,12 +530,12 @@ namespace FVIL.Data
                         return new CFviPixel(color2, m_Type, m_Depth);
 
                     default:
-                        throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::GetPixel");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::GetPixel");
                 }
             }
             else
             {
-                throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::GetPixel");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::GetPixel");
             }
         }
 
@@ -626,12 +626,12 @@ namespace FVIL.Data
                         return;
 
                     default:
-                        throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::SetPixelI32");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::SetPixelI32");
                 }
             }
             else
             {
-                throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::SetPixelI32");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::SetPixelI32");
             }
         }
 
@@ -697,12 +697,12 @@ namespace FVIL.Data
                         return (int)((*((byte*)(((IntPtr)lpAdrs) + 1))) * CoefficientGreen + (*((byte*)(((IntPtr)lpAdrs) + 2))) * CoefficientRed + (*((byte*)lpAdrs)) * CoefficientBlue);
 
                     default:
-                        throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::GetPixelI32");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::GetPixelI32");
                 }
             }
             else
             {
-                throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::GetPixelI32");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::GetPixelI32");
             }
         }
 
@@ -788,12 +788,12 @@ namespace FVIL.Data
                         return;
 
                     default:
-                        throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::SetPixelI64");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::SetPixelI64");
                 }
             }
             else
             {
-                throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::SetPixelI64");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::SetPixelI64");
             }
         }
 
@@ -855,12 +855,12 @@ namespace FVIL.Data
                         return (long)((*((byte*)(((IntPtr)lpAdrs) + 1))) * CoefficientGreen + (*((byte*)(((IntPtr)lpAdrs) + 2))) * CoefficientRed + (*((byte*)lpAdrs)) * CoefficientBlue);
 
                     default:
-                        throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::GetPixelI64");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::GetPixelI64");
                 }
             }
             else
             {
-                throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::GetPixelI64");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::GetPixelI64");
             }
         }
 
@@ -946,12 +946,12 @@ namespace FVIL.Data
                         return;
 
                     default:
-                        throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::SetPixelD64");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::SetPixelD64");
                 }
             }
             else
             {
-                throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::SetPixelD64");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::SetPixelD64");
             }
         }
 
@@ -1013,12 +1013,12 @@ namespace FVIL.Data
                         return ((*((byte*)(((IntPtr)lpAdrs) + 1))) * CoefficientGreen + (*((byte*)(((IntPtr)lpAdrs) + 2))) * CoefficientRed + (*((byte*)lpAdrs)) * CoefficientBlue);
 
                     default:
-                        throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::GetPixelD64");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::GetPixelD64");
                 }
             }
             else
             {
-                throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::GetPixelD64");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::GetPixelD64");
             }
         }
 
@@ -1110,12 +1110,12 @@ namespace FVIL.Data
                         return;
 
                     default:
-                        throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::SetPixelRGB");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::SetPixelRGB");
                 }
             }
             else
             {
-                throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::SetPixelRGB");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::SetPixelRGB");
             }
         }
 
@@ -1184,7 +1184,7 @@ namespace FVIL.Data
                         return Color.FromArgb((*((byte*)(((IntPtr)lpAdrs) + 3))), (*((byte*)(((IntPtr)lpAdrs) + 2))), (*((byte*)(((IntPtr)lpAdrs) + 1))), (*((byte*)lpAdrs)));
 
                     default:
-                        throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::GetPixelRGB");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::GetPixelRGB");
                 }
 
                 // Grey values are passed straight to FromArgb. A value below 0 or above 255, such
@@ -1194,7 +1194,7 @@ namespace FVIL.Data
             }
             else
             {
-                throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::GetPixelRGB");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::GetPixelRGB");
             }
         }
 
@@ -1210,7 +1210,7 @@ namespace FVIL.Data
             }
             else
             {
-                throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::GetImageAdrs");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::GetImageAdrs");
             }
         }
 
@@ -1243,7 +1243,7 @@ namespace FVIL.Data
             }
             else
             {
-                throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::GetBitPosition");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::GetBitPosition");
             }
         }
 
@@ -1391,14 +1391,14 @@ namespace FVIL.Data
                     case ImageType.D64:
                         if (value < 1 || bpp < value)
                         {
-                            throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::Depth::set");
+                            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::Depth::set");
                         }
                         break;
 
                     case ImageType.RGB24:
                         if (value < 1 || 8 < value)
                         {
-                            throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::Depth::set");
+                            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::Depth::set");
                         }
                         break;
 
@@ -1409,12 +1409,12 @@ namespace FVIL.Data
                         }
                         else
                         {
-                            throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::Depth::set");
+                            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::Depth::set");
                         }
 
                     default:
                         //想定外の分岐
-                        throw new CFviException(16, "DRAVELIN::Data::CFviPixelScanner::Depth::set");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "DRAVELIN::Data::CFviPixelScanner::Depth::set");
                 }
 
                 m_Depth = value;
@@ -1472,7 +1472,7 @@ namespace FVIL.Data
                 // Rejects integers cast to BinaryFormat that match no named member.
                 if (!Enum.IsDefined(typeof(BinaryFormat), value))
                 {
-                    throw new CFviException(11, "DRAVELIN::Data::CFviPixelScanner::BinaryFormat::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Data::CFviPixelScanner::BinaryFormat::set");
                 }
                 m_BinaryFormat = value;
             }

@@ -296,7 +296,7 @@ namespace FVIL.Data
         {
             if (!Module1.ResizePolyline((FVCL.Data.CFvPolyline*)Body.ToPointer(), (uint)size))
             {
-                throw new CFviException(1, "FVIL::Data::CFviPolyline::Resize");
+                throw new CFviException(FVIL.ErrorCode.FAILED_TO_ALLOCATE, "FVIL::Data::CFviPolyline::Resize");
             }
         }
 

@@ -25,7 +25,7 @@ namespace FVIL.Data
 		unsafe void Draw(CFviImage image, double[] color, Point offset, bool same)
 		{
 			const string where = "FVIL::Data::CFviRegion::Draw";
-			if (ReferenceEquals(image, null) || color == null || color.Length == 0) throw new CFviException(11, where);
+			if (ReferenceEquals(image, null) || color == null || color.Length == 0) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, where);
 			int st = ModuleFunctions.RegionCheckValidity(image._fvcl());
 			if (st != 0) throw new CFviException(st, where);
 			int w = image.HorzSize, h = image.VertSize;

@@ -137,7 +137,7 @@ namespace FVIL.Data
 
 		public override int GetDataID()
 		{
-			return 22;
+			return DataID;
 		}
 
 		public override object Clone()
@@ -197,7 +197,7 @@ namespace FVIL.Data
 			// A null image is rejected before its native pointer is read.
 			if (image == null)
 			{
-				throw new CFviException(11, "FVIL::Data::CFviRegion::Draw");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Data::CFviRegion::Draw");
 			}
 			ptr = image._fvcl();
 			// When the native call fails, the error code is read from this region's native object
@@ -507,7 +507,7 @@ namespace FVIL.Blob
 
 		public override int GetDataID()
 		{
-			return 1100;
+			return DataID;
 		}
 
 		public override object Clone()
@@ -704,7 +704,7 @@ namespace FVIL.Barcode
 
 		public override int GetDataID()
 		{
-			return 1600;
+			return DataID;
 		}
 
 		public override object Clone()
@@ -807,7 +807,7 @@ namespace FVIL.Barcode
 				// Draw uses for a null image.
 				if (!ModuleFunctions.BarcodeDataSetType((CFvBarcodeData*)Body.ToPointer(), (int)value))
 				{
-					throw new CFviException(11, "FVIL::Barcode::CFviBarcodeData::Type::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Barcode::CFviBarcodeData::Type::set");
 				}
 			}
 		}
