@@ -165,7 +165,7 @@ public partial class CFviArcEdge : CFviEdge
 			base.Validate(option);
 		} catch(CFviException) {
 			// Every base validation failure is reported as code 21.
-			throw new CFviException(21, "FVIL::Edge::CFviArcEdge::Validate");			
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Edge::CFviArcEdge::Validate");			
 		}
 	}
 
@@ -180,7 +180,7 @@ public partial class CFviArcEdge : CFviEdge
 		try {
 			base.Validate();
 		} catch(CFviException) {
-			throw new CFviException(21, "FVIL::Edge::CFviArcEdge::Validate");
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Edge::CFviArcEdge::Validate");
 		}
 	}
 
@@ -237,7 +237,7 @@ public partial class CFviArcEdge : CFviEdge
 			// A false return from the native setter means the value was refused, and it is
 			// reported as code 11.
 			if(ret != false) { return; }
-			throw new CFviException(11, "FVIL::Edge::CFviArcEdge::Radius::set");
+			throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviArcEdge::Radius::set");
 		}
 	}
 
@@ -295,7 +295,7 @@ public partial class CFviArcEdge : CFviEdge
 				ret = EdgeFcn.Arc_SetMinThreshold((FVCL.Edge.CFvArcEdge*)Body.ToPointer(), value);
 			}
 			if(ret != false) { return; }
-			throw new CFviException(11, "FVIL::Edge::CFviArcEdge::MinThreshold::set");
+			throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviArcEdge::MinThreshold::set");
 		}
 	}
 
@@ -319,7 +319,7 @@ public partial class CFviArcEdge : CFviEdge
 				ret = EdgeFcn.Arc_SetDetectMode((FVCL.Edge.CFvArcEdge*)Body.ToPointer(), (int)value);
 			}
 			if(ret != false) { return; }
-			throw new CFviException(11, "FVIL::Edge::CFviArcEdge::DetectMode::set");
+			throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviArcEdge::DetectMode::set");
 		}
 	}
 	internal unsafe FVCL.Edge.CFvArcEdge* _fvcl()

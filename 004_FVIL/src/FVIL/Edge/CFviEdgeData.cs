@@ -197,7 +197,7 @@ namespace FVIL.Edge
 				// The native setter returns false on failure, which is raised as exception code 11
 				// tagged with this property's name.
 				if (!fvclobj)
-					throw new CFviException(11, "FVIL::Edge::CFviEdgeData::Value::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdgeData::Value::set");
 			}
 		}
 		[Category("Parameter")]
@@ -231,7 +231,7 @@ namespace FVIL.Edge
 			{
 				var fvclobj = NativeMethods.EdgeDataSetDirection((CFvEdgeData*)Body.ToPointer(), (int)value);
 				if (!fvclobj)
-					throw new CFviException(11, "FVIL::Edge::CFviEdgeData::Direction::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdgeData::Direction::set");
 			}
 		}
 		[Category("Parameter")]
@@ -246,7 +246,7 @@ namespace FVIL.Edge
 			{
 				var fvclobj = NativeMethods.EdgeDataSetFeature((CFvEdgeData*)Body.ToPointer(), value);
 				if (!fvclobj)
-					throw new CFviException(11, "FVIL::Edge::CFviEdgeData::Feature::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdgeData::Feature::set");
 			}
 		}
 		//*****************************************************************************************

@@ -122,7 +122,7 @@ public partial class CFviEdgeResult : CFviDataObject, IEnumerable<CFviEdgeData>,
 
 	public override int GetDataID()
 	{
-		return 1021;
+		return DataID;
 	}
 
 	public override object Clone()

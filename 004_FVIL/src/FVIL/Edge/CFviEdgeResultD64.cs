@@ -238,7 +238,7 @@ public partial class CFviEdgeResultD64
                 address = Address;
                 return address[index];
             }
-            throw new CFviException(11, "FVIL::Edge::CFviEdgeResultD64::default::get");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdgeResultD64::default::get");
         }
         set
         {
@@ -251,7 +251,7 @@ public partial class CFviEdgeResultD64
                 address[index] = value;
                 return;
             }
-            throw new CFviException(11, "FVIL::Edge::CFviEdgeResultD64::default::set");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdgeResultD64::default::set");
         }
     }
 
@@ -488,7 +488,7 @@ public partial class CFviEdgeResultD64
         CFviEdgeResultD64 result;
         if (0 > count)
         {
-            throw new CFviException(11, "FVIL::Edge::CFviEdgeResultD64::GetRange");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdgeResultD64::GetRange");
         }
         // Accepts index+count <= Count, written as index < Count+1-count; with count 0 any index
         // from 0 to Count is valid and yields an empty result.
@@ -511,7 +511,7 @@ public partial class CFviEdgeResultD64
             }
             return result;
         }
-        throw new CFviException(11, "FVIL::Edge::CFviEdgeResultD64::GetRange");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdgeResultD64::GetRange");
     }
 
     virtual public List<int> Ordering(string key, [MarshalAs(UnmanagedType.U1)] bool ascending)
@@ -568,7 +568,7 @@ public partial class CFviEdgeResultD64
             }
             return order;
         }
-        throw new CFviException(11, "FVIL::Edge::CFviEdgeResultD64::Ordering");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdgeResultD64::Ordering");
     }
 
     /// <summary>
@@ -659,7 +659,7 @@ public partial class CFviEdgeResultD64
         // before target[position] is written.
         if (Count != count)
         {
-            throw new CFviException(11, "FVIL::Edge::CFviEdgeResultD64::Sort");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdgeResultD64::Sort");
         }
         result = new CFviEdgeResultD64();
         result.Resize(count);
@@ -673,7 +673,7 @@ public partial class CFviEdgeResultD64
                 position = positions.Current;
                 if ((uint)position >= (uint)count)
                 {
-                    throw new CFviException(11, "FVIL::Edge::CFviEdgeResultD64::Sort");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdgeResultD64::Sort");
                 }
                 item = source[0];
                 target[position] = item;
@@ -745,7 +745,7 @@ public partial class CFviEdgeResultD64
             }
             return sorted;
         }
-        throw new CFviException(11, "FVIL::Edge::CFviEdgeResultD64::Sort");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdgeResultD64::Sort");
     }
 
     virtual public CFviEdgeResultD64 Sort(Comparison<F_DEDGE> compare)
@@ -890,7 +890,7 @@ public partial class CFviEdgeResultD64
         }
         else
         {
-            throw new CFviException(11, "FVIL::Edge::CFviEdgeResultD64::GetStatistics");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdgeResultD64::GetStatistics");
         }
         return statistics;
     }

@@ -140,14 +140,14 @@ namespace FVIL.Edge
 		public virtual unsafe SaveMode SaveMode
 		{
 			get { return (SaveMode)_fvcl()->SaveMode; }
-			set { if ((uint)value > 1) throw new CFviException(11, "FVIL::Edge::CFviEdge2D::SaveMode::set"); _fvcl()->SaveMode = (uint)value; }
+			set { if ((uint)value > 1) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdge2D::SaveMode::set"); _fvcl()->SaveMode = (uint)value; }
 		}
 
 		[System.ComponentModel.Category("Parameter")]
 		public virtual unsafe MagMode MagMode
 		{
 			get { return (MagMode)_fvcl()->MagMode; }
-			set { if ((uint)value > 1) throw new CFviException(11, "FVIL::Edge::CFviEdge2D::MagMode::set"); _fvcl()->MagMode = (uint)value; }
+			set { if ((uint)value > 1) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdge2D::MagMode::set"); _fvcl()->MagMode = (uint)value; }
 		}
 
 		[System.ComponentModel.Category("Parameter")]

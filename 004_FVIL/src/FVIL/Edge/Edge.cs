@@ -260,7 +260,7 @@ namespace FVIL.Edge
 			{
 				// Whatever code the base validation raised is replaced by code 21, so callers see
 				// one code for every validation failure here.
-				throw new CFviException(21, "FVIL::Edge::CFviBoxEdge::Validate");
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Edge::CFviBoxEdge::Validate");
 			}
 		}
 
@@ -272,7 +272,7 @@ namespace FVIL.Edge
 			}
 			catch (CFviException)
 			{
-				throw new CFviException(21, "FVIL::Edge::CFviBoxEdge::Validate");
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Edge::CFviBoxEdge::Validate");
 			}
 		}
 
@@ -320,7 +320,7 @@ namespace FVIL.Edge
 				// path.
 				if (!Module1.SetNumber((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::Number::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviBoxEdge::Number::set");
 				}
 			}
 		}
@@ -337,7 +337,7 @@ namespace FVIL.Edge
 			{
 				if (!Module1.SetScanDirection((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), (int)value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::ScanDirection::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviBoxEdge::ScanDirection::set");
 				}
 			}
 		}
@@ -354,7 +354,7 @@ namespace FVIL.Edge
 			{
 				if (!Module1.SetThreshold((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::Threshold::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviBoxEdge::Threshold::set");
 				}
 			}
 		}
@@ -371,7 +371,7 @@ namespace FVIL.Edge
 			{
 				if (!Module1.SetLineWidth((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::LineWidth::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviBoxEdge::LineWidth::set");
 				}
 			}
 		}
@@ -388,7 +388,7 @@ namespace FVIL.Edge
 			{
 				if (!Module1.SetEdgeDirection((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), (int)value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::EdgeDirection::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviBoxEdge::EdgeDirection::set");
 				}
 			}
 		}
@@ -405,7 +405,7 @@ namespace FVIL.Edge
 			{
 				if (!Module1.SetLen((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::Len::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviBoxEdge::Len::set");
 				}
 			}
 		}
@@ -422,7 +422,7 @@ namespace FVIL.Edge
 			{
 				if (!Module1.SetFoot((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::Foot::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviBoxEdge::Foot::set");
 				}
 			}
 		}
@@ -439,7 +439,7 @@ namespace FVIL.Edge
 			{
 				if (!Module1.SetAround((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::Around::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviBoxEdge::Around::set");
 				}
 			}
 		}
@@ -456,7 +456,7 @@ namespace FVIL.Edge
 			{
 				if (!Module1.SetMaxThreshold((FVCL.Edge.CFvBoxEdge*)base.Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviBoxEdge::MaxThreshold::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviBoxEdge::MaxThreshold::set");
 				}
 			}
 		}
@@ -529,7 +529,7 @@ namespace FVIL.Edge
 		public override int GetDataID()
 		{
 			// Must stay equal to DataID, which is the value this type reports for its data kind.
-			return 1022;
+			return DataID;
 		}
 
 		public override object Clone()
@@ -911,7 +911,7 @@ namespace FVIL.Edge
 			}
 			catch (CFviException)
 			{
-				throw new CFviException(21, "FVIL::Edge::CFviLineEdge::Validate");
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Edge::CFviLineEdge::Validate");
 			}
 		}
 
@@ -923,7 +923,7 @@ namespace FVIL.Edge
 			}
 			catch (CFviException)
 			{
-				throw new CFviException(21, "FVIL::Edge::CFviLineEdge::Validate");
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Edge::CFviLineEdge::Validate");
 			}
 		}
 
@@ -962,7 +962,7 @@ namespace FVIL.Edge
 			{
 				if (!Module1.SetThreshold((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviLineEdge::Threshold::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviLineEdge::Threshold::set");
 				}
 			}
 		}
@@ -979,7 +979,7 @@ namespace FVIL.Edge
 			{
 				if (!Module1.SetLineWidth((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviLineEdge::LineWidth::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviLineEdge::LineWidth::set");
 				}
 			}
 		}
@@ -1014,7 +1014,7 @@ namespace FVIL.Edge
 			{
 				if (!Module1.SetAround((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviLineEdge::Around::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviLineEdge::Around::set");
 				}
 			}
 		}
@@ -1031,7 +1031,7 @@ namespace FVIL.Edge
 			{
 				if (!Module1.SetStep((FVCL.Edge.CFvLineEdge*)base.Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Edge::CFviLineEdge::Step::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviLineEdge::Step::set");
 				}
 			}
 		}

@@ -380,7 +380,7 @@ namespace FVIL.Edge
                     // throws error code 11 instead of storing the value.
                     if (!FVCL.Edge.CFvEdge2DCorrelation.fvcl_edge_2d_correlation_set_save_mode((FVCL.Edge.CFvEdge2DCorrelation*)Body, (uint)value))
                     {
-                        throw new CFviException(11, "FVIL::Edge::CFviEdge2DCorrelation::SaveMode::set");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdge2DCorrelation::SaveMode::set");
                     }
                 }
 
@@ -412,7 +412,7 @@ namespace FVIL.Edge
 
                     if (!FVCL.Edge.CFvEdge2DCorrelation.fvcl_edge_2d_correlation_set_mag_mode((FVCL.Edge.CFvEdge2DCorrelation*)Body, (uint)value))
                     {
-                        throw new CFviException(11, "FVIL::Edge::CFviEdge2DCorrelation::MagMode::set");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdge2DCorrelation::MagMode::set");
                     }
                 }
 
@@ -447,7 +447,7 @@ namespace FVIL.Edge
                     // passed as uint.
                     if (!FVCL.Edge.CFvEdge2DCorrelation.fvcl_edge_2d_correlation_set_border_mode((FVCL.Edge.CFvEdge2DCorrelation*)Body, (int)value))
                     {
-                        throw new CFviException(11, "FVIL::Edge::CFviEdge2DCorrelation::BorderMode::set");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdge2DCorrelation::BorderMode::set");
                     }
                 }
 
@@ -848,7 +848,7 @@ namespace FVIL.Edge
                     // When the native setter rejects the mode, the property throws error code 11.
                     if (!FVCL.Edge.CFvEdge2DSobel.fvcl_edge_2d_sobel_set_save_mode((FVCL.Edge.CFvEdge2DSobel*)Body, (uint)value))
                     {
-                        throw new CFviException(11, "FVIL::Edge::CFviEdge2DSobel::SaveMode::set");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdge2DSobel::SaveMode::set");
                     }
                 }
 
@@ -880,7 +880,7 @@ namespace FVIL.Edge
 
                     if (!FVCL.Edge.CFvEdge2DSobel.fvcl_edge_2d_sobel_set_mag_mode((FVCL.Edge.CFvEdge2DSobel*)Body, (uint)value))
                     {
-                        throw new CFviException(11, "FVIL::Edge::CFviEdge2DSobel::MagMode::set");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdge2DSobel::MagMode::set");
                     }
                 }
 
@@ -914,7 +914,7 @@ namespace FVIL.Edge
                     // The border mode is passed as a signed int.
                     if (!FVCL.Edge.CFvEdge2DSobel.fvcl_edge_2d_sobel_set_border_mode((FVCL.Edge.CFvEdge2DSobel*)Body, (int)value))
                     {
-                        throw new CFviException(11, "FVIL::Edge::CFviEdge2DSobel::BorderMode::set");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviEdge2DSobel::BorderMode::set");
                     }
                 }
 
