@@ -261,7 +261,7 @@ namespace FVIL.Enhance {
 			catch( CFviException ) {
 				// Every validation failure becomes error code 21 with this location, so the
 				// specific cause is lost.
-				throw new CFviException( 21, "FVIL::Enhance::CFviGammaConvert::Validate" );
+				throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Enhance::CFviGammaConvert::Validate" );
 			}
 		}
 
@@ -282,7 +282,7 @@ namespace FVIL.Enhance {
 			catch( CFviException ) {
 				// Same remapping as the overload taking an option: any failure is reported as code
 				// 21.
-				throw new CFviException( 21, "FVIL::Enhance::CFviGammaConvert::Validate" );
+				throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Enhance::CFviGammaConvert::Validate" );
 			}
 		}
 

@@ -274,7 +274,7 @@ namespace FVIL.Enhance {
 			catch( CFviException ) {
 				// Every validation failure, including an unsupported color space or image code,
 				// becomes code 21.
-				throw new CFviException( 21, "FVIL::Enhance::CFviHistogramEqualization::Validate" );
+				throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Enhance::CFviHistogramEqualization::Validate" );
 			}
 		}
 
@@ -295,7 +295,7 @@ namespace FVIL.Enhance {
 			catch( CFviException ) {
 				// Same remapping as the overload taking an option: any failure is reported as code
 				// 21.
-				throw new CFviException( 21, "FVIL::Enhance::CFviHistogramEqualization::Validate" );
+				throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Enhance::CFviHistogramEqualization::Validate" );
 			}
 		}
 

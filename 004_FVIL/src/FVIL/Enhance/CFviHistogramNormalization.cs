@@ -271,7 +271,7 @@ namespace FVIL.Enhance {
 			catch( CFviException ) {
 				// Every validation failure, including an out-of-range Min, Max or Threshold,
 				// becomes code 21.
-				throw new CFviException( 21, "FVIL::Enhance::CFviHistogramNormalization::Validate" );
+				throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Enhance::CFviHistogramNormalization::Validate" );
 			}
 		}
 
@@ -294,7 +294,7 @@ namespace FVIL.Enhance {
 			catch( CFviException ) {
 				// Same remapping as the overload taking an option: any failure is reported as code
 				// 21.
-				throw new CFviException( 21, "FVIL::Enhance::CFviHistogramNormalization::Validate" );
+				throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Enhance::CFviHistogramNormalization::Validate" );
 			}
 		}
 

@@ -19,7 +19,7 @@ namespace FVIL.Enhance
 			get { return _fvcl()->Gamma; }
 			set
 			{
-				if (!(value > 0)) throw new CFviException(11, "FVIL::Enhance::CFviGammaConvert::Gamma::set");
+				if (!(value > 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Enhance::CFviGammaConvert::Gamma::set");
 				_fvcl()->Gamma = value;
 			}
 		}
@@ -44,7 +44,7 @@ namespace FVIL.Enhance
 			get { return _fvcl()->Threshold; }
 			set
 			{
-				if (!(value >= 0 && value < 0.5)) throw new CFviException(11, "FVIL::Enhance::CFviHistogramNormalization::Threshold::set");
+				if (!(value >= 0 && value < 0.5)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Enhance::CFviHistogramNormalization::Threshold::set");
 				_fvcl()->Threshold = value;
 			}
 		}
