@@ -42,7 +42,7 @@ namespace FVIL.FPM
 			set { Check(value == CenterMarkAutoFlag.Disable || value == CenterMarkAutoFlag.Enable, "CenterMarkAutoFlag"); _fvcl()->CenterMarkAutoFlag = (int)value; }
 		}
 
-		static void Check(bool ok, string name) { if (!ok) throw new CFviException(11, "FVIL::FPM::CFviFPM::" + name + "::set"); }
+		static void Check(bool ok, string name) { if (!ok) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPM::" + name + "::set"); }
 
 		/// <summary>Links the result record to the body (the result object is made in _Constructor).</summary>
 		internal unsafe void _LinkResult() { _fvcl()->Result = (FVCL.FPM.CFvFPMResult*)m_Result.Body.ToPointer(); }

@@ -312,7 +312,7 @@ namespace FVIL.FPM
 				{
 					if (!Module1.SetScale((FVCL.FPM.CFvFPMData*)(Body.ToPointer()), value))
 					{
-						throw (new CFviException(11, "DRAVELIN::FPM::CFviFPMData::Scale::set"));
+						throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::FPM::CFviFPMData::Scale::set"));
 					}
 				}
 			}
@@ -332,7 +332,7 @@ namespace FVIL.FPM
 				{
 					if (!Module1.SetScore((FVCL.FPM.CFvFPMData*)(Body.ToPointer()), value))
 					{
-						throw (new CFviException(11, "DRAVELIN::FPM::CFviFPMData::Score::set"));
+						throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::FPM::CFviFPMData::Score::set"));
 					}
 				}
 			}

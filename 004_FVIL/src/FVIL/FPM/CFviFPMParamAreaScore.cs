@@ -230,7 +230,7 @@ namespace FVIL.FPM
                 // engine kept.
                 if (!FviModule.SetErrorRangeTx((CFvFPMParamAreaScore*)Body.ToPointer(), value))
                 {
-                    throw new CFviException(11, "FVIL::FPM::CFviFPMParamAreaScore::ErrorRangeTx::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParamAreaScore::ErrorRangeTx::set");
                 }
             }
         }
@@ -249,7 +249,7 @@ namespace FVIL.FPM
             {
                 if (!FviModule.SetErrorRangeTy((CFvFPMParamAreaScore*)Body.ToPointer(), value))
                 {
-                    throw new CFviException(11, "FVIL::FPM::CFviFPMParamAreaScore::ErrorRangeTy::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParamAreaScore::ErrorRangeTy::set");
                 }
             }
         }
@@ -268,7 +268,7 @@ namespace FVIL.FPM
             {
                 if (!FviModule.SetErrorRangeTq((CFvFPMParamAreaScore*)Body.ToPointer(), value))
                 {
-                    throw new CFviException(11, "FVIL::FPM::CFviFPMParamAreaScore::ErrorRangeTq::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParamAreaScore::ErrorRangeTq::set");
                 }
             }
         }
@@ -287,7 +287,7 @@ namespace FVIL.FPM
             {
                 if (!FviModule.SetErrorRangeTs((CFvFPMParamAreaScore*)Body.ToPointer(), value))
                 {
-                    throw new CFviException(11, "FVIL::FPM::CFviFPMParamAreaScore::ErrorRangeTs::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParamAreaScore::ErrorRangeTs::set");
                 }
             }
         }
@@ -308,7 +308,7 @@ namespace FVIL.FPM
             {
                 if (!FviModule.SetErrorRange((CFvFPMParamAreaScore*)Body.ToPointer(), value))
                 {
-                    throw new CFviException(11, "FVIL::FPM::CFviFPMParamAreaScore::ErrorRange::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParamAreaScore::ErrorRange::set");
                 }
             }
         }
@@ -327,7 +327,7 @@ namespace FVIL.FPM
             {
                 if (!FviModule.SetNoiseWeight((CFvFPMParamAreaScore*)Body.ToPointer(), value))
                 {
-                    throw new CFviException(11, "FVIL::FPM::CFviFPMParamAreaScore::NoiseWeight::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParamAreaScore::NoiseWeight::set");
                 }
             }
         }
@@ -346,7 +346,7 @@ namespace FVIL.FPM
             {
                 if (!FviModule.SetScoreThreshold((CFvFPMParamAreaScore*)Body.ToPointer(), value))
                 {
-                    throw new CFviException(11, "FVIL::FPM::CFviFPMParamAreaScore::ScoreThreshold::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParamAreaScore::ScoreThreshold::set");
                 }
             }
         }

@@ -185,7 +185,7 @@ namespace FVIL.FPM
                 // property.
                 if (!FviModule.SetErrorRange((CFvFPMParamRefine*)Body.ToPointer(), value))
                 {
-                    throw new CFviException(11, "FVIL::FPM::CFviFPMParamRefine::ErrorRange::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParamRefine::ErrorRange::set");
                 }
             }
         }
@@ -204,7 +204,7 @@ namespace FVIL.FPM
             {
                 if (!FviModule.SetScoreThreshold((CFvFPMParamRefine*)Body.ToPointer(), value))
                 {
-                    throw new CFviException(11, "FVIL::FPM::CFviFPMParamRefine::ScoreThreshold::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::FPM::CFviFPMParamRefine::ScoreThreshold::set");
                 }
             }
         }
