@@ -271,7 +271,7 @@ namespace FVIL.FPM2
 				{
 					if (!Module1.SetScale((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()), value))
 					{
-						throw (new CFviException(11, "DRAVELIN::FPM2::CFviFPM2Data::Scale::set"));
+						throw (new CFviException(CFvStatus.E_InvalidParam, "DRAVELIN::FPM2::CFviFPM2Data::Scale::set"));
 					}
 				}
 			}
@@ -291,7 +291,7 @@ namespace FVIL.FPM2
 				{
 					if (!Module1.SetScore((FVCL.FPM2.CFvFPM2Data*)(Body.ToPointer()), value))
 					{
-						throw (new CFviException(11, "DRAVELIN::FPM2::CFviFPM2Data::Score::set"));
+						throw (new CFviException(CFvStatus.E_InvalidParam, "DRAVELIN::FPM2::CFviFPM2Data::Score::set"));
 					}
 				}
 			}

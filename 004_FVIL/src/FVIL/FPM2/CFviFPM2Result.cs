@@ -178,7 +178,7 @@ namespace FVIL.FPM2
 
 		public override int GetDataID()
 		{
-			return 1806;
+			return DataID;
 		}
 
 		[Category("Parameter")]
@@ -220,7 +220,7 @@ namespace FVIL.FPM2
 					F_SEARCH_RESULT_PTR address = this.Address;
 					return address[index];
 				}
-				throw new CFviException(11, "FVIL::FPM2::CFviFPM2Result::default::get");
+				throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Result::default::get");
 			}
 			set
 			{
@@ -231,7 +231,7 @@ namespace FVIL.FPM2
 					address[index] = value;
 					return;
 				}
-				throw new CFviException(11, "FVIL::FPM2::CFviFPM2Result::default::set");
+				throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Result::default::set");
 			}
 		}
 
@@ -393,7 +393,7 @@ namespace FVIL.FPM2
 		{
 			if (0 > count)
 			{
-				throw new CFviException(11, "FVIL::FPM2::CFviFPM2Result::GetRange");
+				throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Result::GetRange");
 			}
 			int total = this.Count;
 			// The range must end within the list. For example, with 5 hits and count 2, index may
@@ -415,7 +415,7 @@ namespace FVIL.FPM2
 				}
 				return result;
 			}
-			throw new CFviException(11, "FVIL::FPM2::CFviFPM2Result::GetRange");
+			throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Result::GetRange");
 		}
 
 		public virtual CFviFPM2Result GetRegion(object region)
@@ -474,7 +474,7 @@ namespace FVIL.FPM2
 				return new CFviFPM2Result(list2);
 			}
 			// Any region type other than a rectangle or a region throws error code 21.
-			throw new CFviException(21, "FVIL::FPM2::CFviFPM2Result::GetRegion");
+			throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::FPM2::CFviFPM2Result::GetRegion");
 		}
 
 		/// <summary>
@@ -548,7 +548,7 @@ namespace FVIL.FPM2
 				}
 				return result5;
 			}
-			throw new CFviException(11, "FVIL::FPM2::CFviFPM2Result::Ordering");
+			throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Result::Ordering");
 		}
 
 		/// <summary>
@@ -613,7 +613,7 @@ namespace FVIL.FPM2
 			// The ordinal list must hold exactly one rank per hit.
 			if (this.Count != count)
 			{
-				throw new CFviException(11, "FVIL::FPM2::CFviFPM2Result::Sort");
+				throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Result::Sort");
 			}
 			CFviFPM2Result result = new CFviFPM2Result();
 			result.Resize(count);
@@ -626,7 +626,7 @@ namespace FVIL.FPM2
 					int index = enumerator.Current;
 					if ((uint)index >= (uint)count)
 					{
-						throw new CFviException(11, "FVIL::FPM2::CFviFPM2Result::Sort");
+						throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Result::Sort");
 					}
 					F_SEARCH_RESULT value = src[0];
 					// Source hit k is placed at position ordinal[k]. The ranks must be a
@@ -705,7 +705,7 @@ namespace FVIL.FPM2
 				}
 				return result5;
 			}
-			throw new CFviException(11, "FVIL::FPM2::CFviFPM2Result::Sort");
+			throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Result::Sort");
 		}
 
 		public virtual CFviFPM2Result Sort(Comparison<F_SEARCH_RESULT> compare)
@@ -855,7 +855,7 @@ namespace FVIL.FPM2
 				}
 				return statistics;
 			}
-			throw new CFviException(11, "FVIL::FPM2::CFviFPM2Result::GetStatistics");
+			throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Result::GetStatistics");
 		}
 
 		[HandleProcessCorruptedStateExceptions]

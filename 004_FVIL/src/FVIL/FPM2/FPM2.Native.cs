@@ -53,7 +53,7 @@ namespace FVIL.FPM2
 		/// <summary>Takes the edges of an image of width x height as the feature to search in.</summary>
 		public virtual unsafe void Create(CFviEdgeResultD64 edges, MatchMode match_mode, int width, int height)
 		{
-			if (ReferenceEquals(edges, null)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Feature::Create");
+			if (ReferenceEquals(edges, null)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Feature::Create");
 			int st = FVCL.FPM2.CFvFPM2Feature.Create(_fvcl(), (F_DEDGE*)edges.Address.ToPointer(), edges.Count, (int)match_mode, width, height, 0, 0);
 			if (st != 0) throw new CFviException(st, "FVIL::FPM2::CFviFPM2Feature::Create");
 		}
@@ -93,7 +93,7 @@ namespace FVIL.FPM2
 		/// </summary>
 		public virtual unsafe void Create(CFviEdgeResultD64 edges, MatchMode match_mode, CFviPoint offset, CFviImage src)
 		{
-			if (ReferenceEquals(edges, null) || ReferenceEquals(src, null)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Template::Create");
+			if (ReferenceEquals(edges, null) || ReferenceEquals(src, null)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Template::Create");
 			if (edges.Count < 4) throw new CFviException(FVIL.ErrorCode.NOT_ENOUGH, "FVIL::FPM2::CFviFPM2Template::Create");
 			FVCL.FPM2.CFvFPM2Template.Free(_fvcl());
 			int st = FVCL.FPM2.CFvFPM2Feature.Create(_feature(), (F_DEDGE*)edges.Address.ToPointer(), edges.Count, (int)match_mode, src.HorzSize, src.VertSize, offset.X, offset.Y);
@@ -156,7 +156,7 @@ namespace FVIL.FPM2
 
 		public virtual unsafe void Resize(int count)
 		{
-			if (!ArrayBody.Resize(Body, count, sizeof(F_SEARCH_RESULT))) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Result::Resize");
+			if (!ArrayBody.Resize(Body, count, sizeof(F_SEARCH_RESULT))) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Result::Resize");
 		}
 
 		public virtual void Clear() { ArrayBody.Clear(Body); }

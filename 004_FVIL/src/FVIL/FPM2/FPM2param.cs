@@ -261,7 +261,7 @@ namespace FVIL.FPM2
             }
             set {
                 var body = Body;
-                if (!Native.FPM2_ParamSetCount((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::Count::set");
+                if (!Native.FPM2_ParamSetCount((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::Count::set");
             }
         }
         [CFviDescription("P:FVIL.FPM2.CFviFPM2Param.AngleMin")]
@@ -277,7 +277,7 @@ namespace FVIL.FPM2
             }
             set {
                 var p_value = Native.FPM2_ParamGetAngleMin((FVCL.FPM2.CFvFPM2Param*)(Body.ToPointer()));
-                if (value.Degree < -180 || value.Degree > 180) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::AngleMin::set");
+                if (value.Degree < -180 || value.Degree > 180) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::AngleMin::set");
                 p_value->Radian = value.Radian;
             }
         }
@@ -292,7 +292,7 @@ namespace FVIL.FPM2
             }
             set {
                 var p_value = Native.FPM2_ParamGetAngleMax((FVCL.FPM2.CFvFPM2Param*)(Body.ToPointer()));
-                if (value.Degree < -180 || value.Degree > 180) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::AngleMax::set");
+                if (value.Degree < -180 || value.Degree > 180) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::AngleMax::set");
                 p_value->Radian = value.Radian;
             }
         }
@@ -307,7 +307,7 @@ namespace FVIL.FPM2
             }
             set {
                 var body = Body;
-                if (!Native.FPM2_ParamSetScaleMin((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::ScaleMin::set");
+                if (!Native.FPM2_ParamSetScaleMin((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::ScaleMin::set");
             }
         }
         [CFviDescription("P:FVIL.FPM2.CFviFPM2Param.ScaleMax")]
@@ -321,7 +321,7 @@ namespace FVIL.FPM2
             }
             set {
                 var body = Body;
-                if (!Native.FPM2_ParamSetScaleMax((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::ScaleMax::set");
+                if (!Native.FPM2_ParamSetScaleMax((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::ScaleMax::set");
             }
         }
         [CFviDescription("P:FVIL.FPM2.CFviFPM2Param.CompressionLevel")]
@@ -335,7 +335,7 @@ namespace FVIL.FPM2
             }
             set {
                 var body = Body;
-                if (!Native.FPM2_ParamSetCompressionLevel((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::CompressionLevel::set");
+                if (!Native.FPM2_ParamSetCompressionLevel((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::CompressionLevel::set");
             }
         }
         [CFviDescription("P:FVIL.FPM2.CFviFPM2Param.ErrorRange")]
@@ -348,7 +348,7 @@ namespace FVIL.FPM2
             }
             set {
                 var body = Body;
-                if (!Native.FPM2_ParamSetErrorRange((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::ErrorRange::set");
+                if (!Native.FPM2_ParamSetErrorRange((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::ErrorRange::set");
             }
         }
         [CFviDescription("P:FVIL.FPM2.CFviFPM2Param.ScoreThresholdL")]
@@ -362,7 +362,7 @@ namespace FVIL.FPM2
             }
             set {
                 var body = Body;
-                if (!Native.FPM2_ParamSetScoreThresholdL((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::ScoreThresholdL::set");
+                if (!Native.FPM2_ParamSetScoreThresholdL((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::ScoreThresholdL::set");
             }
         }
         [CFviDescription("P:FVIL.FPM2.CFviFPM2Param.ScoreThresholdH")]
@@ -376,7 +376,7 @@ namespace FVIL.FPM2
             }
             set {
                 var body = Body;
-                if (!Native.FPM2_ParamSetScoreThresholdH((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::ScoreThresholdH::set");
+                if (!Native.FPM2_ParamSetScoreThresholdH((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::ScoreThresholdH::set");
             }
         }
         [CFviDescription("P:FVIL.FPM2.CFviFPM2Param.RefineEnable")]
@@ -389,7 +389,7 @@ namespace FVIL.FPM2
             }
             set {
                 var body = Body;
-                if (!Native.FPM2_ParamSetRefineEnable((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::RefineEnable::set");
+                if (!Native.FPM2_ParamSetRefineEnable((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::RefineEnable::set");
             }
         }
         [CFviDescription("P:FVIL.FPM2.CFviFPM2Param.RefineErrorRange")]
@@ -402,7 +402,7 @@ namespace FVIL.FPM2
             }
             set {
                 var body = Body;
-                if (!Native.FPM2_ParamSetRefineErrorRange((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::RefineErrorRange::set");
+                if (!Native.FPM2_ParamSetRefineErrorRange((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::RefineErrorRange::set");
             }
         }
         [CFviDescription("P:FVIL.FPM2.CFviFPM2Param.RefineScoreThreshold")]
@@ -416,7 +416,7 @@ namespace FVIL.FPM2
             }
             set {
                 var body = Body;
-                if (!Native.FPM2_ParamSetRefineScoreThreshold((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::RefineScoreThreshold::set");
+                if (!Native.FPM2_ParamSetRefineScoreThreshold((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), value)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::RefineScoreThreshold::set");
             }
         }
         [CFviDescription("P:FVIL.FPM2.CFviFPM2Param.Polarity")]
@@ -431,7 +431,7 @@ namespace FVIL.FPM2
             }
             set {
                 var body = Body;
-                if (!Native.FPM2_ParamSetPolarity((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), (int)value)) throw new CFviException(11, "FVIL::FPM2::CFviFPM2Param::Polarity::set");
+                if (!Native.FPM2_ParamSetPolarity((FVCL.FPM2.CFvFPM2Param*)(body.ToPointer()), (int)value)) throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::CFviFPM2Param::Polarity::set");
             }
         }
         /// <summary>

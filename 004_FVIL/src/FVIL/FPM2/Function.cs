@@ -104,9 +104,9 @@ namespace FVIL.FPM2
             // Both arguments are checked before any Body is dereferenced. A null here would
             // otherwise surface as a raw pointer fault in native code.
             if (templ == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::GetCompressedTemplateEdges");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::GetCompressedTemplateEdges");
             if (edges == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::GetCompressedTemplateEdges");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::GetCompressedTemplateEdges");
 
             // Any nonzero native status becomes a CFviException that carries that code and the
             // method name. Zero is the only success value.
@@ -127,9 +127,9 @@ namespace FVIL.FPM2
         public unsafe static void GetCompressedMatchingEdges(CFviFPM2Template templ, CFviEdgeResultD64 edges)
         {
             if (templ == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::GetCompressedMatchingEdges");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::GetCompressedMatchingEdges");
             if (edges == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::GetCompressedMatchingEdges");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::GetCompressedMatchingEdges");
 
             int res;
             var templ_body = templ.Body;
@@ -148,11 +148,11 @@ namespace FVIL.FPM2
         public unsafe static void GetCompressedFeatureEdges(CFviFPM2Template templ, CFviFPM2Feature target, CFviEdgeResultD64 edges)
         {
             if (templ == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::GetCompressedFeatureEdges");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::GetCompressedFeatureEdges");
             if (target == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::GetCompressedFeatureEdges");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::GetCompressedFeatureEdges");
             if (edges == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::GetCompressedFeatureEdges");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::GetCompressedFeatureEdges");
 
             // The pointer casts assume each Body wraps the native type named in the cast. Passing
             // a wrapper whose body is of another type is not caught here.
@@ -175,9 +175,9 @@ namespace FVIL.FPM2
         public unsafe static void SetTemplateEdgelessMask(CFviFPM2Template templ, CFviImage mask)
         {
             if (templ == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::SetTemplateEdgelessMask");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::SetTemplateEdgelessMask");
             if (mask == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::SetTemplateEdgelessMask");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::SetTemplateEdgelessMask");
 
             int res;
             var templ_body = templ.Body;
@@ -196,9 +196,9 @@ namespace FVIL.FPM2
         public unsafe static void GetTemplateEdgelessMask(CFviFPM2Template templ, CFviImage mask)
         {
             if (templ == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::GetTemplateEdgelessMask");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::GetTemplateEdgelessMask");
             if (mask == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::GetTemplateEdgelessMask");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::GetTemplateEdgelessMask");
 
             int res;
             var templ_body = templ.Body;
@@ -218,11 +218,11 @@ namespace FVIL.FPM2
         public unsafe static void MatchingRecalcWithEdgelessMask(CFviFPM2Template templ, CFviFPM2Feature target, int err_wide, double noise_weight, int threshold, int required_num, CFviFPM2Result result)
         {
             if (templ == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::MatchingRecalcWithEdgelessMask");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::MatchingRecalcWithEdgelessMask");
             if (target == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::MatchingRecalcWithEdgelessMask");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::MatchingRecalcWithEdgelessMask");
             if (result == null)
-                throw new CFviException(11, "FVIL::FPM2::Function::MatchingRecalcWithEdgelessMask");
+                throw new CFviException(CFvStatus.E_InvalidParam, "FVIL::FPM2::Function::MatchingRecalcWithEdgelessMask");
 
             int res;
             var templ_body = templ.Body;
