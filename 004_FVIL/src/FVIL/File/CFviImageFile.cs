@@ -66,7 +66,7 @@ namespace FVIL.File
             // Copying onto itself returns at once, so self-copy never reaches the null check or
             // the casts.
             if (object.ReferenceEquals(@object, this)) return this;
-            if (object.ReferenceEquals(@object, null)) throw new CFviException(11, "FVIL::File::CFviImageFile::CopyFrom", "object is null");
+            if (object.ReferenceEquals(@object, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::File::CFviImageFile::CopyFrom", "object is null");
             // This cast throws InvalidCastException, not CFviException, when the argument is not a
             // CFviImageFile.
             CFviImageFile src_object = (CFviImageFile)@object;
@@ -186,7 +186,7 @@ namespace FVIL.File
                 // code 11.
                 if (FviCLmaster.FviFvFile_PixelMode_set_CFvImageFile_PixelMode(this._fvcl(), (int)value) == false)
                 {
-                    throw new CFviException(11, "FVIL::File::CFviImageFile::PixelMode::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::File::CFviImageFile::PixelMode::set");
                 }
             }
         }

@@ -246,7 +246,7 @@ namespace FVIL.File
                 // A false return from the native setter is raised as code 11.
                 if (FviCLmaster.FviFvFile_TopDownScan_set_CFvImageFileBmp_BOOL(this._fvcl(), value) == false)
                 {
-                    throw new CFviException(11, "FVIL::File::CFviImageFileBmp::TopDownScan::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::File::CFviImageFileBmp::TopDownScan::set");
                 }
             }
         }

@@ -243,7 +243,7 @@ namespace FVIL.File
                 // and is raised as code 11.
                 if (FviCLmaster.FviFvFile_Quality_set_CFvImageFileJpg_INT(this._fvcl(), value) == false)
                 {
-                    throw new CFviException(11, "FVIL::File::CFviImageFileJpg::Quality::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::File::CFviImageFileJpg::Quality::set");
                 }
             }
         }

@@ -243,7 +243,7 @@ namespace FVIL.File
                 // and is raised as code 11.
                 if (FviCLmaster.FviFvFile_CompressionLevel_set_CFvImageFilePng_INT(this._fvcl(), value) == false)
                 {
-                    throw new CFviException(11, "FVIL::File::CFviImageFilePng::CompressionLevel::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::File::CFviImageFilePng::CompressionLevel::set");
                 }
             }
         }

@@ -124,7 +124,7 @@ namespace FVIL.File
             set {
                 // A false return from the native setter is turned into error code 11.
                 if (!Module1.SetTopDownScan((FVCL.File.CFvImageFileRaw*) Body, value))
-                    throw new CFviException(11, @"FVIL::File::CFviImageFileRaw::TopDownScan::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, @"FVIL::File::CFviImageFileRaw::TopDownScan::set");
             }
         }
         internal unsafe FVCL.File.CFvImageFileRaw* _fvcl()

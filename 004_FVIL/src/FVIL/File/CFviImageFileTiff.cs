@@ -135,7 +135,7 @@ namespace FVIL.File
                 // Each setter reports failure as a false return, and this maps it to error code
                 // 11.
                 if (!Module1.SetCompressionMode((FVCL.File.CFvImageFileTiff*) Body, (int) value))
-                    throw new CFviException(11, @"FVIL::File::CFviImageFileTiff::CompressionMode::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, @"FVIL::File::CFviImageFileTiff::CompressionMode::set");
             }
         }
         [Category("Parameter")]
@@ -149,7 +149,7 @@ namespace FVIL.File
                 // Accepted ranges are decided by the native side; a rejected value throws and
                 // leaves the old setting.
                 if (!Module1.SetCompressionLevel((FVCL.File.CFvImageFileTiff*) Body, value))
-                    throw new CFviException(11, @"FVIL::File::CFviImageFileTiff::CompressionLevel::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, @"FVIL::File::CFviImageFileTiff::CompressionLevel::set");
             }
         }
         [Category("Parameter")]
@@ -162,7 +162,7 @@ namespace FVIL.File
             set {
                 // Quality is checked by the native setter the same way as the level.
                 if (!Module1.SetQuality((FVCL.File.CFvImageFileTiff*) Body, value))
-                    throw new CFviException(11, @"FVIL::File::CFviImageFileTiff::Quality::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, @"FVIL::File::CFviImageFileTiff::Quality::set");
             }
         }
         internal unsafe FVCL.File.CFvImageFileTiff* _fvcl()
