@@ -218,7 +218,7 @@ namespace FVIL.Filter
                 {
                     // Any validation failure, whatever its original code, is reported as code 21
                     // with this class's name.
-                    throw new CFviException(21, "FVIL::Filter::CFviAddNoiseUniform::Validate");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviAddNoiseUniform::Validate");
                 }
             }
         }
@@ -234,7 +234,7 @@ namespace FVIL.Filter
                 catch (CFviException)
                 {
                     // Same as the overload with an option: every failure becomes code 21.
-                    throw new CFviException(21, "FVIL::Filter::CFviAddNoiseUniform::Validate");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviAddNoiseUniform::Validate");
                 }
             }
         }
@@ -405,7 +405,7 @@ namespace FVIL.Filter
                     t_body = Body;
                     // The native setter returns false for a value it refuses; that becomes
                     // exception code 11 and the mode is not reported as changed.
-                    if (!Module1.SetBorderMode((FVCL.Filter.CFvFilter*)(t_body).ToPointer(), (int)value)) throw new FVIL.CFviException(11, "FVIL::Filter::CFviFilter::BorderMode::set");
+                    if (!Module1.SetBorderMode((FVCL.Filter.CFvFilter*)(t_body).ToPointer(), (int)value)) throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviFilter::BorderMode::set");
                 }
             }
         }
@@ -429,7 +429,7 @@ namespace FVIL.Filter
                     IntPtr t_body;
                     t_body = Body;
                     // A refused border value raises code 11, in the same way as BorderMode.
-                    if (!Module1.SetBorderValue((FVCL.Filter.CFvFilter*)(t_body).ToPointer(), value)) throw new FVIL.CFviException(11, "FVIL::Filter::CFviFilter::BorderValue::set");
+                    if (!Module1.SetBorderValue((FVCL.Filter.CFvFilter*)(t_body).ToPointer(), value)) throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviFilter::BorderValue::set");
                 }
             }
         }
@@ -651,7 +651,7 @@ namespace FVIL.Filter
                 catch (CFviException)
                 {
                     // Every validation failure is reported as code 21.
-                    throw new CFviException(21, "FVIL::Filter::CFviAnyCross::Validate");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviAnyCross::Validate");
                 }
             }
         }
@@ -666,7 +666,7 @@ namespace FVIL.Filter
                 }
                 catch (CFviException)
                 {
-                    throw new CFviException(21, "FVIL::Filter::CFviAnyCross::Validate");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviAnyCross::Validate");
                 }
             }
         }
@@ -905,7 +905,7 @@ namespace FVIL.Filter
                 catch (CFviException)
                 {
                     // All validation failures become code 21 with this class's name.
-                    throw new CFviException(21, "FVIL::Filter::CFviAnyCrossThreshold::Validate");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviAnyCrossThreshold::Validate");
                 }
             }
         }
@@ -920,7 +920,7 @@ namespace FVIL.Filter
                 }
                 catch (CFviException)
                 {
-                    throw new CFviException(21, "FVIL::Filter::CFviAnyCrossThreshold::Validate");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviAnyCrossThreshold::Validate");
                 }
             }
         }

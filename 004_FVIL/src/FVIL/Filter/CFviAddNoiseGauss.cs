@@ -266,7 +266,7 @@ namespace FVIL.Filter
 			{
 				// The base error code is dropped and 21 is always reported for a failed validation
 				// of this class.
-				throw new CFviException(21, "FVIL::Filter::CFviAddNoiseGauss::Validate");
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviAddNoiseGauss::Validate");
 			}
 		}
 
@@ -281,7 +281,7 @@ namespace FVIL.Filter
             }
 			catch (CFviException)
 			{
-				throw new CFviException(21, "FVIL::Filter::CFviAddNoiseGauss::Validate");
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviAddNoiseGauss::Validate");
 			}
 		}
 

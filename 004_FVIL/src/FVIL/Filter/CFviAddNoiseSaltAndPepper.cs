@@ -278,7 +278,7 @@ namespace FVIL.Filter
 			{
 				// Any validation failure is reported as code 21, and the base error code is not
 				// kept.
-				throw new CFviException(21, "FVIL::Filter::CFviAddNoiseSaltAndPepper::Validate");
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviAddNoiseSaltAndPepper::Validate");
 			}
 		}
 
@@ -293,7 +293,7 @@ namespace FVIL.Filter
             }
 			catch (CFviException)
 			{
-				throw new CFviException(21, "FVIL::Filter::CFviAddNoiseSaltAndPepper::Validate");
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviAddNoiseSaltAndPepper::Validate");
 			}
 		}
 

@@ -242,7 +242,7 @@ namespace FVIL.Filter
 				// 11, and the stored value is left to the native side.
 				if (!Module1.CFvGaussian1DFilter_put_Derivative((FVCL.Filter.CFvGaussian1DFilter*)Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Filter::CFviGaussian1DFilter::Derivative::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviGaussian1DFilter::Derivative::set");
 				}
 			}
 		}
@@ -261,7 +261,7 @@ namespace FVIL.Filter
 			{
 				if (!Module1.CFvGaussian1DFilter_put_DerivativeDirection((FVCL.Filter.CFvGaussian1DFilter*)Body.ToPointer(), (int)value))
 				{
-					throw new CFviException(11, "FVIL::Filter::CFviGaussian1DFilter::DerivativeDirection::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviGaussian1DFilter::DerivativeDirection::set");
 				}
 			}
 		}
@@ -278,7 +278,7 @@ namespace FVIL.Filter
 			{
 				if (!Module1.CFvGaussian1DFilter_put_Sigma((FVCL.Filter.CFvGaussian1DFilter*)Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Filter::CFviGaussian1DFilter::Sigma::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviGaussian1DFilter::Sigma::set");
 				}
 			}
 		}
@@ -295,7 +295,7 @@ namespace FVIL.Filter
 			{
 				if (!Module1.CFvGaussian1DFilter_put_ProcMode((FVCL.Filter.CFvGaussian1DFilter*)Body.ToPointer(), (int)value))
 				{
-					throw new CFviException(11, "FVIL::Filter::CFviGaussian1DFilter::ProcMode::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviGaussian1DFilter::ProcMode::set");
 				}
 			}
 		}

@@ -235,7 +235,7 @@ namespace FVIL.Filter
 				// as error code 11.
 				if (!Module1.CFvGaussian2DFilter_put_DerivativeX((FVCL.Filter.CFvGaussian2DFilter*)Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Filter::CFviGaussian2DFilter::DerivativeX::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviGaussian2DFilter::DerivativeX::set");
 				}
 			}
 		}
@@ -252,7 +252,7 @@ namespace FVIL.Filter
 			{
 				if (!Module1.CFvGaussian2DFilter_put_DerivativeY((FVCL.Filter.CFvGaussian2DFilter*)Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Filter::CFviGaussian2DFilter::DerivativeY::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviGaussian2DFilter::DerivativeY::set");
 				}
 			}
 		}
@@ -269,7 +269,7 @@ namespace FVIL.Filter
 			{
 				if (!Module1.CFvGaussian2DFilter_put_Sigma((FVCL.Filter.CFvGaussian2DFilter*)Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Filter::CFviGaussian2DFilter::Sigma::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviGaussian2DFilter::Sigma::set");
 				}
 			}
 		}
@@ -288,7 +288,7 @@ namespace FVIL.Filter
 			{
 				if (!Module1.CFvGaussian2DFilter_put_ProcMode((FVCL.Filter.CFvGaussian2DFilter*)Body.ToPointer(), (int)value))
 				{
-					throw new CFviException(11, "FVIL::Filter::CFviGaussian2DFilter::ProcMode::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviGaussian2DFilter::ProcMode::set");
 				}
 			}
 		}

@@ -211,7 +211,7 @@ namespace FVIL.Filter
 				// A false return from the native setter becomes error code 11.
 				if (!Module1.CFvGaussianFilter_put_Sigma((FVCL.Filter.CFvGaussianFilter*)Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Filter::CFviGaussianFilter::Sigma::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviGaussianFilter::Sigma::set");
 				}
 			}
 		}
@@ -229,7 +229,7 @@ namespace FVIL.Filter
 			{
 				if (!Module1.CFvGaussianFilter_put_ProcMode((FVCL.Filter.CFvGaussianFilter*)Body.ToPointer(), (int)value))
 				{
-					throw new CFviException(11, "FVIL::Filter::CFviGaussianFilter::ProcMode::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviGaussianFilter::ProcMode::set");
 				}
 			}
 		}

@@ -207,7 +207,7 @@ namespace FVIL.Filter
 				// A false return from the native setter is raised as error code 11.
 				if (!Module1.CFvHarrisFilter_put_Sigma((FVCL.Filter.CFvHarrisFilter*)Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Filter::CFviHarrisFilter::Sigma::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviHarrisFilter::Sigma::set");
 				}
 			}
 		}
@@ -224,7 +224,7 @@ namespace FVIL.Filter
 			{
 				if (!Module1.CFvHarrisFilter_put_CoefficientK((FVCL.Filter.CFvHarrisFilter*)Body.ToPointer(), value))
 				{
-					throw new CFviException(11, "FVIL::Filter::CFviHarrisFilter::CoefficientK::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviHarrisFilter::CoefficientK::set");
 				}
 			}
 		}

@@ -189,7 +189,7 @@ namespace FVIL.Filter
 			{
 				// Every validation failure is reported as code 21 here, so the base error code is
 				// lost.
-				throw new FVIL.CFviException(21, @"FVIL::Filter::CFviKirsch::Validate");
+				throw new FVIL.CFviException(FVIL.ErrorCode.NOT_SUPPORTED, @"FVIL::Filter::CFviKirsch::Validate");
 			}
 		}
 
@@ -202,7 +202,7 @@ namespace FVIL.Filter
 			}
 			catch(FVIL.CFviException)
 			{
-				throw new FVIL.CFviException(21, @"FVIL::Filter::CFviKirsch::Validate");
+				throw new FVIL.CFviException(FVIL.ErrorCode.NOT_SUPPORTED, @"FVIL::Filter::CFviKirsch::Validate");
 			}
 		}
 

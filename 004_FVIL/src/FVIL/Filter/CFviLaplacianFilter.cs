@@ -198,7 +198,7 @@ namespace FVIL.Filter
 				// in place.
 				if (!((FVCL.Filter.CFvLaplacianFilter*)(this.Body.ToPointer()))->SetMatrixType((int)value))
 				{
-					throw new FVIL.CFviException(11, @"FVIL::Filter::CFviLaplacianFilter::MatrixType::set");
+					throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, @"FVIL::Filter::CFviLaplacianFilter::MatrixType::set");
 				}
 			}
 		}

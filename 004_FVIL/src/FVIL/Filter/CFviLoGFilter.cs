@@ -202,7 +202,7 @@ namespace FVIL.Filter
 				// value it does not accept, throws code 11.
 				if (!((FVCL.Filter.CFvLoGFilter*)(this.Body.ToPointer()))->SetSigma(value))
 				{
-					throw new FVIL.CFviException(11, @"FVIL::Filter::CFviLoGFilter::Sigma::set");
+					throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, @"FVIL::Filter::CFviLoGFilter::Sigma::set");
 				}
 			}
 		}
@@ -220,7 +220,7 @@ namespace FVIL.Filter
 				// throws code 11.
 				if (!((FVCL.Filter.CFvLoGFilter*)(this.Body.ToPointer()))->SetProcMode((int)value))
 				{
-					throw new FVIL.CFviException(11, @"FVIL::Filter::CFviLoGFilter::ProcMode::set");
+					throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, @"FVIL::Filter::CFviLoGFilter::ProcMode::set");
 				}
 			}
 		}

@@ -184,7 +184,7 @@ namespace FVIL.Filter
 			{
 				// Every validation failure is reported as code 21 here, so the base error code is
 				// lost.
-				throw new FVIL.CFviException(21, @"FVIL::Filter::CFviMedianMxN::Validate");
+				throw new FVIL.CFviException(FVIL.ErrorCode.NOT_SUPPORTED, @"FVIL::Filter::CFviMedianMxN::Validate");
 			}
 		}
 
@@ -197,7 +197,7 @@ namespace FVIL.Filter
 			}
 			catch(FVIL.CFviException)
 			{
-				throw new FVIL.CFviException(21, @"FVIL::Filter::CFviMedianMxN::Validate");
+				throw new FVIL.CFviException(FVIL.ErrorCode.NOT_SUPPORTED, @"FVIL::Filter::CFviMedianMxN::Validate");
 			}
 		}
 

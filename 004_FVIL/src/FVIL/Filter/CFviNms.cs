@@ -232,7 +232,7 @@ namespace FVIL.Filter
             {
                 // Any validation failure is reported as code 21, and the base error code is
                 // dropped.
-                throw new CFviException(21, "FVIL::Filter::CFviNms::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviNms::Validate");
             }
         }
         public override void Validate()
@@ -243,7 +243,7 @@ namespace FVIL.Filter
             }
             catch(CFviException)
             {
-                throw new CFviException(21, "FVIL::Filter::CFviNms::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviNms::Validate");
             }
         }
 

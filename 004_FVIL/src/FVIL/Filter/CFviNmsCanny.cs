@@ -238,7 +238,7 @@ namespace FVIL.Filter
             catch(CFviException)
             {
                 // Every validation failure becomes code 21, and the underlying code is lost.
-                throw new CFviException(21, "FVIL::Filter::CFviNmsCanny::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviNmsCanny::Validate");
             }
 
         }
@@ -250,7 +250,7 @@ namespace FVIL.Filter
             }
             catch(CFviException)
             {
-                throw new CFviException(21, "FVIL::Filter::CFviNmsCanny::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviNmsCanny::Validate");
             }
             
         }

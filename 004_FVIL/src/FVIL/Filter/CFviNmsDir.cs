@@ -222,7 +222,7 @@ namespace FVIL.Filter
             catch(CFviException)
             {
                 // Every base validation failure is mapped to code 21.
-                throw new CFviException(21, "FVIL::Filter::CFviNmsDir::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviNmsDir::Validate");
             }
         }
         public override void Validate()
@@ -233,7 +233,7 @@ namespace FVIL.Filter
             }
             catch(CFviException)
             {
-                throw new CFviException(21, "FVIL::Filter::CFviNmsDir::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviNmsDir::Validate");
             }
         }
 

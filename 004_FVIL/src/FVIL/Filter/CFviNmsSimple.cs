@@ -229,7 +229,7 @@ namespace FVIL.Filter
             catch(CFviException)
             {
                 // Any validation failure is reported as code 21, and the base code is discarded.
-                throw new CFviException(21, "FVIL::Filter::CFviNmsSimple::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviNmsSimple::Validate");
             }
         }
         public override void Validate()
@@ -240,7 +240,7 @@ namespace FVIL.Filter
             }
             catch(CFviException)
             {
-                throw new CFviException(21, "FVIL::Filter::CFviNmsSimple::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviNmsSimple::Validate");
             }
         }
 

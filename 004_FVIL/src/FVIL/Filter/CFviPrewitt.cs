@@ -225,7 +225,7 @@ namespace FVIL.Filter
             catch(CFviException)
             {
                 // Every validation failure becomes code 21.
-                throw new CFviException(21, "FVIL::Filter::CFviPrewitt::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviPrewitt::Validate");
             }
         }
         public override void Validate()
@@ -236,7 +236,7 @@ namespace FVIL.Filter
             }
             catch(CFviException)
             {
-                throw new CFviException(21, "FVIL::Filter::CFviPrewitt::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviPrewitt::Validate");
             }
         }
 

@@ -296,7 +296,7 @@ namespace FVIL.Filter
                 // The native setter reports rejection by returning false, and that is raised as
                 // code 11. A value typed outside the 1 to 9 list reaches this check.
                 if (!Module1.SetRank((FVCL.Filter.CFvRankFilter*)Body.ToPointer(), value))
-                    throw new CFviException( 11, "FVIL::Filter::CFviRankFilter::Rank::set");
+                    throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviRankFilter::Rank::set");
             }
         }
 

@@ -190,7 +190,7 @@ namespace FVIL.Filter
         base.Validate( option );
         return;
       } catch ( CFviException ) {
-        throw new CFviException( 21, "FVIL::Filter::CFviRobinson::Validate" );
+        throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviRobinson::Validate" );
       }
     }
     
@@ -200,7 +200,7 @@ namespace FVIL.Filter
         base.Validate();
         return;
       } catch ( CFviException ) {
-        throw new CFviException( 21, "FVIL::Filter::CFviRobinson::Validate" );
+        throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviRobinson::Validate" );
       }
     }
     

@@ -181,7 +181,7 @@ namespace FVIL.Filter
       } catch ( CFviException ) {
         // Every base validation failure is mapped to error code 21, so callers cannot see the
         // base's own code.
-        throw new CFviException( 21, "FVIL::Filter::CFviSharp::Validate" );
+        throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviSharp::Validate" );
       }
     }
     
@@ -191,7 +191,7 @@ namespace FVIL.Filter
         base.Validate();
         return;
       } catch ( CFviException ) {
-        throw new CFviException( 21, "FVIL::Filter::CFviSharp::Validate" );
+        throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviSharp::Validate" );
       }
     }
     

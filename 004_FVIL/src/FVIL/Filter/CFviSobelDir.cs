@@ -179,7 +179,7 @@ namespace FVIL.Filter
         return;
       } catch ( CFviException ) {
         // All base validation failures surface as code 21 with this class's location.
-        throw new CFviException( 21, "FVIL::Filter::CFviSobelDir::Validate" );
+        throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviSobelDir::Validate" );
       }
     }
     
@@ -189,7 +189,7 @@ namespace FVIL.Filter
         base.Validate();
         return;
       } catch ( CFviException ) {
-        throw new CFviException( 21, "FVIL::Filter::CFviSobelDir::Validate" );
+        throw new CFviException( FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Filter::CFviSobelDir::Validate" );
       }
     }
     

@@ -220,7 +220,7 @@ namespace FVIL.Filter
         // 11. The previous mode is whatever the native side kept.
         stat = Module1.SetCalcMode( this._fvcl(), (int) value );
         if ( !stat ) {
-          throw new CFviException( 11, "FVIL::Filter::CFviSobelFilter::CalcMode::set" );
+          throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviSobelFilter::CalcMode::set" );
         }
       }
     }

@@ -221,7 +221,7 @@ namespace FVIL.Filter
         // with no managed state to roll back.
         stat = Module1.SetObjectColor( this._fvcl(), (int) value );
         if ( !stat ) {
-          throw new CFviException( 11, "FVIL::Filter::CFviSolodelFilter::ObjectColor::set" );
+          throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviSolodelFilter::ObjectColor::set" );
         }
       }
     }

@@ -70,7 +70,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvAddNoiseGauss*)Body.ToPointer())->Var; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Filter::CFviAddNoiseGauss::Var::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviAddNoiseGauss::Var::set");
 				((FVCL.Filter.CFvAddNoiseGauss*)Body.ToPointer())->Var = value;
 			}
 		}
@@ -99,7 +99,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvAddNoiseSaltAndPepper*)Body.ToPointer())->SaltRate; }
 			set
 			{
-				if (!(value >= 0 && value <= 1)) throw new CFviException(11, "FVIL::Filter::CFviAddNoiseSaltAndPepper::SaltRate::set");
+				if (!(value >= 0 && value <= 1)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviAddNoiseSaltAndPepper::SaltRate::set");
 				((FVCL.Filter.CFvAddNoiseSaltAndPepper*)Body.ToPointer())->SaltRate = value;
 			}
 		}
@@ -122,7 +122,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvAddNoiseSaltAndPepper*)Body.ToPointer())->PepperRate; }
 			set
 			{
-				if (!(value >= 0 && value <= 1)) throw new CFviException(11, "FVIL::Filter::CFviAddNoiseSaltAndPepper::PepperRate::set");
+				if (!(value >= 0 && value <= 1)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviAddNoiseSaltAndPepper::PepperRate::set");
 				((FVCL.Filter.CFvAddNoiseSaltAndPepper*)Body.ToPointer())->PepperRate = value;
 			}
 		}
@@ -162,7 +162,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Neib; }
 			set
 			{
-				if (!(value == 4 || value == 8)) throw new CFviException(11, "FVIL::Filter::CFviAnyCross::Neib::set");
+				if (!(value == 4 || value == 8)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviAnyCross::Neib::set");
 				((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Neib = value;
 			}
 		}
@@ -185,7 +185,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Color; }
 			set
 			{
-				if (!(value >= 0 && value <= 2)) throw new CFviException(11, "FVIL::Filter::CFviAnyCross::Color::set");
+				if (!(value >= 0 && value <= 2)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviAnyCross::Color::set");
 				((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Color = value;
 			}
 		}
@@ -203,7 +203,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Neib; }
 			set
 			{
-				if (!(value == 4 || value == 8)) throw new CFviException(11, "FVIL::Filter::CFviAnyCrossThreshold::Neib::set");
+				if (!(value == 4 || value == 8)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviAnyCrossThreshold::Neib::set");
 				((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Neib = value;
 			}
 		}
@@ -226,7 +226,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Color; }
 			set
 			{
-				if (!(value >= 0 && value <= 2)) throw new CFviException(11, "FVIL::Filter::CFviAnyCrossThreshold::Color::set");
+				if (!(value >= 0 && value <= 2)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviAnyCrossThreshold::Color::set");
 				((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Color = value;
 			}
 		}
@@ -238,7 +238,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Threshold; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Filter::CFviAnyCrossThreshold::Threshold::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviAnyCrossThreshold::Threshold::set");
 				((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Threshold = value;
 			}
 		}
@@ -280,7 +280,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvKirsch*)Body.ToPointer())->Denom; }
 			set
 			{
-				if (!(value != 0)) throw new CFviException(11, "FVIL::Filter::CFviKirsch::Denom::set");
+				if (!(value != 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviKirsch::Denom::set");
 				((FVCL.Filter.CFvKirsch*)Body.ToPointer())->Denom = value;
 			}
 		}
@@ -292,7 +292,7 @@ namespace FVIL.Filter
 			get { return (KirschCalcMode)((FVCL.Filter.CFvKirsch*)Body.ToPointer())->CalcMode; }
 			set
 			{
-				if (!(value >= KirschCalcMode.Max && value <= KirschCalcMode.AbsMax)) throw new CFviException(11, "FVIL::Filter::CFviKirsch::CalcMode::set");
+				if (!(value >= KirschCalcMode.Max && value <= KirschCalcMode.AbsMax)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviKirsch::CalcMode::set");
 				((FVCL.Filter.CFvKirsch*)Body.ToPointer())->CalcMode = (int)value;
 			}
 		}
@@ -334,7 +334,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvMedianMxN*)Body.ToPointer())->Horz; }
 			set
 			{
-				if (!(value >= 1)) throw new CFviException(11, "FVIL::Filter::CFviMedianMxN::Horz::set");
+				if (!(value >= 1)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviMedianMxN::Horz::set");
 				((FVCL.Filter.CFvMedianMxN*)Body.ToPointer())->Horz = value;
 			}
 		}
@@ -346,7 +346,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvMedianMxN*)Body.ToPointer())->Vert; }
 			set
 			{
-				if (!(value >= 1)) throw new CFviException(11, "FVIL::Filter::CFviMedianMxN::Vert::set");
+				if (!(value >= 1)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviMedianMxN::Vert::set");
 				((FVCL.Filter.CFvMedianMxN*)Body.ToPointer())->Vert = value;
 			}
 		}
@@ -358,7 +358,7 @@ namespace FVIL.Filter
 			get { return (MedianMxNBorderMode)((FVCL.Filter.CFvMedianMxN*)Body.ToPointer())->BorderMode; }
 			set
 			{
-				if (!(Enum.IsDefined(typeof(MedianMxNBorderMode), value))) throw new CFviException(11, "FVIL::Filter::CFviMedianMxN::BorderMode::set");
+				if (!(Enum.IsDefined(typeof(MedianMxNBorderMode), value))) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviMedianMxN::BorderMode::set");
 				((FVCL.Filter.CFvMedianMxN*)Body.ToPointer())->BorderMode = (int)value;
 			}
 		}
@@ -376,7 +376,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvNms*)Body.ToPointer())->Threshold; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Filter::CFviNms::Threshold::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviNms::Threshold::set");
 				((FVCL.Filter.CFvNms*)Body.ToPointer())->Threshold = value;
 			}
 		}
@@ -394,7 +394,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvNmsDir*)Body.ToPointer())->Threshold; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Filter::CFviNmsDir::Threshold::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviNmsDir::Threshold::set");
 				((FVCL.Filter.CFvNmsDir*)Body.ToPointer())->Threshold = value;
 			}
 		}
@@ -412,7 +412,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvNmsCanny*)Body.ToPointer())->ThresholdL; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Filter::CFviNmsCanny::ThresholdL::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviNmsCanny::ThresholdL::set");
 				((FVCL.Filter.CFvNmsCanny*)Body.ToPointer())->ThresholdL = value;
 			}
 		}
@@ -424,7 +424,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvNmsCanny*)Body.ToPointer())->ThresholdH; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Filter::CFviNmsCanny::ThresholdH::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviNmsCanny::ThresholdH::set");
 				((FVCL.Filter.CFvNmsCanny*)Body.ToPointer())->ThresholdH = value;
 			}
 		}
@@ -470,7 +470,7 @@ namespace FVIL.Filter
 			get { return (PrewittCalcMode)((FVCL.Filter.CFvPrewitt*)Body.ToPointer())->CalcMode; }
 			set
 			{
-				if (!(value >= PrewittCalcMode.X && value <= PrewittCalcMode.Sqrt)) throw new CFviException(11, "FVIL::Filter::CFviPrewitt::CalcMode::set");
+				if (!(value >= PrewittCalcMode.X && value <= PrewittCalcMode.Sqrt)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviPrewitt::CalcMode::set");
 				((FVCL.Filter.CFvPrewitt*)Body.ToPointer())->CalcMode = (int)value;
 			}
 		}
@@ -500,7 +500,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvRobinson*)Body.ToPointer())->Denom; }
 			set
 			{
-				if (!(value != 0)) throw new CFviException(11, "FVIL::Filter::CFviRobinson::Denom::set");
+				if (!(value != 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviRobinson::Denom::set");
 				((FVCL.Filter.CFvRobinson*)Body.ToPointer())->Denom = value;
 			}
 		}
@@ -512,7 +512,7 @@ namespace FVIL.Filter
 			get { return (RobinsonCalcMode)((FVCL.Filter.CFvRobinson*)Body.ToPointer())->CalcMode; }
 			set
 			{
-				if (!(value >= RobinsonCalcMode.Max && value <= RobinsonCalcMode.AbsMax)) throw new CFviException(11, "FVIL::Filter::CFviRobinson::CalcMode::set");
+				if (!(value >= RobinsonCalcMode.Max && value <= RobinsonCalcMode.AbsMax)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviRobinson::CalcMode::set");
 				((FVCL.Filter.CFvRobinson*)Body.ToPointer())->CalcMode = (int)value;
 			}
 		}
@@ -566,7 +566,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvAverageMxN*)Body.ToPointer())->Horz; }
 			set
 			{
-				if (!(value >= 1)) throw new CFviException(11, "FVIL::Filter::CFviAverageMxN::Horz::set");
+				if (!(value >= 1)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviAverageMxN::Horz::set");
 				((FVCL.Filter.CFvAverageMxN*)Body.ToPointer())->Horz = value;
 			}
 		}
@@ -578,7 +578,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvAverageMxN*)Body.ToPointer())->Vert; }
 			set
 			{
-				if (!(value >= 1)) throw new CFviException(11, "FVIL::Filter::CFviAverageMxN::Vert::set");
+				if (!(value >= 1)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviAverageMxN::Vert::set");
 				((FVCL.Filter.CFvAverageMxN*)Body.ToPointer())->Vert = value;
 			}
 		}
@@ -596,7 +596,7 @@ namespace FVIL.Filter
 			get { return (BFilterColor)((FVCL.Filter.CFvBFilter*)Body.ToPointer())->Color; }
 			set
 			{
-				if (!(value == BFilterColor.Black || value == BFilterColor.White)) throw new CFviException(11, "FVIL::Filter::CFviBFilter::Color::set");
+				if (!(value == BFilterColor.Black || value == BFilterColor.White)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviBFilter::Color::set");
 				((FVCL.Filter.CFvBFilter*)Body.ToPointer())->Color = (int)value;
 			}
 		}
@@ -608,7 +608,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvBFilter*)Body.ToPointer())->Xdot; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Filter::CFviBFilter::Xdot::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviBFilter::Xdot::set");
 				((FVCL.Filter.CFvBFilter*)Body.ToPointer())->Xdot = value;
 			}
 		}
@@ -620,7 +620,7 @@ namespace FVIL.Filter
 			get { return ((FVCL.Filter.CFvBFilter*)Body.ToPointer())->Ydot; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "FVIL::Filter::CFviBFilter::Ydot::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviBFilter::Ydot::set");
 				((FVCL.Filter.CFvBFilter*)Body.ToPointer())->Ydot = value;
 			}
 		}
@@ -632,7 +632,7 @@ namespace FVIL.Filter
 			get { return (BFilterDirect)((FVCL.Filter.CFvBFilter*)Body.ToPointer())->Direct; }
 			set
 			{
-				if (!(value >= BFilterDirect.Horz && value <= BFilterDirect.Both)) throw new CFviException(11, "FVIL::Filter::CFviBFilter::Direct::set");
+				if (!(value >= BFilterDirect.Horz && value <= BFilterDirect.Both)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviBFilter::Direct::set");
 				((FVCL.Filter.CFvBFilter*)Body.ToPointer())->Direct = (int)value;
 			}
 		}
@@ -666,12 +666,12 @@ namespace FVIL.Filter
 		{
 			get
 			{
-				if (row < 0 || row >= Rows || column < 0 || column >= Columns) throw new CFviException(11, "FVIL::Filter::CFviFilterKernel::Item::get");
+				if (row < 0 || row >= Rows || column < 0 || column >= Columns) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviFilterKernel::Item::get");
 				return ((double*)GetAddress())[row * Columns + column];
 			}
 			set
 			{
-				if (row < 0 || row >= Rows || column < 0 || column >= Columns) throw new CFviException(11, "FVIL::Filter::CFviFilterKernel::Item::set");
+				if (row < 0 || row >= Rows || column < 0 || column >= Columns) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Filter::CFviFilterKernel::Item::set");
 				((double*)GetAddress())[row * Columns + column] = value;
 			}
 		}
@@ -718,7 +718,7 @@ namespace DRAVELIN.Filter
 			get { return ((FVCL.Filter.CFvVarianceMxN*)Body.ToPointer())->Horz; }
 			set
 			{
-				if (!(value >= 1)) throw new CFviException(11, "DRAVELIN::Filter::CFviVarianceMxN::Horz::set");
+				if (!(value >= 1)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Filter::CFviVarianceMxN::Horz::set");
 				((FVCL.Filter.CFvVarianceMxN*)Body.ToPointer())->Horz = value;
 			}
 		}
@@ -730,7 +730,7 @@ namespace DRAVELIN.Filter
 			get { return ((FVCL.Filter.CFvVarianceMxN*)Body.ToPointer())->Vert; }
 			set
 			{
-				if (!(value >= 1)) throw new CFviException(11, "DRAVELIN::Filter::CFviVarianceMxN::Vert::set");
+				if (!(value >= 1)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Filter::CFviVarianceMxN::Vert::set");
 				((FVCL.Filter.CFvVarianceMxN*)Body.ToPointer())->Vert = value;
 			}
 		}
@@ -748,7 +748,7 @@ namespace DRAVELIN.Filter
 			get { return ((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Neib; }
 			set
 			{
-				if (!(value == 4 || value == 8)) throw new CFviException(11, "DRAVELIN::Filter::CFviZeroCross::Neib::set");
+				if (!(value == 4 || value == 8)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Filter::CFviZeroCross::Neib::set");
 				((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Neib = value;
 			}
 		}
@@ -760,7 +760,7 @@ namespace DRAVELIN.Filter
 			get { return ((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Color; }
 			set
 			{
-				if (!(value >= 0 && value <= 2)) throw new CFviException(11, "DRAVELIN::Filter::CFviZeroCross::Color::set");
+				if (!(value >= 0 && value <= 2)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Filter::CFviZeroCross::Color::set");
 				((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Color = value;
 			}
 		}
@@ -778,7 +778,7 @@ namespace DRAVELIN.Filter
 			get { return ((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Neib; }
 			set
 			{
-				if (!(value == 4 || value == 8)) throw new CFviException(11, "DRAVELIN::Filter::CFviZeroCrossThreshold::Neib::set");
+				if (!(value == 4 || value == 8)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Filter::CFviZeroCrossThreshold::Neib::set");
 				((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Neib = value;
 			}
 		}
@@ -790,7 +790,7 @@ namespace DRAVELIN.Filter
 			get { return ((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Color; }
 			set
 			{
-				if (!(value >= 0 && value <= 2)) throw new CFviException(11, "DRAVELIN::Filter::CFviZeroCrossThreshold::Color::set");
+				if (!(value >= 0 && value <= 2)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Filter::CFviZeroCrossThreshold::Color::set");
 				((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Color = value;
 			}
 		}
@@ -802,7 +802,7 @@ namespace DRAVELIN.Filter
 			get { return ((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Threshold; }
 			set
 			{
-				if (!(value >= 0)) throw new CFviException(11, "DRAVELIN::Filter::CFviZeroCrossThreshold::Threshold::set");
+				if (!(value >= 0)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Filter::CFviZeroCrossThreshold::Threshold::set");
 				((FVCL.Filter.CFvAnyCross*)Body.ToPointer())->Threshold = value;
 			}
 		}
