@@ -55,7 +55,7 @@ namespace FVIL.GDI
 		public unsafe void Draw(IntPtr hdc)
 		{
 			if (hdc == IntPtr.Zero)
-				throw new CFviException(11, "FVIL::GDI::CFviDisplay::Draw", "hdc is null");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDisplay::Draw", "hdc is null");
 			SaveToBody();
 			NativeMethodsB.FvlDisplay_Draw(Body.ToPointer(), hdc);
 			Rectangle region = DisplayRect;

@@ -180,7 +180,7 @@ namespace FVIL.GDI
             if (ReferenceEquals(@object, this)) return this;
 
             if (ReferenceEquals(@object, null))
-                throw new CFviException(11, "FVIL::GDI::CFviDrawAscope::CopyFrom");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviDrawAscope::CopyFrom");
 
             base.CopyFrom(@object);
 

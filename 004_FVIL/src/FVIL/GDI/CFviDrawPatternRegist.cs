@@ -133,7 +133,7 @@ namespace FVIL.GDI
         return this;
 
       if (Object.ReferenceEquals(@object, null))
-        throw new CFviException(11, "DRAVELIN::GDI::CFviDrawPatternRegist::CopyFrom");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::GDI::CFviDrawPatternRegist::CopyFrom");
 
       // Base state is copied for any overlay; the fields below are only copied from this type or a
       // subtype.

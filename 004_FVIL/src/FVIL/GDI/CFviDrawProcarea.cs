@@ -134,7 +134,7 @@ public sealed class CFviDrawProcarea : CFviOverlay
 
 		// 複写対象が正当でなければエラー
 		if(object.ReferenceEquals(@object, default))
-			throw new CFviException(11, "DRAVELIN::GDI::CFviDrawProcarea::CopyFrom");
+			throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::GDI::CFviDrawProcarea::CopyFrom");
 
 
 		// 基底クラスを複写する

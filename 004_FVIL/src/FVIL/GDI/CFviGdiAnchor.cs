@@ -65,7 +65,7 @@ namespace FVIL.GDI
 			// A null source is rejected with error code 11 before any field is touched.
 			if (ReferenceEquals(@object, null))
 			{
-				throw new CFviException(11, "FVIL::GDI::CFviGdiAnchor::CopyFrom");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiAnchor::CopyFrom");
 			}
 			// Base fields are copied first. The cast below throws InvalidCastException when the
 			// source is not an anchor, after the base part has already been copied.
@@ -407,7 +407,7 @@ namespace FVIL.GDI
 				// A rejected style leaves the native value unchanged and raises error code 11.
 				if (CFvGdiAnchor_SetStyle((CFvGdiAnchor*)Body, (int)value) == false)
 				{
-					throw new CFviException(11, "FVIL::GDI::CFviGdiAnchor::Style::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiAnchor::Style::set");
 				}
 			}
 		}
@@ -425,7 +425,7 @@ namespace FVIL.GDI
 				// A rejected size raises error code 11.
 				if (CFvGdiAnchor_SetSize((CFvGdiAnchor*)Body, value.Width, value.Height) == false)
 				{
-					throw new CFviException(11, "FVIL::GDI::CFviGdiAnchor::Size::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiAnchor::Size::set");
 				}
 			}
 		}

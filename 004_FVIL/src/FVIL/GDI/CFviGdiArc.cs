@@ -72,7 +72,7 @@ namespace FVIL.GDI {
                 return this;
             }
             if ((@object == null)) {
-                throw new CFviException(11, "DRAVELIN::GDI::CFviGdiArc::CopyFrom");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::GDI::CFviGdiArc::CopyFrom");
             }
             if (this.GetType().IsInstanceOfType(@object)) {
                 base.CopyFrom(@object);

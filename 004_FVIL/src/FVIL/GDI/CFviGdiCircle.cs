@@ -70,7 +70,7 @@ namespace FVIL.GDI
 			}
 			if (ReferenceEquals(@object, null))
 			{
-				throw new CFviException(11, "FVIL::GDI::CFviGdiCircle::CopyFrom");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiCircle::CopyFrom");
 			}
 			CFviGdiCircle ope;
 			CFviCircle circle;

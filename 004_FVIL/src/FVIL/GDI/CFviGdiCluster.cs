@@ -90,7 +90,7 @@ namespace FVIL.GDI {
                 return this;
             }
             if ((@object == null)) {
-                throw new CFviException(11, "DRAVELIN::GDI::CFviGdiCluster::CopyFrom");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::GDI::CFviGdiCluster::CopyFrom");
             }
             // For a non-cluster source only the base figure part is copied, and the current
             // children stay as they are.
@@ -309,7 +309,7 @@ namespace FVIL.GDI {
         /// </summary>
         public virtual void ResizeFigures(Int32 size) {
             if ((size < 0)) {
-                throw new CFviException(11, "DRAVELIN::GDI::CFviGdiCluster::ResizeFigures");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::GDI::CFviGdiCluster::ResizeFigures");
             }
             Int32 last_count = this.Figures.Count;
             if ((size < last_count)) {

@@ -18,9 +18,9 @@ namespace FVIL.GDI
 		public virtual int Play(IntPtr hdc, double magnification)
 		{
 			if (hdc == IntPtr.Zero)
-				throw new CFviException(11, "FVIL::GDI::CFviGdiFigure::Play", "hdc is null");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiFigure::Play", "hdc is null");
 			if (!(0.0 < magnification))
-				throw new CFviException(11, "FVIL::GDI::CFviGdiFigure::Play", string.Format("mag={0} (0<mag)", magnification));
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiFigure::Play", string.Format("mag={0} (0<mag)", magnification));
 			if (!Enable) return 0;
 			FVCL.GDI.DeviceContext dc = FVCL.GDI.DeviceContext.Get(hdc);
 			using (Graphics g = Graphics.FromHdc(hdc))

@@ -191,7 +191,7 @@ namespace FVIL.GDI
 			}
 			if (object.ReferenceEquals(@object, null))
 			{
-				throw new CFviException(11, "FVIL::GDI::CFviGdiFigure::CopyFrom");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiFigure::CopyFrom");
 			}
 			// A source that is not a CFviGdiFigure throws InvalidCastException here. Axis, Angle
 			// and the flags may be assigned before the pen, brush and focus mark are copied.
@@ -481,7 +481,7 @@ namespace FVIL.GDI
 				// native code.
 				if (!Enum.IsDefined(typeof(BkMode), value))
 				{
-					throw new CFviException(11, "FVIL::GDI::CFviGdiFigure::BkMode::set", string.Format("value({0}) is not defined.", value));
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiFigure::BkMode::set", string.Format("value({0}) is not defined.", value));
 				}
 				Module1.SetBkMode((FVCL.GDI.CFvGdiFigure*)((void*)Body), (int)value);
 			}

@@ -341,7 +341,7 @@ namespace FVIL.GDI
                 }
                 return 0;
             }
-            throw new CFviException(11, "FVIL::GDI::CFviGdiImage::GetBitPosition");
+            throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiImage::GetBitPosition");
         }
         #region ピクセル操作用関数群
         /// <summary>
@@ -419,7 +419,7 @@ namespace FVIL.GDI
                         image_type = ImageType.RGB32;
                         break;
                     default:
-                        throw new CFviException(16, "FVIL::GDI::CFviGdiImage::GetPixelScanner");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_IMAGETYPE, "FVIL::GDI::CFviGdiImage::GetPixelScanner");
                 }
 
                 pDib = new IntPtr(memory);
@@ -614,7 +614,7 @@ namespace FVIL.GDI
                 // wrap to a huge width.
                 if (value < 0)
                 {
-                    throw new CFviException(11, "FVIL::GDI::CFviGdiImage::StretchHorzSize::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiImage::StretchHorzSize::set");
                 }
 
                 unsafe
@@ -640,7 +640,7 @@ namespace FVIL.GDI
                 // Rejects negatives before the uint cast, as StretchHorzSize does.
                 if (value < 0)
                 {
-                    throw new CFviException(11, "FVIL::GDI::CFviGdiImage::StretchVertSize::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiImage::StretchVertSize::set");
                 }
                 unsafe
                 {
@@ -708,7 +708,7 @@ namespace FVIL.GDI
                     // is raised as code 11.
                     if (false == FVCL.GDI.CFvGdiImage.Function.Set_Alpha_Format((FVCL.GDI.CFvGdiImage*)this.Body.ToPointer(), value))
                     {
-                        throw new CFviException(11, "FVIL::GDI::CFviGdiImage::AlphaFormat::set");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiImage::AlphaFormat::set");
                     }
                 }
             }
@@ -791,7 +791,7 @@ namespace FVIL.GDI
         {
             if (ReferenceEquals(src, null))
             {
-                throw new CFviException(11, "FVIL::GDI::CFviGdiImage::Copy");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiImage::Copy");
             }
 
             unsafe
@@ -818,26 +818,26 @@ namespace FVIL.GDI
                                 // separate from a native copy failure, which is code 96.
                                 if (false == FVCL.GDI.CFvGdiImage.Function.Is_Copyable(p_src))
                                 {
-                                    throw new CFviException(21, "FVIL::GDI::CFviGdiImage::Copy");
+                                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::GDI::CFviGdiImage::Copy");
                                 }
 
                                 if (false == FVCL.GDI.CFvGdiImage.Function.Copy(
                                      (FVCL.GDI.CFvGdiImage*)Body.ToPointer(), p_src, (uint)option))
                                 {
-                                    throw new CFviException(96, "FVIL::GDI::CFviGdiImage::Copy");
+                                    throw new CFviException(FVIL.ErrorCode.NOMATCH_IMAGETYPE, "FVIL::GDI::CFviGdiImage::Copy");
                                 }
 
                             }
                             else
                             {
-                                throw new CFviException(23, "FVIL::GDI::CFviGdiImage::Copy");
+                                throw new CFviException(FVIL.ErrorCode.NOT_ALLOCATED, "FVIL::GDI::CFviGdiImage::Copy");
                             }
 
 
                         }
                         break;
                     default:
-                        throw new CFviException(11, "FVIL::GDI::CFviGdiImage::Copy");
+                        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiImage::Copy");
                 }
             }
 
@@ -853,7 +853,7 @@ namespace FVIL.GDI
         {
             if (ReferenceEquals(image, null))
             {
-                throw new CFviException(11, "FVIL::GDI::CFviGdiImage::Attach");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiImage::Attach");
             }
             unsafe
             {
@@ -863,7 +863,7 @@ namespace FVIL.GDI
                 // A failed native attach is reported as code 21, and Detach reverses the attach.
                 if (false == FVCL.GDI.CFvGdiImage.Function.Attach((FVCL.GDI.CFvGdiImage*)Body.ToPointer(), p_image))
                 {
-                    throw new CFviException(21, "FVIL::GDI::CFviGdiImage::Attach");
+                    throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::GDI::CFviGdiImage::Attach");
                 }
             }
         }
@@ -901,7 +901,7 @@ namespace FVIL.GDI
         {
             if (ReferenceEquals(image, null))
             {
-                throw new CFviException(11, "FVIL::GDI::CFviGdiImage::CheckValidity");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiImage::CheckValidity");
             }
             return FVCL.GDI.CFvGdiImage.Function.Check_Validity(image._fvcl());
         }
@@ -915,7 +915,7 @@ namespace FVIL.GDI
         {
             if (ReferenceEquals(image, null))
             {
-                throw new CFviException(11, "FVIL::GDI::CFviGdiImage::CheckCopyable");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiImage::CheckCopyable");
             }
             return FVCL.GDI.CFvGdiImage.Function.Is_Copyable(image._fvcl());
         }

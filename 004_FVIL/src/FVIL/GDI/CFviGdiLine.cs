@@ -110,7 +110,7 @@ namespace FVIL.GDI
 
 			if( object.ReferenceEquals( @object, this ) ) return this;
 			if( object.ReferenceEquals( @object, null ) )
-				throw new CFviException( 11, (string)"FVIL::GDI::CFviGdiLine::CopyFrom" );
+				throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, (string)"FVIL::GDI::CFviGdiLine::CopyFrom" );
 
 			// A same-type source copies position, coefficients and size. Line-like values from
 			// other types are converted to CFviLine first, and only a, b and c are copied from
@@ -523,7 +523,7 @@ namespace FVIL.GDI
 
 					// If the native side rejects the size, the setter throws error code 11.
 					if ( !global.CFvGdiLine_SetSize( (CFvGdiLine *)( this.Body.ToPointer() ), value.Width, value.Height ) )
-                        throw new CFviException( 11, "FVIL::GDI::CFviGdiLine::Size::set" );
+                        throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiLine::Size::set" );
                         
 
 				}

@@ -222,7 +222,7 @@ namespace FVIL.GDI
             if (Object.ReferenceEquals(@object, null) == true) 
             {
                 // !!! 引数が不正です
-                throw new CFviException(11, "FVIL::GDI::CFviGdiObject::CopyFrom");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiObject::CopyFrom");
             }
 
             // to Declare

@@ -108,7 +108,7 @@ namespace FVIL.GDI
             if (Object.ReferenceEquals(@object, null) == true) 
             {
                 // !!! 引数が不正です
-                throw new CFviException(11, "FVIL::GDI::CFviGdiPen::CopyFrom");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiPen::CopyFrom");
             }
 
             // to Declare
@@ -252,7 +252,7 @@ namespace FVIL.GDI
                 if (!Enum.IsDefined(typeof(PenStyle), value))
                 {
                     // !!! 引数が不正です
-                    throw new CFviException(11, "FVIL::GDI::CFviGdiPen::Style::set", String.Format("style({0}) is not defined.", value));
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiPen::Style::set", String.Format("style({0}) is not defined.", value));
                 }
 
                 // The enum is widened to UInt32 for the native call, so the getter casts the

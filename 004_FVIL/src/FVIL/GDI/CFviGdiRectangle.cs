@@ -91,7 +91,7 @@ namespace FVIL.GDI
             if (object.ReferenceEquals(@object, this))
                 return this;
             if (object.ReferenceEquals(@object, null))
-                throw new CFviException(11, "FVIL::GDI::CFviGdiRectangle::CopyFrom");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiRectangle::CopyFrom");
 
             // Any object of this exact type or a subclass gets a full copy, including the fill and
             // corner settings; the other branches copy geometry only.
@@ -552,7 +552,7 @@ namespace FVIL.GDI
                 // A size the native side rejects throws error code 11, and the stored corner size
                 // is then left as the native call left it.
                 if (!Module1.SetRoundSize((fvcli.CFvGdiRectangle*)Body.ToPointer(), value.Width, value.Height))
-                    throw new CFviException(11, "FVIL::GDI::CFviGdiRectangle::RoundSize::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiRectangle::RoundSize::set");
             }
         }
 

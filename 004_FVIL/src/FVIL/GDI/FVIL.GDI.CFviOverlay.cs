@@ -192,7 +192,7 @@ namespace FVIL.GDI
             if (ReferenceEquals(@object, this))
                 return this;
             if (ReferenceEquals(@object, null))
-                throw new CFviException(11, @"FVIL::GDI::CFviOverlay::CopyFrom");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, @"FVIL::GDI::CFviOverlay::CopyFrom");
             // A display source updates only display state and keeps this overlay's own flags and
             // figures.
             if (typeof(CFviDisplay).IsInstanceOfType(@object)) {
@@ -400,7 +400,7 @@ namespace FVIL.GDI
             // Negative sizes raise error 11; growing pads with null entries, shrinking removes
             // from the end.
             if (size < 0)
-                throw new CFviException(11, @"FVIL::GDI::CFviOverlay::ResizeFigures");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, @"FVIL::GDI::CFviOverlay::ResizeFigures");
             {
                 var currCount = Figures.Count;
                 if (size < currCount)
@@ -573,7 +573,7 @@ namespace FVIL.GDI
                 // Written as not-greater-than-zero so NaN is rejected as well as zero and
                 // negatives; for example 0.5 passes but 0 throws.
                 if (!(0.0 < value))
-                    throw new CFviException(11, @"FVIL::GDI::CFviOverlay::Magnification::set", @"mag=" + value + @" (0<mag)");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, @"FVIL::GDI::CFviOverlay::Magnification::set", @"mag=" + value + @" (0<mag)");
                 m_Magnification = value;
             }
         }

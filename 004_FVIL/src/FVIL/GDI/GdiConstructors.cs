@@ -68,14 +68,14 @@ namespace FVIL.GDI
 			{
 				R.CFvGdiPolyline* p = _fvcl();
 				if (index < 0 || index >= p->Count)
-					throw new CFviException(11, "FVIL::GDI::CFviGdiPolyline::Item::get");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiPolyline::Item::get");
 				return new CFviPoint(p->Points[index * 2], p->Points[index * 2 + 1]);
 			}
 			set
 			{
 				R.CFvGdiPolyline* p = _fvcl();
 				if (index < 0 || index >= p->Count)
-					throw new CFviException(11, "FVIL::GDI::CFviGdiPolyline::Item::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiPolyline::Item::set");
 				p->Points[index * 2] = value.X;
 				p->Points[index * 2 + 1] = value.Y;
 			}
@@ -145,14 +145,14 @@ namespace FVIL.GDI
 		public unsafe virtual void SetSize(int width, int height, int bpp)
 		{
 			if (!R.CFvGdiImage.Function.Set_Size(_fvcl(), width, height, bpp))
-				throw new CFviException(11, "FVIL::GDI::CFviGdiImage::SetSize");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiImage::SetSize");
 		}
 
 		/// <summary>Scanner over a window of the bitmap.</summary>
 		public unsafe virtual CFviPixelScanner GetPixelScanner(int x, int y, int width, int height)
 		{
 			if (x < 0 || y < 0 || width < 0 || height < 0 || x + width > HorzSize || y + height > VertSize)
-				throw new CFviException(11, "FVIL::GDI::CFviGdiImage::GetPixelScanner");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiImage::GetPixelScanner");
 			ImageType type = Bpp == 1 ? ImageType.BIN : Bpp == 8 ? ImageType.UC8 : Bpp == 24 ? ImageType.RGB24 : ImageType.RGB32;
 			IntPtr bits = new IntPtr(R.CFvGdiImage.Function.Get_Address(_fvcl(), 0, 0));
 			IntPtr dib = new IntPtr(R.CFvGdiImage.Function.Load_Image_Memory(_fvcl()));
