@@ -26,7 +26,7 @@ namespace FVIL.GS2
 
 	public partial class CFviGS2Param
 	{
-		static void Check(bool ok, string name) { if (!ok) throw new CFviException(11, "FVIL::GS2::CFviGS2Param::" + name + "::set"); }
+		static void Check(bool ok, string name) { if (!ok) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2Param::" + name + "::set"); }
 
 		public virtual unsafe int Complexity { get { return _fvcl()->Complexity; } set { Check(value >= 1 && value <= 9, "Complexity"); _fvcl()->Complexity = value; } }
 		public virtual unsafe int Count { get { return _fvcl()->Count; } set { Check(value >= 1, "Count"); _fvcl()->Count = value; } }
@@ -96,7 +96,7 @@ namespace FVIL.GS2
 			get { return (ExecuteOption)_fvcl()->ExecuteOption; }
 			set
 			{
-				if (value < ExecuteOption.Default || value > ExecuteOption.Enforce2) throw new CFviException(11, "FVIL::GS2::CFviGS2::ExecuteOption::set");
+				if (value < ExecuteOption.Default || value > ExecuteOption.Enforce2) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2::ExecuteOption::set");
 				_fvcl()->ExecuteOption = (int)value;
 			}
 		}
@@ -106,7 +106,7 @@ namespace FVIL.GS2
 			get { return (ContinueOption)_fvcl()->ContinueOption; }
 			set
 			{
-				if (value != ContinueOption.None && value != ContinueOption.Continue) throw new CFviException(11, "FVIL::GS2::CFviGS2::ContinueOption::set");
+				if (value != ContinueOption.None && value != ContinueOption.Continue) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2::ContinueOption::set");
 				_fvcl()->ContinueOption = (int)value;
 			}
 		}
@@ -179,7 +179,7 @@ namespace FVIL.GS2
 
 		public virtual unsafe void Resize(int count)
 		{
-			if (!FVCL.GS2.CFvGS2Result.Resize(_fvcl(), count)) throw new CFviException(11, "FVIL::GS2::CFviGS2Result::Resize");
+			if (!FVCL.GS2.CFvGS2Result.Resize(_fvcl(), count)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2Result::Resize");
 		}
 
 		public virtual void Clear() { Resize(0); }

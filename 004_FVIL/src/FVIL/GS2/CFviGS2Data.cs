@@ -229,7 +229,7 @@ namespace FVIL.GS2
 				{
 					if (!Module1.SetScore((FVCL.GS2.CFvGS2Data*)(Body.ToPointer()), value))
 					{
-						throw (new CFviException(11, "DRAVELIN::GS2::CFviGS2Data::Score::set"));
+						throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::GS2::CFviGS2Data::Score::set"));
 					}
 				}
 			}

@@ -374,7 +374,7 @@ namespace FVIL.GS2
           address = this.Address;
           return address[index];
         }
-        throw new CFviException(11, "FVIL::GS2::CFviGS2Result::default::get");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2Result::default::get");
       }
       set
       {
@@ -389,7 +389,7 @@ namespace FVIL.GS2
         }
         else
         {
-          throw new CFviException(11, "FVIL::GS2::CFviGS2Result::default::set");
+          throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2Result::default::set");
         }
       }
     }
@@ -614,7 +614,7 @@ namespace FVIL.GS2
     {
       if (0 > count)
       {
-        throw new CFviException(11, "FVIL::GS2::CFviGS2Result::GetRange");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2Result::GetRange");
       }
       // The condition allows index + count <= Count. Example: Count 10 and count 3 allow index 0
       // to 7.
@@ -637,7 +637,7 @@ namespace FVIL.GS2
         // A count of 0 with a valid index returns an empty result.
         return _result;
       }
-      throw new CFviException(11, "FVIL::GS2::CFviGS2Result::GetRange");
+      throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2Result::GetRange");
     }
 
     /// <summary>  
@@ -680,7 +680,7 @@ namespace FVIL.GS2
         return new CFviGS2Result(_items);
       }
       // Any region type other than CFviRectangle or CFviRegion, including null, gives error 21.
-      throw new CFviException(21, "FVIL::GS2::CFviGS2Result::GetRegion");
+      throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::GS2::CFviGS2Result::GetRegion");
     }
     #endregion
 
@@ -733,7 +733,7 @@ namespace FVIL.GS2
         return _ordinal;
       }
       // Only the keys "x", "y" and "score" are accepted, and they are case-sensitive.
-      throw new CFviException(11, "FVIL::GS2::CFviGS2Result::Ordering");
+      throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2Result::Ordering");
     }
 
     /// <summary>
@@ -787,7 +787,7 @@ namespace FVIL.GS2
       Int32 _count = ordinal.Count();
       if (this.Count != _count)
       {
-        throw new CFviException(11, "FVIL::GS2::CFviGS2Result::Sort");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2Result::Sort");
       }
       _result = new CFviGS2Result();
       _result.Resize(_count);
@@ -797,7 +797,7 @@ namespace FVIL.GS2
       {
         if ((UInt32)_index >= (UInt32)_count)
         {
-          throw new CFviException(11, "FVIL::GS2::CFviGS2Result::Sort");
+          throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2Result::Sort");
         }
         // An ordinal gives the destination position of each source item in turn; duplicate ranks
         // overwrite each other and leave gaps in the result.
@@ -854,7 +854,7 @@ namespace FVIL.GS2
         }
         return _sorted;
       }
-      throw new CFviException(11, "FVIL::GS2::CFviGS2Result::Sort");
+      throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2Result::Sort");
     }
 
     /// <summary>
@@ -952,7 +952,7 @@ namespace FVIL.GS2
       }
       else
       {
-        throw new CFviException(11, "FVIL::GS2::CFviGS2Result::GetStatistics");
+        throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GS2::CFviGS2Result::GetStatistics");
       }
       // With a null buffer, Update is never called and the default statistics are returned.
       if (_pointer != null)

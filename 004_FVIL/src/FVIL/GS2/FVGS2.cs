@@ -450,7 +450,7 @@ namespace FVIL.GS2
             }
             catch (CFviException)
             {
-                throw new CFviException(21, "FVIL::GS2::CFviGS2::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::GS2::CFviGS2::Validate");
             }
         }
         public override void Validate()
@@ -461,7 +461,7 @@ namespace FVIL.GS2
             }
             catch (CFviException)
             {
-                throw new CFviException(21, "FVIL::GS2::CFviGS2::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::GS2::CFviGS2::Validate");
             }
         }
 
