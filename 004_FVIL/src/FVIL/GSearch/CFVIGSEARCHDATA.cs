@@ -220,7 +220,7 @@ namespace FVIL.GSearch
 				{
 					if (!Module1.SetScore((FVCL.GSearch.CFvGSearchData*)(Body.ToPointer()), value))
 					{
-						throw (new CFviException(11, "DRAVELIN::GSearch::CFviGSearchData::Score::set"));
+						throw (new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::GSearch::CFviGSearchData::Score::set"));
 					}
 				}
 			}

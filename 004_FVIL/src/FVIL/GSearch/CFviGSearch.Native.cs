@@ -103,7 +103,7 @@ namespace FVIL.GSearch
 			get { return CFviAngle.FromDegree(_fvcl()->RotationAngle); }
 			set
 			{
-				if (double.IsNaN(value.Degree) || double.IsInfinity(value.Degree)) throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::RotationAngle::set");
+				if (double.IsNaN(value.Degree) || double.IsInfinity(value.Degree)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::RotationAngle::set");
 				_fvcl()->RotationAngle = value.Degree;
 			}
 		}

@@ -378,7 +378,7 @@ namespace FVIL.GSearch
       {
         // Any validation failure from the base is reported as code 0x15 (0021 in the documented
         // list), and the base's own code is dropped.
-        throw new CFviException(0x15, "FVIL::GSearch::CFviGSearch::Validate");
+        throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::GSearch::CFviGSearch::Validate");
       }
     }
 
@@ -397,7 +397,7 @@ namespace FVIL.GSearch
       catch (CFviException)
       {
         // Same mapping as the overload above: every base validation failure becomes 0x15.
-        throw new CFviException(0x15, "FVIL::GSearch::CFviGSearch::Validate");
+        throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::GSearch::CFviGSearch::Validate");
       }
     }
     #endregion
@@ -489,7 +489,7 @@ namespace FVIL.GSearch
         // A false return from the native setter, for example for an unsupported value, becomes
         // error 0x0b.
         if (!NativeMethods.SetContinueOption((FVCL.GSearch.CFvGSearch*)this.Body.ToPointer(), (int)value))
-          throw new CFviException(0x0b, "FVIL::GSearch::CFviGSearch::ContinueOption::set");
+          throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearch::ContinueOption::set");
       }
     }
     

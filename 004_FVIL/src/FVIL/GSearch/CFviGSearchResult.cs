@@ -573,7 +573,7 @@ namespace FVIL.GSearch
             {
                 if (!FvGSearchParam.SetCount(_fvcl(), value))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::Count::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::Count::set");
                 }
             }
         }
@@ -591,7 +591,7 @@ namespace FVIL.GSearch
             {
                 if (!FvGSearchParam.SetAccuracy(_fvcl(), (int)value))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::Precision::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::Precision::set");
                 }
             }
         }
@@ -609,7 +609,7 @@ namespace FVIL.GSearch
             {
                 if (!FvGSearchParam.SetComplexity(_fvcl(), value))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::Complexity::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::Complexity::set");
                 }
             }
         }
@@ -627,7 +627,7 @@ namespace FVIL.GSearch
             {
                 if (!FvGSearchParam.SetScore1st(_fvcl(), value))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::Score1st::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::Score1st::set");
                 }
             }
         }
@@ -645,7 +645,7 @@ namespace FVIL.GSearch
             {
                 if (!FvGSearchParam.SetScore2nd(_fvcl(), value))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::Score2nd::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::Score2nd::set");
                 }
             }
         }
@@ -678,7 +678,7 @@ namespace FVIL.GSearch
                 }
                 if (!FvGSearchParam.SetIsEdgeSearch(_fvcl(), flag))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::EdgeDetect::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::EdgeDetect::set");
                 }
             }
         }
@@ -696,7 +696,7 @@ namespace FVIL.GSearch
             {
                 if (!FvGSearchParam.SetCellPitchX(_fvcl(), value))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::PitchX::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::PitchX::set");
                 }
             }
         }
@@ -714,7 +714,7 @@ namespace FVIL.GSearch
             {
                 if (!FvGSearchParam.SetCellPitchY(_fvcl(), value))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::PitchY::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::PitchY::set");
                 }
             }
         }
@@ -734,7 +734,7 @@ namespace FVIL.GSearch
             {
                 if (!FvGSearchParam.SetLineWidth(_fvcl(), value))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::WidthOfLine::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::WidthOfLine::set");
                 }
             }
         }
@@ -754,7 +754,7 @@ namespace FVIL.GSearch
             {
                 if (!FvGSearchParam.SetEdgeSearchWidth(_fvcl(), value))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::WidthOfPoint::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::WidthOfPoint::set");
                 }
             }
         }
@@ -772,7 +772,7 @@ namespace FVIL.GSearch
             {
                 if (!FvGSearchParam.SetForceCellSearchLimit(_fvcl(), value))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::EnforceCdUnit::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::EnforceCdUnit::set");
                 }
             }
         }
@@ -805,7 +805,7 @@ namespace FVIL.GSearch
                 }
                 if (!FvGSearchParam.SetPauseFlag(_fvcl(), flag))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::SearchStopFlag::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::SearchStopFlag::set");
                 }
             }
         }
@@ -823,7 +823,7 @@ namespace FVIL.GSearch
             {
                 if (!FvGSearchParam.SetCellCDKind(_fvcl(), (int)value))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::Filter::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::Filter::set");
                 }
             }
         }
@@ -853,7 +853,7 @@ namespace FVIL.GSearch
                 }
                 if (!FvGSearchParam.SetReversePattern(_fvcl(), flag))
                 {
-                    throw new CFviException(11, "FVIL::GSearch::CFviGSearchParam::ReversePattern::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GSearch::CFviGSearchParam::ReversePattern::set");
                 }
             }
         }
