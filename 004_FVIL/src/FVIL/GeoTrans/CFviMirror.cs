@@ -210,7 +210,7 @@ namespace FVIL.GeoTrans
 				// as error code 11.
 				if (!CFvMirror.set_Direction((CFvMirror*)((void*)body), (int)value))
 				{
-					throw new CFviException(11, "FVIL::GeoTrans::CFviMirror::Direction::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviMirror::Direction::set");
 				}
 			}
 		}

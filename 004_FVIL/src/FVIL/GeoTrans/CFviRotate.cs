@@ -269,7 +269,7 @@ public virtual CFviAngle Angle
     } //get
     set {
 	unsafe {
-	    if ( ! FvclNative.RotateSetAngle( _fvcl(), value.Degree ) ) throw new CFviException( 11, "FVIL::GeoTrans::CFviRotate::Angle::set" );
+	    if ( ! FvclNative.RotateSetAngle( _fvcl(), value.Degree ) ) throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviRotate::Angle::set" );
 	}
     } //set
 } //Angle
@@ -296,7 +296,7 @@ public virtual CFviPoint Axis
     } //get
     set {
 	unsafe {
-	    if ( ! FvclNative.RotateSetAxis( _fvcl(), value.X, value.Y ) ) throw new CFviException( 11, "FVIL::GeoTrans::CFviRotate::Axis::set" );
+	    if ( ! FvclNative.RotateSetAxis( _fvcl(), value.X, value.Y ) ) throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviRotate::Axis::set" );
 	}
     } //set
 } //Axis
@@ -321,7 +321,7 @@ public virtual CFviPoint Shift
     } //get
     set {
 	unsafe {
-	    if ( ! FvclNative.RotateSetShift( _fvcl(), value.X, value.Y ) ) throw new CFviException( 11, "FVIL::GeoTrans::CFviRotate::Shift::set" );
+	    if ( ! FvclNative.RotateSetShift( _fvcl(), value.X, value.Y ) ) throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviRotate::Shift::set" );
 	}
     } //set
 } //Shift

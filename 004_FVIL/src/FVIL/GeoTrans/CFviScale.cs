@@ -268,7 +268,7 @@ public virtual Double MagnificationOfHorz
 	    }
 	    // If the engine rejects the value, error code 11 is raised and the native value is left as
 	    // the engine keeps it.
-	    if ( ! _result ) throw new CFviException( 11, "FVIL::GeoTrans::CFviScale::MagnificationOfHorz::set" );
+	    if ( ! _result ) throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviScale::MagnificationOfHorz::set" );
 	}
     } //set
 } //MagnificationOfHorz
@@ -300,7 +300,7 @@ public virtual Double MagnificationOfVert
 	    }
 	    // If the engine rejects the value, error code 11 is raised, the same code as for the
 	    // horizontal setter.
-	    if ( ! _result ) throw new CFviException( 11, "FVIL::GeoTrans::CFviScale::MagnificationOfVert::set" );
+	    if ( ! _result ) throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviScale::MagnificationOfVert::set" );
 	}
     } //set
 } //MagnificationOfVert

@@ -275,7 +275,7 @@ public virtual Double ShiftX
 		_result = FvclNative.ShiftSetShiftX( fvcl_this, dbl );
 	    }
 	    // If the engine rejects the offset, error code 11 is raised.
-	    if ( ! _result ) throw new CFviException( 11, "FVIL::GeoTrans::CFviShift::ShiftX::set" );
+	    if ( ! _result ) throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviShift::ShiftX::set" );
 	}
     } //set
 } //ShiftX
@@ -306,7 +306,7 @@ public virtual Double ShiftY
 		_result = FvclNative.ShiftSetShiftY( fvcl_this, dbl );
 	    }
 	    // If the engine rejects the offset, error code 11 is raised.
-	    if ( ! _result ) throw new CFviException( 11, "FVIL::GeoTrans::CFviShift::ShiftY::set" );
+	    if ( ! _result ) throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviShift::ShiftY::set" );
 	}
     } //set
 } //ShiftY
@@ -339,7 +339,7 @@ public virtual Boolean ClearBackMode
 		CFvShift* fvcl_this = ( CFvShift* )body.ToPointer();
 		_result = FvclNative.ShiftSetClearBackMode( fvcl_this, value );
 	    }
-	    if ( ! _result ) throw new CFviException( 11, "FVIL::GeoTrans::CFviShift::ClearBackMode::set" );
+	    if ( ! _result ) throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviShift::ClearBackMode::set" );
 	}
     } //set
 } //ClearBackMode
@@ -373,7 +373,7 @@ public virtual SamplingMode SamplingMode
 		CFvShift* fvcl_this = ( CFvShift* )body.ToPointer();
 		_result = FvclNative.ShiftSetSamplingMode( fvcl_this, _int );
 	    }
-	    if ( ! _result ) throw new CFviException( 11, "FVIL::GeoTrans::CFviShift::SamplingMode::set" );
+	    if ( ! _result ) throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviShift::SamplingMode::set" );
 	}
     } //set
 } //SamplingMode

@@ -232,7 +232,7 @@ namespace FVIL.GeoTrans
                 {
                     // Error code 11 is raised whenever the native setter rejects the value; the
                     // property keeps its old value.
-                    throw new CFviException(11, "FVIL::GeoTrans::CFviWarp::ClearBackMode::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviWarp::ClearBackMode::set");
                 }
             }
         }
@@ -253,7 +253,7 @@ namespace FVIL.GeoTrans
                 var body = Body;
                 if (!FVCL.GeoTrans.CFvWarp.SetSamplingMode((FVCL.GeoTrans.CFvWarp*) (void*) body, (int) value))
                 {
-                    throw new CFviException(11, "FVIL::GeoTrans::CFviWarp::SamplingMode::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviWarp::SamplingMode::set");
                 }
             }
         }

@@ -46,7 +46,7 @@ namespace FVIL.GeoTrans
             // reached.
             if (m == null)
             {
-                throw new CFviException(11, "FVIL::GeoTrans::Function::AffineNPOINTS");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::Function::AffineNPOINTS");
             }
 
             var src2 = src._fvcl();
@@ -69,7 +69,7 @@ namespace FVIL.GeoTrans
             var m = (FVCL.Data.CFvMatrix*) (void*) body;
             if (m == null)
             {
-                throw new CFviException(11, "FVIL::GeoTrans::Function::PerspectiveNPOINTS");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::Function::PerspectiveNPOINTS");
             }
 
             var src2 = src._fvcl();

@@ -275,7 +275,7 @@ namespace FVIL.GeoTrans
 				// 11.
 				if (!CFvAffine.set_ClearBackMode((CFvAffine*)((void*)body), value))
 				{
-					throw new CFviException(11, "FVIL::GeoTrans::CFviAffine::ClearBackMode::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviAffine::ClearBackMode::set");
 				}
 			}
 		}
@@ -295,7 +295,7 @@ namespace FVIL.GeoTrans
 				IntPtr body = this.Body;
 				if (!CFvAffine.set_SamplingMode((CFvAffine*)((void*)body), (int)value))
 				{
-					throw new CFviException(11, "FVIL::GeoTrans::CFviAffine::SamplingMode::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviAffine::SamplingMode::set");
 				}
 			}
 		}

@@ -265,7 +265,7 @@ namespace FVIL.GeoTrans
 				// A false return from the native setter is reported as error code 11.
 				if (!CFvPerspective.set_ClearBackMode((CFvPerspective*)((void*)body), value))
 				{
-					throw new CFviException(11, "FVIL::GeoTrans::CFviPerspective::ClearBackMode::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviPerspective::ClearBackMode::set");
 				}
 			}
 		}
@@ -285,7 +285,7 @@ namespace FVIL.GeoTrans
 				IntPtr body = this.Body;
 				if (!CFvPerspective.set_SamplingMode((CFvPerspective*)((void*)body), (int)value))
 				{
-					throw new CFviException(11, "FVIL::GeoTrans::CFviPerspective::SamplingMode::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GeoTrans::CFviPerspective::SamplingMode::set");
 				}
 			}
 		}
