@@ -47,7 +47,7 @@ namespace FVIL.Hough
 
 		public override int GetDataID()
 		{
-			return 1050;
+			return DataID;
 		}
 
 		public override object Clone()

@@ -57,7 +57,7 @@ namespace FVIL.Hough
 
 		public override int GetDataID()
 		{
-			return 1052;
+			return DataID;
 		}
 
 		public override object Clone()
@@ -210,7 +210,7 @@ namespace FVIL.Hough
 				{
 					if (!Module1.SetResolution((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
-						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::Resolution::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviCircleHoughParam::Resolution::set");
 					}
 				}
 			}
@@ -232,7 +232,7 @@ namespace FVIL.Hough
 				{
 					if (!Module1.SetRadiusMin((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
-						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::RadiusMin::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviCircleHoughParam::RadiusMin::set");
 					}
 				}
 			}
@@ -254,7 +254,7 @@ namespace FVIL.Hough
 				{
 					if (!Module1.SetRadiusMax((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
-						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::RadiusMax::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviCircleHoughParam::RadiusMax::set");
 					}
 				}
 			}
@@ -276,7 +276,7 @@ namespace FVIL.Hough
 				{
 					if (!Module1.SetQRange((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
-						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::QRange::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviCircleHoughParam::QRange::set");
 					}
 				}
 			}
@@ -298,7 +298,7 @@ namespace FVIL.Hough
 				{
 					if (!Module1.SetEdgePercent((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
-						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::EdgePercent::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviCircleHoughParam::EdgePercent::set");
 					}
 				}
 			}
@@ -320,7 +320,7 @@ namespace FVIL.Hough
 				{
 					if (!Module1.SetMinScore((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
-						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::MinScore::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviCircleHoughParam::MinScore::set");
 					}
 				}
 			}
@@ -346,7 +346,7 @@ namespace FVIL.Hough
 				{
 					if (!Module1.SetObjectColor((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), (int)value))
 					{
-						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::ObjectColor::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviCircleHoughParam::ObjectColor::set");
 					}
 				}
 			}
@@ -368,7 +368,7 @@ namespace FVIL.Hough
 				{
 					if (!Module1.SetMergeCenter((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
-						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::MergeCenter::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviCircleHoughParam::MergeCenter::set");
 					}
 				}
 			}
@@ -390,7 +390,7 @@ namespace FVIL.Hough
 				{
 					if (!Module1.SetMergeRadius((FVCL.Hough.CFvCircleHoughParam*)this.Body.ToPointer(), value))
 					{
-						throw new CFviException(11, "DRAVELIN::Hough::CFviCircleHoughParam::MergeRadius::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviCircleHoughParam::MergeRadius::set");
 					}
 				}
 			}

@@ -193,7 +193,7 @@ namespace FVIL.Hough
             {
                 if (!((CFvLineHough*)Body.ToPointer())->SetErrR(value))
                 {
-                    throw new CFviException(11, "DRAVELIN::Hough::CFviLineHough::ErrR::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviLineHough::ErrR::set");
                 }
             }
         }
@@ -210,7 +210,7 @@ namespace FVIL.Hough
             {
                 if (!((CFvLineHough*)Body.ToPointer())->SetErrQ(value))
                 {
-                    throw new CFviException(11, "DRAVELIN::Hough::CFviLineHough::ErrQ::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviLineHough::ErrQ::set");
                 }
             }
         }

@@ -229,7 +229,7 @@ namespace FVIL.Hough
                 // that.
                 if (!((CFvLineHoughCorrelationEdge*)Body.ToPointer())->SetBorderMode((int)value))
                 {
-                    throw new CFviException(11, "DRAVELIN::Hough::CFviLineHoughCorrelationEdge::BorderMode::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviLineHoughCorrelationEdge::BorderMode::set");
                 }
             }
         }
@@ -246,7 +246,7 @@ namespace FVIL.Hough
             {
                 if (!((CFvLineHoughCorrelationEdge*)Body.ToPointer())->SetContinueOption((int)value))
                 {
-                    throw new CFviException(11, "DRAVELIN::Hough::CFviLineHoughCorrelationEdge::ContinueOption::set");
+                    throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviLineHoughCorrelationEdge::ContinueOption::set");
                 }
             }
         }
@@ -297,7 +297,7 @@ namespace FVIL.Hough
             {
                 // Any validation failure from the base is reported as code 21 with this class's
                 // location; the original code is dropped.
-                throw new CFviException(21, "DRAVELIN::Hough::CFviLineHoughCorrelationEdge::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "DRAVELIN::Hough::CFviLineHoughCorrelationEdge::Validate");
             }
         }
 
@@ -309,7 +309,7 @@ namespace FVIL.Hough
             }
             catch (CFviException)
             {
-                throw new CFviException(21, "DRAVELIN::Hough::CFviLineHoughCorrelationEdge::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "DRAVELIN::Hough::CFviLineHoughCorrelationEdge::Validate");
             }
         }
 

@@ -294,7 +294,7 @@ namespace FVIL.Hough {
 				// The range check is done natively; a false return becomes a CFviException with
 				// code 11, and the old value is kept.
 				if(!Module1.CFvLineHoughParam_SetRequestNum(Body.ToPointer(), value)) {
-					throw new CFviException(11, "FVIL::Hough::CFviLineHoughParam::RequestNum::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Hough::CFviLineHoughParam::RequestNum::set");
 				}
 			}
 		}
@@ -314,7 +314,7 @@ namespace FVIL.Hough {
 			}
 			set {
 				if(!Module1.CFvLineHoughParam_SetVoteWidth(Body.ToPointer(), value)) {
-					throw new CFviException(11, "FVIL::Hough::CFviLineHoughParam::VoteWidth::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Hough::CFviLineHoughParam::VoteWidth::set");
 				}
 			}
 		}
@@ -334,7 +334,7 @@ namespace FVIL.Hough {
 			}
 			set {
 				if(!Module1.CFvLineHoughParam_SetRegionR(Body.ToPointer(), value)) {
-					throw new CFviException(11, "FVIL::Hough::CFviLineHoughParam::RegionR::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Hough::CFviLineHoughParam::RegionR::set");
 				}
 			}
 		}
@@ -356,10 +356,10 @@ namespace FVIL.Hough {
 				// Casting to unsigned also rejects negative values, so only 0 to 179 inclusive
 				// gets through; for example, -1 becomes 4294967295 and is refused.
 				if((uint)(value) > 179) {
-					throw new CFviException(11, "FVIL::Hough::CFviLineHoughParam::RegionQ::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Hough::CFviLineHoughParam::RegionQ::set");
 				}
 				if(!Module1.CFvLineHoughParam_SetRegionQ(Body.ToPointer(), value)) {
-					throw new CFviException(11, "FVIL::Hough::CFviLineHoughParam::RegionQ::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Hough::CFviLineHoughParam::RegionQ::set");
 				}
 			}
 		}

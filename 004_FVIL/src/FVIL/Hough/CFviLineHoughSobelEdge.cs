@@ -192,7 +192,7 @@ namespace FVIL.Hough
 				{
 					if (!Module1.SetBorderMode((FVCL.Hough.CFvLineHoughSobelEdge*)this.Body.ToPointer(), (int)value))
 					{
-						throw new CFviException(11, "DRAVELIN::Hough::CFviLineHoughSobelEdge::BorderMode::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviLineHoughSobelEdge::BorderMode::set");
 					}
 				}
 			}
@@ -214,7 +214,7 @@ namespace FVIL.Hough
 				{
 					if (!Module1.SetContinueOption((FVCL.Hough.CFvLineHoughSobelEdge*)this.Body.ToPointer(), (int)value))
 					{
-						throw new CFviException(11, "DRAVELIN::Hough::CFviLineHoughSobelEdge::ContinueOption::set");
+						throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "DRAVELIN::Hough::CFviLineHoughSobelEdge::ContinueOption::set");
 					}
 				}
 			}
@@ -268,7 +268,7 @@ namespace FVIL.Hough
 			}
 			catch (CFviException)
 			{
-				throw new CFviException(21, "DRAVELIN::Hough::CFviLineHoughSobelEdge::Validate");
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "DRAVELIN::Hough::CFviLineHoughSobelEdge::Validate");
 			}
 		}
 
@@ -280,7 +280,7 @@ namespace FVIL.Hough
 			}
 			catch (CFviException)
 			{
-				throw new CFviException(21, "DRAVELIN::Hough::CFviLineHoughSobelEdge::Validate");
+				throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "DRAVELIN::Hough::CFviLineHoughSobelEdge::Validate");
 			}
 		}
 

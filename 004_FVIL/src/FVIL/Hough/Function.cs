@@ -62,7 +62,7 @@ namespace FVIL.Hough
             // Null is rejected with code 11 and a message, so no empty result is built from it.
             if (ReferenceEquals(edges, null))
             {
-                throw new CFviException(11, "FVIL::Hough::Function::ToEdgeResult", "edges is null");
+                throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Hough::Function::ToEdgeResult", "edges is null");
             }
 
             var cFviEdgeResult = new CFviEdgeResult();

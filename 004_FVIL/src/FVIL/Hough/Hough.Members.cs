@@ -30,7 +30,7 @@ namespace FVIL.Hough
 		/// <summary>The edges on the line (distance err_r, direction err_q), sorted by x or y.</summary>
 		public static CFviEdgeResultI32 GetSupportEdges(F_LH_LINE line, CFviEdgeResultI32 edges, int err_r, int err_q, ref SortType sort_type)
 		{
-			if (ReferenceEquals(edges, null) || err_r < 0 || err_q < 0) throw new CFviException(11, "FVIL::Hough::FunctionEx::GetSupportEdges");
+			if (ReferenceEquals(edges, null) || err_r < 0 || err_q < 0) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Hough::FunctionEx::GetSupportEdges");
 			var list = new List<F_EDGE>();
 			for (int i = 0; i < edges.Count; i++)
 			{
@@ -47,7 +47,7 @@ namespace FVIL.Hough
 
 		public static CFviEdgeResultD64 GetSupportEdges(F_LH_LINE line, CFviEdgeResultD64 edges, int err_r, int err_q, ref SortType sort_type)
 		{
-			if (ReferenceEquals(edges, null) || err_r < 0 || err_q < 0) throw new CFviException(11, "FVIL::Hough::FunctionEx::GetSupportEdges");
+			if (ReferenceEquals(edges, null) || err_r < 0 || err_q < 0) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Hough::FunctionEx::GetSupportEdges");
 			var list = new List<F_DEDGE>();
 			for (int i = 0; i < edges.Count; i++)
 			{
@@ -173,7 +173,7 @@ namespace FVIL.Hough
 		/// <summary>Lines of the edges' positions (see FunctionEx.LineHough).</summary>
 		public static unsafe CFviLineHoughResult LineHough(IEnumerable<CFviEdgeData> edges, CFviLineHoughParam param)
 		{
-			if (ReferenceEquals(edges, null) || ReferenceEquals(param, null)) throw new CFviException(11, "FVIL::Hough::Function::LineHough");
+			if (ReferenceEquals(edges, null) || ReferenceEquals(param, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Hough::Function::LineHough");
 			var pts = new List<DPNT_T>();
 			foreach (CFviEdgeData e in edges) pts.Add(DPNT_T.init(e.Position.X, e.Position.Y));
 			FVCL.CArrayBody tmp = default(FVCL.CArrayBody);
@@ -207,7 +207,7 @@ namespace FVIL.Hough
 		/// <summary>The edges within err_r of the line whose direction is within err_q of its normal, sorted by x or y.</summary>
 		public static List<CFviEdgeData> GetSupportEdges(CFviLineHoughData line, IEnumerable<CFviEdgeData> edges, int err_r, int err_q, Enum sort_type)
 		{
-			if (ReferenceEquals(line, null) || ReferenceEquals(edges, null) || err_r < 0 || err_q < 0) throw new CFviException(11, "FVIL::Hough::Function::GetSupportEdges");
+			if (ReferenceEquals(line, null) || ReferenceEquals(edges, null) || err_r < 0 || err_q < 0) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Hough::Function::GetSupportEdges");
 			var ret = new List<CFviEdgeData>();
 			foreach (CFviEdgeData e in edges) if (Supports(line, e, err_r, err_q)) ret.Add(e);
 			bool byY = sort_type != null && Convert.ToInt32(sort_type) == (int)SortType.YSort;
@@ -238,7 +238,7 @@ namespace FVIL.Hough
 		/// <summary>Circles of the edges (position and direction; see FunctionEx.CircleHough).</summary>
 		public static CFviCircleHoughResult CircleHough(IEnumerable<CFviEdgeData> edges, CFviCircleHoughParam param, bool bRefine)
 		{
-			if (ReferenceEquals(edges, null) || ReferenceEquals(param, null)) throw new CFviException(11, "FVIL::Hough::Function::CircleHough");
+			if (ReferenceEquals(edges, null) || ReferenceEquals(param, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Hough::Function::CircleHough");
 			var list = new List<DEDGE_T>();
 			foreach (CFviEdgeData e in edges) list.Add(e.ToDEDGE_T());
 			var arr = new DEDGE_T_ARRAY();
