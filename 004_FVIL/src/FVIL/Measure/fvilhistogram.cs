@@ -492,7 +492,7 @@ namespace FVIL.Measure
       catch (CFviException)
       {
         // Every validation failure is reported as code 21, and the base error code is dropped.
-        throw new CFviException(21, "FVIL::Measure::CFviHistogram::Validate");
+        throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Measure::CFviHistogram::Validate");
       } // catch
     }
     public override void Validate()
@@ -503,7 +503,7 @@ namespace FVIL.Measure
       } // try
       catch (CFviException)
       {
-        throw new CFviException(21, "FVIL::Measure::CFviHistogram::Validate");
+        throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Measure::CFviHistogram::Validate");
       } // catch
     }
 
@@ -530,7 +530,7 @@ namespace FVIL.Measure
         byte* _this = (byte*)Body;
         // A channel the native object rejects throws code 11, and the old channel stays in effect.
         if (!Module1.SetChannel((FVCL.Measure.CFvHistogram*)_this, value))
-          throw new CFviException(11, "FVIL::Measure::CFviHistogram::Channel::set");
+          throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Measure::CFviHistogram::Channel::set");
       }
     }
 
