@@ -221,7 +221,7 @@ namespace FVIL.Morphology
             }
             catch (CFviException)
             {
-                throw new CFviException(21, "FVIL::Morphology::CFviBottomHat3x3::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Morphology::CFviBottomHat3x3::Validate");
             }
         }
         /// <summary>
@@ -236,7 +236,7 @@ namespace FVIL.Morphology
             }
             catch (CFviException)
             {
-                throw new CFviException(21, "FVIL::Morphology::CFviBottomHat3x3::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Morphology::CFviBottomHat3x3::Validate");
             }
         }
 

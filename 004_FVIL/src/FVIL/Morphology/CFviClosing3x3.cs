@@ -220,7 +220,7 @@ namespace FVIL.Morphology
             }
             catch (CFviException)
             {
-                throw new CFviException(21, "FVIL::Morphology::CFviClosing3x3::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Morphology::CFviClosing3x3::Validate");
             }
         }
         /// <summary>
@@ -235,7 +235,7 @@ namespace FVIL.Morphology
             }
             catch (CFviException)
             {
-                throw new CFviException(21, "FVIL::Morphology::CFviClosing3x3::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Morphology::CFviClosing3x3::Validate");
             }
         }
 

@@ -219,7 +219,7 @@ namespace FVIL.Morphology
             }
             catch (CFviException)
             {
-                throw new CFviException(21, "FVIL::Morphology::CFviDilation3x3::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Morphology::CFviDilation3x3::Validate");
             }
         }
         /// <summary>
@@ -234,7 +234,7 @@ namespace FVIL.Morphology
             }
             catch (CFviException)
             {
-                throw new CFviException(21, "FVIL::Morphology::CFviDilation3x3::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Morphology::CFviDilation3x3::Validate");
             }
         }
 

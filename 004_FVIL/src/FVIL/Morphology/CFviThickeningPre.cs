@@ -201,7 +201,7 @@ namespace FVIL.Morphology
             catch (CFviException)
             {
                 // Any validation failure is reported with code 21, whatever code the base raised.
-                throw new CFviException(21, "FVIL::Morphology::CFviThickeningPre::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Morphology::CFviThickeningPre::Validate");
             }
 
         }
@@ -214,7 +214,7 @@ namespace FVIL.Morphology
             }
             catch (CFviException)
             {
-                throw new CFviException(21, "FVIL::Morphology::CFviThickeningPre::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Morphology::CFviThickeningPre::Validate");
             }
 
         }

@@ -744,7 +744,7 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
             base.Validate(option);
         }
         catch (CFviException) {
-            throw new CFviException(21,
+            throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED,
                 "FVIL::Morphology::CFviHitOrMiss::Validate");
         }
     }
@@ -757,7 +757,7 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
             base.Validate();
         }
         catch (CFviException) {
-            throw new CFviException(21,
+            throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED,
                 "FVIL::Morphology::CFviHitOrMiss::Validate");
         }
     }
@@ -1123,7 +1123,7 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
             base.Validate(option);
         }
         catch (CFviException) {
-            throw new CFviException(21,
+            throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED,
                 "FVIL::Morphology::CFviThickening::Validate");
         }
     }
@@ -1133,7 +1133,7 @@ public override void GetObjectData(SerializationInfo info, StreamingContext cont
             base.Validate();
         }
         catch (CFviException) {
-            throw new CFviException(21,
+            throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED,
                 "FVIL::Morphology::CFviThickening::Validate");
         }
     }

@@ -145,7 +145,7 @@ namespace FVIL.Morphology
 			get { return (DRAVELIN.Morphology.Mode)((FVCL.Morphology.CFvMorphology3x3*)Body.ToPointer())->Mode; }
 			set
 			{
-				if (value != DRAVELIN.Morphology.Mode.Eight && value != DRAVELIN.Morphology.Mode.Four) throw new CFviException(11, "FVIL::Morphology::CFviMorphology3x3::Mode::set");
+				if (value != DRAVELIN.Morphology.Mode.Eight && value != DRAVELIN.Morphology.Mode.Four) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Morphology::CFviMorphology3x3::Mode::set");
 				((FVCL.Morphology.CFvMorphology3x3*)Body.ToPointer())->Mode = (int)value;
 			}
 		}
@@ -158,7 +158,7 @@ namespace FVIL.Morphology
 			get { return ((FVCL.Morphology.CFvMorphology3x3*)Body.ToPointer())->FilterNum; }
 			set
 			{
-				if (value < 1) throw new CFviException(11, "FVIL::Morphology::CFviMorphology3x3::FilterNum::set");
+				if (value < 1) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Morphology::CFviMorphology3x3::FilterNum::set");
 				((FVCL.Morphology.CFvMorphology3x3*)Body.ToPointer())->FilterNum = value;
 			}
 		}
@@ -174,7 +174,7 @@ namespace FVIL.Morphology
 			get { return (DRAVELIN.Morphology.PairedSE)((FVCL.Morphology.CFvMorphologyPre*)Body.ToPointer())->PairedSE; }
 			set
 			{
-				if (value < DRAVELIN.Morphology.PairedSE.L4 || value > DRAVELIN.Morphology.PairedSE.I8) throw new CFviException(11, "FVIL::Morphology::CFviMorphologyPre::PairedSE::set");
+				if (value < DRAVELIN.Morphology.PairedSE.L4 || value > DRAVELIN.Morphology.PairedSE.I8) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Morphology::CFviMorphologyPre::PairedSE::set");
 				((FVCL.Morphology.CFvMorphologyPre*)Body.ToPointer())->PairedSE = (int)value;
 			}
 		}
@@ -187,7 +187,7 @@ namespace FVIL.Morphology
 			get { return ((FVCL.Morphology.CFvMorphologyPre*)Body.ToPointer())->FilterNum; }
 			set
 			{
-				if (value < 0) throw new CFviException(11, "FVIL::Morphology::CFviMorphologyPre::FilterNum::set");
+				if (value < 0) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Morphology::CFviMorphologyPre::FilterNum::set");
 				((FVCL.Morphology.CFvMorphologyPre*)Body.ToPointer())->FilterNum = value;
 			}
 		}
@@ -220,14 +220,14 @@ namespace FVIL.Morphology
 		/// <summary>Sets a mask cell (non-zero: on the element).</summary>
 		public virtual unsafe void SetMask(int x, int y, byte value)
 		{
-			if (x < 0 || y < 0 || x >= HorzSize || y >= VertSize) throw new CFviException(11, "FVIL::Morphology::CFviStructureElement::SetMask");
+			if (x < 0 || y < 0 || x >= HorzSize || y >= VertSize) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Morphology::CFviStructureElement::SetMask");
 			_record()->Mask[y * HorzSize + x] = value;
 		}
 
 		/// <summary>Gets a mask cell.</summary>
 		public virtual unsafe byte GetMask(int x, int y)
 		{
-			if (x < 0 || y < 0 || x >= HorzSize || y >= VertSize) throw new CFviException(11, "FVIL::Morphology::CFviStructureElement::GetMask");
+			if (x < 0 || y < 0 || x >= HorzSize || y >= VertSize) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Morphology::CFviStructureElement::GetMask");
 			return _record()->Mask[y * HorzSize + x];
 		}
 

@@ -183,7 +183,7 @@ public partial class CFviThinning : CFviMorphology
 		{
 			// Any validation failure is reported as error 21, and the base error code is dropped,
 			// unlike Execute, which keeps it.
-			CFviException ex6 = new CFviException(21, "FVIL::Morphology::CFviThinning::Validate");
+			CFviException ex6 = new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Morphology::CFviThinning::Validate");
 			throw ex6;
 		}
 	}
@@ -196,7 +196,7 @@ public partial class CFviThinning : CFviMorphology
 		}
 		catch (CFviException)
 		{
-			CFviException ex6 = new CFviException(21, "FVIL::Morphology::CFviThinning::Validate");
+			CFviException ex6 = new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::Morphology::CFviThinning::Validate");
 			throw ex6;
 		}
 	}
