@@ -218,7 +218,7 @@ namespace FVIL.Operation
         byte* position = (byte*)Body;
         // The native setter signals rejection by returning false, which surfaces as error code 11.
         if (!Module1.SetClearBackMode((FVCL.Operation.CFvMaskOperation*)position, value))
-          throw new CFviException(11, "FVIL::Operation::CFviMaskOperation::ClearBackMode::set");
+          throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Operation::CFviMaskOperation::ClearBackMode::set");
       }
     }
 

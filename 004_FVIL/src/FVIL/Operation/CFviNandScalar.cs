@@ -207,7 +207,7 @@ namespace FVIL.Operation
 				// error code 11.
 				if (!Module1.SetValue((CFvNandScalar*)((void*)Body), value))
 				{
-					throw new CFviException(11, "FVIL::Operation::CFviNandScalar::Value::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Operation::CFviNandScalar::Value::set");
 				}
 			}
 		}

@@ -205,7 +205,7 @@ namespace FVIL.Operation
 				// error code 11.
 				if (!Module1.SetValue((CFvOrScalar*)((void*)Body), value))
 				{
-					throw new CFviException(11, "FVIL::Operation::CFviOrScalar::Value::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Operation::CFviOrScalar::Value::set");
 				}
 			}
 		}

@@ -212,7 +212,7 @@ namespace FVIL.Operation
 				// and the engine's earlier amount is left as it was.
 				if (!NativeMethods.SetShiftAmount((FVCL.Operation.CFvShiftOperation*)body.ToPointer(), value))
 				{
-					throw new FVIL.CFviException(11, "FVIL::Operation::CFviShiftOperation::ShiftAmount::set");
+					throw new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Operation::CFviShiftOperation::ShiftAmount::set");
 				}
 			}
 		}

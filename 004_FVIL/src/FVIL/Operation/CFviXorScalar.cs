@@ -205,7 +205,7 @@ namespace FVIL.Operation
 				// error code 11.
 				if (!Module1.SetValue((CFvXorScalar*)((void*)Body), value))
 				{
-					throw new CFviException(11, "FVIL::Operation::CFviXorScalar::Value::set");
+					throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Operation::CFviXorScalar::Value::set");
 				}
 			}
 		}

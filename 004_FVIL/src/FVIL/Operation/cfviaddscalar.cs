@@ -207,7 +207,7 @@ public partial class CFviAddScalar : CFviOperation
 			// The native setter rejects some values, and a rejected value raises error 11.
 			if (!Module1.SetValue((global::FVCL.Operation.CFvAddScalar*)body.ToPointer(), value))
 			{
-				throw new CFviException(11, "FVIL::Operation::CFviAddScalar::Value::set");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Operation::CFviAddScalar::Value::set");
 			}
 		}
 	}

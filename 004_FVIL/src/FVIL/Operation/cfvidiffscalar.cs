@@ -208,7 +208,7 @@ public partial class CFviDiffScalar : CFviOperation
 			// the native side returns it.
 			if (!Module1.SetValue((global::FVCL.Operation.CFvDiffScalar*)body.ToPointer(), value))
 			{
-				throw new CFviException(11, "FVIL::Operation::CFviDiffScalar::Value::set");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Operation::CFviDiffScalar::Value::set");
 			}
 		}
 	}

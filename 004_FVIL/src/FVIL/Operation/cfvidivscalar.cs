@@ -214,7 +214,7 @@ public partial class CFviDivScalar : CFviOperation
 			// The native setter can reject a value, and a rejected value raises error 11.
 			if (!Module1.SetValue((global::FVCL.Operation.CFvDivScalar*)body.ToPointer(), value))
 			{
-				throw new CFviException(11, "FVIL::Operation::CFviDivScalar::Value::set");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Operation::CFviDivScalar::Value::set");
 			}
 		}
 	}
@@ -237,7 +237,7 @@ public partial class CFviDivScalar : CFviOperation
 			// error 11.
 			if (!Module1.SetSwapOrder((global::FVCL.Operation.CFvDivScalar*)body.ToPointer(), value))
 			{
-				throw new CFviException(11, "FVIL::Operation::CFviDivScalar::SwapOrder::set");
+				throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Operation::CFviDivScalar::SwapOrder::set");
 			}
 		}
 	}
