@@ -171,7 +171,7 @@ namespace FVIL.Paint
 			// A mode the native side rejects throws error code 11 and leaves the native mode
 			// unchanged.
 			if (!((FVCL.Paint.CFvPaintPolyline*)Body.ToPointer ())->SetCurveMode ((int)value))
-			  throw new CFviException( 11, "FVIL::Paint::CFviPaintPolyline::CurveMode::set" );
+			  throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Paint::CFviPaintPolyline::CurveMode::set" );
 		  }
 
 		  get

@@ -16,7 +16,7 @@ namespace FVIL.Paint
 		/// <summary>Paints each point (rounded to its pixel) with the densities (one per channel).</summary>
 		static unsafe void DrawPointList(CFviImage image, List<double[]> pts, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(image, null) || density == null) throw new CFviException(11, DrawPointsWhere);
+			if (ReferenceEquals(image, null) || density == null) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere);
 			int st = FVCL.Paint.Painter.Points(image._fvcl(), pts, new List<double>(density).ToArray());
 			if (st != 0) throw new CFviException(st, DrawPointsWhere);
 		}
@@ -38,45 +38,45 @@ namespace FVIL.Paint
 		/// <summary>Draws the edge points the circle Hough voted with.</summary>
 		public static unsafe void DrawPoints(CFviImage image, CFviCircleHoughSobelEdge src, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(src, null)) throw new CFviException(11, DrawPointsWhere, "src is null");
+			if (ReferenceEquals(src, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere, "src is null");
 			DrawPointList(image, HoughEdges(&src._fvcl()->CH.Edges), density);
 		}
 
 		public static unsafe void DrawPoints(CFviImage image, CFviCircleHoughCorrelationEdge src, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(src, null)) throw new CFviException(11, DrawPointsWhere, "src is null");
+			if (ReferenceEquals(src, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere, "src is null");
 			DrawPointList(image, HoughEdges(&src._fvcl()->CH.Edges), density);
 		}
 
 		/// <summary>Draws the edge points the line Hough voted with.</summary>
 		public static unsafe void DrawPoints(CFviImage image, CFviLineHoughSobelEdge src, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(src, null)) throw new CFviException(11, DrawPointsWhere, "src is null");
+			if (ReferenceEquals(src, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere, "src is null");
 			DrawPointList(image, HoughEdges(&src._fvcl()->LH.Edges), density);
 		}
 
 		public static unsafe void DrawPoints(CFviImage image, CFviLineHoughCorrelationEdge src, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(src, null)) throw new CFviException(11, DrawPointsWhere, "src is null");
+			if (ReferenceEquals(src, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere, "src is null");
 			DrawPointList(image, HoughEdges(&src._fvcl()->LH.Edges), density);
 		}
 
 		/// <summary>Draws the template's feature points (template image coordinates).</summary>
 		public static unsafe void DrawPoints(CFviImage image, CFviFPM2Template src, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(src, null)) throw new CFviException(11, DrawPointsWhere, "src is null");
+			if (ReferenceEquals(src, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere, "src is null");
 			DrawPointList(image, FeatureEdges((FVCL.FPM2.CFvFPM2Feature*)src.Body.ToPointer()), density);
 		}
 
 		public static unsafe void DrawPoints(CFviImage image, CFviFPM2Feature src, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(src, null)) throw new CFviException(11, DrawPointsWhere, "src is null");
+			if (ReferenceEquals(src, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere, "src is null");
 			DrawPointList(image, FeatureEdges((FVCL.FPM2.CFvFPM2Feature*)src.Body.ToPointer()), density);
 		}
 
 		public static void DrawPoints(CFviImage image, CFviEdgeResultI32 src, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(src, null)) throw new CFviException(11, DrawPointsWhere, "src is null");
+			if (ReferenceEquals(src, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere, "src is null");
 			var pts = new List<double[]>();
 			for (int i = 0; i < src.Count; i++) pts.Add(new double[] { src[i].x, src[i].y });
 			DrawPointList(image, pts, density);
@@ -84,7 +84,7 @@ namespace FVIL.Paint
 
 		public static void DrawPoints(CFviImage image, CFviEdgeResultD64 src, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(src, null)) throw new CFviException(11, DrawPointsWhere, "src is null");
+			if (ReferenceEquals(src, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere, "src is null");
 			var pts = new List<double[]>();
 			for (int i = 0; i < src.Count; i++) pts.Add(new[] { src[i].x, src[i].y });
 			DrawPointList(image, pts, density);
@@ -97,7 +97,7 @@ namespace FVIL.Paint
 
 		public static void DrawPoints(CFviImage image, IEnumerable<CFviEdgeData> src, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(src, null)) throw new CFviException(11, DrawPointsWhere, "src is null");
+			if (ReferenceEquals(src, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere, "src is null");
 			var pts = new List<double[]>();
 			foreach (CFviEdgeData e in src) pts.Add(new[] { e.Position.X, e.Position.Y });
 			DrawPointList(image, pts, density);
@@ -105,7 +105,7 @@ namespace FVIL.Paint
 
 		public static void DrawPoints(CFviImage image, IEnumerable<CFviPoint> src, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(src, null)) throw new CFviException(11, DrawPointsWhere, "src is null");
+			if (ReferenceEquals(src, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere, "src is null");
 			var pts = new List<double[]>();
 			foreach (CFviPoint p in src) pts.Add(new[] { p.X, p.Y });
 			DrawPointList(image, pts, density);
@@ -113,7 +113,7 @@ namespace FVIL.Paint
 
 		public static void DrawPoints(CFviImage image, PNT_T_ARRAY src, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(src, null)) throw new CFviException(11, DrawPointsWhere, "src is null");
+			if (ReferenceEquals(src, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere, "src is null");
 			var pts = new List<double[]>();
 			foreach (PNT_T p in src) pts.Add(new double[] { p.x, p.y });
 			DrawPointList(image, pts, density);
@@ -121,7 +121,7 @@ namespace FVIL.Paint
 
 		public static void DrawPoints(CFviImage image, DPNT_T_ARRAY src, IEnumerable<double> density)
 		{
-			if (ReferenceEquals(src, null)) throw new CFviException(11, DrawPointsWhere, "src is null");
+			if (ReferenceEquals(src, null)) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, DrawPointsWhere, "src is null");
 			var pts = new List<double[]>();
 			foreach (DPNT_T p in src) pts.Add(new[] { p.x, p.y });
 			DrawPointList(image, pts, density);

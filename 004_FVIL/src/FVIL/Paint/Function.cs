@@ -25,8 +25,8 @@ namespace FVIL.Paint
         {
             // Null arguments are rejected here with code 11 before any pointer is taken, because
             // the native call below dereferences both objects directly.
-            if (image == null) throw new CFviException(11, "FVIL::Paint::Function::DrawCurve", "image is null");
-            if (polyline == null) throw new CFviException(11, "FVIL::Paint::Function::DrawCurve", "polyline is null");
+            if (image == null) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Paint::Function::DrawCurve", "image is null");
+            if (polyline == null) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Paint::Function::DrawCurve", "polyline is null");
 
             // The native drawing routine receives the raw unmanaged polyline behind polyline.Body
             // and the curve mode as its integer value, so the CurveMode members must stay in step
@@ -49,10 +49,10 @@ namespace FVIL.Paint
         {
             // As in DrawCurve, null is checked first because the native call takes raw pointers
             // from both arguments.
-            if (image == null) throw new CFviException(11, "FVIL::Paint::Function::DrawPolygon", "image is null");
+            if (image == null) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Paint::Function::DrawPolygon", "image is null");
             // The message says "points" although the parameter is named polyline; callers that
             // match on the message text rely on this wording.
-            if (polyline == null) throw new CFviException(11, "FVIL::Paint::Function::DrawPolygon", "points is null");
+            if (polyline == null) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Paint::Function::DrawPolygon", "points is null");
 
             // Vertex count and density are not checked here; the native routine returns an error
             // code for them, which is rethrown on the next line.
