@@ -240,7 +240,7 @@ namespace FVIL.PolarTrans
       [return: MarshalAs(UnmanagedType.U1)]
       get { unsafe {return Module1.GetInvert(_fvcl());} }
       [param: MarshalAs(UnmanagedType.U1)]
-      set { unsafe {if (!Module1.SetInvert(_fvcl(), value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTrans::Invert::set");}} }
+      set { unsafe {if (!Module1.SetInvert(_fvcl(), value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::CFviPolarTrans::Invert::set");}} }
     }
   /// <summary>切り出し矩形の角度が90度を超える場合に、背景を黒で塗りつぶすかどうかを指定します。</summary>
     [Category("Parameter")]
@@ -250,7 +250,7 @@ namespace FVIL.PolarTrans
       [return: MarshalAs(UnmanagedType.U1)]
       get { unsafe {return Module1.GetClearBackMode(_fvcl());} }
       [param: MarshalAs(UnmanagedType.U1)]
-      set { unsafe {if (!Module1.SetClearBackMode(_fvcl(), value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTrans::ClearBackMode::set");}} }
+      set { unsafe {if (!Module1.SetClearBackMode(_fvcl(), value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::CFviPolarTrans::ClearBackMode::set");}} }
     }
   /// <summary>サンプリング方法。</summary>
     [Category("Parameter")]
@@ -258,7 +258,7 @@ namespace FVIL.PolarTrans
     public virtual SamplingMode SamplingMode
     {
       get { unsafe {return (SamplingMode)Module1.GetSamplingMode(_fvcl());} }
-      set { unsafe {if (!Module1.SetSamplingMode(_fvcl(), (int)value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTrans::SamplingMode::set");}} }
+      set { unsafe {if (!Module1.SetSamplingMode(_fvcl(), (int)value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::CFviPolarTrans::SamplingMode::set");}} }
     }
   #endregion
   #region Attributes

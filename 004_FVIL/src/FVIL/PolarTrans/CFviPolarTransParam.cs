@@ -180,7 +180,7 @@ namespace FVIL.PolarTrans
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.OriginIn")]
     public virtual CFviPoint OriginIn
     { get { unsafe {FVCL.Data.CFvPoint* point = Module1.GetOriginIn(_fvcl()); return new CFviPoint(*(double*)((byte*)point + 16), *(double*)((byte*)point + 24));} }
-      set { unsafe {if (!Module1.SetOriginIn(_fvcl(), value.X, value.Y)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::OriginIn::set");}} } }
+      set { unsafe {if (!Module1.SetOriginIn(_fvcl(), value.X, value.Y)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::CFviPolarTransParam::OriginIn::set");}} } }
   /// <summary>切り出し矩形の幅を格納するメンバです。</summary>
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.Width")]
@@ -191,7 +191,7 @@ namespace FVIL.PolarTrans
       get { unsafe {return Module1.GetWidth(_fvcl());} }
       // The native setter returns false when it rejects the value, and that becomes CFviException
       // with error code 11; the same pattern is used by every setter in these files.
-      set { unsafe {if (!Module1.SetWidth(_fvcl(), value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::Width::set");}} }
+      set { unsafe {if (!Module1.SetWidth(_fvcl(), value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::CFviPolarTransParam::Width::set");}} }
     }
 
   /// <summary>切り出し矩形の高さを格納するメンバです。</summary>
@@ -200,7 +200,7 @@ namespace FVIL.PolarTrans
     public virtual double Height
     {
       get { unsafe {return Module1.GetHeight(_fvcl());} }
-      set { unsafe {if (!Module1.SetHeight(_fvcl(), value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::Height::set");}} }
+      set { unsafe {if (!Module1.SetHeight(_fvcl(), value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::CFviPolarTransParam::Height::set");}} }
     }
 
   /// <summary>原点の変換先画像の中の座標を格納するメンバです。</summary>
@@ -208,14 +208,14 @@ namespace FVIL.PolarTrans
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.OriginOut")]
     public virtual CFviPoint OriginOut
     { get { unsafe {FVCL.Data.CFvPoint* point = Module1.GetOriginOut(_fvcl()); return new CFviPoint(*(double*)((byte*)point + 16), *(double*)((byte*)point + 24));} }
-      set { unsafe {if (!Module1.SetOriginOut(_fvcl(), value.X, value.Y)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::OriginOut::set");}} } }
+      set { unsafe {if (!Module1.SetOriginOut(_fvcl(), value.X, value.Y)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::CFviPolarTransParam::OriginOut::set");}} } }
   /// <summary>中心（OriginIn）から切り出し矩形までの距離を格納するメンバです。</summary>
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.Radius")]
     public virtual double Radius
     {
       get { unsafe {return Module1.GetRadius(_fvcl());} }
-      set { unsafe {if (!Module1.SetRadius(_fvcl(), value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::Radius::set");}} }
+      set { unsafe {if (!Module1.SetRadius(_fvcl(), value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::CFviPolarTransParam::Radius::set");}} }
     }
 
   /// <summary>切り出し矩形の下側の辺が中心となす角度を格納するメンバです。</summary>
@@ -223,20 +223,20 @@ namespace FVIL.PolarTrans
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.StartAngle")]
     public virtual CFviAngle StartAngle
     { get { unsafe {FVCL.Data.CFvAngle* body = Module1.GetStartAngle(_fvcl()); return new CFviAngle { Radian = Module1.GetDegrees(body) };} }
-      set { unsafe {if (!Module1.SetStartAngle(_fvcl(), value.Degree)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::StartAngle::set");}} } }
+      set { unsafe {if (!Module1.SetStartAngle(_fvcl(), value.Degree)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::CFviPolarTransParam::StartAngle::set");}} } }
   /// <summary>切り出し矩形が中心に対してx軸の正の方向となす角度を格納するメンバです。</summary>
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.RangeAngle")]
     public virtual CFviAngle RangeAngle
     { get { unsafe {FVCL.Data.CFvAngle* body = Module1.GetRangeAngle(_fvcl()); return new CFviAngle { Radian = Module1.GetDegrees(body) };} }
-      set { unsafe {if (!Module1.SetRangeAngle(_fvcl(), value.Degree)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::RangeAngle::set");}} } }
+      set { unsafe {if (!Module1.SetRangeAngle(_fvcl(), value.Degree)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::CFviPolarTransParam::RangeAngle::set");}} } }
   /// <summary>変換先画像の座標系出力モード</summary>
     [Category("Parameter")]
     [CFviDescription("P:FVIL.PolarTrans.CFviPolarTransParam.CoordinateMode")]
     public virtual CoordinateMode CoordinateMode
     {
       get { unsafe {return (CoordinateMode)Module1.GetCoordinateMode(_fvcl());} }
-      set { unsafe {if (!Module1.SetCoordinateMode(_fvcl(), (int)value)) {throw new CFviException(11, "FVIL::PolarTrans::CFviPolarTransParam::CoordinateMode::set");}} }
+      set { unsafe {if (!Module1.SetCoordinateMode(_fvcl(), (int)value)) {throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::CFviPolarTransParam::CoordinateMode::set");}} }
     }
   #endregion
   #region Attributes

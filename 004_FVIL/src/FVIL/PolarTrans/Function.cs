@@ -13,9 +13,9 @@ namespace FVIL.PolarTrans
     // Both arguments are checked up front so that a null is reported as error 11 before any native
     // pointer is dereferenced.
     if (ReferenceEquals(src, null))
-      throw new CFviException(11, "FVIL::PolarTrans::Function::Transform", "src is null");
+      throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::Function::Transform", "src is null");
     if (ReferenceEquals(param, null))
-      throw new CFviException(11, "FVIL::PolarTrans::Function::Transform", "param is null");
+      throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::PolarTrans::Function::Transform", "param is null");
 
     int ret;
     // A new empty destination image is created on every call; the caller owns it.
