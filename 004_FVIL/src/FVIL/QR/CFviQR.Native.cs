@@ -66,19 +66,19 @@ namespace FVIL.QR
 		public virtual unsafe int WindowSize
 		{
 			get { return _fvcl()->WindowSize; }
-			set { if (value < 1) throw new CFviException(11, "FVIL::QR::CFviQRParam::WindowSize::set"); _fvcl()->WindowSize = value; }
+			set { if (value < 1) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::QR::CFviQRParam::WindowSize::set"); _fvcl()->WindowSize = value; }
 		}
 		public virtual unsafe int MinVar
 		{
 			get { return _fvcl()->MinVar; }
-			set { if (value < 0) throw new CFviException(11, "FVIL::QR::CFviQRParam::MinVar::set"); _fvcl()->MinVar = value; }
+			set { if (value < 0) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::QR::CFviQRParam::MinVar::set"); _fvcl()->MinVar = value; }
 		}
 		public virtual unsafe EffortLevel EffortLevel
 		{
 			get { return (EffortLevel)_fvcl()->EffortLevel; }
 			set
 			{
-				if (value != EffortLevel.Normal && value != EffortLevel.Maximum) throw new CFviException(11, "FVIL::QR::CFviQRParam::EffortLevel::set");
+				if (value != EffortLevel.Normal && value != EffortLevel.Maximum) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::QR::CFviQRParam::EffortLevel::set");
 				_fvcl()->EffortLevel = (int)value;
 			}
 		}
@@ -87,14 +87,14 @@ namespace FVIL.QR
 			get { return (BinMethod)_fvcl()->BinMethod; }
 			set
 			{
-				if ((int)value < 0 || (int)value > 4) throw new CFviException(11, "FVIL::QR::CFviQRParam::BinMethod::set");
+				if ((int)value < 0 || (int)value > 4) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::QR::CFviQRParam::BinMethod::set");
 				_fvcl()->BinMethod = (int)value;
 			}
 		}
 		public virtual unsafe int BinThreshold
 		{
 			get { return _fvcl()->BinThreshold; }
-			set { if (value < 0 || value > 255) throw new CFviException(11, "FVIL::QR::CFviQRParam::BinThreshold::set"); _fvcl()->BinThreshold = value; }
+			set { if (value < 0 || value > 255) throw new CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::QR::CFviQRParam::BinThreshold::set"); _fvcl()->BinThreshold = value; }
 		}
 	}
 

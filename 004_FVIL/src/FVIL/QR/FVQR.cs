@@ -178,7 +178,7 @@ namespace FVIL.QR
             {
                 if (!NativeModule.SetQRDefaultTimeout(value))
                 {
-                    throw (new FVIL.CFviException(11, "FVIL::QR::CFviQRParam::DefaultTimeout::set"));
+                    throw (new FVIL.CFviException(FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::QR::CFviQRParam::DefaultTimeout::set"));
                 }
             }
         }
@@ -380,7 +380,7 @@ namespace FVIL.QR
             }
             catch (CFviException)
             {
-                throw new CFviException(21, "FVIL::QR::CFviQR::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::QR::CFviQR::Validate");
             }
         }
         public override void Validate()
@@ -391,7 +391,7 @@ namespace FVIL.QR
             }
             catch (CFviException)
             {
-                throw new CFviException(21, "FVIL::QR::CFviQR::Validate");
+                throw new CFviException(FVIL.ErrorCode.NOT_SUPPORTED, "FVIL::QR::CFviQR::Validate");
             }
         }
         public static unsafe int CheckValidity(FVIL.Data.CFviImage src)
