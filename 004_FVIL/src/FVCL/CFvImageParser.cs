@@ -176,7 +176,7 @@ namespace FVCL
 		internal static FVIL.ImageSize SourceSize(FVIL.CFviImageParser parser)
 		{
 			if (parser.SrcImages.Count == 0 || ReferenceEquals(parser.SrcImages[0], null))
-				throw new FVIL.CFviException((int)FVIL.ErrorCode.HAVE_NOT_IMAGE, "FVIL::CFviImageParser::GetValidSize");
+				throw new FVIL.CFviException(FVIL.ErrorCode.HAVE_NOT_IMAGE, "FVIL::CFviImageParser::GetValidSize");
 			FVIL.Data.CFviImage src = parser.SrcImages[0];
 			var size = new FVIL.ImageSize(src.Window.Width, src.Window.Height, src.ImageType, src.Channel);
 			size.ImageInfo = src.ImageInfo;

@@ -59,14 +59,14 @@ namespace FVIL
 				get{ return Module1.CFvPairEdge_GetWidth((FVCL.Edge.CFvPairEdge*) Body.ToPointer()); }
 				// The native setter returns false on a rejected value, which becomes error code
 				// 11. The stored width is then left to the native side.
-				set{ if(!Module1.CFvPairEdge_SetWidth((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviPairEdge::Width::set" ); } }
+				set{ if(!Module1.CFvPairEdge_SetWidth((FVCL.Edge.CFvPairEdge*) Body.ToPointer(), value)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviPairEdge::Width::set" ); } }
 			}
 			[CFviDescription( "P:FVIL.Edge.CFviPairEdge.Threshold" ), 
 			Category( "Parameter" )]
 			virtual unsafe public int Threshold
 			{
 				get{ return Module1.CFvPairEdge_GetThreshold((FVCL.Edge.CFvPairEdge*) Body.ToPointer()); }
-				set{ if(!Module1.CFvPairEdge_SetThreshold((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviPairEdge::Threshold::set" ); } }
+				set{ if(!Module1.CFvPairEdge_SetThreshold((FVCL.Edge.CFvPairEdge*) Body.ToPointer(), value)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviPairEdge::Threshold::set" ); } }
 			}
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviPairEdge.Color" )]
@@ -75,7 +75,7 @@ namespace FVIL
 				get{ return (ObjectColor) Module1.CFvPairEdge_GetColor((FVCL.Edge.CFvPairEdge*) Body.ToPointer()); }
 				// ObjectColor is passed to the native setter as its raw integer value. A value the
 				// native side rejects raises code 11.
-				set{ if(!Module1.CFvPairEdge_SetColor((FVCL.Edge.CFvPairEdge*) ((IntPtr)Body).ToPointer(), (int)value)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviPairEdge::Color::set" ); } }
+				set{ if(!Module1.CFvPairEdge_SetColor((FVCL.Edge.CFvPairEdge*) Body.ToPointer(), (int)value)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviPairEdge::Color::set" ); } }
 			}
 			/// <summary>
 			/// One source image and no destination: the tool only measures, and its output goes to
@@ -288,7 +288,7 @@ namespace FVIL
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviRadialEdge.Radial" )]
 			virtual unsafe public CFviCircle Radial{ get{ return new CFviCircle(Module1.CFvRadialEdge_GetRadial((FVCL.Edge.CFvRadialEdge*) Body.ToPointer())); }
-				set{ if(!Module1.CFvRadialEdge_SetRadial((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), value.X, value.Y, value.Radius)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviRadialEdge::Radial::set" ); } } }
+				set{ if(!Module1.CFvRadialEdge_SetRadial((FVCL.Edge.CFvRadialEdge*) Body.ToPointer(), value.X, value.Y, value.Radius)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviRadialEdge::Radial::set" ); } } }
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviRadialEdge.Number" )]
 			virtual unsafe public int Number
@@ -296,7 +296,7 @@ namespace FVIL
 				get{ return Module1.CFvRadialEdge_GetNumber((FVCL.Edge.CFvRadialEdge*) Body.ToPointer()); }
 				// A rejected count surfaces as code 11, and the value actually held is whatever
 				// the native object kept.
-				set{ if(!Module1.CFvRadialEdge_SetNumber((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviRadialEdge::Number::set" ); } }
+				set{ if(!Module1.CFvRadialEdge_SetNumber((FVCL.Edge.CFvRadialEdge*) Body.ToPointer(), value)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviRadialEdge::Number::set" ); } }
 			}
 			[Category( "Parameter" ), 
 			CFviDescription( "P:FVIL.Edge.CFviRadialEdge.ScanDirection" )]
@@ -305,14 +305,14 @@ namespace FVIL
 				get{ return (ScanDirection) Module1.CFvRadialEdge_GetScanDirection((FVCL.Edge.CFvRadialEdge*) Body.ToPointer()); }
 				// The enum is passed as its integer value, so the native side must accept the same
 				// numbering as ScanDirection.
-				set{ if(!Module1.CFvRadialEdge_SetScanDirection((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), (int)value)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviRadialEdge::ScanDirection::set" ); } }
+				set{ if(!Module1.CFvRadialEdge_SetScanDirection((FVCL.Edge.CFvRadialEdge*) Body.ToPointer(), (int)value)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviRadialEdge::ScanDirection::set" ); } }
 			}
 			[CFviDescription( "P:FVIL.Edge.CFviRadialEdge.Threshold" ), 
 			Category( "Parameter" )]
 			virtual unsafe public int Threshold
 			{
 				get{ return Module1.CFvRadialEdge_GetThreshold((FVCL.Edge.CFvRadialEdge*) Body.ToPointer()); }
-				set{ if(!Module1.CFvRadialEdge_SetThreshold((FVCL.Edge.CFvRadialEdge*) ((IntPtr)Body).ToPointer(), value)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviRadialEdge::Threshold::set" ); } }
+				set{ if(!Module1.CFvRadialEdge_SetThreshold((FVCL.Edge.CFvRadialEdge*) Body.ToPointer(), value)){ throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::Edge::CFviRadialEdge::Threshold::set" ); } }
 			}
 			public const int SrcImageCount = 1;
 			public const int DstImageCount = 0;

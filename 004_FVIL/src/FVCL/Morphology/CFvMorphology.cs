@@ -334,7 +334,7 @@ internal static unsafe partial class NativeMethods
 		var e = (FVCL.Morphology.CFvStructureElement*)element;
 		var img = (FVCL.Data.CFvImage*)image;
 		byte[] cells = FVCL.Morphology.CFvStructureElement.Cells(e);
-		if (cells == null) throw new FVIL.CFviException((int)FVIL.ErrorCode.NOT_CREATED, "FVIL::Morphology::Function::Copy");
+		if (cells == null) throw new FVIL.CFviException(FVIL.ErrorCode.NOT_CREATED, "FVIL::Morphology::Function::Copy");
 		if (!NativeMethods.SetSize(img, e->Horz, e->Vert, (uint)FVIL.ImageType.UC8, 1, 0))
 			throw new FVIL.CFviException(NativeMethods.GetErrorCode((FVCL.CFvObject*)image), "FVIL::Morphology::Function::Copy");
 		FHANDLE h = FVCL.Proc.Fie(img);

@@ -143,7 +143,7 @@ public override object Clone(){
 			// Copying from itself does nothing. A null source throws error code 11.
 			if( object.ReferenceEquals( @object, this ) ) return this;
 			if( object.ReferenceEquals( @object, null ) )
-				throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, (string)"FVIL::GDI::CFviGdiEllipse::CopyFrom" );
+				throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiEllipse::CopyFrom" );
 
 
 			// A same-type source copies every field. A plain CFviEllipse copies only centre, axes

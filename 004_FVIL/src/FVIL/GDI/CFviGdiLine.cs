@@ -110,7 +110,7 @@ namespace FVIL.GDI
 
 			if( object.ReferenceEquals( @object, this ) ) return this;
 			if( object.ReferenceEquals( @object, null ) )
-				throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, (string)"FVIL::GDI::CFviGdiLine::CopyFrom" );
+				throw new CFviException( FVIL.ErrorCode.INVALID_PARAMETER, "FVIL::GDI::CFviGdiLine::CopyFrom" );
 
 			// A same-type source copies position, coefficients and size. Line-like values from
 			// other types are converted to CFviLine first, and only a, b and c are copied from
