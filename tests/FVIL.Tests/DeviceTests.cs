@@ -73,6 +73,13 @@ namespace FVIL.Tests
                 Assert.Equal(16u, ctrl.Edge);
                 Assert.Equal(3u, ctrl.Enable);
                 Assert.Throws<CFviException>(() => a.SendCommand("Unknown=1"));
+
+                // The first instance closes; the bits stay shared among those still open.
+                Ctrl(a).Close();
+                b.DO = 5;
+                DioThread c = DioThread.Create(new DioInfo(DioKind.II320, 13, DioOption.Enable));
+                try { Assert.Equal(5u, c.DO); Assert.Equal(6u, c.DI); }
+                finally { c.Dispose(); }
             }
             finally { a.Dispose(); b.Dispose(); }
         }

@@ -28,9 +28,6 @@ namespace FVIL.Hough
 		{
 		}
 
-		/// <summary>
-		/// Score is not serialized, although Equals compares it and the native struct holds it.
-		/// </summary>
 		[SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
@@ -39,6 +36,8 @@ namespace FVIL.Hough
 			info.AddValue("Center", value);
 			object value2 = this.Radius;
 			info.AddValue("Radius", value2);
+			object value3 = this.Score;
+			info.AddValue("Score", value3);
 		}
 
 		private void ReleaseManaged()

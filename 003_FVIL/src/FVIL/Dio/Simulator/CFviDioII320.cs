@@ -392,27 +392,13 @@ namespace FVIL.Dio.Simulator
     private void MapOpen()
     {
       SECURITY_ATTRIBUTES sa=new SECURITY_ATTRIBUTES();
-      UInt32 err;
       Win32.SecurityAttrCreate(ref sa);
       this.m_hMapDI=Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE,ref sa,Win32.PAGE_READWRITE,0,this.GetMapSizeDI(),this.m_MapNameDI);
       Win32.SecurityAttrDestroy(ref sa);
-      err=Win32.GetLastError();
-      // When the mapping already exists, this instance's handle is released. The creator's handle
-      // keeps it alive, and access reopens it by name.
-      if((this.m_hMapDI!=IntPtr.Zero)&&(err==Win32.ERROR_ALREADY_EXISTS))
-      {
-        Win32.CloseHandle(this.m_hMapDI);
-        this.m_hMapDI=IntPtr.Zero;
-      }
+      // Every open instance keeps its handle, so the mapping lives until the last one closes.
       Win32.SecurityAttrCreate(ref sa);
       this.m_hMapDO=Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE,ref sa,Win32.PAGE_READWRITE,0,this.GetMapSizeDO(),this.m_MapNameDO);
       Win32.SecurityAttrDestroy(ref sa);
-      err=Win32.GetLastError();
-      if((this.m_hMapDO!=IntPtr.Zero)&&(err==Win32.ERROR_ALREADY_EXISTS))
-      {
-        Win32.CloseHandle(this.m_hMapDO);
-        this.m_hMapDO=IntPtr.Zero;
-      }
     }
     private void MapClose()
     {
