@@ -367,7 +367,7 @@ namespace FVIL.Dio.Simulator
       Win32.SecurityAttrDestroy(ref sa);
     }
     /// <summary>
-    /// CloseHandle on a zero handle just fails, so closing maps that were never kept is harmless.
+    /// CloseHandle on a zero handle just fails, so closing maps that failed to be created is harmless.
     /// </summary>
     private void MapClose()
     {
