@@ -114,8 +114,6 @@ namespace FVIL.Edge
 			// This cast throws InvalidCastException if the argument is not a CFviBoxEdge, after
 			// base.CopyFrom has already run.
 			CFviBoxEdge cFviBoxEdge = (CFviBoxEdge)@object;
-			// Box has no setter in this class, so this assignment depends on one being provided
-			// elsewhere for the type.
 			this.Box = cFviBoxEdge.Box;
 			this.Number = cFviBoxEdge.Number;
 			this.ScanDirection = cFviBoxEdge.ScanDirection;

@@ -122,8 +122,6 @@ namespace FVIL.Hough {
 			base.CopyFrom(@object);
 			CFviLineHoughParam X2;
 			X2 = (CFviLineHoughParam)@object;
-			// Area, AngleSt and AngleEd have no setters, so these lines do not compile unless
-			// another partial part of the class declares setters.
 			Area = X2.Area;
 			AngleSt = X2.AngleSt;
 			AngleEd = X2.AngleEd;
